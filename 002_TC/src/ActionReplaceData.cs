@@ -1,0 +1,6 @@
+namespace TC
+{
+    public partial class ActionReplaceData
+	{
+    }
+}

@@ -1,0 +1,126 @@
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Sql;
+using MelvoRa.Gemini.Attributes;
+
+#if !SellenorRFLDocs1
+#pragma warning disable 1591
+#endif
+
+namespace TC
+{
+	/// <summary>
+	/// Class SpamCCRecipSubject
+	/// </summary>
+	public class SpamCCRecipSubject : SpamComCritBase
+	{
+		// other methods
+		/// <summary>
+		/// Initial Constructor
+		/// </summary>
+		public SpamCCRecipSubject() :
+			base()
+		{
+		}
+
+		// Delta Constructor
+		/// <summary>
+		/// Copy Constructor
+		/// </summary>
+		/// <param name="other">The object to copy from</param>
+		public SpamCCRecipSubject(SpamCCRecipSubject other) :
+			base(other)
+		{
+		}
+
+		#region Reflection
+		#region Class schema element
+		private static SellenorRFLSchema _schema;
+		#endregion
+		#region Init elements and schema
+		private static void InitSchema(bool ignoreInitialization)
+		{
+			if (_schema == null)
+			{
+				var cc = _schema = SellenorRFLSchema.Create
+						(
+							CreateRFL,
+							"spccrs",
+							"SpamCCRecipSubject",
+							"urn:schemas:group-ag:content-classes:spamccrecipsubject",
+							"SpamCCRecipSubject",
+							typeof(SpamCCRecipSubject).Namespace
+						);
+			}
+			if (!ignoreInitialization && !_schema.Complete)
+			{
+				var cc = _schema;
+				cc.Parent = SpamComCritBase.GetRFLClassSchema(false);
+				cc.Tags["classkey"] = "spccrs";
+				cc.Complete = true;
+			}
+		}
+		#endregion
+		#region class SpamCCRecipSubject.MemberSchema
+		new public class MemberSchema : SpamComCritBase.MemberSchema
+		{
+		}
+		#endregion
+		#region Schema accessor (class related)
+		/// <summary>
+		/// Gets the class schema for class SpamCCRecipSubject
+		/// </summary>
+		new public static SellenorRFLSchema ClassSchema
+		{
+			get
+			{
+				return GetRFLClassSchema(false);
+			}
+		}
+		/// <summary>
+		/// Gets the class schema for class SpamCCRecipSubject
+		/// </summary>
+		new public static SellenorRFLSchema GetRFLClassSchema(bool ignoreInitialization)
+		{
+			InitSchema(ignoreInitialization);
+			return _schema;
+		}
+		#endregion
+
+		#region Schema accessor (instance related)
+		override public SellenorRFLSchema Schema
+		{
+			get
+			{
+				return _schema;
+			}
+		}
+		#endregion
+		#region Clone()
+		/// <summary>
+		/// Clone the object
+		/// </summary>
+		/// <returns>The new cloned object</returns>
+		public new SpamCCRecipSubject Clone()
+		{
+			return (SpamCCRecipSubject) CloneRFL();
+		}
+		/// <summary>
+		/// Clone the object
+		/// </summary>
+		/// <returns>The new cloned object</returns>
+		override public SellenorReflection CloneRFL()
+		{
+			var obj = new SpamCCRecipSubject(this);
+			return obj;
+		}
+		#endregion
+
+		#region CreateRFL()
+		private static SellenorReflection CreateRFL()
+		{
+			return new SpamCCRecipSubject();
+		}
+		#endregion
+		#endregion
+	}
+}

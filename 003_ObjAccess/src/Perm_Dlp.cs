@@ -1,0 +1,26 @@
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Generator;
+using MelvoRa.Gemini.Types.Attributes;
+namespace ObjAccess
+{
+    public partial class Perm_Dlp
+    {
+        /// <summary>
+        /// SetChanged receives the old value before it is overwritten, so tracking sees both
+        /// values.
+        /// </summary>
+        public long SeePersonal
+        {
+            get
+            {
+                return m_enuSeePersonal;
+            }
+            set
+            {
+                // Keep this before the assignment so the old value is not lost.
+                this.SetChanged(MemberSchema.SeePersonal, m_enuSeePersonal, value);
+                m_enuSeePersonal = value;
+            }
+        }
+    }
+}

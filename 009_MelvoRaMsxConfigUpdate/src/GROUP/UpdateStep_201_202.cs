@@ -1,0 +1,28 @@
+using System;
+using MelvoRa.Cymerel.Firebase;
+using MelvoRa.Cymerel.Util;
+using MelvoRa.Gemini;
+using MelvoRa.Msx.Application;
+using MelvoRa.Msx.Application.Utils;
+using MelvoRa.Msx.Config.BusinessLogic;
+using MelvoRa.Msx.Config.BusinessObjects;
+using MelvoRa.Msx.ConfigData;
+using MelvoRa.Msx.ConfigUpdate.GUI;
+using MelvoRa.Msx.ConfigUpdate.ImportServices;
+using MelvoRa.Util;
+using MelvoRa.Util.UserChecker;
+using TC = MelvoRa.Gemini.TenantClasses;
+
+namespace MelvoRa.Msx.ConfigUpdate.GROUP {
+  /// <summary>
+  /// Only advances the version from 20.1 to 20.2. This step changes no configuration data.
+  /// </summary>
+  internal class UpdateStep_201_202 : UpdateStep {
+    internal UpdateStep_201_202(ConfigurationInstance ciCurrentConfig, IReport Report)
+      : base(ciCurrentConfig, new Version(20, 1, 0, 0), new Version(20, 2, 0, 0), Report) {
+    }
+
+    internal override void DoUpdate(Import imp) {
+    }
+  }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace System
+{
+  internal static class StringExtensions
+  {
+    /// <summary>
+    /// Null text throws. splitChars defaults to ';' and is matched as one whole separator. Empty
+    /// pieces are dropped.
+    /// </summary>
+    internal static List<string> MakeList(this string text, string splitChars = null)
+    {
+      if (text == null)
+      {
+        throw new ArgumentNullException(nameof(text));
+      }
+      if (splitChars == null)
+      {
+        splitChars = ";";
+      }
+      return text.Split(new[] { splitChars }, StringSplitOptions.RemoveEmptyEntries).ToList();
+    }
+  }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MelvoRa.Gemini.Poco;
+using TC.Poco;
+
+namespace TC.Extensions
+{
+  public static class FingerPrintCategoryExtensions
+  {
+    /// <summary>
+    /// Throws on a null list. An empty list returns an empty sequence without reading Entities.
+    /// </summary>
+    public static IEnumerable<FingerPrintCategory.ReferenceObject> AsReferenceObjects(this SellenorList<FingerPrintCategory> list)
+    {
+      if (list == null)
+        throw new ArgumentNullException(nameof(list));
+
+      if (list.Count != 0)
+        return list.Entities.AsReferenceObjects();
+
+      return Enumerable.Empty<FingerPrintCategory.ReferenceObject>();
+    }
+
+    public static IEnumerable<FingerPrintCategory.ReferenceObject> AsReferenceObjects(
+      this IEnumerable<FingerPrintCategory> list)
+    {
+      if (list == null)
+        throw new ArgumentNullException(nameof(list));
+
+      // Evaluated lazily: AsReferenceObject runs again on every enumeration of the result.
+      return list.Select(e => e.AsReferenceObject());
+    }
+  }
+}

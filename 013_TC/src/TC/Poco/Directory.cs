@@ -1,0 +1,9 @@
+namespace TC.Poco
+{
+    /// <summary>
+    /// Holds only a display name.
+    /// </summary>
+    public class Directory {
+        public string DisplayName;
+    }
+}

@@ -1,0 +1,39 @@
+using System.Linq.Expressions;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Search;
+using Newtonsoft.Json;
+using MelvoRa.Gemini.Poco;
+using MelvoRa.Cymerel.Logging.Client;
+using MelvoRa.Msx.Frontend.Poco;
+
+namespace TC.Poco
+{
+    public class TrailerPolicy : JobBase
+    {
+
+        #region public fields
+        #endregion
+
+        #region constructor
+        #endregion
+
+        #region ImportFromGeminiObject
+        /// <summary>
+        /// Creation requires at least one footer or attachment; a null list and an empty list count
+        /// the same. Base checks run first, and their message is returned unchanged.
+        /// </summary>
+        public override bool CanCreate(out string msg)
+        {
+            if (!base.CanCreate(out msg)) { return false; }
+            if (Footers is null || Footers.Count == 0) {
+                if (Attachments is null || Attachments.Count == 0) {
+                    msg = "Must provide either 'Footers' OR 'Attachments'";
+                    return false;
+                }
+            }
+            return true;
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,35 @@
+using System.Linq.Expressions;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Search;
+using Newtonsoft.Json;
+using MelvoRa.Gemini.Poco;
+using MelvoRa.Cymerel.Logging.Client;
+using MelvoRa.Msx.Frontend.Poco;
+
+namespace TC.Poco
+{
+    public class TrailerPolicy4Reorder : TrailerPolicy
+    {
+
+        #region public fields
+        #endregion
+
+        #region constructor
+        /// <summary>
+        /// Reads only DisplayName, Active and Priority, and writes back only Priority with no
+        /// referenced objects. Reordering therefore cannot change any other policy setting.
+        /// </summary>
+        public TrailerPolicy4Reorder()
+        {
+            DeactivateAllGemini2Poco();
+            DisplayName_Gemini2Poco_Ignore = false;
+            Active_Gemini2Poco_Ignore = false;
+            Priority_Gemini2Poco_Ignore = false;
+            DeactivateAllPoco2Gemini();
+            Priority_Poco2Gemini_Ignore = false;
+            ExportReferenceHandling.Clear();
+        }
+        #endregion
+
+    }
+}

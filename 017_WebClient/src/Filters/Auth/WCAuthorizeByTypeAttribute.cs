@@ -1,0 +1,26 @@
+using ObjAccess;
+
+namespace WebClient.Filters.Auth
+{
+  /// <summary>
+  /// Authorization Attribute based on token type
+  /// </summary>
+  public class WCAuthorizeByTypeAttribute : WCAuthorizeAllAttribute
+  {
+    /// <summary>
+    /// Flags value; combined types, e.g. Master | Server, accept any of them.
+    /// </summary>
+    private readonly Root.TokenType _types;
+    
+    /// <summary>
+    /// Constructor for authorization checks based on token types
+    /// </summary>
+    /// <param name="tokenType"></param>
+    
+    public WCAuthorizeByTypeAttribute(Root.TokenType tokenType)
+    {
+      _types = tokenType;
+    }
+  }
+
+}

@@ -1,0 +1,17 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Net;
+using System.Web.Http.Filters;
+using System.Web.Http.Results;
+using MelvoRa.Msx.Frontend.Business.Diagnostics;
+using WebClient.Diagnostics;
+using WebClient.Exceptions;
+
+namespace WebClient.Filters
+{
+  /// <summary>
+  /// Catch fault exceptions
+  /// </summary>
+  internal class WCFaultExceptionFilterAttribute : ExceptionFilterAttribute
+  {
+  }
+}

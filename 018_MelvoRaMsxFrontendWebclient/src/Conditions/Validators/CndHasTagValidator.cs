@@ -1,0 +1,15 @@
+using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using FluentValidation;
+
+namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
+{
+    /// <summary>
+    /// This condition has no fields to check, so it adds no rules.
+    /// </summary>
+    public class CndHasTagValidator : AbstractConditionValidator<TC.CndHasTag>
+    {
+        public CndHasTagValidator()
+        {
+        }
+    }
+}

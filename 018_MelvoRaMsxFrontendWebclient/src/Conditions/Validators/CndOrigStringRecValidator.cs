@@ -1,0 +1,20 @@
+using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using FluentValidation;
+
+namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
+{
+    /// <summary>
+    /// Value may be empty only when Operator is 11 or 12. Every other operator needs a non-empty
+    /// Value.
+    /// </summary>
+    public class CndOrigStringRecValidator : AbstractConditionValidator<TC.CndOrigStringRec>, ILogicalConditionValidator<TC.CndOrigStringRec>
+    {
+        public CndOrigStringRecValidator()
+        {
+            RuleFor(x => x.Value)
+                .NotEmpty()
+                .When(x => x.Operator != 11)
+                .When(x => x.Operator != 12);
+        }
+    }
+}

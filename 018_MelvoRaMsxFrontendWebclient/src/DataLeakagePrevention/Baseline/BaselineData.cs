@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using DBSchema;
+using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
+using TC.Poco.DataLeakagePrevention;
+using DlpUser = TC.Poco.DataLeakagePrevention.User;
+
+namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Baseline;
+
+/// <summary>
+/// Keeps one baseline row per sender and builds the distribution of one metric over all senders.
+/// </summary>
+public class BaselineData : IBaselineData
+{
+    readonly DlpFilterBaseline _filter;
+    readonly Dictionary<string, DLPBaseline> _basePerUser = new Dictionary<string, DLPBaseline>();
+
+    public BaselineData(DlpFilterBaseline filter)
+    {
+        _filter = filter;
+    }
+
+    public void Add(IEnumerable<DLPBaseline> col)
+    {
+        foreach (DLPBaseline entity in col)
+        {
+            // This return ends the whole batch, not just the current row. Rows after the first
+            // already-known sender in a batch are dropped.
+            if (_basePerUser.ContainsKey(entity.Sender)) return;
+            _basePerUser[entity.Sender] = entity;
+        }
+    }
+
+    public DlpBaselineData GetData()
+    {
+        SellenorRFLSchemaElement value = _filter.SE;
+        DlpBaselineValue.Accumulation accumulation = new DlpBaselineValue.Accumulation();
+        foreach (var entity in _basePerUser.Values)
+        {
+            long num;
+            value.GetData(entity, out num);
+            accumulation.AddValue(num);
+        }
+        // Every sender adds exactly one value, so the accumulation counts each sender once.
+        return new DlpBaselineData(_filter.MetricName, accumulation, _filter.BucketCount, _filter.Thresholds, _filter.ShowDetails);
+    }
+
+    public IList<DlpUser.TopN> GetUsers()
+    {
+        // Keys ignore case, and SortedList.Add throws on a duplicate key. Senders that differ only
+        // in case would therefore throw here.
+        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCultureIgnoreCase);
+        foreach (DLPBaseline entity in _basePerUser.Values)
+        {
+            long num;
+            _filter.SE.GetData<long>(entity, out num);
+            DlpUser.TopN topN = new DlpUser.TopN
+            {
+                Identifier = entity.Sender,
+                DisplayName = entity.Sender,
+                Value = num
+            };
+            sortedList.Add(entity.Sender, topN);
+        }
+        return sortedList.Values;
+    }
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using DBSchema;
+using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
+using TC.Poco.DataLeakagePrevention;
+using DlpUser = TC.Poco.DataLeakagePrevention.User;
+
+namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Baseline;
+
+/// <summary>
+/// Keeps one attachment baseline row per sender and category, and accumulates values per category.
+/// </summary>
+public class BaselineDataAtta : IBaselineDataAtta
+{
+    readonly DlpFilterBaseline _filter;
+    readonly Dictionary<string, DLPBaselineAttaView> _attaPerUser = new Dictionary<string, DLPBaselineAttaView>();
+
+    public BaselineDataAtta(DlpFilterBaseline filter)
+    {
+        _filter = filter;
+    }
+
+    public void Add(IEnumerable<DLPBaselineAttaView> col)
+    {
+        foreach (DLPBaselineAttaView entity in col)
+        {
+            string key = GenerateKey(entity);
+            // This return ends the whole batch at the first repeated sender and category. Rows
+            // after it are dropped.
+            if (_attaPerUser.ContainsKey(key)) return;
+            _attaPerUser[key] = entity;
+        }
+    }
+
+    static string GenerateKey(DLPBaselineAttaView atta)
+    {
+        // Example: sender "a" and category "x" give the key "a#x". The key is case-sensitive,
+        // unlike the category and user comparisons elsewhere.
+        return atta.Sender + "#" + atta.CategoryID;
+    }
+
+    public DlpBaselineData GetData()
+    {
+        SellenorRFLSchemaElement value = _filter.SE;
+        DlpBaselineData.AccumulationList accumulations = new DlpBaselineData.AccumulationList();
+        foreach (var entity in _attaPerUser.Values)
+        {
+            // Each category gets its own accumulation, created when that category is first seen.
+            if (!accumulations.ContainsKey(entity.CategoryID))
+            {
+                accumulations[entity.CategoryID] = new DlpBaselineValue.Accumulation();
+            }
+            DlpBaselineValue.Accumulation accumulation = accumulations[entity.CategoryID];
+            long num;
+            value.GetData(entity, out num);
+            accumulation.AddValue(num);
+        }
+        string categoryName = _filter.CategoryName;
+        if (categoryName != null)
+        {
+            // When a category is set but has no rows, a null accumulation is passed on rather than
+            // an exception being thrown.
+            return new DlpBaselineData(_filter.MetricName, accumulations.ContainsKey(categoryName) ? accumulations[categoryName] : null, _filter.BucketCount, _filter.Thresholds, _filter.ShowDetails);
+        }
+        // With no category filter, every category's accumulation is returned.
+        return new DlpBaselineData(_filter.MetricName, accumulations, _filter.BucketCount, _filter.Thresholds, _filter.ShowDetails);
+    }
+
+    public IList<DlpUser.TopN> GetUsers()
+    {
+        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCultureIgnoreCase);
+        foreach (DLPBaselineAttaView entity in _attaPerUser.Values)
+        {
+            long num;
+            _filter.SE.GetData<long>(entity, out num);
+            DlpUser.TopN topN = new DlpUser.TopN
+            {
+                Identifier = entity.Sender,
+                DisplayName = entity.Sender,
+                Value = num
+            };
+            // One sender with rows in two categories gives a duplicate key here, and
+            // SortedList.Add throws on that.
+            sortedList.Add(entity.Sender, topN);
+        }
+        return sortedList.Values;
+    }
+}

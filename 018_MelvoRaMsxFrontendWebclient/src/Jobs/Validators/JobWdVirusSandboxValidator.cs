@@ -1,0 +1,24 @@
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using MelvoRa.Msx.Frontend.Webclient.Fingerprints.Validators;
+using Microsoft.Extensions.Options;
+using TC;
+using FluentValidation;
+
+namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
+{
+    public class JobWdVirusSandboxValidator : AbstractJobWdVirusValidator<JobWDVirusSandbox>
+    {
+        /// <summary>
+        /// Inherits the common virus rules and adds a required sandbox attachment filter.
+        /// </summary>
+        public JobWdVirusSandboxValidator(IOptionsMonitor<WebClientConfiguration> webClientConfiguration) : base(webClientConfiguration) {
+            //https://github.com/FluentValidation/FluentValidation/issues/208
+            //https://docs.fluentvalidation.net/en/latest/strongly-typed.html
+            ClassLevelCascadeMode = CascadeMode.Stop;
+            RuleLevelCascadeMode = CascadeMode.Continue;
+
+            RuleFor(x => x.SandboxAttachmentFilter).NotNull().SetValidator(new FpSlamaAttaBaseValidator<FPSlamaAttaWDSandbox>());
+
+        }
+    }
+}

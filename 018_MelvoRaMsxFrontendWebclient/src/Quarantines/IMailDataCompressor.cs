@@ -1,0 +1,14 @@
+using TC;
+using TC.RFC822;
+
+namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
+{
+    /// <summary>
+    /// Produces the stored or transferred form of a mail's raw bytes, given the quarantine item and
+    /// its location context.
+    /// </summary>
+    public interface IMailDataCompressor
+    {
+        byte[] Compress(byte[] bin, QuarantineItem item, LocItem locItem, LocItemDetails locDetails);
+    }
+}

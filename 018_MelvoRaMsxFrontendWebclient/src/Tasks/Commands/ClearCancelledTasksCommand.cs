@@ -1,0 +1,15 @@
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Poco;
+using MediatR;
+
+
+namespace MelvoRa.Msx.Frontend.Webclient.Tasks.Commands
+{
+    /// <summary>
+    /// Takes no input; the handler clears cancelled tasks and returns the list the service gives
+    /// back.
+    /// </summary>
+    public class ClearCancelledTasksCommand : IRequest<SellenorList<DBSchema.Poco.Task>>
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Poco;
+using MediatR;
+
+
+namespace MelvoRa.Msx.Frontend.Webclient.Tasks.Commands
+{
+    public class GetFinishedTasksCommand : IRequest<SellenorList<DBSchema.Poco.Task>>
+    {
+        /// <summary>
+        /// Passed straight to GetFinished; defaults to false when the caller leaves it out.
+        /// </summary>
+        public bool IncludeSeen { get; set; }
+    }
+}

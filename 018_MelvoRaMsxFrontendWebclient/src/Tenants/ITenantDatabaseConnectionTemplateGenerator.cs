@@ -1,0 +1,12 @@
+using TNT.Poco;
+using TNT.Root;
+
+namespace MelvoRa.Msx.Frontend.Webclient.Tenants;
+
+public interface ITenantDatabaseConnectionTemplateGenerator
+{
+    /// <summary>
+    /// Returns a default connection template for the given database type.
+    /// </summary>
+    DatabaseConnection Generate(DatabaseType databaseType);
+}
