@@ -41,6 +41,31 @@ run_tests() {
   [ "$failed" -eq 0 ] && [ "$rc" -eq 0 ]
 }
 
+# The product's databases: MariaDB and PostgreSQL on 127.0.0.1, data folders under .run/, one empty database "backend".
+databases() {
+  mkdir -p "$RUN"
+  if ! mysqladmin --protocol=tcp -h 127.0.0.1 -P 3306 -uroot ping >/dev/null 2>&1; then
+    if [ ! -d "$RUN/mariadb/mysql" ]; then
+      mariadb-install-db --user=root --datadir="$RUN/mariadb" --auth-root-authentication-method=normal >/dev/null
+    fi
+    (mariadbd --user=root --datadir="$RUN/mariadb" --bind-address=127.0.0.1 --port=3306 \
+      --socket="$RUN/mariadb.sock" --pid-file="$RUN/mariadb.pid" >"$RUN/mariadb.log" 2>&1 &)
+    for _ in $(seq 60); do mysqladmin --protocol=tcp -h 127.0.0.1 -P 3306 -uroot ping >/dev/null 2>&1 && break; sleep 0.5; done
+  fi
+  mysql --protocol=tcp -h 127.0.0.1 -P 3306 -uroot -e "CREATE DATABASE IF NOT EXISTS backend"
+  local pgbin=/usr/lib/postgresql/15/bin pgdata=/tmp/backend-postgres
+  if ! "$pgbin/pg_isready" -h 127.0.0.1 -p 5432 >/dev/null 2>&1; then
+    if [ ! -f "$pgdata/PG_VERSION" ]; then
+      mkdir -p "$pgdata" && chown postgres "$pgdata"
+      runuser -u postgres -- "$pgbin/initdb" -D "$pgdata" -A trust -U postgres >/dev/null
+    fi
+    runuser -u postgres -- "$pgbin/pg_ctl" -D "$pgdata" -l "$pgdata/server.log" -w \
+      -o "-c listen_addresses=127.0.0.1 -p 5432 -k /tmp" start >/dev/null
+  fi
+  psql -h 127.0.0.1 -U postgres -tAc "SELECT 1 FROM pg_database WHERE datname='backend'" | grep -q 1 \
+    || psql -h 127.0.0.1 -U postgres -qc "CREATE DATABASE backend"
+}
+
 not_built() {
   echo "$1 is not built yet." >&2
   exit 2
@@ -52,6 +77,7 @@ case "$cmd" in
   setup) setup ;;
   build) build ;;
   test) run_tests ;;
+  databases) databases ;;
   web) not_built "The web back end (017)" ;;
   admin) not_built "The admin console (021)" ;;
   livedata) not_built "The live-data console app (026)" ;;

@@ -377,6 +377,11 @@ namespace MelvoRa.Cymerel
             return DateTime.IsLeapYear(year);
         }
 
+        private static Int32 DaysPerMonth(Int32 month, Boolean leapYear)
+        {
+            return month == 2 ? (leapYear ? 29 : 28) : DateTime.DaysInMonth(2001, month);
+        }
+
         public static Boolean operator <(SellenorDateTime left, SellenorDateTime right)
         {
             // Null sorts before any non-null value, and two invalid values are neither less nor

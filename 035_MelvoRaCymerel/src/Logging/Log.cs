@@ -81,6 +81,8 @@ namespace MelvoRa.Cymerel.Logging
         /// </summary>
         public static ILog CSB => _getLogger(Domain.CSB);
 
+        public static ILog CYMEREL => CSB;
+
         /// <summary>
         /// Logger for the Notifier that receives HTTP post requests.
         /// </summary>
