@@ -1,4 +1,4 @@
-using Gbs.Csb.Remoting.Client;
+using MelvoRa.Mail.Msx.Remoting;
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;

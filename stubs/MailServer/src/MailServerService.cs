@@ -1,0 +1,269 @@
+// Stand-in for the mail server's management port (managementPortType of part 020). It keeps what it is sent in memory
+// (configuration, config lock, entity updates, tenant updates, user black/white lists, debug and grabber switches) and
+// answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
+// are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
+// operations answer. There is no licence here: licence operations answer empty or false. Other operations answer empty.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Text;
+using System.Xml;
+using MelvoRa.Mail.Msx.Remoting.Internal;
+
+namespace MailServer
+{
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    public class MailServerService : managementPortType
+    {
+        string _configuration = "", _entities = "", _lockedBy;
+        bool _debugLog, _grabber = true, _hold;
+        readonly Dictionary<long, string> _tenantUpdates = new Dictionary<long, string>();
+        readonly Dictionary<long, long> _logLevels = new Dictionary<long, long>();
+        readonly Dictionary<string, List<string>> _userLists = new Dictionary<string, List<string>>();
+        readonly Dictionary<string, Dictionary<string, byte[]>> _locations = new Dictionary<string, Dictionary<string, byte[]>>();
+        readonly Dictionary<string, string> _documents = new Dictionary<string, string>();
+
+        /// <summary>Hosts a new stand-in on url: plain HTTP with MTOM, as the client's RemotingInitializer builds its binding.</summary>
+        public static IDisposable Start(string url, string dataFolder = null)
+        {
+            var service = new MailServerService();
+            if (dataFolder != null) service.Load(dataFolder);
+            var host = new ServiceHost(service, new Uri(url));
+            var binding = new CustomBinding(new MtomEncodingElement(), new HttpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
+            host.AddServiceEndpoint(typeof(managementPortType), binding, "");
+            host.Open();
+            return host;
+        }
+
+        void Load(string folder)
+        {
+            foreach (var f in Directory.GetFiles(folder, "*.xml")) _documents[Path.GetFileNameWithoutExtension(f)] = File.ReadAllText(f);
+            foreach (var d in Directory.GetDirectories(folder))
+                _locations[Path.GetFileName(d)] = Directory.GetFiles(d).ToDictionary(Path.GetFileName, File.ReadAllBytes);
+        }
+
+        // The response message with its result member set to value (null leaves it unset).
+        static T Reply<T>(object value = null) where T : new()
+        {
+            var message = new T();
+            var body = typeof(T).GetFields()[0];
+            var result = Activator.CreateInstance(body.FieldType);
+            if (value != null)
+                foreach (var m in body.FieldType.GetMembers().Where(m => m.Name.EndsWith("RESULT")))
+                {
+                    if (m.Name == "XOPRESULT") value = new base64Binary { Value = (byte[])value };
+                    Set(result, m.Name, value);
+                    Set(result, m.Name + "Specified", true);
+                }
+            body.SetValue(message, result);
+            return message;
+        }
+
+        static void Set(object o, string name, object value)
+        {
+            var t = o.GetType();
+            if (t.GetField(name) != null) t.GetField(name).SetValue(o, value);
+            else t.GetProperty(name)?.SetValue(o, value);
+        }
+
+        // User name of the caller's Basic Authorization header.
+        static string Caller()
+        {
+            var props = OperationContext.Current.IncomingMessageProperties;
+            var auth = props.ContainsKey(HttpRequestMessageProperty.Name) ? ((HttpRequestMessageProperty)props[HttpRequestMessageProperty.Name]).Headers["Authorization"] : null;
+            return auth == null ? "" : Encoding.UTF8.GetString(Convert.FromBase64String(auth.Substring(6))).Split(':')[0];
+        }
+
+        static string[] Keys(string csv) => (csv ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
+
+        string Doc(string name) => _documents.TryGetValue(name, out var d) ? d : "";
+
+        Dictionary<string, byte[]> Location(string key) => _locations.TryGetValue(key ?? "", out var l) ? l : new Dictionary<string, byte[]>();
+
+        byte[] Item(string location, string key) => Location(location).TryGetValue(key ?? "", out var b) ? b : null;
+
+        bool Remove(string location, string csv, bool remove = true)
+        {
+            var items = Location(location);
+            var keys = Keys(csv);
+            if (!keys.All(items.ContainsKey)) return false;
+            if (remove) foreach (var k in keys) items.Remove(k);
+            return true;
+        }
+
+        List<string> UserList(long type, string user)
+        {
+            var key = type + "|" + user;
+            if (!_userLists.ContainsKey(key)) _userLists[key] = new List<string>();
+            return _userLists[key];
+        }
+
+        bool AddToList(long type, string user, string addresses)
+        {
+            var list = UserList(type, user);
+            list.AddRange(Keys(addresses).Where(a => !list.Contains(a)));
+            return true;
+        }
+
+        bool RemoveFromList(long type, string user, string addresses)
+        {
+            UserList(type, user).RemoveAll(Keys(addresses).Contains);
+            return true;
+        }
+
+        // config push
+        public PutConfigurationResponse1 PutConfiguration(PutConfigurationRequest r) { _configuration = r.PutConfiguration.Configuration; return Reply<PutConfigurationResponse1>(true); }
+        public GetConfigurationResponse1 GetConfiguration(GetConfigurationRequest r) => Reply<GetConfigurationResponse1>(_configuration);
+        public ConfigEntitiesUpdateResponse1 ConfigEntitiesUpdate(ConfigEntitiesUpdateRequest r) { _entities = r.ConfigEntitiesUpdate.Data; return Reply<ConfigEntitiesUpdateResponse1>(_entities); }
+        public TenantProvisionedUpdateResponse1 TenantProvisionedUpdate(TenantProvisionedUpdateRequest r) { _tenantUpdates[r.TenantProvisionedUpdate.UpdateType] = r.TenantProvisionedUpdate.Data; return Reply<TenantProvisionedUpdateResponse1>(true); }
+        public ConfigLockResponse1 ConfigLock(ConfigLockRequest r)
+        {
+            var caller = Caller();
+            var granted = _lockedBy == null || _lockedBy == caller || r.ConfigLock.steal;
+            if (granted) _lockedBy = caller;
+            return Reply<ConfigLockResponse1>(granted);
+        }
+        public ConfigLockedByResponse1 ConfigLockedBy(ConfigLockedByRequest r) => Reply<ConfigLockedByResponse1>(_lockedBy ?? "");
+        public ConfigUnlockResponse1 ConfigUnlock(ConfigUnlockRequest r) { _lockedBy = null; return Reply<ConfigUnlockResponse1>(true); }
+
+        // live data and server status, from the documents held
+        public GetServerStatusResponse1 GetServerStatus(GetServerStatusRequest r) => Reply<GetServerStatusResponse1>(Doc("GetServerStatus"));
+        public GetServerStatusDataResponse1 GetServerStatusData(GetServerStatusDataRequest r) => Reply<GetServerStatusDataResponse1>(Doc("GetServerStatusData"));
+        public GetLocationListResponse1 GetLocationList(GetLocationListRequest r) => Reply<GetLocationListResponse1>(Doc("GetLocationList"));
+        public GetProcessedLatestResponse1 GetProcessedLatest(GetProcessedLatestRequest r) => Reply<GetProcessedLatestResponse1>(Doc("GetProcessedLatest"));
+        public GetProcessedBiggestResponse1 GetProcessedBiggest(GetProcessedBiggestRequest r) => Reply<GetProcessedBiggestResponse1>(Doc("GetProcessedBiggest"));
+        public GetProcessedSlowestResponse1 GetProcessedSlowest(GetProcessedSlowestRequest r) => Reply<GetProcessedSlowestResponse1>(Doc("GetProcessedSlowest"));
+        public GetVersionResponse1 GetVersion(GetVersionRequest r) => Reply<GetVersionResponse1>(Doc("GetVersion"));
+        public HoldProcessedEmailsResponse1 HoldProcessedEmails(HoldProcessedEmailsRequest r) { _hold = r.HoldProcessedEmails.Hold; return Reply<HoldProcessedEmailsResponse1>(true); }
+        public IsProcessedEmailsOnHoldResponse1 IsProcessedEmailsOnHold(IsProcessedEmailsOnHoldRequest r) => Reply<IsProcessedEmailsOnHoldResponse1>(_hold);
+        public EnableGrabberResponse1 EnableGrabber(EnableGrabberRequest r) { _grabber = true; return Reply<EnableGrabberResponse1>(true); }
+        public DisableGrabberResponse1 DisableGrabber(DisableGrabberRequest r) { _grabber = false; return Reply<DisableGrabberResponse1>(true); }
+        public IsGrabberEnabledResponse1 IsGrabberEnabled(IsGrabberEnabledRequest r) => Reply<IsGrabberEnabledResponse1>(_grabber);
+        public SetDebugLogStateResponse1 SetDebugLogState(SetDebugLogStateRequest r) { _debugLog = r.SetDebugLogState.State; return Reply<SetDebugLogStateResponse1>(true); }
+        public GetDebugLogStateResponse1 GetDebugLogState(GetDebugLogStateRequest r) => Reply<GetDebugLogStateResponse1>(_debugLog);
+        public SetDebugLogLevelResponse1 SetDebugLogLevel(SetDebugLogLevelRequest r) { _logLevels[r.SetDebugLogLevel.Domain] = r.SetDebugLogLevel.Level; return Reply<SetDebugLogLevelResponse1>(true); }
+        public GetDebugLogLevelResponse1 GetDebugLogLevel(GetDebugLogLevelRequest r) => Reply<GetDebugLogLevelResponse1>(_logLevels.TryGetValue(r.GetDebugLogLevel.Domain, out var l) ? l : 0L);
+        public ResetDebugLogLevelsResponse1 ResetDebugLogLevels(ResetDebugLogLevelsRequest r) { _logLevels.Clear(); return Reply<ResetDebugLogLevelsResponse1>(true); }
+
+        // quarantine items
+        public ReadItemResponse1 ReadItem(ReadItemRequest r) => Reply<ReadItemResponse1>(Item(r.ReadItem.LocationKey, r.ReadItem.ItemKey));
+        public ReadItemMtomResponse1 ReadItemMtom(ReadItemMtomRequest r) => Reply<ReadItemMtomResponse1>(Item(r.ReadItemMtom.LocationKey, r.ReadItemMtom.ItemKey));
+        public SaveMailResponse1 SaveMail(SaveMailRequest r) => Reply<SaveMailResponse1>(Item(r.SaveMail.LocationKey, r.SaveMail.MailKey));
+        public DeleteMultipleItemsResponse1 DeleteMultipleItems(DeleteMultipleItemsRequest r) => Reply<DeleteMultipleItemsResponse1>(Remove(r.DeleteMultipleItems.LocationKey, r.DeleteMultipleItems.ItemKeys));
+        public DeleteItemSyncResponse1 DeleteItemSync(DeleteItemSyncRequest r) => Reply<DeleteItemSyncResponse1>(Remove(r.DeleteItemSync.LocationKey, r.DeleteItemSync.ItemKey));
+        public DeleteMultipleMailsResponse1 DeleteMultipleMails(DeleteMultipleMailsRequest r) => Reply<DeleteMultipleMailsResponse1>(Remove(r.DeleteMultipleMails.LocationKeyW, r.DeleteMultipleMails.MailKeys));
+        public RelayDeleteMultipleItemsResponse1 RelayDeleteMultipleItems(RelayDeleteMultipleItemsRequest r) => Reply<RelayDeleteMultipleItemsResponse1>(Remove(r.RelayDeleteMultipleItems.LocationKey, r.RelayDeleteMultipleItems.ItemKeys));
+        public BlockMultipleItemsResponse1 BlockMultipleItems(BlockMultipleItemsRequest r) => Reply<BlockMultipleItemsResponse1>(Remove(r.BlockMultipleItems.LocationKey, r.BlockMultipleItems.ItemKeys, false));
+        public BlockItemSyncResponse1 BlockItemSync(BlockItemSyncRequest r) => Reply<BlockItemSyncResponse1>(Remove(r.BlockItemSync.LocationKey, r.BlockItemSync.ItemKey, false));
+        public ReleaseToMailboxResponse1 ReleaseToMailbox(ReleaseToMailboxRequest r) => Reply<ReleaseToMailboxResponse1>(Remove(r.ReleaseToMailbox.LocationKey, r.ReleaseToMailbox.ItemKeys, r.ReleaseToMailbox.Move));
+        public ResendMultipleItemsResponse1 ResendMultipleItems(ResendMultipleItemsRequest r) => Reply<ResendMultipleItemsResponse1>(Remove(r.ResendMultipleItems.LocationKey, r.ResendMultipleItems.ItemKeys, r.ResendMultipleItems.Move));
+        public ResendItemSyncResponse1 ResendItemSync(ResendItemSyncRequest r) => Reply<ResendItemSyncResponse1>(Remove(r.ResendItemSync.LocationKey, r.ResendItemSync.ItemKey, r.ResendItemSync.Move));
+        public PurgeLocationResponse1 PurgeLocation(PurgeLocationRequest r) { Location(r.PurgeLocation.LocationKey).Clear(); return Reply<PurgeLocationResponse1>(true); }
+        public CopyLocationItemsResponse1 CopyLocationItems(CopyLocationItemsRequest r)
+        {
+            var p = r.CopyLocationItems;
+            var from = Location(p.FromQuarantine);
+            if (!Keys(p.LocItems).All(from.ContainsKey) || !_locations.ContainsKey(p.ToQuarantine ?? "")) return Reply<CopyLocationItemsResponse1>(false);
+            foreach (var k in Keys(p.LocItems)) _locations[p.ToQuarantine][k] = from[k];
+            return Reply<CopyLocationItemsResponse1>(Remove(p.FromQuarantine, p.LocItems, p.Move));
+        }
+
+        // user black and white lists: addresses separated by ';', lists answered newline separated
+        public UBWAddToListOfUserResponse1 UBWAddToListOfUser(UBWAddToListOfUserRequest r) => Reply<UBWAddToListOfUserResponse1>(AddToList(r.UBWAddToListOfUser.ListType, r.UBWAddToListOfUser.UserID, r.UBWAddToListOfUser.Addresses));
+        public UBWRemoveFromListOfUserResponse1 UBWRemoveFromListOfUser(UBWRemoveFromListOfUserRequest r) => Reply<UBWRemoveFromListOfUserResponse1>(RemoveFromList(r.UBWRemoveFromListOfUser.ListType, r.UBWRemoveFromListOfUser.UserID, r.UBWRemoveFromListOfUser.Addresses));
+        public UBWGetListForUserResponse1 UBWGetListForUser(UBWGetListForUserRequest r) => Reply<UBWGetListForUserResponse1>(string.Join("\n", UserList(r.UBWGetListForUser.ListType, r.UBWGetListForUser.UserID)));
+        public RelayUBWAddToListOfUserResponse1 RelayUBWAddToListOfUser(RelayUBWAddToListOfUserRequest r) => Reply<RelayUBWAddToListOfUserResponse1>(AddToList(r.RelayUBWAddToListOfUser.ListType, r.RelayUBWAddToListOfUser.UserID, r.RelayUBWAddToListOfUser.Addresses));
+        public RelayUBWRemoveFromListOfUserResponse1 RelayUBWRemoveFromListOfUser(RelayUBWRemoveFromListOfUserRequest r) => Reply<RelayUBWRemoveFromListOfUserResponse1>(RemoveFromList(r.RelayUBWRemoveFromListOfUser.ListType, r.RelayUBWRemoveFromListOfUser.UserID, r.RelayUBWRemoveFromListOfUser.Addresses));
+        public RelayUBWGetListForUserResponse1 RelayUBWGetListForUser(RelayUBWGetListForUserRequest r) => Reply<RelayUBWGetListForUserResponse1>(string.Join("\n", UserList(r.RelayUBWGetListForUser.ListType, r.RelayUBWGetListForUser.UserID)));
+        public UBWGetUsersInDatabaseResponse1 UBWGetUsersInDatabase(UBWGetUsersInDatabaseRequest r) => Reply<UBWGetUsersInDatabaseResponse1>(string.Join("\n", _userLists.Where(l => l.Value.Count > 0).Select(l => l.Key.Split('|')[1]).Distinct()));
+
+        // answered empty (licence operations included: no licence here)
+        public CheckConfigResponse1 CheckConfig(CheckConfigRequest r) => Reply<CheckConfigResponse1>();
+        public ClassifyMultipleItemsResponse1 ClassifyMultipleItems(ClassifyMultipleItemsRequest r) => Reply<ClassifyMultipleItemsResponse1>();
+        public ConfigEntitiesGetBulkResponse1 ConfigEntitiesGetBulk(ConfigEntitiesGetBulkRequest r) => Reply<ConfigEntitiesGetBulkResponse1>();
+        public ConfigEntitiesGetBySchemaResponse1 ConfigEntitiesGetBySchema(ConfigEntitiesGetBySchemaRequest r) => Reply<ConfigEntitiesGetBySchemaResponse1>();
+        public EwsForceRescanResponse1 EwsForceRescan(EwsForceRescanRequest r) => Reply<EwsForceRescanResponse1>();
+        public EwsForceRescan2Response1 EwsForceRescan2(EwsForceRescan2Request r) => Reply<EwsForceRescan2Response1>();
+        public EwsForceRescan3Response1 EwsForceRescan3(EwsForceRescan3Request r) => Reply<EwsForceRescan3Response1>();
+        public EwsGetMailboxesResponse1 EwsGetMailboxes(EwsGetMailboxesRequest r) => Reply<EwsGetMailboxesResponse1>();
+        public EwsScanSupportedResponse1 EwsScanSupported(EwsScanSupportedRequest r) => Reply<EwsScanSupportedResponse1>();
+        public ForwardUserRequestResponse1 ForwardUserRequest(ForwardUserRequestRequest r) => Reply<ForwardUserRequestResponse1>();
+        public GetAttachmentDimeResponse1 GetAttachmentDime(GetAttachmentDimeRequest r) => Reply<GetAttachmentDimeResponse1>();
+        public GetAttachmentListResponse1 GetAttachmentList(GetAttachmentListRequest r) => Reply<GetAttachmentListResponse1>();
+        public GetAttachmentListExResponse1 GetAttachmentListEx(GetAttachmentListExRequest r) => Reply<GetAttachmentListExResponse1>();
+        public GetAttachmentMtomResponse1 GetAttachmentMtom(GetAttachmentMtomRequest r) => Reply<GetAttachmentMtomResponse1>();
+        public GetConfigStatusResponse1 GetConfigStatus(GetConfigStatusRequest r) => Reply<GetConfigStatusResponse1>();
+        public GetLastEwsScanStatusResponse1 GetLastEwsScanStatus(GetLastEwsScanStatusRequest r) => Reply<GetLastEwsScanStatusResponse1>();
+        public GetLastEwsScanStatusDataResponse1 GetLastEwsScanStatusData(GetLastEwsScanStatusDataRequest r) => Reply<GetLastEwsScanStatusDataResponse1>();
+        public GetLicenseResponse1 GetLicense(GetLicenseRequest r) => Reply<GetLicenseResponse1>();
+        public GetLicenseStatusResponse1 GetLicenseStatus(GetLicenseStatusRequest r) => Reply<GetLicenseStatusResponse1>();
+        public GetLocationContentResponse1 GetLocationContent(GetLocationContentRequest r) => Reply<GetLocationContentResponse1>();
+        public GetLocationContentExResponse1 GetLocationContentEx(GetLocationContentExRequest r) => Reply<GetLocationContentExResponse1>();
+        public GetLocationListForUserResponse1 GetLocationListForUser(GetLocationListForUserRequest r) => Reply<GetLocationListForUserResponse1>();
+        public GetLocationSumDataResponse1 GetLocationSumData(GetLocationSumDataRequest r) => Reply<GetLocationSumDataResponse1>();
+        public GetLocationSumDataCommitResponse1 GetLocationSumDataCommit(GetLocationSumDataCommitRequest r) => Reply<GetLocationSumDataCommitResponse1>();
+        public GetProcessedDetailsResponse1 GetProcessedDetails(GetProcessedDetailsRequest r) => Reply<GetProcessedDetailsResponse1>();
+        public GetQuarItemsDataResponse1 GetQuarItemsData(GetQuarItemsDataRequest r) => Reply<GetQuarItemsDataResponse1>();
+        public GetQuarItemsDataCommitResponse1 GetQuarItemsDataCommit(GetQuarItemsDataCommitRequest r) => Reply<GetQuarItemsDataCommitResponse1>();
+        public GetQuarantineContentResponse1 GetQuarantineContent(GetQuarantineContentRequest r) => Reply<GetQuarantineContentResponse1>();
+        public GetQuarantineListResponse1 GetQuarantineList(GetQuarantineListRequest r) => Reply<GetQuarantineListResponse1>();
+        public GetRecentDebugOutputResponse1 GetRecentDebugOutput(GetRecentDebugOutputRequest r) => Reply<GetRecentDebugOutputResponse1>();
+        public GetReportContentResponse1 GetReportContent(GetReportContentRequest r) => Reply<GetReportContentResponse1>();
+        public GetServerTimezoneResponse1 GetServerTimezone(GetServerTimezoneRequest r) => Reply<GetServerTimezoneResponse1>();
+        public GetUserQuarantineDataResponse1 GetUserQuarantineData(GetUserQuarantineDataRequest r) => Reply<GetUserQuarantineDataResponse1>();
+        public IncrementAvapiScannerVersionResponse1 IncrementAvapiScannerVersion(IncrementAvapiScannerVersionRequest r) => Reply<IncrementAvapiScannerVersionResponse1>();
+        public IsFeatureLicensedResponse1 IsFeatureLicensed(IsFeatureLicensedRequest r) => Reply<IsFeatureLicensedResponse1>();
+        public NewConfigAvailableResponse1 NewConfigAvailable(NewConfigAvailableRequest r) => Reply<NewConfigAvailableResponse1>();
+        public PutLDIFResponse1 PutLDIF(PutLDIFRequest r) => Reply<PutLDIFResponse1>();
+        public PutLicenseResponse1 PutLicense(PutLicenseRequest r) => Reply<PutLicenseResponse1>();
+        public PutLicense2Response1 PutLicense2(PutLicense2Request r) => Reply<PutLicense2Response1>();
+        public PutLicenseThrowsResponse1 PutLicenseThrows(PutLicenseThrowsRequest r) => Reply<PutLicenseThrowsResponse1>();
+        public PwdMgmtAddEntryByDomResponse1 PwdMgmtAddEntryByDom(PwdMgmtAddEntryByDomRequest r) => Reply<PwdMgmtAddEntryByDomResponse1>();
+        public PwdMgmtAddEntryByRecResponse1 PwdMgmtAddEntryByRec(PwdMgmtAddEntryByRecRequest r) => Reply<PwdMgmtAddEntryByRecResponse1>();
+        public PwdMgmtAddEntryByRecSMSResponse1 PwdMgmtAddEntryByRecSMS(PwdMgmtAddEntryByRecSMSRequest r) => Reply<PwdMgmtAddEntryByRecSMSResponse1>();
+        public PwdMgmtAddEntryBySndAndRecResponse1 PwdMgmtAddEntryBySndAndRec(PwdMgmtAddEntryBySndAndRecRequest r) => Reply<PwdMgmtAddEntryBySndAndRecResponse1>();
+        public PwdMgmtAddEntryBySndRecSMSResponse1 PwdMgmtAddEntryBySndRecSMS(PwdMgmtAddEntryBySndRecSMSRequest r) => Reply<PwdMgmtAddEntryBySndRecSMSResponse1>();
+        public PwdMgmtCreateEntryByDomResponse1 PwdMgmtCreateEntryByDom(PwdMgmtCreateEntryByDomRequest r) => Reply<PwdMgmtCreateEntryByDomResponse1>();
+        public PwdMgmtCreateEntryByRecSMSResponse1 PwdMgmtCreateEntryByRecSMS(PwdMgmtCreateEntryByRecSMSRequest r) => Reply<PwdMgmtCreateEntryByRecSMSResponse1>();
+        public PwdMgmtCreateEntryBySndRecSMSResponse1 PwdMgmtCreateEntryBySndRecSMS(PwdMgmtCreateEntryBySndRecSMSRequest r) => Reply<PwdMgmtCreateEntryBySndRecSMSResponse1>();
+        public PwdMgmtDeleteEntriesResponse1 PwdMgmtDeleteEntries(PwdMgmtDeleteEntriesRequest r) => Reply<PwdMgmtDeleteEntriesResponse1>();
+        public PwdMgmtDeleteEntriesByIdsResponse1 PwdMgmtDeleteEntriesByIds(PwdMgmtDeleteEntriesByIdsRequest r) => Reply<PwdMgmtDeleteEntriesByIdsResponse1>();
+        public PwdMgmtGetEntriesResponse1 PwdMgmtGetEntries(PwdMgmtGetEntriesRequest r) => Reply<PwdMgmtGetEntriesResponse1>();
+        public PwdMgmtGetEntriesByMgrResponse1 PwdMgmtGetEntriesByMgr(PwdMgmtGetEntriesByMgrRequest r) => Reply<PwdMgmtGetEntriesByMgrResponse1>();
+        public PwdMgmtGetManagersResponse1 PwdMgmtGetManagers(PwdMgmtGetManagersRequest r) => Reply<PwdMgmtGetManagersResponse1>();
+        public PwdMgmtGetPasswordByIdentifierResponse1 PwdMgmtGetPasswordByIdentifier(PwdMgmtGetPasswordByIdentifierRequest r) => Reply<PwdMgmtGetPasswordByIdentifierResponse1>();
+        public PwdMgmtSendPasswordByIdentifierResponse1 PwdMgmtSendPasswordByIdentifier(PwdMgmtSendPasswordByIdentifierRequest r) => Reply<PwdMgmtSendPasswordByIdentifierResponse1>();
+        public PwdMgmtUpdateEntryByDomResponse1 PwdMgmtUpdateEntryByDom(PwdMgmtUpdateEntryByDomRequest r) => Reply<PwdMgmtUpdateEntryByDomResponse1>();
+        public PwdMgmtUpdateEntryByRecSMSResponse1 PwdMgmtUpdateEntryByRecSMS(PwdMgmtUpdateEntryByRecSMSRequest r) => Reply<PwdMgmtUpdateEntryByRecSMSResponse1>();
+        public PwdMgmtUpdateEntryBySndRecSMSResponse1 PwdMgmtUpdateEntryBySndRecSMS(PwdMgmtUpdateEntryBySndRecSMSRequest r) => Reply<PwdMgmtUpdateEntryBySndRecSMSResponse1>();
+        public RebuildUserQuarantineResponse1 RebuildUserQuarantine(RebuildUserQuarantineRequest r) => Reply<RebuildUserQuarantineResponse1>();
+        public RelayBlockMultipleItemsResponse1 RelayBlockMultipleItems(RelayBlockMultipleItemsRequest r) => Reply<RelayBlockMultipleItemsResponse1>();
+        public RelayGetAttachmentDimeResponse1 RelayGetAttachmentDime(RelayGetAttachmentDimeRequest r) => Reply<RelayGetAttachmentDimeResponse1>();
+        public RelayGetAttachmentListExResponse1 RelayGetAttachmentListEx(RelayGetAttachmentListExRequest r) => Reply<RelayGetAttachmentListExResponse1>();
+        public RelayGetAttachmentMtomResponse1 RelayGetAttachmentMtom(RelayGetAttachmentMtomRequest r) => Reply<RelayGetAttachmentMtomResponse1>();
+        public RelayResendMultipleItemsResponse1 RelayResendMultipleItems(RelayResendMultipleItemsRequest r) => Reply<RelayResendMultipleItemsResponse1>();
+        public RelayViewItemResponse1 RelayViewItem(RelayViewItemRequest r) => Reply<RelayViewItemResponse1>();
+        public ResendMultipleMailsResponse1 ResendMultipleMails(ResendMultipleMailsRequest r) => Reply<ResendMultipleMailsResponse1>();
+        public SendAdminNotificationResponse1 SendAdminNotification(SendAdminNotificationRequest r) => Reply<SendAdminNotificationResponse1>();
+        public SendLocationSummariesResponse1 SendLocationSummaries(SendLocationSummariesRequest r) => Reply<SendLocationSummariesResponse1>();
+        public SendNonDeliveryReportResponse1 SendNonDeliveryReport(SendNonDeliveryReportRequest r) => Reply<SendNonDeliveryReportResponse1>();
+        public SetLabelsResponse1 SetLabels(SetLabelsRequest r) => Reply<SetLabelsResponse1>();
+        public StartSupportCollectorResponse1 StartSupportCollector(StartSupportCollectorRequest r) => Reply<StartSupportCollectorResponse1>();
+        public TeachLocationResponse1 TeachLocation(TeachLocationRequest r) => Reply<TeachLocationResponse1>();
+        public TestArchiveResponse1 TestArchive(TestArchiveRequest r) => Reply<TestArchiveResponse1>();
+        public TestCurrentEnginesDataResponse1 TestCurrentEnginesData(TestCurrentEnginesDataRequest r) => Reply<TestCurrentEnginesDataResponse1>();
+        public TestCurrentScannersResponse1 TestCurrentScanners(TestCurrentScannersRequest r) => Reply<TestCurrentScannersResponse1>();
+        public TestDCCResponse1 TestDCC(TestDCCRequest r) => Reply<TestDCCResponse1>();
+        public TestTnef2MimeResponse1 TestTnef2Mime(TestTnef2MimeRequest r) => Reply<TestTnef2MimeResponse1>();
+        public TrailerPreviewResponse1 TrailerPreview(TrailerPreviewRequest r) => Reply<TrailerPreviewResponse1>();
+        public TryReloadLicenseResponse1 TryReloadLicense(TryReloadLicenseRequest r) => Reply<TryReloadLicenseResponse1>();
+        public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>();
+        public UpdateEnginesResponse1 UpdateEngines(UpdateEnginesRequest r) => Reply<UpdateEnginesResponse1>();
+        public UpdateEnginesDataResponse1 UpdateEnginesData(UpdateEnginesDataRequest r) => Reply<UpdateEnginesDataResponse1>();
+        public ViewItemResponse1 ViewItem(ViewItemRequest r) => Reply<ViewItemResponse1>();
+        public ViewMailResponse1 ViewMail(ViewMailRequest r) => Reply<ViewMailResponse1>();
+    }
+}
