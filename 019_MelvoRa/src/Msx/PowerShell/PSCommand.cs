@@ -15,6 +15,8 @@ namespace MelvoRa.Msx.PowerShell
 {
     public class PSCommand
     {
+        protected const string NotSetText = "---NOT SET--";
+
         /// <summary>
         /// Builds a Connection from loose arguments; the same validation as the Connection overload
         /// applies.

@@ -13,6 +13,8 @@ namespace MelvoRa.Msx.PowerShell
     /// </summary>
     public class PSRunspaceCommand
     {
+        protected const string NotSetText = "---NOT SET--";
+
         private readonly IPSRunspace _runspace;
 
         public PSRunspaceCommand(IPSRunspace runspace)
@@ -85,7 +87,7 @@ namespace MelvoRa.Msx.PowerShell
         /// A null value is passed on as-is; unlike PSCommand.Param there is no switch-parameter
         /// handling beyond that.
         /// </summary>
-        protected class Param<T> : IParam
+        protected internal class Param<T> : IParam
         {
             private KeyValuePair<string, T> _impl;
 
@@ -101,13 +103,13 @@ namespace MelvoRa.Msx.PowerShell
             public override string ToString() => _impl.ToString();
         }
 
-        protected interface IParam
+        protected internal interface IParam
         {
             string Key { get; }
             object Value { get; }
         }
 
-        protected class Cmd
+        protected internal class Cmd
         {
             internal List<IParam> Parameters { get; } = new List<IParam>();
 

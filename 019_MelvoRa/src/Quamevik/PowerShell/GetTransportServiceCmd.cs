@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Management.Automation;
 using MelvoRa.Cymerel.Logging;
-using MelvoRa.Quamevik.Interface;
+using PSObject = MelvoRa.Msx.PowerShell.PSObject;
 
 namespace MelvoRa.Quamevik.PowerShell
 {

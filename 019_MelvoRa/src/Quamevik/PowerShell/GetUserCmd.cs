@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Cymerel.Logging;
 using System.Management.Automation;
-using MelvoRa.Quamevik.Interface;
+using PSObject = MelvoRa.Msx.PowerShell.PSObject;
 
 namespace MelvoRa.Quamevik.PowerShell
 {

@@ -3,8 +3,7 @@ using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Security;
 using MelvoRa.Cymerel.Logging;
-using MelvoRa.Quamevik.Interface;
-using DataService.MMT.Office365.Configuration;
+using MelvoRa.Msx.PowerShell;
 
 namespace MelvoRa.Quamevik.PowerShell
 {
