@@ -13,7 +13,7 @@ namespace MelvoRa.Gemini
         }
         public string Value { get; private set; }
 
-        public static explicit operator SellenorKey(string value)
+        public static implicit operator SellenorKey(string value)
         {
             return new SellenorKey(value);
         }

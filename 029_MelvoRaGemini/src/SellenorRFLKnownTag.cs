@@ -1,6 +1,6 @@
 #region
 
-using MelvoRa.Cymerel.Infrastructure;
+using MelvoRa.Cymerel;
 
 #endregion
 

@@ -813,9 +813,9 @@ namespace MelvoRa.Gemini
                 {
                     data = new SellenorWStringArray((string)data, SplitChar);
                 }
-                else if (_type == typeof(Csb.Timer.SellenorTimer) && data is string)
+                else if (_type == typeof(MelvoRa.Cymerel.Timer.SellenorTimer) && data is string)
                 {
-                    data = new Csb.Timer.SellenorTimer((string)data);
+                    data = new MelvoRa.Cymerel.Timer.SellenorTimer((string)data);
                 }
                 else if (_type == typeof(SellenorDuration) && data is string)
                 {
@@ -833,7 +833,7 @@ namespace MelvoRa.Gemini
                 }
                 else if (_type == typeof(byte[]) && (data is string))
                 {
-                    data = Csb.Util.Services.FromHexString((string)data);
+                    data = MelvoRa.Cymerel.Util.Services.FromHexString((string)data);
                 }
                 else if (_type == typeof(bool) && data is int)
                 {

@@ -89,7 +89,7 @@ namespace MelvoRa.Gemini
                 else if (schemaElement.Type == typeof(SellenorDuration))
                     cdata = SellenorDuration.Parse(data);
                 else if (schemaElement.Type == typeof(byte[]))
-                    cdata = Services.FromHexString(data);
+                    cdata = MelvoRa.Cymerel.Util.Services.FromHexString(data);
                 else if (schemaElement.Type == typeof(bool))
                 {
                     // TryParse accepts "true" or "false" in any case. Anything else is true unless

@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using MelvoRa.Cymerel;
+
+namespace MelvoRa.Gemini
+{
+    /// <summary>
+    /// General root class for all persistent entities: object id, master id, modification date
+    /// and the set of changed schema elements.
+    /// </summary>
+    public class SellenorDBEntity : SellenorReflection
+    {
+        /// <summary>
+        /// Id of an entity that was never saved; also given to deleted entities.
+        /// </summary>
+        internal const long UnsavedId = -2147483548L;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private static readonly SellenorRFLSchema _myRflSchema;
+
+        private long m_id = UnsavedId;
+        private long m_masterId;
+        private SellenorDateTime m_lastModDate = SellenorDateTime.UtcNow;
+        private readonly List<SellenorRFLSchemaElement> _changedElements = new List<SellenorRFLSchemaElement>();
+        private int _keepModificationDate;
+        private int _keepValueIfUnchanged;
+        private readonly Dictionary<string, object> _tags = new Dictionary<string, object>();
+        private const string TagCreating = "TAG-Creating";
+
+        static SellenorDBEntity()
+        {
+            _myRflSchema = SellenorRFLSchema.Create(CreateRFL, "dbent", "SellenorDBEntity", "", "SellenorDBEntity", typeof(SellenorDBEntity).Namespace);
+            _myRflSchema.IsFrameworkClass = true;
+            // Flags: 1 not persistent, 4 auto increment, 8 master id.
+            MemberSchema.ID = _myRflSchema.AddSchemaElement(typeof(long), "ID", 4L);
+            MemberSchema.MasterID = _myRflSchema.AddSchemaElement(typeof(long), "MasterID", 8L);
+            MemberSchema.LastModDate = _myRflSchema.AddSchemaElement(typeof(SellenorDateTime), "LastModDate", 0L);
+            MemberSchema.ClassKey = _myRflSchema.AddSchemaElement(typeof(SellenorKey), "ClassKey", 1L);
+            MemberSchema.ClassName = _myRflSchema.AddSchemaElement(typeof(string), "ClassName", 1L);
+            _myRflSchema.Complete = true;
+        }
+
+        public SellenorDBEntity() { }
+
+        protected SellenorDBEntity(SellenorDBEntity other) : base(other) { }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.RootHidden)]
+        public new static SellenorRFLSchema ClassSchema => GetRFLClassSchema(false);
+
+        public new static SellenorRFLSchema GetRFLClassSchema(bool ignoreInitialization)
+        {
+            return _myRflSchema;
+        }
+
+        public override SellenorRFLSchema Schema => _myRflSchema;
+
+        public override SellenorReflection CloneRFL() { return new SellenorDBEntity(this); }
+
+        private static SellenorReflection CreateRFL() { return new SellenorDBEntity(); }
+
+        /// <summary>
+        /// The context the entity was created in or registered with; null after deletion.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public SellenorDBContext DBContext { get; set; }
+
+        public long ID
+        {
+            get { return m_id; }
+            set
+            {
+                long old = m_id;
+                SetChanged(MemberSchema.ID, old, value);
+                m_id = value;
+                // The context's cache is keyed by id, so it has to follow the change.
+                DBContext?.EntityChangedId(Schema, old, value);
+            }
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        public long ObjectID
+        {
+            get { return ID; }
+            set { ID = value; }
+        }
+
+        public long MasterID
+        {
+            get { return m_masterId; }
+            set { SetChanged(MemberSchema.MasterID, m_masterId, value); m_masterId = value; }
+        }
+
+        public SellenorDateTime LastModDate
+        {
+            get { return m_lastModDate; }
+            set { SetChanged(MemberSchema.LastModDate, m_lastModDate, value); m_lastModDate = value; }
+        }
+
+        public SellenorKey ClassKey => Schema.ClassKey;
+
+        public string ClassName => Schema.ClassName;
+
+        public string GeminiID => Schema.CreateGeminiId(ObjectID);
+
+        public bool IsUnsaved => m_id == UnsavedId;
+
+        public bool IsChanged => _changedElements.Count != 0;
+
+        public IEnumerable<SellenorRFLSchemaElement> ChangedElements => _changedElements;
+
+        public void SetUnchanged()
+        {
+            _changedElements.Clear();
+        }
+
+        /// <summary>
+        /// Records that the element was set; inside a KeepValueIfUnchanged scope only when the value
+        /// differs. Outside a KeepModificationDate scope it also sets LastModDate to now.
+        /// </summary>
+        protected void SetChanged(SellenorRFLSchemaElement se, object oldValue, object newValue)
+        {
+            if (_keepValueIfUnchanged != 0 && Equals(oldValue, newValue))
+            {
+                return;
+            }
+
+            if (se != null && !_changedElements.Contains(se))
+            {
+                _changedElements.Add(se);
+            }
+
+            if (_keepModificationDate == 0 && se != MemberSchema.LastModDate)
+            {
+                m_lastModDate = SellenorDateTime.UtcNow;
+            }
+        }
+
+        /// <summary>
+        /// While an instance is alive (until Dispose), changes do not touch the entity's LastModDate.
+        /// </summary>
+        public sealed class KeepModificationDate : IDisposable
+        {
+            private SellenorDBEntity _entity;
+
+            public KeepModificationDate(SellenorDBEntity entity)
+            {
+                _entity = entity;
+                _entity._keepModificationDate++;
+            }
+
+            public void Dispose()
+            {
+                if (_entity != null)
+                {
+                    _entity._keepModificationDate--;
+                    _entity = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// While an instance is alive (until Dispose), setting a value equal to the current one
+        /// does not mark the entity changed.
+        /// </summary>
+        public sealed class KeepValueIfUnchanged : IDisposable
+        {
+            private SellenorDBEntity _entity;
+
+            public KeepValueIfUnchanged(SellenorDBEntity entity)
+            {
+                _entity = entity;
+                _entity._keepValueIfUnchanged++;
+            }
+
+            public void Dispose()
+            {
+                if (_entity != null)
+                {
+                    _entity._keepValueIfUnchanged--;
+                    _entity = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Tags are runtime marks on this instance; they are not stored.
+        /// </summary>
+        public void SetTag(string name, object value)
+        {
+            _tags[name] = value;
+        }
+
+        public object GetTag(string name)
+        {
+            return _tags.TryGetValue(name, out var value) ? value : null;
+        }
+
+        public bool HasTag(string name)
+        {
+            return _tags.ContainsKey(name);
+        }
+
+        /// <summary>
+        /// Marks the entity as being created (not yet known to the caller's store).
+        /// </summary>
+        public void SetCreating()
+        {
+            SetTag(TagCreating, true);
+        }
+
+        public bool IsCreating()
+        {
+            return HasTag(TagCreating);
+        }
+
+        public new class MemberSchema : SellenorReflection.MemberSchema
+        {
+            // Reading an element first builds the entity schema that sets them.
+            static MemberSchema() { GetRFLClassSchema(false); }
+
+            public static SellenorRFLSchemaElement ID { get; internal set; }
+            public static SellenorRFLSchemaElement MasterID { get; internal set; }
+            public static SellenorRFLSchemaElement LastModDate { get; internal set; }
+            public static SellenorRFLSchemaElement ClassKey { get; internal set; }
+            public static SellenorRFLSchemaElement ClassName { get; internal set; }
+        }
+    }
+
+    /// <summary>
+    /// Base class for the link entities of n:m relations.
+    /// </summary>
+    public class SellenorDBEntityMN : SellenorDBEntity
+    {
+        protected SellenorDBEntityMN() { }
+
+        protected SellenorDBEntityMN(SellenorDBEntityMN other) : base(other) { }
+    }
+}
