@@ -35,7 +35,7 @@ namespace MelvoRa.Msx.Application
             {
                 // The false argument is passed through unchanged to the registry store, and its
                 // meaning is defined there.
-                BaseIni = new INIRegistry(INIRegistry.RegistryHive.LocalMachine, Oem.Strings.RegistryBasePath, false);
+                BaseIni = new INIRegistry(INIRegistry.RegistryHive.HKLM, Oem.Strings.RegistryBasePath, false);
             }
 
             // Split settings into multiple objects
@@ -1061,7 +1061,7 @@ namespace MelvoRa.Msx.Application
                                                         Strings.INI.General.Config, string.Empty);
 
         // Registry Settings
-        public Version ExchangeVersion
+        public System.Version ExchangeVersion
         {
             get
             {
@@ -1072,11 +1072,11 @@ namespace MelvoRa.Msx.Application
                 {
                     // Accepts two to four numeric parts, for example "15.1" or "15.1.2507.6". A
                     // single number or other text throws.
-                    return new Version( version );
+                    return new System.Version( version );
                 }
                 catch (Exception)
                 {
-                    return new Version( 0, 0, 0, 0 );
+                    return new System.Version( 0, 0, 0, 0 );
                 }
             }
         }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -7,6 +9,19 @@ namespace MelvoRa.Cymerel.Util
 {
     public static class Services
     {
+        /// <summary>
+        /// The folder of this assembly's file.
+        /// </summary>
+        public static string AssemblyDirectory => Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
+
+        /// <summary>
+        /// The file name with each character that a file name may not hold replaced.
+        /// </summary>
+        public static string BeautifyFilename(string fileName, char replacement)
+        {
+            return string.Join(replacement.ToString(), fileName.Split(Path.GetInvalidFileNameChars()));
+        }
+
         /// <summary>
         /// Enum value of T for value, or defaultValue if T defines no such value.
         /// </summary>
