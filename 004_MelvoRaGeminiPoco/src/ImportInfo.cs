@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-using MelvoRa.Cymerel.Data;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Cymerel;
+using MelvoRa.Gemini;
 
 namespace MelvoRa.Gemini.Poco
 {

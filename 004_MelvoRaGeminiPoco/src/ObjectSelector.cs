@@ -2,8 +2,8 @@ using System.Diagnostics;
 using System.Net;
 using System.Reflection;
 
-using MelvoRa.Cymerel.Data;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Cymerel;
+using MelvoRa.Gemini;
 
 namespace MelvoRa.Gemini.Poco
 {

@@ -4,11 +4,8 @@ using System.Net;
 using Newtonsoft.Json;
 
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Attr;
-using MelvoRa.Cymerel.Data;
-using Tellavel.Gemini.Framework;
-using MelvoRa.Cymerel.Extensions;
-using Tellavel.Gemini.Framework.Utils.Extensions;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Poco.Framework.Extensions;
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Cymerel.Util;
 
@@ -310,7 +307,7 @@ namespace MelvoRa.Gemini.Poco
 
         protected static DateTime GetCheckDateTime(SellenorDBEntity entity)
         {
-	        return entity.LastModDate.GetPocoDateTime();
+	        return Services.GetPocoDateTime(entity.LastModDate);
         }
 
         /// <summary>
@@ -319,7 +316,7 @@ namespace MelvoRa.Gemini.Poco
         /// </summary>
         private static DateTime GetCheckDateTime(DateTime lastModDate)
         {
-	        return new SellenorDateTime(lastModDate,false).GetPocoDateTime();
+	        return Services.GetPocoDateTime(new SellenorDateTime(lastModDate,false));
         }
 
 
@@ -335,7 +332,7 @@ namespace MelvoRa.Gemini.Poco
 
         protected static DateTime ConvertSellenorDateTime(SellenorDateTime dt)
         {
-	        return dt.GetPocoDateTime();
+	        return Services.GetPocoDateTime(dt);
         }
 
         protected static SellenorDateTime ConvertSellenorDateTime(DateTime dt)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
-using MelvoRa.Cymerel.Extensions;
-using MelvoRa.Cymerel.Data;
+using MelvoRa.Cymerel;
 
 using MelvoRa.Gemini.Poco.Framework.Extensions;
 

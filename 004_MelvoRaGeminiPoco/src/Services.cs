@@ -57,7 +57,7 @@ namespace MelvoRa.Gemini.Poco
 		{
 			int i = 1;
 			var searchIDs = new Dictionary<long, TPocoRef>();
-			SellenorDBSelector selector = new SellenorDBSelector( SellenorDBFilter.Binding.Or );
+			SellenorDBSelector selector = new SellenorDBSelector( SellenorDBFilter.Binding.OR );
 			foreach ( var item in source )
 			{
 				if ( item.ObjectID == null )
@@ -367,8 +367,7 @@ namespace MelvoRa.Gemini.Poco
 		public static string SerializeToPoco<TPoco, TGemini>( TGemini entity ) where TPoco : PocoEntity, new() where TGemini : SellenorDBEntity, new()
 		{
 			var poco = new TPoco();
-			// Embedded objects are filled too, so the JSON carries the full object tree.
-			poco.Fill( entity, returnEmbedded: true );
+			poco.Fill( entity, true );
 			return JsonConvert.SerializeObject( poco, Formatting.Indented );
 		}
 
@@ -496,7 +495,7 @@ namespace MelvoRa.Gemini.Poco
 				}
 				SellenorDBSelector selector = new SellenorDBSelector( true );
 				selector.AddNode( SellenorDBFilter.F( info.Selector.SE, lkupData,
-					SellenorDBFilter.Compare.AreEqual ) );
+					SellenorDBFilter.Compare.EQ ) );
 				SellenorDBCollection<TGemini> daEntities;
 				context.LoadEntities<TGemini>( out daEntities, selector );
 				// With several matches, the first one returned is used.

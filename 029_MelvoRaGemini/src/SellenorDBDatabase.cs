@@ -7,7 +7,7 @@ namespace MelvoRa.Gemini
     /// Storage behind a SellenorDBContext. Subclasses read and write the entities of the known
     /// schemata; the context calls them through the members below.
     /// </summary>
-    public abstract class SellenorDBDatabase
+    public abstract partial class SellenorDBDatabase
     {
         public SellenorRFLSchemaSet SchemaSet { get; set; } = SellenorRFLSchemaSet.Create();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using MelvoRa.Cymerel;
 
 namespace MelvoRa.Gemini
@@ -9,7 +10,7 @@ namespace MelvoRa.Gemini
     /// General root class for all persistent entities: object id, master id, modification date
     /// and the set of changed schema elements.
     /// </summary>
-    public class SellenorDBEntity : SellenorReflection
+    public partial class SellenorDBEntity : SellenorReflection
     {
         /// <summary>
         /// Id of an entity that was never saved; also given to deleted entities.
@@ -22,15 +23,15 @@ namespace MelvoRa.Gemini
         private long m_id = UnsavedId;
         private long m_masterId;
         private SellenorDateTime m_lastModDate = SellenorDateTime.UtcNow;
-        private readonly List<SellenorRFLSchemaElement> _changedElements = new List<SellenorRFLSchemaElement>();
+        private readonly List<ChangedValue> _changes = new List<ChangedValue>();
         private int _keepModificationDate;
-        private int _keepValueIfUnchanged;
         private readonly Dictionary<string, object> _tags = new Dictionary<string, object>();
         private const string TagCreating = "TAG-Creating";
 
         static SellenorDBEntity()
         {
-            _myRflSchema = SellenorRFLSchema.Create(CreateRFL, "dbent", "SellenorDBEntity", "", "SellenorDBEntity", typeof(SellenorDBEntity).Namespace);
+            // The XML rows name the base elements with the class key prefix "pbs" (pbs:id, pbs:classkey).
+            _myRflSchema = SellenorRFLSchema.Create(CreateRFL, "pbs", "SellenorDBEntity", "urn:schemas:group-ag:content-classes:pbs", "SellenorDBEntity", typeof(SellenorDBEntity).Namespace);
             _myRflSchema.IsFrameworkClass = true;
             // Flags: 1 not persistent, 4 auto increment, 8 master id.
             MemberSchema.ID = _myRflSchema.AddSchemaElement(typeof(long), "ID", 4L);
@@ -70,10 +71,10 @@ namespace MelvoRa.Gemini
             get { return m_id; }
             set
             {
+                // Ids are handed out by the store; that is no modification of the entity. The
+                // context's cache is keyed by id, so it has to follow the change.
                 long old = m_id;
-                SetChanged(MemberSchema.ID, old, value);
                 m_id = value;
-                // The context's cache is keyed by id, so it has to follow the change.
                 DBContext?.EntityChangedId(Schema, old, value);
             }
         }
@@ -105,29 +106,39 @@ namespace MelvoRa.Gemini
 
         public bool IsUnsaved => m_id == UnsavedId;
 
-        public bool IsChanged => _changedElements.Count != 0;
+        public bool IsChanged => _changes.Count != 0;
 
-        public IEnumerable<SellenorRFLSchemaElement> ChangedElements => _changedElements;
+        public IEnumerable<SellenorRFLSchemaElement> ChangedElements => _changes.Select(c => c.SE);
+
+        /// <summary>
+        /// The changed elements, each with the value it had before its first change.
+        /// </summary>
+        public IEnumerable<ChangedValue> ChangesWithPreviousValues => _changes;
+
+        /// <summary>
+        /// If set, setting a value equal to the current one does not mark the entity changed.
+        /// </summary>
+        public bool ChangeOnlyIfValueChanged { get; set; }
 
         public void SetUnchanged()
         {
-            _changedElements.Clear();
+            _changes.Clear();
         }
 
         /// <summary>
-        /// Records that the element was set; inside a KeepValueIfUnchanged scope only when the value
+        /// Records that the element was set; with ChangeOnlyIfValueChanged only when the value
         /// differs. Outside a KeepModificationDate scope it also sets LastModDate to now.
         /// </summary>
         protected void SetChanged(SellenorRFLSchemaElement se, object oldValue, object newValue)
         {
-            if (_keepValueIfUnchanged != 0 && Equals(oldValue, newValue))
+            if (ChangeOnlyIfValueChanged && Equals(oldValue, newValue))
             {
                 return;
             }
 
-            if (se != null && !_changedElements.Contains(se))
+            if (se != null && !_changes.Exists(c => c.SE == se))
             {
-                _changedElements.Add(se);
+                _changes.Add(new ChangedValue(se, oldValue));
             }
 
             if (_keepModificationDate == 0 && se != MemberSchema.LastModDate)
@@ -160,27 +171,43 @@ namespace MelvoRa.Gemini
         }
 
         /// <summary>
-        /// While an instance is alive (until Dispose), setting a value equal to the current one
-        /// does not mark the entity changed.
+        /// While an instance is alive (until Dispose), the entity has ChangeOnlyIfValueChanged set.
         /// </summary>
         public sealed class KeepValueIfUnchanged : IDisposable
         {
             private SellenorDBEntity _entity;
+            private readonly bool _previous;
 
             public KeepValueIfUnchanged(SellenorDBEntity entity)
             {
                 _entity = entity;
-                _entity._keepValueIfUnchanged++;
+                _previous = entity.ChangeOnlyIfValueChanged;
+                entity.ChangeOnlyIfValueChanged = true;
             }
 
             public void Dispose()
             {
                 if (_entity != null)
                 {
-                    _entity._keepValueIfUnchanged--;
+                    _entity.ChangeOnlyIfValueChanged = _previous;
                     _entity = null;
                 }
             }
+        }
+
+        /// <summary>
+        /// A changed element and its value before the change.
+        /// </summary>
+        public class ChangedValue
+        {
+            public ChangedValue(SellenorRFLSchemaElement se, object value)
+            {
+                SE = se;
+                Value = value;
+            }
+
+            public SellenorRFLSchemaElement SE { get; }
+            public object Value { get; }
         }
 
         /// <summary>

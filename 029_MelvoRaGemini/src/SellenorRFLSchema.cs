@@ -14,7 +14,7 @@ namespace MelvoRa.Gemini
     /// identified without expanding it.
     /// </summary>
     [DebuggerDisplay("Schema: {ClassName,nq} ({ClassKey.Value}): {SchemaElements.Count} elements")]
-    public class SellenorRFLSchema
+    public partial class SellenorRFLSchema
     {
         /// <summary>
         /// Produces a fresh instance of the class this schema describes. Type and CreateInstance
@@ -355,7 +355,7 @@ namespace MelvoRa.Gemini
 
         #region Creation functionality
 
-        public SellenorRFLSchemaElement AddSchemaElement(Type myType, string myName, long myFlags)
+        public SellenorRFLSchemaElement AddSchemaElement(Type myType, string myName, long myFlags = 0L)
         {
             // Plain attributes get no related schema, which is what makes IsAttribute true for
             // them.
@@ -367,7 +367,7 @@ namespace MelvoRa.Gemini
             return InsertSE(myType, myName, relatedSchema, 0L, oppositeRel);
         }
 
-        public SellenorRFLSchemaElement AddPureRelationElement(string myName, SellenorRFLSchema relatedSchema, string oppositeRel, string mnRel)
+        public SellenorRFLSchemaElement AddPureRelationElement(string myName, SellenorRFLSchema relatedSchema, string oppositeRel, string mnRel = "")
         {
             // Pure relations are recorded in PureRelationElements and also in the general element
             // list and name index.
@@ -492,7 +492,7 @@ namespace MelvoRa.Gemini
     }
 
     [DebuggerDisplay("{IsDeprecated?\"[DEPRECATED]\":\"\",nq}{Crypted?\"[ENCR]\":\"\",nq}{Name,nq} ({OwningSchema.ClassName,nq}): {IsPureRelation()?\"-->\":\"\",nq}{GetTypeName(30),nq}{DBSize!=System.Int32.MaxValue?\",\"+DBSize+\"max\":\"\",nq}{IsRelation()&&!IsPureRelation()?\"-->\"+RelatedSchema.ClassName:\"\",nq}{DBSizeEnforce?\"!\":\"\",nq}")]
-    public class SellenorRFLSchemaElement
+    public partial class SellenorRFLSchemaElement
     {
         private const string PostfixReference = "_refid";
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -11,7 +11,7 @@ using System.Diagnostics;
 
 namespace MelvoRa.Gemini
 {
-    public class SellenorReflection
+    public partial class SellenorReflection
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private static readonly SellenorRFLSchema _myRflSchema;

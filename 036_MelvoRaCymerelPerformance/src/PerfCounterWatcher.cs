@@ -1,6 +1,6 @@
 using System.Threading;
 
-using MelvoRa.Cymerel.Core;
+using MelvoRa.Cymerel;
 
 namespace MelvoRa.Cymerel.Performance
 {
@@ -45,7 +45,7 @@ namespace MelvoRa.Cymerel.Performance
         {
             // The value is read only when a callback is set.
             _notifyCounterValueFunc?.Invoke (_perfCounter.Machine, _perfCounter.Category, _perfCounter.CounterName, _perfCounter.Instance, _perfCounter.GetValue (), _notifyCounterValueFuncData);
-            return TimerActionHandler.TimerResult.DoNothing;
+            return TimerActionHandler.TimerResult.Continue;
         }
 
         protected override void DoWork ()
