@@ -21,6 +21,7 @@ build() {
 
 run_tests() {
   build
+  databases
   mkdir -p "$RUN"
   local passed=0 failed=0 rc=0
   for proj in tests/*/*.csproj; do

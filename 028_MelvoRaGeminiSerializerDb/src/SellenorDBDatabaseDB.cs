@@ -464,7 +464,7 @@ namespace MelvoRa.Gemini.Serializer.Db
                                 }
 
                                 // Register entity for multiple loading
-                                if (!PeekEntity(reg, schemaClass, entity.ID, ref entityToAdd))
+                                if (!PeekEntity(reg, schemaClass, entity.ID, out entityToAdd))
                                 {
                                     // Entities seen for the first time are registered under their
                                     // loaded ID.
@@ -876,6 +876,13 @@ namespace MelvoRa.Gemini.Serializer.Db
         protected abstract DbConnection CreateConnection();
 
         protected abstract DbDataAdapter CreateSelectAdapter(DbCommand cmd);
+
+        /// <summary>
+        /// Executes any SQL command; the ODBC and OLE DB paths implement it.
+        /// </summary>
+        public virtual long Execute(string commandText) => throw new NotSupportedException(GetType().Name + " does not support Execute.");
+
+        public virtual long Execute(string commandText, List<object> result) => throw new NotSupportedException(GetType().Name + " does not support Execute.");
 
         /// <summary>
         /// A disposable wrapper, so that a using block without Commit ends in a rollback.

@@ -175,7 +175,7 @@ namespace MelvoRa.Gemini.Serializer.Db
       // UPDATE targets exactly one row, found by its auto-increment key, which is passed in as an
       // equality filter.
       var block = new EntityBlockWithAutoIncrementValue(entity, CryptEngine, Configuration);
-      var sel = new SellenorDBFilter(SellenorDBFilter.Binding.NONE);
+      var sel = new SellenorDBFilter(SellenorDBFilter.Binding.None);
       sel.AddFilterNode(SellenorDBFilter.F(block.AutoIncrement, block.AutoIncrementValue));
       var block2 = new ConditionBlock(entity.Schema, sel, block.AutoIncrement, CryptEngine, Configuration);
       var cmd = new OleDbCommand()

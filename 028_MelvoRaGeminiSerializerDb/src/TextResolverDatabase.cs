@@ -143,7 +143,7 @@ namespace MelvoRa.Gemini.Serializer.Db
       var s = new SellenorDBSelector(true);
       // The key filter is always present; BasicFilter, when set, is added to the same selector to
       // narrow the rows further.
-      s.AddNode(SellenorDBFilter.F(_keyColumn, key, SellenorDBFilter.Compare.EqualsValues, false));
+      s.AddNode(SellenorDBFilter.F(_keyColumn, key, SellenorDBFilter.Compare.EQ, false));
       if (BasicFilter != null)
         s.AddNode(BasicFilter.Filter);
       return s;

@@ -29,7 +29,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
             // The caller's filter and the class-key filter are ANDed, so only rows of this class
             // match whatever the caller's filter binds with.
-            filterNode = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.And);
+            filterNode = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
             filterNode.AddNode(filter.Filter);
             
             var schemaFilter = SellenorDBFilter.FindStringInArrayField(schemaFilterField, schema.ClassKey.Value, schemaFilterField.SplitChar);
@@ -71,7 +71,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
             else
             {
                // Skipped MasterID conditions vanish from the clause without error.
-               if (config.IgnoreMasterId && (n.SchemaElement.Flags & (long) SellenorRFLSchemaElement.SellenorRFLSchemaElementFlags.MasterID) != 0)
+               if (config.IgnoreMasterId && (n.SchemaElement.Flags & NUM.PRP_MASTER) != 0)
                   continue;
 
                if (n.SchemaElement.IsSqlField())
@@ -89,28 +89,28 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
                {
                   switch (n.EnuComp)
                   {
-                     case SellenorDBFilter.Compare.Lt:
+                     case SellenorDBFilter.Compare.LT:
                         current += "<";
                         break;
-                     case SellenorDBFilter.Compare.Le:
+                     case SellenorDBFilter.Compare.LE:
                         current += "<=";
                         break;
-                     case SellenorDBFilter.Compare.Eq:
+                     case SellenorDBFilter.Compare.EQ:
                         current += "=";
                         break;
-                     case SellenorDBFilter.Compare.Ge:
+                     case SellenorDBFilter.Compare.GE:
                         current += ">=";
                         break;
-                     case SellenorDBFilter.Compare.Gt:
+                     case SellenorDBFilter.Compare.GT:
                         current += ">";
                         break;
-                     case SellenorDBFilter.Compare.Ne:
+                     case SellenorDBFilter.Compare.NE:
                         current += "<>";
                         break;
-                     case SellenorDBFilter.Compare.Like:
+                     case SellenorDBFilter.Compare.LIKE:
                         current += " LIKE ";
                         break;
-                     case SellenorDBFilter.Compare.AnyOf:
+                     case SellenorDBFilter.Compare.ISIN:
                         // The marker sits inside this expression, so no "?" is appended below.
                         // Column and parameter are both split at SplitChar and match on any shared
                         // element: "a;b" against "b;c" with ';' matches on "b".
@@ -118,20 +118,20 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
                         break;
                   }
 
-                  if (n.EnuComp != SellenorDBFilter.Compare.AnyOf)
+                  if (n.EnuComp != SellenorDBFilter.Compare.ISIN)
                      current += "?";
 
                   DBServices.ConvertData(n.SchemaElement, crypt, config, ref data);
                   AddParameterValue(n.SchemaElement, data);
                }
-               else if (n.EnuComp == SellenorDBFilter.Compare.Eq || n.EnuComp == SellenorDBFilter.Compare.Ne)
-                  current += " IS " + (n.EnuComp == SellenorDBFilter.Compare.Ne ? "NOT" : "") + " NULL";
+               else if (n.EnuComp == SellenorDBFilter.Compare.EQ || n.EnuComp == SellenorDBFilter.Compare.NE)
+                  current += " IS " + (n.EnuComp == SellenorDBFilter.Compare.NE ? "NOT" : "") + " NULL";
                else
                   throw new GeminiException("Comparison of column '" + col + "' to NULL MUST be EQ or NE.");
             }
             conditions.Add(current);
          }
-         return Combine(conditions, b.EnuBind == SellenorDBFilter.Binding.Or);
+         return Combine(conditions, b.EnuBind == SellenorDBFilter.Binding.OR);
       }
 
       /// <summary>

@@ -36,13 +36,13 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
          var sqlFields = new List<SellenorRFLSchemaElement>();
          // changedOnly is passed through to GetAttributesToSerialize; the public constructor
          // always passes false.
-         foreach(var el in entity.GetAttributesToSerialize(changedOnly))
+         foreach(var el in MelvoRa.Gemini.Serializer.Services.GetAttributesToSerialize(entity, changedOnly))
          {
             //Ignore non-serializable fields
             if(!el.IsPersistantProp()) continue;
 
             //Ignore ident fields (AutoIncrement)
-            if(el.Is((long)SellenorRFLSchemaElement.SellenorRFLSchemaElementFlags.AutoIncrement))
+            if(el.Is(NUM.PRP_AUTOINCREMENT))
             {
                // The auto-increment column is never written, only remembered for the UPDATE
                // filter. If there are several, the last one wins.
@@ -51,7 +51,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
             }
 
             //Ignore MasterId fields
-            if(config.IgnoreMasterId && (el.Flags & (long)SellenorRFLSchemaElement.SellenorRFLSchemaElementFlags.MasterID) != 0) continue;
+            if(config.IgnoreMasterId && (el.Flags & NUM.PRP_MASTER) != 0) continue;
 
             //Put SQL fields into special list
             if(el.IsSqlField())

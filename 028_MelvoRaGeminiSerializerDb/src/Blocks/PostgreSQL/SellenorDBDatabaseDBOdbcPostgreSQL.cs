@@ -28,7 +28,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
          OdbcCommand cmd =
             new OdbcCommand
             {
-               Connection = OpenConnection,
+               Connection = (OdbcConnection)OpenConnection,
                CommandType = CommandType.Text,
                CommandText = "SELECT table_schema FROM information_schema.tables LIMIT 1;"
             };
@@ -62,8 +62,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          OdbcCommand cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText = sqlCommand
          };
@@ -79,8 +79,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          var cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText =
                "INSERT INTO " + entityBlock.TableName + " (" + entityBlock.Fields + ") VALUES (" + entityBlock.Values + ")"
@@ -93,7 +93,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
       protected override DbCommand CreateUpdate(SellenorDBEntity entity)
       {
          var entityBlock = new EntityBlockWithAutoIncrementValue(entity, CryptEngine, Configuration);
-         var filter = new SellenorDBFilter(SellenorDBFilter.Binding.And);
+         var filter = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
          // Targets the row by its auto-increment value.
          filter.AddFilterNode(SellenorDBFilter.F(entityBlock.AutoIncrement,entityBlock.AutoIncrementValue));
          // With the entity's schema, ConditionBlock also adds the class-key condition for
@@ -106,8 +106,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          var cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText = "UPDATE " + entityBlock.TableName + " SET " + entityBlock.FieldsAndValues + " " + conditionBlock.Condition
          };
@@ -124,8 +124,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          var cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText = "SELECT COUNT(*) FROM " + schemaBlock.TableName + " " + conditionBlock.Condition
          };
@@ -145,8 +145,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          var cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText = "DELETE FROM " + schemaBlock.TableName + " " + conditionBlock.Condition
          };
@@ -165,8 +165,8 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
          var cmd = new OdbcCommand
          {
-            Connection = OpenConnection,
-            Transaction = Transaction,
+            Connection = (OdbcConnection)OpenConnection,
+            Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
             CommandText = "SELECT * FROM " + Services.QuoteString(Configuration.EscapeSqlParameter(name)) + " (" +
                           string.Join(", ", parameters.Select(p => "?")) + ") " + condition.Condition
@@ -187,7 +187,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
          using (OdbcCommand cmd = new OdbcCommand())
          {
             cmd.Connection = (OdbcConnection) connection;
-            cmd.Transaction = Transaction;
+            cmd.Transaction = (OdbcTransaction)Transaction;
             cmd.CommandText = "SELECT LASTVAL()";
             cmd.SetCommandTimeoutFromGlobalConfig();
             return System.Convert.ToInt64(cmd.ExecuteScalar());

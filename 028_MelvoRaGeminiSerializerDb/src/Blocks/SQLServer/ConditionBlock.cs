@@ -165,7 +165,7 @@ internal class ConditionBlock : ParameteredBlock
                     case Compare.LIKE:
                         mXColumBinder += " LIKE ";
                         break;
-                    case Compare.ARRAY_IN:
+                    case Compare.ISIN:
                         // True if any item of the column's split list equals any item of the
                         // parameter's split list. "?" marks where the parameter goes. STRING_SPLIT
                         // needs a one-character separator.
@@ -192,9 +192,9 @@ internal class ConditionBlock : ParameteredBlock
                     }
 
                     // Binding with named parameter
-                    if (node.EnuComp == Compare.ARRAY_IN)
+                    if (node.EnuComp == Compare.ISIN)
                     {
-                        // ARRAY_IN already has its slot inside the expression, so the name
+                        // ISIN already has its slot inside the expression, so the name
                         // replaces "?" rather than being appended.
                         mXColumBinder = mXColumBinder.Replace("?", mXParameter);
                     }
@@ -205,9 +205,9 @@ internal class ConditionBlock : ParameteredBlock
                 }
                 else
                 {
-                    if (node.EnuComp != Compare.ARRAY_IN)
+                    if (node.EnuComp != Compare.ISIN)
                     {
-                        // ARRAY_IN already holds its "?".
+                        // ISIN already holds its "?".
                         mXColumBinder += "?";
                     }
                 }

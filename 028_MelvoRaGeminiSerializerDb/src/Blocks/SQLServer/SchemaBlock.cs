@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Cymerel;
-using MelvoRa.Gemini.Serializer.Db.Configuration;
+using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Gemini.Serializer.Db.Extensions;
 using System.Diagnostics;
 
@@ -39,11 +39,11 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.SQLServer
                 else if (schemaEl.IsPersistantProp())
                 {
                     // When several elements carry the auto-increment flag, the last one wins.
-                    if (schemaEl.Is((long)E_RFLSchemaElementFlags.E_RFLSCHEMAELEMENT_FLAG_AUTOINC))
+                    if (schemaEl.Is(NUM.PRP_AUTOINCREMENT))
                     {
                         autoIncrementElement = schemaEl;
                     }
-                    if (!config.IgnoreMasterId || ((schemaEl.Flags & (long)E_RFLSchemaElementFlags.E_RFLSCHEMAELEMENT_FLAG_MASTER) == 0))
+                    if (!config.IgnoreMasterId || ((schemaEl.Flags & NUM.PRP_MASTER) == 0))
                     {
                         if (schemaEl.IsSqlField())
                         {

@@ -28,7 +28,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.SQLServer
          {
             foreach (SellenorDBSort.SellenorDBSortNode n in sort.SortNodes)
             {
-               if (config.IgnoreMasterId && (n.SchemaElement.Flags & (long)SellenorRFLSchemaElement.SellenorRFLSchemaElementFlags.MasterID) != 0)
+               if (config.IgnoreMasterId && (n.SchemaElement.Flags & NUM.PRP_MASTER) != 0)
                   continue;
 
                if (n.SchemaElement.IsSqlField())
