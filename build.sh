@@ -67,6 +67,28 @@ databases() {
     || psql -h 127.0.0.1 -U postgres -qc "CREATE DATABASE backend"
 }
 
+livedata() {
+  dotnet build 026_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp.csproj -nologo -v q -clp:ErrorsOnly
+  mono 026_MelvoRaWebUIServerLiveDataProvid/bin/Debug/net48/MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp.exe "$@"
+}
+
+# Runs the live-data service under mono-service until Enter is pressed, then stops it.
+livedata_service() {
+  dotnet build 023_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.Svc.csproj -nologo -v q -clp:ErrorsOnly
+  mkdir -p "$RUN"
+  local bin="$ROOT/023_MelvoRaWebUIServerLiveDataProvid/bin/Debug/net48" lock="$RUN/livedata-service.lock" pid
+  rm -f "$lock"
+  mono-service -l:"$lock" -d:"$bin" "$bin/MelvoRa.WebUI.Server.LiveDataProvider.Svc.exe"
+  for _ in $(seq 30); do [ -s "$lock" ] && break; sleep 1; done
+  [ -s "$lock" ] || { echo "the live-data service did not start" >&2; exit 1; }
+  pid="$(cat "$lock")"
+  echo "live-data service runs under mono-service (pid $pid); press Enter to stop it"
+  read -r _ || true
+  kill "$pid"
+  while kill -0 "$pid" 2>/dev/null; do sleep 1; done
+  echo "live-data service stopped"
+}
+
 not_built() {
   echo "$1 is not built yet." >&2
   exit 2
@@ -81,7 +103,7 @@ case "$cmd" in
   databases) databases ;;
   web) not_built "The web back end (017)" ;;
   admin) not_built "The admin console (021)" ;;
-  livedata) not_built "The live-data console app (026)" ;;
-  livedata-service) not_built "The live-data service (023)" ;;
+  livedata) livedata "$@" ;;
+  livedata-service) livedata_service ;;
   *) echo "usage: ./build.sh setup|build|test|web|admin <args>|livedata <args>|livedata-service" >&2; exit 2 ;;
 esac

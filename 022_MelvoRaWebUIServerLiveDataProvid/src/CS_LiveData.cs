@@ -1,6 +1,7 @@
 using MelvoRa.Cymerel.Util;
 using MelvoRa.WebUI.Server.LiveDataProvider.Lib;
 using Log = MelvoRa.Cymerel.Logging.Log;
+using Csb = MelvoRa.Cymerel;
 
 using System;
 using System.Collections.Generic;
@@ -532,7 +533,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
 
             /// <summary>
             /// Maps the numeric event level onto EventLevel; any value not listed here maps to
-            /// None.
+            /// Unknown.
             /// </summary>
             private static Lib.Event.EventLevel FromByte(byte level)
             {
@@ -543,13 +544,13 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
                     case 3: // Warning
                         return Lib.Event.EventLevel.Warning;
                     case 4: // Information
-                        return Lib.Event.EventLevel.Info;
+                        return Lib.Event.EventLevel.Information;
 
                     case 0: // Success
                         return Lib.Event.EventLevel.Success;
 
                     default:
-                        return Lib.Event.EventLevel.None;
+                        return Lib.Event.EventLevel.Unknown;
                 }
             }
 

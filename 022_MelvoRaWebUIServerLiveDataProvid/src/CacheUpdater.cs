@@ -40,8 +40,8 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
         private TimerActionHandler.TimerResult UpdateCache()
         {
             UpdateFunction();
-            // Returning Repeat keeps the timed action scheduled.
-            return TimerActionHandler.TimerResult.Repeat;
+            // Returning Continue keeps the timed action scheduled.
+            return TimerActionHandler.TimerResult.Continue;
         }
     }
 }

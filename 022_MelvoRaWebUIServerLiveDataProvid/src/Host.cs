@@ -88,7 +88,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
         private TimerActionHandler.TimerResult DoAction()
         {
             Logger.StartLogging(LogFileName);
-            return TimerActionHandler.TimerResult.Repeat;
+            return TimerActionHandler.TimerResult.Continue;
         }
 
         private readonly System.Collections.Generic.Dictionary<PerfSet, PerfCounterWatcher> _watchers = new System.Collections.Generic.Dictionary<PerfSet, PerfCounterWatcher>();

@@ -27,7 +27,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Svc
         protected override void OnStart(string[] args)
         {
             // Switch on logging
-            Logger.StartLogging(Strings.Logging.LiveDataProviderLogFileName);
+            Logger.StartLogging(Msx.Application.Strings.Logging.LiveDataProviderLogFileName);
 
             _Server = new MelvoRa.WebUI.Server.LiveDataProvider.Server.Remote.Host((IServiceSignal)this);
             _Server.Start();

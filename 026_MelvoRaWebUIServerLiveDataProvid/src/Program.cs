@@ -30,12 +30,12 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp
             switch (selectedMode)
             {
                 case "local":
-                    Logger.StartLogging(Strings.Logging.LiveDataProviderLocalLogFileName);
-                    theHost = new Host(null);
+                    Logger.StartLogging(Msx.Application.Strings.Logging.LiveDataProviderLocalLogFileName);
+                    theHost = new WebUI.Server.LiveDataProvider.Server.Local.Host(null);
                     break;
 
                 case "remote":
-                    Logger.StartLogging(Strings.Logging.LiveDataProviderLogFileName);
+                    Logger.StartLogging(Msx.Application.Strings.Logging.LiveDataProviderLogFileName);
                     theHost = new WebUI.Server.LiveDataProvider.Server.Remote.Host(null);
                     break;
 

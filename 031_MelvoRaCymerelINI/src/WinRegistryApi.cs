@@ -10,7 +10,7 @@ namespace MelvoRa.Cymerel.INI
     /// <summary>
     ///     https://docs.microsoft.com/en-us/windows/win32/api/winreg/
     /// </summary>
-    internal class WinRegistryApi
+    internal partial class WinRegistryApi
     {
         private const int    ERROR_SUCCESS      = 0;
         /// <summary>
@@ -171,30 +171,30 @@ namespace MelvoRa.Cymerel.INI
         /// The thin wrappers below only turn use32BitHive into the matching view flag, then call
         /// the internal method.
         /// </summary>
-        internal static string GetKeyValueAsString(nuint inHive, string section, string key, bool use32BitHive) { return GetKeyValueAsStringInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key, key); }
+        internal static string GetKeyValueAsString(nuint inHive, string section, string key, bool use32BitHive) { return OnMono ? Managed.GetKeyValueAsString(inHive, section, key, use32BitHive) : GetKeyValueAsStringInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key, key); }
 
-        internal static long? GetKeyValueAsLong(nuint inHive, string section, string key, bool use32BitHive) { return GetKeyValueAsLongInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key, key); }
+        internal static long? GetKeyValueAsLong(nuint inHive, string section, string key, bool use32BitHive) { return OnMono ? Managed.GetKeyValueAsLong(inHive, section, key, use32BitHive) : GetKeyValueAsLongInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key, key); }
 
-        internal static bool SetKeyValueAsString(nuint inHive, string section, string key, string value, bool use32BitHive) { return SetKeyValueAsStringInternal(inHive, section, key, value, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool SetKeyValueAsString(nuint inHive, string section, string key, string value, bool use32BitHive) { return OnMono ? Managed.SetKeyValueAsString(inHive, section, key, value, use32BitHive) : SetKeyValueAsStringInternal(inHive, section, key, value, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static bool SetKeyValueAsLong(nuint inHive, string section, string key, long value, bool use32BitHive) { return SetKeyValueAsLongInternal(inHive, section, key, value, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool SetKeyValueAsLong(nuint inHive, string section, string key, long value, bool use32BitHive) { return OnMono ? Managed.SetKeyValueAsLong(inHive, section, key, value, use32BitHive) : SetKeyValueAsLongInternal(inHive, section, key, value, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static bool DeleteKey(nuint inHive, string section, string key, bool use32BitHive) { return DeleteKeyInternal(inHive, section, key, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool DeleteKey(nuint inHive, string section, string key, bool use32BitHive) { return OnMono ? Managed.DeleteKey(inHive, section, key, use32BitHive) : DeleteKeyInternal(inHive, section, key, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static bool ExistsKey(nuint inHive, string section, string key, bool use32BitHive) { return ExistsKeyInternal(inHive, section, key, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool ExistsKey(nuint inHive, string section, string key, bool use32BitHive) { return OnMono ? Managed.ExistsKey(inHive, section, key, use32BitHive) : ExistsKeyInternal(inHive, section, key, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static string[] GetKeyNames(nuint inHive, string section, bool use32BitHive) { return GetKeyNamesInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static string[] GetKeyNames(nuint inHive, string section, bool use32BitHive) { return OnMono ? Managed.GetKeyNames(inHive, section, use32BitHive) : GetKeyNamesInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
         /// <summary>
         /// An empty value name makes the internal setter create the key and skip writing a value.
         /// </summary>
-        internal static bool CreateSection(nuint inHive, string section, bool use32BitHive) { return SetKeyValueAsStringInternal(inHive, section, string.Empty, string.Empty, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool CreateSection(nuint inHive, string section, bool use32BitHive) { return OnMono ? Managed.CreateSection(inHive, section, use32BitHive) : SetKeyValueAsStringInternal(inHive, section, string.Empty, string.Empty, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static bool DeleteSection(nuint inHive, string section, bool use32BitHive) { return DeleteSectionInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool DeleteSection(nuint inHive, string section, bool use32BitHive) { return OnMono ? Managed.DeleteSection(inHive, section, use32BitHive) : DeleteSectionInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static string[] GetSectionNames(nuint inHive, string section, bool use32BitHive) { return GetSectionNamesInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static string[] GetSectionNames(nuint inHive, string section, bool use32BitHive) { return OnMono ? Managed.GetSectionNames(inHive, section, use32BitHive) : GetSectionNamesInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
 
-        internal static bool ExistsSection(nuint inHive, string section, bool use32BitHive) { return ExistsSectionInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
+        internal static bool ExistsSection(nuint inHive, string section, bool use32BitHive) { return OnMono ? Managed.ExistsSection(inHive, section, use32BitHive) : ExistsSectionInternal(inHive, section, use32BitHive ? RegSAM.WOW64_32Key : RegSAM.WOW64_64Key); }
         //https://docs.microsoft.com/en-us/windows/win32/sysinfo/enumerating-registry-subkeys?redirectedfrom=MSDN
 
         #region internal api

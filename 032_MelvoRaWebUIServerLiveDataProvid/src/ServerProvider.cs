@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ServiceModel;
+using Csb = MelvoRa.Cymerel;
 
 namespace MelvoRa.WebUI.Server.LiveDataProvider.Lib
 {

@@ -67,7 +67,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server.EventLog
 			var trueretval = new Lib.EventLogStatusResult(server, list)
 			{
 				ErrorEventCount = list.Count(x => Lib.Event.EventLevel.Error == x.Level),
-				WarningEventCount = list.Count(x => Lib.Event.EventLevel.Warn == x.Level),
+				WarningEventCount = list.Count(x => Lib.Event.EventLevel.Warning == x.Level),
 			};
 			return new Lib.EventLogStatusResultList(trueretval);
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
+using Csb = MelvoRa.Cymerel;
 
 using MelvoRa.WebUI.Server.LiveDataProvider.Lib;
 
@@ -285,12 +286,12 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server.EventLog
 			switch (level)
 			{
 				case 1: return Event.EventLevel.Error;
-				case 2: return Event.EventLevel.Warn;
-				case 3: return Event.EventLevel.Info;
+				case 2: return Event.EventLevel.Warning;
+				case 3: return Event.EventLevel.Information;
 				case 0:
 				case 4: return Event.EventLevel.Success;
-				// Any EventType outside 0 to 4 becomes Undefined instead of failing.
-				default: return Event.EventLevel.Undefined;
+				// Any EventType outside 0 to 4 becomes Unknown instead of failing.
+				default: return Event.EventLevel.Unknown;
 			}
 		}
 
@@ -326,7 +327,8 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server.EventLog
 				FromLevelToEventType(Convert.ToInt32(obj["EventType"])),
 				Convert.ToInt32(obj["EventCode"]),
 				Convert.ToInt64(obj["RecordNumber"]),
-				category);
+				category,
+				string.Empty);
 
 			// Message
 			if (obj["Message"] != null)

@@ -12,7 +12,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server.Remote
 		}
 
         protected override string MonitorWorkerThreadName => "LiveDataProvider_Remote_MonitorThread";
-        protected override string LogFileName => Strings.Logging.LiveDataProviderLogFileName;
+        protected override string LogFileName => Msx.Application.Strings.Logging.LiveDataProviderLogFileName;
 
         /// <summary>
         /// Returns null for the local machine or when relaying is off, meaning the request is
@@ -26,7 +26,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server.Remote
                 return null;
 
             var param = new Parameter(server, conf.Port, conf.Timeout);
-            IClient client = new Client(param);
+            IClient client = new Lib.NetTcp.Client(param);
             client.Initialize(param);
 
             return client;

@@ -67,11 +67,15 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Lib.NetTcp
 
 			ServiceHost.Description.Behaviors.Add( new ServiceMetadataBehavior() );
 
-			ServiceHost.AddServiceEndpoint
-				( typeof( IMetadataExchange ), MetadataExchangeBindings.CreateMexTcpBinding(), "mex" );
+			// One binding object for both endpoints: Mono shares the port only between endpoints of
+			// the same binding ("Address already in use" otherwise).
+			var Binding = CreateBinding( parameter );
 
 			ServiceHost.AddServiceEndpoint
-				( typeof( ILiveData ), CreateBinding( parameter ), GetUri( parameter.Servername, parameter.Port ) );
+				( typeof( IMetadataExchange ), Binding, "mex" );
+
+			ServiceHost.AddServiceEndpoint
+				( typeof( ILiveData ), Binding, GetUri( parameter.Servername, parameter.Port ) );
 
 			Log.LiveDataProvider.Info
 				( "Net TCP Server created: '" + Uri + "'" );
