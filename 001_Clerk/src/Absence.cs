@@ -448,18 +448,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstances<Rule>(this.DBContext, value, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.ModeReplace);
+                Contexts.MaintainInstances<Rule>(this.DBContext, value, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void RulesAdd(SellenorDBCollection<Rule> others)
         {
-           Contexts.MaintainInstances<Rule>(this.DBContext, others, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.ModeAdd);
+           Contexts.MaintainInstances<Rule>(this.DBContext, others, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.Add);
         }
 
         public void RulesRemove(SellenorDBCollection<Rule> others)
         {
-            Contexts.MaintainInstances<Rule>(this.DBContext, others, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.ModeRemove);
+            Contexts.MaintainInstances<Rule>(this.DBContext, others, Rule.GetRFLClassSchema(true), Rule.MemberSchema.Absence, this.ObjectID, Contexts.MaintenanceMode.Remove);
         }
 
         public SenderNotificationTpl SenderNotification
@@ -530,20 +530,20 @@ namespace Clerk
             set
             {
                 Contexts.MaintainInstancesMN<NotificationRecipientUser>(this.DBContext, value,
-                    MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.ModeReplace);
+                    MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void VIPsAdd(SellenorDBCollection<NotificationRecipientUser> others)
         {
             Contexts.MaintainInstancesMN<NotificationRecipientUser>(this.DBContext, others,
-                MN_Absence_AbsencesVIP.GetRFLClassSchema( true ), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.ModeAdd);
+                MN_Absence_AbsencesVIP.GetRFLClassSchema( true ), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.Add);
         }
 
         public void VIPsRemove(SellenorDBCollection<NotificationRecipientUser> others)
         {
             Contexts.MaintainInstancesMN<NotificationRecipientUser>(this.DBContext, others,
-                MN_Absence_AbsencesVIP.GetRFLClassSchema( true ), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.ModeRemove);
+                MN_Absence_AbsencesVIP.GetRFLClassSchema( true ), MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, this.ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, Contexts.MaintenanceMode.Remove);
         }
 
         /// <summary>

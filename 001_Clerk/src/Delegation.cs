@@ -57,10 +57,10 @@ namespace Clerk
                 _schema.Tags["classkey"] = "del";
 
 
-                MemberSchema.Comment = _schema.AddSchemaElement(typeof(System.String), "Comment", ResourceTypes.Plain);
-                MemberSchema.CreateAbsence = _schema.AddSchemaElement(typeof(System.Boolean), "CreateAbsence", ResourceTypes.Plain);
-                MemberSchema.CreatePeriodicAbsence = _schema.AddSchemaElement(typeof(System.Boolean), "CreatePeriodicAbsence", ResourceTypes.Plain);
-                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(System.String), "DisplayName", ResourceTypes.Plain);
+                MemberSchema.Comment = _schema.AddSchemaElement(typeof(System.String), "Comment", 0);
+                MemberSchema.CreateAbsence = _schema.AddSchemaElement(typeof(System.Boolean), "CreateAbsence", 0);
+                MemberSchema.CreatePeriodicAbsence = _schema.AddSchemaElement(typeof(System.Boolean), "CreatePeriodicAbsence", 0);
+                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(System.String), "DisplayName", 0);
 
 
                 // The link-table schemas are requested with true, so only their bare objects are
@@ -198,9 +198,9 @@ namespace Clerk
 
             set
             {
-                // Called without a maintenance mode, unlike the Add and Remove methods. This makes
+                // Set mode, unlike the Add and Remove methods, makes
                 // the link table match the given collection as a whole.
-                Contexts.MaintainInstancesMN<DirectoryGroup>(this.DBContext, value, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup);
+                Contexts.MaintainInstancesMN<DirectoryGroup>(this.DBContext, value, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set);
             }
         }
         
@@ -226,7 +226,7 @@ namespace Clerk
 
             set
             {
-                Contexts.MaintainInstancesMN<DirectoryUser>(this.DBContext, value, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ByUsers.MemberSchema.MN_DirectoryUser);
+                Contexts.MaintainInstancesMN<DirectoryUser>(this.DBContext, value, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set);
             }
         }
         
@@ -250,7 +250,7 @@ namespace Clerk
 
             set
             {
-                Contexts.MaintainInstancesMN<DirectoryGroup>(this.DBContext, value, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup);
+                Contexts.MaintainInstancesMN<DirectoryGroup>(this.DBContext, value, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set);
             }
         }
         
@@ -274,7 +274,7 @@ namespace Clerk
 
             set
             {
-                Contexts.MaintainInstancesMN<DirectoryUser>(this.DBContext, value, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ToUsers.MemberSchema.MN_DirectoryUser);
+                Contexts.MaintainInstancesMN<DirectoryUser>(this.DBContext, value, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_Delegation, this.ObjectID, MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set);
             }
         }
         

@@ -41,8 +41,8 @@ namespace Clerk
                 _schema.Tags["classkey"] = "dpntt";
 
 
-                MemberSchema.AttachmentName = _schema.AddSchemaElement(typeof(System.String), "AttachmentName", ResourceTypes.Plain);
-                MemberSchema.Type = _schema.AddSchemaElement(typeof(System.Int64), "Type", ResourceTypes.Plain);
+                MemberSchema.AttachmentName = _schema.AddSchemaElement(typeof(System.String), "AttachmentName", 0);
+                MemberSchema.Type = _schema.AddSchemaElement(typeof(System.Int64), "Type", 0);
                 MemberSchema.Type.Tags["gemini::enumtypename"] = "ForwardType";
                 
                 // Unlike the link-table relations in Delegation, this relation is held by
@@ -113,9 +113,9 @@ namespace Clerk
 
             set
             {
-                // Without a maintenance mode, this replaces the whole set of absences that
+                // Set mode replaces the whole set of absences that
                 // reference this template.
-                Contexts.MaintainInstances<Absence>(this.DBContext, value, Absence.GetRFLClassSchema(true), Absence.MemberSchema.DeputyNotification, this.ObjectID);
+                Contexts.MaintainInstances<Absence>(this.DBContext, value, Absence.GetRFLClassSchema(true), Absence.MemberSchema.DeputyNotification, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         

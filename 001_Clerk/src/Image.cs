@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using Tellavel.Gemini.Framework;
-using Tellavel.Csb;
+using MelvoRa.Cymerel;
 namespace Clerk {
 	/// <summary>
 	/// Entity for an image that notification templates can reference; the schema is built lazily on

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using Tellavel.Gemini.Framework;
-using Tellavel.Csb;
+using MelvoRa.Cymerel;
 namespace Clerk {
 	/// <summary>
 	/// Image whose content is kept inline as bytes; it inherits every Image member through the

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using Tellavel.Gemini.Framework;
-using Tellavel.Csb;
+using MelvoRa.Cymerel;
 namespace Clerk {
 	/// <summary>
 	/// Link row for the many-to-many relation between a delegation and the directory users it is

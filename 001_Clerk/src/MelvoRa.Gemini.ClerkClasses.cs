@@ -77,7 +77,7 @@ namespace Clerk
             {
                 // This uses the same link class and member pair as the getter, so what is written
                 // here is what the getter reads back.
-                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -87,7 +87,7 @@ namespace Clerk
         /// </summary>
         public void DelegatedByAdd(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Add);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Clerk
         /// </summary>
         public void DelegatedByRemove(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToGroups.GetRFLClassSchema(true), MN_Del_ToGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ToGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Remove);
         }
 
         /// <summary>
@@ -110,18 +110,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void DelegatedToAdd(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Add);
         }
 
         public void DelegatedToRemove(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByGroups.GetRFLClassSchema(true), MN_Del_ByGroups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Del_ByGroups.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Remove);
         }
 
         /// <summary>
@@ -136,18 +136,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstancesMN<PolicyItem>(DBContext, value, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<PolicyItem>(DBContext, value, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void PolicyItemsAdd(SellenorDBCollection<PolicyItem> others)
         {
-            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Add);
         }
 
         public void PolicyItemsRemove(SellenorDBCollection<PolicyItem> others)
         {
-            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, ObjectID, MN_Pol_Groups.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Remove);
         }
 
         public DirectoryGroup()
@@ -422,18 +422,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void DelegatedByAdd(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Add);
         }
 
         public void DelegatedByRemove(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ToUsers.GetRFLClassSchema(true), MN_Del_ToUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ToUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Remove);
         }
 
         /// <summary>
@@ -447,18 +447,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<Delegation>(DBContext, value, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void DelegatedToAdd(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Add);
         }
 
         public void DelegatedToRemove(SellenorDBCollection<Delegation> others)
         {
-            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<Delegation>(DBContext, others, MN_Del_ByUsers.GetRFLClassSchema(true), MN_Del_ByUsers.MemberSchema.MN_DirectoryUser, ObjectID, MN_Del_ByUsers.MemberSchema.MN_Delegation, Contexts.MaintenanceMode.Remove);
         }
 
         /// <summary>
@@ -472,18 +472,18 @@ namespace Clerk
             }
             set
             {
-                Contexts.MaintainInstancesMN<PolicyItem>(DBContext, value, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.ReplaceRelation);
+                Contexts.MaintainInstancesMN<PolicyItem>(DBContext, value, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Set);
             }
         }
 
         public void PolicyItemsAdd(SellenorDBCollection<PolicyItem> others)
         {
-            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.AddRelation);
+            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Add);
         }
 
         public void PolicyItemsRemove(SellenorDBCollection<PolicyItem> others)
         {
-            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.RemoveRelation);
+            Contexts.MaintainInstancesMN<PolicyItem>(DBContext, others, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_DirectoryUser, ObjectID, MN_Pol_Users.MemberSchema.MN_PolicyItem, Contexts.MaintenanceMode.Remove);
         }
 
         public DirectoryUser()

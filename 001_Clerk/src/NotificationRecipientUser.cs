@@ -161,9 +161,9 @@ namespace Clerk
 			}
 			set
 			{
-				// SetCollection replaces the whole set of absences whose Absentee is this user,
+				// Set mode replaces the whole set of absences whose Absentee is this user,
 				// whereas the Add and Remove methods below change only the given items.
-				Contexts.MaintainInstances<Clerk.Absence>(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.SetCollection);
+				Contexts.MaintainInstances<Clerk.Absence>(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesAbsenteeAdd(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.AddToCollection);
+			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Remove from reference collection.
@@ -181,7 +181,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesAbsenteeRemove(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.RemoveFromCollection);
+			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Absentee, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>
@@ -197,7 +197,7 @@ namespace Clerk
 			}
 			set
 			{
-				Contexts.MaintainInstances<Clerk.Absence>(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.SetCollection);
+				Contexts.MaintainInstances<Clerk.Absence>(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -207,7 +207,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesDeputyAdd(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.AddToCollection);
+			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Remove from reference collection.
@@ -215,7 +215,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesDeputyRemove(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.RemoveFromCollection);
+			Contexts.MaintainInstances<Clerk.Absence>(DBContext, others, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.Deputy, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>
@@ -233,7 +233,7 @@ namespace Clerk
 			{
 				// Writes go to link rows, not to the absences themselves, so the absences remain
 				// and only their association with this user changes.
-				Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, value, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.SetCollection);
+				Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, value, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -243,7 +243,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesVIPAdd(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, others, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.AddToCollection);
+			Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, others, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Remove from reference collection.
@@ -251,7 +251,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void AbsencesVIPRemove(SellenorDBCollection<Clerk.Absence> others)
 		{
-			Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, others, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.RemoveFromCollection);
+			Contexts.MaintainInstancesMN<Clerk.Absence>(DBContext, others, MN_Absence_AbsencesVIP.GetRFLClassSchema(true), MN_Absence_AbsencesVIP.MemberSchema.MN_NotificationRecipientUser, ObjectID, MN_Absence_AbsencesVIP.MemberSchema.MN_Absence, Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>
@@ -265,7 +265,7 @@ namespace Clerk
 			}
 			set
 			{
-				Contexts.MaintainInstances<Clerk.Rule>(DBContext, value, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.SetCollection);
+				Contexts.MaintainInstances<Clerk.Rule>(DBContext, value, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void RulesAdd(SellenorDBCollection<Clerk.Rule> others)
 		{
-			Contexts.MaintainInstances<Clerk.Rule>(DBContext, others, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.AddToCollection);
+			Contexts.MaintainInstances<Clerk.Rule>(DBContext, others, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Remove from reference collection.
@@ -283,7 +283,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void RulesRemove(SellenorDBCollection<Clerk.Rule> others)
 		{
-			Contexts.MaintainInstances<Clerk.Rule>(DBContext, others, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.RemoveFromCollection);
+			Contexts.MaintainInstances<Clerk.Rule>(DBContext, others, Clerk.Rule.GetRFLClassSchema(true), Clerk.Rule.MemberSchema.Recipient, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 		#endregion // Properties
 

@@ -256,9 +256,9 @@ namespace Clerk
 			}
 			set
 			{
-				// SetCollection rewrites all link rows for this template; use ImagesAdd or
+				// Set mode rewrites all link rows for this template; use ImagesAdd or
 				// ImagesRemove to change single entries.
-				Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, value, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.SetCollection);
+				Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, value, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -268,7 +268,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void ImagesAdd(SellenorDBCollection<Clerk.Image> others)
 		{
-			Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, others, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.AddToCollection);
+			Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, others, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Remove from reference collection.
@@ -276,7 +276,7 @@ namespace Clerk
 		/// <param name="others">Other collection.</param>
 		public void ImagesRemove(SellenorDBCollection<Clerk.Image> others)
 		{
-			Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, others, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.RemoveFromCollection);
+			Contexts.MaintainInstancesMN<Clerk.Image>(DBContext, others, MN_Notification_Image.GetRFLClassSchema(true), MN_Notification_Image.MemberSchema.MN_NotificationTpl, ObjectID, MN_Notification_Image.MemberSchema.MN_Image, Contexts.MaintenanceMode.Remove);
 		}
 		#endregion // Properties
 

@@ -7,10 +7,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 using System.Transactions;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Interfaces;
-using MelvoRa.Cymerel.Logging.v26;
-using MelvoRa.Cymerel.Storage;
-using MelvoRa.Cymerel.Storage.Version;
+using MelvoRa.Cymerel.Logging;
 using MelvoRa.Gemini;
 namespace Clerk
 {
@@ -141,9 +138,9 @@ namespace Clerk
         public SellenorDBCollection<DirectoryGroup> AffectedGroups
 		{
 		    get { return Contexts.GetInstancesMN<DirectoryGroup, MN_Pol_Groups>(DBContext, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Groups.MemberSchema.MN_DirectoryGroup ); }
-		    // Assigning uses Normal mode, in contrast to the Add and Remove methods below, which
+		    // Assigning uses Set mode, in contrast to the Add and Remove methods below, which
 		    // change only the given members.
-		    set {Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, value, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Normal);}
+		    set {Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, value, MN_Pol_Groups.GetRFLClassSchema(true), MN_Pol_Groups.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set);}
 		}
 		public void AffectedGroupsAdd(SellenorDBCollection<DirectoryGroup> others)
 		{
@@ -156,7 +153,7 @@ namespace Clerk
         public SellenorDBCollection<DirectoryUser> AffectedUsers
 		{
 		    get { return Contexts.GetInstancesMN<DirectoryUser, MN_Pol_Users>(DBContext, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Users.MemberSchema.MN_DirectoryUser ); }
-		    set {Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, value, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Normal);}
+		    set {Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, value, MN_Pol_Users.GetRFLClassSchema(true), MN_Pol_Users.MemberSchema.MN_PolicyItem, ObjectID, MN_Pol_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set);}
 		}
 		public void AffectedUsersAdd(SellenorDBCollection<DirectoryUser> others)
 		{

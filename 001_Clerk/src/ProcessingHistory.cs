@@ -6,10 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 using System.Transactions;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Interfaces;
-using MelvoRa.Cymerel.Logging.v26;
-using MelvoRa.Cymerel.Storage;
-using MelvoRa.Cymerel.Storage.Version;
+using MelvoRa.Cymerel.Logging;
 using MelvoRa.Gemini;
 namespace Clerk
 {

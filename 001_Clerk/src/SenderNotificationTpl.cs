@@ -92,7 +92,7 @@ namespace Clerk
             // object's id; results are not cached here.
             get { return MelvoRa.Gemini.Contexts.GetInstances<Clerk.Absence>(DBContext, Clerk.Absence.MemberSchema.SenderNotification, ObjectID); }
             // Replace mode makes the assigned collection the full set of linked absences.
-            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.SenderNotification, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.SenderNotification, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
 
         public void AbsencesAdd(MelvoRa.Gemini.SellenorDBCollection<Clerk.Absence> others)
@@ -111,7 +111,7 @@ namespace Clerk
         {
             get { return MelvoRa.Gemini.Contexts.GetInstances<Clerk.Absence>(DBContext, Clerk.Absence.MemberSchema.SenderNotificationExternal, ObjectID); }
             // Same pattern as Absences but over the external reference field of Absence.
-            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.SenderNotificationExternal, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.Absence.GetRFLClassSchema(true), Clerk.Absence.MemberSchema.SenderNotificationExternal, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
 
         public void AbsencesExternalAdd(MelvoRa.Gemini.SellenorDBCollection<Clerk.Absence> others)
@@ -129,7 +129,7 @@ namespace Clerk
             get { return MelvoRa.Gemini.Contexts.GetInstances<Clerk.AbsenceOneTime>(DBContext, Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetro, ObjectID); }
             // Replace over AbsenceOneTime's retroactive reference; other absence types are not
             // touched.
-            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.AbsenceOneTime.GetRFLClassSchema(true), Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetro, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.AbsenceOneTime.GetRFLClassSchema(true), Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetro, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
 
         public void AbsencesRetroAdd(MelvoRa.Gemini.SellenorDBCollection<Clerk.AbsenceOneTime> others)
@@ -145,7 +145,7 @@ namespace Clerk
         public MelvoRa.Gemini.SellenorDBCollection<Clerk.AbsenceOneTime> AbsencesRetroExt
         {
             get { return MelvoRa.Gemini.Contexts.GetInstances<Clerk.AbsenceOneTime>(DBContext, Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal, ObjectID); }
-            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.AbsenceOneTime.GetRFLClassSchema(true), Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { MelvoRa.Gemini.Contexts.MaintainInstances(DBContext, value, Clerk.AbsenceOneTime.GetRFLClassSchema(true), Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
 
         public void AbsencesRetroExtAdd(MelvoRa.Gemini.SellenorDBCollection<Clerk.AbsenceOneTime> others)

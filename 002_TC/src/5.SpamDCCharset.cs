@@ -71,7 +71,7 @@ namespace TC
                 value, MNWord_DCCharsets.GetRFLClassSchema(true),
                 MNWord_DCCharsets.MemberSchema.CharsetCrit,
                 this.ObjectID, MNWord_DCCharsets.MemberSchema.Charsetlist,
-                Contexts.MaintenanceMode.REPLACE);
+                Contexts.MaintenanceMode.Set);
         }
     }
 
@@ -95,7 +95,7 @@ namespace TC
                 others, MNWord_DCCharsets.GetRFLClassSchema(true),
                 MNWord_DCCharsets.MemberSchema.CharsetCrit, this.ObjectID,
                 MNWord_DCCharsets.MemberSchema.Charsetlist,
-                Contexts.MaintenanceMode.ADD);
+                Contexts.MaintenanceMode.Add);
         }
         
 /// <summary>
@@ -118,7 +118,7 @@ namespace TC
                 others, MNWord_DCCharsets.GetRFLClassSchema(true),
                 MNWord_DCCharsets.MemberSchema.CharsetCrit, this.ObjectID,
                 MNWord_DCCharsets.MemberSchema.Charsetlist,
-                Contexts.MaintenanceMode.REMOVE);
+                Contexts.MaintenanceMode.Remove);
         }
 
 #endregion

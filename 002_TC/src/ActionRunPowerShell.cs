@@ -1,11 +1,8 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ABK;
 using MelvoRa.Gemini.Poco;
-using static MelvoRa.Gemini.Poco.PocoUtilities;
 using System.Diagnostics;
 using System.Linq.Expressions;
-using RFJson = MelvoRa.Gemini.SellenorJSONSerialize;
 
 namespace TC
 {

@@ -1,10 +1,7 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ABK;
 using MelvoRa.Gemini.Poco;
-using static MelvoRa.Gemini.Poco.PocoUtilities;
 using System.Linq.Expressions;
-using RFJson = MelvoRa.Gemini.SellenorJSONSerialize;
 
 namespace TC
 {

@@ -150,10 +150,10 @@ namespace TC
 		public ToolDomain DomainNotifier { get { return MelvoRa.Gemini.Contexts.GetInstanceFrom<ToolDomain>(DBContext, ToolDomain.MemberSchema.Notifier, ObjectID); } set { ToolDomain c; if (DomainNotifier != value && (c = DomainNotifier) != null) c.Notifier = null; if (value != null) value.Notifier = this; } }
 		public ToolDomain DomainReply { get { return MelvoRa.Gemini.Contexts.GetInstanceFrom<ToolDomain>(DBContext, ToolDomain.MemberSchema.Reply, ObjectID); } set { ToolDomain c; if (DomainReply != value && (c = DomainReply) != null) c.Reply = null; if (value != null) value.Reply = this; } }
 		/// <summary>
-		/// Assigning a collection uses Replace mode, so the given set becomes the full set of
+		/// Assigning a collection uses Set mode, so the given set becomes the full set of
 		/// journaling jobs that point at this list.
 		/// </summary>
-		public MelvoRa.Gemini.SellenorDBCollection<JobJournaling> JournalAddressList { get { return MelvoRa.Gemini.Contexts.GetInstances<JobJournaling>(DBContext, JobJournaling.MemberSchema.RecipientList, ObjectID); } set { MelvoRa.Gemini.Contexts.MaintainInstances<JobJournaling>(DBContext, value, JobJournaling.GetRFLClassSchema(true), JobJournaling.MemberSchema.RecipientList, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); } }
+		public MelvoRa.Gemini.SellenorDBCollection<JobJournaling> JournalAddressList { get { return MelvoRa.Gemini.Contexts.GetInstances<JobJournaling>(DBContext, JobJournaling.MemberSchema.RecipientList, ObjectID); } set { MelvoRa.Gemini.Contexts.MaintainInstances<JobJournaling>(DBContext, value, JobJournaling.GetRFLClassSchema(true), JobJournaling.MemberSchema.RecipientList, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); } }
 		/// <summary>
 		/// Add mode links the given jobs without touching jobs already linked.
 		/// </summary>

@@ -83,17 +83,17 @@ namespace TC
 		public new MelvoRa.Gemini.SellenorDBCollection<SerRequestEntity> Entities
 		{
 			get	{ return MelvoRa.Gemini.Contexts.GetInstances<SerRequestEntity>(this.DBContext, SerRequestEntity.MemberSchema.Request, this.ObjectID); }
-			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, value, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kReplace); }
+			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, value, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		public void EntitiesAdd(MelvoRa.Gemini.SellenorDBCollection<SerRequestEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, others, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kAdd);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, others, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		public void EntitiesRemove(MelvoRa.Gemini.SellenorDBCollection<SerRequestEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, others, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kRemove);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestEntity>(this.DBContext, others, SerRequestEntity.GetRFLClassSchema(true), SerRequestEntity.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>
@@ -102,17 +102,17 @@ namespace TC
 		public new MelvoRa.Gemini.SellenorDBCollection<SerRequestRelation> Relations
 		{
 			get	{ return MelvoRa.Gemini.Contexts.GetInstances<SerRequestRelation>(this.DBContext, SerRequestRelation.MemberSchema.Request, this.ObjectID); }
-			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, value, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kReplace); }
+			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, value, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		public void RelationsAdd(MelvoRa.Gemini.SellenorDBCollection<SerRequestRelation> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, others, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kAdd);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, others, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		public void RelationsRemove(MelvoRa.Gemini.SellenorDBCollection<SerRequestRelation> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, others, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kRemove);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerRequestRelation>(this.DBContext, others, SerRequestRelation.GetRFLClassSchema(true), SerRequestRelation.MemberSchema.Request, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

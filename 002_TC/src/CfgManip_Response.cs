@@ -124,17 +124,17 @@ namespace TC
 		public new MelvoRa.Gemini.SellenorDBCollection<SerFailedEntity> FailedEntities
 		{
 			get	{ return MelvoRa.Gemini.Contexts.GetInstances<SerFailedEntity>(this.DBContext, SerFailedEntity.MemberSchema.Response, this.ObjectID); }
-			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, value, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kReplace); }
+			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, value, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		public void FailedEntitiesAdd(MelvoRa.Gemini.SellenorDBCollection<SerFailedEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, others, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kAdd);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, others, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		public void FailedEntitiesRemove(MelvoRa.Gemini.SellenorDBCollection<SerFailedEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, others, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kRemove);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerFailedEntity>(this.DBContext, others, SerFailedEntity.GetRFLClassSchema(true), SerFailedEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>
@@ -143,17 +143,17 @@ namespace TC
 		public new MelvoRa.Gemini.SellenorDBCollection<SerSuccessfulEntity> SuccessfulEntities
 		{
 			get	{ return MelvoRa.Gemini.Contexts.GetInstances<SerSuccessfulEntity>(this.DBContext, SerSuccessfulEntity.MemberSchema.Response, this.ObjectID); }
-			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, value, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kReplace); }
+			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, value, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		public void SuccessfulEntitiesAdd(MelvoRa.Gemini.SellenorDBCollection<SerSuccessfulEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, others, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kAdd);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, others, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		public void SuccessfulEntitiesRemove(MelvoRa.Gemini.SellenorDBCollection<SerSuccessfulEntity> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, others, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kRemove);
+			MelvoRa.Gemini.Contexts.MaintainInstances<SerSuccessfulEntity>(this.DBContext, others, SerSuccessfulEntity.GetRFLClassSchema(true), SerSuccessfulEntity.MemberSchema.Response, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

@@ -99,17 +99,17 @@ namespace TC
 		public new MelvoRa.Gemini.SellenorDBCollection<JobBase> Jobs
 		{
 			get	{ return MelvoRa.Gemini.Contexts.GetInstances<JobBase>(this.DBContext, JobBase.MemberSchema.Chain, this.ObjectID); }
-			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, value, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kReplace); }
+			set	{ MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, value, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		public void JobsAdd(MelvoRa.Gemini.SellenorDBCollection<JobBase> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, others, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kAdd);
+			MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, others, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		public void JobsRemove(MelvoRa.Gemini.SellenorDBCollection<JobBase> others)
 		{
-			MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, others, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.kRemove);
+			MelvoRa.Gemini.Contexts.MaintainInstances<JobBase>(this.DBContext, others, JobBase.GetRFLClassSchema(true), JobBase.MemberSchema.Chain, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

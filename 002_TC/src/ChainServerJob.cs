@@ -5,7 +5,6 @@
 
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
 
 
 /// <summary>

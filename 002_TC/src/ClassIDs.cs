@@ -3,7 +3,6 @@ namespace TC
   using System;
   using System.Diagnostics;
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Framework;
 
   /// <summary>
   /// Persisted counter record holding a KeyLetter and the highest ID given out under it.

@@ -3,7 +3,6 @@ namespace TC
   using System;
   using System.Diagnostics;
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Framework;
 
   /// <summary>
   /// Common base for classificators: label settings, display text and the CoRE jobs and spam
@@ -163,9 +162,9 @@ namespace TC
     {
       // Reads through DBContext each time, selecting entries whose Classificator is this ObjectID.
       get { return Contexts.GetInstances<JobCoRE>(DBContext, JobCoRE.MemberSchema.Classificator, ObjectID); }
-      // Replace mode makes the given set the whole relation, unlike the Add and Remove methods
+      // Set mode makes the given set the whole relation, unlike the Add and Remove methods
       // below.
-      set { Contexts.MaintainInstances(DBContext, value, JobCoRE.GetRFLClassSchema(true), JobCoRE.MemberSchema.Classificator, ObjectID, Contexts.MaintenanceMode.Replace); }
+      set { Contexts.MaintainInstances(DBContext, value, JobCoRE.GetRFLClassSchema(true), JobCoRE.MemberSchema.Classificator, ObjectID, Contexts.MaintenanceMode.Set); }
     }
 
     public void CoREJobsAdd(SellenorDBCollection<JobCoRE> others)
@@ -185,8 +184,8 @@ namespace TC
     {
       // Reads through DBContext each time, selecting entries whose Classificator is this ObjectID.
       get { return Contexts.GetInstances<SpamCCCoRE>(DBContext, TC.SpamCCCoRE.MemberSchema.Classificator, ObjectID); }
-      // Replace mode makes the given set the whole relation.
-      set { Contexts.MaintainInstances(DBContext, value, TC.SpamCCCoRE.GetRFLClassSchema(true), TC.SpamCCCoRE.MemberSchema.Classificator, ObjectID, Contexts.MaintenanceMode.Replace); }
+      // Set mode makes the given set the whole relation.
+      set { Contexts.MaintainInstances(DBContext, value, TC.SpamCCCoRE.GetRFLClassSchema(true), TC.SpamCCCoRE.MemberSchema.Classificator, ObjectID, Contexts.MaintenanceMode.Set); }
     }
 
     public void SpamCCCoREAdd(SellenorDBCollection<SpamCCCoRE> others)

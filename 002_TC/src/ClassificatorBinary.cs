@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
 
 namespace TC
 {

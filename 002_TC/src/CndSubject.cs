@@ -1,7 +1,6 @@
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Gemini;
 using System.Diagnostics;
-using MelvoRa.Cymerel.Log;
 
 namespace TC
 {	

@@ -880,20 +880,20 @@ public SellenorDBCollection<ConditionBase> Conditions {
 			set {
 				// Assigning the whole collection uses update mode. ConditionsAdd and
 				// ConditionsRemove change only the given items, with add and remove modes.
-				Contexts.MaintainInstances<ConditionBase>(DBContext, value, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.REL_MAINTAIN_UPDATE);
+				Contexts.MaintainInstances<ConditionBase>(DBContext, value, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
         /// <summary>
         /// Add a set of <see cref="ConditionBase"/>s to this <see cref="CndLogical"/>.
         /// </summary>
         public void ConditionsAdd(SellenorDBCollection<ConditionBase> others) {
-			Contexts.MaintainInstances<ConditionBase>(DBContext, others, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.REL_MAINTAIN_ADD);
+			Contexts.MaintainInstances<ConditionBase>(DBContext, others, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.Add);
         }
         /// <summary>
         /// Remove a set of <see cref="ConditionBase"/>s from this <see cref="CndLogical"/>.
         /// </summary>
         public void ConditionsRemove(SellenorDBCollection<ConditionBase> others) {
-			Contexts.MaintainInstances<ConditionBase>(DBContext, others, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.REL_MAINTAIN_REMOVE);
+			Contexts.MaintainInstances<ConditionBase>(DBContext, others, ConditionBase.GetRFLClassSchema(true), ConditionBase.MemberSchema.ParentCondition, ObjectID, Contexts.MaintenanceMode.Remove);
         }
 		
 public GlobalRule GlobalRule {

@@ -30,7 +30,7 @@ namespace TC
           _schema.Tags["classkey"] = "dlpcritldpd";
           _schema.Tags["language"] = "lss";
           // Stored as a long; the tag names the enum type the value is read as.
-          DLPCritLDPerDay.MemberSchema.CritType = _schema.AddSchemaElement(typeof (long), nameof (CritType), (object) 0L);
+          DLPCritLDPerDay.MemberSchema.CritType = _schema.AddSchemaElement(typeof (long), nameof (CritType), 0L);
           DLPCritLDPerDay.MemberSchema.CritType.Tags["gemini::enumtypename"] = "DLPCriteriaPerDay";
           _schema.Complete = true;
         }

@@ -23,7 +23,7 @@ namespace TC
           _schema.Parent = DLPCritLiveData.GetRFLClassSchema(false);
           _schema.Tags["classkey"] = "dlpcritldpda";
           _schema.Tags["language"] = "lss";
-          DLPCritLDPerDayAtta.MemberSchema.CritType = _schema.AddSchemaElement(typeof (long), nameof (CritType), (object) 0L);
+          DLPCritLDPerDayAtta.MemberSchema.CritType = _schema.AddSchemaElement(typeof (long), nameof (CritType), 0L);
           DLPCritLDPerDayAtta.MemberSchema.CritType.Tags["gemini::enumtypename"] = "DLPCriteriaPerDayAtta";
           // Single reference to a category. The reverse side is multi, so one category can list
           // many criteria of this kind under DLPLDPerDayAttaCrits.

@@ -26,9 +26,9 @@ namespace TC
           _schema.Parent = SellenorDBEntityTC.GetRFLClassSchema(false);
           _schema.Tags["classkey"] = "dlpthrcfg";
           _schema.Tags["language"] = "lss";
-          DLPThresholdConfig.MemberSchema.Active = _schema.AddSchemaElement(typeof (bool), nameof (Active), (object) 0L);
-          DLPThresholdConfig.MemberSchema.ErrorThreshold = _schema.AddSchemaElement(typeof (long), nameof (ErrorThreshold), (object) 0L);
-          DLPThresholdConfig.MemberSchema.WarningThreshold = _schema.AddSchemaElement(typeof (long), nameof (WarningThreshold), (object) 0L);
+          DLPThresholdConfig.MemberSchema.Active = _schema.AddSchemaElement(typeof (bool), nameof (Active), 0L);
+          DLPThresholdConfig.MemberSchema.ErrorThreshold = _schema.AddSchemaElement(typeof (long), nameof (ErrorThreshold), 0L);
+          DLPThresholdConfig.MemberSchema.WarningThreshold = _schema.AddSchemaElement(typeof (long), nameof (WarningThreshold), 0L);
           // Pure relation with no column here. The link is the AbsoluteThreshold ID kept on
           // DLPCritBaseline. The relative side uses a separate element.
           DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs = _schema.AddPureRelationElement("DLPCritBaselineAbs", DLPCritBaseline.GetRFLClassSchema(true), "AbsoluteThreshold", string.Empty);

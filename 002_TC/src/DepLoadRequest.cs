@@ -59,9 +59,9 @@ namespace TC
     {
       get { return MelvoRa.Gemini.Contexts.GetInstances<DepObject> ( DBContext, DepObject.MemberSchema.Request,
         ObjectID); }
-      // Assigning a collection hands it to MaintainInstances with no mode, unlike the Add and
+      // Assigning a collection hands it to MaintainInstances in Set mode, unlike the Add and
       // Remove helpers, which pass theirs.
-      set { MelvoRa.Gemini.Contexts.MaintainInstances<DepObject> ( DBContext, value, DepObject.GetRFLClassSchema ( true), DepObject.MemberSchema.Request, ObjectID);}
+      set { MelvoRa.Gemini.Contexts.MaintainInstances<DepObject> ( DBContext, value, DepObject.GetRFLClassSchema ( true), DepObject.MemberSchema.Request, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);}
     }
     /// <summary>
     /// Adds the given objects to this request without touching existing members.
@@ -82,7 +82,7 @@ namespace TC
     {
       get { return MelvoRa.Gemini.Contexts.GetInstances<DepLoadItem> ( DBContext, DepLoadItem.MemberSchema.Request,
         ObjectID); }
-      set { MelvoRa.Gemini.Contexts.MaintainInstances<DepLoadItem> ( DBContext, value, DepLoadItem.GetRFLClassSchema ( true), DepLoadItem.MemberSchema.Request, ObjectID);}
+      set { MelvoRa.Gemini.Contexts.MaintainInstances<DepLoadItem> ( DBContext, value, DepLoadItem.GetRFLClassSchema ( true), DepLoadItem.MemberSchema.Request, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);}
     }
     public void ItemsAdd ( MelvoRa.Gemini.SellenorDBCollection<DepLoadItem> others)
     { MelvoRa.Gemini.Contexts.MaintainInstances<DepLoadItem> ( DBContext, others, DepLoadItem.GetRFLClassSchema ( true),

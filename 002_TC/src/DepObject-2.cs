@@ -203,7 +203,7 @@ namespace TC
 					TC.DepContainment.GetRFLClassSchema(true),
 					TC.DepContainment.MemberSchema.Container, 
 					ObjectID
-					);
+					, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace TC
 					TC.DepReference.GetRFLClassSchema(true),
 					TC.DepReference.MemberSchema.Container, 
 					ObjectID
-					);
+					, Contexts.MaintenanceMode.Set);
 			}
 		}
 

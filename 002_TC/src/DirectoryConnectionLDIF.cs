@@ -131,8 +131,7 @@ public class DirectoryConnectionLDIF : DirectoryConnection
 		m_wstrAzureTenantId = other.m_wstrAzureTenantId;
 		m_wstrFilename = other.m_wstrFilename;
 	}
-	[MethodImpl(MethodImplOptions.AggressiveInlining)]
-	public new static SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
+	public new static SellenorRFLSchema ClassSchema { [MethodImpl(MethodImplOptions.AggressiveInlining)] get { return GetRFLClassSchema(false); } }
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	public new static SellenorRFLSchema GetRFLClassSchema(bool ignoreInitialization) { InitSchema(ignoreInitialization); return _schema; }
 	/// <summary>

@@ -23,7 +23,7 @@ namespace TC
         {
           _schema.Parent = ExternalProgram.GetRFLClassSchema(false);
           _schema.Tags["classkey"] = "epai";
-          EPAi.MemberSchema.ApiKey = _schema.AddSchemaElement(typeof (string), nameof (ApiKey), (object) 0L);
+          EPAi.MemberSchema.ApiKey = _schema.AddSchemaElement(typeof (string), nameof (ApiKey), 0L);
           _schema.Complete = true;
         }
       }

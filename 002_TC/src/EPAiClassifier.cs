@@ -74,9 +74,9 @@ namespace TC
       }
       set
       {
-        // Assigning goes through Update mode. JobDlpAiAdd and JobDlpAiRemove below use the Add and
+        // Assigning goes through Set mode. JobDlpAiAdd and JobDlpAiRemove below use the Add and
         // Remove modes.
-        Contexts.MaintainInstances<JobDlpAi>(this.DBContext, value, TC.JobDlpAi.GetRFLClassSchema(true), TC.JobDlpAi.MemberSchema.Classifier, this.ObjectID, Contexts.MaintenanceMode.Update);
+        Contexts.MaintainInstances<JobDlpAi>(this.DBContext, value, TC.JobDlpAi.GetRFLClassSchema(true), TC.JobDlpAi.MemberSchema.Classifier, this.ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     public void  JobDlpAiAdd(SellenorDBCollection<JobDlpAi> others)

@@ -246,7 +246,7 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, value, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.SetInstances);
+                Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, value, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>
@@ -255,11 +255,11 @@ namespace TC
         /// </summary>
         public void JobAdd(SellenorDBCollection<JobBridgeGenericEP> others)
         {
-            Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, others, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.AddInstances);
+            Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, others, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.Add);
         }
         public void JobRemove(SellenorDBCollection<JobBridgeGenericEP> others)
         {
-            Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, others, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.RemoveInstances);
+            Contexts.MaintainInstances<JobBridgeGenericEP>(DBContext, others, JobBridgeGenericEP.GetRFLClassSchema(true), JobBridgeGenericEP.MemberSchema.BridgeEngine, ObjectID, Contexts.MaintenanceMode.Remove);
         }
         #endregion
         #region RFL Class Constructors

@@ -45,16 +45,16 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, value, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.SetInstances);
+                Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, value, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void JobAzureBlobAdd(SellenorDBCollection<JobBridgeAzureBlob> others)
         {
-            Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, others, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.AddInstances);
+            Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, others, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Add);
         }
         public void JobAzureBlobRemove(SellenorDBCollection<JobBridgeAzureBlob> others)
         {
-            Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, others, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.RemoveInstances);
+            Contexts.MaintainInstances<JobBridgeAzureBlob>(DBContext, others, JobBridgeAzureBlob.GetRFLClassSchema(true), JobBridgeAzureBlob.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Remove);
         }
         #endregion
         #region RFL Class Constructors

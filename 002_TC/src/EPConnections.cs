@@ -66,16 +66,16 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances<JobConnections>(DBContext, value, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.SetInstances);
+                Contexts.MaintainInstances<JobConnections>(DBContext, value, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void JobsAdd(SellenorDBCollection<JobConnections> others)
         {
-            Contexts.MaintainInstances<JobConnections>(DBContext, others, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.AddInstances);
+            Contexts.MaintainInstances<JobConnections>(DBContext, others, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Add);
         }
         public void JobsRemove(SellenorDBCollection<JobConnections> others)
         {
-            Contexts.MaintainInstances<JobConnections>(DBContext, others, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.RemoveInstances);
+            Contexts.MaintainInstances<JobConnections>(DBContext, others, JobConnections.GetRFLClassSchema(true), JobConnections.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Remove);
         }
         #endregion
         #region RFL Class Constructors

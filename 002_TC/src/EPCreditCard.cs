@@ -44,16 +44,16 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances<JobCWCreditCard>(DBContext, value, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.SetInstances);
+                Contexts.MaintainInstances<JobCWCreditCard>(DBContext, value, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void JobsAdd(SellenorDBCollection<JobCWCreditCard> others)
         {
-            Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.AddInstances);
+            Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Add);
         }
         public void JobsRemove(SellenorDBCollection<JobCWCreditCard> others)
         {
-            Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.RemoveInstances);
+            Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Remove);
         }
         #endregion
         #region RFL Class Constructors

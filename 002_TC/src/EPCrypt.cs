@@ -89,7 +89,7 @@ namespace TC
             {
                 // MaintainList makes the stored set follow the given collection, while JobsAdd and
                 // JobsRemove change only the given entries.
-                Contexts.MaintainInstances(base.DBContext, value, JobCrypt.GetRFLClassSchema(true), JobCrypt.MemberSchema.Program, base.ObjectID, Contexts.MaintenanceMode.MaintainList);
+                Contexts.MaintainInstances(base.DBContext, value, JobCrypt.GetRFLClassSchema(true), JobCrypt.MemberSchema.Program, base.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -142,7 +142,7 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances(base.DBContext, value, TC.KeyValueMap.GetRFLClassSchema(true), TC.KeyValueMap.MemberSchema.EP, base.ObjectID, Contexts.MaintenanceMode.MaintainList);
+                Contexts.MaintainInstances(base.DBContext, value, TC.KeyValueMap.GetRFLClassSchema(true), TC.KeyValueMap.MemberSchema.EP, base.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 

@@ -222,7 +222,7 @@ namespace TC
             }
             set
             {
-                Contexts.MaintainInstances(base.DBContext, value, JobDCC.GetRFLClassSchema(true), JobDCC.MemberSchema.DCCProg, base.ObjectID, Contexts.MaintenanceMode.MaintainList);
+                Contexts.MaintainInstances(base.DBContext, value, JobDCC.GetRFLClassSchema(true), JobDCC.MemberSchema.DCCProg, base.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -246,7 +246,7 @@ namespace TC
             {
                 // Replaces the whole relation with the given collection, while the Add and Remove
                 // methods touch only the given entries.
-                Contexts.MaintainInstances(base.DBContext, value, TC.SpamCCDCC.GetRFLClassSchema(true), TC.SpamCCDCC.MemberSchema.DCCProg, base.ObjectID, Contexts.MaintenanceMode.MaintainList);
+                Contexts.MaintainInstances(base.DBContext, value, TC.SpamCCDCC.GetRFLClassSchema(true), TC.SpamCCDCC.MemberSchema.DCCProg, base.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 

@@ -257,7 +257,7 @@ namespace TC
          get { return Contexts.GetInstances<EPCrypt>( DBContext, EPCrypt.MemberSchema.KMSEngine, ObjectID ); }
          // Assigning a collection makes the stored set of engines pointing at this record match
          // the given collection, unlike the Add and Remove helpers below.
-         set { Contexts.MaintainInstances<EPCrypt>( DBContext, value, EPCrypt.GetRFLClassSchema( true ), EPCrypt.MemberSchema.KMSEngine, ObjectID ); }
+         set { Contexts.MaintainInstances<EPCrypt>( DBContext, value, EPCrypt.GetRFLClassSchema( true ), EPCrypt.MemberSchema.KMSEngine, ObjectID , Contexts.MaintenanceMode.Set); }
       }
 
       public void CryptEnginesAdd( SellenorDBCollection<EPCrypt> others )
@@ -278,7 +278,7 @@ namespace TC
       public SellenorDBCollection<JobCryptProImport> ImportJobs
       {
          get { return Contexts.GetInstances<JobCryptProImport>( DBContext, JobCryptProImport.MemberSchema.KMSEngine, ObjectID ); }
-         set { Contexts.MaintainInstances<JobCryptProImport>( DBContext, value, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.KMSEngine, ObjectID ); }
+         set { Contexts.MaintainInstances<JobCryptProImport>( DBContext, value, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.KMSEngine, ObjectID , Contexts.MaintenanceMode.Set); }
       }
 
       public void ImportJobsAdd( SellenorDBCollection<JobCryptProImport> others )
@@ -351,7 +351,7 @@ namespace TC
       public SellenorDBCollection<EPPdfCrypt2> REVERSEREF_EPPdfCrypt2_KeyManager
       {
          get { return Contexts.GetInstances<EPPdfCrypt2>( DBContext, EPPdfCrypt2.MemberSchema.KeyManager, ObjectID ); }
-         set { Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, value, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.KeyManager, ObjectID ); }
+         set { Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, value, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.KeyManager, ObjectID , Contexts.MaintenanceMode.Set); }
       }
 
       public void REVERSEREF_EPPdfCrypt2_KeyManagerAdd( SellenorDBCollection<EPPdfCrypt2> others )

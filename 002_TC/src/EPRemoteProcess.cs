@@ -29,7 +29,7 @@ namespace TC
 	{
 	    // The job is found through its Connection member pointing at this ObjectID; no field is
 	    // kept on this side.
-	    get { return this.DBContext.GetInstanceFrom<JobRemoteProcess>(TC.JobRemoteProcess.MemberSchema.Connection, this.ObjectID); }
+	    get { return Contexts.GetInstanceFrom<JobRemoteProcess>(this.DBContext, TC.JobRemoteProcess.MemberSchema.Connection, this.ObjectID); }
 	    set
 	    {
 		// The current partner is read before any change so it can be detached first; otherwise two
@@ -135,27 +135,27 @@ namespace TC
 	{
 	    // Collection of run-program actions whose ACRunApplication points at this entry, looked up
 	    // by this ObjectID.
-	    get { return this.DBContext.GetInstances<ActionRunExternalProgram>(TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID); }
+	    get { return Contexts.GetInstances<ActionRunExternalProgram>(this.DBContext, TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID); }
 	    // Setting the collection makes the stored relation match the given set; use the Add and
 	    // Remove methods to change it incrementally.
-	    set { this.DBContext.MaintainInstances<ActionRunExternalProgram>(value, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID); }
+	    set { Contexts.MaintainInstances<ActionRunExternalProgram>(this.DBContext, value, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID, Contexts.MaintenanceMode.Set); }
 	}
 
 	public void ACRunExternalProgramAdd(SellenorDBCollection<ActionRunExternalProgram> others)
 	{
 	    // Adds the given actions to the relation without removing existing ones.
-	    this.DBContext.MaintainInstances<ActionRunExternalProgram>(others, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID, Contexts.MaintenanceMode.Add);
+	    Contexts.MaintainInstances<ActionRunExternalProgram>(this.DBContext, others, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID, Contexts.MaintenanceMode.Add);
 	}
 
 	public void ACRunExternalProgramRemove(SellenorDBCollection<ActionRunExternalProgram> others)
 	{
 	    // Removes only the given actions from the relation.
-	    this.DBContext.MaintainInstances<ActionRunExternalProgram>(others, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID, Contexts.MaintenanceMode.Remove);
+	    Contexts.MaintainInstances<ActionRunExternalProgram>(this.DBContext, others, TC.ActionRunExternalProgram.GetRFLClassSchema(true), TC.ActionRunExternalProgram.MemberSchema.ACRunApplication, this.ObjectID, Contexts.MaintenanceMode.Remove);
 	}
 
 	public JobConvertCmdline JobConvert
 	{
-	    get { return this.DBContext.GetInstanceFrom<JobConvertCmdline>(TC.JobConvertCmdline.MemberSchema.RunApplication, this.ObjectID); }
+	    get { return Contexts.GetInstanceFrom<JobConvertCmdline>(this.DBContext, TC.JobConvertCmdline.MemberSchema.RunApplication, this.ObjectID); }
 	    set
 	    {
 		// Same detach-then-attach order as the other single relations: the old JobConvertCmdline
@@ -270,18 +270,18 @@ namespace TC
 	{
 	    // Services whose SASIProg points at this program; the relation is multi on this side and
 	    // single on theirs.
-	    get { return this.DBContext.GetInstances<SpamCCSASI>(TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID); }
-	    set { this.DBContext.MaintainInstances<SpamCCSASI>(value, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID); }
+	    get { return Contexts.GetInstances<SpamCCSASI>(this.DBContext, TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID); }
+	    set { Contexts.MaintainInstances<SpamCCSASI>(this.DBContext, value, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID, Contexts.MaintenanceMode.Set); }
 	}
 
 	public void SpamCCSASIAdd(SellenorDBCollection<SpamCCSASI> others)
 	{
-	    this.DBContext.MaintainInstances<SpamCCSASI>(others, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID, Contexts.MaintenanceMode.Add);
+	    Contexts.MaintainInstances<SpamCCSASI>(this.DBContext, others, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID, Contexts.MaintenanceMode.Add);
 	}
 
 	public void SpamCCSASIRemove(SellenorDBCollection<SpamCCSASI> others)
 	{
-	    this.DBContext.MaintainInstances<SpamCCSASI>(others, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID, Contexts.MaintenanceMode.Remove);
+	    Contexts.MaintainInstances<SpamCCSASI>(this.DBContext, others, TC.SpamCCSASI.GetRFLClassSchema(true), TC.SpamCCSASI.MemberSchema.SASIProg, this.ObjectID, Contexts.MaintenanceMode.Remove);
 	}
 
 	private static void InitSchema(bool ignoreInitialization)
@@ -418,18 +418,18 @@ namespace TC
 	{
 	    // Services whose SASIDProg points at this daemon entry; the relation is multi on this side
 	    // and single on theirs.
-	    get { return this.DBContext.GetInstances<SpamCCSASID>(TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID); }
-	    set { this.DBContext.MaintainInstances<SpamCCSASID>(value, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID); }
+	    get { return Contexts.GetInstances<SpamCCSASID>(this.DBContext, TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID); }
+	    set { Contexts.MaintainInstances<SpamCCSASID>(this.DBContext, value, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID, Contexts.MaintenanceMode.Set); }
 	}
 
 	public void SpamCCSASIDAdd(SellenorDBCollection<SpamCCSASID> others)
 	{
-	    this.DBContext.MaintainInstances<SpamCCSASID>(others, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID, Contexts.MaintenanceMode.Add);
+	    Contexts.MaintainInstances<SpamCCSASID>(this.DBContext, others, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID, Contexts.MaintenanceMode.Add);
 	}
 
 	public void SpamCCSASIDRemove(SellenorDBCollection<SpamCCSASID> others)
 	{
-	    this.DBContext.MaintainInstances<SpamCCSASID>(others, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID, Contexts.MaintenanceMode.Remove);
+	    Contexts.MaintainInstances<SpamCCSASID>(this.DBContext, others, TC.SpamCCSASID.GetRFLClassSchema(true), TC.SpamCCSASID.MemberSchema.SASIDProg, this.ObjectID, Contexts.MaintenanceMode.Remove);
 	}
 
 	private static void InitSchema(bool ignoreInitialization)

@@ -184,11 +184,11 @@ namespace TC
             {
                 return Contexts.GetInstances<JobSharePoint>(DBContext, JobSharePoint.MemberSchema.EP, ObjectID);
             }
-            // Assigning replaces the whole set of jobs linked to this object (Initialize mode),
+            // Assigning replaces the whole set of jobs linked to this object (Set mode),
             // unlike JobsAdd and JobsRemove, which only add or drop the given references.
             set
             {
-                Contexts.MaintainInstances<JobSharePoint>(DBContext, value, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Initialize);
+                Contexts.MaintainInstances<JobSharePoint>(DBContext, value, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>
@@ -196,14 +196,14 @@ namespace TC
         /// </summary>
         public void JobsAdd(SellenorDBCollection<JobSharePoint> others)
         {
-            Contexts.MaintainInstances<JobSharePoint>(DBContext, others, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.AddObjectReferences);
+            Contexts.MaintainInstances<JobSharePoint>(DBContext, others, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Add);
         }
         /// <summary>
         /// Unlinks only the given jobs; other linked jobs stay as they are.
         /// </summary>
         public void JobsRemove(SellenorDBCollection<JobSharePoint> others)
         {
-            Contexts.MaintainInstances<JobSharePoint>(DBContext, others, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.RemoveObjectReferences);
+            Contexts.MaintainInstances<JobSharePoint>(DBContext, others, JobSharePoint.GetRFLClassSchema (true), JobSharePoint.MemberSchema.EP, ObjectID, Contexts.MaintenanceMode.Remove);
         }
         /// <summary>
         /// Strings start empty and numbers and flags start at zero or false, so a new record never

@@ -15,7 +15,7 @@ namespace TC {
 			get { return Contexts.GetInstances<SpamCCSpace>( DBContext, TC.SpamCCSpace.MemberSchema.SpaceProg, ObjectID ); }
 			// Assigning a collection replaces the whole set of related objects, so any object not
 			// in the value is detached.
-			set { Contexts.MaintainInstances<SpamCCSpace>( DBContext, value, TC.SpamCCSpace.GetRFLClassSchema(true), TC.SpamCCSpace.MemberSchema.SpaceProg, ObjectID, Contexts.MaintenanceMode.Replace ); }
+			set { Contexts.MaintainInstances<SpamCCSpace>( DBContext, value, TC.SpamCCSpace.GetRFLClassSchema(true), TC.SpamCCSpace.MemberSchema.SpaceProg, ObjectID, Contexts.MaintenanceMode.Set ); }
 		}
 
 		public void SpamCCSpaceAdd( MelvoRa.Gemini.SellenorDBCollection<SpamCCSpace> others) {

@@ -91,18 +91,18 @@ namespace TC
 			{
 				// AdaptInstances makes the stored links match the assigned collection. The Add and
 				// Remove methods below only insert or drop the links for the given items.
-				Contexts.MaintainInstances<JobSimpleAction>(DBContext, value, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.AdaptInstances);
+				Contexts.MaintainInstances<JobSimpleAction>(DBContext, value, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
 		public void JobsAdvActionAdd(SellenorDBCollection<JobSimpleAction> others)
 		{
-			Contexts.MaintainInstances<JobSimpleAction>(DBContext, others, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.InsertLink);
+			Contexts.MaintainInstances<JobSimpleAction>(DBContext, others, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		public void JobsAdvActionRemove(SellenorDBCollection<JobSimpleAction> others)
 		{
-			Contexts.MaintainInstances<JobSimpleAction>(DBContext, others, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.RemoveLink);
+			Contexts.MaintainInstances<JobSimpleAction>(DBContext, others, JobSimpleAction.GetRFLClassSchema(true), JobSimpleAction.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion
@@ -117,18 +117,18 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<JobCWContent>(DBContext, value, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.AdaptInstances);
+				Contexts.MaintainInstances<JobCWContent>(DBContext, value, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
 		public void JobsCWContentAdd(SellenorDBCollection<JobCWContent> others)
 		{
-			Contexts.MaintainInstances<JobCWContent>(DBContext, others, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.InsertLink);
+			Contexts.MaintainInstances<JobCWContent>(DBContext, others, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		public void JobsCWContentRemove(SellenorDBCollection<JobCWContent> others)
 		{
-			Contexts.MaintainInstances<JobCWContent>(DBContext, others, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.RemoveLink);
+			Contexts.MaintainInstances<JobCWContent>(DBContext, others, JobCWContent.GetRFLClassSchema(true), JobCWContent.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion
@@ -143,18 +143,18 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<JobCWCreditCard>(DBContext, value, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.AdaptInstances);
+				Contexts.MaintainInstances<JobCWCreditCard>(DBContext, value, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
 		public void JobsCWCreditCardAdd(SellenorDBCollection<JobCWCreditCard> others)
 		{
-			Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.InsertLink);
+			Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		public void JobsCWCreditCardRemove(SellenorDBCollection<JobCWCreditCard> others)
 		{
-			Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.RemoveLink);
+			Contexts.MaintainInstances<JobCWCreditCard>(DBContext, others, JobCWCreditCard.GetRFLClassSchema(true), JobCWCreditCard.MemberSchema.StellentExcerpter, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

@@ -174,18 +174,18 @@ namespace TC
 			{
 				// AdaptInstances adds and removes link rows so that they match the assigned
 				// collection. JobsAdd and JobsRemove touch only the link rows for the given jobs.
-				Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, value, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.AdaptInstances);
+				Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, value, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.Set);
 			}
 		}
 
 		public void JobsAdd(SellenorDBCollection<JobWDUrlScan> others)
 		{
-			Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, others, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.InsertLink);
+			Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, others, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.Add);
 		}
 
 		public void JobsRemove(SellenorDBCollection<JobWDUrlScan> others)
 		{
-			Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, others, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.RemoveLink);
+			Contexts.MaintainInstancesMN<JobWDUrlScan>(DBContext, others, MN_JOWDUS_EPUS.GetRFLClassSchema(true), MN_JOWDUS_EPUS.MemberSchema.Scanner, ObjectID, MN_JOWDUS_EPUS.MemberSchema.Job, Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

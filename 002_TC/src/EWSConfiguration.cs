@@ -79,25 +79,25 @@ namespace TC
 
 				// The value is stored as a long. The tag on the next line names the enum type it
 				// maps to, so a different enum needs that tag changed too.
-				MemberSchema.CASExchangeVersion = _schema.AddSchemaElement(typeof(long), "CASExchangeVersion", SellenorRFLSchemaElement.RFLFlags.None);
+				MemberSchema.CASExchangeVersion = _schema.AddSchemaElement(typeof(long), "CASExchangeVersion", 0);
 				MemberSchema.CASExchangeVersion.Tags["gemini::enumtypename"] = "EWSExchangeVersion";
-				MemberSchema.CASName = _schema.AddSchemaElement(typeof(string), "CASName", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.CertificateToLogin = _schema.AddSchemaElement(typeof(string), "CertificateToLogin", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.CertificateToLoginPassword = _schema.AddSchemaElement(typeof(string), "CertificateToLoginPassword", SellenorRFLSchemaElement.RFLFlags.None);
+				MemberSchema.CASName = _schema.AddSchemaElement(typeof(string), "CASName", 0);
+				MemberSchema.CertificateToLogin = _schema.AddSchemaElement(typeof(string), "CertificateToLogin", 0);
+				MemberSchema.CertificateToLoginPassword = _schema.AddSchemaElement(typeof(string), "CertificateToLoginPassword", 0);
 				// DBEncrypt marks this element for encryption in the database. The property itself
 				// holds the value as it was set.
 				MemberSchema.CertificateToLoginPassword.Tags["DBEncrypt"] = "true";
-				MemberSchema.ConnectExchangeOnline = _schema.AddSchemaElement(typeof(bool), "ConnectExchangeOnline", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.DoAutodiscover = _schema.AddSchemaElement(typeof(bool), "DoAutodiscover", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.ScanDomain = _schema.AddSchemaElement(typeof(string), "ScanDomain", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.ScanPassword = _schema.AddSchemaElement(typeof(string), "ScanPassword", SellenorRFLSchemaElement.RFLFlags.None);
+				MemberSchema.ConnectExchangeOnline = _schema.AddSchemaElement(typeof(bool), "ConnectExchangeOnline", 0);
+				MemberSchema.DoAutodiscover = _schema.AddSchemaElement(typeof(bool), "DoAutodiscover", 0);
+				MemberSchema.ScanDomain = _schema.AddSchemaElement(typeof(string), "ScanDomain", 0);
+				MemberSchema.ScanPassword = _schema.AddSchemaElement(typeof(string), "ScanPassword", 0);
 				// Like the certificate password, the scan password is tagged for encryption in the
 				// database. Removing the tag would store it as entered.
 				MemberSchema.ScanPassword.Tags["DBEncrypt"] = "true";
-				MemberSchema.ScanUsername = _schema.AddSchemaElement(typeof(string), "ScanUsername", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.UpdateAutoReply = _schema.AddSchemaElement(typeof(bool), "UpdateAutoReply", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.UpdateAutoReplyTimer = _schema.AddSchemaElement(typeof(SellenorTimer), "UpdateAutoReplyTimer", SellenorRFLSchemaElement.RFLFlags.None);
-				MemberSchema.UseCertificateToLogin = _schema.AddSchemaElement(typeof(bool), "UseCertificateToLogin", SellenorRFLSchemaElement.RFLFlags.None);
+				MemberSchema.ScanUsername = _schema.AddSchemaElement(typeof(string), "ScanUsername", 0);
+				MemberSchema.UpdateAutoReply = _schema.AddSchemaElement(typeof(bool), "UpdateAutoReply", 0);
+				MemberSchema.UpdateAutoReplyTimer = _schema.AddSchemaElement(typeof(SellenorTimer), "UpdateAutoReplyTimer", 0);
+				MemberSchema.UseCertificateToLogin = _schema.AddSchemaElement(typeof(bool), "UseCertificateToLogin", 0);
 
 				//for reference: create inverse schema
 				//------------------------------------

@@ -9,9 +9,6 @@ namespace TC
 	using System.IO;
 	using System.Collections.Generic;
 	using MelvoRa.Gemini;
-	using MelvoRa.Gemini.Errors;
-	using MelvoRa.Gemini.Helpers;
-	using MelvoRa.Gemini.Interfaces;
 	using SellenorCSB=MelvoRa.Cymerel;
 	#endregion usings
 
@@ -500,9 +497,9 @@ namespace TC
 			// Excluded servers are reached through the MNTS_EWSSCANCFG link table, keyed by this
 			// ObjectID on the EWSScanConfiguration side and by Server on the other side.
 			get	{ return Contexts.GetInstancesMN<ToolServer,MNTS_EWSSCANCFG>(this.DBContext, MNTS_EWSSCANCFG.GetRFLClassSchema(true), MNTS_EWSSCANCFG.MemberSchema.EWSScanConfiguration, this.ObjectID, MNTS_EWSSCANCFG.MemberSchema.Server); }
-			// Change mode makes the stored link rows match the given collection. Use
+			// Set mode makes the stored link rows match the given collection. Use
 			// ExcludedServersAdd or ExcludedServersRemove to alter only part of the set.
-			set	{ Contexts.MaintainInstancesMN<ToolServer>(this.DBContext, value, MNTS_EWSSCANCFG.GetRFLClassSchema(true), MNTS_EWSSCANCFG.MemberSchema.EWSScanConfiguration, this.ObjectID, MNTS_EWSSCANCFG.MemberSchema.Server, Contexts.MaintenanceMode.Change); }
+			set	{ Contexts.MaintainInstancesMN<ToolServer>(this.DBContext, value, MNTS_EWSSCANCFG.GetRFLClassSchema(true), MNTS_EWSSCANCFG.MemberSchema.EWSScanConfiguration, this.ObjectID, MNTS_EWSSCANCFG.MemberSchema.Server, Contexts.MaintenanceMode.Set); }
 		}
 		public void ExcludedServersAdd(SellenorDBCollection<ToolServer> others)
 		{
@@ -523,7 +520,7 @@ namespace TC
 			// Unlike ExcludedServers, filters point back to this configuration through their own
 			// ScanConfiguration reference, so maintaining them rewrites that reference on the
 			// filter objects.
-			set	{ Contexts.MaintainInstances<EWSScanItemFilter>(DBContext, value, EWSScanItemFilter.GetRFLClassSchema(true), EWSScanItemFilter.MemberSchema.ScanConfiguration, ObjectID, Contexts.MaintenanceMode.Change); }
+			set	{ Contexts.MaintainInstances<EWSScanItemFilter>(DBContext, value, EWSScanItemFilter.GetRFLClassSchema(true), EWSScanItemFilter.MemberSchema.ScanConfiguration, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		public void FiltersAdd(SellenorDBCollection<EWSScanItemFilter> others)
 		{

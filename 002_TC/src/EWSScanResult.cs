@@ -229,7 +229,7 @@ namespace TC
 				// Refresh mode replaces the whole set linked to this result with the given
 				// collection.
 				Contexts.MaintainInstances(DBContext, value, StatusEngine.GetRFLClassSchema(true),
-				                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.refresh);
+				                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -237,14 +237,14 @@ namespace TC
 		{
 			// Append mode links the given engines and keeps those already linked.
 			Contexts.MaintainInstances(DBContext, others, StatusEngine.GetRFLClassSchema(true),
-			                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.append);
+			                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		public void EnginesRemove(SellenorDBCollection<StatusEngine> others)
 		{
 			// Remove mode unlinks only the given engines.
 			Contexts.MaintainInstances(DBContext, others, StatusEngine.GetRFLClassSchema(true),
-			                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.remove);
+			                           StatusEngine.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		public SellenorDBCollection<EWSScanResultServer> Servers
@@ -257,7 +257,7 @@ namespace TC
 			{
 				// Refresh mode replaces the whole set of servers linked to this result.
 				Contexts.MaintainInstances(DBContext, value, EWSScanResultServer.GetRFLClassSchema(true),
-				                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.refresh);
+				                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -265,14 +265,14 @@ namespace TC
 		{
 			// Append mode adds the given servers and keeps those already linked.
 			Contexts.MaintainInstances(DBContext, others, EWSScanResultServer.GetRFLClassSchema(true),
-			                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.append);
+			                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		public void ServersRemove(SellenorDBCollection<EWSScanResultServer> others)
 		{
 			// Remove mode unlinks only the given servers.
 			Contexts.MaintainInstances(DBContext, others, EWSScanResultServer.GetRFLClassSchema(true),
-			                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.remove);
+			                           EWSScanResultServer.MemberSchema.EWSScanResult, this.ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		#endregion

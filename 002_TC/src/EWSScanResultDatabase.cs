@@ -313,7 +313,7 @@ namespace TC
 			set
 			{
 				/// completely update list
-				Contexts.MaintainInstances<EWSScanError>(DBContext, value, EWSScanError.GetRFLClassSchema(true), EWSScanError.MemberSchema.EWSScanResultDatabaseError, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+				Contexts.MaintainInstances<EWSScanError>(DBContext, value, EWSScanError.GetRFLClassSchema(true), EWSScanError.MemberSchema.EWSScanResultDatabaseError, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
 			}
 		}
 		

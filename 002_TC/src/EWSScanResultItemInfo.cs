@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Schema;
 using TC;
 namespace TC
 {
@@ -51,7 +50,7 @@ namespace TC
             {
                 // The parent schema is fully initialized first, so this class's members are added
                 // on top of an inherited schema that is already complete.
-                _schema.Parent = SellenorDBEntityTC.GetRFLClassSchema();
+                _schema.Parent = SellenorDBEntityTC.GetRFLClassSchema(false);
                 _schema.Tags["classkey"] = "ewsscnresitminfo";
 
                 MemberSchema.NotRestrictedCount = _schema.AddSchemaElement(typeof(System.Int64), "NotRestrictedCount", default(System.Int64));
@@ -118,13 +117,13 @@ namespace TC
         }
         /// <summary>
         /// No list is stored in this object. The getter looks the items up by this ObjectID, and
-        /// the setter hands the whole collection to MaintainInstances without a mode. The Add and
+        /// the setter hands the whole collection to MaintainInstances in Set mode. The Add and
         /// Remove methods below pass an explicit mode instead.
         /// </summary>
         public MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> Deleted
         {
             get { return Contexts.GetInstances<EWSScanResultItem>(DBContext, (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted), ObjectID); }
-            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted), ObjectID); }
+            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted), ObjectID, Contexts.MaintenanceMode.Set); }
         }
 
         public void DeletedAdd(MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> others)
@@ -192,7 +191,7 @@ namespace TC
         public MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> Errors
         {
             get { return Contexts.GetInstances<EWSScanResultItem>(DBContext, (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError), ObjectID); }
-            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError), ObjectID); }
+            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError), ObjectID, Contexts.MaintenanceMode.Set); }
         }
 
         public void ErrorsAdd(MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> others)
@@ -208,7 +207,7 @@ namespace TC
         public MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> Replaced
         {
             get { return Contexts.GetInstances<EWSScanResultItem>(DBContext, (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced), ObjectID); }
-            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced), ObjectID); }
+            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced), ObjectID, Contexts.MaintenanceMode.Set); }
         }
 
         public void ReplacedAdd(MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> others)
@@ -224,7 +223,7 @@ namespace TC
         public MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> Restricted
         {
             get { return Contexts.GetInstances<EWSScanResultItem>(DBContext, (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted), ObjectID); }
-            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted), ObjectID); }
+            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultItem.GetRFLClassSchema(true), (EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted), ObjectID, Contexts.MaintenanceMode.Set); }
         }
 
         public void RestrictedAdd(MelvoRa.Gemini.SellenorDBCollection<EWSScanResultItem> others)
@@ -254,7 +253,7 @@ namespace TC
         /// <summary>
         /// Unlike GetRFLClassSchema(true), this always runs the full initialization.
         /// </summary>
-        public static MelvoRa.Gemini.SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(); } }
+        public static MelvoRa.Gemini.SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
         public static new MelvoRa.Gemini.SellenorRFLSchema GetRFLClassSchema(bool ignoreInitialization = false)
         {
             InitSchema(ignoreInitialization);

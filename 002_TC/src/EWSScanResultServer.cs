@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Schema;
 using TC;
 namespace TC
 {
@@ -40,7 +39,7 @@ namespace TC
             }
             if (!ignoreInitialization && !_schema.Complete)
             {
-                _schema.Parent = SellenorDBEntityTC.GetRFLClassSchema();
+                _schema.Parent = SellenorDBEntityTC.GetRFLClassSchema(false);
                 _schema.Tags["classkey"] = "ewsscnressrv";
 
                 MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(System.String), "DisplayName", 0L);
@@ -77,7 +76,7 @@ namespace TC
         public MelvoRa.Gemini.SellenorDBCollection<EWSScanResultDatabase> Databases
         {
             get { return Contexts.GetInstances<EWSScanResultDatabase>(DBContext, (EWSScanResultDatabase.MemberSchema.EWSScanResultServer), ObjectID); }
-            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultDatabase.GetRFLClassSchema(true), (EWSScanResultDatabase.MemberSchema.EWSScanResultServer), ObjectID); }
+            set { Contexts.MaintainInstances(DBContext, value, EWSScanResultDatabase.GetRFLClassSchema(true), (EWSScanResultDatabase.MemberSchema.EWSScanResultServer), ObjectID, Contexts.MaintenanceMode.Set); }
         }
 
         public void DatabasesAdd(MelvoRa.Gemini.SellenorDBCollection<EWSScanResultDatabase> others)
@@ -132,7 +131,7 @@ namespace TC
             m_wstrDisplayName = other.m_wstrDisplayName;
         }
 
-        public static MelvoRa.Gemini.SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(); } }
+        public static MelvoRa.Gemini.SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
         public static new MelvoRa.Gemini.SellenorRFLSchema GetRFLClassSchema(bool ignoreInitialization = false)
         {
             InitSchema(ignoreInitialization);

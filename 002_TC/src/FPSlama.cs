@@ -390,9 +390,9 @@ namespace TC
             }
             set
             {
-                // In Assign mode the whole exclusion list is replaced by the given collection. Use
+                // In Set mode the whole exclusion list is replaced by the given collection. Use
                 // the Add and Remove methods for incremental changes.
-                Contexts.MaintainInstancesMN<FingerPrint>(DBContext, value, MNFP_FPSLEXC.GetRFLClassSchema(true), MNFP_FPSLEXC.MemberSchema.Slama, ObjectID, MNFP_FPSLEXC.MemberSchema.Fingerprint, Contexts.MaintenanceMode.Assign);
+                Contexts.MaintainInstancesMN<FingerPrint>(DBContext, value, MNFP_FPSLEXC.GetRFLClassSchema(true), MNFP_FPSLEXC.MemberSchema.Slama, ObjectID, MNFP_FPSLEXC.MemberSchema.Fingerprint, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -429,8 +429,8 @@ namespace TC
             }
             set
             {
-                // In Assign mode the full inclusion list is replaced.
-                Contexts.MaintainInstancesMN<FingerPrint>(DBContext, value, MNFP_FPSL.GetRFLClassSchema(true), MNFP_FPSL.MemberSchema.Slama, ObjectID, MNFP_FPSL.MemberSchema.Fingerprint, Contexts.MaintenanceMode.Assign);
+                // In Set mode the full inclusion list is replaced.
+                Contexts.MaintainInstancesMN<FingerPrint>(DBContext, value, MNFP_FPSL.GetRFLClassSchema(true), MNFP_FPSL.MemberSchema.Slama, ObjectID, MNFP_FPSL.MemberSchema.Fingerprint, Contexts.MaintenanceMode.Set);
             }
         }
 

@@ -426,11 +426,11 @@ namespace TC
 			get {
 				return Contexts.GetInstances<LocationSummary>(DBContext, LocationSummary.MemberSchema.Location, ObjectID);
 			}
-			// Assign mode passes the whole collection for this location to MaintainInstances under
+			// Set mode passes the whole collection for this location to MaintainInstances under
 			// the Location back-reference. The Add and Remove methods below use the same call with
 			// the other modes.
 			set {
-				Contexts.MaintainInstances<LocationSummary>(DBContext, value, LocationSummary.GetRFLClassSchema(true), LocationSummary.MemberSchema.Location, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<LocationSummary>(DBContext, value, LocationSummary.GetRFLClassSchema(true), LocationSummary.MemberSchema.Location, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void LocationSummariesAdd(SellenorDBCollection<LocationSummary> others)
@@ -588,7 +588,7 @@ namespace TC
 				return Contexts.GetInstances<TenantProvisioned>(DBContext, TenantProvisioned.MemberSchema.RelayQueue, ObjectID);
 			}
 			set {
-				Contexts.MaintainInstances<TenantProvisioned>(DBContext, value, TenantProvisioned.GetRFLClassSchema(true), TenantProvisioned.MemberSchema.RelayQueue, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TenantProvisioned>(DBContext, value, TenantProvisioned.GetRFLClassSchema(true), TenantProvisioned.MemberSchema.RelayQueue, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void TenantAdd(SellenorDBCollection<TenantProvisioned> others)

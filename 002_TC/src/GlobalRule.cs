@@ -108,9 +108,9 @@ namespace TC
             }
             set
             {
-                // Replace mode makes the given collection the complete set of referencing
+                // Set mode makes the given collection the complete set of referencing
                 // conditions.
-                MelvoRa.Gemini.Contexts.MaintainInstances<CndGlobalRule>(DBContext, value, CndGlobalRule.GetRFLClassSchema(true), CndGlobalRule.MemberSchema.Rule, base.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+                MelvoRa.Gemini.Contexts.MaintainInstances<CndGlobalRule>(DBContext, value, CndGlobalRule.GetRFLClassSchema(true), CndGlobalRule.MemberSchema.Rule, base.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
 

@@ -83,8 +83,8 @@ namespace TC
             }
             set
             {
-                // Replace mode makes the given collection the full set of maps for this table.
-                MelvoRa.Gemini.Contexts.MaintainInstances<KeyValueMap>(DBContext, value, KeyValueMap.GetRFLClassSchema(true), KeyValueMap.MemberSchema.ArchiveIndexTable, base.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+                // Set mode makes the given collection the full set of maps for this table.
+                MelvoRa.Gemini.Contexts.MaintainInstances<KeyValueMap>(DBContext, value, KeyValueMap.GetRFLClassSchema(true), KeyValueMap.MemberSchema.ArchiveIndexTable, base.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
 

@@ -1,4 +1,3 @@
-using TC.Configuration;
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Gemini;
 using TC;

@@ -1,5 +1,4 @@
 using System;
-using TC.Configuration;
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Gemini;
 using TC;
@@ -118,9 +117,9 @@ namespace TC
 			// Each read queries the configurations whose AVAPIJob equals this ObjectID; the
 			// collection is not cached here.
 			get { return Contexts.GetInstances<AVAPIConfiguration>(this.DBContext, AVAPIConfiguration.MemberSchema.AVAPIJob, this.ObjectID); }
-			// Refresh mode makes the stored set match the assigned collection, unlike the Add and
+			// Set mode makes the stored set match the assigned collection, unlike the Add and
 			// Remove helpers below, which change only the given items.
-			set { Contexts.MaintainInstances(this.DBContext, value, AVAPIConfiguration.GetRFLClassSchema(true), AVAPIConfiguration.MemberSchema.AVAPIJob, this.ObjectID, Contexts.MaintenanceMode.Refresh); }
+			set { Contexts.MaintainInstances(this.DBContext, value, AVAPIConfiguration.GetRFLClassSchema(true), AVAPIConfiguration.MemberSchema.AVAPIJob, this.ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 
 		public void StoreConfigurationsAdd(SellenorDBCollection<AVAPIConfiguration> others)

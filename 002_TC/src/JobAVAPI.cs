@@ -1,5 +1,4 @@
 using System;
-using TC.Configuration;
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Gemini;
 using TC;

@@ -801,7 +801,7 @@ public class JobBase : SellenorDBEntityTC
 			// SetReferences makes the stored links match the given collection, which replaces the
 			// current set of excluded servers.
 			set {
-				 MelvoRa.Gemini.Contexts.MaintainInstancesMN<ToolServer>(this.DBContext, value, TC.MNTS_JB.GetRFLClassSchema(true), TC.MNTS_JB.MemberSchema.JobBase, this.ObjectID, TC.MNTS_JB.MemberSchema.Server, Contexts.MaintenanceMode.SetReferences);
+				 MelvoRa.Gemini.Contexts.MaintainInstancesMN<ToolServer>(this.DBContext, value, TC.MNTS_JB.GetRFLClassSchema(true), TC.MNTS_JB.MemberSchema.JobBase, this.ObjectID, TC.MNTS_JB.MemberSchema.Server, Contexts.MaintenanceMode.Set);
 			}
 		}
 

@@ -61,7 +61,7 @@ namespace TC
 				_schema.AddSchemaElement(
 		typeof( bool ),
 		"AddSMTPRegExRecips",
-		(long) SchemaFlags.None )
+		0 )
 		;
 
 
@@ -73,7 +73,7 @@ namespace TC
 				_schema.AddSchemaElement(
 		typeof( bool ),
 		"VrfyRecipientsADAM",
-		(long) SchemaFlags.None )
+		0 )
 		;
 
 
@@ -85,7 +85,7 @@ namespace TC
 				_schema.AddSchemaElement(
 		typeof( bool ),
 		"VrfyRecipientsDir",
-		(long) SchemaFlags.None )
+		0 )
 		;
 
 
@@ -276,41 +276,41 @@ namespace TC
 		public SellenorDBCollection<RegExBody> RegExBodies
 
 		   {  get  { return Contexts.GetInstances<RegExBody>( DBContext, RegExBody.MemberSchema.JobADRBody, this.ObjectID ); }
-			set  { Contexts.MaintainInstances<RegExBody>( DBContext, value, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.MM_REPLACE ); } }
+			set  { Contexts.MaintainInstances<RegExBody>( DBContext, value, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.Set ); } }
 
 
-		public void RegExBodiesAdd(SellenorDBCollection<RegExBody> others) { Contexts.MaintainInstances<RegExBody>( DBContext, others, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.MM_ADD ); }
-		public void RegExBodiesRemove(SellenorDBCollection<RegExBody> others) { Contexts.MaintainInstances<RegExBody>( DBContext, others, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.MM_REMOVE ); }
+		public void RegExBodiesAdd(SellenorDBCollection<RegExBody> others) { Contexts.MaintainInstances<RegExBody>( DBContext, others, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.Add ); }
+		public void RegExBodiesRemove(SellenorDBCollection<RegExBody> others) { Contexts.MaintainInstances<RegExBody>( DBContext, others, RegExBody.GetRFLClassSchema(true), RegExBody.MemberSchema.JobADRBody, this.ObjectID, Contexts.MaintenanceMode.Remove ); }
 
 
 		public SellenorDBCollection<RegExHeader> RegExHeaders
 
 		   {  get  { return Contexts.GetInstances<RegExHeader>( DBContext, RegExHeader.MemberSchema.JobADRHeader, this.ObjectID ); }
-			set  { Contexts.MaintainInstances<RegExHeader>( DBContext, value, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.MM_REPLACE ); } }
+			set  { Contexts.MaintainInstances<RegExHeader>( DBContext, value, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.Set ); } }
 
 
-		public void RegExHeadersAdd(SellenorDBCollection<RegExHeader> others) { Contexts.MaintainInstances<RegExHeader>( DBContext, others, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.MM_ADD ); }
-		public void RegExHeadersRemove(SellenorDBCollection<RegExHeader> others) { Contexts.MaintainInstances<RegExHeader>( DBContext, others, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.MM_REMOVE ); }
+		public void RegExHeadersAdd(SellenorDBCollection<RegExHeader> others) { Contexts.MaintainInstances<RegExHeader>( DBContext, others, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.Add ); }
+		public void RegExHeadersRemove(SellenorDBCollection<RegExHeader> others) { Contexts.MaintainInstances<RegExHeader>( DBContext, others, RegExHeader.GetRFLClassSchema(true), RegExHeader.MemberSchema.JobADRHeader, this.ObjectID, Contexts.MaintenanceMode.Remove ); }
 
 
 		public SellenorDBCollection<RegEx> RegExRecipients
 
 		   {  get  { return Contexts.GetInstances<RegEx>( DBContext, RegEx.MemberSchema.JobADRRecipients, this.ObjectID ); }
-			set  { Contexts.MaintainInstances<RegEx>( DBContext, value, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.MM_REPLACE ); } }
+			set  { Contexts.MaintainInstances<RegEx>( DBContext, value, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.Set ); } }
 
 
-		public void RegExRecipientsAdd(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.MM_ADD ); }
-		public void RegExRecipientsRemove(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.MM_REMOVE ); }
+		public void RegExRecipientsAdd(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.Add ); }
+		public void RegExRecipientsRemove(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRRecipients, this.ObjectID, Contexts.MaintenanceMode.Remove ); }
 
 
 		public SellenorDBCollection<RegEx> RegExSender
 
 		   {  get  { return Contexts.GetInstances<RegEx>( DBContext, RegEx.MemberSchema.JobADRSender, this.ObjectID ); }
-			set  { Contexts.MaintainInstances<RegEx>( DBContext, value, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.MM_REPLACE ); } }
+			set  { Contexts.MaintainInstances<RegEx>( DBContext, value, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.Set ); } }
 
 
-		public void RegExSenderAdd(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.MM_ADD ); }
-		public void RegExSenderRemove(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.MM_REMOVE ); }
+		public void RegExSenderAdd(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.Add ); }
+		public void RegExSenderRemove(SellenorDBCollection<RegEx> others) { Contexts.MaintainInstances<RegEx>( DBContext, others, RegEx.GetRFLClassSchema(true), RegEx.MemberSchema.JobADRSender, this.ObjectID, Contexts.MaintenanceMode.Remove ); }
 
 
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification="Reference resolution guarantees non-null return")]

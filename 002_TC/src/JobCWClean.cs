@@ -46,7 +46,7 @@ namespace TC
 				_schema.AddSchemaElement(
 		typeof( Int64 ),
 		"BodyHandling",
-		(long) SchemaFlags.None )
+		0 )
 		;
 
 
@@ -65,7 +65,7 @@ namespace TC
 				_schema.AddSchemaElement(
 		typeof( SellenorWStringArray ),
 		"HeaderPatterns",
-		(long) SchemaFlags.None )
+		0 )
 		;
 
 

@@ -370,9 +370,9 @@ namespace TC
             // Queried on every access through the link class with this job's ObjectID, so the
             // returned collection is not cached here.
             get { return Contexts.GetInstancesMN<TC.WordList, TC.MNWordAllowed_JobCW>(DBContext,TC.MNWordAllowed_JobCW.GetRFLClassSchema(true),TC.MNWordAllowed_JobCW.MemberSchema.WalljobAllowed,ObjectID,TC.MNWordAllowed_JobCW.MemberSchema.AllowedWordList); }
-            // Replace mode: after the set, the links equal the given collection. Links to lists
+            // Set mode: after the set, the links equal the given collection. Links to lists
             // that are not in the collection are removed.
-            set { Contexts.MaintainInstancesMN<TC.WordList>(DBContext,value,TC.MNWordAllowed_JobCW.GetRFLClassSchema(true),TC.MNWordAllowed_JobCW.MemberSchema.WalljobAllowed,ObjectID,TC.MNWordAllowed_JobCW.MemberSchema.AllowedWordList,Contexts.MaintenanceMode.Replace); }
+            set { Contexts.MaintainInstancesMN<TC.WordList>(DBContext,value,TC.MNWordAllowed_JobCW.GetRFLClassSchema(true),TC.MNWordAllowed_JobCW.MemberSchema.WalljobAllowed,ObjectID,TC.MNWordAllowed_JobCW.MemberSchema.AllowedWordList,Contexts.MaintenanceMode.Set); }
         }
         /// <summary>
         /// <para>
@@ -467,8 +467,8 @@ namespace TC
         public SellenorDBCollection<TC.WordList> ForbiddenWordLists
         {
             get { return Contexts.GetInstancesMN<TC.WordList, TC.MNWord_JobCW>(DBContext,TC.MNWord_JobCW.GetRFLClassSchema(true),TC.MNWord_JobCW.MemberSchema.Walljob,ObjectID,TC.MNWord_JobCW.MemberSchema.ForbiddenWordList); }
-            // Replace mode, as for AllowedWordLists. The link class used here is MNWord_JobCW.
-            set { Contexts.MaintainInstancesMN<TC.WordList>(DBContext,value,TC.MNWord_JobCW.GetRFLClassSchema(true),TC.MNWord_JobCW.MemberSchema.Walljob,ObjectID,TC.MNWord_JobCW.MemberSchema.ForbiddenWordList,Contexts.MaintenanceMode.Replace); }
+            // Set mode, as for AllowedWordLists. The link class used here is MNWord_JobCW.
+            set { Contexts.MaintainInstancesMN<TC.WordList>(DBContext,value,TC.MNWord_JobCW.GetRFLClassSchema(true),TC.MNWord_JobCW.MemberSchema.Walljob,ObjectID,TC.MNWord_JobCW.MemberSchema.ForbiddenWordList,Contexts.MaintenanceMode.Set); }
         }
         /// <summary>
         /// <para>

@@ -184,7 +184,7 @@ namespace TC
 			get { return Contexts.GetInstances<TC.KeyValueWF>(DBContext, KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID); }
 			// Assigning a collection runs a standard maintenance pass against the stored mappings
 			// rather than only adding to them.
-			set { Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, value, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.StandardMaintain); }
+			set { Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, value, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
 		}
 
 		/// <summary>
@@ -193,7 +193,7 @@ namespace TC
 		public void CustomFieldMappingsAdd(MelvoRa.Gemini.SellenorDBCollection<TC.KeyValueWF> others)
 		{
 			// Only adds the given mappings and leaves existing ones in place.
-			Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, others, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.JustAdd);
+			Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, others, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 
 		/// <summary>
@@ -202,7 +202,7 @@ namespace TC
 		public void CustomFieldMappingsRemove(MelvoRa.Gemini.SellenorDBCollection<TC.KeyValueWF> others)
 		{
 			// Only removes the given mappings; others stay linked to this job.
-			Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, others, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.JustRemove);
+			Contexts.MaintainInstances<TC.KeyValueWF>(DBContext, others, KeyValueWF.GetRFLClassSchema(true), KeyValueWF.MemberSchema.ConnectWFJob, this.ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 
 		public TC.EPWorkflow EP

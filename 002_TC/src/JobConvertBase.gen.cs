@@ -15,7 +15,6 @@ using System;
 using System.Diagnostics;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Types;
 
 
 #region Type Description "JobConvertBase"

@@ -4,8 +4,6 @@ namespace TC
 	using System.IO;
 	
 	using MelvoRa.Gemini;
-	using Tellavel.Framework;
-	using Cts = Tellavel.Csb.Strings;
 
 
 	/// <summary>
@@ -209,7 +207,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstancesMN(DBContext, value, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.AUTOMATIC);
+				Contexts.MaintainInstancesMN(DBContext, value, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>
@@ -217,7 +215,7 @@ namespace TC
 		/// </summary>
 		public void AnalyseCriteriaAdd(SellenorDBCollection<DLPCritBase> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.ADD);
+			Contexts.MaintainInstancesMN(DBContext, others, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Removes the link rows for the given criteria; the criterion objects themselves are
@@ -225,7 +223,7 @@ namespace TC
 		/// </summary>
 		public void AnalyseCriteriaRemove(SellenorDBCollection<DLPCritBase> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.REMOVE);
+			Contexts.MaintainInstancesMN(DBContext, others, UsedCriteria.GetRFLClassSchema(true), UsedCriteria.MemberSchema.Job, ObjectID, UsedCriteria.MemberSchema.Criterion, Contexts.MaintenanceMode.Remove);
 		}
 		public FPSlamaAttaDLPAna AttachmentCondition
 		{

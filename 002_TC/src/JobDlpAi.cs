@@ -4,8 +4,6 @@ namespace TC
 	using System.IO;
 	
 	using MelvoRa.Gemini;
-	using Tellavel.Framework;
-	using Cts = Tellavel.Csb.Strings;
 
 
 	/// <summary>

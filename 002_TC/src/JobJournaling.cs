@@ -1,10 +1,6 @@
 using System.IO;
 using System.Linq;
-using MelvoRa.SDP.Base;
-using MelvoRa.Unisys.Business.ODBC.DotNet;
 using MelvoRa.Gemini;
-using MelvoRa.SDP.ITT;
-using MelvoRa.Unisys;
 #pragma warning disable 618,1573
 namespace TC {
     /// <summary>

@@ -339,7 +339,7 @@ namespace TC {
         return GetInstances<TC.KeyValueSP>(DBContext, TC.KeyValueSP.MemberSchema.SPJob, ObjectID);
       }
       set {
-        MaintainInstances<TC.KeyValueSP>(DBContext, value, KeyValueSP.GetRFLClassSchema(true), TC.KeyValueSP.MemberSchema.SPJob, ObjectID, Contexts.MaintenanceMode.Replace);
+        MaintainInstances<TC.KeyValueSP>(DBContext, value, KeyValueSP.GetRFLClassSchema(true), TC.KeyValueSP.MemberSchema.SPJob, ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     /// <summary>

@@ -292,7 +292,7 @@ namespace TC {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegExAttachmentContent>(DBContext, global::TC.RegExAttachmentContent.MemberSchema.JobSAAttaContent, ObjectID); }
             // Assigning the property replaces the whole set of linked children; use the Add and
             // Remove methods to change only part of it.
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentContent>(DBContext, value, global::TC.RegExAttachmentContent.GetRFLClassSchema(true), global::TC.RegExAttachmentContent.MemberSchema.JobSAAttaContent, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentContent>(DBContext, value, global::TC.RegExAttachmentContent.GetRFLClassSchema(true), global::TC.RegExAttachmentContent.MemberSchema.JobSAAttaContent, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         /// <summary>
         /// Adds the given children to the existing set by pointing their back reference at this
@@ -310,7 +310,7 @@ namespace TC {
         /// </summary>
         public global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExAttachmentName> RegExAttaName {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegExAttachmentName>(DBContext, global::TC.RegExAttachmentName.MemberSchema.JobSAAttaName, ObjectID); }
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentName>(DBContext, value, global::TC.RegExAttachmentName.GetRFLClassSchema(true), global::TC.RegExAttachmentName.MemberSchema.JobSAAttaName, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentName>(DBContext, value, global::TC.RegExAttachmentName.GetRFLClassSchema(true), global::TC.RegExAttachmentName.MemberSchema.JobSAAttaName, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         public void RegExAttaNameAdd(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExAttachmentName> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentName>(DBContext, others, global::TC.RegExAttachmentName.GetRFLClassSchema(true), global::TC.RegExAttachmentName.MemberSchema.JobSAAttaName, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Add); }
         public void RegExAttaNameRemove(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExAttachmentName> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExAttachmentName>(DBContext, others, global::TC.RegExAttachmentName.GetRFLClassSchema(true), global::TC.RegExAttachmentName.MemberSchema.JobSAAttaName, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Remove); }
@@ -320,7 +320,7 @@ namespace TC {
         /// </summary>
         public global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExBody> RegExBodies {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegExBody>(DBContext, global::TC.RegExBody.MemberSchema.JobSABody, ObjectID); }
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExBody>(DBContext, value, global::TC.RegExBody.GetRFLClassSchema(true), global::TC.RegExBody.MemberSchema.JobSABody, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExBody>(DBContext, value, global::TC.RegExBody.GetRFLClassSchema(true), global::TC.RegExBody.MemberSchema.JobSABody, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         public void RegExBodiesAdd(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExBody> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExBody>(DBContext, others, global::TC.RegExBody.GetRFLClassSchema(true), global::TC.RegExBody.MemberSchema.JobSABody, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Add); }
         public void RegExBodiesRemove(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExBody> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExBody>(DBContext, others, global::TC.RegExBody.GetRFLClassSchema(true), global::TC.RegExBody.MemberSchema.JobSABody, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Remove); }
@@ -330,7 +330,7 @@ namespace TC {
         /// </summary>
         public global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExHeader> RegExHeaders {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegExHeader>(DBContext, global::TC.RegExHeader.MemberSchema.JobSAHeader, ObjectID); }
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExHeader>(DBContext, value, global::TC.RegExHeader.GetRFLClassSchema(true), global::TC.RegExHeader.MemberSchema.JobSAHeader, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExHeader>(DBContext, value, global::TC.RegExHeader.GetRFLClassSchema(true), global::TC.RegExHeader.MemberSchema.JobSAHeader, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         public void RegExHeadersAdd(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExHeader> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExHeader>(DBContext, others, global::TC.RegExHeader.GetRFLClassSchema(true), global::TC.RegExHeader.MemberSchema.JobSAHeader, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Add); }
         public void RegExHeadersRemove(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegExHeader> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegExHeader>(DBContext, others, global::TC.RegExHeader.GetRFLClassSchema(true), global::TC.RegExHeader.MemberSchema.JobSAHeader, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Remove); }
@@ -341,7 +341,7 @@ namespace TC {
         /// </summary>
         public global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> RegExRecipients {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegEx>(DBContext, global::TC.RegEx.MemberSchema.JobSARecipients, ObjectID); }
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, value, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSARecipients, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, value, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSARecipients, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         public void RegExRecipientsAdd(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, others, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSARecipients, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Add); }
         public void RegExRecipientsRemove(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, others, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSARecipients, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Remove); }
@@ -351,7 +351,7 @@ namespace TC {
         /// </summary>
         public global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> RegExSender {
             get { return global::MelvoRa.Gemini.Contexts.GetInstances<global::TC.RegEx>(DBContext, global::TC.RegEx.MemberSchema.JobSASender, ObjectID); }
-            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, value, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSASender, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Replace); }
+            set { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, value, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSASender, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
         }
         public void RegExSenderAdd(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, others, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSASender, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Add); }
         public void RegExSenderRemove(global::MelvoRa.Gemini.SellenorDBCollection<global::TC.RegEx> others) { global::MelvoRa.Gemini.Contexts.MaintainInstances<global::TC.RegEx>(DBContext, others, global::TC.RegEx.GetRFLClassSchema(true), global::TC.RegEx.MemberSchema.JobSASender, ObjectID, global::MelvoRa.Gemini.Contexts.MaintenanceMode.Remove); }

@@ -270,7 +270,7 @@ namespace TC {
 			get { return Contexts.GetInstances<SpamComCritBase>(DBContext, SpamComCritBase.MemberSchema.Job, ObjectID); }
 			// Assigning replaces the set of criteria linked to this job through the criteria's Job
 			// member. The Add and Remove methods below change the set in steps instead.
-			set { Contexts.MaintainInstances<SpamComCritBase>(DBContext, value, SpamComCritBase.GetRFLClassSchema(true), SpamComCritBase.MemberSchema.Job, ObjectID); }
+			set { Contexts.MaintainInstances<SpamComCritBase>(DBContext, value, SpamComCritBase.GetRFLClassSchema(true), SpamComCritBase.MemberSchema.Job, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 
 		/// <summary>Use to add multiple references. References managed by 'Other' will be added to this.</summary>
@@ -288,7 +288,7 @@ namespace TC {
 		/// <summary>Getter and setter methods.</summary>
 		public SellenorDBCollection<SpamDefCritBase> DefinitiveCriteria {
 			get { return Contexts.GetInstances<SpamDefCritBase>(DBContext, SpamDefCritBase.MemberSchema.Job, ObjectID); }
-			set { Contexts.MaintainInstances<SpamDefCritBase>(DBContext, value, SpamDefCritBase.GetRFLClassSchema(true), SpamDefCritBase.MemberSchema.Job, ObjectID); }
+			set { Contexts.MaintainInstances<SpamDefCritBase>(DBContext, value, SpamDefCritBase.GetRFLClassSchema(true), SpamDefCritBase.MemberSchema.Job, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 
 		/// <summary>Use to add multiple references. References managed by 'Other' will be added to this.</summary>

@@ -144,9 +144,9 @@ namespace TC
             // Attachments are not kept on this object; every read queries the MNTrJob_TrAtta link
             // table for rows whose TrJob is this ObjectID and returns the TrAtta side.
             get { return Rfl.Contexts.GetInstancesMN<TrailerAtta, MNTrJob_TrAtta>(DBContext, MNTrJob_TrAtta.GetRFLClassSchema(true), MNTrJob_TrAtta.MemberSchema.TrJob, ObjectID, MNTrJob_TrAtta.MemberSchema.TrAtta); }
-            // Assigning uses Replace mode, so the new collection takes the place of the whole
+            // Assigning uses Set mode, so the new collection takes the place of the whole
             // linked set rather than merging with it.
-            set { Rfl.Contexts.MaintainInstancesMN<TrailerAtta>(DBContext, value, MNTrJob_TrAtta.GetRFLClassSchema(true), MNTrJob_TrAtta.MemberSchema.TrJob, ObjectID, MNTrJob_TrAtta.MemberSchema.TrAtta, Rfl.Contexts.MaintenanceMode.Replace); }
+            set { Rfl.Contexts.MaintainInstancesMN<TrailerAtta>(DBContext, value, MNTrJob_TrAtta.GetRFLClassSchema(true), MNTrJob_TrAtta.MemberSchema.TrJob, ObjectID, MNTrJob_TrAtta.MemberSchema.TrAtta, Rfl.Contexts.MaintenanceMode.Set); }
         }
 
         /// <summary>Appends a given set of &quot;Attachments&quot;</summary>
@@ -166,7 +166,7 @@ namespace TC
             // Footers are read through the MNFtr_Trailer link table, with Job as this side and
             // Footer as the other side.
             get { return Rfl.Contexts.GetInstancesMN<TrailerDocument, MNFtr_Trailer>(DBContext, MNFtr_Trailer.GetRFLClassSchema(true), MNFtr_Trailer.MemberSchema.Job, ObjectID, MNFtr_Trailer.MemberSchema.Footer); }
-            set { Rfl.Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNFtr_Trailer.GetRFLClassSchema(true), MNFtr_Trailer.MemberSchema.Job, ObjectID, MNFtr_Trailer.MemberSchema.Footer, Rfl.Contexts.MaintenanceMode.Replace); }
+            set { Rfl.Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNFtr_Trailer.GetRFLClassSchema(true), MNFtr_Trailer.MemberSchema.Job, ObjectID, MNFtr_Trailer.MemberSchema.Footer, Rfl.Contexts.MaintenanceMode.Set); }
         }
 
         /// <summary>Appends a given set of &quot;Footers&quot;</summary>
@@ -184,8 +184,8 @@ namespace TC
             // Selectors need no link table; each RegExHeaderTrailer holds a TrailerJob reference,
             // and the read selects those whose reference equals this ObjectID.
             get { return Rfl.Contexts.GetInstances<RegExHeaderTrailer>(DBContext, RegExHeaderTrailer.MemberSchema.TrailerJob, ObjectID); }
-            // Replace mode swaps the whole set of selectors that point at this job.
-            set { Rfl.Contexts.MaintainInstances<RegExHeaderTrailer>(DBContext, value, RegExHeaderTrailer.GetRFLClassSchema(true), RegExHeaderTrailer.MemberSchema.TrailerJob, ObjectID, Rfl.Contexts.MaintenanceMode.Replace); }
+            // Set mode swaps the whole set of selectors that point at this job.
+            set { Rfl.Contexts.MaintainInstances<RegExHeaderTrailer>(DBContext, value, RegExHeaderTrailer.GetRFLClassSchema(true), RegExHeaderTrailer.MemberSchema.TrailerJob, ObjectID, Rfl.Contexts.MaintenanceMode.Set); }
         }
 
         /// <summary>Appends a given set of &quot;Selectors&quot;</summary>

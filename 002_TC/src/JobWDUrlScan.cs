@@ -87,14 +87,14 @@ namespace TC
 			{
 				return Contexts.GetInstances< global::TC.RegEx >( DBContext, global::TC.RegEx.MemberSchema.JobWDUSUrls, base.ObjectID );
 			}
-			// Assignment uses Replace mode, so the given collection becomes the full set of
+			// Assignment uses Set mode, so the given collection becomes the full set of
 			// patterns for this job.
 			set
 			{
 				Contexts.MaintainInstances<global::TC.RegEx>( DBContext, value,
 					global::TC.RegEx.GetRFLClassSchema( true ),
 					global::TC.RegEx.MemberSchema.JobWDUSUrls, base.ObjectID,
-					Contexts.MaintenanceMode.Replace );
+					Contexts.MaintenanceMode.Set );
 			}
 		}
 		
@@ -133,14 +133,14 @@ namespace TC
 			}
 			set
 			{
-				// Replace mode makes the given scanners the complete set of link rows for this
+				// Set mode makes the given scanners the complete set of link rows for this
 				// job.
 				Contexts.MaintainInstancesMN<global::TC.EPUrlScan>( DBContext, value,
 					global::TC.MN_JOWDUS_EPUS.GetRFLClassSchema( true ),
 					global::TC.MN_JOWDUS_EPUS.MemberSchema.Job,
 					base.ObjectID,
 					global::TC.MN_JOWDUS_EPUS.MemberSchema.Scanner,
-					Contexts.MaintenanceMode.Replace );
+					Contexts.MaintenanceMode.Set );
 			}
 		}
 		

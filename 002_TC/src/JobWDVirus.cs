@@ -395,7 +395,7 @@ namespace TC
 			get { return Contexts.GetInstancesMN<EPAntivirus, UsedScanner>(DBContext, UsedScanner.GetRFLClassSchema(true), UsedScanner.MemberSchema.Job, ObjectID, UsedScanner.MemberSchema.Scanner); }
 			// Assigning a collection replaces every existing link for this job with the given
 			// scanners.
-			set { Contexts.MaintainInstancesMN<EPAntivirus>(DBContext, value, UsedScanner.GetRFLClassSchema(true), UsedScanner.MemberSchema.Job, ObjectID, UsedScanner.MemberSchema.Scanner, Contexts.MaintenanceMode.Replace); }
+			set { Contexts.MaintainInstancesMN<EPAntivirus>(DBContext, value, UsedScanner.GetRFLClassSchema(true), UsedScanner.MemberSchema.Job, ObjectID, UsedScanner.MemberSchema.Scanner, Contexts.MaintenanceMode.Set); }
 		}
 		/// <summary>
 		/// Adds links for the given scanners and keeps the existing ones.

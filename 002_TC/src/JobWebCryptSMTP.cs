@@ -34,7 +34,7 @@ namespace TC
                 // The target schema is fetched with true, which only creates it without filling it
                 // in. Related classes can therefore refer to each other without each one starting
                 // the other's initialization.
-                MemberSchema.SMTPServer = _schema.AddRelationSchemaElement( typeof( MelvoRa.Gemini.SMTPConnection ), "SMTPServer_RefID", MelvoRa.Gemini.SMTPConnection.GetRFLClassSchema( true ), "JobWebCrypt" );
+                MemberSchema.SMTPServer = _schema.AddRelationSchemaElement( typeof( SMTPConnection ), "SMTPServer_RefID", SMTPConnection.GetRFLClassSchema( true ), "JobWebCrypt" );
                 MemberSchema.SMTPServer.Tags[ "aggregate"] = System.Convert.ToString( "aggregate" );
                 MemberSchema.SMTPServer.Tags[ "oppositereferencename"] = System.Convert.ToString( "JobWebCrypt" );
                 // This relation is tagged as containment and single on both ends, unlike the multi
@@ -70,10 +70,10 @@ namespace TC
                 m_blnUseSMTP = value; 
             }
         }
-        public MelvoRa.Gemini.SMTPConnection SMTPServer {
+        public SMTPConnection SMTPServer {
             // Resolves the stored ID against the current DBContext on every read. Nothing is
             // cached.
-            get { return Contexts.GetInstance<MelvoRa.Gemini.SMTPConnection>( DBContext, m_refSMTPServer ); }
+            get { return Contexts.GetInstance<SMTPConnection>( DBContext, m_refSMTPServer ); }
             set { 
                 // Only the object ID is kept. SetChanged is given the old and new IDs, not the
                 // objects.

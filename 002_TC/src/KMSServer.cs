@@ -178,10 +178,10 @@ public class KMSServer : SellenorDBEntityTC
         {
             return Contexts.GetInstances<KMSTenant>(DBContext, KMSTenant.MemberSchema.Server, ObjectID);
         }
-        // Replace mode makes the stored tenant set match the given collection, not just extend it.
+        // Set mode makes the stored tenant set match the given collection, not just extend it.
         set
         {
-            Contexts.MaintainInstances<KMSTenant>(DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.Server, ObjectID, Contexts.MaintenanceMode.Replace);
+            Contexts.MaintainInstances<KMSTenant>(DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.Server, ObjectID, Contexts.MaintenanceMode.Set);
         }
     }
     

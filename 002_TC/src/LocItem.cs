@@ -571,9 +571,9 @@ namespace TC
             }
             set
             {
-                // Assigning the collection uses Update mode. RecipientsAdd and RecipientsRemove
+                // Assigning the collection uses Set mode. RecipientsAdd and RecipientsRemove
                 // pass the same arguments with Add and Remove modes instead.
-                MelvoRa.Gemini.Contexts.MaintainInstances<SummaryRecipient>(DBContext, value, SummaryRecipient.GetRFLClassSchema(true), SummaryRecipient.MemberSchema.Item, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Update);
+                MelvoRa.Gemini.Contexts.MaintainInstances<SummaryRecipient>(DBContext, value, SummaryRecipient.GetRFLClassSchema(true), SummaryRecipient.MemberSchema.Item, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
         public void RecipientsAdd(MelvoRa.Gemini.SellenorDBCollection<SummaryRecipient> others)

@@ -95,9 +95,9 @@ namespace TC {
             }
             set
             {
-                // Replace mode makes the assigned collection the complete set of items for this
+                // Set mode makes the assigned collection the complete set of items for this
                 // location.
-                Contexts.MaintainInstances<LocItem>( DBContext, value, LocItem.GetRFLClassSchema( true ), LocItem.MemberSchema.Location, ObjectID, Contexts.MaintenanceMode.Replace );
+                Contexts.MaintainInstances<LocItem>( DBContext, value, LocItem.GetRFLClassSchema( true ), LocItem.MemberSchema.Location, ObjectID, Contexts.MaintenanceMode.Set );
             }
         }
         /// <summary>

@@ -2,12 +2,6 @@ using System.Diagnostics;
 using System;
 using System.Xml.Serialization;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Attributes;
-using MelvoRa.Gemini.BusinessClasses;
-using MelvoRa.Gemini.Commands;
-using MelvoRa.Gemini.DBEntities;
-using MelvoRa.Gemini.Workflow;
-using MelvoRa.Gemini.XmlIO;
  
 namespace TC {
   public   class LocationBase: SellenorDBEntityTC {
@@ -504,7 +498,7 @@ long m_refAccess;
         return Contexts.GetInstances<TC.ActionCopyToLocation>(DBContext, TC.ActionCopyToLocation.MemberSchema.ACLocation, ObjectID);
       }
       set {
-        Contexts.MaintainInstances<TC.ActionCopyToLocation>(DBContext, value, TC.ActionCopyToLocation.GetRFLClassSchema(true), TC.ActionCopyToLocation.MemberSchema.ACLocation, ObjectID, Contexts.MaintenanceMode.Replace);
+        Contexts.MaintainInstances<TC.ActionCopyToLocation>(DBContext, value, TC.ActionCopyToLocation.GetRFLClassSchema(true), TC.ActionCopyToLocation.MemberSchema.ACLocation, ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
 
@@ -577,7 +571,7 @@ long m_refAccess;
         return Contexts.GetInstances<TC.JobClerkJournal>(DBContext, TC.JobClerkJournal.MemberSchema.RetainDatabase, ObjectID);
       }
       set {
-        Contexts.MaintainInstances<TC.JobClerkJournal>(DBContext, value, TC.JobClerkJournal.GetRFLClassSchema(true), TC.JobClerkJournal.MemberSchema.RetainDatabase, ObjectID, Contexts.MaintenanceMode.Replace);
+        Contexts.MaintainInstances<TC.JobClerkJournal>(DBContext, value, TC.JobClerkJournal.GetRFLClassSchema(true), TC.JobClerkJournal.MemberSchema.RetainDatabase, ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
 

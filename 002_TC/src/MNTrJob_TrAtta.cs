@@ -2,7 +2,6 @@ namespace TC
 {
     // generated
     using MelvoRa.Gemini;
-    using MelvoRa.Gemini.Interfaces;
     using MelvoRa.Gemini.Serializer;
     using System.Diagnostics;
     

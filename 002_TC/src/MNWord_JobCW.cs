@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics;
-using MelvoRa.Gemini.Json;
 using MelvoRa.Gemini;
 
 namespace TC

@@ -161,9 +161,9 @@ namespace TC
       // Queries by this.ObjectID on every read. For an object that has no id yet, the query has no
       // persisted owner to match.
       get { return Contexts.GetInstances<FileData>(DBContext, FileData.MemberSchema.Mail, this.ObjectID); }
-      // Replace mode makes the given collection the full set of attachments for this mail, unlike
+      // Set mode makes the given collection the full set of attachments for this mail, unlike
       // AttachmentsAdd and AttachmentsRemove, which change only the given items.
-      set { Contexts.MaintainInstances<FileData>(DBContext, value, FileData.GetRFLClassSchema(true), FileData.MemberSchema.Mail, this.ObjectID, Contexts.MaintenanceMode.Replace); }
+      set { Contexts.MaintainInstances<FileData>(DBContext, value, FileData.GetRFLClassSchema(true), FileData.MemberSchema.Mail, this.ObjectID, Contexts.MaintenanceMode.Set); }
     } // End Attachments
     /// <summary>Attachments</summary>
     public void AttachmentsAdd(SellenorDBCollection<FileData> others) { Contexts.MaintainInstances<FileData>(DBContext, others, FileData.GetRFLClassSchema(true), FileData.MemberSchema.Mail, this.ObjectID, Contexts.MaintenanceMode.Add); } // End AttachmentsAdd

@@ -123,9 +123,9 @@ namespace TC
       // Nothing is cached here. Every read runs the many-to-many lookup again through DBContext,
       // keyed by this object's ObjectID.
       get { return MelvoRa.Gemini.Contexts.GetInstancesMN<TC.JobDLPAnalyse, TC.UsedCriteria>(DBContext, TC.UsedCriteria.GetRFLClassSchema(true), TC.UsedCriteria.MemberSchema.Criterion, this.ObjectID, TC.UsedCriteria.MemberSchema.Job); }
-      // Assigning a collection uses MaintenanceMode.All, so the given collection becomes the
+      // Assigning a collection uses MaintenanceMode.Set, so the given collection becomes the
       // complete set of links. Use AnalyseJobsAdd or AnalyseJobsRemove to change only part of it.
-      set {  MelvoRa.Gemini.Contexts.MaintainInstancesMN<TC.JobDLPAnalyse>(DBContext, value, TC.UsedCriteria.GetRFLClassSchema(true), TC.UsedCriteria.MemberSchema.Criterion, this.ObjectID, TC.UsedCriteria.MemberSchema.Job, MelvoRa.Gemini.Contexts.MaintenanceMode.All); }
+      set {  MelvoRa.Gemini.Contexts.MaintainInstancesMN<TC.JobDLPAnalyse>(DBContext, value, TC.UsedCriteria.GetRFLClassSchema(true), TC.UsedCriteria.MemberSchema.Criterion, this.ObjectID, TC.UsedCriteria.MemberSchema.Job, MelvoRa.Gemini.Contexts.MaintenanceMode.Set); }
     }
     /// <summary>Adds instances to AnalyseJobs in case of a multi valued reference.</summary>
     public void AnalyseJobsAdd(MelvoRa.Gemini.SellenorDBCollection<TC.JobDLPAnalyse> others)

@@ -569,7 +569,7 @@ namespace TC
         {
           // SetMode makes the stored set of related maps match the given collection. AddMode and
           // RemoveMode in the two methods below only add or take away the given items.
-          Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, value, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.SetMode);
+          Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, value, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.Set);
         }
     }
 
@@ -579,7 +579,7 @@ namespace TC
     /// </summary>
     public void ReturnCodeMapsAdd(SellenorDBCollection<TC.ReturnCodeMap> others)
     {
-      Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, others, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.AddMode);
+      Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, others, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.Add);
     }
 
     /// <summary>
@@ -587,7 +587,7 @@ namespace TC
     /// </summary>
     public void ReturnCodeMapsRemove(SellenorDBCollection<TC.ReturnCodeMap> others)
     {
-      Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, others, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.RemoveMode);
+      Contexts.MaintainInstances<TC.ReturnCodeMap>(DBContext, others, TC.ReturnCodeMap.GetRFLClassSchema(true), TC.ReturnCodeMap.MemberSchema.ExternalProgram, ObjectID, Contexts.MaintenanceMode.Remove);
     }
 
 

@@ -177,9 +177,9 @@ namespace TC
 		public SellenorDBCollection<TC.StatusSyncServer> OutOfSyncServers
 		{
 			get { return Contexts.GetInstances<TC.StatusSyncServer>(DBContext, TC.StatusSyncServer.MemberSchema.OutOfSync, ObjectID); }
-			// Assigning a collection uses Maintain mode on the children's OutOfSync reference. Add
+			// Assigning a collection uses Set mode on the children's OutOfSync reference. Add
 			// and Remove below change only the given instances.
-			set { Contexts.MaintainInstances(DBContext, value, TC.StatusSyncServer.GetRFLClassSchema(true), TC.StatusSyncServer.MemberSchema.OutOfSync, ObjectID, Contexts.MaintenanceMode.Maintain); }
+			set { Contexts.MaintainInstances(DBContext, value, TC.StatusSyncServer.GetRFLClassSchema(true), TC.StatusSyncServer.MemberSchema.OutOfSync, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		
 		/// <summary>
@@ -208,7 +208,7 @@ namespace TC
 		{
 			get { return Contexts.GetInstances<TC.StatusSyncServer>(DBContext, TC.StatusSyncServer.MemberSchema.Rejected, ObjectID); }
 			// Same pattern as OutOfSyncServers, but through each child's Rejected reference.
-			set { Contexts.MaintainInstances(DBContext, value, TC.StatusSyncServer.GetRFLClassSchema(true), TC.StatusSyncServer.MemberSchema.Rejected, ObjectID, Contexts.MaintenanceMode.Maintain); }
+			set { Contexts.MaintainInstances(DBContext, value, TC.StatusSyncServer.GetRFLClassSchema(true), TC.StatusSyncServer.MemberSchema.Rejected, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		
 		/// <summary>

@@ -250,12 +250,12 @@ namespace TC
                 return Contexts.GetInstances<ActionNotification>(this.DBContext, ActionNotification.MemberSchema.NotificationTemplate, this.ObjectID);
             }
 
-            // The setter calls MaintainInstances with no mode, unlike the Add and Remove methods,
+            // The setter calls MaintainInstances in Set mode, unlike the Add and Remove methods,
             // which pass MaintenanceMode.Add or Remove explicitly. The related rows are keyed by
             // this entity's ObjectID.
             set
             {
-                Contexts.MaintainInstances<ActionNotification>(this.DBContext, value, ActionNotification.GetRFLClassSchema(true), ActionNotification.MemberSchema.NotificationTemplate, this.ObjectID);
+                Contexts.MaintainInstances<ActionNotification>(this.DBContext, value, ActionNotification.GetRFLClassSchema(true), ActionNotification.MemberSchema.NotificationTemplate, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -287,7 +287,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstancesMN<NotifImageTxtGen>(this.DBContext, value, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotificationTPL, this.ObjectID, MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen);
+                Contexts.MaintainInstancesMN<NotifImageTxtGen>(this.DBContext, value, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotificationTPL, this.ObjectID, MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -315,7 +315,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<LocationSummary>(this.DBContext, value, TC.LocationSummary.GetRFLClassSchema(true), TC.LocationSummary.MemberSchema.Template, this.ObjectID);
+                Contexts.MaintainInstances<LocationSummary>(this.DBContext, value, TC.LocationSummary.GetRFLClassSchema(true), TC.LocationSummary.MemberSchema.Template, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -338,7 +338,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<ActionNotification>(this.DBContext, value, ActionNotification.GetRFLClassSchema(true), ActionNotification.MemberSchema.SMSNotificationTemplate, this.ObjectID);
+                Contexts.MaintainInstances<ActionNotification>(this.DBContext, value, ActionNotification.GetRFLClassSchema(true), ActionNotification.MemberSchema.SMSNotificationTemplate, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -390,7 +390,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<PwdMgmt>(this.DBContext, value, PwdMgmt.GetRFLClassSchema(true), PwdMgmt.MemberSchema.PasswordNotificationTpl, this.ObjectID);
+                Contexts.MaintainInstances<PwdMgmt>(this.DBContext, value, PwdMgmt.GetRFLClassSchema(true), PwdMgmt.MemberSchema.PasswordNotificationTpl, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -413,7 +413,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.BlockNotification, this.ObjectID);
+                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.BlockNotification, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -436,7 +436,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.InsertNotification, this.ObjectID);
+                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.InsertNotification, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -459,7 +459,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.ReleaseNotification, this.ObjectID);
+                Contexts.MaintainInstances<ReviewOptions>(this.DBContext, value, ReviewOptions.GetRFLClassSchema(true), ReviewOptions.MemberSchema.ReleaseNotification, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 
@@ -482,7 +482,7 @@ namespace TC
 
             set
             {
-                Contexts.MaintainInstances<TC.SummaryBase>(this.DBContext, value, TC.SummaryBase.GetRFLClassSchema(true), TC.SummaryBase.MemberSchema.Template, this.ObjectID);
+                Contexts.MaintainInstances<TC.SummaryBase>(this.DBContext, value, TC.SummaryBase.GetRFLClassSchema(true), TC.SummaryBase.MemberSchema.Template, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 

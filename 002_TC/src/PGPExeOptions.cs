@@ -361,21 +361,21 @@ namespace TC
       get {
         // Each read runs a fresh query for EPPGP2 rows whose ExeOptions equals this ObjectID. No
         // list is cached on this object.
-        return this.DBContext.GetInstances<EPPGP2>(EPPGP2.MemberSchema.ExeOptions, this.ObjectID);
+        return Contexts.GetInstances<EPPGP2>(this.DBContext, EPPGP2.MemberSchema.ExeOptions, this.ObjectID);
       }
       set {
-        // Replace mode sets the related set to the given collection. EPPGPsAdd and EPPGPsRemove
+        // Set mode sets the related set to the given collection. EPPGPsAdd and EPPGPsRemove
         // below change it one part at a time with the Add and Remove modes.
-        this.DBContext.MaintainInstances<EPPGP2>(value, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Replace);
+        Contexts.MaintainInstances<EPPGP2>(this.DBContext, value, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     public void EPPGPsAdd(SellenorDBCollection<EPPGP2> others)
     {
-      this.DBContext.MaintainInstances<EPPGP2>(others, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Add);
+      Contexts.MaintainInstances<EPPGP2>(this.DBContext, others, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Add);
     }
     public void EPPGPsRemove(SellenorDBCollection<EPPGP2> others)
     {
-      this.DBContext.MaintainInstances<EPPGP2>(others, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Remove);
+      Contexts.MaintainInstances<EPPGP2>(this.DBContext, others, EPPGP2.GetRFLClassSchema(true), EPPGP2.MemberSchema.ExeOptions, this.ObjectID, Contexts.MaintenanceMode.Remove);
     }
     
     /// <summary>
@@ -384,7 +384,7 @@ namespace TC
     /// </summary>
     public EPKMS KeyManager {
           get {
-            return this.DBContext.GetInstanceFrom<EPKMS>(EPKMS.MemberSchema.KeyRing, this.ObjectID);
+            return Contexts.GetInstanceFrom<EPKMS>(this.DBContext, EPKMS.MemberSchema.KeyRing, this.ObjectID);
           }
       set {
             // Any old key manager is detached before the new one is attached, so at most one EPKMS
@@ -414,22 +414,22 @@ namespace TC
     
     public SellenorDBCollection<KeyValuePGP> KeyValueMap {
       get {
-        return this.DBContext.GetInstances<KeyValuePGP>(KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID);
+        return Contexts.GetInstances<KeyValuePGP>(this.DBContext, KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID);
       }
       set {
-        // Replace mode makes the contained KeyValuePGP set match the given collection.
-        this.DBContext.MaintainInstances<KeyValuePGP>(value, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Replace);
+        // Set mode makes the contained KeyValuePGP set match the given collection.
+        Contexts.MaintainInstances<KeyValuePGP>(this.DBContext, value, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     
     public void KeyValueMapAdd(SellenorDBCollection<KeyValuePGP> others)
     {
-      this.DBContext.MaintainInstances<KeyValuePGP>(others, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Add);
+      Contexts.MaintainInstances<KeyValuePGP>(this.DBContext, others, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Add);
     }
     
     public void KeyValueMapRemove(SellenorDBCollection<KeyValuePGP> others)
     {
-      this.DBContext.MaintainInstances<KeyValuePGP>(others, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Remove);
+      Contexts.MaintainInstances<KeyValuePGP>(this.DBContext, others, KeyValuePGP.GetRFLClassSchema(true), KeyValuePGP.MemberSchema.PGPOptions, this.ObjectID, Contexts.MaintenanceMode.Remove);
     }
     
     /// <summary>

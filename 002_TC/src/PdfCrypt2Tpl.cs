@@ -4,7 +4,6 @@ namespace TC
   using System.Diagnostics;
 
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Common;
 
   using TC;
 
@@ -202,7 +201,7 @@ namespace TC
       }
       set
       {
-        Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Tpl_Img.GetRFLClassSchema(true), MNPdfC2Tpl_Img.MemberSchema.MN_PdfCrypt2Tpl, ObjectID, MNPdfC2Tpl_Img.MemberSchema.MN_PdfCrypt2Image, Contexts.MaintenanceMode.Assign);
+        Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Tpl_Img.GetRFLClassSchema(true), MNPdfC2Tpl_Img.MemberSchema.MN_PdfCrypt2Tpl, ObjectID, MNPdfC2Tpl_Img.MemberSchema.MN_PdfCrypt2Image, Contexts.MaintenanceMode.Set);
       }
     }
     /// <summary>

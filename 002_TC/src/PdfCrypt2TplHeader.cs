@@ -4,7 +4,6 @@ namespace TC
   using System.Diagnostics;
 
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Common;
 
   using TC;
 
@@ -88,7 +87,7 @@ namespace TC
       }
       set
       {
-        Contexts.MaintainInstances<JobPdfCrypt2>(DBContext, value, JobPdfCrypt2.GetRFLClassSchema(true), JobPdfCrypt2.MemberSchema.Header, ObjectID, Contexts.MaintenanceMode.Assign);
+        Contexts.MaintainInstances<JobPdfCrypt2>(DBContext, value, JobPdfCrypt2.GetRFLClassSchema(true), JobPdfCrypt2.MemberSchema.Header, ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     /// <summary>

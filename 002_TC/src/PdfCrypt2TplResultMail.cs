@@ -4,7 +4,6 @@ namespace TC
   using System.Diagnostics;
 
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Common;
 
   using TC;
 
@@ -102,7 +101,7 @@ namespace TC
       }
       set
       {
-        Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, Contexts.MaintenanceMode.Assign);
+        Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, Contexts.MaintenanceMode.Set);
       }
     }
     /// <summary>
@@ -131,7 +130,7 @@ namespace TC
       }
       set
       {
-        Contexts.MaintainInstances<JobPdfCrypt2>(DBContext, value, JobPdfCrypt2.GetRFLClassSchema(true), JobPdfCrypt2.MemberSchema.ResultMailBody, ObjectID, Contexts.MaintenanceMode.Assign);
+        Contexts.MaintainInstances<JobPdfCrypt2>(DBContext, value, JobPdfCrypt2.GetRFLClassSchema(true), JobPdfCrypt2.MemberSchema.ResultMailBody, ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     public void JobsAdd(SellenorDBCollection<JobPdfCrypt2> others)

@@ -4,9 +4,9 @@ namespace TC
   using System.Diagnostics;
 
   using MelvoRa.Gemini;
-  using MelvoRa.Gemini.Common;
 
   using TC;
+  using static TC.Root;
 
 
   /// <summary>

@@ -343,23 +343,23 @@ namespace TC
       get {
         // Queries ProcessedEmailDetails by Email equal to this ObjectID on each read. Changes to
         // the returned collection are not written back by this getter.
-        return this.DBContext.GetInstances<ProcessedEmailDetails>(ProcessedEmailDetails.MemberSchema.Email, this.ObjectID);
+        return Contexts.GetInstances<ProcessedEmailDetails>(this.DBContext, ProcessedEmailDetails.MemberSchema.Email, this.ObjectID);
       }
       set {
-        // Replace mode sets the stored details to exactly the given collection. Use DetailsAdd or
+        // Set mode sets the stored details to exactly the given collection. Use DetailsAdd or
         // DetailsRemove to change only part of the set.
-        this.DBContext.MaintainInstances<ProcessedEmailDetails>(value, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Replace);
+        Contexts.MaintainInstances<ProcessedEmailDetails>(this.DBContext, value, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Set);
       }
     }
     
     public void DetailsAdd(SellenorDBCollection<ProcessedEmailDetails> others)
     {
-      this.DBContext.MaintainInstances<ProcessedEmailDetails>(others, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Add);
+      Contexts.MaintainInstances<ProcessedEmailDetails>(this.DBContext, others, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Add);
     }
     
     public void DetailsRemove(SellenorDBCollection<ProcessedEmailDetails> others)
     {
-      this.DBContext.MaintainInstances<ProcessedEmailDetails>(others, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Remove);
+      Contexts.MaintainInstances<ProcessedEmailDetails>(this.DBContext, others, ProcessedEmailDetails.GetRFLClassSchema(true), ProcessedEmailDetails.MemberSchema.Email, this.ObjectID, Contexts.MaintenanceMode.Remove);
     }
     
     /// <summary>

@@ -190,9 +190,9 @@ namespace TC
 			}
 			set 
 			{ 
-                // Maintain mode replaces the whole related set with the given collection. The Add
+                // Set mode replaces the whole related set with the given collection. The Add
                 // and Remove methods below change only the instances they are passed.
-                Contexts.MaintainInstances (DBContext, value,EPKAS.GetRFLClassSchema (true), EPKAS.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,EPKAS.GetRFLClassSchema (true), EPKAS.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void KASEnginesAdd (SellenorDBCollection<EPKAS> others)
@@ -211,7 +211,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,EPAVKaspersky.GetRFLClassSchema (true), EPAVKaspersky.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,EPAVKaspersky.GetRFLClassSchema (true), EPAVKaspersky.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void KasperskyEnginesAdd (SellenorDBCollection<EPAVKaspersky> others)
@@ -230,7 +230,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,SandboxCloudCfg.GetRFLClassSchema (true), SandboxCloudCfg.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,SandboxCloudCfg.GetRFLClassSchema (true), SandboxCloudCfg.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void SandboxCloudCfgsAdd (SellenorDBCollection<SandboxCloudCfg> others)
@@ -249,7 +249,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,EPAVSavapi2.GetRFLClassSchema (true), EPAVSavapi2.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,EPAVSavapi2.GetRFLClassSchema (true), EPAVSavapi2.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void Savapi2EnginesAdd (SellenorDBCollection<EPAVSavapi2> others)
@@ -268,7 +268,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,ToolServer.GetRFLClassSchema (true), ToolServer.MemberSchema.Proxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,ToolServer.GetRFLClassSchema (true), ToolServer.MemberSchema.Proxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void ServerAdd (SellenorDBCollection<ToolServer> others)
@@ -287,7 +287,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,EPAVSophosSXLCallParams.GetRFLClassSchema (true), EPAVSophosSXLCallParams.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,EPAVSophosSXLCallParams.GetRFLClassSchema (true), EPAVSophosSXLCallParams.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void SophosSXLCallParamsAdd (SellenorDBCollection<EPAVSophosSXLCallParams> others)
@@ -306,7 +306,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,EPAVSophosSXL.GetRFLClassSchema (true), EPAVSophosSXL.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,EPAVSophosSXL.GetRFLClassSchema (true), EPAVSophosSXL.MemberSchema.CloudProxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void SophosSXLEnginesAdd (SellenorDBCollection<EPAVSophosSXL> others)
@@ -325,7 +325,7 @@ namespace TC
 			}
 			set 
 			{ 
-                Contexts.MaintainInstances (DBContext, value,UpdateInfo.GetRFLClassSchema (true), UpdateInfo.MemberSchema.Proxy, ObjectID, MaintenanceMode.Maintain);
+                Contexts.MaintainInstances (DBContext, value,UpdateInfo.GetRFLClassSchema (true), UpdateInfo.MemberSchema.Proxy, ObjectID, MaintenanceMode.Set);
 			}
 		}
 		public void UpdateAdd (SellenorDBCollection<UpdateInfo> others)

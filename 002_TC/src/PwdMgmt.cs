@@ -381,19 +381,19 @@ namespace TC {
 			get { return Contexts.GetInstances<PwdMgmtJob>(DBContext, PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID); }
 			// Assigning replaces the whole set of linked jobs in DBContext. JobConfigsAdd merges
 			// the given jobs into the existing set instead.
-			set { Contexts.MaintainInstances(DBContext, value, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.ReplaceSetForward); }
+			set { Contexts.MaintainInstances(DBContext, value, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		/// <summary>
 		/// Adds the given jobs to the set and keeps the jobs already linked.
 		/// </summary>
 		public void JobConfigsAdd(SellenorDBCollection<PwdMgmtJob> others) {
-			Contexts.MaintainInstances(DBContext, others, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.MergeSetForward);
+			Contexts.MaintainInstances(DBContext, others, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Unlinks only the given jobs and leaves the other linked jobs in place.
 		/// </summary>
 		public void JobConfigsRemove(SellenorDBCollection<PwdMgmtJob> others) {
-			Contexts.MaintainInstances(DBContext, others, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.RemoveSetForward);
+			Contexts.MaintainInstances(DBContext, others, PwdMgmtJob.GetRFLClassSchema(true), PwdMgmtJob.MemberSchema.GlobalConfig, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 
 		/// <summary>Contains the n..1 relation to NotificationTPL.PasswordManagementConfigs</summary>

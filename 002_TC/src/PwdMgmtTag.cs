@@ -5,10 +5,7 @@ namespace TC
 	using System;
 	using System.Diagnostics;
 	using MelvoRa.Gemini;
-	using MelvoRa.Gemini.Criteria;
-	using MelvoRa.Gemini.Linq;
 
-	using recurrence = MelvoRa.Gemini.Calendar.RecurrenceInfo;
 
 
 

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Data;
 using MelvoRa.Gemini;
 
 

@@ -1,5 +1,4 @@
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Data;
 using MelvoRa.Gemini;
 
 namespace TC

@@ -388,7 +388,7 @@ namespace TC
 
         public void JobsRemove( SellenorDBCollection<JobCryptProImport> others )
         {
-            Contexts.MaintainInstances( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.Config, ObjectID, Contexts.MaintenanceMode.Del );
+            Contexts.MaintainInstances( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.Config, ObjectID, Contexts.MaintenanceMode.Remove );
         }
         /// <summary>
 		/// PGPFPs

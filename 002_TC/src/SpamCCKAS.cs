@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Sql;
-using MelvoRa.Gemini.Attributes;
 
 #if !SellenorRFLDocs1
 #pragma warning disable 1591

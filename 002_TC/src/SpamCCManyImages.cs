@@ -1,7 +1,5 @@
 using System.Diagnostics;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Sql;
-using MelvoRa.Gemini.Attributes;
 
 #if !SellenorRFLDocs1
 #pragma warning disable 1591

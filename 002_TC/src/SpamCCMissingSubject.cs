@@ -1,6 +1,4 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Sql;
-using MelvoRa.Gemini.Attributes;
 
 #if !SellenorRFLDocs1
 #pragma warning disable 1591

@@ -146,7 +146,7 @@ namespace TC
 			{
 				// Assigning replaces the whole set of links with the given collection.
 				MelvoRa.Gemini.Contexts.MaintainInstancesMN<WordList>(this.DBContext, 
-					value, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.eMaintenanceMode_ReplaceAll);
+					value, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>
@@ -155,7 +155,7 @@ namespace TC
 		public void PassWordListsAdd(global::MelvoRa.Gemini.SellenorDBCollection<WordList> others)
 		{
 			MelvoRa.Gemini.Contexts.MaintainInstancesMN<WordList>(this.DBContext, 
-				others, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.eMaintenanceMode_Add);
+				others, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
 		/// Removes links to the given lists only. Other links stay.
@@ -163,7 +163,7 @@ namespace TC
 		public void PassWordListsRemove(global::MelvoRa.Gemini.SellenorDBCollection<WordList> others)
 		{
 			MelvoRa.Gemini.Contexts.MaintainInstancesMN<WordList>(this.DBContext, 
-				others, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.eMaintenanceMode_Remove);
+				others, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordCrit, this.ObjectID, MNWord_DCWords.MemberSchema.PassWordList, MelvoRa.Gemini.Contexts.MaintenanceMode.Remove);
 		}
 		public SpamDCPassWords()
 			: base()

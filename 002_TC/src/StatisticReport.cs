@@ -91,7 +91,7 @@ namespace TC
                 MemberSchema.CSVFileName = _schema.AddSchemaElement(
                     typeof(string),
                     "CSVFileName",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   true, if report is a custom defined one.
@@ -99,7 +99,7 @@ namespace TC
                 MemberSchema.Custom = _schema.AddSchemaElement(
                     typeof(bool),
                     "Custom",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Display(able) name.
@@ -107,7 +107,7 @@ namespace TC
                 MemberSchema.DisplayName = _schema.AddSchemaElement(
                     typeof(string),
                     "DisplayName",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   End date of evalution time.
@@ -115,7 +115,7 @@ namespace TC
                 MemberSchema.EndDate = _schema.AddSchemaElement(
                     typeof(SellenorDateTime),
                     "EndDate",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Key/value pairs in semicolon-seperated list
@@ -123,7 +123,7 @@ namespace TC
                 MemberSchema.ParametersAsCSV = _schema.AddSchemaElement(
                     typeof(string),
                     "ParametersAsCSV",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Displayable query name.
@@ -131,7 +131,7 @@ namespace TC
                 MemberSchema.QueryName = _schema.AddSchemaElement(
                     typeof(string),
                     "QueryName",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Name w/o extension.
@@ -139,7 +139,7 @@ namespace TC
                 MemberSchema.ReportBaseName = _schema.AddSchemaElement(
                     typeof(string),
                     "ReportBaseName",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Start date of evalution time.
@@ -147,7 +147,7 @@ namespace TC
                 MemberSchema.StartDate = _schema.AddSchemaElement(
                     typeof(SellenorDateTime),
                     "StartDate",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Time window for statistics.
@@ -155,7 +155,7 @@ namespace TC
                 MemberSchema.StatsTimeWindow = _schema.AddSchemaElement(
                     typeof(long), // TimeWindow
                     "StatsTimeWindow",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 // The field is stored as a long, so this tag is the only place that names the enum
                 // type its values belong to; the default of 0 must stay a meaningful member of
@@ -167,7 +167,7 @@ namespace TC
                 MemberSchema.TimeInterval = _schema.AddSchemaElement(
                     typeof(long), // TimerTypes
                     "TimeInterval",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 MemberSchema.TimeInterval.Tags["gemini::enumtypename"] = "TimerTypes";
 
@@ -177,7 +177,7 @@ namespace TC
                 MemberSchema.TimeRelevant = _schema.AddSchemaElement(
                     typeof(bool),
                     "TimeRelevant",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 // Setting Complete last means a failure part way through leaves the schema
                 // incomplete, so the next call with false retries the element list from the top.

@@ -84,12 +84,12 @@ namespace TC
                 MemberSchema.AdditionalInfo = _schema.AddSchemaElement(
                     typeof(string),
                     "AdditionalInfo",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 MemberSchema.ConfigID = _schema.AddSchemaElement(
                     typeof(string),
                     "ConfigID",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Time of composition.
@@ -97,7 +97,7 @@ namespace TC
                 MemberSchema.FileDate = _schema.AddSchemaElement(
                     typeof(SellenorDateTime),
                     "FileDate",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Name of origin file.
@@ -105,7 +105,7 @@ namespace TC
                 MemberSchema.Filename = _schema.AddSchemaElement(
                     typeof(string),
                     "Filename",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Minimum version of TC required.
@@ -113,7 +113,7 @@ namespace TC
                 MemberSchema.MinBEVersion = _schema.AddSchemaElement(
                     typeof(string),
                     "MinBEVersion",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   true, if configuration is active.
@@ -121,7 +121,7 @@ namespace TC
                 MemberSchema.Status = _schema.AddSchemaElement(
                     typeof(bool),
                     "Status",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Kind of configuration file.
@@ -129,7 +129,7 @@ namespace TC
                 MemberSchema.Typename = _schema.AddSchemaElement(
                     typeof(string),
                     "Typename",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   List of update names.
@@ -137,7 +137,7 @@ namespace TC
                 MemberSchema.UpdateHistory = _schema.AddSchemaElement(
                     typeof(SellenorWStringArray),
                     "UpdateHistory",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 // UpdateHistory is stored as a single string with entries separated by newlines;
                 // an entry containing a newline would be split into two when read back.
@@ -149,7 +149,7 @@ namespace TC
                 MemberSchema.UsesParamIni = _schema.AddSchemaElement(
                     typeof(bool),
                     "UsesParamIni",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Version of report.
@@ -157,7 +157,7 @@ namespace TC
                 MemberSchema.Version = _schema.AddSchemaElement(
                     typeof(string),
                     "Version",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 // StatusServer's schema is fetched with ignoreInitialization true, so its elements
                 // are not built here; this avoids recursing back into this class while it is still

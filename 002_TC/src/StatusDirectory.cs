@@ -84,7 +84,7 @@ namespace TC
                 MemberSchema.AvgUsage = _schema.AddSchemaElement(
                     typeof(long),
                     "AvgUsage",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Actual number of items in directory.
@@ -92,7 +92,7 @@ namespace TC
                 MemberSchema.CachedItemCount = _schema.AddSchemaElement(
                     typeof(long),
                     "CachedItemCount",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Base definition of directory service.
@@ -100,7 +100,7 @@ namespace TC
                 MemberSchema.DirectoryBase = _schema.AddSchemaElement(
                     typeof(string),
                     "DirectoryBase",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Global catalog address.
@@ -108,7 +108,7 @@ namespace TC
                 MemberSchema.GlobalCatalog = _schema.AddSchemaElement(
                     typeof(string),
                     "GlobalCatalog",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   true, if directory service has a ldif directory.
@@ -116,7 +116,7 @@ namespace TC
                 MemberSchema.IsLDIF = _schema.AddSchemaElement(
                     typeof(bool),
                     "IsLDIF",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Name of directory's LDIF-file.
@@ -124,7 +124,7 @@ namespace TC
                 MemberSchema.LDIFFilename = _schema.AddSchemaElement(
                     typeof(string),
                     "LDIFFilename",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   SHA1 hash value of LDIF-file.
@@ -132,7 +132,7 @@ namespace TC
                 MemberSchema.LDIFHash = _schema.AddSchemaElement(
                     typeof(string),
                     "LDIFHash",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Time of last directory service reset.
@@ -140,7 +140,7 @@ namespace TC
                 MemberSchema.LastReset = _schema.AddSchemaElement(
                     typeof(SellenorDateTime),
                     "LastReset",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 /// <summary>
                 ///   Status definition(s) of (last) directory service reset.
@@ -148,7 +148,7 @@ namespace TC
                 MemberSchema.Status = _schema.AddSchemaElement(
                     typeof(SellenorWStringArray),
                     "Status",
-                    SellenorRFLSchemaElement.Flags.None);
+                    0);
 
                 // Status lines are joined with newlines for storage; a line containing a newline
                 // would come back as two entries.

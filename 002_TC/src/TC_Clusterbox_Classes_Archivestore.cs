@@ -80,7 +80,7 @@ namespace TC
                 // Remove in the methods below change only the given items.
                 Contexts.MaintainInstances<TC.JobIDGard>(this.DBContext, value,
                     TC.JobIDGard.GetRFLClassSchema(true), TC.JobIDGard.MemberSchema.EP,
-                    this.ObjectID, Contexts.MaintenanceMode.Reset);
+                    this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void JobsAdd(SellenorDBCollection<TC.JobIDGard> others)
@@ -290,7 +290,7 @@ namespace TC
                 // ArchiveJobsAdd or ArchiveJobsRemove to change single entries.
                 Contexts.MaintainInstances<TC.JobArchive>(this.DBContext, value,
                     TC.JobArchive.GetRFLClassSchema(true), TC.JobArchive.MemberSchema.ArchiveEngine,
-                    this.ObjectID, Contexts.MaintenanceMode.Reset);
+                    this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void ArchiveJobsAdd(SellenorDBCollection<TC.JobArchive> others)
@@ -554,7 +554,7 @@ namespace TC
                 // Remove methods below change only the given items.
                 Contexts.MaintainInstances<TC.SpamCCKAS>(this.DBContext, value,
                     TC.SpamCCKAS.GetRFLClassSchema(true), TC.SpamCCKAS.MemberSchema.KASProg,
-                    this.ObjectID, Contexts.MaintenanceMode.Reset);
+                    this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
         public void SpamCCKASAdd(SellenorDBCollection<TC.SpamCCKAS> others)

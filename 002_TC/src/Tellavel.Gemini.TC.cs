@@ -528,16 +528,16 @@ namespace TC
       // Entries are found by their AdmissionList_RefID matching this list's ObjectID, so an entry
       // belongs here only once that reference has been set.
       get { return Contexts.GetInstances<AdmissionEntry>(DBContext, AdmissionEntry.MemberSchema.AdmissionList, ObjectID); }
-      // The set mode replaces the list's whole entry collection, while EntriesAdd and
+      // The Set mode replaces the list's whole entry collection, while EntriesAdd and
       // EntriesRemove only add or remove the entries they are given.
-      set { Contexts.MaintainInstances<AdmissionEntry>(DBContext, value, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.set); }
+      set { Contexts.MaintainInstances<AdmissionEntry>(DBContext, value, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.Set); }
     }
 
     public void EntriesAdd(SellenorDBCollection<AdmissionEntry> others) {
-      Contexts.MaintainInstances<AdmissionEntry>(DBContext, others, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.add);
+      Contexts.MaintainInstances<AdmissionEntry>(DBContext, others, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.Add);
     }
     public void EntriesRemove(SellenorDBCollection<AdmissionEntry> others) {
-      Contexts.MaintainInstances<AdmissionEntry>(DBContext, others, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.remove);
+      Contexts.MaintainInstances<AdmissionEntry>(DBContext, others, AdmissionEntry.GetRFLClassSchema(true), AdmissionEntry.MemberSchema.AdmissionList, ObjectID, Contexts.MaintenanceMode.Remove);
     }
 
     public LocationBase LocationAccess {

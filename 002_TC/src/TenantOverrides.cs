@@ -306,14 +306,14 @@ namespace TC
 			// REPLACE_COLLECTION makes the given collection the whole set of links. Templates not
 			// in it are unlinked. Use NotifTemplatesAdd or NotifTemplatesRemove to change only
 			// part of the set.
-			set { Contexts.MaintainInstancesMN(DBContext, value, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.REPLACE_COLLECTION); }
+			set { Contexts.MaintainInstancesMN(DBContext, value, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.Set); }
 			// Read from the link rows using this object's ObjectID, so links saved under this ID
 			// are what gets returned.
 			get { return Contexts.GetInstancesMN<NotificationTPL, MNNotif_GenImg>(DBContext, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL); }
 		}
 		public SellenorDBCollection<PdfCrypt2TplResultMail> PdfCrypt2ResMails
 		{
-			set { Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.REPLACE_COLLECTION); }
+			set { Contexts.MaintainInstancesMN(DBContext, value, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.Set); }
 			get { return Contexts.GetInstancesMN<PdfCrypt2TplResultMail, MNPdfC2Res_GenImg>(DBContext, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail); }
 		}
 		/// <summary>
@@ -364,32 +364,32 @@ namespace TC
 		}
 		#endregion RFL
 		/// <summary>
-		/// ADD mode keeps the existing links and adds links to the given templates.
+		/// Add mode keeps the existing links and adds links to the given templates.
 		/// </summary>
 		public void NotifTemplatesAdd(SellenorDBCollection<NotificationTPL> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.ADD);
+			Contexts.MaintainInstancesMN(DBContext, others, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
-		/// REMOVE mode drops links to the given templates only, and the rest stay.
+		/// Remove mode drops links to the given templates only, and the rest stay.
 		/// </summary>
 		public void NotifTemplatesRemove(SellenorDBCollection<NotificationTPL> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.REMOVE);
+			Contexts.MaintainInstancesMN(DBContext, others, MNNotif_GenImg.GetRFLClassSchema(true), MNNotif_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNNotif_GenImg.MemberSchema.MN_NotificationTPL, Contexts.MaintenanceMode.Remove);
 		}
 		/// <summary>
-		/// ADD mode for links to encrypted-result mails, keeping the existing ones.
+		/// Add mode for links to encrypted-result mails, keeping the existing ones.
 		/// </summary>
 		public void PdfCrypt2ResMailsAdd(SellenorDBCollection<PdfCrypt2TplResultMail> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.ADD);
+			Contexts.MaintainInstancesMN(DBContext, others, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.Add);
 		}
 		/// <summary>
-		/// REMOVE mode for links to encrypted-result mails. Only the given ones are unlinked.
+		/// Remove mode for links to encrypted-result mails. Only the given ones are unlinked.
 		/// </summary>
 		public void PdfCrypt2ResMailsRemove(SellenorDBCollection<PdfCrypt2TplResultMail> others)
 		{
-			Contexts.MaintainInstancesMN(DBContext, others, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.REMOVE);
+			Contexts.MaintainInstancesMN(DBContext, others, MNPdfC2Res_GenImg.GetRFLClassSchema(true), MNPdfC2Res_GenImg.MemberSchema.MN_NotifImageTxtGen, ObjectID, MNPdfC2Res_GenImg.MemberSchema.MN_PdfCrypt2TplResultMail, Contexts.MaintenanceMode.Remove);
 		}
 		#endregion methods
 	}

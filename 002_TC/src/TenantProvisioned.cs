@@ -353,10 +353,10 @@ namespace TC
             }
             set
             {
-                // The setter passes MaintenanceMode.None, whereas KeymanagerTenantsAdd and
+                // The setter passes MaintenanceMode.Set, whereas KeymanagerTenantsAdd and
                 // KeymanagerTenantsRemove pass Add and Remove. Every change goes through the
                 // KMSTenant side; this entity's own fields are untouched.
-                MelvoRa.Gemini.Contexts.MaintainInstances<KMSTenant>(DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.RealTenant, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.None);
+                MelvoRa.Gemini.Contexts.MaintainInstances<KMSTenant>(DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.RealTenant, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
 

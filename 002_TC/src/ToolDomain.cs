@@ -1063,7 +1063,7 @@ namespace TC
 			{
 				// The lookup runs on every get and is keyed by this object's ObjectID. The result
 				// is not cached in this class.
-				return DBContext.GetInstanceFrom<CollectorInfoAQ>(CollectorInfoAQ.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<CollectorInfoAQ>(DBContext, CollectorInfoAQ.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1092,13 +1092,13 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<AdmissionList>(this.m_refAccess) ;
+				return Contexts.GetInstance<AdmissionList>(DBContext, this.m_refAccess) ;
 			}
 			set
 			{
 				// Only the object ID is stored. The getter resolves the instance again through
 				// DBContext on each access.
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				// SetChanged receives the old ID before the field is overwritten, so change
 				// tracking sees both values.
 				SetChanged( MemberSchema.Access, m_refAccess, newValueID ) ;
@@ -1131,11 +1131,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<AddressList>(this.m_refAdministrators) ;
+				return Contexts.GetInstance<AddressList>(DBContext, this.m_refAdministrators) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.Administrators, m_refAdministrators, newValueID ) ;
 				this.m_refAdministrators = newValueID ;
 			}
@@ -1160,11 +1160,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<FileSystemLocation>(this.m_refBadmailLocation) ;
+				return Contexts.GetInstance<FileSystemLocation>(DBContext, this.m_refBadmailLocation) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.BadmailLocation, m_refBadmailLocation, newValueID ) ;
 				this.m_refBadmailLocation = newValueID ;
 			}
@@ -1189,11 +1189,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<DBConnection>(this.m_refClerkConfiguration) ;
+				return Contexts.GetInstance<DBConnection>(DBContext, this.m_refClerkConfiguration) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.ClerkConfiguration, m_refClerkConfiguration, newValueID ) ;
 				this.m_refClerkConfiguration = newValueID ;
 			}
@@ -1218,11 +1218,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<NotificationTPL>(this.m_refCombinerTemplate) ;
+				return Contexts.GetInstance<NotificationTPL>(DBContext, this.m_refCombinerTemplate) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.CombinerTemplate, m_refCombinerTemplate, newValueID ) ;
 				this.m_refCombinerTemplate = newValueID ;
 			}
@@ -1247,7 +1247,7 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstanceFrom<EwsConfiguration>(TC.EwsConfiguration.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<EwsConfiguration>(DBContext, TC.EwsConfiguration.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1273,7 +1273,7 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstanceFrom<GlobalSummary>(GlobalSummary.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<GlobalSummary>(DBContext, GlobalSummary.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1298,11 +1298,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<AddressList>(this.m_refInternal) ;
+				return Contexts.GetInstance<AddressList>(DBContext, this.m_refInternal) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.Internal, m_refInternal, newValueID ) ;
 				this.m_refInternal = newValueID ;
 			}
@@ -1327,11 +1327,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<DBConnection>(this.m_refLicensing) ;
+				return Contexts.GetInstance<DBConnection>(DBContext, this.m_refLicensing) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.Licensing, m_refLicensing, newValueID ) ;
 				this.m_refLicensing = newValueID ;
 			}
@@ -1356,11 +1356,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<AddressList>(this.m_refNotifier) ;
+				return Contexts.GetInstance<AddressList>(DBContext, this.m_refNotifier) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.Notifier, m_refNotifier, newValueID ) ;
 				this.m_refNotifier = newValueID ;
 			}
@@ -1387,7 +1387,7 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstanceFrom<CollectorInfoRQ>(CollectorInfoRQ.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<CollectorInfoRQ>(DBContext, CollectorInfoRQ.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1413,11 +1413,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<FileSystemLocation>(this.m_refRelayQueue) ;
+				return Contexts.GetInstance<FileSystemLocation>(DBContext, this.m_refRelayQueue) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.RelayQueue, m_refRelayQueue, newValueID ) ;
 				this.m_refRelayQueue = newValueID ;
 			}
@@ -1443,11 +1443,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<AddressList>(this.m_refReply) ;
+				return Contexts.GetInstance<AddressList>(DBContext, this.m_refReply) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.Reply, m_refReply, newValueID ) ;
 				this.m_refReply = newValueID ;
 			}
@@ -1474,13 +1474,13 @@ namespace TC
 			{
 				// Each get returns a collection queried by the servers' Domain member. Adding to
 				// it does not change the relation; use ServerAdd or the setter for that.
-				return DBContext.GetInstances<ToolServer>( ToolServer.MemberSchema.Domain, ObjectID ) ;
+				return Contexts.GetInstances<ToolServer>(DBContext, ToolServer.MemberSchema.Domain, ObjectID ) ;
 			}
 			set
 			{
 				// Replace mode makes the given collection the full set of servers linked to this
 				// domain.
-				DBContext.MaintainInstances<ToolServer>( value, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.eReplace ) ;
+				Contexts.MaintainInstances<ToolServer>(DBContext, value, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.Set ) ;
 			}
 		}
 
@@ -1490,7 +1490,7 @@ namespace TC
 		public void ServerAdd( SellenorDBCollection<ToolServer> others )
 		{
 				// Add mode links the given servers without touching those already linked.
-				DBContext.MaintainInstances<ToolServer>( others, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.eAdd ) ;
+				Contexts.MaintainInstances<ToolServer>(DBContext, others, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.Add ) ;
 		}
 
 		/// <summary>
@@ -1499,7 +1499,7 @@ namespace TC
 		public void ServerRemove( SellenorDBCollection<ToolServer> others )
 		{
 				// Remove mode unlinks only the given servers from this domain.
-				DBContext.MaintainInstances<ToolServer>( others, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.eRemove ) ;
+				Contexts.MaintainInstances<ToolServer>(DBContext, others, ToolServer.GetRFLClassSchema(true), ToolServer.MemberSchema.Domain, ObjectID, Contexts.MaintenanceMode.Remove ) ;
 		}
 
 		/// <summary>
@@ -1509,11 +1509,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<DBConnection>(this.m_refStatisticsDB) ;
+				return Contexts.GetInstance<DBConnection>(DBContext, this.m_refStatisticsDB) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.StatisticsDB, m_refStatisticsDB, newValueID ) ;
 				this.m_refStatisticsDB = newValueID ;
 			}
@@ -1540,7 +1540,7 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstanceFrom<SyncConfig>(TC.SyncConfig.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<SyncConfig>(DBContext, TC.SyncConfig.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1565,7 +1565,7 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstanceFrom<CollectorInfoUQ>(CollectorInfoUQ.MemberSchema.Domain, ObjectID) ;
+				return Contexts.GetInstanceFrom<CollectorInfoUQ>(DBContext, CollectorInfoUQ.MemberSchema.Domain, ObjectID) ;
 			}
 			set
 			{
@@ -1590,11 +1590,11 @@ namespace TC
 		{
 			get
 			{
-				return DBContext.GetInstance<DBConnection>(this.m_refWhitelistDB) ;
+				return Contexts.GetInstance<DBConnection>(DBContext, this.m_refWhitelistDB) ;
 			}
 			set
 			{
-				long newValueID = DBContext.GetObjectID(value) ;
+				long newValueID = Contexts.GetObjectID(value) ;
 				SetChanged( MemberSchema.WhitelistDB, m_refWhitelistDB, newValueID ) ;
 				this.m_refWhitelistDB = newValueID ;
 			}

@@ -548,10 +548,10 @@ namespace TC
 		public		SellenorDBCollection<DBConnection>			AdministeredDBs
 		{
 			get { return ( Contexts . GetInstances<DBConnection> ( DBContext, DBConnection . MemberSchema . AdminServer, ObjectID ) ); }
-			// SetAll replaces the whole relation, so DBConnections not in the given collection
+			// Set replaces the whole relation, so DBConnections not in the given collection
 			// lose their AdminServer link to this server; use AdministeredDBsAdd or
 			// AdministeredDBsRemove to change only part of it.
-			set { Contexts . MaintainInstances<DBConnection> ( DBContext, value, DBConnection . GetRFLClassSchema ( true ), DBConnection . MemberSchema . AdminServer, ObjectID, Contexts . MaintenanceMode . SetAll ); }
+			set { Contexts . MaintainInstances<DBConnection> ( DBContext, value, DBConnection . GetRFLClassSchema ( true ), DBConnection . MemberSchema . AdminServer, ObjectID, Contexts . MaintenanceMode . Set ); }
 		}
 
 		///	<summary>
@@ -612,7 +612,7 @@ namespace TC
 		public		SellenorDBCollection<DLPCollectConfig>			DLPCollectConfigs
 		{
 			get { return ( Contexts . GetInstances<DLPCollectConfig> ( DBContext, DLPCollectConfig . MemberSchema . DLPComputationServer, ObjectID ) ); }
-			set { Contexts . MaintainInstances<DLPCollectConfig> ( DBContext, value, DLPCollectConfig . GetRFLClassSchema ( true ), DLPCollectConfig . MemberSchema . DLPComputationServer, ObjectID, Contexts . MaintenanceMode . SetAll ); }
+			set { Contexts . MaintainInstances<DLPCollectConfig> ( DBContext, value, DLPCollectConfig . GetRFLClassSchema ( true ), DLPCollectConfig . MemberSchema . DLPComputationServer, ObjectID, Contexts . MaintenanceMode . Set ); }
 		}
 
 		///	<summary>
@@ -656,9 +656,9 @@ namespace TC
 		{
 			get { return ( Contexts . GetInstancesMN<EWSScanConfiguration, MNTS_EWSSCANCFG> ( DBContext, MNTS_EWSSCANCFG . GetRFLClassSchema ( true ), MNTS_EWSSCANCFG . MemberSchema . Server, ObjectID, MNTS_EWSSCANCFG . MemberSchema . EWSScanConfiguration ) ); }
 			// The relation runs through MNTS_EWSSCANCFG link records keyed by Server and
-			// EWSScanConfiguration; SetAll rewrites those links so only the given configurations
+			// EWSScanConfiguration; Set rewrites those links so only the given configurations
 			// remain excluded.
-			set { Contexts . MaintainInstancesMN<EWSScanConfiguration> ( DBContext, value, MNTS_EWSSCANCFG . GetRFLClassSchema ( true ), MNTS_EWSSCANCFG . MemberSchema . Server, ObjectID, MNTS_EWSSCANCFG . MemberSchema . EWSScanConfiguration, Contexts . MaintenanceMode . SetAll ); }
+			set { Contexts . MaintainInstancesMN<EWSScanConfiguration> ( DBContext, value, MNTS_EWSSCANCFG . GetRFLClassSchema ( true ), MNTS_EWSSCANCFG . MemberSchema . Server, ObjectID, MNTS_EWSSCANCFG . MemberSchema . EWSScanConfiguration, Contexts . MaintenanceMode . Set ); }
 		}
 
 		///	<summary>
@@ -685,7 +685,7 @@ namespace TC
 			get { return ( Contexts . GetInstancesMN<JobBase, MNTS_JB> ( DBContext, MNTS_JB . GetRFLClassSchema ( true ), MNTS_JB . MemberSchema . Server, ObjectID, MNTS_JB . MemberSchema . JobBase ) ); }
 			// The same link-record scheme as the EWS exclusions, through MNTS_JB; assigning a
 			// collection replaces every existing exclusion for this server.
-			set { Contexts . MaintainInstancesMN<JobBase> ( DBContext, value, MNTS_JB . GetRFLClassSchema ( true ), MNTS_JB . MemberSchema . Server, ObjectID, MNTS_JB . MemberSchema . JobBase, Contexts . MaintenanceMode . SetAll ); }
+			set { Contexts . MaintainInstancesMN<JobBase> ( DBContext, value, MNTS_JB . GetRFLClassSchema ( true ), MNTS_JB . MemberSchema . Server, ObjectID, MNTS_JB . MemberSchema . JobBase, Contexts . MaintenanceMode . Set ); }
 		}
 
 		///	<summary>

@@ -7,14 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Logging;
-using MelvoRa.Gemini.Communication;
-using MelvoRa.Gemini.I18N;
-using MelvoRa.Gemini.I18N.Fields;
-using MelvoRa.Gemini.Persistence;
-using MelvoRa.Gemini.Query;
-using MelvoRa.Gemini.Utilities;
-using MelvoRa.Gemini.XML;
 
 ///////////////////////////////////////////////////////////////////////////
 namespace TC
@@ -275,7 +267,7 @@ namespace TC
 
         /// <summary>
         /// The getter loads the linked jobs through the MN table using this object's ObjectID. The
-        /// setter hands the given collection to MaintainInstancesMN without a mode, while JobsAdd
+        /// setter hands the given collection to MaintainInstancesMN in Set mode, while JobsAdd
         /// and JobsRemove pass Add and Remove explicitly.
         /// </summary>
         public SellenorDBCollection<JobTrailer> Jobs
@@ -286,7 +278,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstancesMN<JobTrailer>(DBContext, value, MNTrJob_TrAtta.GetRFLClassSchema(true), MNTrJob_TrAtta.MemberSchema.TrAtta, ObjectID, MNTrJob_TrAtta.MemberSchema.TrJob);
+				Contexts.MaintainInstancesMN<JobTrailer>(DBContext, value, MNTrJob_TrAtta.GetRFLClassSchema(true), MNTrJob_TrAtta.MemberSchema.TrAtta, ObjectID, MNTrJob_TrAtta.MemberSchema.TrJob, Contexts.MaintenanceMode.Set);
 			}
         }
 		

@@ -6,14 +6,6 @@
 using System.Diagnostics;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Logging;
-using MelvoRa.Gemini.Communication;
-using MelvoRa.Gemini.I18N;
-using MelvoRa.Gemini.I18N.Fields;
-using MelvoRa.Gemini.Persistence;
-using MelvoRa.Gemini.Query;
-using MelvoRa.Gemini.Utilities;
-using MelvoRa.Gemini.XML;
 
 ///////////////////////////////////////////////////////////////////////////
 namespace TC

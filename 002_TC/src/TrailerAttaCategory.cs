@@ -7,14 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Logging;
-using MelvoRa.Gemini.Communication;
-using MelvoRa.Gemini.I18N;
-using MelvoRa.Gemini.I18N.Fields;
-using MelvoRa.Gemini.Persistence;
-using MelvoRa.Gemini.Query;
-using MelvoRa.Gemini.Utilities;
-using MelvoRa.Gemini.XML;
 
 ///////////////////////////////////////////////////////////////////////////
 namespace TC
@@ -124,7 +116,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TrailerAtta>(DBContext, value, TrailerAtta.GetRFLClassSchema(true), TrailerAtta.MemberSchema.AttachmentCategory, ObjectID);
+				Contexts.MaintainInstances<TrailerAtta>(DBContext, value, TrailerAtta.GetRFLClassSchema(true), TrailerAtta.MemberSchema.AttachmentCategory, ObjectID, Contexts.MaintenanceMode.Set);
 			}
         }
 		

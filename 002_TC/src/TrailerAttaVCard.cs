@@ -86,14 +86,14 @@ namespace TC
 		public SellenorDBCollection<VCardField> VCardFields
 		{
 			get { return Contexts.GetInstances<VCardField>(DBContext, VCardField.MemberSchema.VCard, ObjectID); }
-			// Replace mode: the given collection becomes the full set of fields linked to this
+			// Set mode: the given collection becomes the full set of fields linked to this
 			// ObjectID.
-			set { Contexts.MaintainInstances<VCardField>(DBContext, value, VCardField.GetRFLClassSchema(true), VCardField.MemberSchema.VCard, ObjectID, Contexts.MaintenanceMode.Replace); }
+			set { Contexts.MaintainInstances<VCardField>(DBContext, value, VCardField.GetRFLClassSchema(true), VCardField.MemberSchema.VCard, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		public void VCardFieldsAdd(SellenorDBCollection<VCardField> others)
 		{
-			// Append mode links the given fields and leaves the existing ones in place.
-			Contexts.MaintainInstances<VCardField>(DBContext, others, VCardField.GetRFLClassSchema(true), VCardField.MemberSchema.VCard, ObjectID, Contexts.MaintenanceMode.Append);
+			// Add mode links the given fields and leaves the existing ones in place.
+			Contexts.MaintainInstances<VCardField>(DBContext, others, VCardField.GetRFLClassSchema(true), VCardField.MemberSchema.VCard, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 		public void VCardFieldsRemove(SellenorDBCollection<VCardField> others)
 		{

@@ -197,13 +197,13 @@ namespace TC
 		public SellenorDBCollection<TrailerDocument> Documents
 		{
 			get { return Contexts.GetInstancesMN<TrailerDocument, MNTrDoc_TrDSrc>(DBContext, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, ObjectID, MNTrDoc_TrDSrc.MemberSchema.TrDocument); }
-			// Replace mode: the given documents become the full set of links for this source.
-			set { Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, ObjectID, MNTrDoc_TrDSrc.MemberSchema.TrDocument, Contexts.MaintenanceMode.Replace); }
+			// Set mode: the given documents become the full set of links for this source.
+			set { Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, ObjectID, MNTrDoc_TrDSrc.MemberSchema.TrDocument, Contexts.MaintenanceMode.Set); }
 		}
 		public void DocumentsAdd(SellenorDBCollection<TrailerDocument> others)
 		{
-			// Append mode adds links and keeps the existing ones.
-			Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, others, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, ObjectID, MNTrDoc_TrDSrc.MemberSchema.TrDocument, Contexts.MaintenanceMode.Append);
+			// Add mode adds links and keeps the existing ones.
+			Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, others, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, ObjectID, MNTrDoc_TrDSrc.MemberSchema.TrDocument, Contexts.MaintenanceMode.Add);
 		}
 		public void DocumentsRemove(SellenorDBCollection<TrailerDocument> others)
 		{

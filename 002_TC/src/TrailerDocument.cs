@@ -299,7 +299,7 @@ namespace TC
             }
             set
             {
-                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.TrDocument, ObjectID, MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, MelvoRa.Gemini.Contexts.MaintenanceMode.SetAll);
+                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNTrDoc_TrDSrc.GetRFLClassSchema(true), MNTrDoc_TrDSrc.MemberSchema.TrDocument, ObjectID, MNTrDoc_TrDSrc.MemberSchema.MN_TrailerDataSource, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>
@@ -329,7 +329,7 @@ namespace TC
             }
             set
             {
-                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNFtr_Trailer.GetRFLClassSchema(true), MNFtr_Trailer.MemberSchema.Footer, ObjectID, MNFtr_Trailer.MemberSchema.Job, MelvoRa.Gemini.Contexts.MaintenanceMode.SetAll);
+                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNFtr_Trailer.GetRFLClassSchema(true), MNFtr_Trailer.MemberSchema.Footer, ObjectID, MNFtr_Trailer.MemberSchema.Job, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
         public void FooterJobsAdd(MelvoRa.Gemini.SellenorDBCollection<TC.JobTrailer> others)
@@ -354,7 +354,7 @@ namespace TC
             }
             set
             {
-                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNTrDoc_TrImg.GetRFLClassSchema(true), MNTrDoc_TrImg.MemberSchema.TrDocument, ObjectID, MNTrDoc_TrImg.MemberSchema.TrImage, MelvoRa.Gemini.Contexts.MaintenanceMode.SetAll);
+                MelvoRa.Gemini.Contexts.MaintainInstancesMN(DBContext, value, MNTrDoc_TrImg.GetRFLClassSchema(true), MNTrDoc_TrImg.MemberSchema.TrDocument, ObjectID, MNTrDoc_TrImg.MemberSchema.TrImage, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
         public void ImagesAdd(MelvoRa.Gemini.SellenorDBCollection<TC.TrailerImage> others)

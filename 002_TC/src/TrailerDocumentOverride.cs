@@ -179,7 +179,7 @@ namespace TC
 			set
 			{
 				// save the others collection to ensure the collection equality
-				Contexts.MaintainInstancesMN<TrailerImage>(DBContext, value, MNTrDocOv_TrImg.GetRFLClassSchema(true), MNTrDocOv_TrImg.MemberSchema.TrDocumentOv, ObjectID, MNTrDocOv_TrImg.MemberSchema.TrImage, Contexts.MaintenanceMode.Maintain);
+				Contexts.MaintainInstancesMN<TrailerImage>(DBContext, value, MNTrDocOv_TrImg.GetRFLClassSchema(true), MNTrDocOv_TrImg.MemberSchema.TrDocumentOv, ObjectID, MNTrDocOv_TrImg.MemberSchema.TrImage, Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>

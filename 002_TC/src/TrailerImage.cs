@@ -319,7 +319,7 @@ namespace TC
             set
             {
                 // save the others collection to ensure the collection equality
-                Contexts.MaintainInstancesMN<TrailerDocumentOverride>(DBContext, value, MNTrDocOv_TrImg.GetRFLClassSchema(true), MNTrDocOv_TrImg.MemberSchema.TrImage, ObjectID, MNTrDocOv_TrImg.MemberSchema.TrDocumentOv, Contexts.MaintenanceMode.Maintain);
+                Contexts.MaintainInstancesMN<TrailerDocumentOverride>(DBContext, value, MNTrDocOv_TrImg.GetRFLClassSchema(true), MNTrDocOv_TrImg.MemberSchema.TrImage, ObjectID, MNTrDocOv_TrImg.MemberSchema.TrDocumentOv, Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>
@@ -359,7 +359,7 @@ namespace TC
             set
             {
                 // save the others collection to ensure the collection equality
-                Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNTrDoc_TrImg.GetRFLClassSchema(true), MNTrDoc_TrImg.MemberSchema.TrImage, ObjectID, MNTrDoc_TrImg.MemberSchema.TrDocument, Contexts.MaintenanceMode.Maintain);
+                Contexts.MaintainInstancesMN<TrailerDocument>(DBContext, value, MNTrDoc_TrImg.GetRFLClassSchema(true), MNTrDoc_TrImg.MemberSchema.TrImage, ObjectID, MNTrDoc_TrImg.MemberSchema.TrDocument, Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>
@@ -436,9 +436,9 @@ namespace TC
             }
             set
             {
-                // Maintain mode makes the DefaultImage references of the stored records follow the
+                // Set mode makes the DefaultImage references of the stored records follow the
                 // assigned collection.
-                Contexts.MaintainInstances<TrailerImagePersonal>(DBContext, value, TrailerImagePersonal.GetRFLClassSchema(true), TrailerImagePersonal.MemberSchema.DefaultImage, ObjectID, Contexts.MaintenanceMode.Maintain);
+                Contexts.MaintainInstances<TrailerImagePersonal>(DBContext, value, TrailerImagePersonal.GetRFLClassSchema(true), TrailerImagePersonal.MemberSchema.DefaultImage, ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
           /// <summary>

@@ -71,7 +71,7 @@ namespace TC
 				// The parent and the elements are set up only on a full call. Resolving the parent
 				// schema here, and not at creation, keeps circular lookups between types from
 				// recursing.
-				_schema.Parent = SellenorDBEntityTC.GetRFLClassSchema();
+				_schema.Parent = SellenorDBEntityTC.GetRFLClassSchema(false);
 				_schema.Tags[ "classkey" ] = "trimgcat";
 				_schema.Tags[ "language" ] = "ps";
 
@@ -160,9 +160,9 @@ namespace TC
 			}
 			set
 			{
-				// Replace mode makes the given collection the full set of children for this
+				// Set mode makes the given collection the full set of children for this
 				// category.
-				Contexts.MaintainInstances< TrailerImage >(DBContext, value, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.Replace);
+				Contexts.MaintainInstances< TrailerImage >(DBContext, value, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 
@@ -174,7 +174,7 @@ namespace TC
 		{
 			// AddOnly attaches the given images to this category and leaves the existing ones in
 			// place.
-			Contexts.MaintainInstances< TrailerImage >(DBContext, others, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.AddOnly);
+			Contexts.MaintainInstances< TrailerImage >(DBContext, others, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.Add);
 		}
 
 		/// <summary>
@@ -184,7 +184,7 @@ namespace TC
 		public void ImagesRemove(SellenorDBCollection< TrailerImage > others)
 		{
 			// RemoveOnly detaches just the given images from this category.
-			Contexts.MaintainInstances< TrailerImage >(DBContext, others, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.RemoveOnly);
+			Contexts.MaintainInstances< TrailerImage >(DBContext, others, TrailerImage.GetRFLClassSchema(true), TrailerImage.MemberSchema.ImageCategory, ObjectID, Contexts.MaintenanceMode.Remove);
 		}
 		#endregion
 		#region Aggregates
@@ -241,7 +241,7 @@ namespace TC
 		{
 			get
 			{
-				return GetRFLClassSchema();
+				return GetRFLClassSchema(false);
 			}
 		}
 

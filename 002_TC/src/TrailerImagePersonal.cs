@@ -69,7 +69,7 @@ namespace TC
 				{
 				// The parent is the TrailerImage schema, fully initialised. This type's elements
 				// extend the base image elements.
-				_schema.Parent = TrailerImage.GetRFLClassSchema();
+				_schema.Parent = TrailerImage.GetRFLClassSchema(false);
 				_schema.Tags[ "classkey" ] = "tip";
 				// Unlike the category, this type is tagged for both the "lss" and "ps" languages.
 				_schema.Tags[ "language" ] = "lss, ps";
@@ -237,7 +237,7 @@ namespace TC
 		{
 			get
 			{
-				return GetRFLClassSchema();
+				return GetRFLClassSchema(false);
 			}
 		}
 

@@ -49,7 +49,7 @@ namespace TC
 				{
 				// The base image schema is fully initialised first, so the QR element is added on
 				// top of the inherited ones.
-				_schema.Parent = TrailerImage.GetRFLClassSchema();
+				_schema.Parent = TrailerImage.GetRFLClassSchema(false);
 				_schema.Tags[ "classkey" ] = "trimgqr";
 				_schema.Tags[ "language" ] = "lss, ps";
 
@@ -155,7 +155,7 @@ namespace TC
 		{
 			get
 			{
-				return GetRFLClassSchema();
+				return GetRFLClassSchema(false);
 			}
 		}
 

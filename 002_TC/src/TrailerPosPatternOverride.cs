@@ -69,7 +69,7 @@ namespace TC
 				{
 				// The parent is the full TenantOverride schema. Only the members that differ from
 				// the base are added here.
-				_schema.Parent = TenantOverride.GetRFLClassSchema();
+				_schema.Parent = TenantOverride.GetRFLClassSchema(false);
 				_schema.Tags[ "classkey" ] = "tppov";
 
 				#region Schema Active
@@ -235,7 +235,7 @@ namespace TC
 		{
 			get
 			{
-				return GetRFLClassSchema();
+				return GetRFLClassSchema(false);
 			}
 		}
 

@@ -103,7 +103,7 @@ namespace TC
 			// Set up the parent of this schema, if the initialization is not ignored.
 			if ( !ignoreInitialization && !_schema.Complete )
 				{
-				_schema.Parent = SellenorDBEntityTC.GetRFLClassSchema();
+				_schema.Parent = SellenorDBEntityTC.GetRFLClassSchema(false);
 				_schema.Tags[ "classkey" ] = "tpp";
 				_schema.Tags[ "language" ] = "lss, ps";
 				// This type is tagged as overridable, which marks it for per-tenant override
@@ -388,7 +388,7 @@ namespace TC
 		{
 			get
 			{
-				return GetRFLClassSchema();
+				return GetRFLClassSchema(false);
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace TC{
 
       if(_schema == null){
 
-        _schema = SellenorRFLSchema.CreateMN(new SellenorRFLSchema.GeminiFactory(CreateRFL), new string[]{"udsc","UsedScanner",@"urn:schemas:group-ag:content-classes:usedscanner","UsedScanner",typeof(UsedScanner).Namespace});
+        _schema = SellenorRFLSchema.CreateMN(new SellenorRFLSchema.GeminiFactory(CreateRFL), "udsc","UsedScanner",@"urn:schemas:group-ag:content-classes:usedscanner","UsedScanner",typeof(UsedScanner).Namespace);
       }
 
       // Passing true skips filling in elements; the relation elements below rely on this to reach

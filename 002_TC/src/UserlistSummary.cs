@@ -22,7 +22,7 @@ namespace TC{
 
       if(_schema == null){
 
-        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), new string[]{"ulsu","UserlistSummary",@"urn:schemas:group-ag:content-classes:userlistsummary","UserlistSummary",typeof(UserlistSummary).Namespace});
+        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), "ulsu","UserlistSummary",@"urn:schemas:group-ag:content-classes:userlistsummary","UserlistSummary",typeof(UserlistSummary).Namespace);
       }
 
       if (!ignoreInitialization && !(_schema.Complete)) {

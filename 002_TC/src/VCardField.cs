@@ -67,7 +67,7 @@ namespace TC{
 
       if(_schema == null){
 
-        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), new string[]{"vcfield","VCardField",@"urn:schemas:group-ag:content-classes:vcardfield","VCardField",typeof(VCardField).Namespace});
+        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), "vcfield","VCardField",@"urn:schemas:group-ag:content-classes:vcardfield","VCardField",typeof(VCardField).Namespace);
       }
 
       if (!ignoreInitialization && !(_schema.Complete)) {

@@ -31,7 +31,7 @@ namespace TC{
 
       if(_schema == null){
 
-        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), new string[]{"fegvs","ViewGeneralSettings",@"urn:schemas:group-ag:content-classes:viewgeneralsettings","ViewGeneralSettings",typeof(ViewGeneralSettings).Namespace});
+        _schema = SellenorRFLSchema.Create(new SellenorRFLSchema.GeminiFactory(CreateRFL), "fegvs","ViewGeneralSettings",@"urn:schemas:group-ag:content-classes:viewgeneralsettings","ViewGeneralSettings",typeof(ViewGeneralSettings).Namespace);
       }
 
       // Complete is set last, so a schema left unfinished here is filled in again on the next full

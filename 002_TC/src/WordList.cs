@@ -470,9 +470,9 @@ namespace TC {
         return MelvoRa.Gemini.Contexts.GetInstancesMN<SpamDCCharset, MNWord_DCCharsets>(this.DBContext, MNWord_DCCharsets.GetRFLClassSchema(true), MNWord_DCCharsets.MemberSchema.Charsetlist, ObjectID, MNWord_DCCharsets.MemberSchema.CharsetCrit);
       }
       set {
-        // Assigning the whole collection passes no maintenance mode, unlike CharsetCritsAdd and
+        // Assigning the whole collection passes Set mode, unlike CharsetCritsAdd and
         // CharsetCritsRemove, which only add or only remove the given items.
-        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamDCCharset>(this.DBContext, value, MNWord_DCCharsets.GetRFLClassSchema(true), MNWord_DCCharsets.MemberSchema.Charsetlist, ObjectID, MNWord_DCCharsets.MemberSchema.CharsetCrit);
+        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamDCCharset>(this.DBContext, value, MNWord_DCCharsets.GetRFLClassSchema(true), MNWord_DCCharsets.MemberSchema.Charsetlist, ObjectID, MNWord_DCCharsets.MemberSchema.CharsetCrit, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
       }
     }
 
@@ -531,7 +531,7 @@ namespace TC {
         return MelvoRa.Gemini.Contexts.GetInstancesMN<SpamDCPassWords, MNWord_DCWords>(this.DBContext, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordList, ObjectID, MNWord_DCWords.MemberSchema.PassWordCrit);
       }
       set {
-        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamDCPassWords>(this.DBContext, value, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordList, ObjectID, MNWord_DCWords.MemberSchema.PassWordCrit);
+        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamDCPassWords>(this.DBContext, value, MNWord_DCWords.GetRFLClassSchema(true), MNWord_DCWords.MemberSchema.PassWordList, ObjectID, MNWord_DCWords.MemberSchema.PassWordCrit, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
       }
     }
 
@@ -561,7 +561,7 @@ namespace TC {
         return MelvoRa.Gemini.Contexts.GetInstancesMN<JobCWContent, MNWord_JobCW>(this.DBContext, MNWord_JobCW.GetRFLClassSchema(true), MNWord_JobCW.MemberSchema.ForbiddenWordList, ObjectID, MNWord_JobCW.MemberSchema.Walljob);
       }
       set {
-        MelvoRa.Gemini.Contexts.MaintainInstancesMN<JobCWContent>(this.DBContext, value, MNWord_JobCW.GetRFLClassSchema(true), MNWord_JobCW.MemberSchema.ForbiddenWordList, ObjectID, MNWord_JobCW.MemberSchema.Walljob);
+        MelvoRa.Gemini.Contexts.MaintainInstancesMN<JobCWContent>(this.DBContext, value, MNWord_JobCW.GetRFLClassSchema(true), MNWord_JobCW.MemberSchema.ForbiddenWordList, ObjectID, MNWord_JobCW.MemberSchema.Walljob, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
       }
     }
 
@@ -592,7 +592,7 @@ namespace TC {
         return MelvoRa.Gemini.Contexts.GetInstancesMN<JobCWContent, MNWordAllowed_JobCW>(this.DBContext, MNWordAllowed_JobCW.GetRFLClassSchema(true), MNWordAllowed_JobCW.MemberSchema.AllowedWordList, ObjectID, MNWordAllowed_JobCW.MemberSchema.WalljobAllowed);
       }
       set {
-        MelvoRa.Gemini.Contexts.MaintainInstancesMN<JobCWContent>(this.DBContext, value, MNWordAllowed_JobCW.GetRFLClassSchema(true), MNWordAllowed_JobCW.MemberSchema.AllowedWordList, ObjectID, MNWordAllowed_JobCW.MemberSchema.WalljobAllowed);
+        MelvoRa.Gemini.Contexts.MaintainInstancesMN<JobCWContent>(this.DBContext, value, MNWordAllowed_JobCW.GetRFLClassSchema(true), MNWordAllowed_JobCW.MemberSchema.AllowedWordList, ObjectID, MNWordAllowed_JobCW.MemberSchema.WalljobAllowed, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
       }
     }
 
@@ -622,7 +622,7 @@ namespace TC {
         return MelvoRa.Gemini.Contexts.GetInstancesMN<SpamCCWords, MNWord_CCWords>(this.DBContext, MNWord_CCWords.GetRFLClassSchema(true), MNWord_CCWords.MemberSchema.SpamWordList, ObjectID, MNWord_CCWords.MemberSchema.WordCrit);
       }
       set {
-        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamCCWords>(this.DBContext, value, MNWord_CCWords.GetRFLClassSchema(true), MNWord_CCWords.MemberSchema.SpamWordList, ObjectID, MNWord_CCWords.MemberSchema.WordCrit);
+        MelvoRa.Gemini.Contexts.MaintainInstancesMN<SpamCCWords>(this.DBContext, value, MNWord_CCWords.GetRFLClassSchema(true), MNWord_CCWords.MemberSchema.SpamWordList, ObjectID, MNWord_CCWords.MemberSchema.WordCrit, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
       }
     }
 

@@ -59,7 +59,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobWDCleanMacro>(DBContext, value, TC.JobWDCleanMacro.GetRFLClassSchema(true), TC.JobWDCleanMacro.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobWDCleanMacro>(DBContext, value, TC.JobWDCleanMacro.GetRFLClassSchema(true), TC.JobWDCleanMacro.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>

@@ -61,7 +61,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobWDPdfProtect>(DBContext, value, TC.JobWDPdfProtect.GetRFLClassSchema(true), TC.JobWDPdfProtect.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobWDPdfProtect>(DBContext, value, TC.JobWDPdfProtect.GetRFLClassSchema(true), TC.JobWDPdfProtect.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>

@@ -62,7 +62,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobPDFCrypt>(DBContext, value, TC.JobPDFCrypt.GetRFLClassSchema(true), TC.JobPDFCrypt.MemberSchema.MyEPPDFCrypt, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobPDFCrypt>(DBContext, value, TC.JobPDFCrypt.GetRFLClassSchema(true), TC.JobPDFCrypt.MemberSchema.MyEPPDFCrypt, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		/// <summary>

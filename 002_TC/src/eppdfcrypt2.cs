@@ -124,7 +124,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobPdfCrypt2>(DBContext, value, TC.JobPdfCrypt2.GetRFLClassSchema(true), TC.JobPdfCrypt2.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobPdfCrypt2>(DBContext, value, TC.JobPdfCrypt2.GetRFLClassSchema(true), TC.JobPdfCrypt2.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void JobsAdd(SellenorDBCollection<JobPdfCrypt2> others)
@@ -143,7 +143,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobPdfCryptSigEnc>(DBContext, value, TC.JobPdfCryptSigEnc.GetRFLClassSchema(true), TC.JobPdfCryptSigEnc.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobPdfCryptSigEnc>(DBContext, value, TC.JobPdfCryptSigEnc.GetRFLClassSchema(true), TC.JobPdfCryptSigEnc.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void JobsSigEncAdd(SellenorDBCollection<JobPdfCryptSigEnc> others)
@@ -162,7 +162,7 @@ namespace TC
 			}
 			set
 			{
-				Contexts.MaintainInstances<TC.JobPdfCryptVer>(DBContext, value, TC.JobPdfCryptVer.GetRFLClassSchema(true), TC.JobPdfCryptVer.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Assign);
+				Contexts.MaintainInstances<TC.JobPdfCryptVer>(DBContext, value, TC.JobPdfCryptVer.GetRFLClassSchema(true), TC.JobPdfCryptVer.MemberSchema.Engine, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void JobsVerAdd(SellenorDBCollection<JobPdfCryptVer> others)

@@ -42,7 +42,7 @@ namespace TC
         // The parent must be fully initialised before members are added, so inherited
         // ExternalProgram elements come first. The argument is left out here so the parent schema
         // is completed.
-        _schema.Parent = ExternalProgram.GetRFLClassSchema();
+        _schema.Parent = ExternalProgram.GetRFLClassSchema(false);
         _schema.Tags[ "classkey" ] = "epwcert";
         _schema.Tags[ "language" ] = "lss";
         // Element registration fills the static MemberSchema properties. Until this block has run,
@@ -168,54 +168,54 @@ namespace TC
       // Assigning uses MODE_UPSERT with the whole collection, while ImportJobsAdd and
       // ImportJobsRemove use MODE_APPEND and MODE_REMOVE for partial changes. All three key the
       // link by this ObjectID.
-      set { Contexts.MaintainInstances<JobCryptProImport>( DBContext, value, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<JobCryptProImport>( DBContext, value, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void ImportJobsAdd( SellenorDBCollection<JobCryptProImport> others )
     {
-      Contexts.MaintainInstances<JobCryptProImport>( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<JobCryptProImport>( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void ImportJobsRemove( SellenorDBCollection<JobCryptProImport> others )
     {
-      Contexts.MaintainInstances<JobCryptProImport>( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<JobCryptProImport>( DBContext, others, JobCryptProImport.GetRFLClassSchema( true ), JobCryptProImport.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
     public SellenorDBCollection<EPKMS> KeyManagers
     {
       get { return Contexts.GetInstances<EPKMS>( DBContext, EPKMS.MemberSchema.SMIMECache, this.ObjectID ); }
-      set { Contexts.MaintainInstances<EPKMS>( DBContext, value, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<EPKMS>( DBContext, value, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void KeyManagersAdd( SellenorDBCollection<EPKMS> others )
     {
-      Contexts.MaintainInstances<EPKMS>( DBContext, others, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<EPKMS>( DBContext, others, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void KeyManagersRemove( SellenorDBCollection<EPKMS> others )
     {
-      Contexts.MaintainInstances<EPKMS>( DBContext, others, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<EPKMS>( DBContext, others, EPKMS.GetRFLClassSchema( true ), EPKMS.MemberSchema.SMIMECache, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
     public SellenorDBCollection<EPPdfCrypt2> REVERSEREF_EPPdfCrypt2_WinCertStore
     {
       get { return Contexts.GetInstances<EPPdfCrypt2>( DBContext, EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID ); }
-      set { Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, value, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, value, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void REVERSEREF_EPPdfCrypt2_WinCertStoreAdd( SellenorDBCollection<EPPdfCrypt2> others )
     {
-      Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, others, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, others, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void REVERSEREF_EPPdfCrypt2_WinCertStoreRemove( SellenorDBCollection<EPPdfCrypt2> others )
     {
-      Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, others, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<EPPdfCrypt2>( DBContext, others, EPPdfCrypt2.GetRFLClassSchema( true ), EPPdfCrypt2.MemberSchema.WinCertStore, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
     public SellenorDBCollection<EPSMIME> SMIMEEngines
     {
       get { return Contexts.GetInstances<EPSMIME>( DBContext, EPSMIME.MemberSchema.WinCertEngine, this.ObjectID ); }
-      set { Contexts.MaintainInstances<EPSMIME>( DBContext, value, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<EPSMIME>( DBContext, value, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void SMIMEEnginesAdd( SellenorDBCollection<EPSMIME> others )
     {
-      Contexts.MaintainInstances<EPSMIME>( DBContext, others, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<EPSMIME>( DBContext, others, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void SMIMEEnginesRemove( SellenorDBCollection<EPSMIME> others )
     {
-      Contexts.MaintainInstances<EPSMIME>( DBContext, others, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<EPSMIME>( DBContext, others, EPSMIME.GetRFLClassSchema( true ), EPSMIME.MemberSchema.WinCertEngine, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
 
     // Constructors
@@ -245,7 +245,7 @@ namespace TC
     }
 
     // RFL Infrastructure
-    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(); } }
+    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
     /// <summary>
     /// Callers inside schema setup pass true to get the bare schema. Everyone else gets a complete
     /// schema.
@@ -322,7 +322,7 @@ namespace TC
       // schema to avoid mutual initialisation.
       if (!ignoreInitialization && !_schema.Complete)
       {
-        _schema.Parent = ExternalProgram.GetRFLClassSchema();
+        _schema.Parent = ExternalProgram.GetRFLClassSchema(false);
         _schema.Tags[ "classkey" ] = "epwf";
         _schema.Tags[ "language" ] = "lss";
         _schema.Tags[ "deprecated" ] = "Version 24.3, not longer supported";
@@ -365,15 +365,15 @@ namespace TC
       get { return Contexts.GetInstances<JobConnectWorkflow>( DBContext, JobConnectWorkflow.MemberSchema.EP, this.ObjectID ); }
       // MODE_UPSERT applies the whole given collection. Use JobsAdd or JobsRemove to change only
       // some links.
-      set { Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, value, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, value, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void JobsAdd( SellenorDBCollection<JobConnectWorkflow> others )
     {
-      Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, others, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, others, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void JobsRemove( SellenorDBCollection<JobConnectWorkflow> others )
     {
-      Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, others, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<JobConnectWorkflow>( DBContext, others, JobConnectWorkflow.GetRFLClassSchema( true ), JobConnectWorkflow.MemberSchema.EP, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
 
     // Constructors
@@ -392,7 +392,7 @@ namespace TC
     }
 
     // RFL Infrastructure
-    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(); } }
+    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
     public static new SellenorRFLSchema GetRFLClassSchema( Boolean ignoreInitialization = false )
     {
       InitSchema( ignoreInitialization );
@@ -445,7 +445,7 @@ namespace TC
       // The same two-step creation as the other classes. JobCWXBlock's schema is requested bare.
       if (!ignoreInitialization && !_schema.Complete)
       {
-        _schema.Parent = ExternalProgram.GetRFLClassSchema();
+        _schema.Parent = ExternalProgram.GetRFLClassSchema(false);
         _schema.Tags[ "classkey" ] = "epxb";
         _schema.Tags[ "deprecated" ] = "Version 14.0; feature XBlock removed";
         MemberSchema.LibraryPath = _schema.AddSchemaElement( typeof(String), "LibraryPath", 0 );
@@ -476,15 +476,15 @@ namespace TC
       get { return Contexts.GetInstances<JobCWXBlock>( DBContext, JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID ); }
       // MODE_UPSERT with the whole collection. Partial changes go through JobsXBlockAdd or
       // JobsXBlockRemove.
-      set { Contexts.MaintainInstances<JobCWXBlock>( DBContext, value, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.MODE_UPSERT ); }
+      set { Contexts.MaintainInstances<JobCWXBlock>( DBContext, value, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.Set ); }
     }
     public void JobsXBlockAdd( SellenorDBCollection<JobCWXBlock> others )
     {
-      Contexts.MaintainInstances<JobCWXBlock>( DBContext, others, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.MODE_APPEND );
+      Contexts.MaintainInstances<JobCWXBlock>( DBContext, others, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.Add );
     }
     public void JobsXBlockRemove( SellenorDBCollection<JobCWXBlock> others )
     {
-      Contexts.MaintainInstances<JobCWXBlock>( DBContext, others, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.MODE_REMOVE );
+      Contexts.MaintainInstances<JobCWXBlock>( DBContext, others, JobCWXBlock.GetRFLClassSchema( true ), JobCWXBlock.MemberSchema.ProgramXBlock, this.ObjectID, Contexts.MaintenanceMode.Remove );
     }
 
     // Constructors
@@ -501,7 +501,7 @@ namespace TC
     }
 
     // RFL Infrastructure
-    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(); } }
+    public static new SellenorRFLSchema ClassSchema { get { return GetRFLClassSchema(false); } }
     public static new SellenorRFLSchema GetRFLClassSchema( Boolean ignoreInitialization = false )
     {
       InitSchema( ignoreInitialization );

@@ -497,9 +497,9 @@ namespace TC
             }
             set
             {
-                // Assigning a collection runs MaintainInstances in Update mode. Add and Remove
+                // Assigning a collection runs MaintainInstances in Set mode. Add and Remove
                 // modes are used by VariablesAdd and VariablesRemove below.
-                MelvoRa.Gemini.Contexts.MaintainInstances<ExtractedVariable>(DBContext, value, ExtractedVariable.GetRFLClassSchema(true), ExtractedVariable.MemberSchema.JobExtractVar, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Update);
+                MelvoRa.Gemini.Contexts.MaintainInstances<ExtractedVariable>(DBContext, value, ExtractedVariable.GetRFLClassSchema(true), ExtractedVariable.MemberSchema.JobExtractVar, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
             }
         }
         /// <summary>

@@ -109,16 +109,16 @@ namespace ObjAccess
             }
             set
             { 
-                Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, value, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.compare);
+                Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, value, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set);
             }
         }
         public void DelegatedByGroupsAdd(SellenorDBCollection < ObjAccess.DirectoryGroup > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.add);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Add);
         }
         public void DelegatedByGroupsRemove(SellenorDBCollection < ObjAccess.DirectoryGroup > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.remove);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedBy_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Remove);
         }
         public SellenorDBCollection < ObjAccess.DirectoryUser > DelegatedByUsers
         {
@@ -128,16 +128,16 @@ namespace ObjAccess
             }
             set
             { 
-                Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, value, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.compare);
+                Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, value, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set);
             }
         }
         public void DelegatedByUsersAdd(SellenorDBCollection < ObjAccess.DirectoryUser > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.add);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Add);
         }
         public void DelegatedByUsersRemove(SellenorDBCollection < ObjAccess.DirectoryUser > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.remove);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedBy_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Remove);
         }
         public SellenorDBCollection < ObjAccess.DirectoryGroup > DelegatedToGroups
         {
@@ -147,16 +147,16 @@ namespace ObjAccess
             }
             set
             { 
-                Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, value, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.compare);
+                Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, value, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set);
             }
         }
         public void DelegatedToGroupsAdd(SellenorDBCollection < ObjAccess.DirectoryGroup > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.add);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Add);
         }
         public void DelegatedToGroupsRemove(SellenorDBCollection < ObjAccess.DirectoryGroup > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.remove);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryGroup > (DBContext, others, ObjAccess.MN_DelegatedTo_Groups.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Remove);
         }
         public SellenorDBCollection < ObjAccess.DirectoryUser > DelegatedToUsers
         {
@@ -166,16 +166,16 @@ namespace ObjAccess
             }
             set
             { 
-                Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, value, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.compare);
+                Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, value, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set);
             }
         }
         public void DelegatedToUsersAdd(SellenorDBCollection < ObjAccess.DirectoryUser > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.add);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Add);
         }
         public void DelegatedToUsersRemove(SellenorDBCollection < ObjAccess.DirectoryUser > others)
         {
-            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.remove);
+            Contexts.MaintainInstancesMN < ObjAccess.DirectoryUser > (DBContext, others, ObjAccess.MN_DelegatedTo_Users.GetRFLClassSchema(true), ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, ObjectID, ObjAccess.MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Remove);
         }
 
         public DelegationUser()

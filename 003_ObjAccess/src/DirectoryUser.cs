@@ -152,24 +152,24 @@ namespace ObjAccess
 		{ 
 			get
 			{ 
-				return this.DBContext.GetInstances<AccessRight>( AccessRight.MemberSchema.AccessorUser, this.ObjectID); 
+				return Contexts.GetInstances<AccessRight>( this.DBContext, AccessRight.MemberSchema.AccessorUser, this.ObjectID); 
 			} 
 			set
 			{ 
-				// Assigning the property uses InsertOnly mode. AccessRightsAdd and
+				// Assigning the property replaces the set (Set mode). AccessRightsAdd and
 				// AccessRightsRemove use Add and Remove on the same relation instead.
-				this.DBContext.MaintainInstances<AccessRight>( value, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.InsertOnly); 
+				Contexts.MaintainInstances<AccessRight>( this.DBContext, value, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.Set); 
 			}
 		}
 
 		public void AccessRightsAdd( SellenorDBCollection<AccessRight> others)
 		{ 
-			this.DBContext.MaintainInstances<AccessRight>( others, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.Add); 
+			Contexts.MaintainInstances<AccessRight>( this.DBContext, others, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.Add); 
 		}
 
 		public void AccessRightsRemove( SellenorDBCollection<AccessRight> others)
 		{ 
-			this.DBContext.MaintainInstances<AccessRight>( others, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.Remove); 
+			Contexts.MaintainInstances<AccessRight>( this.DBContext, others, AccessRight.GetRFLClassSchema( true), AccessRight.MemberSchema.AccessorUser, this.ObjectID, Contexts.MaintenanceMode.Remove); 
 		}
 
 		public SellenorDBCollection<DelegationUser> DelegationsBy
@@ -178,46 +178,46 @@ namespace ObjAccess
 			{ 
 				// Two type arguments: the target type DelegationUser and the link-table type
 				// MN_DelegatedTo_Users that joins on MN_DirectoryUser = ObjectID.
-				return this.DBContext.GetInstancesMN<DelegationUser, MN_DelegatedTo_Users>( MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser); 
+				return Contexts.GetInstancesMN<DelegationUser, MN_DelegatedTo_Users>( this.DBContext, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser); 
 			} 
 			set
 			{ 
-				// The setter uses InsertOnly on the link table. Incremental changes go through
+				// The setter uses Set on the link table. Incremental changes go through
 				// DelegationsByAdd and DelegationsByRemove.
-				this.DBContext.MaintainInstancesMN<DelegationUser>( value, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.InsertOnly); 
+				Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, value, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Set); 
 			}
 		}
 
 		public void DelegationsByAdd( SellenorDBCollection<DelegationUser> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<DelegationUser>( others, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add); 
+			Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, others, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add); 
 		}
 
 		public void DelegationsByRemove( SellenorDBCollection<DelegationUser> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<DelegationUser>( others, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove); 
+			Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, others, MN_DelegatedTo_Users.GetRFLClassSchema( true), MN_DelegatedTo_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedTo_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove); 
 		}
 
 		public SellenorDBCollection<DelegationUser> DelegationsTo
 		{ 
 			get
 			{ 
-				return this.DBContext.GetInstancesMN<DelegationUser, MN_DelegatedBy_Users>( MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser); 
+				return Contexts.GetInstancesMN<DelegationUser, MN_DelegatedBy_Users>( this.DBContext, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser); 
 			} 
 			set
 			{ 
-				this.DBContext.MaintainInstancesMN<DelegationUser>( value, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.InsertOnly); 
+				Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, value, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Set); 
 			}
 		}
 
 		public void DelegationsToAdd( SellenorDBCollection<DelegationUser> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<DelegationUser>( others, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add); 
+			Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, others, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add); 
 		}
 
 		public void DelegationsToRemove( SellenorDBCollection<DelegationUser> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<DelegationUser>( others, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove); 
+			Contexts.MaintainInstancesMN<DelegationUser>( this.DBContext, others, MN_DelegatedBy_Users.GetRFLClassSchema( true), MN_DelegatedBy_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_DelegatedBy_Users.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove); 
 		}
 
 		public SellenorDBCollection<Role> Roles
@@ -226,22 +226,22 @@ namespace ObjAccess
 			{ 
 				// Roles are resolved through the link table MN_Roles_Users, joined on
 				// MN_DirectoryUser and yielding MN_Role.
-				return this.DBContext.GetInstancesMN<Role, MN_Roles_Users>( MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role); 
+				return Contexts.GetInstancesMN<Role, MN_Roles_Users>( this.DBContext, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role); 
 			} 
 			set
 			{ 
-				this.DBContext.MaintainInstancesMN<Role>( value, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.InsertOnly); 
+				Contexts.MaintainInstancesMN<Role>( this.DBContext, value, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.Set); 
 			}
 		}
 
 		public void RolesAdd( SellenorDBCollection<Role> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<Role>( others, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.Add); 
+			Contexts.MaintainInstancesMN<Role>( this.DBContext, others, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.Add); 
 		}
 
 		public void RolesRemove( SellenorDBCollection<Role> others)
 		{ 
-			this.DBContext.MaintainInstancesMN<Role>( others, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.Remove); 
+			Contexts.MaintainInstancesMN<Role>( this.DBContext, others, MN_Roles_Users.GetRFLClassSchema( true), MN_Roles_Users.MemberSchema.MN_DirectoryUser, this.ObjectID, MN_Roles_Users.MemberSchema.MN_Role, Contexts.MaintenanceMode.Remove); 
 		}
 		#endregion
 

@@ -93,7 +93,7 @@ namespace ObjAccess
 			get{ 
 				// Resolves the stored id through DBContext on every get, so the result follows the
 				// context and not a cached reference.
-				return this.DBContext.GetInstance<DelegationUser>( m_refMN_DelegationUser); 
+				return Contexts.GetInstance<DelegationUser>( this.DBContext, m_refMN_DelegationUser); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set
@@ -131,7 +131,7 @@ namespace ObjAccess
 		{
 			get{ 
 				// 0 is the unset reference. What GetInstance returns for it depends on DBContext.
-				return this.DBContext.GetInstance<DirectoryGroup>( m_refMN_DirectoryGroup); 
+				return Contexts.GetInstance<DirectoryGroup>( this.DBContext, m_refMN_DirectoryGroup); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set

@@ -97,7 +97,7 @@ namespace ObjAccess
 		{
 			get{ 
 				// Looked up by id on every access, never cached.
-				return this.DBContext.GetInstance<DelegationUser>( m_refMN_DelegationUser); 
+				return Contexts.GetInstance<DelegationUser>( this.DBContext, m_refMN_DelegationUser); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set
@@ -134,7 +134,7 @@ namespace ObjAccess
 		{
 			get{ 
 				// Resolves the user id through DBContext.
-				return this.DBContext.GetInstance<DirectoryUser>( m_refMN_DirectoryUser); 
+				return Contexts.GetInstance<DirectoryUser>( this.DBContext, m_refMN_DirectoryUser); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set

@@ -88,7 +88,7 @@ namespace ObjAccess
 		{
 			get{ 
 				// Fetched through DBContext by the stored id each time.
-				return this.DBContext.GetInstance<DelegationUser>( m_refMN_DelegationUser); 
+				return Contexts.GetInstance<DelegationUser>( this.DBContext, m_refMN_DelegationUser); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set
@@ -124,7 +124,7 @@ namespace ObjAccess
 		{
 			get{ 
 				// Resolves the group id on each access.
-				return this.DBContext.GetInstance<DirectoryGroup>( m_refMN_DirectoryGroup); 
+				return Contexts.GetInstance<DirectoryGroup>( this.DBContext, m_refMN_DirectoryGroup); 
 			}
 			/// <exception cref="ArgumentNullException">For non nullables: when using setter with null</exception>
 			set

@@ -3,12 +3,8 @@ using System.Diagnostics;
 using System.Collections.Concurrent;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Expressions;
-using MelvoRa.Gemini.Queries;
 
-using Gbs.Csb;
-using Gbs.Csbs;
-using Gbs.Gemini.Framework.WebApiModel;
+using MelvoRa.Cymerel;
 
 namespace ObjAccess
 {
@@ -105,14 +101,14 @@ public class DirectoryGroup : DirectoryItem
       {
       return Contexts.GetInstances<AccessRight>( this.DBContext, AccessRight.MemberSchema.AccessorGroup, this.ObjectID);
       }
-    set {  Contexts.MaintainInstances(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID);}
+    set {  Contexts.MaintainInstances(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID, Contexts.MaintenanceMode.Set);}
     }
 
   /// <summary>
   /// These helpers insert or delete only the given items. They do not replace the whole set.
   /// </summary>
-  public void AccessRightsAdd(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID, Contexts.MaintenanceMode.MaintenanceModeInsert);}
-  public void AccessRightsRemove(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID, Contexts.MaintenanceMode.MaintenanceModeDelete);}
+  public void AccessRightsAdd(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID, Contexts.MaintenanceMode.Add);}
+  public void AccessRightsRemove(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorGroup, this.ObjectID, Contexts.MaintenanceMode.Remove);}
 
 
   /// <summary>
@@ -125,11 +121,11 @@ public class DirectoryGroup : DirectoryItem
       {
       return Contexts.GetInstancesMN<DelegationUser, MN_DelegatedTo_Groups>(DBContext, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser);
       }
-    set {  Contexts.MaintainInstancesMN(DBContext, value, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser);}
+    set {  Contexts.MaintainInstancesMN(DBContext, value, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Set);}
     }
 
-  public void DelegationsByAdd(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.MaintenanceModeInsert);}
-  public void DelegationsByRemove(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.MaintenanceModeDelete);}
+  public void DelegationsByAdd(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add);}
+  public void DelegationsByRemove(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedTo_Groups.GetRFLClassSchema(true), MN_DelegatedTo_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedTo_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove);}
 
 
   public SellenorDBCollection<DelegationUser> DelegationsTo
@@ -138,11 +134,11 @@ public class DirectoryGroup : DirectoryItem
       {
       return Contexts.GetInstancesMN<DelegationUser, MN_DelegatedBy_Groups>(DBContext, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser);
       }
-    set {  Contexts.MaintainInstancesMN(DBContext, value, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser);}
+    set {  Contexts.MaintainInstancesMN(DBContext, value, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Set);}
     }
 
-  public void DelegationsToAdd(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.MaintenanceModeInsert);}
-  public void DelegationsToRemove(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.MaintenanceModeDelete);}
+  public void DelegationsToAdd(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Add);}
+  public void DelegationsToRemove(SellenorDBCollection<DelegationUser> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_DelegatedBy_Groups.GetRFLClassSchema(true), MN_DelegatedBy_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_DelegatedBy_Groups.MemberSchema.MN_DelegationUser, Contexts.MaintenanceMode.Remove);}
 
 
   /// <summary>
@@ -155,11 +151,11 @@ public class DirectoryGroup : DirectoryItem
       {
       return Contexts.GetInstancesMN<Role, MN_Roles_Groups>(DBContext, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role);
       }
-      set {  Contexts.MaintainInstancesMN(DBContext, value, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role);}
+      set {  Contexts.MaintainInstancesMN(DBContext, value, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role, Contexts.MaintenanceMode.Set);}
     }
 
-  public void RolesAdd(SellenorDBCollection<Role> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role, Contexts.MaintenanceMode.MaintenanceModeInsert);}
-  public void RolesRemove(SellenorDBCollection<Role> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role, Contexts.MaintenanceMode.MaintenanceModeDelete);}
+  public void RolesAdd(SellenorDBCollection<Role> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role, Contexts.MaintenanceMode.Add);}
+  public void RolesRemove(SellenorDBCollection<Role> others) {Contexts.MaintainInstancesMN(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, this.ObjectID, MN_Roles_Groups.MemberSchema.MN_Role, Contexts.MaintenanceMode.Remove);}
 
   public DirectoryGroup() {m_blnIsDynamic = default(bool); }
   /// <summary>

@@ -3,12 +3,8 @@ using System.Diagnostics;
 using System.Collections.Concurrent;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Expressions;
-using MelvoRa.Gemini.Queries;
 
-using Gbs.Csb;
-using Gbs.Csbs;
-using Gbs.Gemini.Framework.WebApiModel;
+using MelvoRa.Cymerel;
 
 namespace ObjAccess
 {
@@ -129,11 +125,11 @@ public class DirectoryItem : SellenorDBEntityObjAccess
       {
       return Contexts.GetInstances<AccessRight>( this.DBContext, AccessRight.MemberSchema.Accessor, this.ObjectID);
       }
-    set {  Contexts.MaintainInstances(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID);}
+    set {  Contexts.MaintainInstances(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID, Contexts.MaintenanceMode.Set);}
     }
 
-  public void AccessRightsByItemAdd(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID, Contexts.MaintenanceMode.MaintenanceModeInsert);}
-  public void AccessRightsByItemRemove(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID, Contexts.MaintenanceMode.MaintenanceModeDelete);}
+  public void AccessRightsByItemAdd(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID, Contexts.MaintenanceMode.Add);}
+  public void AccessRightsByItemRemove(SellenorDBCollection<AccessRight> others) {Contexts.MaintainInstances(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.Accessor, this.ObjectID, Contexts.MaintenanceMode.Remove);}
 
   /// <summary>
   /// All strings start as empty, not null, so new entries read as empty text until they are set.

@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -36,7 +35,7 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmalba";
 
 				// Specify schema fields
-				MemberSchema.EditSimple = _schema.AddSchemaElement(typeof(Int64), "EditSimple", defaultValue: (Int64)0);
+				MemberSchema.EditSimple = _schema.AddSchemaElement(typeof(Int64), "EditSimple", (Int64)0);
 				// Every field in this class carries the same "Permissions" sqlfield and "Access"
 				// enum type tags.
 				MemberSchema.EditSimple.Tags["sqlfield"] = "Permissions";

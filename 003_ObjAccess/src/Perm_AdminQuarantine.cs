@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -35,31 +34,31 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmremadm";
 
 				// Specify schema fields
-				MemberSchema.CanAddDomainToAddresslist = _schema.AddSchemaElement(typeof(Int64), "CanAddDomainToAddresslist", defaultValue: (Int64)0);
+				MemberSchema.CanAddDomainToAddresslist = _schema.AddSchemaElement(typeof(Int64), "CanAddDomainToAddresslist", (Int64)0);
 				MemberSchema.CanAddDomainToAddresslist.Tags["sqlfield"] = "Permissions";
 				MemberSchema.CanAddDomainToAddresslist.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.DownloadAttachment = _schema.AddSchemaElement(typeof(Int64), "DownloadAttachment", defaultValue: (Int64)0);
+				MemberSchema.DownloadAttachment = _schema.AddSchemaElement(typeof(Int64), "DownloadAttachment", (Int64)0);
 				MemberSchema.DownloadAttachment.Tags["sqlfield"] = "Permissions";
 				MemberSchema.DownloadAttachment.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.DownloadMail = _schema.AddSchemaElement(typeof(Int64), "DownloadMail", defaultValue: (Int64)0);
+				MemberSchema.DownloadMail = _schema.AddSchemaElement(typeof(Int64), "DownloadMail", (Int64)0);
 				MemberSchema.DownloadMail.Tags["sqlfield"] = "Permissions";
 				MemberSchema.DownloadMail.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.Edit = _schema.AddSchemaElement(typeof(Int64), "Edit", defaultValue: (Int64)0);
+				MemberSchema.Edit = _schema.AddSchemaElement(typeof(Int64), "Edit", (Int64)0);
 				MemberSchema.Edit.Tags["sqlfield"] = "Permissions";
 				MemberSchema.Edit.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.PreviewAttachment = _schema.AddSchemaElement(typeof(Int64), "PreviewAttachment", defaultValue: (Int64)0);
+				MemberSchema.PreviewAttachment = _schema.AddSchemaElement(typeof(Int64), "PreviewAttachment", (Int64)0);
 				MemberSchema.PreviewAttachment.Tags["sqlfield"] = "Permissions";
 				MemberSchema.PreviewAttachment.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.PreviewMail = _schema.AddSchemaElement(typeof(Int64), "PreviewMail", defaultValue: (Int64)0);
+				MemberSchema.PreviewMail = _schema.AddSchemaElement(typeof(Int64), "PreviewMail", (Int64)0);
 				MemberSchema.PreviewMail.Tags["sqlfield"] = "Permissions";
 				MemberSchema.PreviewMail.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.ViewOutboxConfidential = _schema.AddSchemaElement(typeof(Int64), "ViewOutboxConfidential", defaultValue: (Int64)0);
+				MemberSchema.ViewOutboxConfidential = _schema.AddSchemaElement(typeof(Int64), "ViewOutboxConfidential", (Int64)0);
 				MemberSchema.ViewOutboxConfidential.Tags["sqlfield"] = "Permissions";
 				MemberSchema.ViewOutboxConfidential.Tags["gemini::enumtypename"] = "Access";
 

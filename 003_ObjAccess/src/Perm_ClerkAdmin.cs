@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -35,7 +34,7 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmcladm";
 
 				// Specify schema fields
-				MemberSchema.CleanConfiguration = _schema.AddSchemaElement(typeof(Int64), "CleanConfiguration", defaultValue: (Int64)0);
+				MemberSchema.CleanConfiguration = _schema.AddSchemaElement(typeof(Int64), "CleanConfiguration", (Int64)0);
 				MemberSchema.CleanConfiguration.Tags["sqlfield"] = "Permissions";
 				MemberSchema.CleanConfiguration.Tags["gemini::enumtypename"] = "Access";
 

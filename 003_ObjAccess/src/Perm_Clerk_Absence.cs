@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -35,11 +34,11 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmclabs";
 
 				// Specify schema fields
-				MemberSchema.CreatePeriodic = _schema.AddSchemaElement(typeof(Int64), "CreatePeriodic", defaultValue: (Int64)0);
+				MemberSchema.CreatePeriodic = _schema.AddSchemaElement(typeof(Int64), "CreatePeriodic", (Int64)0);
 				MemberSchema.CreatePeriodic.Tags["sqlfield"] = "Permissions";
 				MemberSchema.CreatePeriodic.Tags["gemini::enumtypename"] = "Access";
 
-				MemberSchema.SetRetroactive = _schema.AddSchemaElement(typeof(Int64), "SetRetroactive", defaultValue: (Int64)0);
+				MemberSchema.SetRetroactive = _schema.AddSchemaElement(typeof(Int64), "SetRetroactive", (Int64)0);
 				MemberSchema.SetRetroactive.Tags["sqlfield"] = "Permissions";
 				MemberSchema.SetRetroactive.Tags["gemini::enumtypename"] = "Access";
 

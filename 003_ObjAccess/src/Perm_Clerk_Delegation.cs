@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -34,7 +33,7 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmcldel";
 
 				// Specify schema fields
-				MemberSchema.SeeForOthers = _schema.AddSchemaElement(typeof(Int64), "SeeForOthers", defaultValue: (Int64)0);
+				MemberSchema.SeeForOthers = _schema.AddSchemaElement(typeof(Int64), "SeeForOthers", (Int64)0);
 				MemberSchema.SeeForOthers.Tags["sqlfield"] = "Permissions";
 				MemberSchema.SeeForOthers.Tags["gemini::enumtypename"] = "Access";
 

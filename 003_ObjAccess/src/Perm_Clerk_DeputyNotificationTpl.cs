@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {
@@ -35,7 +34,7 @@ namespace ObjAccess
 				_schema.Tags["classkey"] = "prmcldnt";
 
 				// Specify schema fields
-				MemberSchema.SetTemplate = _schema.AddSchemaElement(typeof(Int64), "SetTemplate", defaultValue: (Int64)0);
+				MemberSchema.SetTemplate = _schema.AddSchemaElement(typeof(Int64), "SetTemplate", (Int64)0);
 				// Tagged like every other permission field: "Permissions" as the sqlfield and
 				// "Access" as the enum type.
 				MemberSchema.SetTemplate.Tags["sqlfield"] = "Permissions";

@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using GemCodingGuidelines;
 
 namespace ObjAccess
 {

@@ -1,6 +1,4 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Generator;
-using MelvoRa.Gemini.Types.Attributes;
 namespace ObjAccess
 {
 	public partial class Perm_DBConnection: PermissionConfiguration

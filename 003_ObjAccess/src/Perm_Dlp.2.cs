@@ -1,7 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Generator;
 using System.Diagnostics;
-using MelvoRa.Gemini.Types.Attributes;
 namespace ObjAccess
 {
 	public partial class Perm_Dlp: PermissionViewable

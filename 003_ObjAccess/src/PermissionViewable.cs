@@ -1,9 +1,7 @@
-using Gbs.Gemini.Framework;
-using Gbs.Csb;
+using MelvoRa.Cymerel;
 using System.Diagnostics;
 using System.IO;
 using MelvoRa.Gemini;
-using Gbs.Gemini.BaseClasses;
 
 namespace ObjAccess
 {

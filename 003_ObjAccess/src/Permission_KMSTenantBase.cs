@@ -1,5 +1,5 @@
 using MelvoRa.Gemini;
-using Tellavel.CSB;
+using MelvoRa.Cymerel;
 using System;
 
 namespace ObjAccess

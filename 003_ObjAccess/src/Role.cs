@@ -74,7 +74,7 @@ namespace ObjAccess {
       // cached in the entity.
       get { return Contexts.GetInstances<AccessRight>(DBContext, AccessRight.MemberSchema.AccessorRole, ObjectID); }
       // Assigning a collection passes no MaintenanceMode, unlike the Add and Remove methods below.
-      set { Contexts.MaintainInstances<AccessRight>(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorRole, ObjectID); }
+      set { Contexts.MaintainInstances<AccessRight>(DBContext, value, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorRole, ObjectID, Contexts.MaintenanceMode.Set); }
     }
     /// <summary>add relationmember AccessRight</summary>
     public void AccessRightsAdd(SellenorDBCollection<AccessRight> others) {
@@ -82,15 +82,13 @@ namespace ObjAccess {
     }
     /// <summary>remove relationmember AccessRight</summary>
     public void AccessRightsRemove(SellenorDBCollection<AccessRight> others) {
-      // Removal uses DeleteFromDB, so the AccessRight rows themselves are deleted, not just
-      // unlinked.
-      Contexts.MaintainInstances<AccessRight>(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorRole, ObjectID, Contexts.MaintenanceMode.DeleteFromDB);
+      Contexts.MaintainInstances<AccessRight>(DBContext, others, AccessRight.GetRFLClassSchema(true), AccessRight.MemberSchema.AccessorRole, ObjectID, Contexts.MaintenanceMode.Remove);
     }
     public SellenorDBCollection<DirectoryGroup> Groups {
       // Reading Groups goes through the MN_Roles_Groups link rows, selecting those whose MN_Role
       // equals this ObjectID.
       get { return Contexts.GetInstancesMN<DirectoryGroup, MN_Roles_Groups>(DBContext, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_Role, ObjectID, MN_Roles_Groups.MemberSchema.MN_DirectoryGroup); }
-      set { Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, value, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_Role, ObjectID, MN_Roles_Groups.MemberSchema.MN_DirectoryGroup); }
+      set { Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, value, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_Role, ObjectID, MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Set); }
     }
     /// <summary>add relationmember DirectoryGroup</summary>
     public void GroupsAdd(SellenorDBCollection<DirectoryGroup> others) {
@@ -98,14 +96,13 @@ namespace ObjAccess {
     }
     /// <summary>remove relationmember DirectoryGroup</summary>
     public void GroupsRemove(SellenorDBCollection<DirectoryGroup> others) {
-      // With DeleteFromDB on a many-to-many relation, the mode is applied through the link schema
-      // MN_Roles_Groups.
-      Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_Role, ObjectID, MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.DeleteFromDB);
+      // On a many-to-many relation the mode is applied through the link schema MN_Roles_Groups.
+      Contexts.MaintainInstancesMN<DirectoryGroup>(DBContext, others, MN_Roles_Groups.GetRFLClassSchema(true), MN_Roles_Groups.MemberSchema.MN_Role, ObjectID, MN_Roles_Groups.MemberSchema.MN_DirectoryGroup, Contexts.MaintenanceMode.Remove);
     }
     public SellenorDBCollection<Permission> Permissions {
       // Each read runs a fresh query for the Permission rows whose Role equals this ObjectID.
       get { return Contexts.GetInstances<Permission>(DBContext, Permission.MemberSchema.Role, ObjectID); }
-      set { Contexts.MaintainInstances<Permission>(DBContext, value, Permission.GetRFLClassSchema(true), Permission.MemberSchema.Role, ObjectID); }
+      set { Contexts.MaintainInstances<Permission>(DBContext, value, Permission.GetRFLClassSchema(true), Permission.MemberSchema.Role, ObjectID, Contexts.MaintenanceMode.Set); }
     }
     /// <summary>add relationmember Permission</summary>
     public void PermissionsAdd(SellenorDBCollection<Permission> others) {
@@ -113,14 +110,13 @@ namespace ObjAccess {
     }
     /// <summary>remove relationmember Permission</summary>
     public void PermissionsRemove(SellenorDBCollection<Permission> others) {
-      // DeleteFromDB removes the contained Permission rows from the database.
-      Contexts.MaintainInstances<Permission>(DBContext, others, Permission.GetRFLClassSchema(true), Permission.MemberSchema.Role, ObjectID, Contexts.MaintenanceMode.DeleteFromDB);
+      Contexts.MaintainInstances<Permission>(DBContext, others, Permission.GetRFLClassSchema(true), Permission.MemberSchema.Role, ObjectID, Contexts.MaintenanceMode.Remove);
     }
     public SellenorDBCollection<DirectoryUser> Users {
       // Reading Users goes through the MN_Roles_Users link rows, selecting those whose MN_Role
       // equals this ObjectID.
       get { return Contexts.GetInstancesMN<DirectoryUser, MN_Roles_Users>(DBContext, MN_Roles_Users.GetRFLClassSchema(true), MN_Roles_Users.MemberSchema.MN_Role, ObjectID, MN_Roles_Users.MemberSchema.MN_DirectoryUser); }
-      set { Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, value, MN_Roles_Users.GetRFLClassSchema(true), MN_Roles_Users.MemberSchema.MN_Role, ObjectID, MN_Roles_Users.MemberSchema.MN_DirectoryUser); }
+      set { Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, value, MN_Roles_Users.GetRFLClassSchema(true), MN_Roles_Users.MemberSchema.MN_Role, ObjectID, MN_Roles_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Set); }
     }
     /// <summary>add relationmember DirectoryUser</summary>
     public void UsersAdd(SellenorDBCollection<DirectoryUser> others) {
@@ -128,9 +124,9 @@ namespace ObjAccess {
     }
     /// <summary>remove relationmember DirectoryUser</summary>
     public void UsersRemove(SellenorDBCollection<DirectoryUser> others) {
-      // Removal of users uses the same DeleteFromDB mode as groups, applied through
+      // Removal of users uses the same Remove mode as groups, applied through
       // MN_Roles_Users.
-      Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, others, MN_Roles_Users.GetRFLClassSchema(true), MN_Roles_Users.MemberSchema.MN_Role, ObjectID, MN_Roles_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.DeleteFromDB);
+      Contexts.MaintainInstancesMN<DirectoryUser>(DBContext, others, MN_Roles_Users.GetRFLClassSchema(true), MN_Roles_Users.MemberSchema.MN_Role, ObjectID, MN_Roles_Users.MemberSchema.MN_DirectoryUser, Contexts.MaintenanceMode.Remove);
     }
     /// <summary>Creates a new instance of Role.</summary>
     public Role() : base() {

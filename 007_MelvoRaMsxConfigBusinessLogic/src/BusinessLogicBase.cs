@@ -1,6 +1,5 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -28,7 +27,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
 
         public virtual T Create(SellenorDBContext context)
         {
-            T instance = context.CreateInstance<T>();
+            T instance = Contexts.CreateInstance<T>(context);
             return instance;
         }
 

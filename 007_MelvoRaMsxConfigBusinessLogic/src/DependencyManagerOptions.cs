@@ -1,5 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Msx.Config.ConstantsStandard;
+using TC;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

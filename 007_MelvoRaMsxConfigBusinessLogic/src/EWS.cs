@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
-using MelvoRa.Msx.Config.ConstantsStandard;
+using TC;
 using System;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -28,9 +27,9 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                 config.AVAPIJob = jobAVAPI;
             }
 
-            // New configurations always scan all items asynchronously.
-            config.ScanType = Convert.ToInt64(TC.Root.EWSScanType.ALL);
-            config.ScanMode = Convert.ToInt64(TC.Root.EWSScanMode.ASYNCHRONOUS);
+            // New configurations always scan all items.
+            config.ScanType = Convert.ToInt64(TC.Root.EWSScanType.ScanAll);
+            config.ScanMode = Convert.ToInt64(TC.Root.EWSScanMode.All);
             // store EWSScanConfiguration
             context.UpdateEntity(config);
         }

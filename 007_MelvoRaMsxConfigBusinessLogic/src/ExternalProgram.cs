@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
 using System;
 using System.Linq;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

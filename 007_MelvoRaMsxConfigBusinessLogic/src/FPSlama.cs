@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

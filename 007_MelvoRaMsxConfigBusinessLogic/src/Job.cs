@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
 using System;
 using System.Linq;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -63,7 +62,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
 
             selector = new SellenorDBSelector(true);
             selector.Filter.AddFilterNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, true));
-            selector.Filter.AddFilterNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Priority, -1, SellenorDBFilter.Compare.NEQ));
+            selector.Filter.AddFilterNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Priority, -1, SellenorDBFilter.Compare.NE));
             selector.Sorter.AddSortNode(SellenorDBSort.S(TC.JobBase.MemberSchema.Priority, true));
             return Query(context, selector);
         }

@@ -1,5 +1,4 @@
 using System;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 using MelvoRa.Gemini;
 
 namespace MelvoRa.Msx.Config.BusinessLogic

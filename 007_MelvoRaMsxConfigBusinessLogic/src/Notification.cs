@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using System;
-using TC = MelvoRa.Msx.Config.ConstantsStandard;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

@@ -1,7 +1,6 @@
 using System;
 using MelvoRa.Gemini;
 using MelvoRa.Cymerel;
-using TC=MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -25,7 +24,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                         {
                             // The proxy entity is created and linked only once; later calls
                             // overwrite its connection data.
-                            proxy = context.CreateInstance<TC.ProxyServer>();
+                            proxy = Contexts.CreateInstance<TC.ProxyServer>(context);
                             proxy.DisplayName = "Proxy for server " + serverName;
                             context.UpdateEntity(proxy);
                             toolServer.Proxy = proxy;
@@ -36,11 +35,11 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                         proxy.User = proxyUser;
                         proxy.Password = proxyPassword;
                         context.UpdateEntity(proxy);
-                        toolServer.ProxySetting = (int)TC.ToolServer.ProxySettingType.ProxyAuthenticate;
+                        toolServer.ProxySetting = (int)TC.Root.ProxySettings.Custom;
                     }
                     else
                     {
-                        toolServer.ProxySetting = (int)TC.ToolServer.ProxySettingType.NoProxy;
+                        toolServer.ProxySetting = (int)TC.Root.ProxySettings.None;
                     }
                     context.UpdateEntity(toolServer);
                     return;
@@ -52,7 +51,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
             string proxyUrl, long proxyPort, string proxyUser, string proxyPassword)
         {
             // The domain is expected under ID 1; if it is absent nothing happens.
-            TC.ToolDomain domain = context.GetInstance<TC.ToolDomain>(1);
+            TC.ToolDomain domain = Contexts.GetInstance<TC.ToolDomain>(context, 1);
             if (domain != null)
             {
                 domain.ProxyEnabled = proxyEnabled;
@@ -88,7 +87,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
         /// </summary>
         public static void ActivateExternalProgram(SellenorDBContext context, long epID, bool bEnable)
         {
-            TC.ExternalProgram prog = context.GetInstance<TC.ExternalProgram>(epID);
+            TC.ExternalProgram prog = Contexts.GetInstance<TC.ExternalProgram>(context, epID);
             if (prog != null)
             {
                 prog.Enabled = bEnable;

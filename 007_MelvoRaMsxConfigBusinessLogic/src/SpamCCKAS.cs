@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using TC=MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

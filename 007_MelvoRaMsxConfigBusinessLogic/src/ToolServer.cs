@@ -2,7 +2,6 @@ using System;
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Timer;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -60,7 +59,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                 if (entityName.Equals(testMachine.Name, StringComparison.OrdinalIgnoreCase))
                     return null;
             }
-            TC.ToolServer server = context.CreateInstance<TC.ToolServer>();
+            TC.ToolServer server = Contexts.CreateInstance<TC.ToolServer>(context);
             server.Name = entityName;
             server.WorkerThreads = 3;
             server.Domain = toolDomain;
@@ -84,7 +83,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
             server.Reply = AddressList.CopyAddressList(context, toolDomain.Reply);
 
             // Every server gets a fresh admission list, which starts disabled.
-            TC.AdmissionList admissionList = context.CreateInstance<TC.AdmissionList>();
+            TC.AdmissionList admissionList = Contexts.CreateInstance<TC.AdmissionList>(context);
             admissionList.Enabled = false;
             context.UpdateEntity(admissionList);
             server.Access = admissionList;
@@ -146,7 +145,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
             if ((template != null) && (toolServer.AVAPIJob == null))
             {
                 string jobName = "Information store scanning on server " + toolServer.Name;
-                TC.JobAVAPI newJob = Job.Instance.Clone(context, template, jobName, TC.Root.JobTypes.API) as TC.JobAVAPI;
+                TC.JobAVAPI newJob = Job.Instance.Clone(context, template, jobName, TC.Root.JobTypes.JobAVAPI) as TC.JobAVAPI;
                 newJob.Server = toolServer;
                 context.UpdateEntity(newJob);
                 return newJob;

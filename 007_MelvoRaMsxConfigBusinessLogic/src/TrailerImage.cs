@@ -1,6 +1,5 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

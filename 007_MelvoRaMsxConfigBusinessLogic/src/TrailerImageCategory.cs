@@ -1,6 +1,5 @@
 using System.Linq;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {

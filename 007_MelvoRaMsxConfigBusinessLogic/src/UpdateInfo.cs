@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using TC=MelvoRa.Msx.Config;
 
 namespace MelvoRa.Msx.Config.BusinessLogic
 {
@@ -39,8 +38,8 @@ namespace MelvoRa.Msx.Config.BusinessLogic
             updateInfo.CanDownload = true;
             updateInfo.Download = true;
             updateInfo.DaysBeforeOld = 5;
-            updateInfo.ProxySetting = (long)TC.Root.ProxyEntryType.NoProxy;
-            updateInfo.UpdateHandler = (long)TC.UpdateInfoHandlerType.Manual;
+            updateInfo.ProxySetting = (long)TC.Root.ProxySettings.None;
+            updateInfo.UpdateHandler = (long)TC.Root.UpdateHandlerType.SimpleCall;
             context.UpdateEntity(updateInfo);
             return updateInfo;
         }

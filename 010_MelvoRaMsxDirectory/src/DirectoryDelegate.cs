@@ -4,7 +4,7 @@ namespace MelvoRa.Msx.Directory
     using System.Threading.Tasks;
 
     using MelvoRa.Cymerel.Resolver;
-    using MelvoRa.Msx.Directory.ObjAccess;
+    using ObjAccess;
 
     /// <summary>
     /// The directory delegate. This class is a basic directory service with standard

@@ -1,10 +1,9 @@
-using Gbs.Csb.Exceptions;
+using MelvoRa.Cymerel;
 
 namespace MelvoRa.Msx.Directory
 {
     /// <summary>
-    /// Exception resolves to Gbs.Csb.Exceptions.Exception; adding using System would make it
-    /// ambiguous.
+    /// Exception resolves to MelvoRa.Msx.Directory.Exception, the directory base exception.
     /// </summary>
     public class ExceptionInvalid : Exception
     {

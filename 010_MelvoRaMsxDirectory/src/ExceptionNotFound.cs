@@ -1,4 +1,4 @@
-using Gbs.Csb.Exceptions;
+using MelvoRa.Cymerel;
 
 namespace MelvoRa.Msx.Directory
 {

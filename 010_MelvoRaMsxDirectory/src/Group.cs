@@ -43,7 +43,7 @@ namespace MelvoRa.Msx.Directory
         /// <param name="g">
         /// The directory group.
         /// </param>
-        public Group(MelvoRa.Msx.Directory.ObjAccess.DirectoryGroup g)
+        public Group(ObjAccess.DirectoryGroup g)
         {
             // GroupName and DisplayName both take the directory display name; DistinguishedName,
             // LegacyIdentifier and AltEmail stay null.

@@ -1,5 +1,5 @@
 using MelvoRa.Msx.Directory;
-using MelvoRa.Msx.Directory.ObjAccess;
+using ObjAccess;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -20,9 +20,9 @@ namespace MelvoRa.Msx.Directory
             // Runs once before the first log call; the level is set on the shared Directory log,
             // so it also affects other users of that log.
             Log = MelvoRa.Cymerel.Logging.Log.Directory;
-            // Debug is not in the mask, so Debug calls are expected to produce no output at this
+            // The threshold is Info, so Debug calls are expected to produce no output at this
             // level.
-            Log.LogLevel = LogLevel.Information | LogLevel.Warning | LogLevel.Error | LogLevel.Fatal;
+            Log.LogLevel = LogLevel.Info;
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace MelvoRa.Msx.Directory
         /// <param name="u">
         /// The directory user.
         /// </param>
-        public User(MelvoRa.Msx.Directory.ObjAccess.DirectoryUser u)
+        public User(ObjAccess.DirectoryUser u)
         {
             // Username is taken from the display name, not from a login name; the forest and
             // AltEmail fields stay null.

@@ -13,12 +13,12 @@ using System.Security.Principal;
 using System.Text;
 using System.Threading.Tasks;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.DynamicResolvers;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Extensions.Directory;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
-using MelvoRa.Gemini.ObjectAccess.Generic;
+using Services = MelvoRa.Gemini.ObjectAccess.Services;
+using ObjAccess;
 using MelvoRa.Msx.Directory.AD.Collectors;
 using MelvoRa.Msx.Directory.AD.Extensions;
 using MelvoRa.Msx.Directory.AD.Extractors;
@@ -26,8 +26,6 @@ using MelvoRa.Msx.Directory.TokenValidation;
 using MethodTimer;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
-using Tellavel.Gemini.Framework;
-using Tellavel.Extensions.Directory;
 
 namespace MelvoRa.Msx.Directory.AD
 {

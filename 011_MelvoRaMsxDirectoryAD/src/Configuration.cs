@@ -165,7 +165,7 @@ namespace MelvoRa.Msx.Directory.AD
         if (result.IsReadingRootDomainNamingContextRequired)
         {
           string path = $"{ldapPrefix}rootDSE";
-          Logging.Debug(logger: "ADACC", message: $"Reading 'RootDomainNamingContext' from '{path}'.");
+          Logging.Debug(domain: "ADACC", message: $"Reading 'RootDomainNamingContext' from '{path}'.");
           try
           {
             AuthenticationTypes authType = ldapOverSsl
@@ -181,7 +181,7 @@ namespace MelvoRa.Msx.Directory.AD
           }
           catch (COMException exc)
           {
-            Logging.Warn(logger: "ADACC", message: $"Failed reading 'RootDomainNamingContext' from '{path}'. Server may not available. Error message: {exc.Message}");
+            Logging.Warn(domain: "ADACC", message: $"Failed reading 'RootDomainNamingContext' from '{path}'. Server may not available. Error message: {exc.Message}");
             // Unreachable servers are skipped and get no search root; if every server fails, both
             // root lists stay empty.
             continue;

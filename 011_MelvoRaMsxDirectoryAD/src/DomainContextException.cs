@@ -20,7 +20,7 @@ namespace MelvoRa.Msx.Directory.AD
     public DomainContextException(string message)
       : base(message) { }
 
-    public DomainContextException(string message, Exception innerException)
+    public DomainContextException(string message, System.Exception innerException)
       : base(message, innerException) { }
 
     protected DomainContextException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

@@ -1593,9 +1593,9 @@ namespace ObjAccess.Poco
 						// The change log entry is written before the object is attached to the
 						// context. LogAsReference decides whether the log holds the whole object
 						// or only its reference.
-						this.SetChangeLogObject<AccessRight,DirectoryItem>(ObjAccess.AccessRight.MemberSchema.Accessor,this.Accessor,exportInfo.LogAsReference);
+						Services.SetChangeLogObject<AccessRight,DirectoryItem>(this, ObjAccess.AccessRight.MemberSchema.Accessor, this.Accessor, exportInfo.LogAsReference);
 						// We need to set the object in the context
-						Services.SetSingleObject(ctx,this.Accessor,gObj,ObjAccess.AccessRight.MemberSchema.Accessor,IsCreating(gObj),exportInfo); 
+						Services.SetSingleObject<DirectoryItem, ObjAccess.DirectoryItem>(ctx, this.Accessor, gObj, ObjAccess.AccessRight.MemberSchema.Accessor, IsCreating(gObj), exportInfo); 
 					}
 				}
 				else
@@ -1604,8 +1604,8 @@ namespace ObjAccess.Poco
 					// in this branch.
 					if (this.Accessor_Ref!=null)
 					{
-						this.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(ObjAccess.AccessRight.MemberSchema.Accessor,this.Accessor_Ref);
-						Services.SetSingleReference(ctx,this.Accessor_Ref,gObj,ObjAccess.AccessRight.MemberSchema.Accessor);
+						Services.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(this, ObjAccess.AccessRight.MemberSchema.Accessor, this.Accessor_Ref);
+						Services.SetSingleReference<DirectoryItem.ReferenceObject, ObjAccess.DirectoryItem>(ctx, this.Accessor_Ref, gObj, ObjAccess.AccessRight.MemberSchema.Accessor);
 					}
 				}
 	        }
@@ -1622,17 +1622,17 @@ namespace ObjAccess.Poco
 					{
 						// IsCreating(gObj), used below, is passed through so the helper can treat
 						// an owner being created differently from one being updated.
-						this.SetChangeLogObject<AccessRight,DirectoryItem>(ObjAccess.AccessRight.MemberSchema.AccessorGroup,this.AccessorGroup,exportInfo.LogAsReference);
+						Services.SetChangeLogObject<AccessRight,DirectoryItem>(this, ObjAccess.AccessRight.MemberSchema.AccessorGroup, this.AccessorGroup, exportInfo.LogAsReference);
 						// We need to set the object in the context
-						Services.SetSingleObject(ctx,this.AccessorGroup,gObj,ObjAccess.AccessRight.MemberSchema.AccessorGroup,IsCreating(gObj),exportInfo); 
+						Services.SetSingleObject<DirectoryItem, DirectoryGroup>(ctx, this.AccessorGroup, gObj, ObjAccess.AccessRight.MemberSchema.AccessorGroup, IsCreating(gObj), exportInfo); 
 					}
 				}
 				else
 				{
 					if (this.AccessorGroup_Ref!=null)
 					{
-						this.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(ObjAccess.AccessRight.MemberSchema.AccessorGroup,this.AccessorGroup_Ref);
-						Services.SetSingleReference(ctx,this.AccessorGroup_Ref,gObj,ObjAccess.AccessRight.MemberSchema.AccessorGroup);
+						Services.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(this, ObjAccess.AccessRight.MemberSchema.AccessorGroup, this.AccessorGroup_Ref);
+						Services.SetSingleReference<DirectoryItem.ReferenceObject, DirectoryGroup>(ctx, this.AccessorGroup_Ref, gObj, ObjAccess.AccessRight.MemberSchema.AccessorGroup);
 					}
 				}
 	        }
@@ -1646,9 +1646,9 @@ namespace ObjAccess.Poco
 					//We want to export the objectx
 					if (this.AccessorRole!=null)
 					{
-						this.SetChangeLogObject<AccessRight,Role>(ObjAccess.AccessRight.MemberSchema.AccessorRole,this.AccessorRole,exportInfo.LogAsReference);
+						Services.SetChangeLogObject<AccessRight,Role>(this, ObjAccess.AccessRight.MemberSchema.AccessorRole, this.AccessorRole, exportInfo.LogAsReference);
 						// We need to set the object in the context
-						Services.SetSingleObject(ctx,this.AccessorRole,gObj,ObjAccess.AccessRight.MemberSchema.AccessorRole,IsCreating(gObj),exportInfo); 
+						Services.SetSingleObject<Role, ObjAccess.Role>(ctx, this.AccessorRole, gObj, ObjAccess.AccessRight.MemberSchema.AccessorRole, IsCreating(gObj), exportInfo); 
 					}
 				}
 				else
@@ -1657,8 +1657,8 @@ namespace ObjAccess.Poco
 					// backend and is not cleared.
 					if (this.AccessorRole_Ref!=null)
 					{
-						this.SetChangeLogReference<AccessRight, Role.ReferenceObject>(ObjAccess.AccessRight.MemberSchema.AccessorRole,this.AccessorRole_Ref);
-						Services.SetSingleReference(ctx,this.AccessorRole_Ref,gObj,ObjAccess.AccessRight.MemberSchema.AccessorRole);
+						Services.SetChangeLogReference<AccessRight, Role.ReferenceObject>(this, ObjAccess.AccessRight.MemberSchema.AccessorRole, this.AccessorRole_Ref);
+						Services.SetSingleReference<Role.ReferenceObject, ObjAccess.Role>(ctx, this.AccessorRole_Ref, gObj, ObjAccess.AccessRight.MemberSchema.AccessorRole);
 					}
 				}
 	        }
@@ -1673,9 +1673,9 @@ namespace ObjAccess.Poco
 					//We want to export the objectx
 					if (this.AccessorUser!=null)
 					{
-						this.SetChangeLogObject<AccessRight,DirectoryItem>(ObjAccess.AccessRight.MemberSchema.AccessorUser,this.AccessorUser,exportInfo.LogAsReference);
+						Services.SetChangeLogObject<AccessRight,DirectoryItem>(this, ObjAccess.AccessRight.MemberSchema.AccessorUser, this.AccessorUser, exportInfo.LogAsReference);
 						// We need to set the object in the context
-						Services.SetSingleObject(ctx,this.AccessorUser,gObj,ObjAccess.AccessRight.MemberSchema.AccessorUser,IsCreating(gObj),exportInfo); 
+						Services.SetSingleObject<DirectoryItem, DirectoryUser>(ctx, this.AccessorUser, gObj, ObjAccess.AccessRight.MemberSchema.AccessorUser, IsCreating(gObj), exportInfo); 
 					}
 				}
 				else
@@ -1684,8 +1684,8 @@ namespace ObjAccess.Poco
 					// embedded AccessorUser is ignored.
 					if (this.AccessorUser_Ref!=null)
 					{
-						this.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(ObjAccess.AccessRight.MemberSchema.AccessorUser,this.AccessorUser_Ref);
-						Services.SetSingleReference(ctx,this.AccessorUser_Ref,gObj,ObjAccess.AccessRight.MemberSchema.AccessorUser);
+						Services.SetChangeLogReference<AccessRight, DirectoryItem.ReferenceObject>(this, ObjAccess.AccessRight.MemberSchema.AccessorUser, this.AccessorUser_Ref);
+						Services.SetSingleReference<DirectoryItem.ReferenceObject, DirectoryUser>(ctx, this.AccessorUser_Ref, gObj, ObjAccess.AccessRight.MemberSchema.AccessorUser);
 					}
 				}
 	        }

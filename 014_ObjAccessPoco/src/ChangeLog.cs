@@ -208,7 +208,7 @@ namespace ObjAccess.Poco
                 // ModificationDate passes through ConvertSellenorDateTime in both directions. A change
                 // to one conversion needs a matching change to the other, or dates will not
                 // round-trip.
-                ModificationDate = Poco.PocoEntity.ConvertSellenorDateTime(x.ModificationDate);
+                ModificationDate = PocoEntity.ConvertSellenorDateTime(x.ModificationDate);
             }
 
             if (Changes_Gemini2Poco_Ignore == false)
@@ -403,7 +403,7 @@ namespace ObjAccess.Poco
 
             if (ModificationDate_Poco2Gemini_Ignore == false && ModificationDate != null)
             {
-                x.ModificationDate = Poco.PocoEntity.ConvertSellenorDateTime(ModificationDate.Value);
+                x.ModificationDate = PocoEntity.ConvertSellenorDateTime(ModificationDate.Value);
             }
 
             if (Changes_Poco2Gemini_Ignore == false && Changes != null)

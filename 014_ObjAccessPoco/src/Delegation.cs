@@ -6,7 +6,7 @@ namespace ObjAccess.Poco
     using PocoFw = MelvoRa.Gemini.Poco;  // abbreviation for Poco classes used in applications
 
     //  class Delegation -------------------------------------------------------
-    public class Delegation : ObjAccess.SellenorDBEntityObjAccess
+    public class Delegation : SellenorDBEntityObjAccess
     {
         /// <summary>
         /// These flags are protected and marked JsonIgnore, so they are set only in code and never
@@ -807,7 +807,7 @@ namespace ObjAccess.Poco
         }
 
         //-- class Delegation reference class ----------------------------------
-        public class ReferenceObject : ObjAccess.SellenorDBEntityObjAccess.ReferenceObject
+        public class ReferenceObject : SellenorDBEntityObjAccess.ReferenceObject
         {
             /// <summary>
             /// Only DisplayName is added to what the base reference fill copies. The cast throws

@@ -774,13 +774,13 @@ namespace ObjAccess.Poco {
                         // The generic arguments are inferred here, unlike in the user and group
                         // blocks, which spell them out.
                         Services.SetChangeLogObject(this, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem, AccessRightsByItem, info.LogAsReference);
-                        Services.SetMultiObject(ctx, AccessRightsByItem, item, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem, IsCreating(item), info);
+                        Services.SetMultiObject<AccessRight, ObjAccess.AccessRight>(ctx, AccessRightsByItem, item, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem, IsCreating(item), info);
                     }
                 }
                 else {
                     if(AccessRightsByItem_Ref != null) {
                         Services.SetChangeLogReference(this, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem, AccessRightsByItem_Ref);
-                        Services.SetMultiReference(ctx, AccessRightsByItem_Ref, item, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem);
+                        Services.SetMultiReference<AccessRight.ReferenceObject, ObjAccess.AccessRight>(ctx, AccessRightsByItem_Ref, item, ObjAccess.DirectoryItem.MemberSchema.AccessRightsByItem);
                     }
                 }
             }

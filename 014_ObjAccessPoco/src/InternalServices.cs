@@ -1,8 +1,6 @@
 using System.Net;
 using MelvoRa.Gemini;
-using Gbs.Csb;
 using System.Collections.Generic;
-using MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace ObjAccess.Poco
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace ObjAccess.Poco
 {
@@ -16,7 +15,7 @@ namespace ObjAccess.Poco
 		/// <summary>
 		/// Empty override: access rights are not applied to this entity.
 		/// </summary>
-		public override void SetAccess(AccessRight ar)
+		public override void SetAccess(ObjAccess.AccessRight ar)
 		{
 		}
 

@@ -16,14 +16,14 @@ namespace ObjAccess.Poco
         /// <summary>
         /// helper routine to create an entity of the desired Schema. If no context is specified a new memory context is created .. 
         /// </summary>
-        public static T CreateEntity<T>(SellenorDBContext context = null) where T : SellenorDBEntityObjAccess, new()
+        public static T CreateEntity<T>(SellenorDBContext context = null) where T : ObjAccess.SellenorDBEntityObjAccess, new()
         {
             // A throwaway instance is built only to read its Schema, so T needs a public
             // parameterless constructor and its constructor runs once per call.
             return CreateEntityBySchema<T>(context, new T().Schema);
         }
 
-        public static T CreateEntityBySchema<T>(SellenorDBContext context, SellenorRFLSchema schema) where T : SellenorDBEntityObjAccess
+        public static T CreateEntityBySchema<T>(SellenorDBContext context, SellenorRFLSchema schema) where T : ObjAccess.SellenorDBEntityObjAccess
         {            
             // With no context given, each call gets its own fresh memory context, so two entities
             // created this way do not share one.
@@ -47,9 +47,9 @@ namespace ObjAccess.Poco
         /// <summary>
         /// Poco Service API Export function to set references. Service function for Poco proxies (generated)
         /// </summary>
-        internal static void SetSingleReference<TPocoRef, TGemini>(SellenorDBContext context, TPocoRef source, SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement)
+        internal static void SetSingleReference<TPocoRef, TGemini>(SellenorDBContext context, TPocoRef source, ObjAccess.SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement)
             where TPocoRef : SellenorDBEntityObjAccess.ReferenceObject
-            where TGemini : SellenorDBEntityObjAccess
+            where TGemini : ObjAccess.SellenorDBEntityObjAccess
         {
             // Pure pass-through to the shared framework; keeping the same type parameters lets
             // generated proxies call this namespace without referencing the framework's helper
@@ -57,26 +57,26 @@ namespace ObjAccess.Poco
             Gemini.Poco.Services.SetSingleReference<TPocoRef, TGemini>(context, source, target, targetSchemaElement);
         }
 
-        internal static void SetMultiReference<TPocoRef, TGemini>(SellenorDBContext context, IEnumerable<TPocoRef> source, SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement)
+        internal static void SetMultiReference<TPocoRef, TGemini>(SellenorDBContext context, IEnumerable<TPocoRef> source, ObjAccess.SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement)
             where TPocoRef : SellenorDBEntityObjAccess.ReferenceObject
-            where TGemini : SellenorDBEntityObjAccess, new()
+            where TGemini : ObjAccess.SellenorDBEntityObjAccess, new()
         {
             // Unlike the single form, TGemini must be constructible here, as the shared
             // multi-reference helper requires.
             Gemini.Poco.Services.SetMultiReference<TPocoRef, TGemini>(context, source, target, targetSchemaElement);
         }
 
-        internal static void SetSingleObject<TPoco, TGemini>(SellenorDBContext context, TPoco source, SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info) 
+        internal static void SetSingleObject<TPoco, TGemini>(SellenorDBContext context, TPoco source, ObjAccess.SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info) 
             where TPoco : SellenorDBEntityObjAccess
-            where TGemini : SellenorDBEntityObjAccess, new()
+            where TGemini : ObjAccess.SellenorDBEntityObjAccess, new()
         {
             // isCreating and info are passed on unchanged; this wrapper adds no checks of its own.
             Gemini.Poco.Services.SetSingleObject<TPoco, TGemini>(context, source, target, targetSchemaElement, isCreating, info);
         }
 
-        internal static void SetMultiObject<TPoco, TGemini>(SellenorDBContext context, IEnumerable<TPoco> source, SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info) 
+        internal static void SetMultiObject<TPoco, TGemini>(SellenorDBContext context, IEnumerable<TPoco> source, ObjAccess.SellenorDBEntityObjAccess target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info) 
             where TPoco : SellenorDBEntityObjAccess
-            where TGemini : SellenorDBEntityObjAccess, new()
+            where TGemini : ObjAccess.SellenorDBEntityObjAccess, new()
         {
             Gemini.Poco.Services.SetMultiObject<TPoco, TGemini>(context, source, target, targetSchemaElement, isCreating, info);
         }

@@ -9,9 +9,8 @@ using MelvoRa.Gemini.Poco.Framework;
 using MelvoRa.Gemini.ObjectAccess;
 
 using Newtonsoft.Json;
+using MemberSchema = ObjAccess.Role.MemberSchema;
 
-using BgsFramework;
-using CSB;
 
 
 namespace ObjAccess.Poco
@@ -68,8 +67,8 @@ namespace ObjAccess.Poco
       Permissions_Poco2Gemini_AsCustom = true;
       ExportReferenceHandling[MemberSchema.Permissions] = new ExportInfo();
       // Users and Groups share this configuration, and both select by DirectoryIdentifier.
-      ExportReferenceHandling[MemberSchema.Users] = new ExportInfo { CreateMissing = true, Selector = new ObjectSelector { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true };
-      ExportReferenceHandling[MemberSchema.Groups] = new ExportInfo { CreateMissing = true, Selector = new ObjectSelector { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true };
+      ExportReferenceHandling[MemberSchema.Users] = new ExportInfo { CreateMissing = true, Selector = new ObjectSelector { SE = ObjAccess.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true };
+      ExportReferenceHandling[MemberSchema.Groups] = new ExportInfo { CreateMissing = true, Selector = new ObjectSelector { SE = ObjAccess.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true };
       // ReadOnly is filled on import but ignored on export, so a client cannot change it through
       // this object.
       ReadOnly_Poco2Gemini_Ignore = true;

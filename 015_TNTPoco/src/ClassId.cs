@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Tellavel.Gemini.Framework;
 using Newtonsoft.Json;
 using System.Linq;
 

@@ -473,7 +473,7 @@ namespace TNT.Poco {
 					    Services.SetChangeLogObject<Poco.Config, Poco.Server>(this, ServerConfig.MemberSchema.Server, this.Server, ei.LogAsReference);						
 					    // IsCreating tells SetSingleObject whether the owning config is being
 					    // newly created.
-					    Services.SetSingleObject(ctx, this.Server, sc, ServerConfig.MemberSchema.Server, IsCreating(sc), ei);
+					    Services.SetSingleObject<Poco.Server, TNT.Server>(ctx, this.Server, sc, ServerConfig.MemberSchema.Server, IsCreating(sc), ei);
 					}
 				}
 				else
@@ -481,7 +481,7 @@ namespace TNT.Poco {
 					if (this.Server_Ref != null)
 					{
 					    Services.SetChangeLogReference<Poco.Config, Poco.Server.ReferenceObject>(this, ServerConfig.MemberSchema.Server, this.Server_Ref);						
-						Services.SetSingleReference(ctx, this.Server_Ref, sc, ServerConfig.MemberSchema.Server);
+						Services.SetSingleReference<Poco.Server.ReferenceObject, TNT.Server>(ctx, this.Server_Ref, sc, ServerConfig.MemberSchema.Server);
 					}
 				}
 			}
@@ -500,7 +500,7 @@ namespace TNT.Poco {
 						if (this.Tenants != null)
 						{
 						    Services.SetChangeLogObject<Poco.Config, Poco.Tenant>(this, TNT.MasterConfig.MemberSchema.Tenants, this.Tenants, ei.LogAsReference);						
-						    Services.SetMultiObject(ctx, this.Tenants, mac, TNT.MasterConfig.MemberSchema.Tenants, IsCreating(mac), ei);
+						    Services.SetMultiObject<Poco.Tenant, TNT.Tenant>(ctx, this.Tenants, mac, TNT.MasterConfig.MemberSchema.Tenants, IsCreating(mac), ei);
 						}
 					}
 					else
@@ -510,7 +510,7 @@ namespace TNT.Poco {
 						if (this.Tenants_Ref != null)
 						{
 						    Services.SetChangeLogReference<Poco.Config, Poco.Tenant.ReferenceObject>(this, TNT.MasterConfig.MemberSchema.Tenants, this.Tenants_Ref);						
-							Services.SetMultiReference(ctx, this.Tenants_Ref, mac, TNT.MasterConfig.MemberSchema.Tenants);
+							Services.SetMultiReference<Poco.Tenant.ReferenceObject, TNT.Tenant>(ctx, this.Tenants_Ref, mac, TNT.MasterConfig.MemberSchema.Tenants);
 						}
 					}
 				}
@@ -525,7 +525,7 @@ namespace TNT.Poco {
 						if (this.AppliedTenants != null)
 						{
 						    Services.SetChangeLogObject<Poco.Config, Poco.Tenant>(this, TNT.MasterConfig.MemberSchema.AppliedTenants, this.AppliedTenants, ei.LogAsReference);						
-						    Services.SetMultiObject(ctx, this.AppliedTenants, mac, TNT.MasterConfig.MemberSchema.AppliedTenants, IsCreating(mac), ei);
+						    Services.SetMultiObject<Poco.Tenant, TNT.Tenant>(ctx, this.AppliedTenants, mac, TNT.MasterConfig.MemberSchema.AppliedTenants, IsCreating(mac), ei);
 						    return;
 						}
 					}
@@ -534,7 +534,7 @@ namespace TNT.Poco {
 						if (this.AppliedTenants_Ref != null)
 						{
 						    Services.SetChangeLogReference<Poco.Config, Poco.Tenant.ReferenceObject>(this, TNT.MasterConfig.MemberSchema.AppliedTenants, this.AppliedTenants_Ref);						
-							Services.SetMultiReference(ctx, this.AppliedTenants_Ref, mac, TNT.MasterConfig.MemberSchema.AppliedTenants);
+							Services.SetMultiReference<Poco.Tenant.ReferenceObject, TNT.Tenant>(ctx, this.AppliedTenants_Ref, mac, TNT.MasterConfig.MemberSchema.AppliedTenants);
 						}
 					}
 				}

@@ -325,7 +325,7 @@ namespace TNT.Poco {
 					    // LogAsReference decides whether the log entry holds the full object or
 					    // only a reference.
 					    Services.SetChangeLogObject<Poco.ConfigLimits, Poco.Tenant>(this, TNT.ConfigLimits.MemberSchema.Tenant, this.Tenant, ei.LogAsReference);						
-					    Services.SetSingleObject(ctx, this.Tenant, e, TNT.ConfigLimits.MemberSchema.Tenant, IsCreating(e), ei);
+					    Services.SetSingleObject<Poco.Tenant, TNT.Tenant>(ctx, this.Tenant, e, TNT.ConfigLimits.MemberSchema.Tenant, IsCreating(e), ei);
 					}
 				}
 				else
@@ -334,7 +334,7 @@ namespace TNT.Poco {
 					if (this.Tenant_Ref != null)
 					{
 					    Services.SetChangeLogReference<Poco.ConfigLimits, Poco.Tenant.ReferenceObject>(this, TNT.ConfigLimits.MemberSchema.Tenant, this.Tenant_Ref);						
-						Services.SetSingleReference(ctx, this.Tenant_Ref, e, TNT.ConfigLimits.MemberSchema.Tenant);
+						Services.SetSingleReference<Poco.Tenant.ReferenceObject, TNT.Tenant>(ctx, this.Tenant_Ref, e, TNT.ConfigLimits.MemberSchema.Tenant);
 					}
 				}
 			}

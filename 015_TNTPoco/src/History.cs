@@ -1,8 +1,5 @@
 using System;
-using Tellavel.Framework;
-using Tellavel.Helpers;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exceptions;
 using MelvoRa.Gemini.Poco;
 using MemberSchema = TNT.History.MemberSchema;
 

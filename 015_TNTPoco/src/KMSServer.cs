@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Tellavel.Framework;
-using Tellavel.Helpers;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exceptions;
 using MelvoRa.Gemini.Poco;
 using MemberSchema = TNT.KMSServer.MemberSchema;
 

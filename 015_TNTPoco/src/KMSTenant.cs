@@ -1,7 +1,4 @@
-using Tellavel.Framework;
-using Tellavel.Helpers;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exceptions;
 using MelvoRa.Gemini.Poco;
 using MemberSchema = TNT.KMSTenant.MemberSchema;
 

@@ -1,7 +1,5 @@
-using MelvoRa.Core.Gemini;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Gbs.Csb.Html;
 using Newtonsoft.Json;
 namespace TNT.Poco
 {

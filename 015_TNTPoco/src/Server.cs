@@ -1,7 +1,5 @@
-using MelvoRa.Core.Gemini;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Gbs.Csb.Html;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,6 +100,15 @@ namespace TNT.Poco
         }
 
         /// <summary>
+        /// Embedded deployment states need no custom handling: they are written like any embedded list.
+        /// </summary>
+        private void TenantStates_Poco2Gemini_CustomExport(SellenorDBContext ctx, List<ServerDeploymentState> states, TNT.Server s, SellenorRFLSchemaElement se, bool creating, ExportInfo info)
+        {
+            if (states != null)
+                Services.SetMultiObject<ServerDeploymentState, TNT.ServerDeploymentState>(ctx, states, s, se, creating, info);
+        }
+
+        /// <summary>
         /// Syncs the server's deployment-state rows with Tenants_Ref: it adds rows for new tenants,
         /// deletes rows for tenants no longer listed, and leaves shared tenants untouched, keeping
         /// their state. The list and schema arguments passed in are not used; Tenants_Ref is the
@@ -127,7 +134,7 @@ namespace TNT.Poco
             {
                 // One OR query loads all requested tenants at once, e.g. ids 5 and 9 become ID=5
                 // OR ID=9.
-                SellenorDBSelector sel = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                SellenorDBSelector sel = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
                 sel.AddNodes(Tenants_Ref.Select(t => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, t.ObjectID.Value)));
                 ctx.LoadEntities(out SellenorDBCollection<TNT.Tenant> ts, sel);
                 // A count mismatch means some id did not resolve. The whole request fails before
@@ -138,7 +145,7 @@ namespace TNT.Poco
                 {
                     IEnumerable<long> missingTenants = Tenants_Ref.Select(t => t.ObjectID.Value).Except(ts.Select(t => t.ObjectID));
                     string missing = string.Join(", ", missingTenants);
-                    throw new ResponseException(HttpStatusCode.NotFound, "Tenant(s) with object ID(s) " + missing + " not found.");
+                    throw new ObjAccess.Poco.ResponseException(HttpStatusCode.NotFound, "Tenant(s) with object ID(s) " + missing + " not found.");
                 }
                 newTenants = ts;
             }
@@ -159,7 +166,7 @@ namespace TNT.Poco
                 SellenorDBSelector sel = new SellenorDBSelector(true);
                 sel.AddNode(SellenorDBFilter.F(TNT.ServerDeploymentState.MemberSchema.Tenant, tenant.ObjectID));
                 sel.AddNode(SellenorDBFilter.F(TNT.ServerDeploymentState.MemberSchema.Server, s.ObjectID));
-                TNT.ServerDeploymentState tenantState = ctx.GetSingleInstance<TNT.ServerDeploymentState>(sel);
+                TNT.ServerDeploymentState tenantState = ctx.GetSingle<TNT.ServerDeploymentState>(sel);
                 ctx.DeleteEntity(tenantState);
             }
             // The change log records the link change under the name "Tenants", comparing the old

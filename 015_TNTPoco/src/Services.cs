@@ -21,6 +21,20 @@ namespace TNT.Poco
 		}
 
 		/// <summary>
+		/// Creates an entity of the given schema, marked as being created; without a context a new memory context is used.
+		/// </summary>
+		public static T CreateEntityBySchema<T>(SellenorDBContext ctx, SellenorRFLSchema schema)
+			where T : TNT.SellenorDBEntityTenant {
+
+			ctx = ctx ?? SellenorDBDatabase.CreateMemoryContext();
+			var entity = ctx.CreateInstanceBySchema(schema) as T;
+			if (entity == null)
+				throw new PocoException(System.Net.HttpStatusCode.BadRequest, "Schema " + schema.ClassName + " not of type " + typeof(T).Name + ".");
+			PocoEntity.SetCreating(entity);
+			return entity;
+		}
+
+		/// <summary>
 		/// The methods from here down forward to the shared library version unchanged, so callers
 		/// in this namespace need not import it.
 		/// </summary>

@@ -1,8 +1,5 @@
-using Tellavel.Csb;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.BoClasses;
 using Newtonsoft.Json;
 
 namespace TNT.Poco

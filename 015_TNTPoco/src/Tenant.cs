@@ -283,6 +283,15 @@ namespace TNT.Poco
         }
 
         /// <summary>
+        /// Embedded deployment states need no custom handling: they are written like any embedded list.
+        /// </summary>
+        private void ServerStates_Poco2Gemini_CustomExport(SellenorDBContext ctx, List<ServerDeploymentState> states, TNT.Tenant te, SellenorRFLSchemaElement se, bool creating, ExportInfo info)
+        {
+            if (states != null)
+                Services.SetMultiObject<ServerDeploymentState, TNT.ServerDeploymentState>(ctx, states, te, se, creating, info);
+        }
+
+        /// <summary>
         /// Custom export for the tenant-to-server link. ServerDeploymentState records are added or
         /// removed so that they match Servers_Ref, and the ServerStates_Ref argument is not used. A
         /// null Servers_Ref means "leave unchanged" and an empty list means "unlink all servers".
@@ -305,7 +314,7 @@ namespace TNT.Poco
             }
             else
             {
-                var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
                 // All requested IDs are OR-ed into a single query. ObjectID.Value throws if any
                 // reference arrives without an ID.
                 selector.AddNodes(Servers_Ref.Select(s => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, s.ObjectID.Value)));
@@ -317,7 +326,7 @@ namespace TNT.Poco
                     // Lists the requested IDs that have no loaded entity. The message carries
                     // these IDs back in the 404 response.
                     var notFound = string.Join(", ", Servers_Ref.Select(s => s.ObjectID.Value).Except(entities.Select(s => s.ObjectID)));
-                    throw new ResponseException(System.Net.HttpStatusCode.NotFound, "Server(s) with object ID(s) " + notFound + " not found.");
+                    throw new ObjAccess.Poco.ResponseException(System.Net.HttpStatusCode.NotFound, "Server(s) with object ID(s) " + notFound + " not found.");
                 }
                 newState = entities;
             }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Tellavel.Gemini.Framework;
 using Newtonsoft.Json;
+using MemberSchema = TNT.Tenant.MemberSchema;
 using MelvoRa.Cymerel.Util;
 
 namespace TNT.Poco {

@@ -1,7 +1,7 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Tellavel.Gemini.Framework;
 using Newtonsoft.Json;
+using MemberSchema = TNT.Tenant.MemberSchema;
 
 namespace TNT.Poco {
     /// <summary>

@@ -1,9 +1,8 @@
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
 using Newtonsoft.Json;
+using MemberSchema = TNT.UserRequestSettings.MemberSchema;
 using System.Linq;
 
 namespace TNT.Poco {

@@ -5,7 +5,6 @@ using System.Linq;
 
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Msx.Frontend.Serializing;
-using MelvoRa.Gemini.Data;
 
 using Newtonsoft.Json;
 using static MelvoRa.Msx.Frontend.Serializing.ItemIdentifier;

@@ -5,7 +5,6 @@ using System.Linq;
 
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Msx.Frontend.Serializing;
-using MelvoRa.Gemini.Data;
 using ObjAccess.Poco;
 using Newtonsoft.Json;
 using TC;
@@ -153,7 +152,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 
 			Subject       = item.Subject;
 			// The "Z" suffix marks the formatted insert date as UTC for clients.
-			SentDate      = item.InsertDate.AsString(dateOnly: false, spaceSeparator: false) + "Z";
+			SentDate      = item.InsertDate.AsString(dateOnly: false, includeMilliseconds: true, dateAsLocal: false) + "Z";
 			AttachmentCount = item.AttachmentCount;
 
 			if (item.AttachmentNames != null)
@@ -163,7 +162,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 			Label         = item.Label.Trim();
 			// Unlike the other strings, this is null rather than empty when there is no last
 			// request date.
-			LastResentDate = item.LastRequestDate==null? null: item.LastRequestDate.AsString(dateOnly: false, spaceSeparator: false) + "Z";
+			LastResentDate = item.LastRequestDate==null? null: item.LastRequestDate.AsString(dateOnly: false, includeMilliseconds: true, dateAsLocal: false) + "Z";
 			JobDisplayName = item.JobDisplayName;
 			this.JobType      = item.JobType;
 

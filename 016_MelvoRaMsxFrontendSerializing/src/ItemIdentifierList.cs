@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Msx.Frontend.Serializing;
-using MelvoRa.Gemini.Data;
 
 using Newtonsoft.Json;
 using static MelvoRa.Msx.Frontend.Serializing.ItemIdentifier;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using ObjAccess.Poco;
 using TC;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Serializing
 {

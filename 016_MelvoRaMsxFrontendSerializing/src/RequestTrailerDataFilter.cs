@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using ObjAccess.collection;
 
 using ObjAccess.Poco;
 

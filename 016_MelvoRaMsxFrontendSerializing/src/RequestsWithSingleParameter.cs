@@ -6,14 +6,10 @@ using System.IO;
 using Newtonsoft.Json;
 using System.Linq;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.ComLib;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using ObjAccess.collection;
 using ObjAccess.Poco;
-using MelvoRa.Gemini.Statistics;
 
 namespace MelvoRa.Msx.Frontend.Serializing
 {

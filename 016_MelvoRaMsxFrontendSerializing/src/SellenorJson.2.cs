@@ -4,14 +4,10 @@ using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using MelvoRa.Gemini.Statistics;
 
-using ObjAccess.collection;
 using ObjAccess.Poco;
 
 using Newtonsoft.Json;
-using ComLib = MelvoRa.Cymerel.ComLib;
 
 namespace MelvoRa.Msx.Frontend.Serializing
 {

@@ -2,14 +2,10 @@ using System.Collections.Generic;
 
 using Newtonsoft.Json;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.ComLib;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using ObjAccess.collection;
 using ObjAccess.Poco;
-using MelvoRa.Gemini.Statistics;
 
 namespace MelvoRa.Msx.Frontend.Serializing
 {

@@ -8,12 +8,9 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using System.Linq;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.ComLib;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using ObjAccess.collection;
 using ObjAccess.Poco;
 
 namespace MelvoRa.Msx.Frontend.Serializing

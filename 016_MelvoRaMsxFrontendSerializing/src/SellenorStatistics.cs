@@ -5,14 +5,10 @@ using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using System.Linq;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.ComLib;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using MelvoRa.Gemini.Statistics;
 
-using ObjAccess.collection;
 using ObjAccess.Poco;
 
 

@@ -122,12 +122,12 @@ namespace MelvoRa.Msx.Frontend.Serializing
 
             if (has_from)
             {
-                b.AddNode(SellenorDBFilter.F(se, from, SellenorDBFilter.Compare.GreaterEqual));
+                b.AddNode(SellenorDBFilter.F(se, from, SellenorDBFilter.Compare.GE));
             }
 
             if (has_to)
             {
-                b.AddNode(SellenorDBFilter.F(se, to, SellenorDBFilter.Compare.LessEqual));
+                b.AddNode(SellenorDBFilter.F(se, to, SellenorDBFilter.Compare.LE));
             }
         }
 
@@ -145,7 +145,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
             {
                 value += "*";
             }
-            return SellenorDBFilter.F(se, value, SellenorDBFilter.Compare.Like, false);
+            return SellenorDBFilter.F(se, value, SellenorDBFilter.Compare.LIKE, false);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 
                 if (Filter.EMailIdentifier != null)
                 {
-                    selector.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, Filter.EMailIdentifier, SellenorDBFilter.Compare.Equal, false));
+                    selector.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, Filter.EMailIdentifier, SellenorDBFilter.Compare.EQ, false));
                 }
 
                 // Date ranges join with OR, so an entry matches if any one given range fits.

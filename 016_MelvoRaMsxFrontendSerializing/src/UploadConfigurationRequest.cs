@@ -3,11 +3,7 @@ using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.json;
 using ObjAccess;
-using MelvoRa.Gemini.Collection;
-using ObjAccess.collection;
 using ObjAccess.Poco;
-using MelvoRa.Gemini.Statistics;
-using ComLib = MelvoRa.Cymerel.ComLib;
 
 namespace MelvoRa.Msx.Frontend.Serializing
 {

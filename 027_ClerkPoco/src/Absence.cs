@@ -312,8 +312,8 @@ namespace Clerk.Poco
             // Converts the entity's UTC dates into the zone named by Timezone as that field stands
             // after the base call. If Timezone has not been filled by then, the conversion runs
             // with a null or stale zone.
-            StartDate = Services.ResetUtc2Timezone(foo.StartDate, Timezone);
-            EndDate = Services.ResetUtc2Timezone(foo.EndDate, Timezone);
+            StartDate = MelvoRa.Gemini.Poco.Services.ResetUtc2Timezone(foo.StartDate, Timezone);
+            EndDate = MelvoRa.Gemini.Poco.Services.ResetUtc2Timezone(foo.EndDate, Timezone);
         }
 
         /// <summary>
@@ -323,8 +323,8 @@ namespace Clerk.Poco
         /// </summary>
         public void ProcessTimezone()
         {
-            Services.ResetTimezone2Utc(ref StartDate, Timezone);
-            Services.ResetTimezone2Utc(ref EndDate, Timezone);
+            MelvoRa.Gemini.Poco.Services.ResetTimezone2Utc(ref StartDate, Timezone);
+            MelvoRa.Gemini.Poco.Services.ResetTimezone2Utc(ref EndDate, Timezone);
         }
 
         #endregion

@@ -1,9 +1,7 @@
 using Gemini = MelvoRa.Gemini;
-using Tellavel = Tellavel.Csb;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 
 namespace Clerk.Poco
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Tellavel.Gemini.Framework;
 
 using Newtonsoft.Json;
 

@@ -66,10 +66,10 @@ namespace Clerk.Poco {
 			// Export matches directory entries on DirectoryIdentifier and may create entries that
 			// are missing. LogAsReference is read by ExportReferencedObjects when it writes the
 			// change log.
-			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedByGroups] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
-			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedByUsers] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
-			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedToGroups] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
-			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedToUsers] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
+			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedByGroups] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
+			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedByUsers] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
+			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedToGroups] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
+			ExportReferenceHandling[Clerk.Delegation.MemberSchema.DelegatedToUsers] = new ExportInfo() { CreateMissing = true, Selector = new ObjectSelector() { SE = Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier }, LogAsReference = true, ExportData = true };
 		}
 
 		/// <summary>

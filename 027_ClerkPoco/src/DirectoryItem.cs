@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 
-using Tellavel.Gemini;
 
 namespace Clerk.Poco
 {
@@ -603,7 +602,7 @@ namespace Clerk.Poco
               Services.SetChangeLogObject(this, DirectoryGroup.MemberSchema.DelegatedTo, DelegatedTo, exportInfo.LogAsReference);
               // IsCreating tells SetMultiObject whether the owning entity is new, which affects
               // how the embedded objects are stored.
-              Services.SetMultiObject(ctx, DelegatedTo, directoryGroup, DirectoryGroup.MemberSchema.DelegatedTo, IsCreating(directoryGroup), exportInfo);
+              Services.SetMultiObject<Delegation, Clerk.Delegation>(ctx, DelegatedTo, directoryGroup, DirectoryGroup.MemberSchema.DelegatedTo, IsCreating(directoryGroup), exportInfo);
             }
           }
           else
@@ -613,7 +612,7 @@ namespace Clerk.Poco
               Services.SetChangeLogReference(this, DirectoryGroup.MemberSchema.DelegatedTo, DelegatedTo_Ref);
               // Only references are applied here. The referenced objects themselves are not
               // created or updated from this object.
-              Services.SetMultiReference(ctx, DelegatedTo_Ref, directoryGroup, DirectoryGroup.MemberSchema.DelegatedTo);
+              Services.SetMultiReference<Delegation.ReferenceObject, Clerk.Delegation>(ctx, DelegatedTo_Ref, directoryGroup, DirectoryGroup.MemberSchema.DelegatedTo);
             }
           }
         }
@@ -625,7 +624,7 @@ namespace Clerk.Poco
             if (DelegatedBy != null)
             {
               Services.SetChangeLogObject(this, DirectoryGroup.MemberSchema.DelegatedBy, DelegatedBy, exportInfo.LogAsReference);
-              Services.SetMultiObject(ctx, DelegatedBy, directoryGroup, DirectoryGroup.MemberSchema.DelegatedBy, IsCreating(directoryGroup), exportInfo);
+              Services.SetMultiObject<Delegation, Clerk.Delegation>(ctx, DelegatedBy, directoryGroup, DirectoryGroup.MemberSchema.DelegatedBy, IsCreating(directoryGroup), exportInfo);
             }
           }
           else
@@ -633,7 +632,7 @@ namespace Clerk.Poco
             if (DelegatedBy_Ref != null)
             {
               Services.SetChangeLogReference(this, DirectoryGroup.MemberSchema.DelegatedBy, DelegatedBy_Ref);
-              Services.SetMultiReference(ctx, DelegatedBy_Ref, directoryGroup, DirectoryGroup.MemberSchema.DelegatedBy);
+              Services.SetMultiReference<Delegation.ReferenceObject, Clerk.Delegation>(ctx, DelegatedBy_Ref, directoryGroup, DirectoryGroup.MemberSchema.DelegatedBy);
             }
           }
         }
@@ -645,7 +644,7 @@ namespace Clerk.Poco
             if (PolicyItems != null)
             {
               Services.SetChangeLogObject(this, DirectoryGroup.MemberSchema.PolicyItems, PolicyItems, exportInfo.LogAsReference);
-              Services.SetMultiObject(ctx, PolicyItems, directoryGroup, DirectoryGroup.MemberSchema.PolicyItems, IsCreating(directoryGroup), exportInfo);
+              Services.SetMultiObject<PolicyItem, Clerk.PolicyItem>(ctx, PolicyItems, directoryGroup, DirectoryGroup.MemberSchema.PolicyItems, IsCreating(directoryGroup), exportInfo);
             }
           }
           else
@@ -653,7 +652,7 @@ namespace Clerk.Poco
             if (PolicyItems_Ref != null)
             {
               Services.SetChangeLogReference(this, DirectoryGroup.MemberSchema.PolicyItems, PolicyItems_Ref);
-              Services.SetMultiReference(ctx, PolicyItems_Ref, directoryGroup, DirectoryGroup.MemberSchema.PolicyItems);
+              Services.SetMultiReference<PolicyItem.ReferenceObject, Clerk.PolicyItem>(ctx, PolicyItems_Ref, directoryGroup, DirectoryGroup.MemberSchema.PolicyItems);
             }
           }
         }
@@ -670,7 +669,7 @@ namespace Clerk.Poco
             if (DelegatedTo != null)
             {
               Services.SetChangeLogObject(this, DirectoryUser.MemberSchema.DelegatedTo, DelegatedTo, exportInfo.LogAsReference);
-              Services.SetMultiObject(ctx, DelegatedTo, directoryUser, DirectoryUser.MemberSchema.DelegatedTo, IsCreating(directoryUser), exportInfo);
+              Services.SetMultiObject<Delegation, Clerk.Delegation>(ctx, DelegatedTo, directoryUser, DirectoryUser.MemberSchema.DelegatedTo, IsCreating(directoryUser), exportInfo);
             }
           }
           else
@@ -678,7 +677,7 @@ namespace Clerk.Poco
             if (DelegatedTo_Ref != null)
             {
               Services.SetChangeLogReference(this, DirectoryUser.MemberSchema.DelegatedTo, DelegatedTo_Ref);
-              Services.SetMultiReference(ctx, DelegatedTo_Ref, directoryUser, DirectoryUser.MemberSchema.DelegatedTo);
+              Services.SetMultiReference<Delegation.ReferenceObject, Clerk.Delegation>(ctx, DelegatedTo_Ref, directoryUser, DirectoryUser.MemberSchema.DelegatedTo);
             }
           }
         }
@@ -690,7 +689,7 @@ namespace Clerk.Poco
             if (DelegatedBy != null)
             {
               Services.SetChangeLogObject(this, DirectoryUser.MemberSchema.DelegatedBy, DelegatedBy, exportInfo.LogAsReference);
-              Services.SetMultiObject(ctx, DelegatedBy, directoryUser, DirectoryUser.MemberSchema.DelegatedBy, IsCreating(directoryUser), exportInfo);
+              Services.SetMultiObject<Delegation, Clerk.Delegation>(ctx, DelegatedBy, directoryUser, DirectoryUser.MemberSchema.DelegatedBy, IsCreating(directoryUser), exportInfo);
             }
           }
           else
@@ -698,7 +697,7 @@ namespace Clerk.Poco
             if (DelegatedBy_Ref != null)
             {
               Services.SetChangeLogReference(this, DirectoryUser.MemberSchema.DelegatedBy, DelegatedBy_Ref);
-              Services.SetMultiReference(ctx, DelegatedBy_Ref, directoryUser, DirectoryUser.MemberSchema.DelegatedBy);
+              Services.SetMultiReference<Delegation.ReferenceObject, Clerk.Delegation>(ctx, DelegatedBy_Ref, directoryUser, DirectoryUser.MemberSchema.DelegatedBy);
             }
           }
         }
@@ -710,7 +709,7 @@ namespace Clerk.Poco
             if (PolicyItems != null)
             {
               Services.SetChangeLogObject(this, DirectoryUser.MemberSchema.PolicyItems, PolicyItems, exportInfo.LogAsReference);
-              Services.SetMultiObject(ctx, PolicyItems, directoryUser, DirectoryUser.MemberSchema.PolicyItems, IsCreating(directoryUser), exportInfo);
+              Services.SetMultiObject<PolicyItem, Clerk.PolicyItem>(ctx, PolicyItems, directoryUser, DirectoryUser.MemberSchema.PolicyItems, IsCreating(directoryUser), exportInfo);
             }
           }
           else
@@ -718,7 +717,7 @@ namespace Clerk.Poco
             if (PolicyItems_Ref != null)
             {
               Services.SetChangeLogReference(this, DirectoryUser.MemberSchema.PolicyItems, PolicyItems_Ref);
-              Services.SetMultiReference(ctx, PolicyItems_Ref, directoryUser, DirectoryUser.MemberSchema.PolicyItems);
+              Services.SetMultiReference<PolicyItem.ReferenceObject, Clerk.PolicyItem>(ctx, PolicyItems_Ref, directoryUser, DirectoryUser.MemberSchema.PolicyItems);
             }
           }
         }

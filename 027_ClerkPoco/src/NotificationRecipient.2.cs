@@ -4,7 +4,6 @@ using MelvoRa.Gemini;
 using System.Collections.Generic;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using Clerk.ObjectAccess;
 
 namespace Clerk.Poco 
 {

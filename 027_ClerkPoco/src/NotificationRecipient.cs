@@ -2,7 +2,6 @@ using Clerk.Poco;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using Clerk.ObjectAccess;
 
 namespace Clerk.Poco 
 {

@@ -1,7 +1,6 @@
 namespace Clerk.Poco
 {
     using MelvoRa.Gemini;
-    using MelvoRa.Gemini.Linq;
     using MelvoRa.Gemini.Poco;
     using System;
     using System.Collections.Generic;
@@ -1224,13 +1223,13 @@ namespace Clerk.Poco
                             Services.SetChangeLogObject(this, SenderNotificationTpl.MemberSchema.Absences, Absences, edesc.LogAsReference);
                             // IsCreating tells the service whether the target entity is new, which
                             // can affect how child objects are matched.
-                            Services.SetMultiObject(ctx, Absences, senderNotificationTpl, SenderNotificationTpl.MemberSchema.Absences, IsCreating(senderNotificationTpl), edesc);
+                            Services.SetMultiObject<Absence, Clerk.Absence>(ctx, Absences, senderNotificationTpl, SenderNotificationTpl.MemberSchema.Absences, IsCreating(senderNotificationTpl), edesc);
                         }
                     }
                     else if (Absences_Ref != null)
                     {
                         Services.SetChangeLogReference(this, SenderNotificationTpl.MemberSchema.Absences, Absences_Ref);
-                        Services.SetMultiReference(ctx, Absences_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.Absences);
+                        Services.SetMultiReference<Absence.ReferenceObject, Clerk.Absence>(ctx, Absences_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.Absences);
                     }
                 }
 
@@ -1243,13 +1242,13 @@ namespace Clerk.Poco
                         if (AbsencesExternal != null)
                         {
                             Services.SetChangeLogObject(this, SenderNotificationTpl.MemberSchema.AbsencesExternal, AbsencesExternal, edesc.LogAsReference);
-                            Services.SetMultiObject(ctx, AbsencesExternal, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesExternal, IsCreating(senderNotificationTpl), edesc);
+                            Services.SetMultiObject<Absence, Clerk.Absence>(ctx, AbsencesExternal, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesExternal, IsCreating(senderNotificationTpl), edesc);
                         }
                     }
                     else if (AbsencesExternal_Ref != null)
                     {
                         Services.SetChangeLogReference(this, SenderNotificationTpl.MemberSchema.AbsencesExternal, AbsencesExternal_Ref);
-                        Services.SetMultiReference(ctx, AbsencesExternal_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesExternal);
+                        Services.SetMultiReference<Absence.ReferenceObject, Clerk.Absence>(ctx, AbsencesExternal_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesExternal);
                     }
                 }
 
@@ -1262,13 +1261,13 @@ namespace Clerk.Poco
                         if (AbsencesRetro != null)
                         {
                             Services.SetChangeLogObject(this, SenderNotificationTpl.MemberSchema.AbsencesRetro, AbsencesRetro, edesc.LogAsReference);
-                            Services.SetMultiObject(ctx, AbsencesRetro, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetro, IsCreating(senderNotificationTpl), edesc);
+                            Services.SetMultiObject<Absence, Clerk.AbsenceOneTime>(ctx, AbsencesRetro, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetro, IsCreating(senderNotificationTpl), edesc);
                         }
                     }
                     else if (AbsencesRetro_Ref != null)
                     {
                         Services.SetChangeLogReference(this, SenderNotificationTpl.MemberSchema.AbsencesRetro, AbsencesRetro_Ref);
-                        Services.SetMultiReference(ctx, AbsencesRetro_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetro);
+                        Services.SetMultiReference<Absence.ReferenceObject, Clerk.AbsenceOneTime>(ctx, AbsencesRetro_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetro);
                     }
                 }
 
@@ -1281,13 +1280,13 @@ namespace Clerk.Poco
                         if (AbsencesRetroExt != null)
                         {
                             Services.SetChangeLogObject(this, SenderNotificationTpl.MemberSchema.AbsencesRetroExt, AbsencesRetroExt, edesc.LogAsReference);
-                            Services.SetMultiObject(ctx, AbsencesRetroExt, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetroExt, IsCreating(senderNotificationTpl), edesc);
+                            Services.SetMultiObject<Absence, Clerk.AbsenceOneTime>(ctx, AbsencesRetroExt, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetroExt, IsCreating(senderNotificationTpl), edesc);
                         }
                     }
                     else if (AbsencesRetroExt_Ref != null)
                     {
                         Services.SetChangeLogReference(this, SenderNotificationTpl.MemberSchema.AbsencesRetroExt, AbsencesRetroExt_Ref);
-                        Services.SetMultiReference(ctx, AbsencesRetroExt_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetroExt);
+                        Services.SetMultiReference<Absence.ReferenceObject, Clerk.AbsenceOneTime>(ctx, AbsencesRetroExt_Ref, senderNotificationTpl, SenderNotificationTpl.MemberSchema.AbsencesRetroExt);
                     }
                 }
             }
@@ -1306,13 +1305,13 @@ namespace Clerk.Poco
                         if (Absences != null)
                         {
                             Services.SetChangeLogObject(this, DeputyNotificationTpl.MemberSchema.Absences, Absences, edesc.LogAsReference);
-                            Services.SetMultiObject(ctx, Absences, deputyNotificationTpl, DeputyNotificationTpl.MemberSchema.Absences, IsCreating(deputyNotificationTpl), edesc);
+                            Services.SetMultiObject<Absence, Clerk.Absence>(ctx, Absences, deputyNotificationTpl, DeputyNotificationTpl.MemberSchema.Absences, IsCreating(deputyNotificationTpl), edesc);
                         }
                     }
                     else if (Absences_Ref != null)
                     {
                         Services.SetChangeLogReference(this, DeputyNotificationTpl.MemberSchema.Absences, Absences_Ref);
-                        Services.SetMultiReference(ctx, Absences_Ref, deputyNotificationTpl, DeputyNotificationTpl.MemberSchema.Absences);
+                        Services.SetMultiReference<Absence.ReferenceObject, Clerk.Absence>(ctx, Absences_Ref, deputyNotificationTpl, DeputyNotificationTpl.MemberSchema.Absences);
                     }
                 }
             }
@@ -1330,13 +1329,13 @@ namespace Clerk.Poco
                         Services.SetChangeLogObject(this, Clerk.NotificationTpl.MemberSchema.Images, Images, edesc.LogAsReference);
                         // The base entity is passed here rather than a cast subtype, because
                         // Images belongs to the base NotificationTpl schema.
-                        Services.SetMultiObject(ctx, Images, ent, Clerk.NotificationTpl.MemberSchema.Images, IsCreating(ent), edesc);
+                        Services.SetMultiObject<Image, Clerk.Image>(ctx, Images, ent, Clerk.NotificationTpl.MemberSchema.Images, IsCreating(ent), edesc);
                     }
                 }
                 else if (Images_Ref != null)
                 {
                     Services.SetChangeLogReference(this, Clerk.NotificationTpl.MemberSchema.Images, Images_Ref);
-                    Services.SetMultiReference(ctx, Images_Ref, ent, Clerk.NotificationTpl.MemberSchema.Images);
+                    Services.SetMultiReference<Image.ReferenceObject, Clerk.Image>(ctx, Images_Ref, ent, Clerk.NotificationTpl.MemberSchema.Images);
                 }
             }
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.CSDatabase;
 
 
 namespace Clerk.Poco
@@ -25,6 +24,20 @@ namespace Clerk.Poco
 			where T : Clerk.SellenorDBEntityClerk, new()
 		{
 			return CreateEntityBySchema<T>(ctx, ((SellenorReflection)new T()).Schema);
+		}
+
+		/// <summary>
+		/// Creates an entity of the given schema, marked as being created; without a context a new memory context is used.
+		/// </summary>
+		public static T CreateEntityBySchema<T>(SellenorDBContext ctx, SellenorRFLSchema schema)
+			where T : Clerk.SellenorDBEntityClerk
+		{
+			ctx = ctx ?? SellenorDBDatabase.CreateMemoryContext();
+			var entity = ctx.CreateInstanceBySchema(schema) as T;
+			if (entity == null)
+				throw new PocoException(System.Net.HttpStatusCode.BadRequest, "Schema " + schema.ClassName + " not of type " + typeof(T).Name + ".");
+			PocoEntity.SetCreating(entity);
+			return entity;
 		}
 
 		#region SetXxxEntityBy ...

@@ -46,9 +46,13 @@ namespace MelvoRa.Gemini
         }
 
         /// <summary>
-        /// Removes the entities the filter matches.
+        /// Removes the entities the filter matches; an empty filter (no ids to drop) removes none.
         /// </summary>
-        public void Remove(ISellenorDBFilter filter) => RemoveAll(filter.Match);
+        public void Remove(ISellenorDBFilter filter)
+        {
+            if (!filter.Empty)
+                RemoveAll(filter.Match);
+        }
 
         public bool ContainsFieldByValue(SellenorRFLSchemaElement element, long id)
         {

@@ -475,7 +475,7 @@ namespace DBSchema
 			{
 				// Overwrite mode: assigning a collection makes it the full set linked to this
 				// record, not an addition to it.
-				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSAction.GetRFLClassSchema(true), RPSAction.MemberSchema.BEAction, ObjectID, Contexts.MaintenanceMode.Overwrite);
+				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSAction.GetRFLClassSchema(true), RPSAction.MemberSchema.BEAction, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void ActionsAdd(SellenorDBCollection<DBSchema.RPSAction> others)
@@ -591,7 +591,7 @@ namespace DBSchema
 			set
 			{
 				// Overwrite replaces the whole linked set.
-				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSAnalyse.GetRFLClassSchema(true), RPSAnalyse.MemberSchema.BEAnalyse, ObjectID, Contexts.MaintenanceMode.Overwrite);
+				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSAnalyse.GetRFLClassSchema(true), RPSAnalyse.MemberSchema.BEAnalyse, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void AnalyseAdd(SellenorDBCollection<DBSchema.RPSAnalyse> others)
@@ -706,7 +706,7 @@ namespace DBSchema
 			set
 			{
 				// Overwrite replaces the whole linked set.
-				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSJob.GetRFLClassSchema(true), RPSJob.MemberSchema.BEJob, ObjectID, Contexts.MaintenanceMode.Overwrite);
+				Contexts.MaintainInstances(DBContext, value, DBSchema.RPSJob.GetRFLClassSchema(true), RPSJob.MemberSchema.BEJob, ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void JobAdd(SellenorDBCollection<DBSchema.RPSJob> others)

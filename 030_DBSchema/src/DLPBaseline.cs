@@ -226,14 +226,14 @@ namespace DBSchema
             get { return Contexts.GetInstances<DLPBaselineAtta>(DBContext, DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID); }
             // Assigning runs the replace mode, so the given collection becomes the full attachment
             // set of this baseline.
-            set { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, value, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.replace); }
+            set { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, value, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.Set); }
         }
         /// <summary>
         /// Adds and removes in place instead of replacing the whole set; both use this record's
         /// ObjectID as the parent.
         /// </summary>
-        public void AttachmentsAdd(SellenorDBCollection<DLPBaselineAtta> others) { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, others, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.add); }
-        public void AttachmentsRemove(SellenorDBCollection<DLPBaselineAtta> others) { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, others, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.remove); }
+        public void AttachmentsAdd(SellenorDBCollection<DLPBaselineAtta> others) { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, others, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.Add); }
+        public void AttachmentsRemove(SellenorDBCollection<DLPBaselineAtta> others) { Contexts.MaintainInstances<DLPBaselineAtta>(DBContext, others, DLPBaselineAtta.GetRFLClassSchema(true), DLPBaselineAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.Remove); }
         /// <summary>
         /// Gives every statistic a zero start, the strings an empty value and the date an invalid
         /// marker, so a new baseline holds no null strings.

@@ -549,7 +549,7 @@ namespace DBSchema
 			{
 				// Replace mode sets the run's attachment set to the given collection. Add and
 				// Remove below change it by the given entries only.
-				Contexts.MaintainInstances<DLPCollectAtta>(DBContext, value, DLPCollectAtta.GetRFLClassSchema(true), DLPCollectAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.Replace );
+				Contexts.MaintainInstances<DLPCollectAtta>(DBContext, value, DLPCollectAtta.GetRFLClassSchema(true), DLPCollectAtta.MemberSchema.ParentEntry, ObjectID, Contexts.MaintenanceMode.Set );
 			}
 		}
 		

@@ -822,7 +822,7 @@ namespace DBSchema
           DLPLiveAtta.GetRFLClassSchema(true),
           DLPLiveAtta.MemberSchema.ParentEntry, 
           ObjectID,
-          Contexts.MaintenanceMode.Replace
+          Contexts.MaintenanceMode.Set
         );
       }
     } // End Attachments

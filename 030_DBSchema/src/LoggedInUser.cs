@@ -5,7 +5,6 @@ namespace DBSchema
 
    using MelvoRa.Cymerel;
    using MelvoRa.Gemini;
-   using MelvoRa.Gemini.DBApi;
    
    /// <summary>
    /// Data structure representing a logged in user

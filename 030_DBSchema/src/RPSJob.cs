@@ -152,7 +152,7 @@ namespace DBSchema
             // ObjectID; no collection is cached here.
             get { return Contexts.GetInstances<RPSAction>(DBContext, RPSAction.MemberSchema.Job, this.ObjectID); }
             // Replace mode makes the given collection the job's full set of actions.
-            set { Contexts.MaintainInstances<RPSAction>(DBContext, value, RPSAction.GetRFLClassSchema(true), RPSAction.MemberSchema.Job, this.ObjectID, Contexts.MaintenanceMode.Replace); }
+            set { Contexts.MaintainInstances<RPSAction>(DBContext, value, RPSAction.GetRFLClassSchema(true), RPSAction.MemberSchema.Job, this.ObjectID, Contexts.MaintenanceMode.Set); }
         }
         public void ActionsAdd(MelvoRa.Gemini.SellenorDBCollection<RPSAction> others)
         {
@@ -174,7 +174,7 @@ namespace DBSchema
             // with no valid ObjectID finds none.
             get { return Contexts.GetInstances<RPSAnalyse>(DBContext, RPSAnalyse.MemberSchema.Job, this.ObjectID); }
             // Replace mode makes the given collection the job's full set of analyses.
-            set { Contexts.MaintainInstances<RPSAnalyse>(DBContext, value, RPSAnalyse.GetRFLClassSchema(true), RPSAnalyse.MemberSchema.Job, this.ObjectID, Contexts.MaintenanceMode.Replace); }
+            set { Contexts.MaintainInstances<RPSAnalyse>(DBContext, value, RPSAnalyse.GetRFLClassSchema(true), RPSAnalyse.MemberSchema.Job, this.ObjectID, Contexts.MaintenanceMode.Set); }
         }
         public void AnalysesAdd(MelvoRa.Gemini.SellenorDBCollection<RPSAnalyse> others)
         {

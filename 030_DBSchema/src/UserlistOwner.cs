@@ -83,7 +83,7 @@ namespace DBSchema
 			{
 				// Assigning a whole collection makes the stored entries match it; EntriesAdd and
 				// EntriesRemove change only the entries they are given.
-				Contexts.MaintainInstances(DBContext, value, UserlistEntry.GetRFLClassSchema(true), UserlistEntry.MemberSchema.Owner, base.ObjectID);
+				Contexts.MaintainInstances(DBContext, value, UserlistEntry.GetRFLClassSchema(true), UserlistEntry.MemberSchema.Owner, base.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 

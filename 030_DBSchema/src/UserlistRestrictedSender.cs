@@ -83,7 +83,7 @@ namespace DBSchema
 			{
 				// A whole-collection assignment reconciles the stored entries with the value
 				// given; use EntriesAdd or EntriesRemove for changes to only part of them.
-				Contexts.MaintainInstances(DBContext, value, UserlistEntry.GetRFLClassSchema(true), UserlistEntry.MemberSchema.RestrictedSender, base.ObjectID);
+				Contexts.MaintainInstances(DBContext, value, UserlistEntry.GetRFLClassSchema(true), UserlistEntry.MemberSchema.RestrictedSender, base.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 

@@ -2,7 +2,7 @@ namespace TNT
 {
 using System.Data.SqlTypes;
 
-using Root;
+using static Root;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 

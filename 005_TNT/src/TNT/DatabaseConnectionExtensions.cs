@@ -4,7 +4,6 @@ using System.Data.Common;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Tenant;
-using MelvoRa.Covist.A2k.Tenant;
 using MelvoRa.Cymerel.Resolver;
 
 namespace TNT
@@ -25,7 +24,7 @@ public static class DatabaseConnectionExtensions
     private const string Provider_Part = "Provider";
 
     /// <returns>DatabaseConnection to actually be used</returns>
-    public static MelvoRa.Gemini.Tenant.DatabaseConnection GetResolvedConnection( this Covist.A2k.DatabaseConnection connection )
+    public static MelvoRa.Gemini.Tenant.DatabaseConnection GetResolvedConnection( this TNT.DatabaseConnection connection )
     {
         var connectionString = connection.ConnectionString;
         // Placeholder names are matched without regard to case, so ADOSERVER and adoserver resolve
@@ -52,19 +51,19 @@ public static class DatabaseConnectionExtensions
 
     private const string TagUseSqlClient = "DB: UseSQLClient";
 
-    public static void SetUseSQLClient( this Covist.A2k.DatabaseConnection connection, bool use = true )
+    public static void SetUseSQLClient( this TNT.DatabaseConnection connection, bool use = true )
     {
         connection.SetTag( TagUseSqlClient, use );
     }
 
-    public static bool UseSQLClient( this Covist.A2k.DatabaseConnection connection )
+    public static bool UseSQLClient( this TNT.DatabaseConnection connection )
     {
         // A missing tag means the SQL client is not used; the tag value is cast to bool and must
         // hold one.
         return connection.HasTag( TagUseSqlClient ) && ( bool ) connection.GetTag( TagUseSqlClient );
     }
 
-    public static string GetConnectionStringForEmh( this Covist.A2k.DatabaseConnection connection )
+    public static string GetConnectionStringForEmh( this TNT.DatabaseConnection connection )
     {
         // Only DB type 0 with the SQL client flag set is rewritten; every other connection string
         // is returned unchanged.

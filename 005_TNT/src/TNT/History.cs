@@ -61,22 +61,22 @@ namespace TNT {
                 // tags see it as well as the Obsolete attribute.
                 _schema.Tags["deprecated"] = "has never been used; use ObjAccess.ChangeLog instead";
                 // build 'Action' schema.
-                MemberSchema.Action = _schema.AddSchemaElement(typeof(long), cfgStr:@"Action", intMaximumCount:0);
+                MemberSchema.Action = _schema.AddSchemaElement(typeof(long), @"Action", 0);
                 MemberSchema.Action.Tags["gemini::enumtypename"] = "ActionEntryType";
                 // build 'DataStr' schema.
-                MemberSchema.DataStr = _schema.AddSchemaElement(typeof(string), cfgStr:@"DataStr", intMaximumCount:0);
+                MemberSchema.DataStr = _schema.AddSchemaElement(typeof(string), @"DataStr", 0);
                 MemberSchema.DataStr.Tags["DBSize"] = "255";
                 MemberSchema.DataStr.Tags["EditHint"] = "MULTILINE";
                 // build 'DataXml' schema.
-                MemberSchema.DataXml = _schema.AddSchemaElement(typeof(string), cfgStr:@"DataXml", intMaximumCount:0);
+                MemberSchema.DataXml = _schema.AddSchemaElement(typeof(string), @"DataXml", 0);
                 MemberSchema.DataXml.Tags["EditHint"] = "MULTILINE";
                 // build 'Successful' schema.
-                MemberSchema.Successful = _schema.AddSchemaElement(typeof(bool), cfgStr:@"Successful", intMaximumCount:0);
+                MemberSchema.Successful = _schema.AddSchemaElement(typeof(bool), @"Successful", 0);
                 // build 'TenantId' schema.
-                MemberSchema.TenantId = _schema.AddSchemaElement(typeof(string), cfgStr:@"TenantId", intMaximumCount:0);
+                MemberSchema.TenantId = _schema.AddSchemaElement(typeof(string), @"TenantId", 0);
                 MemberSchema.TenantId.Tags["DBSize"] = "60";
                 // build 'Type' schema.
-                MemberSchema.Type = _schema.AddSchemaElement(typeof(long), cfgStr:@"Type", intMaximumCount:0);
+                MemberSchema.Type = _schema.AddSchemaElement(typeof(long), @"Type", 0);
                 MemberSchema.Type.Tags["gemini::enumtypename"] = "HistoryEntryType";
                 // Complete is set only after every member has been added. If an exception stops
                 // the block earlier, the next call runs the whole block again.

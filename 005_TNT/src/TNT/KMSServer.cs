@@ -56,31 +56,31 @@ namespace TNT {
                 _schema.Parent = SellenorDBEntityTenant.GetRFLClassSchema(false);
                 _schema.Tags["classkey"] = "kmsser";
                 // build 'Comment' schema.
-                MemberSchema.Comment = _schema.AddSchemaElement(typeof(string), cfgStr:@"Comment", intMaximumCount:0);
+                MemberSchema.Comment = _schema.AddSchemaElement(typeof(string), @"Comment", 0);
                 // Every member is tagged with sqlfield ExtendedData, which maps all of them to the
                 // same ExtendedData store rather than to separate columns.
                 MemberSchema.Comment.Tags["sqlfield"] = "ExtendedData";
                 MemberSchema.Comment.Tags["EditHint"] = "MULTILINE";
                 // build 'DisplayName' schema.
-                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(string), cfgStr:@"DisplayName", intMaximumCount:0);
+                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(string), @"DisplayName", 0);
                 MemberSchema.DisplayName.Tags["sqlfield"] = "ExtendedData";
                 // build 'Path' schema.
-                MemberSchema.Path = _schema.AddSchemaElement(typeof(string), cfgStr:@"Path", intMaximumCount:0);
+                MemberSchema.Path = _schema.AddSchemaElement(typeof(string), @"Path", 0);
                 MemberSchema.Path.Tags["sqlfield"] = "ExtendedData";
                 // build 'ServerName' schema.
-                MemberSchema.ServerName = _schema.AddSchemaElement(typeof(string), cfgStr:@"ServerName", intMaximumCount:0);
+                MemberSchema.ServerName = _schema.AddSchemaElement(typeof(string), @"ServerName", 0);
                 MemberSchema.ServerName.Tags["sqlfield"] = "ExtendedData";
                 // build 'ServerPort' schema.
-                MemberSchema.ServerPort = _schema.AddSchemaElement(typeof(long), cfgStr:@"ServerPort", intMaximumCount:0);
+                MemberSchema.ServerPort = _schema.AddSchemaElement(typeof(long), @"ServerPort", 0);
                 MemberSchema.ServerPort.Tags["sqlfield"] = "ExtendedData";
                 // build 'SharedServerSecret' schema.
-                MemberSchema.SharedServerSecret = _schema.AddSchemaElement(typeof(string), cfgStr:@"SharedServerSecret", intMaximumCount:0);
+                MemberSchema.SharedServerSecret = _schema.AddSchemaElement(typeof(string), @"SharedServerSecret", 0);
                 MemberSchema.SharedServerSecret.Tags["sqlfield"] = "ExtendedData";
                 // DBEncrypt marks the secret for encrypted storage. The property itself holds and
                 // returns the plain value.
                 MemberSchema.SharedServerSecret.Tags["DBEncrypt"] = "true";
                 // build 'UseSecureConnection' schema.
-                MemberSchema.UseSecureConnection = _schema.AddSchemaElement(typeof(bool), cfgStr:@"UseSecureConnection", intMaximumCount:0);
+                MemberSchema.UseSecureConnection = _schema.AddSchemaElement(typeof(bool), @"UseSecureConnection", 0);
                 MemberSchema.UseSecureConnection.Tags["sqlfield"] = "ExtendedData";
                 // build 'Tenants' schema.
                 MemberSchema.Tenants = _schema.AddPureRelationElement("Tenants", KMSTenant.GetRFLClassSchema(true), "Server", string.Empty);
@@ -183,7 +183,7 @@ namespace TNT {
             // Assigning a collection uses Default maintenance mode for the tenants linked through
             // Server. TenantsAdd and TenantsRemove use Add and Remove mode instead.
             set { 
-                Contexts.MaintainInstances<KMSTenant>(this.DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.Server, this.ObjectID, Contexts.MaintenanceMode.Default);
+                Contexts.MaintainInstances<KMSTenant>(this.DBContext, value, KMSTenant.GetRFLClassSchema(true), KMSTenant.MemberSchema.Server, this.ObjectID, Contexts.MaintenanceMode.Set);
             }
         }
 

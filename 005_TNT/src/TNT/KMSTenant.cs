@@ -43,10 +43,10 @@ namespace TNT {
                 _schema.Parent = SellenorDBEntityTenant.GetRFLClassSchema(false);
                 _schema.Tags["classkey"] = "kmsten";
                 // build 'DisplayName' schema.
-                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(string), cfgStr:@"DisplayName", intMaximumCount:0);
+                MemberSchema.DisplayName = _schema.AddSchemaElement(typeof(string), @"DisplayName", 0);
                 MemberSchema.DisplayName.Tags["sqlfield"] = "ExtendedData";
                 // build 'TenantID' schema.
-                MemberSchema.TenantID = _schema.AddSchemaElement(typeof(string), cfgStr:@"TenantID", intMaximumCount:0);
+                MemberSchema.TenantID = _schema.AddSchemaElement(typeof(string), @"TenantID", 0);
                 MemberSchema.TenantID.Tags["sqlfield"] = "ExtendedData";
                 // build 'RealTenant' schema.
                 MemberSchema.RealTenant = _schema.AddRelationSchemaElement(typeof(Tenant), "RealTenant_RefID", Tenant.GetRFLClassSchema(true), "KeymanagerTenants");

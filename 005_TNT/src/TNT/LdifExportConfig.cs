@@ -320,7 +320,7 @@ public class LdifExportConfig : SellenorDBEntityTenant {
             // Mailbox and user properties use the same LdifCustomProperty class and are told apart
             // only by the back member passed here (ContactConfig, MailboxConfig or UserConfig).
             // Passing the wrong one moves rows into another list.
-            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.ContactConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.ContactConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
         }
     }
     
@@ -362,7 +362,7 @@ public class LdifExportConfig : SellenorDBEntityTenant {
         get { return MelvoRa.Gemini.Contexts.GetInstances<LdifCustomProperty>(DBContext, LdifCustomProperty.MemberSchema.MailboxConfig, ObjectID); }
         set 
         { 
-            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.MailboxConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.MailboxConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
         }
     }
     
@@ -381,7 +381,7 @@ public class LdifExportConfig : SellenorDBEntityTenant {
         get { return MelvoRa.Gemini.Contexts.GetInstances<LdifRegexReplaceAction>(DBContext, LdifRegexReplaceAction.MemberSchema.RegExReplaceConfig, ObjectID); }
         set 
         { 
-            MelvoRa.Gemini.Contexts.MaintainInstances<LdifRegexReplaceAction>(DBContext, value, LdifRegexReplaceAction.GetRFLClassSchema(true), LdifRegexReplaceAction.MemberSchema.RegExReplaceConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+            MelvoRa.Gemini.Contexts.MaintainInstances<LdifRegexReplaceAction>(DBContext, value, LdifRegexReplaceAction.GetRFLClassSchema(true), LdifRegexReplaceAction.MemberSchema.RegExReplaceConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
         }
     }
     
@@ -400,7 +400,7 @@ public class LdifExportConfig : SellenorDBEntityTenant {
         get { return MelvoRa.Gemini.Contexts.GetInstances<LdifCustomProperty>(DBContext, LdifCustomProperty.MemberSchema.UserConfig, ObjectID); }
         set 
         { 
-            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.UserConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Replace);
+            MelvoRa.Gemini.Contexts.MaintainInstances<LdifCustomProperty>(DBContext, value, LdifCustomProperty.GetRFLClassSchema(true), LdifCustomProperty.MemberSchema.UserConfig, ObjectID, MelvoRa.Gemini.Contexts.MaintenanceMode.Set);
         }
     }
     

@@ -45,7 +45,7 @@ namespace TNT
 			{
 				_schema.Parent = Config.GetRFLClassSchema(false);
 				_schema.Tags["classkey"] = "mstcfg";
-				MemberSchema.Comment = _schema.AddSchemaElement(typeof(string), "Comment");
+				MemberSchema.Comment = _schema.AddSchemaElement(typeof(string), "Comment", 0);
 				MemberSchema.Comment.Tags["sqlfield"] = "ExtendedData";
 				// Marks the comment for a multi-line editor; it is stored in the ExtendedData
 				// column.
@@ -87,7 +87,7 @@ namespace TNT
 			get { return Contexts.GetInstances<Tenant>(DBContext, Tenant.MemberSchema.AppliedMasterConfig, ObjectID); }
 			// Setting maintains the whole collection for this config, whereas the Add and Remove
 			// methods below change only the listed tenants.
-			set { Contexts.MaintainInstances(DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.AppliedMasterConfig, ObjectID); }
+			set { Contexts.MaintainInstances(DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.AppliedMasterConfig, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 
 		public void AppliedTenantsAdd(SellenorDBCollection<Tenant> others)
@@ -103,7 +103,7 @@ namespace TNT
 		public SellenorDBCollection<Tenant> Tenants
 		{
 			get { return Contexts.GetInstances<Tenant>(DBContext, Tenant.MemberSchema.MasterConfig, ObjectID); }
-			set { Contexts.MaintainInstances(DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.MasterConfig, ObjectID); }
+			set { Contexts.MaintainInstances(DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.MasterConfig, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 
 		public void TenantsAdd(SellenorDBCollection<Tenant> others)

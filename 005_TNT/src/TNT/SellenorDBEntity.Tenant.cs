@@ -1,6 +1,6 @@
 namespace TNT
 {
-using Root;
+using static Root;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Sql;
 
 namespace TNT
 {
@@ -276,7 +275,7 @@ namespace TNT
 			// TenantStatesRemove to change only some of them.
 			set
 			{
-				Contexts.MaintainInstances(this.DBContext, value, ServerDeploymentState.GetRFLClassSchema(true), ServerDeploymentState.MemberSchema.Server, this.ObjectID);
+				Contexts.MaintainInstances(this.DBContext, value, ServerDeploymentState.GetRFLClassSchema(true), ServerDeploymentState.MemberSchema.Server, this.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void TenantStatesAdd(SellenorDBCollection<ServerDeploymentState> others)
@@ -300,7 +299,7 @@ namespace TNT
 			}
 			set
 			{
-				Contexts.MaintainInstances(this.DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.DedicatedServer, this.ObjectID);
+				Contexts.MaintainInstances(this.DBContext, value, Tenant.GetRFLClassSchema(true), Tenant.MemberSchema.DedicatedServer, this.ObjectID, Contexts.MaintenanceMode.Set);
 			}
 		}
 		public void TenantsDedicatedToAdd(SellenorDBCollection<Tenant> others)

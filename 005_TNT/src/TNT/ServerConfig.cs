@@ -1,6 +1,5 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Sql;
 
 namespace TNT
 {

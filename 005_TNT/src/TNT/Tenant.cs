@@ -326,7 +326,7 @@ namespace TNT
 			// The ObjectID is used as the key. The results depend on the id this tenant holds at
 			// the time of the call.
 			get { return Contexts.GetInstances<KMSTenant>(DBContext, TNT.KMSTenant.MemberSchema.RealTenant, ObjectID); }
-			set { Contexts.MaintainInstances<KMSTenant>(DBContext, value, TNT.KMSTenant.GetRFLClassSchema(true), TNT.KMSTenant.MemberSchema.RealTenant, ObjectID, Contexts.MaintenanceMode.Replace); }
+			set { Contexts.MaintainInstances<KMSTenant>(DBContext, value, TNT.KMSTenant.GetRFLClassSchema(true), TNT.KMSTenant.MemberSchema.RealTenant, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		public void KeymanagerTenantsAdd(SellenorDBCollection<KMSTenant> others)
 		{
@@ -364,7 +364,7 @@ namespace TNT
 		public SellenorDBCollection<ServerDeploymentState> ServerStates
 		{
 			get { return Contexts.GetInstances<ServerDeploymentState>(DBContext, TNT.ServerDeploymentState.MemberSchema.Tenant, ObjectID); }
-			set { Contexts.MaintainInstances<ServerDeploymentState>(DBContext, value, TNT.ServerDeploymentState.GetRFLClassSchema(true), TNT.ServerDeploymentState.MemberSchema.Tenant, ObjectID, Contexts.MaintenanceMode.Replace); }
+			set { Contexts.MaintainInstances<ServerDeploymentState>(DBContext, value, TNT.ServerDeploymentState.GetRFLClassSchema(true), TNT.ServerDeploymentState.MemberSchema.Tenant, ObjectID, Contexts.MaintenanceMode.Set); }
 		}
 		public void ServerStatesAdd(SellenorDBCollection<ServerDeploymentState> others)
 		{

@@ -7,5 +7,7 @@ namespace MelvoRa.Msx.Oem
     public static class Strings
     {
         public static string RegistryBasePath { get { return @"SOFTWARE\MelvoRa\Msx"; } }
+
+        public static ProductType ProductType { get { return ProductType.GROUP_MSX; } }
     }
 }

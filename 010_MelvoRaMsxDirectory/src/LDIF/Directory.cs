@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
+using Services = MelvoRa.Gemini.ObjectAccess.Services;
 using MethodTimer;
 using ObjAccess;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
+using Services = MelvoRa.Gemini.ObjectAccess.Services;
 
 namespace MelvoRa.Msx.Directory.AD.Collectors
 {

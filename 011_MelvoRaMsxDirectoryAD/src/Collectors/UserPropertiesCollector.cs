@@ -100,7 +100,7 @@ namespace MelvoRa.Msx.Directory.AD.Collectors
                     else if (propertyValue is byte[])
                     {
                         var binary = (byte[])propertyValue;
-                        content = binary.ToBase64String();
+                        content = System.Convert.ToBase64String(binary);
                     } 
                     else if (propertyValue is System.DateTime)
                     {

@@ -14,7 +14,7 @@ namespace MelvoRa.Msx.Directory.AD.Extensions
     /// </summary>
     public static T CreateDirectoryItem<T>(this SellenorDBContext context, DirectoryEntry directoryEntry) where T : DirectoryItem, new()
     {
-      var item = context.CreateEntity<T>();
+      var item = MelvoRa.Gemini.ObjectAccess.Services.CreateEntity<T>(context);
       ObjAccess.Poco.DirectoryItem.Fill(item, directoryEntry);
 
       //set dynamic property for DirectoryGroup
@@ -31,7 +31,7 @@ namespace MelvoRa.Msx.Directory.AD.Extensions
     /// </summary>
     public static T CreateDirectoryItem<T>(this SellenorDBContext context, SearchResult directoryEntry) where T : DirectoryItem, new()
     {
-      var item = context.CreateEntity<T>();
+      var item = MelvoRa.Gemini.ObjectAccess.Services.CreateEntity<T>(context);
       ObjAccess.Poco.DirectoryItem.Fill(item, directoryEntry);
 
       //set dynamic property for DirectoryGroup

@@ -1,11 +1,7 @@
+using TC;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -19,6 +15,7 @@ namespace OBDALIA
 {
     namespace Poco
     {
+        using TC.Poco;
         /// <summary>
         ///  This class represents a PdfCrypt2Image object.
         /// </summary>
@@ -100,11 +97,11 @@ namespace OBDALIA
                 // ExportReferencedObjects writes them back from Templates_Ref. A non-null handler
                 // switches both directions to full embedded PdfCrypt2Tpl objects. Removing the key
                 // turns off all template handling on import.
-                ImportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] = null;
+                ImportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] = null;
                 // The export key is only consulted for protection when the import key is absent,
                 // because ProtectAutomatically and UnprotectAutomatically check the import key
                 // first.
-                ExportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] = null;
+                ExportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] = null;
             }
             
             /// <summary>
@@ -134,9 +131,9 @@ namespace OBDALIA
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e, bool noid)
             {
-                // The entity must be a OBDALIA.PdfCrypt2Image, otherwise the cast throws
+                // The entity must be a TC.PdfCrypt2Image, otherwise the cast throws
                 // InvalidCastException.
-                var o = (OBDALIA.PdfCrypt2Image) e;
+                var o = (TC.PdfCrypt2Image) e;
                 base.FillAutomatically(o, noid);
 
                 if (DisplayName_Gemini2Poco_Ignore == false) {
@@ -177,13 +174,13 @@ namespace OBDALIA
 
                 // Templates are copied only when a handling entry is registered. Their shape
                 // depends on the entry's value, not on the ignore flags.
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates))
                 {
                     var list = o.Templates;
                     // With an empty list, neither Templates nor Templates_Ref is assigned, so both
                     // keep their previous value, which is null on a fresh object.
                     if (list.Count > 0) {
-                        var ir = ImportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates];
+                        var ir = ImportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates];
                         // A null handler means only reference objects are built and Templates is
                         // left untouched. A non-null handler builds full templates through
                         // FillEmbedded and leaves Templates_Ref untouched.
@@ -215,8 +212,8 @@ namespace OBDALIA
                 if (Templates == null) return;
                 // The import entry takes precedence. When it exists, the export entry is ignored
                 // even if it holds a handler.
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates)) {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] == null) return;
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates)) {
+                    if (ImportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] == null) return;
                     foreach (var el in Templates) {
                         // Null entries in the list are skipped rather than causing a failure.
                         if (el == null) continue;
@@ -225,8 +222,8 @@ namespace OBDALIA
                 } else {
                     // With no import entry, protection depends on the export entry. If that entry
                     // is also missing or null, nothing is protected.
-                    if (!ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates)) return;
-                    if (ExportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] == null) return;
+                    if (!ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates)) return;
+                    if (ExportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] == null) return;
                     foreach (var el in Templates) {
                         if (el == null) continue;
                         el.Protect(dataProtector);
@@ -241,15 +238,15 @@ namespace OBDALIA
             protected override void UnprotectAutomatically(IDataProtector dataProtector)
             {
                 if (Templates == null) return;
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates)) {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] == null) return;
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates)) {
+                    if (ImportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] == null) return;
                     foreach (var el in Templates) {
                         if (el == null) continue;
                         el.Unprotect(dataProtector);
                     }
                 } else {
-                    if (!ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates)) return;
-                    if (ExportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates] == null) return;
+                    if (!ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates)) return;
+                    if (ExportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates] == null) return;
                     foreach (var el in Templates) {
                         if (el == null) continue;
                         el.Unprotect(dataProtector);
@@ -423,9 +420,9 @@ namespace OBDALIA
             /// </summary>
             public override void ExportToGeminiObject(SellenorDBEntity entity)
             {
-                // The entity must be a OBDALIA.PdfCrypt2Image, otherwise the cast throws
+                // The entity must be a TC.PdfCrypt2Image, otherwise the cast throws
                 // InvalidCastException.
-                var o = (OBDALIA.PdfCrypt2Image) entity;
+                var o = (TC.PdfCrypt2Image) entity;
                 base.ExportToGeminiObject(o);
 
                 if (DisplayName_Poco2Gemini_Ignore == false && DisplayName != null) {
@@ -473,11 +470,11 @@ namespace OBDALIA
             /// </summary>
             public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
             {
-                var o = (OBDALIA.PdfCrypt2Image) entity;
+                var o = (TC.PdfCrypt2Image) entity;
                 base.ExportReferencedObjects(ctx, o);
 
-                if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Image.MemberSchema.Templates)) {
-                    var eh = ExportReferenceHandling[OBDALIA.PdfCrypt2Image.MemberSchema.Templates];
+                if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Image.MemberSchema.Templates)) {
+                    var eh = ExportReferenceHandling[TC.PdfCrypt2Image.MemberSchema.Templates];
                     if (eh != null) {
                         // A null list leaves the entity's templates as they are. An empty list is
                         // still passed on.
@@ -485,17 +482,17 @@ namespace OBDALIA
                             // The change log entry is recorded from this object before
                             // SetMultiObject updates the entity's collection. LogAsReference from
                             // the handler decides how the entries are logged.
-                            Services.SetChangeLogObject<PdfCrypt2Image, PdfCrypt2Tpl>(this, OBDALIA.PdfCrypt2Image.MemberSchema.Templates, Templates, eh.LogAsReference);
+                            Services.SetChangeLogObject<PdfCrypt2Image, PdfCrypt2Tpl>(this, TC.PdfCrypt2Image.MemberSchema.Templates, Templates, eh.LogAsReference);
                             // IsCreating(o) tells SetMultiObject whether the owning entity is
                             // being created.
-                            Services.SetMultiObject<PdfCrypt2Tpl, OBDALIA.PdfCrypt2Tpl>(ctx, Templates, o, OBDALIA.PdfCrypt2Image.MemberSchema.Templates, IsCreating(o), eh);
+                            Services.SetMultiObject<PdfCrypt2Tpl, TC.PdfCrypt2Tpl>(ctx, Templates, o, TC.PdfCrypt2Image.MemberSchema.Templates, IsCreating(o), eh);
                         }
                     } else {
                         // Only Templates_Ref is used in this branch. Any full objects in Templates
                         // are ignored when the handler is null.
                         if (Templates_Ref != null) {
-                            Services.SetChangeLogReference<PdfCrypt2Image, PdfCrypt2Tpl.ReferenceObject>(this, OBDALIA.PdfCrypt2Image.MemberSchema.Templates, Templates_Ref);
-                            Services.SetMultiReference<PdfCrypt2Tpl.ReferenceObject, OBDALIA.PdfCrypt2Tpl>(ctx, Templates_Ref, o, OBDALIA.PdfCrypt2Image.MemberSchema.Templates);
+                            Services.SetChangeLogReference<PdfCrypt2Image, PdfCrypt2Tpl.ReferenceObject>(this, TC.PdfCrypt2Image.MemberSchema.Templates, Templates_Ref);
+                            Services.SetMultiReference<PdfCrypt2Tpl.ReferenceObject, TC.PdfCrypt2Tpl>(ctx, Templates_Ref, o, TC.PdfCrypt2Image.MemberSchema.Templates);
                         }
                     }
                 }
@@ -533,7 +530,7 @@ namespace OBDALIA
                 /// </summary>
                 protected override void FillAutomatically(SellenorDBEntity e)
                 {
-                    var o = (OBDALIA.PdfCrypt2Image) e;
+                    var o = (TC.PdfCrypt2Image) e;
                     base.FillAutomatically(o);
                     DisplayName = o.DisplayName;
                 }

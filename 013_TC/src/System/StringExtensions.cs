@@ -4,7 +4,9 @@ using System.Linq;
 
 namespace System
 {
-  internal static class StringExtensions
+  // Not named StringExtensions: MelvoRa.Cymerel declares a public System.StringExtensions, which
+  // would hide this one.
+  internal static class StringListExtensions
   {
     /// <summary>
     /// Null text throws. splitChars defaults to ';' and is matched as one whole separator. Empty

@@ -641,14 +641,14 @@ namespace DBSchema.Poco
                         Services.SetChangeLogObject(this, DBSchema.DLPBaseline.MemberSchema.Attachments, Attachments, hint.LogAsReference);
                         // IsCreating(obj) is passed through so the service can tell a new baseline
                         // from an update when attaching the embedded attachments.
-                        Services.SetMultiObject(ctx, Attachments, obj, DBSchema.DLPBaseline.MemberSchema.Attachments, IsCreating(obj), hint);
+                        Services.SetMultiObject<DLPBaselineAtta, DBSchema.DLPBaselineAtta>(ctx, Attachments, obj, DBSchema.DLPBaseline.MemberSchema.Attachments, IsCreating(obj), hint);
                     }
 
                 }
                 else if (Attachments_Ref != null)
                 {
                     Services.SetChangeLogReference(this, DBSchema.DLPBaseline.MemberSchema.Attachments, Attachments_Ref);
-                    Services.SetMultiReference(ctx, Attachments_Ref, obj, DBSchema.DLPBaseline.MemberSchema.Attachments);
+                    Services.SetMultiReference<DLPBaselineAtta.ReferenceObject, DBSchema.DLPBaselineAtta>(ctx, Attachments_Ref, obj, DBSchema.DLPBaseline.MemberSchema.Attachments);
                 }
 
             };

@@ -1,7 +1,6 @@
 using DBSchema;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Gbs.Csb;
 using Newtonsoft.Json;
 using System;
 
@@ -44,7 +43,7 @@ namespace DBSchema.Poco
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
 		public DBSchema.Poco.DLPLive.ReferenceObject ParentEntry_Ref;
 
-		protected override void FillAutomatically(SellenorDBEntity e, Boolean noid)
+		protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, Boolean noid)
 		{
 			DBSchema.DLPLiveAtta entity = (DBSchema.DLPLiveAtta)e;
 
@@ -237,7 +236,7 @@ namespace DBSchema.Poco
 		/// Writes only fields that are set and not ignored. A null or missing value never clears
 		/// the entity's existing value, so JSON with a field left out keeps the stored data.
 		/// </summary>
-		public override void ExportToGeminiObject(SellenorDBEntity entity)
+		public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
 		{
 			DBSchema.DLPLiveAtta geminiObject = (DBSchema.DLPLiveAtta)entity;
 
@@ -285,7 +284,7 @@ namespace DBSchema.Poco
 
 		#endregion Poco2Gemini
 
-		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+		public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
 		{
 			DBSchema.DLPLiveAtta geminiObject = (DBSchema.DLPLiveAtta)entity;
 
@@ -317,7 +316,7 @@ namespace DBSchema.Poco
 
 		public class ReferenceObject : SellenorDBEntity.ReferenceObject
 		{
-			protected override void FillAutomatically(SellenorDBEntity e)
+			protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
 			{
 				DBSchema.DLPLiveAtta entity = (DBSchema.DLPLiveAtta)e;
 

@@ -1,7 +1,6 @@
 using DBSchema;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using Gbs.Csb;
 using Newtonsoft.Json;
 using System;
 
@@ -31,7 +30,7 @@ namespace DBSchema.Poco
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
 		public Nullable<DateTime> EndDateTime;
 
-		protected override void FillAutomatically(SellenorDBEntity e, Boolean noid)
+		protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, Boolean noid)
 		{
 			DBSchema.KMBillingBase entity = (DBSchema.KMBillingBase)e;
 
@@ -148,7 +147,7 @@ namespace DBSchema.Poco
 		/// A null value or a set ignore flag leaves the record's value as it was. For example, JSON
 		/// with Count set to 5 and no Operation updates only Count.
 		/// </summary>
-		public override void ExportToGeminiObject(SellenorDBEntity entity)
+		public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
 		{
 			DBSchema.KMBillingBase geminiObject = (DBSchema.KMBillingBase)entity;
 
@@ -191,7 +190,7 @@ namespace DBSchema.Poco
 		/// <summary>
 		/// Billing data has no references, so only the base class references are exported.
 		/// </summary>
-		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+		public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
 		{
 			DBSchema.KMBillingBase geminiObject = (DBSchema.KMBillingBase)entity;
 
@@ -200,7 +199,7 @@ namespace DBSchema.Poco
 
 		public class ReferenceObject : SellenorDBEntity.ReferenceObject
 		{
-			protected override void FillAutomatically(SellenorDBEntity e)
+			protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
 			{
 				DBSchema.KMBillingBase entity = (DBSchema.KMBillingBase)e;
 

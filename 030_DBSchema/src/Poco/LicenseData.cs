@@ -1,6 +1,5 @@
 using System;
 using DBSchema;
-using Gbs.Csb;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
@@ -22,7 +21,7 @@ namespace DBSchema.Poco
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public Byte[] OEMLicense;
 
-        protected override void FillAutomatically(SellenorDBEntity e, Boolean noid)
+        protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, Boolean noid)
         {
             DBSchema.LicenseData entity = (DBSchema.LicenseData)e;
 
@@ -98,7 +97,7 @@ namespace DBSchema.Poco
         /// A null blob never overwrites stored licence data. To keep a licence, leave it out; there
         /// is no way to clear one through this path.
         /// </summary>
-        public override void ExportToGeminiObject(SellenorDBEntity entity)
+        public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
             DBSchema.LicenseData geminiObject = (DBSchema.LicenseData)entity;
 
@@ -122,7 +121,7 @@ namespace DBSchema.Poco
 	    /// <summary>
 	    /// Licence data has no references of its own beyond those the base class handles.
 	    /// </summary>
-	    public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+	    public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
 	    {
 	        DBSchema.LicenseData geminiObject = (DBSchema.LicenseData)entity;
 	        
@@ -131,7 +130,7 @@ namespace DBSchema.Poco
 
         public class ReferenceObject : SellenorDBEntity.ReferenceObject
         {
-            protected override void FillAutomatically(SellenorDBEntity e)
+            protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
                 DBSchema.LicenseData entity = (DBSchema.LicenseData)e;
 

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ExceptionHandling;
-using MelvoRa.Gemini.Utils;
-using MelvoRa.Gemini.AccessControl;
 using DBSchema;
-using MelvoRa.Gemini.Constants;
-using MelvoRa.Gemini.PocoConstants;
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
 

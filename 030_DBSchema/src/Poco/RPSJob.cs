@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini;
-using Tellavel.Csb;
-using Tellavel.Gemini;
-using Tellavel.Helpers;
 using DBSchema;
 using DBSchema.Poco;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Tellavel.Core;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft;

@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Root;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
@@ -25,7 +24,7 @@ namespace DBSchema.Poco
         /// The cast throws if e is another type. Username and Userdata are copied even when null;
         /// LastSeen goes through the shared date conversion.
         /// </summary>
-        protected override void FillAutomatically(SellenorDBEntity e, bool noid)
+        protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
             var _e = (global::DBSchema.UserSpecificData)e;
             base.FillAutomatically(_e, noid);
@@ -80,7 +79,7 @@ namespace DBSchema.Poco
         /// Null fields are skipped rather than written. A partly filled object therefore updates
         /// only the fields it holds, and no value can be cleared through this path.
         /// </summary>
-        public override void ExportToGeminiObject(SellenorDBEntity entity)
+        public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.UserSpecificData)entity;
             base.ExportToGeminiObject(_e);
@@ -89,7 +88,7 @@ namespace DBSchema.Poco
             // The cast to DateTime is guarded by HasValue, so it cannot throw here.
             if (!LastSeen_Poco2Gemini_Ignore && LastSeen.HasValue) _e.LastSeen = PocoEntity.ConvertSellenorDateTime((DateTime)LastSeen);
         }
-        public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+        public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.UserSpecificData)entity;
             base.ExportReferencedObjects(ctx, _e);
@@ -101,7 +100,7 @@ namespace DBSchema.Poco
         /// </summary>
         public class ReferenceObject : SellenorDBEntity.ReferenceObject
         {
-            protected override void FillAutomatically(SellenorDBEntity e)
+            protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
                 var _e = (global::DBSchema.UserSpecificData)e;
                 base.FillAutomatically(_e);

@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Root;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
@@ -36,7 +35,7 @@ namespace DBSchema.Poco
         /// The cast throws InvalidCastException if e is not a DBSchema.UserlistTag. Base fields are
         /// filled first, then each field not switched off is copied as is, nulls included.
         /// </summary>
-        protected override void FillAutomatically(SellenorDBEntity e, bool noid)
+        protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
             var _e = (global::DBSchema.UserlistTag)e;
             base.FillAutomatically(_e, noid);
@@ -112,7 +111,7 @@ namespace DBSchema.Poco
         /// Writes only fields that are switched on and non-null. A null here therefore never clears
         /// the stored value; it leaves it unchanged.
         /// </summary>
-        public override void ExportToGeminiObject(SellenorDBEntity entity)
+        public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.UserlistTag)entity;
             base.ExportToGeminiObject(_e);
@@ -125,7 +124,7 @@ namespace DBSchema.Poco
         /// <summary>
         /// This type has no references of its own, so only the base export runs.
         /// </summary>
-        public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+        public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.UserlistTag)entity;
             base.ExportReferencedObjects(ctx, _e);
@@ -137,7 +136,7 @@ namespace DBSchema.Poco
         /// </summary>
         public class ReferenceObject : SellenorDBEntity.ReferenceObject
         {
-            protected override void FillAutomatically(SellenorDBEntity e)
+            protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
                 var _e = (global::DBSchema.UserlistTag)e;
                 base.FillAutomatically(_e);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Root;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
@@ -35,7 +34,7 @@ namespace DBSchema.Poco
         /// The cast throws if e is another type. Every field that is switched on is overwritten,
         /// nulls included; dates and string lists go through the shared PocoEntity converters.
         /// </summary>
-        protected override void FillAutomatically(SellenorDBEntity e, bool noid)
+        protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
             var _e = (global::DBSchema.XX_TestTable)e;
             base.FillAutomatically(_e, noid);
@@ -117,7 +116,7 @@ namespace DBSchema.Poco
         /// Only non-null, switched-on fields are written. An empty list or zero-length array is not
         /// null, so it is written and replaces the stored value.
         /// </summary>
-        public override void ExportToGeminiObject(SellenorDBEntity entity)
+        public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.XX_TestTable)entity;
             base.ExportToGeminiObject(_e);
@@ -133,7 +132,7 @@ namespace DBSchema.Poco
         /// <summary>
         /// No referenced objects of its own; only the base export runs.
         /// </summary>
-        public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
+        public override void ExportReferencedObjects(SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var _e = (global::DBSchema.XX_TestTable)entity;
             base.ExportReferencedObjects(ctx, _e);
@@ -142,7 +141,7 @@ namespace DBSchema.Poco
 
         public class ReferenceObject : SellenorDBEntity.ReferenceObject
         {
-            protected override void FillAutomatically(SellenorDBEntity e)
+            protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
                 var _e = (global::DBSchema.XX_TestTable)e;
                 base.FillAutomatically(_e);

@@ -1,8 +1,12 @@
+using MelvoRa.Msx.Directory;
 using MelvoRa.Quamevik.Directory.Machine;
 using System.ComponentModel.Composition;
 
 namespace MelvoRa.Quamevik.Directory.LDIF
 {
+    using LDIF = MelvoRa.Msx.Directory.LDIF;
+    using Configuration = MelvoRa.Msx.Directory.LDIF.Configuration;
+
     /// <summary>
     /// MEF exports this type as IDirectory; lookups and text resolution go to the LDIF file, while
     /// sign-in and Windows identity checks go to local machine accounts.

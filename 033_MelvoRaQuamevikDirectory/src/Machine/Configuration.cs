@@ -2,6 +2,8 @@ using System.Diagnostics;
 
 namespace MelvoRa.Quamevik.Directory.Machine
 {
+    using LDIF = MelvoRa.Msx.Directory.LDIF;
+
     [DebuggerDisplay("Machine Config")]
     class Configuration
     {

@@ -5,6 +5,9 @@ using System.Security.Principal;
 
 namespace MelvoRa.Quamevik.Directory.Machine
 {
+    using MelvoRa.Msx.Directory;
+    using LDIF = MelvoRa.Msx.Directory.LDIF;
+
     class LocalMachine : ILoginDirectory, IIdentityValidator
     {
         private Configuration Config_;

@@ -2,7 +2,7 @@ using System;
 
 namespace MelvoRa.Gemini
 {
-    public static class SellenorDBEntityExtensions
+    public static class SellenorDBEntityTCExtensions
     {
         /// <summary>
         /// Only entities of the EPAVSophosSXL schema qualify as URL-scan antivirus engines; a null

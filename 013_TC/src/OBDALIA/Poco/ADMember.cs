@@ -1,10 +1,12 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using System;
     using Newtonsoft.Json;
 
     /// <summary>
-    /// Transfer object for a stored OBDALIA.ADMember. Each data field is left out of the JSON when
+    /// Transfer object for a stored TC.ADMember. Each data field is left out of the JSON when
     /// null, so a missing property and a null value read back the same.
     /// </summary>
     public class ADMember : SellenorDBEntityTC
@@ -43,12 +45,12 @@ namespace OBDALIA.Poco
 
         /// <summary>
         /// Copies the stored record into this object after the base fields. The cast throws if e is
-        /// not a OBDALIA.ADMember. A field whose Gemini2Poco flag is set keeps its current value.
+        /// not a TC.ADMember. A field whose Gemini2Poco flag is set keeps its current value.
         /// Every other field is overwritten, with null when the record holds null.
         /// </summary>
         protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
-            OBDALIA.ADMember o = (OBDALIA.ADMember)e;
+            TC.ADMember o = (TC.ADMember)e;
             base.FillAutomatically(o, noid);
             if (true != this.Displayname_Gemini2Poco_Ignore)
             {
@@ -273,7 +275,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            OBDALIA.ADMember o = (OBDALIA.ADMember)entity;
+            TC.ADMember o = (TC.ADMember)entity;
             base.ExportToGeminiObject(o);
             if ((false == this.Displayname_Poco2Gemini_Ignore) && (null != this.Displayname))
             {
@@ -315,7 +317,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            OBDALIA.ADMember o = (OBDALIA.ADMember)entity;
+            TC.ADMember o = (TC.ADMember)entity;
             base.ExportReferencedObjects(ctx, o);
             return;
         }
@@ -327,7 +329,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
-                OBDALIA.ADMember o = (OBDALIA.ADMember)e;
+                TC.ADMember o = (TC.ADMember)e;
                 base.FillAutomatically(o);
                 return;
             }

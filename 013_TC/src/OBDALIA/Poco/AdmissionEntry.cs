@@ -1,5 +1,8 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
+    using Services = TC.Poco.Services;
     using Newtonsoft.Json;
     using MelvoRa.Gemini;
 
@@ -50,15 +53,15 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.AdmissionEntry o = (OBDALIA.AdmissionEntry)e;
+            TC.AdmissionEntry o = (TC.AdmissionEntry)e;
             base.FillAutomatically(o, noid);
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList))
             {
-                OBDALIA.AdmissionList tmpref;
+                TC.AdmissionList tmpref;
                 tmpref = o.AdmissionList;
                 if (null != tmpref)
                 {
-                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList];
+                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList];
                     if (null == tmpinfo)
                     {
                         this.AdmissionList_Ref = new AdmissionList.ReferenceObject();
@@ -73,15 +76,15 @@ namespace OBDALIA.Poco
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users))
             {
-                // The stored type is OBDALIA.AddressList, while both JSON forms use the
+                // The stored type is TC.AddressList, while both JSON forms use the
                 // AddressListBase transfer type.
-                OBDALIA.AddressList tmpref;
+                TC.AddressList tmpref;
                 tmpref = o.Users;
                 if (null != tmpref)
                 {
-                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users];
+                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users];
                     if (null == tmpinfo)
                     {
                         this.Users_Ref = new AddressListBase.ReferenceObject();
@@ -94,16 +97,16 @@ namespace OBDALIA.Poco
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin))
             {
                 // Administrator and personal links are different stored types but share the
                 // AccessPermission transfer type. Only the member name, AccessAdmin or AccessPers,
                 // keeps them apart.
-                OBDALIA.AccessAdministrator tmpref;
+                TC.AccessAdministrator tmpref;
                 tmpref = o.AccessAdmin;
                 if (null != tmpref)
                 {
-                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin];
+                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin];
                     if (null == tmpinfo)
                     {
                         this.AccessAdmin_Ref = new AccessPermission.ReferenceObject();
@@ -116,13 +119,13 @@ namespace OBDALIA.Poco
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers))
             {
-                OBDALIA.AccessPersonal tmpref;
+                TC.AccessPersonal tmpref;
                 tmpref = o.AccessPers;
                 if (null != tmpref)
                 {
-                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers];
+                    MelvoRa.Gemini.Poco.ImportInfo tmpinfo = ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers];
                     if (null == tmpinfo)
                     {
                         this.AccessPers_Ref = new AccessPermission.ReferenceObject();
@@ -146,65 +149,65 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void ProtectAutomatically(MelvoRa.Gemini.Poco.IDataProtector dataProtector)
         {
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList])
                 {
                     this.AdmissionList?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList])
                     {
                         this.AdmissionList?.Protect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users])
                 {
                     this.Users?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users])
                     {
                         this.Users?.Protect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin])
                 {
                     this.AccessAdmin?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin])
                     {
                         this.AccessAdmin?.Protect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers])
                 {
                     this.AccessPers?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers])
                     {
                         this.AccessPers?.Protect(dataProtector);
                     }
@@ -219,65 +222,65 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void UnprotectAutomatically(MelvoRa.Gemini.Poco.IDataProtector dataProtector)
         {
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList])
                 {
                     this.AdmissionList?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList])
                     {
                         this.AdmissionList?.Unprotect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users])
                 {
                     this.Users?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users])
                     {
                         this.Users?.Unprotect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin])
                 {
                     this.AccessAdmin?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin])
                     {
                         this.AccessAdmin?.Unprotect(dataProtector);
                     }
                 }
             }
-            if (true == this.ImportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers))
+            if (true == this.ImportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers))
             {
-                if (null != this.ImportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers])
+                if (null != this.ImportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers])
                 {
                     this.AccessPers?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers)) {
-                    if (null != this.ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers])
+                if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers)) {
+                    if (null != this.ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers])
                     {
                         this.AccessPers?.Unprotect(dataProtector);
                     }
@@ -306,7 +309,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            OBDALIA.AdmissionEntry o = (OBDALIA.AdmissionEntry)entity;
+            TC.AdmissionEntry o = (TC.AdmissionEntry)entity;
             base.ExportToGeminiObject(o);
             return;
         }
@@ -319,11 +322,11 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            OBDALIA.AdmissionEntry o = (OBDALIA.AdmissionEntry)entity;
+            TC.AdmissionEntry o = (TC.AdmissionEntry)entity;
             base.ExportReferencedObjects(ctx, o);
-            if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AdmissionList))
+            if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AdmissionList))
             {
-                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AdmissionList];
+                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AdmissionList];
                 if (null != tmpinfo)
                 {
                     if (null != this.AdmissionList)
@@ -331,8 +334,8 @@ namespace OBDALIA.Poco
                         // The change log entry is recorded before the stored link is set, here and
                         // for each link below. The export info's LogAsReference and the
                         // IsCreating(o) result are passed through unchanged.
-                        Services.SetChangeLogObject<AdmissionEntry, AdmissionList>(this, OBDALIA.AdmissionEntry.MemberSchema.AdmissionList, this.AdmissionList, tmpinfo.LogAsReference);
-                        Services.SetSingleObject<AdmissionList, OBDALIA.AdmissionList>(ctx, this.AdmissionList, o, OBDALIA.AdmissionEntry.MemberSchema.AdmissionList, this.IsCreating(o), tmpinfo);
+                        Services.SetChangeLogObject<AdmissionEntry, AdmissionList>(this, TC.AdmissionEntry.MemberSchema.AdmissionList, this.AdmissionList, tmpinfo.LogAsReference);
+                        Services.SetSingleObject<AdmissionList, TC.AdmissionList>(ctx, this.AdmissionList, o, TC.AdmissionEntry.MemberSchema.AdmissionList, this.IsCreating(o), tmpinfo);
                     }
                 }
                 else
@@ -342,68 +345,68 @@ namespace OBDALIA.Poco
                         // The reference form is logged through SetChangeLogReference, which takes
                         // no LogAsReference switch. It is set without export info or creation
                         // state.
-                        Services.SetChangeLogReference<AdmissionEntry, AdmissionList.ReferenceObject>(this, OBDALIA.AdmissionEntry.MemberSchema.AdmissionList, this.AdmissionList_Ref);
-                        Services.SetSingleReference<AdmissionList.ReferenceObject, OBDALIA.AdmissionList>(ctx, this.AdmissionList_Ref, o, OBDALIA.AdmissionEntry.MemberSchema.AdmissionList);
+                        Services.SetChangeLogReference<AdmissionEntry, AdmissionList.ReferenceObject>(this, TC.AdmissionEntry.MemberSchema.AdmissionList, this.AdmissionList_Ref);
+                        Services.SetSingleReference<AdmissionList.ReferenceObject, TC.AdmissionList>(ctx, this.AdmissionList_Ref, o, TC.AdmissionEntry.MemberSchema.AdmissionList);
                     }
                 }
             }
-            if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.Users))
+            if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.Users))
             {
-                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.Users];
+                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.Users];
                 if (null != tmpinfo)
                 {
                     if (null != this.Users)
                     {
-                        Services.SetChangeLogObject<AdmissionEntry, AddressListBase>(this, OBDALIA.AdmissionEntry.MemberSchema.Users, this.Users, tmpinfo.LogAsReference);
-                        Services.SetSingleObject<AddressListBase, OBDALIA.AddressList>(ctx, this.Users, o, OBDALIA.AdmissionEntry.MemberSchema.Users, this.IsCreating(o), tmpinfo);
+                        Services.SetChangeLogObject<AdmissionEntry, AddressListBase>(this, TC.AdmissionEntry.MemberSchema.Users, this.Users, tmpinfo.LogAsReference);
+                        Services.SetSingleObject<AddressListBase, TC.AddressList>(ctx, this.Users, o, TC.AdmissionEntry.MemberSchema.Users, this.IsCreating(o), tmpinfo);
                     }
                 }
                 else
                 {
                     if (null != this.Users_Ref)
                     {
-                        Services.SetChangeLogReference<AdmissionEntry, AddressListBase.ReferenceObject>(this, OBDALIA.AdmissionEntry.MemberSchema.Users, this.Users_Ref);
-                        Services.SetSingleReference<AddressListBase.ReferenceObject, OBDALIA.AddressList>(ctx, this.Users_Ref, o, OBDALIA.AdmissionEntry.MemberSchema.Users);
+                        Services.SetChangeLogReference<AdmissionEntry, AddressListBase.ReferenceObject>(this, TC.AdmissionEntry.MemberSchema.Users, this.Users_Ref);
+                        Services.SetSingleReference<AddressListBase.ReferenceObject, TC.AddressList>(ctx, this.Users_Ref, o, TC.AdmissionEntry.MemberSchema.Users);
                     }
                 }
             }
-            if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin))
+            if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessAdmin))
             {
-                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin];
+                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessAdmin];
                 if (null != tmpinfo)
                 {
                     if (null != this.AccessAdmin)
                     {
-                        Services.SetChangeLogObject<AdmissionEntry, AccessPermission>(this, OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin, this.AccessAdmin, tmpinfo.LogAsReference);
-                        Services.SetSingleObject<AccessPermission, OBDALIA.AccessAdministrator>(ctx, this.AccessAdmin, o, OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin, this.IsCreating(o), tmpinfo);
+                        Services.SetChangeLogObject<AdmissionEntry, AccessPermission>(this, TC.AdmissionEntry.MemberSchema.AccessAdmin, this.AccessAdmin, tmpinfo.LogAsReference);
+                        Services.SetSingleObject<AccessPermission, TC.AccessAdministrator>(ctx, this.AccessAdmin, o, TC.AdmissionEntry.MemberSchema.AccessAdmin, this.IsCreating(o), tmpinfo);
                     }
                 }
                 else
                 {
                     if (null != this.AccessAdmin_Ref)
                     {
-                        Services.SetChangeLogReference<AdmissionEntry, AccessPermission.ReferenceObject>(this, OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin, this.AccessAdmin_Ref);
-                        Services.SetSingleReference<AccessPermission.ReferenceObject, OBDALIA.AccessAdministrator>(ctx, this.AccessAdmin_Ref, o, OBDALIA.AdmissionEntry.MemberSchema.AccessAdmin);
+                        Services.SetChangeLogReference<AdmissionEntry, AccessPermission.ReferenceObject>(this, TC.AdmissionEntry.MemberSchema.AccessAdmin, this.AccessAdmin_Ref);
+                        Services.SetSingleReference<AccessPermission.ReferenceObject, TC.AccessAdministrator>(ctx, this.AccessAdmin_Ref, o, TC.AdmissionEntry.MemberSchema.AccessAdmin);
                     }
                 }
             }
-            if (true == this.ExportReferenceHandling.ContainsKey(OBDALIA.AdmissionEntry.MemberSchema.AccessPers))
+            if (true == this.ExportReferenceHandling.ContainsKey(TC.AdmissionEntry.MemberSchema.AccessPers))
             {
-                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[OBDALIA.AdmissionEntry.MemberSchema.AccessPers];
+                MelvoRa.Gemini.Poco.ExportInfo tmpinfo = ExportReferenceHandling[TC.AdmissionEntry.MemberSchema.AccessPers];
                 if (null != tmpinfo)
                 {
                     if (null != this.AccessPers)
                     {
-                        Services.SetChangeLogObject<AdmissionEntry, AccessPermission>(this, OBDALIA.AdmissionEntry.MemberSchema.AccessPers, this.AccessPers, tmpinfo.LogAsReference);
-                        Services.SetSingleObject<AccessPermission, OBDALIA.AccessPersonal>(ctx, this.AccessPers, o, OBDALIA.AdmissionEntry.MemberSchema.AccessPers, this.IsCreating(o), tmpinfo);
+                        Services.SetChangeLogObject<AdmissionEntry, AccessPermission>(this, TC.AdmissionEntry.MemberSchema.AccessPers, this.AccessPers, tmpinfo.LogAsReference);
+                        Services.SetSingleObject<AccessPermission, TC.AccessPersonal>(ctx, this.AccessPers, o, TC.AdmissionEntry.MemberSchema.AccessPers, this.IsCreating(o), tmpinfo);
                     }
                 }
                 else
                 {
                     if (null != this.AccessPers_Ref)
                     {
-                        Services.SetChangeLogReference<AdmissionEntry, AccessPermission.ReferenceObject>(this, OBDALIA.AdmissionEntry.MemberSchema.AccessPers, this.AccessPers_Ref);
-                        Services.SetSingleReference<AccessPermission.ReferenceObject, OBDALIA.AccessPersonal>(ctx, this.AccessPers_Ref, o, OBDALIA.AdmissionEntry.MemberSchema.AccessPers);
+                        Services.SetChangeLogReference<AdmissionEntry, AccessPermission.ReferenceObject>(this, TC.AdmissionEntry.MemberSchema.AccessPers, this.AccessPers_Ref);
+                        Services.SetSingleReference<AccessPermission.ReferenceObject, TC.AccessPersonal>(ctx, this.AccessPers_Ref, o, TC.AdmissionEntry.MemberSchema.AccessPers);
                     }
                 }
             }
@@ -417,7 +420,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.AdmissionEntry o = (OBDALIA.AdmissionEntry)e;
+                TC.AdmissionEntry o = (TC.AdmissionEntry)e;
                 base.FillAutomatically(o);
                 return;
             }

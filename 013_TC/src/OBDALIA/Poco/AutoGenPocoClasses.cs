@@ -1,10 +1,10 @@
+using TC;
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Framework;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 namespace OBDALIA.Poco {
+    using TC.Poco;
 	/// <summary>
 	/// Transfer object for a computation job token. Each field has one ignore flag per direction;
 	/// with all flags false, FillAutomatically and ExportToGeminiObject copy every field.
@@ -34,7 +34,7 @@ namespace OBDALIA.Poco {
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid) {
 			// The cast comes before the base call, so a record of another type throws
 			// InvalidCastException before any field, inherited or own, is filled.
-			OBDALIA.ComputeToken c = (OBDALIA.ComputeToken) e;
+			TC.ComputeToken c = (TC.ComputeToken) e;
 			base.FillAutomatically(c, noid);
 			if (!TokenId_Gemini2Poco_Ignore) {
 				this.TokenId = c.TokenId;
@@ -121,7 +121,7 @@ namespace OBDALIA.Poco {
 		/// whatever the record already had, so this method cannot clear a stored field.
 		/// </summary>
 		public override void ExportToGeminiObject(SellenorDBEntity entity) {
-			OBDALIA.ComputeToken c = (OBDALIA.ComputeToken) entity;
+			TC.ComputeToken c = (TC.ComputeToken) entity;
 			base.ExportToGeminiObject(c);
 			// Both conditions must hold, so a flagged-off field is never written even when it has
 			// a value.
@@ -149,7 +149,7 @@ namespace OBDALIA.Poco {
 		/// This type has no references of its own; only what the base class handles is exported.
 		/// </summary>
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) {
-			OBDALIA.ComputeToken c = (OBDALIA.ComputeToken) entity;
+			TC.ComputeToken c = (TC.ComputeToken) entity;
 			base.ExportReferencedObjects(ctx, c);
 		}
 		public ComputeToken() {}
@@ -159,7 +159,7 @@ namespace OBDALIA.Poco {
 		/// </summary>
 		public class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
 			protected override void FillAutomatically(SellenorDBEntity e) {
-				OBDALIA.ComputeToken c = (OBDALIA.ComputeToken) e;
+				TC.ComputeToken c = (TC.ComputeToken) e;
 				base.FillAutomatically(c);
 			}
 		}
@@ -170,7 +170,7 @@ namespace OBDALIA.Poco {
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
 		public string XmlData;
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid) {
-			OBDALIA.ConfigData c = (OBDALIA.ConfigData) e;
+			TC.ConfigData c = (TC.ConfigData) e;
 			base.FillAutomatically(c, noid);
 			if (!UniqueId_Gemini2Poco_Ignore) {
 				this.UniqueId = c.UniqueId;
@@ -200,7 +200,7 @@ namespace OBDALIA.Poco {
 			XmlData_Poco2Gemini_Ignore = true;
 		}
 		public override void ExportToGeminiObject(SellenorDBEntity entity) {
-			OBDALIA.ConfigData c = (OBDALIA.ConfigData) entity;
+			TC.ConfigData c = (TC.ConfigData) entity;
 			base.ExportToGeminiObject(c);
 			if (!UniqueId_Poco2Gemini_Ignore && UniqueId!=null) {
 				c.UniqueId = UniqueId;
@@ -210,13 +210,13 @@ namespace OBDALIA.Poco {
 			}
 		}
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) {
-			OBDALIA.ConfigData c = (OBDALIA.ConfigData) entity;
+			TC.ConfigData c = (TC.ConfigData) entity;
 			base.ExportReferencedObjects(ctx, c);
 		}
 		public ConfigData() {}
 		public class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
 			protected override void FillAutomatically(SellenorDBEntity e) {
-				OBDALIA.ConfigData c = (OBDALIA.ConfigData) e;
+				TC.ConfigData c = (TC.ConfigData) e;
 				base.FillAutomatically(c);
 			}
 		}
@@ -237,7 +237,7 @@ namespace OBDALIA.Poco {
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
 		public long? KeyID;
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid) {
-			OBDALIA.ConfigTag c = (OBDALIA.ConfigTag) e;
+			TC.ConfigTag c = (TC.ConfigTag) e;
 			base.FillAutomatically(c, noid);
 			if (!DataLng2_Gemini2Poco_Ignore) {
 				this.DataLng2 = c.DataLng2;
@@ -294,7 +294,7 @@ namespace OBDALIA.Poco {
 			KeyID_Poco2Gemini_Ignore = true;
 		}
 		public override void ExportToGeminiObject(SellenorDBEntity entity) {
-			OBDALIA.ConfigTag c = (OBDALIA.ConfigTag) entity;
+			TC.ConfigTag c = (TC.ConfigTag) entity;
 			base.ExportToGeminiObject(c);
 			// The cast to long runs only after the null check, so it cannot throw here. A missing
 			// number leaves the stored one unchanged.
@@ -315,13 +315,13 @@ namespace OBDALIA.Poco {
 			}
 		}
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) {
-			OBDALIA.ConfigTag c = (OBDALIA.ConfigTag) entity;
+			TC.ConfigTag c = (TC.ConfigTag) entity;
 			base.ExportReferencedObjects(ctx, c);
 		}
 		public ConfigTag() {}
 		public class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
 			protected override void FillAutomatically(SellenorDBEntity e) {
-				OBDALIA.ConfigTag c = (OBDALIA.ConfigTag) e;
+				TC.ConfigTag c = (TC.ConfigTag) e;
 				base.FillAutomatically(c);
 			}
 		}
@@ -350,7 +350,7 @@ namespace OBDALIA.Poco {
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
 		public DateTime? ValidNotBefore;
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid) {
-			OBDALIA.CryptCert c = (OBDALIA.CryptCert) e;
+			TC.CryptCert c = (TC.CryptCert) e;
 			base.FillAutomatically(c, noid);
 			if (!Activated_Gemini2Poco_Ignore) {
 				this.Activated = c.Activated;
@@ -443,7 +443,7 @@ namespace OBDALIA.Poco {
 			ValidNotBefore_Poco2Gemini_Ignore = true;
 		}
 		public override void ExportToGeminiObject(SellenorDBEntity entity) {
-			OBDALIA.CryptCert c = (OBDALIA.CryptCert) entity;
+			TC.CryptCert c = (TC.CryptCert) entity;
 			base.ExportToGeminiObject(c);
 			// Only a present value is written, so JSON can set Activated to true or false but can
 			// never unset it.
@@ -476,13 +476,13 @@ namespace OBDALIA.Poco {
 			}
 		}
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) {
-			OBDALIA.CryptCert c = (OBDALIA.CryptCert) entity;
+			TC.CryptCert c = (TC.CryptCert) entity;
 			base.ExportReferencedObjects(ctx, c);
 		}
 		public CryptCert() {}
 		public class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
 			protected override void FillAutomatically(SellenorDBEntity e) {
-				OBDALIA.CryptCert c = (OBDALIA.CryptCert) e;
+				TC.CryptCert c = (TC.CryptCert) e;
 				base.FillAutomatically(c);
 			}
 		}

@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	using global::Newtonsoft.Json;
 
 	/// <summary>
@@ -68,7 +70,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void FillAutomatically(global::MelvoRa.Gemini.SellenorDBEntity e, bool noid)
 		{
-			var o = (global::OBDALIA.DLPThresholdConfig)e;
+			var o = (global::TC.DLPThresholdConfig)e;
 			base.FillAutomatically(o, noid);
 			
 			
@@ -84,12 +86,12 @@ namespace OBDALIA.Poco
 			// A link is copied only when its member is listed in ImportReferenceHandling, so
 			// unlisted links stay null here. When the entity's link is null, both fields of the
 			// pair are also left untouched.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
+			if (ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
 			{
 				var target = o.DLPCritBaselineRel;
 				if (target != null)
 				{
-					var info = ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel];
+					var info = ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel];
 					// A null handling entry means the link is kept as a reference only: just the
 					// _Ref field is filled and the full object stays null. A non-null entry embeds
 					// a full copy instead. Only one field of each pair is set per call.
@@ -106,12 +108,12 @@ namespace OBDALIA.Poco
 				}
 			}
 			
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
+			if (ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
 			{
 				var target = o.DLPCritBaselineAbs;
 				if (target != null)
 				{
-					var info = ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs];
+					var info = ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs];
 					if (info == null)
 					{
 						this.DLPCritBaselineAbs_Ref = new DLPCritBase.ReferenceObject();
@@ -125,12 +127,12 @@ namespace OBDALIA.Poco
 				}
 			}
 			
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
+			if (ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
 			{
 				var target = o.DLPCritLiveData;
 				if (target != null)
 				{
-					var info = ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData];
+					var info = ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData];
 					if (info == null)
 					{
 						this.DLPCritLiveData_Ref = new DLPCritBase.ReferenceObject();
@@ -153,39 +155,39 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void ProtectAutomatically(global::MelvoRa.Gemini.Poco.IDataProtector dataProtector)
 		{
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
 				{
 					// The null-conditional call skips a link that was not filled.
 					this.DLPCritBaselineRel?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
 			{
 				this.DLPCritBaselineRel?.Protect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
 				{
 					this.DLPCritBaselineAbs?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
 			{
 				this.DLPCritBaselineAbs?.Protect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
 				{
 					this.DLPCritLiveData?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
 			{
 				this.DLPCritLiveData?.Protect(dataProtector);
 			}
@@ -198,38 +200,38 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void UnprotectAutomatically(global::MelvoRa.Gemini.Poco.IDataProtector dataProtector)
 		{
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
 				{
 					this.DLPCritBaselineRel?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel] != null)
 			{
 				this.DLPCritBaselineRel?.Unprotect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
 				{
 					this.DLPCritBaselineAbs?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs] != null)
 			{
 				this.DLPCritBaselineAbs?.Unprotect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
+			if(ImportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
 			{
-				if (ImportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
+				if (ImportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
 				{
 					this.DLPCritLiveData?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData) && ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData) && ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData] != null)
 			{
 				this.DLPCritLiveData?.Unprotect(dataProtector);
 			}
@@ -286,7 +288,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(global::MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var o = (global::OBDALIA.DLPThresholdConfig)entity;
+			var o = (global::TC.DLPThresholdConfig)entity;
 			base.ExportToGeminiObject(o);
 			
 			if (!Active_Poco2Gemini_Ignore && this.Active.HasValue)
@@ -306,60 +308,60 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(global::MelvoRa.Gemini.SellenorDBContext ctx, global::MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var o = (global::OBDALIA.DLPThresholdConfig)entity;
+			var o = (global::TC.DLPThresholdConfig)entity;
 			base.ExportReferencedObjects(ctx, o);
 			
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
+			if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel))
 			{
-				var info = ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel];
+				var info = ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel];
 				if (info != null)
 				{
 					if (DLPCritBaselineRel != null)
 					{
-						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, this.DLPCritBaselineRel, info.LogAsReference);
-						Services.SetSingleObject(ctx, this.DLPCritBaselineRel, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, IsCreating(o), info);
+						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, this.DLPCritBaselineRel, info.LogAsReference);
+						Services.SetSingleObject<DLPCritBase, DLPCritBaseline>(ctx, this.DLPCritBaselineRel, o, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, IsCreating(o), info);
 					}
 				}
 				else if (this.DLPCritBaselineRel_Ref != null)
 				{
-					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase.ReferenceObject>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, DLPCritBaselineRel_Ref);
-					Services.SetSingleReference(ctx, this.DLPCritBaselineRel_Ref, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel);
+					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase.ReferenceObject>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel, DLPCritBaselineRel_Ref);
+					Services.SetSingleReference<DLPCritBase.ReferenceObject, DLPCritBaseline>(ctx, this.DLPCritBaselineRel_Ref, o, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineRel);
 				}
 			}
 			
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
+			if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs))
 			{
-				var info = ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs];
+				var info = ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs];
 				if (info != null)
 				{
 					if (DLPCritBaselineAbs != null)
 					{
-						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, this.DLPCritBaselineAbs, info.LogAsReference);
-						Services.SetSingleObject(ctx, this.DLPCritBaselineAbs, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, IsCreating(o), info);
+						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, this.DLPCritBaselineAbs, info.LogAsReference);
+						Services.SetSingleObject<DLPCritBase, DLPCritBaseline>(ctx, this.DLPCritBaselineAbs, o, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, IsCreating(o), info);
 					}
 				}
 				else if (this.DLPCritBaselineAbs_Ref != null)
 				{
-					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase.ReferenceObject>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, DLPCritBaselineAbs_Ref);
-					Services.SetSingleReference(ctx, this.DLPCritBaselineAbs_Ref, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs);
+					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase.ReferenceObject>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs, DLPCritBaselineAbs_Ref);
+					Services.SetSingleReference<DLPCritBase.ReferenceObject, DLPCritBaseline>(ctx, this.DLPCritBaselineAbs_Ref, o, TC.DLPThresholdConfig.MemberSchema.DLPCritBaselineAbs);
 				}
 			}
 			
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
+			if (ExportReferenceHandling.ContainsKey(TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData))
 			{
-				var info = ExportReferenceHandling[OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData];
+				var info = ExportReferenceHandling[TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData];
 				if (info != null)
 				{
 					if (DLPCritLiveData != null)
 					{
-						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData, this.DLPCritLiveData, info.LogAsReference);
-						Services.SetSingleObject(ctx, this.DLPCritLiveData, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData, IsCreating(o), info);
+						Services.SetChangeLogObject<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData, this.DLPCritLiveData, info.LogAsReference);
+						Services.SetSingleObject<DLPCritBase, TC.DLPCritLiveData>(ctx, this.DLPCritLiveData, o, TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData, IsCreating(o), info);
 					}
 				}
 				else if (this.DLPCritLiveData_Ref != null)
 				{
-					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::OBDALIA.Poco.DLPCritBase.ReferenceObject>(this, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData, DLPCritLiveData_Ref);
-					Services.SetSingleReference(ctx, this.DLPCritLiveData_Ref, o, OBDALIA.DLPThresholdConfig.MemberSchema.DLPCritLiveData);
+					Services.SetChangeLogReference<global::OBDALIA.Poco.DLPThresholdConfig, global::TC.Poco.DLPCritBase.ReferenceObject>(this, TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData, DLPCritLiveData_Ref);
+					Services.SetSingleReference<DLPCritBase.ReferenceObject, TC.DLPCritLiveData>(ctx, this.DLPCritLiveData_Ref, o, TC.DLPThresholdConfig.MemberSchema.DLPCritLiveData);
 				}
 			}
 			
@@ -377,7 +379,7 @@ namespace OBDALIA.Poco
 			/// </summary>
 			protected override void FillAutomatically(global::MelvoRa.Gemini.SellenorDBEntity e)
 			{
-				var o = (global::OBDALIA.DLPThresholdConfig)e;
+				var o = (global::TC.DLPThresholdConfig)e;
 				base.FillAutomatically(o);
 			}
 		}

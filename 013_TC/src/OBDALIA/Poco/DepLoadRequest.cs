@@ -1,5 +1,8 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
+    using Services = TC.Poco.Services;
     using System.Collections.Generic;
     using MelvoRa.Gemini;
 
@@ -26,13 +29,13 @@ namespace OBDALIA.Poco
         /// lists are left out of the JSON entirely.
         /// </summary>
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public System.Collections.Generic.List<global::OBDALIA.Poco.DepLoadItem>? Items;
+        public System.Collections.Generic.List<global::TC.Poco.DepLoadItem>? Items;
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public System.Collections.Generic.List<global::OBDALIA.Poco.DepLoadItem.ReferenceObject>? Items_Ref;
+        public System.Collections.Generic.List<global::TC.Poco.DepLoadItem.ReferenceObject>? Items_Ref;
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public System.Collections.Generic.List<global::OBDALIA.Poco.DepObject>? GlobalDependencies;
+        public System.Collections.Generic.List<global::TC.Poco.DepObject>? GlobalDependencies;
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public System.Collections.Generic.List<global::OBDALIA.Poco.DepObject.ReferenceObject>? GlobalDependencies_Ref;
+        public System.Collections.Generic.List<global::TC.Poco.DepObject.ReferenceObject>? GlobalDependencies_Ref;
 
 
 
@@ -42,27 +45,27 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            var myObject = (OBDALIA.DepLoadRequest)e;
+            var myObject = (TC.DepLoadRequest)e;
             base.FillAutomatically(myObject, noid);
 
             var mi = myObject;
 
             // If the member has no key, Items and Items_Ref both stay null and neither appears in
             // the JSON.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items))
+            if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items))
             {
                 var c_o = mi.Items;
                 // An empty source list also leaves both fields null, so it is omitted rather than
                 // serialized as an empty array.
                 if (c_o.Count > 0)
                 {
-                    var ii = ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items];
+                    var ii = ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items];
                     // A null entry means reference-only: each item becomes a ReferenceObject. A
                     // non-null entry embeds full items and passes ii down to control their own
                     // nested members.
                     if (ii == null)
                     {
-                        Items_Ref = new System.Collections.Generic.List<global::OBDALIA.Poco.DepLoadItem.ReferenceObject>();
+                        Items_Ref = new System.Collections.Generic.List<global::TC.Poco.DepLoadItem.ReferenceObject>();
                         foreach (var item in c_o)
                         {
                             var item_ref = new DepLoadItem.ReferenceObject();
@@ -72,7 +75,7 @@ namespace OBDALIA.Poco
                     }
                     else
                     {
-                        Items = new System.Collections.Generic.List<global::OBDALIA.Poco.DepLoadItem>();
+                        Items = new System.Collections.Generic.List<global::TC.Poco.DepLoadItem>();
                         foreach (var item in c_o)
                         {
                             var item_poco = new DepLoadItem();
@@ -85,15 +88,15 @@ namespace OBDALIA.Poco
             }
             // Same rules as Items: no key means skip, empty means leave null, a null entry means
             // references and a non-null entry means embedded.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies))
+            if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies))
             {
                 var c_o = mi.GlobalDependencies;
                 if (c_o.Count > 0)
                 {
-                    var ii = ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies];
+                    var ii = ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies];
                     if (ii == null)
                     {
-                        GlobalDependencies_Ref = new System.Collections.Generic.List<global::OBDALIA.Poco.DepObject.ReferenceObject>();
+                        GlobalDependencies_Ref = new System.Collections.Generic.List<global::TC.Poco.DepObject.ReferenceObject>();
                         foreach (var item in c_o)
                         {
                             var item_ref = new DepObject.ReferenceObject();
@@ -103,7 +106,7 @@ namespace OBDALIA.Poco
                     }
                     else
                     {
-                        GlobalDependencies = new System.Collections.Generic.List<global::OBDALIA.Poco.DepObject>();
+                        GlobalDependencies = new System.Collections.Generic.List<global::TC.Poco.DepObject>();
                         foreach (var item in c_o)
                         {
                             var item_poco = new DepObject();
@@ -127,11 +130,11 @@ namespace OBDALIA.Poco
 
             if (this.Items != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items))
+                if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items))
                 {
                     // A key with a null value means the member was imported as references, so
                     // nothing is encrypted. The export map is not consulted in that case either.
-                    if (ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items] != null)
+                    if (ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items] != null)
                     {
                         foreach (var elem in this.Items)
                         {
@@ -147,7 +150,7 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items) && ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items] != null)
+                else if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items) && ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items] != null)
                 {
                     // The export map is reached only when the import map has no key for this
                     // member at all.
@@ -167,9 +170,9 @@ namespace OBDALIA.Poco
             // Same import-then-export precedence as Items.
             if (this.GlobalDependencies != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies))
+                if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies))
                 {
-                    if (ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
+                    if (ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
                     {
                         foreach (var elem in this.GlobalDependencies)
                         {
@@ -184,7 +187,7 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies) && ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
+                else if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies) && ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
                 {
                     foreach (var elem in this.GlobalDependencies)
                     {
@@ -209,9 +212,9 @@ namespace OBDALIA.Poco
         {
             if (this.Items != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items))
+                if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items))
                 {
-                    if (ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items] != null)
+                    if (ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items] != null)
                     {
                         foreach (var elem in this.Items)
                         {
@@ -226,7 +229,7 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items) && ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items] != null)
+                else if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items) && ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items] != null)
                 {
                     foreach (var elem in this.Items)
                     {
@@ -243,9 +246,9 @@ namespace OBDALIA.Poco
             }
             if (this.GlobalDependencies != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies))
+                if (ImportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies))
                 {
-                    if (ImportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
+                    if (ImportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
                     {
                         foreach (var elem in this.GlobalDependencies)
                         {
@@ -260,7 +263,7 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies) && ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
+                else if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies) && ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies] != null)
                 {
                     foreach (var elem in this.GlobalDependencies)
                     {
@@ -291,7 +294,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            var myObject = (OBDALIA.DepLoadRequest)entity;
+            var myObject = (TC.DepLoadRequest)entity;
             base.ExportToGeminiObject(myObject);
         }
 
@@ -301,11 +304,11 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            var myObject = (OBDALIA.DepLoadRequest)entity;
+            var myObject = (TC.DepLoadRequest)entity;
             base.ExportReferencedObjects(ctx, myObject);
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.Items))
+            if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.Items))
             {
-                var ei = ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.Items];
+                var ei = ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.Items];
                 // A non-null entry writes embedded objects. In that case Items_Ref is ignored even
                 // when it is filled.
                 if (ei != null)
@@ -316,35 +319,35 @@ namespace OBDALIA.Poco
                     {
                         // The change log is recorded before the collection is written.
                         // LogAsReference decides whether the log holds full objects or references.
-                        Services.SetChangeLogObject(this, OBDALIA.DepLoadRequest.MemberSchema.Items, this.Items, ei.LogAsReference);
-                        Services.SetMultiObject<DepLoadItem, OBDALIA.DepLoadItem>(ctx, this.Items, myObject, OBDALIA.DepLoadRequest.MemberSchema.Items, IsCreating(myObject), ei);
+                        Services.SetChangeLogObject(this, TC.DepLoadRequest.MemberSchema.Items, this.Items, ei.LogAsReference);
+                        Services.SetMultiObject<DepLoadItem, TC.DepLoadItem>(ctx, this.Items, myObject, TC.DepLoadRequest.MemberSchema.Items, IsCreating(myObject), ei);
                     }
                 }
                 else if (this.Items_Ref != null)
                 {
                     // With a null entry, only the reference list is applied. A null Items_Ref
                     // leaves the member unchanged.
-                    Services.SetChangeLogReference(this, OBDALIA.DepLoadRequest.MemberSchema.Items, this.Items_Ref);
-                    Services.SetMultiReference<DepLoadItem.ReferenceObject, OBDALIA.DepLoadItem>(ctx, this.Items_Ref, myObject, OBDALIA.DepLoadRequest.MemberSchema.Items);
+                    Services.SetChangeLogReference(this, TC.DepLoadRequest.MemberSchema.Items, this.Items_Ref);
+                    Services.SetMultiReference<DepLoadItem.ReferenceObject, TC.DepLoadItem>(ctx, this.Items_Ref, myObject, TC.DepLoadRequest.MemberSchema.Items);
                 }
             }
             // Same rules as Items: embedded objects for a non-null entry, references for a null
             // entry.
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies))
+            if (ExportReferenceHandling.ContainsKey(TC.DepLoadRequest.MemberSchema.GlobalDependencies))
             {
-                var ei = ExportReferenceHandling[OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies];
+                var ei = ExportReferenceHandling[TC.DepLoadRequest.MemberSchema.GlobalDependencies];
                 if (ei != null)
                 {
                     if (this.GlobalDependencies != null)
                     {
-                        Services.SetChangeLogObject(this, OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies, this.GlobalDependencies, ei.LogAsReference);
-                        Services.SetMultiObject<DepObject, OBDALIA.DepObject>(ctx, this.GlobalDependencies, myObject, OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies, IsCreating(myObject), ei);
+                        Services.SetChangeLogObject(this, TC.DepLoadRequest.MemberSchema.GlobalDependencies, this.GlobalDependencies, ei.LogAsReference);
+                        Services.SetMultiObject<DepObject, TC.DepObject>(ctx, this.GlobalDependencies, myObject, TC.DepLoadRequest.MemberSchema.GlobalDependencies, IsCreating(myObject), ei);
                     }
                 }
                 else if (this.GlobalDependencies_Ref != null)
                 {
-                    Services.SetChangeLogReference(this, OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies, this.GlobalDependencies_Ref);
-                    Services.SetMultiReference<DepObject.ReferenceObject, OBDALIA.DepObject>(ctx, this.GlobalDependencies_Ref, myObject, OBDALIA.DepLoadRequest.MemberSchema.GlobalDependencies);
+                    Services.SetChangeLogReference(this, TC.DepLoadRequest.MemberSchema.GlobalDependencies, this.GlobalDependencies_Ref);
+                    Services.SetMultiReference<DepObject.ReferenceObject, TC.DepObject>(ctx, this.GlobalDependencies_Ref, myObject, TC.DepLoadRequest.MemberSchema.GlobalDependencies);
                 }
             }
         }
@@ -357,11 +360,11 @@ namespace OBDALIA.Poco
         /// The reference form carries only the fields filled by the base reference object. No
         /// collections are included.
         /// </summary>
-        public class ReferenceObject : OBDALIA.Poco.SellenorDBEntityTC.ReferenceObject
+        public class ReferenceObject : TC.Poco.SellenorDBEntityTC.ReferenceObject
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                var myObject = (OBDALIA.DepLoadRequest)e;
+                var myObject = (TC.DepLoadRequest)e;
                 base.FillAutomatically(myObject);
             }
         }

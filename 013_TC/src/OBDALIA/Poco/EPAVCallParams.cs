@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	using global::Newtonsoft.Json;
 
 	/// <summary>
@@ -29,25 +31,25 @@ namespace OBDALIA.Poco
 		/// Defines the Sophos SXL cloud proxy server
 		/// </summary>
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-		public global::OBDALIA.Poco.ProxyServer CloudProxy;
+		public global::TC.Poco.ProxyServer CloudProxy;
 		
 		/// <summary>
 		/// Defines the Sophos SXL cloud proxy server
 		/// </summary>
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-		public global::OBDALIA.Poco.ProxyServer.ReferenceObject CloudProxy_Ref;
+		public global::TC.Poco.ProxyServer.ReferenceObject CloudProxy_Ref;
 		
 		/// <summary>
 		/// Defines the Sophos cloud sandbox configuration
 		/// </summary>
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-		public global::OBDALIA.Poco.SandboxCloudCfg CloudCfg;
+		public global::TC.Poco.SandboxCloudCfg CloudCfg;
 		
 		/// <summary>
 		/// Defines the Sophos cloud sandbox configuration
 		/// </summary>
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-		public global::OBDALIA.Poco.SandboxCloudCfg.ReferenceObject CloudCfg_Ref;
+		public global::TC.Poco.SandboxCloudCfg.ReferenceObject CloudCfg_Ref;
 		
 		/// <summary>
 		/// Use Advanced Protection Component (APC)
@@ -71,10 +73,10 @@ namespace OBDALIA.Poco
 		{
 			// Every entity must be an EPAVCallParams. Belonging to one of the subtypes below is
 			// optional.
-			var o = (global::OBDALIA.EPAVCallParams)e;
+			var o = (global::TC.EPAVCallParams)e;
 			base.FillAutomatically(o, noid);
 			
-			var myInstance = o as global::OBDALIA.EPAVSophosSXLCallParams;
+			var myInstance = o as global::TC.EPAVSophosSXLCallParams;
 			if (myInstance != null)
 			{
 				if (!RiskLevel_Gemini2Poco_Ignore)
@@ -87,12 +89,12 @@ namespace OBDALIA.Poco
 				// The member must be listed in ImportReferenceHandling. A null entry fills only
 				// CloudProxy_Ref, and a non-null entry embeds a full ProxyServer copy. A null link
 				// on the entity leaves both fields untouched.
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
+				if (ImportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
 				{
 					var target = myInstance.CloudProxy;
 					if (target != null)
 					{
-						var info = ImportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy];
+						var info = ImportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy];
 						if (info == null)
 						{
 							this.CloudProxy_Ref = new ProxyServer.ReferenceObject();
@@ -108,15 +110,15 @@ namespace OBDALIA.Poco
 				
 			}
 			
-			var myInstance2 = o as global::OBDALIA.EPAVSophosCallParams;
+			var myInstance2 = o as global::TC.EPAVSophosCallParams;
 			if (myInstance2 != null)
 			{
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg))
+				if (ImportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg))
 				{
 					var target = myInstance2.CloudCfg;
 					if (target != null)
 					{
-						var info = ImportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg];
+						var info = ImportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg];
 						if (info == null)
 						{
 							this.CloudCfg_Ref = new SandboxCloudCfg.ReferenceObject();
@@ -132,7 +134,7 @@ namespace OBDALIA.Poco
 				
 			}
 			
-			var myInstance3 = o as global::OBDALIA.EPAVSavapi2CallParams;
+			var myInstance3 = o as global::TC.EPAVSavapi2CallParams;
 			if (myInstance3 != null)
 			{
 				if (!UseAPC_Gemini2Poco_Ignore)
@@ -150,26 +152,26 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void ProtectAutomatically(global::MelvoRa.Gemini.Poco.IDataProtector dataProtector)
 		{
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
+			if(ImportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
 			{
-				if (ImportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
+				if (ImportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
 				{
 					this.CloudProxy?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy) && ExportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy) && ExportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
 			{
 				this.CloudProxy?.Protect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg))
+			if(ImportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg))
 			{
-				if (ImportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
+				if (ImportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
 				{
 					this.CloudCfg?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg) && ExportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg) && ExportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
 			{
 				this.CloudCfg?.Protect(dataProtector);
 			}
@@ -182,26 +184,26 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void UnprotectAutomatically(global::MelvoRa.Gemini.Poco.IDataProtector dataProtector)
 		{
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
+			if(ImportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
 			{
-				if (ImportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
+				if (ImportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
 				{
 					this.CloudProxy?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy) && ExportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy) && ExportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy] != null)
 			{
 				this.CloudProxy?.Unprotect(dataProtector);
 			}
 			
-			if(ImportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg))
+			if(ImportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg))
 			{
-				if (ImportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
+				if (ImportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
 				{
 					this.CloudCfg?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg) && ExportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg) && ExportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg] != null)
 			{
 				this.CloudCfg?.Unprotect(dataProtector);
 			}
@@ -273,10 +275,10 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(global::MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var o = (global::OBDALIA.EPAVCallParams)entity;
+			var o = (global::TC.EPAVCallParams)entity;
 			base.ExportToGeminiObject(o);
 			
-			var myInstance = o as global::OBDALIA.EPAVSophosSXLCallParams;
+			var myInstance = o as global::TC.EPAVSophosSXLCallParams;
 			if (myInstance != null)
 			{
 				if (!RiskLevel_Poco2Gemini_Ignore && this.RiskLevel.HasValue)
@@ -291,7 +293,7 @@ namespace OBDALIA.Poco
 				
 			}
 			
-			var myInstance3 = o as global::OBDALIA.EPAVSavapi2CallParams;
+			var myInstance3 = o as global::TC.EPAVSavapi2CallParams;
 			if (myInstance3 != null)
 			{
 				if (!UseAPC_Poco2Gemini_Ignore && this.UseAPC.HasValue)
@@ -311,45 +313,45 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(global::MelvoRa.Gemini.SellenorDBContext ctx, global::MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var o = (global::OBDALIA.EPAVCallParams)entity;
+			var o = (global::TC.EPAVCallParams)entity;
 			base.ExportReferencedObjects(ctx, o);
 			
-			var myInstance = o as global::OBDALIA.EPAVSophosSXLCallParams;
-			if (myInstance != null && ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
+			var myInstance = o as global::TC.EPAVSophosSXLCallParams;
+			if (myInstance != null && ExportReferenceHandling.ContainsKey(TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy))
 			{
-				var info = ExportReferenceHandling[OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy];
+				var info = ExportReferenceHandling[TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy];
 				if (info != null)
 				{
 					if (CloudProxy != null)
 					{
-						Services.SetChangeLogObject<global::OBDALIA.Poco.EPAVCallParams, global::OBDALIA.Poco.ProxyServer>(this, OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, this.CloudProxy, info.LogAsReference);
+						Services.SetChangeLogObject<global::OBDALIA.Poco.EPAVCallParams, global::TC.Poco.ProxyServer>(this, TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, this.CloudProxy, info.LogAsReference);
 						// IsCreating receives the subtype instance, which is the same entity as o.
-						Services.SetSingleObject(ctx, this.CloudProxy, myInstance, OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, IsCreating(myInstance), info);
+						Services.SetSingleObject<ProxyServer, TC.ProxyServer>(ctx, this.CloudProxy, myInstance, TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, IsCreating(myInstance), info);
 					}
 				}
 				else if (this.CloudProxy_Ref != null)
 				{
-					Services.SetChangeLogReference<global::OBDALIA.Poco.EPAVCallParams, global::OBDALIA.Poco.ProxyServer.ReferenceObject>(this, OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, CloudProxy_Ref);
-					Services.SetSingleReference(ctx, this.CloudProxy_Ref, myInstance, OBDALIA.EPAVSophosSXLCallParams.MemberSchema.CloudProxy);
+					Services.SetChangeLogReference<global::OBDALIA.Poco.EPAVCallParams, global::TC.Poco.ProxyServer.ReferenceObject>(this, TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy, CloudProxy_Ref);
+					Services.SetSingleReference<ProxyServer.ReferenceObject, TC.ProxyServer>(ctx, this.CloudProxy_Ref, myInstance, TC.EPAVSophosSXLCallParams.MemberSchema.CloudProxy);
 				}
 			}
 			
-			var myInstance2 = o as global::OBDALIA.EPAVSophosCallParams;
-			if (myInstance2 != null && ExportReferenceHandling.ContainsKey(OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg))
+			var myInstance2 = o as global::TC.EPAVSophosCallParams;
+			if (myInstance2 != null && ExportReferenceHandling.ContainsKey(TC.EPAVSophosCallParams.MemberSchema.CloudCfg))
 			{
-				var info = ExportReferenceHandling[OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg];
+				var info = ExportReferenceHandling[TC.EPAVSophosCallParams.MemberSchema.CloudCfg];
 				if (info != null)
 				{
 					if (CloudCfg != null)
 					{
-						Services.SetChangeLogObject<global::OBDALIA.Poco.EPAVCallParams, global::OBDALIA.Poco.SandboxCloudCfg>(this, OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg, this.CloudCfg, info.LogAsReference);
-						Services.SetSingleObject(ctx, this.CloudCfg, myInstance2, OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg, IsCreating(myInstance2), info);
+						Services.SetChangeLogObject<global::OBDALIA.Poco.EPAVCallParams, global::TC.Poco.SandboxCloudCfg>(this, TC.EPAVSophosCallParams.MemberSchema.CloudCfg, this.CloudCfg, info.LogAsReference);
+						Services.SetSingleObject<SandboxCloudCfg, EPAVSophosCfg>(ctx, this.CloudCfg, myInstance2, TC.EPAVSophosCallParams.MemberSchema.CloudCfg, IsCreating(myInstance2), info);
 					}
 				}
 				else if (this.CloudCfg_Ref != null)
 				{
-					Services.SetChangeLogReference<global::OBDALIA.Poco.EPAVCallParams, global::OBDALIA.Poco.SandboxCloudCfg.ReferenceObject>(this, OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg, CloudCfg_Ref);
-					Services.SetSingleReference(ctx, this.CloudCfg_Ref, myInstance2, OBDALIA.EPAVSophosCallParams.MemberSchema.CloudCfg);
+					Services.SetChangeLogReference<global::OBDALIA.Poco.EPAVCallParams, global::TC.Poco.SandboxCloudCfg.ReferenceObject>(this, TC.EPAVSophosCallParams.MemberSchema.CloudCfg, CloudCfg_Ref);
+					Services.SetSingleReference<SandboxCloudCfg.ReferenceObject, EPAVSophosCfg>(ctx, this.CloudCfg_Ref, myInstance2, TC.EPAVSophosCallParams.MemberSchema.CloudCfg);
 				}
 			}
 			
@@ -366,7 +368,7 @@ namespace OBDALIA.Poco
 			/// </summary>
 			protected override void FillAutomatically(global::MelvoRa.Gemini.SellenorDBEntity e)
 			{
-				var o = (global::OBDALIA.EPAVCallParams)e;
+				var o = (global::TC.EPAVCallParams)e;
 				base.FillAutomatically(o);
 			}
 		}

@@ -1,11 +1,13 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
-	/// JSON-ready copy of a stored OBDALIA.EWSScanError. Fields left null are left out of the
+	/// JSON-ready copy of a stored TC.EWSScanError. Fields left null are left out of the
 	/// JSON. The linked EWSScanResultDatabase comes either in full in EWSScanResultDatabaseError or
 	/// as a reference in EWSScanResultDatabaseError_Ref, and one fill sets only one of them.
 	/// </summary>
@@ -21,14 +23,14 @@ namespace OBDALIA.Poco
     public string Message;
 
     [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-    public OBDALIA.Poco.EWSScanResultDatabase EWSScanResultDatabaseError;
+    public TC.Poco.EWSScanResultDatabase EWSScanResultDatabaseError;
     [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-    public OBDALIA.Poco.EWSScanResultDatabase.ReferenceObject EWSScanResultDatabaseError_Ref;
+    public TC.Poco.EWSScanResultDatabase.ReferenceObject EWSScanResultDatabaseError_Ref;
 
     protected override void FillAutomatically(SellenorDBEntity e, bool noid)
 		{
-			// Throws InvalidCastException when e is not an OBDALIA.EWSScanError.
-			OBDALIA.EWSScanError o = (OBDALIA.EWSScanError)e;
+			// Throws InvalidCastException when e is not an TC.EWSScanError.
+			TC.EWSScanError o = (TC.EWSScanError)e;
       base.FillAutomatically(o, noid);
 
       if(!this.Source_Gemini2Poco_Ignore)
@@ -52,16 +54,16 @@ namespace OBDALIA.Poco
         // The link is read only when its member has an entry here. A null entry brings in just a
         // reference, and a non-null entry embeds a full copy filled with that ImportInfo. A record
         // with no linked result sets neither field.
-        if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+        if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
         {
-          OBDALIA.EWSScanResultDatabase ref_EWSScanResultDatabase_o = o.EWSScanResultDatabaseError;
+          TC.EWSScanResultDatabase ref_EWSScanResultDatabase_o = o.EWSScanResultDatabaseError;
           if (ref_EWSScanResultDatabase_o != null)
           {
-            MelvoRa.Gemini.Poco.ImportInfo iref_119918 = this.ImportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError];
+            MelvoRa.Gemini.Poco.ImportInfo iref_119918 = this.ImportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError];
             if (iref_119918 == null)
             {
               this.EWSScanResultDatabaseError_Ref = new EWSScanResultDatabase.ReferenceObject();
-              this.EWSScanResultDatabaseError_Ref.Fill((OBDALIA.EWSScanResultDatabase) ref_EWSScanResultDatabase_o);
+              this.EWSScanResultDatabaseError_Ref.Fill((TC.EWSScanResultDatabase) ref_EWSScanResultDatabase_o);
             }
             else
             {
@@ -78,16 +80,16 @@ namespace OBDALIA.Poco
       // Only the embedded copy is protected, and the reference is left as it is. An entry in
       // ImportReferenceHandling takes precedence: if that entry is null, ExportReferenceHandling
       // is not checked at all.
-      if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+      if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
       {
-        if (this.ImportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
+        if (this.ImportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
         {
           this.EWSScanResultDatabaseError?.Protect(dataProtector);
         }
       }
-      else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+      else if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
       {
-        if (this.ExportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
+        if (this.ExportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
         {
           this.EWSScanResultDatabaseError?.Protect(dataProtector);
         }
@@ -99,16 +101,16 @@ namespace OBDALIA.Poco
     {
       // Takes the same branches as ProtectAutomatically, so the same entries undo what it
       // protected.
-      if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+      if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
       {
-        if (this.ImportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
+        if (this.ImportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
         {
           this.EWSScanResultDatabaseError?.Unprotect(dataProtector);
         }
       }
-      else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+      else if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
       {
-        if (this.ExportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
+        if (this.ExportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError] != null)
         {
           this.EWSScanResultDatabaseError?.Unprotect(dataProtector);
         }
@@ -158,7 +160,7 @@ namespace OBDALIA.Poco
 
     public override void ExportToGeminiObject(SellenorDBEntity entity)
     {
-      OBDALIA.EWSScanError o = (OBDALIA.EWSScanError)entity;
+      TC.EWSScanError o = (TC.EWSScanError)entity;
       base.ExportToGeminiObject(o);
 
       // A null field is skipped rather than written, so this export cannot clear a stored value.
@@ -184,22 +186,22 @@ namespace OBDALIA.Poco
 
     public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
     {
-      OBDALIA.EWSScanError o = (OBDALIA.EWSScanError)entity;
+      TC.EWSScanError o = (TC.EWSScanError)entity;
       base.ExportReferencedObjects(ctx, o);
 
       // Mirrors the import rule: a non-null ExportInfo writes the embedded copy, and a null one
       // writes only the reference. With no entry for the member, the link is not touched.
-      if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
+      if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError))
       {
-        MelvoRa.Gemini.Poco.ExportInfo eref_for_Gemini = this.ExportReferenceHandling[OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError];
+        MelvoRa.Gemini.Poco.ExportInfo eref_for_Gemini = this.ExportReferenceHandling[TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError];
         if (eref_for_Gemini != null)
         {
 
           if (this.EWSScanResultDatabaseError != null)
           {
 
-            Services.SetChangeLogObject(this, OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.EWSScanResultDatabaseError, eref_for_Gemini.LogAsReference);
-            Services.SetSingleObject<EWSScanResultDatabase, OBDALIA.EWSScanResultDatabase>(ctx, this.EWSScanResultDatabaseError, o, OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.IsCreating(o), eref_for_Gemini);
+            Services.SetChangeLogObject(this, TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.EWSScanResultDatabaseError, eref_for_Gemini.LogAsReference);
+            Services.SetSingleObject<EWSScanResultDatabase, TC.EWSScanResultDatabase>(ctx, this.EWSScanResultDatabaseError, o, TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.IsCreating(o), eref_for_Gemini);
 
           }
         }
@@ -208,8 +210,8 @@ namespace OBDALIA.Poco
 
           if (this.EWSScanResultDatabaseError_Ref != null)
           {
-            Services.SetChangeLogReference(this, OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.EWSScanResultDatabaseError_Ref);
-            Services.SetSingleReference<EWSScanResultDatabase.ReferenceObject, OBDALIA.EWSScanResultDatabase>(ctx, this.EWSScanResultDatabaseError_Ref, o, OBDALIA.EWSScanError.MemberSchema.EWSScanResultDatabaseError);            
+            Services.SetChangeLogReference(this, TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError, this.EWSScanResultDatabaseError_Ref);
+            Services.SetSingleReference<EWSScanResultDatabase.ReferenceObject, TC.EWSScanResultDatabase>(ctx, this.EWSScanResultDatabaseError_Ref, o, TC.EWSScanError.MemberSchema.EWSScanResultDatabaseError);            
           }
         }
 
@@ -225,7 +227,7 @@ namespace OBDALIA.Poco
   {
     protected override void FillAutomatically(SellenorDBEntity e)
 		{
-			OBDALIA.EWSScanError o = (OBDALIA.EWSScanError)e;
+			TC.EWSScanError o = (TC.EWSScanError)e;
       base.FillAutomatically(o);
 
     }

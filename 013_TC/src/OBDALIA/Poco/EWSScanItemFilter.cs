@@ -1,3 +1,4 @@
+using TC;
 using System;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
@@ -5,8 +6,9 @@ using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
-	/// JSON-ready copy of a stored OBDALIA.EWSScanItemFilter. CompareOperation exists only on the
+	/// JSON-ready copy of a stored TC.EWSScanItemFilter. CompareOperation exists only on the
 	/// relation and content filter subtypes, while the other fields are common to all filters. Null
 	/// fields are left out of the JSON.
 	/// </summary>
@@ -28,19 +30,19 @@ namespace OBDALIA.Poco
     public string CompareValue;
 
     [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-    public OBDALIA.Poco.EWSScanConfiguration ScanConfiguration;
+    public TC.Poco.EWSScanConfiguration ScanConfiguration;
     [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-    public OBDALIA.Poco.EWSScanConfiguration.ReferenceObject ScanConfiguration_Ref;
+    public TC.Poco.EWSScanConfiguration.ReferenceObject ScanConfiguration_Ref;
 
     protected override void FillAutomatically(SellenorDBEntity e, bool noid)
 		{
-			// Throws InvalidCastException when e is not an OBDALIA.EWSScanItemFilter.
-			OBDALIA.EWSScanItemFilter o = (OBDALIA.EWSScanItemFilter)e;
+			// Throws InvalidCastException when e is not an TC.EWSScanItemFilter.
+			TC.EWSScanItemFilter o = (TC.EWSScanItemFilter)e;
       base.FillAutomatically(o, noid);
       {
         // CompareOperation is read only from the two subtypes that have it. For any other filter
         // it keeps its current value, which is null on a new object.
-        if(o is OBDALIA.EWSScanItemRelationFilter range_o)
+        if(o is TC.EWSScanItemRelationFilter range_o)
         {
           if(!this.CompareOperation_Gemini2Poco_Ignore)
           {          
@@ -49,7 +51,7 @@ namespace OBDALIA.Poco
         }
       }
       {
-        if(o is OBDALIA.EWSScanItemContentFilter range_o)
+        if(o is TC.EWSScanItemContentFilter range_o)
         {
           if(!this.CompareOperation_Gemini2Poco_Ignore)
           {          
@@ -85,16 +87,16 @@ namespace OBDALIA.Poco
         // With no entry here the link is left out. A null entry fills ScanConfiguration_Ref, and a
         // non-null one embeds a full EWSScanConfiguration using that ImportInfo. A filter with no
         // configuration sets neither field.
-        if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+        if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
         {
-          OBDALIA.EWSScanConfiguration ref_EWSScanConfiguration_o = o.ScanConfiguration;
+          TC.EWSScanConfiguration ref_EWSScanConfiguration_o = o.ScanConfiguration;
           if (ref_EWSScanConfiguration_o != null)
           {
-            MelvoRa.Gemini.Poco.ImportInfo iref_101867 = this.ImportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration];
+            MelvoRa.Gemini.Poco.ImportInfo iref_101867 = this.ImportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration];
             if (iref_101867 == null)
             {
               this.ScanConfiguration_Ref = new EWSScanConfiguration.ReferenceObject();
-              this.ScanConfiguration_Ref.Fill((OBDALIA.EWSScanConfiguration) ref_EWSScanConfiguration_o);
+              this.ScanConfiguration_Ref.Fill((TC.EWSScanConfiguration) ref_EWSScanConfiguration_o);
             }
             else
             {
@@ -110,16 +112,16 @@ namespace OBDALIA.Poco
 		{
       // Only an embedded configuration is protected. The import entry wins over the export entry,
       // and a null import entry stops the export entry from being checked.
-      if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+      if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
       {
-        if (this.ImportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
+        if (this.ImportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
         {
           this.ScanConfiguration?.Protect(dataProtector);
         }
       }
-      else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+      else if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
       {
-        if (this.ExportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
+        if (this.ExportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
         {
           this.ScanConfiguration?.Protect(dataProtector);
         }
@@ -132,16 +134,16 @@ namespace OBDALIA.Poco
     /// </summary>
     protected override void UnprotectAutomatically(IDataProtector dataProtector)
     {
-      if (this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+      if (this.ImportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
       {
-        if (this.ImportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
+        if (this.ImportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
         {
           this.ScanConfiguration?.Unprotect(dataProtector);
         }
       }
-      else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+      else if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
       {
-        if (this.ExportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
+        if (this.ExportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration] != null)
         {
           this.ScanConfiguration?.Unprotect(dataProtector);
         }
@@ -211,18 +213,18 @@ namespace OBDALIA.Poco
 
     public override void ExportToGeminiObject(SellenorDBEntity entity)
     {
-      OBDALIA.EWSScanItemFilter o = (OBDALIA.EWSScanItemFilter)entity;
+      TC.EWSScanItemFilter o = (TC.EWSScanItemFilter)entity;
       base.ExportToGeminiObject(o);
 
       // Written only when the target is one of the two subtypes; on any other filter a set
       // CompareOperation is not written anywhere. The cast cannot fail because null is checked
       // first.
       if (!this.CompareOperation_Poco2Gemini_Ignore)
-        if (this.CompareOperation != null && o is OBDALIA.EWSScanItemRelationFilter range_o)
+        if (this.CompareOperation != null && o is TC.EWSScanItemRelationFilter range_o)
           range_o.CompareOperation = (Int64)this.CompareOperation;
   
       if (!this.CompareOperation_Poco2Gemini_Ignore)
-        if (this.CompareOperation != null && o is OBDALIA.EWSScanItemContentFilter range_o)
+        if (this.CompareOperation != null && o is TC.EWSScanItemContentFilter range_o)
           range_o.CompareOperation = (Int64)this.CompareOperation;
   
       // Null means not given, so the stored value is kept. This export therefore cannot clear
@@ -255,22 +257,22 @@ namespace OBDALIA.Poco
 
     public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
     {
-      OBDALIA.EWSScanItemFilter o = (OBDALIA.EWSScanItemFilter)entity;
+      TC.EWSScanItemFilter o = (TC.EWSScanItemFilter)entity;
       base.ExportReferencedObjects(ctx, o);
 
       // A non-null ExportInfo writes the embedded configuration, and a null one writes only
       // ScanConfiguration_Ref. With no entry for the member, the link is not touched.
-      if (this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration))
+      if (this.ExportReferenceHandling.ContainsKey(TC.EWSScanItemFilter.MemberSchema.ScanConfiguration))
       {
-        MelvoRa.Gemini.Poco.ExportInfo eref_for_Gemini = this.ExportReferenceHandling[OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration];
+        MelvoRa.Gemini.Poco.ExportInfo eref_for_Gemini = this.ExportReferenceHandling[TC.EWSScanItemFilter.MemberSchema.ScanConfiguration];
         if (eref_for_Gemini != null)
         {
 
           if (this.ScanConfiguration != null)
           {
 
-            Services.SetChangeLogObject(this, OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.ScanConfiguration, eref_for_Gemini.LogAsReference);
-            Services.SetSingleObject<EWSScanConfiguration, OBDALIA.EWSScanConfiguration>(ctx, this.ScanConfiguration, o, OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.IsCreating(o), eref_for_Gemini);
+            Services.SetChangeLogObject(this, TC.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.ScanConfiguration, eref_for_Gemini.LogAsReference);
+            Services.SetSingleObject<EWSScanConfiguration, TC.EWSScanConfiguration>(ctx, this.ScanConfiguration, o, TC.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.IsCreating(o), eref_for_Gemini);
 
           }
         }
@@ -279,8 +281,8 @@ namespace OBDALIA.Poco
 
           if (this.ScanConfiguration_Ref != null)
           {
-            Services.SetChangeLogReference(this, OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.ScanConfiguration_Ref);
-            Services.SetSingleReference<EWSScanConfiguration.ReferenceObject, OBDALIA.EWSScanConfiguration>(ctx, this.ScanConfiguration_Ref, o, OBDALIA.EWSScanItemFilter.MemberSchema.ScanConfiguration);            
+            Services.SetChangeLogReference(this, TC.EWSScanItemFilter.MemberSchema.ScanConfiguration, this.ScanConfiguration_Ref);
+            Services.SetSingleReference<EWSScanConfiguration.ReferenceObject, TC.EWSScanConfiguration>(ctx, this.ScanConfiguration_Ref, o, TC.EWSScanItemFilter.MemberSchema.ScanConfiguration);            
           }
         }
 
@@ -296,7 +298,7 @@ namespace OBDALIA.Poco
   {
     protected override void FillAutomatically(SellenorDBEntity e)
 		{
-			OBDALIA.EWSScanItemFilter o = (OBDALIA.EWSScanItemFilter)e;
+			TC.EWSScanItemFilter o = (TC.EWSScanItemFilter)e;
       base.FillAutomatically(o);
 
     }

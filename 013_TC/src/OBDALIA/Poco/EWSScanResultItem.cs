@@ -1,13 +1,13 @@
+using TC;
 using System;
-using MelvoRa.Quamevik.Frontend.Poco.ObjectAccessClasses;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Cymerel;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
 	/// Transfer copy of a scanned mailbox item. Scalar fields copy through FillAutomatically and
 	/// ExportToGeminiObject. The four linked info records each exist as an embedded object and as a
@@ -85,7 +85,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid)
 		{
-			OBDALIA.EWSScanResultItem ent = (OBDALIA.EWSScanResultItem)e;
+			TC.EWSScanResultItem ent = (TC.EWSScanResultItem)e;
 			base.FillAutomatically(ent, noid);
 			if(!Folder_Gemini2Poco_Ignore){				Folder = ent.Folder;}
 			if(!Subject_Gemini2Poco_Ignore){				Subject = ent.Subject;}
@@ -108,12 +108,12 @@ namespace OBDALIA.Poco
 			// With no ImportReferenceHandling entry for a link, neither Replaced nor Replaced_Ref
 			// is touched. A null entity link also leaves both as they were, because nothing is
 			// cleared here.
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    OBDALIA.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoReplaced;
+			    TC.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoReplaced;
 			    if(refEntity!=null)
 			    {
-			        ImportInfo importInfo = this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced];
+			        ImportInfo importInfo = this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced];
 			        bool noids = noid;
 			        // A key present with a null ImportInfo means reference only, so only the
 			        // ReferenceObject is filled. A non-null ImportInfo embeds the full record and
@@ -133,12 +133,12 @@ namespace OBDALIA.Poco
 			
 			
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    OBDALIA.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoRestricted;
+			    TC.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoRestricted;
 			    if(refEntity!=null)
 			    {
-			        ImportInfo importInfo = this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted];
+			        ImportInfo importInfo = this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted];
 			        bool noids = noid;
 			        if(importInfo==null)
 			        {
@@ -155,12 +155,12 @@ namespace OBDALIA.Poco
 			
 			
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    OBDALIA.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoDeleted;
+			    TC.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoDeleted;
 			    if(refEntity!=null)
 			    {
-			        ImportInfo importInfo = this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted];
+			        ImportInfo importInfo = this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted];
 			        bool noids = noid;
 			        if(importInfo==null)
 			        {
@@ -177,12 +177,12 @@ namespace OBDALIA.Poco
 			
 			
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    OBDALIA.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoError;
+			    TC.EWSScanResultItemInfo refEntity = ent.EWSScanResultItemInfoError;
 			    if(refEntity!=null)
 			    {
-			        ImportInfo importInfo = this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError];
+			        ImportInfo importInfo = this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError];
 			        bool noids = noid;
 			        if(importInfo==null)
 			        {
@@ -215,61 +215,61 @@ namespace OBDALIA.Poco
 			
 			// The import entry takes priority. When the key exists with a null value, the export
 			// entry is not consulted, even if it is non-null, and the object stays unprotected.
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
 			    {
 			        this.EWSScanResultItemInfoReplaced?.Protect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
 			    {
 			        this.EWSScanResultItemInfoReplaced?.Protect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
 			    {
 			        this.EWSScanResultItemInfoRestricted?.Protect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
 			    {
 			        this.EWSScanResultItemInfoRestricted?.Protect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
 			    {
 			        this.EWSScanResultItemInfoDeleted?.Protect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
 			    {
 			        this.EWSScanResultItemInfoDeleted?.Protect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
 			    {
 			        this.EWSScanResultItemInfoError?.Protect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
 			    {
 			        this.EWSScanResultItemInfoError?.Protect(dataProtector);
 			    }
@@ -294,61 +294,61 @@ namespace OBDALIA.Poco
 			
 			// The import entry wins over the export entry here too. A present key with a null
 			// value skips unprotecting.
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
 			    {
 			        this.EWSScanResultItemInfoReplaced?.Unprotect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced]!=null)
 			    {
 			        this.EWSScanResultItemInfoReplaced?.Unprotect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
 			    {
 			        this.EWSScanResultItemInfoRestricted?.Unprotect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted]!=null)
 			    {
 			        this.EWSScanResultItemInfoRestricted?.Unprotect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
 			    {
 			        this.EWSScanResultItemInfoDeleted?.Unprotect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted]!=null)
 			    {
 			        this.EWSScanResultItemInfoDeleted?.Unprotect(dataProtector);
 			    }
 			}
 			
-			if(this.ImportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			if(this.ImportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    if(this.ImportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
+			    if(this.ImportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
 			    {
 			        this.EWSScanResultItemInfoError?.Unprotect(dataProtector);
 			    }
 			}
-			else if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			else if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    if(this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
+			    if(this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError]!=null)
 			    {
 			        this.EWSScanResultItemInfoError?.Unprotect(dataProtector);
 			    }
@@ -456,7 +456,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(SellenorDBEntity entity)
 		{
-			OBDALIA.EWSScanResultItem ent = (OBDALIA.EWSScanResultItem)entity;
+			TC.EWSScanResultItem ent = (TC.EWSScanResultItem)entity;
 			base.ExportToGeminiObject(ent);
 			// A null string or an empty nullable date is skipped rather than written. A field
 			// therefore cannot be cleared through this path, and only non-null values overwrite
@@ -485,7 +485,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
 		{
-			OBDALIA.EWSScanResultItem ent = (OBDALIA.EWSScanResultItem)entity;
+			TC.EWSScanResultItem ent = (TC.EWSScanResultItem)entity;
 			base.ExportReferencedObjects(ctx, ent);
 			
 			
@@ -497,81 +497,81 @@ namespace OBDALIA.Poco
 			// A non-null ExportInfo writes the embedded object and ignores Replaced_Ref. A null
 			// ExportInfo writes Replaced_Ref instead. If the chosen member is null, nothing is
 			// written for this link.
-			if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
+			if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced))
 			{
-			    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced];
+			    ExportInfo exportInfo = this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced];
 			    if(exportInfo!=null)
 			    {
 			        if(this.EWSScanResultItemInfoReplaced!=null)
 			        {
 			            // The change log entry is recorded before SetSingleObject attaches the
 			            // object. exportInfo.LogAsReference controls how the log records it.
-			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.EWSScanResultItemInfoReplaced, exportInfo.LogAsReference);
+			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.EWSScanResultItemInfoReplaced, exportInfo.LogAsReference);
 			            // IsCreating(ent) is passed along, so the service can tell a new parent
 			            // entity from an existing one.
-			            Services.SetSingleObject<EWSScanResultItemInfo, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoReplaced, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.IsCreating(ent), exportInfo);
+			            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoReplaced, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.IsCreating(ent), exportInfo);
 			        }
 			    }
 			    else if(this.EWSScanResultItemInfoReplaced_Ref!=null)
 			    {
 			        // The reference path logs a reference change, then links the existing record
 			        // by reference instead of writing its contents.
-			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.EWSScanResultItemInfoReplaced_Ref);
-                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoReplaced_Ref, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced);
+			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced, this.EWSScanResultItemInfoReplaced_Ref);
+                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoReplaced_Ref, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoReplaced);
 			    }
 			}
 			
 			
 			
-			if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
+			if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted))
 			{
-			    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted];
+			    ExportInfo exportInfo = this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted];
 			    if(exportInfo!=null)
 			    {
 			        if(this.EWSScanResultItemInfoRestricted!=null)
 			        {
-			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.EWSScanResultItemInfoRestricted, exportInfo.LogAsReference);
-			            Services.SetSingleObject<EWSScanResultItemInfo, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoRestricted, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.IsCreating(ent), exportInfo);
+			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.EWSScanResultItemInfoRestricted, exportInfo.LogAsReference);
+			            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoRestricted, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.IsCreating(ent), exportInfo);
 			        }
 			    }
 			    else if(this.EWSScanResultItemInfoRestricted_Ref!=null)
 			    {
-			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.EWSScanResultItemInfoRestricted_Ref);
-                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoRestricted_Ref, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted);
+			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted, this.EWSScanResultItemInfoRestricted_Ref);
+                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoRestricted_Ref, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoRestricted);
 			    }
 			}
 			
 			
 			
-			if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
+			if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted))
 			{
-			    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted];
+			    ExportInfo exportInfo = this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted];
 			    if(exportInfo!=null)
 			    {
 			        if(this.EWSScanResultItemInfoDeleted!=null)
 			        {
-			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.EWSScanResultItemInfoDeleted, exportInfo.LogAsReference);
-			            Services.SetSingleObject<EWSScanResultItemInfo, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoDeleted, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.IsCreating(ent), exportInfo);
+			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.EWSScanResultItemInfoDeleted, exportInfo.LogAsReference);
+			            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoDeleted, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.IsCreating(ent), exportInfo);
 			        }
 			    }
 			    else if(this.EWSScanResultItemInfoDeleted_Ref!=null)
 			    {
-			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.EWSScanResultItemInfoDeleted_Ref);
-                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoDeleted_Ref, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted);
+			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted, this.EWSScanResultItemInfoDeleted_Ref);
+                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoDeleted_Ref, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoDeleted);
 			    }
 			}
 			
 			
 			
-			if(this.ExportReferenceHandling.ContainsKey(OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
+			if(this.ExportReferenceHandling.ContainsKey(TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError))
 			{
-			    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError];
+			    ExportInfo exportInfo = this.ExportReferenceHandling[TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError];
 			    if(exportInfo!=null)
 			    {
 			        if(this.EWSScanResultItemInfoError!=null)
 			        {
-			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.EWSScanResultItemInfoError, exportInfo.LogAsReference);
-			            Services.SetSingleObject<EWSScanResultItemInfo, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoError, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.IsCreating(ent), exportInfo);
+			            Services.SetChangeLogObject<EWSScanResultItem, EWSScanResultItemInfo>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.EWSScanResultItemInfoError, exportInfo.LogAsReference);
+			            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoError, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.IsCreating(ent), exportInfo);
 			            // This is the last link block, so returning here skips nothing today. Any
 			            // block added below would not run when this branch is taken.
 			            return;
@@ -579,8 +579,8 @@ namespace OBDALIA.Poco
 			    }
 			    else if(this.EWSScanResultItemInfoError_Ref!=null)
 			    {
-			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.EWSScanResultItemInfoError_Ref);
-                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, OBDALIA.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoError_Ref, ent, OBDALIA.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError);
+			        Services.SetChangeLogReference<EWSScanResultItem, EWSScanResultItemInfo.ReferenceObject>(this, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError, this.EWSScanResultItemInfoError_Ref);
+                    Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, this.EWSScanResultItemInfoError_Ref, ent, TC.EWSScanResultItem.MemberSchema.EWSScanResultItemInfoError);
 			    }
 			}
 			
@@ -595,7 +595,7 @@ namespace OBDALIA.Poco
 		{
 			protected override void FillAutomatically(SellenorDBEntity e)
 			{
-				OBDALIA.EWSScanResultItem ent = (OBDALIA.EWSScanResultItem)e;
+				TC.EWSScanResultItem ent = (TC.EWSScanResultItem)e;
 				base.FillAutomatically(ent);
 			}
 		}

@@ -1,3 +1,4 @@
+using TC;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -7,10 +8,11 @@ using MelvoRa.Gemini.Poco;
 using OBDALIA;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
 	///	A server collecting tenants
 	/// </summary>
-	public class KMSServer : OBDALIA.Poco.SellenorDBEntityTC
+	public class KMSServer : TC.Poco.SellenorDBEntityTC
 	{
 #region Fields
 
@@ -70,11 +72,11 @@ namespace OBDALIA.Poco
 		/// <summary>
 		/// Copies the entity's columns into this object, skipping each member whose Gemini2Poco
 		/// ignore flag is set, so that member keeps its current value. Throws InvalidCastException
-		/// if e is not a OBDALIA.KMSServer.
+		/// if e is not a TC.KMSServer.
 		/// </summary>
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid)
 		{
-			var self = (OBDALIA.KMSServer)e;
+			var self = (TC.KMSServer)e;
 			base.FillAutomatically(e,noid);
 			if (!DisplayName_Gemini2Poco_Ignore) DisplayName = self.DisplayName;
 			if (!ServerName_Gemini2Poco_Ignore) ServerName = self.ServerName;
@@ -85,12 +87,12 @@ namespace OBDALIA.Poco
 			if (!Comment_Gemini2Poco_Ignore) Comment = self.Comment;
 			// Tenants are only read when import handling has an entry for them. With no entry,
 			// neither Tenants nor Tenants_Ref is touched.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants)) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants)) {
 				var objects = self.Tenants;
 				// With no linked tenants, no list is created, so both lists keep their previous
 				// values (null on a new object).
 				if (objects.Count > 0) {
-					var refhandle = ImportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants];
+					var refhandle = ImportReferenceHandling[TC.KMSServer.MemberSchema.Tenants];
 					// A null handle means the tenants are referred to by value in Tenants_Ref. A
 					// non-null handle means they are embedded in Tenants, and the handle is passed
 					// down for their own links.
@@ -122,8 +124,8 @@ namespace OBDALIA.Poco
 			if (this.Tenants != null) {
 				// An import entry takes precedence. If it exists with a null handle, the export
 				// entry is not consulted and the tenants are left unprotected.
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants)) {
-					if (ImportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants] != null) {
+				if (ImportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants)) {
+					if (ImportReferenceHandling[TC.KMSServer.MemberSchema.Tenants] != null) {
 						foreach (var nested in Tenants) {
 							// Null entries in the list are skipped rather than failing the whole
 							// pass.
@@ -131,7 +133,7 @@ namespace OBDALIA.Poco
 							nested.Protect(dataProtector);
 						}
 					}
-				} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants) && ExportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants] != null) {
+				} else if (ExportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants) && ExportReferenceHandling[TC.KMSServer.MemberSchema.Tenants] != null) {
 					foreach (var nested in Tenants) {
 						if (nested == null) continue;
 						nested.Protect(dataProtector);
@@ -147,14 +149,14 @@ namespace OBDALIA.Poco
 		{
 			this.UnprotectSharedServerSecret(dataProtector);
 			if (this.Tenants != null) {
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants)) {
-					if (ImportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants] != null) {
+				if (ImportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants)) {
+					if (ImportReferenceHandling[TC.KMSServer.MemberSchema.Tenants] != null) {
 						foreach (var nested in Tenants) {
 							if (nested == null) continue;
 							nested.Unprotect(dataProtector);
 						}
 					}
-				} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants) && ExportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants] != null) {
+				} else if (ExportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants) && ExportReferenceHandling[TC.KMSServer.MemberSchema.Tenants] != null) {
 					foreach (var nested in Tenants) {
 						if (nested == null) continue;
 						nested.Unprotect(dataProtector);
@@ -339,7 +341,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(SellenorDBEntity entity)
 		{
-			var self = (OBDALIA.KMSServer)entity;
+			var self = (TC.KMSServer)entity;
 			base.ExportToGeminiObject(self);
 			if (!DisplayName_Poco2Gemini_Ignore && DisplayName != null) {
 				self.DisplayName = DisplayName;
@@ -371,21 +373,21 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) 
 		{
-			var self = (OBDALIA.KMSServer)entity;
+			var self = (TC.KMSServer)entity;
 			base.ExportReferencedObjects(ctx, self);
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSServer.MemberSchema.Tenants)) {
-				var refhandle = ExportReferenceHandling[OBDALIA.KMSServer.MemberSchema.Tenants];
+			if (ExportReferenceHandling.ContainsKey(TC.KMSServer.MemberSchema.Tenants)) {
+				var refhandle = ExportReferenceHandling[TC.KMSServer.MemberSchema.Tenants];
 				if (refhandle != null) {
 					if (Tenants != null) {
 						var objects = Tenants;
 						// The change log entry is recorded before the links are set on the entity.
-						Services.SetChangeLogObject<KMSServer,KMSTenant>(this, OBDALIA.KMSServer.MemberSchema.Tenants, objects, refhandle.LogAsReference);
-						Services.SetMultiObject<KMSTenant,OBDALIA.KMSTenant>(ctx, objects, self, OBDALIA.KMSServer.MemberSchema.Tenants,this.IsCreating(self),refhandle);
+						Services.SetChangeLogObject<KMSServer,KMSTenant>(this, TC.KMSServer.MemberSchema.Tenants, objects, refhandle.LogAsReference);
+						Services.SetMultiObject<KMSTenant,TC.KMSTenant>(ctx, objects, self, TC.KMSServer.MemberSchema.Tenants,this.IsCreating(self),refhandle);
 					}
 				} else if (Tenants_Ref != null) {
 					var references = Tenants_Ref;
-					Services.SetChangeLogReference<KMSServer, KMSTenant.ReferenceObject>(this, OBDALIA.KMSServer.MemberSchema.Tenants, references);
-					Services.SetMultiReference<KMSTenant.ReferenceObject,OBDALIA.KMSTenant>(ctx, references, self, OBDALIA.KMSServer.MemberSchema.Tenants);
+					Services.SetChangeLogReference<KMSServer, KMSTenant.ReferenceObject>(this, TC.KMSServer.MemberSchema.Tenants, references);
+					Services.SetMultiReference<KMSTenant.ReferenceObject,TC.KMSTenant>(ctx, references, self, TC.KMSServer.MemberSchema.Tenants);
 				}
 			}
 		}
@@ -393,7 +395,7 @@ namespace OBDALIA.Poco
 		/// <summary>
 		///	KMSServer reference by values
 		/// </summary>
-		public class ReferenceObject : OBDALIA.Poco.SellenorDBEntityTC.ReferenceObject
+		public class ReferenceObject : TC.Poco.SellenorDBEntityTC.ReferenceObject
 		{
 
 #region Change Data capture
@@ -402,7 +404,7 @@ namespace OBDALIA.Poco
 			/// </summary>
 			protected override void FillAutomatically(SellenorDBEntity e)
 			{
-				var self = (OBDALIA.KMSServer)e;
+				var self = (TC.KMSServer)e;
 				base.FillAutomatically(self);
 				DisplayName = self.DisplayName;
 			}

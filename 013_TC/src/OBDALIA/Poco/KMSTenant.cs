@@ -1,3 +1,4 @@
+using TC;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using MelvoRa.Gemini;
@@ -5,10 +6,11 @@ using MelvoRa.Gemini.Poco;
 using OBDALIA;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
 	///	A tenant provisioning request
 	/// </summary>
-	public class KMSTenant : OBDALIA.Poco.SellenorDBEntityTC
+	public class KMSTenant : TC.Poco.SellenorDBEntityTC
 	{
 #region Fields
 
@@ -45,20 +47,20 @@ namespace OBDALIA.Poco
 #region Change Data Capture
 		/// <summary>
 		/// Copies DisplayName and TenantID unless their ignore flags are set, then imports Server
-		/// and RealTenant. Throws InvalidCastException if e is not a OBDALIA.KMSTenant.
+		/// and RealTenant. Throws InvalidCastException if e is not a TC.KMSTenant.
 		/// </summary>
 		protected override void FillAutomatically(SellenorDBEntity e, bool noid)
 		{
-			var self = (OBDALIA.KMSTenant)e;
+			var self = (TC.KMSTenant)e;
 			base.FillAutomatically(e,noid);
 			if (!DisplayName_Gemini2Poco_Ignore) DisplayName = self.DisplayName;
 			if (!TenantID_Gemini2Poco_Ignore) TenantID = self.TenantID;
 			// Server is imported only when import handling has an entry for it. A null linked
 			// server leaves both Server and Server_Ref as they were.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server)) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server)) {
 				var obj = self.Server;
 				if (obj != null) {
-					var refhandle = ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server];
+					var refhandle = ImportReferenceHandling[TC.KMSTenant.MemberSchema.Server];
 					// A null handle fills Server_Ref by value. Otherwise the server is embedded
 					// and filled with the same noid flag and this handle.
 					if (refhandle == null) {
@@ -72,10 +74,10 @@ namespace OBDALIA.Poco
 			}
 			// Same rule as Server: a null handle gives RealTenant_Ref, a non-null handle an
 			// embedded RealTenant.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant)) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant)) {
 				var obj = self.RealTenant;
 				if (obj != null) {
-					var refhandle = ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant];
+					var refhandle = ImportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant];
 					if (refhandle == null) {
 						RealTenant_Ref = new TenantProvisioned.ReferenceObject();
 						RealTenant_Ref.Fill(obj);
@@ -94,18 +96,18 @@ namespace OBDALIA.Poco
 		{
 			// An import entry takes precedence. If it exists with a null handle, the export entry
 			// is not checked and Server is not protected.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server)) {
-				if (ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server] != null) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server)) {
+				if (ImportReferenceHandling[TC.KMSTenant.MemberSchema.Server] != null) {
 					Server?.Protect(dataProtector);
 				}
-			} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server) && ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server] != null) {
+			} else if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server) && ExportReferenceHandling[TC.KMSTenant.MemberSchema.Server] != null) {
 				Server?.Protect(dataProtector);
 			}
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant)) {
-				if (ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant] != null) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant)) {
+				if (ImportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant] != null) {
 					RealTenant?.Protect(dataProtector);
 				}
-			} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant) && ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant] != null) {
+			} else if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant) && ExportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant] != null) {
 				RealTenant?.Protect(dataProtector);
 			}
 		}
@@ -115,18 +117,18 @@ namespace OBDALIA.Poco
 		/// </summary>
 		protected override void UnprotectAutomatically(IDataProtector dataProtector)
 		{
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server)) {
-				if (ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server] != null) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server)) {
+				if (ImportReferenceHandling[TC.KMSTenant.MemberSchema.Server] != null) {
 					Server?.Unprotect(dataProtector);
 				}
-			} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server) && ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server] != null) {
+			} else if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server) && ExportReferenceHandling[TC.KMSTenant.MemberSchema.Server] != null) {
 				Server?.Unprotect(dataProtector);
 			}
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant)) {
-				if (ImportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant] != null) {
+			if (ImportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant)) {
+				if (ImportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant] != null) {
 					RealTenant?.Unprotect(dataProtector);
 				}
-			} else if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant) && ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant] != null) {
+			} else if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant) && ExportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant] != null) {
 				RealTenant?.Unprotect(dataProtector);
 			}
 		}
@@ -177,7 +179,7 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(SellenorDBEntity entity)
 		{
-			var self = (OBDALIA.KMSTenant)entity;
+			var self = (TC.KMSTenant)entity;
 			base.ExportToGeminiObject(self);
 			if (!DisplayName_Poco2Gemini_Ignore && DisplayName != null) {
 				self.DisplayName = DisplayName;
@@ -192,38 +194,38 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity) 
 		{
-			var self = (OBDALIA.KMSTenant)entity;
+			var self = (TC.KMSTenant)entity;
 			base.ExportReferencedObjects(ctx, self);
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.Server)) {
-				var refhandle = ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.Server];
+			if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.Server)) {
+				var refhandle = ExportReferenceHandling[TC.KMSTenant.MemberSchema.Server];
 				// A non-null handle writes the embedded object. It does nothing if Server is null,
 				// even when Server_Ref is set.
 				if (refhandle != null) {
 					if (Server != null) {
 						var obj = Server;
-							Services.SetChangeLogObject<KMSTenant,KMSServer>(this, OBDALIA.KMSTenant.MemberSchema.Server, obj, refhandle.LogAsReference);
-							Services.SetSingleObject<KMSServer,OBDALIA.KMSServer>(ctx, obj, self, OBDALIA.KMSTenant.MemberSchema.Server,this.IsCreating(self),refhandle);
+							Services.SetChangeLogObject<KMSTenant,KMSServer>(this, TC.KMSTenant.MemberSchema.Server, obj, refhandle.LogAsReference);
+							Services.SetSingleObject<KMSServer,TC.KMSServer>(ctx, obj, self, TC.KMSTenant.MemberSchema.Server,this.IsCreating(self),refhandle);
 					}
 				} else if (Server_Ref != null) {
 					// A null handle writes the by-value reference instead, after recording it in
 					// the change log.
 					var obj = Server_Ref;
-					Services.SetChangeLogReference<KMSTenant, KMSServer.ReferenceObject>(this, OBDALIA.KMSTenant.MemberSchema.Server, obj);
-					Services.SetSingleReference<KMSServer.ReferenceObject,OBDALIA.KMSServer>(ctx, obj, self, OBDALIA.KMSTenant.MemberSchema.Server);
+					Services.SetChangeLogReference<KMSTenant, KMSServer.ReferenceObject>(this, TC.KMSTenant.MemberSchema.Server, obj);
+					Services.SetSingleReference<KMSServer.ReferenceObject,TC.KMSServer>(ctx, obj, self, TC.KMSTenant.MemberSchema.Server);
 				}
 			}
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.KMSTenant.MemberSchema.RealTenant)) {
-				var refhandle = ExportReferenceHandling[OBDALIA.KMSTenant.MemberSchema.RealTenant];
+			if (ExportReferenceHandling.ContainsKey(TC.KMSTenant.MemberSchema.RealTenant)) {
+				var refhandle = ExportReferenceHandling[TC.KMSTenant.MemberSchema.RealTenant];
 				if (refhandle != null) {
 					if (RealTenant != null) {
 						var obj = RealTenant;
-							Services.SetChangeLogObject<KMSTenant,TenantProvisioned>(this, OBDALIA.KMSTenant.MemberSchema.RealTenant, obj, refhandle.LogAsReference);
-							Services.SetSingleObject<TenantProvisioned,OBDALIA.TenantProvisioned>(ctx, obj, self, OBDALIA.KMSTenant.MemberSchema.RealTenant,this.IsCreating(self),refhandle);
+							Services.SetChangeLogObject<KMSTenant,TenantProvisioned>(this, TC.KMSTenant.MemberSchema.RealTenant, obj, refhandle.LogAsReference);
+							Services.SetSingleObject<TenantProvisioned,TC.TenantProvisioned>(ctx, obj, self, TC.KMSTenant.MemberSchema.RealTenant,this.IsCreating(self),refhandle);
 					}
 				} else if (RealTenant_Ref != null) {
 					var obj = RealTenant_Ref;
-					Services.SetChangeLogReference<KMSTenant, TenantProvisioned.ReferenceObject>(this, OBDALIA.KMSTenant.MemberSchema.RealTenant, obj);
-					Services.SetSingleReference<TenantProvisioned.ReferenceObject,OBDALIA.TenantProvisioned>(ctx, obj, self, OBDALIA.KMSTenant.MemberSchema.RealTenant);
+					Services.SetChangeLogReference<KMSTenant, TenantProvisioned.ReferenceObject>(this, TC.KMSTenant.MemberSchema.RealTenant, obj);
+					Services.SetSingleReference<TenantProvisioned.ReferenceObject,TC.TenantProvisioned>(ctx, obj, self, TC.KMSTenant.MemberSchema.RealTenant);
 				}
 			}
 		}
@@ -231,7 +233,7 @@ namespace OBDALIA.Poco
 		/// <summary>
 		///	KMSTenant reference by values
 		/// </summary>
-		public class ReferenceObject : OBDALIA.Poco.SellenorDBEntityTC.ReferenceObject
+		public class ReferenceObject : TC.Poco.SellenorDBEntityTC.ReferenceObject
 		{
 
 #region Change Data capture
@@ -240,7 +242,7 @@ namespace OBDALIA.Poco
 			/// </summary>
 			protected override void FillAutomatically(SellenorDBEntity e)
 			{
-				var self = (OBDALIA.KMSTenant)e;
+				var self = (TC.KMSTenant)e;
 				base.FillAutomatically(self);
 				DisplayName = self.DisplayName;
 			}

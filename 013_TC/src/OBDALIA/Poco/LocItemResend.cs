@@ -1,3 +1,4 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
@@ -5,6 +6,7 @@ using System;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public partial class LocItemResend : SellenorDBEntityTC
     {
         /// <summary>
@@ -37,18 +39,18 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.LocItemResend t = (OBDALIA.LocItemResend)e;
+            TC.LocItemResend t = (TC.LocItemResend)e;
             base.FillAutomatically(t, noid);
             if (!RecipientId_Gemini2Poco_Ignore) RecipientId = t.RecipientId;
             if (!LastRequestDate_Gemini2Poco_Ignore) LastRequestDate = PocoEntity.ConvertSellenorDateTime(t.LastRequestDate);
             // Item is read only when the caller lists it in ImportReferenceHandling. A record
             // without an Item leaves both Item and Item_Ref untouched.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item))
+            if (ImportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item))
             {
-                OBDALIA.LocItem o = t.Item;
+                TC.LocItem o = t.Item;
                 if (o != null)
                 {
-                    ImportInfo i = ImportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item];
+                    ImportInfo i = ImportReferenceHandling[TC.LocItemResend.MemberSchema.Item];
 #pragma warning disable S2583 // Conditionally executed code should be reachable
                     // A null import entry asks for the reference only, so Item_Ref gets the short
                     // copy and Item stays null.
@@ -75,14 +77,14 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void ProtectAutomatically(IDataProtector dataProtector)
         {
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item))
+            if (ImportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item))
             {
-                if (ImportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item] != null)
+                if (ImportReferenceHandling[TC.LocItemResend.MemberSchema.Item] != null)
                 {
                     Item?.Protect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item) && ExportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item) && ExportReferenceHandling[TC.LocItemResend.MemberSchema.Item] != null)
             {
                 Item?.Protect(dataProtector);
             }
@@ -94,14 +96,14 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void UnprotectAutomatically(IDataProtector dataProtector)
         {
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item))
+            if (ImportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item))
             {
-                if (ImportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item] != null)
+                if (ImportReferenceHandling[TC.LocItemResend.MemberSchema.Item] != null)
                 {
                     Item?.Unprotect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item) && ExportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item) && ExportReferenceHandling[TC.LocItemResend.MemberSchema.Item] != null)
             {
                 Item?.Unprotect(dataProtector);
             }
@@ -142,7 +144,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.LocItemResend t = (OBDALIA.LocItemResend)entity;
+            TC.LocItemResend t = (TC.LocItemResend)entity;
             base.ExportToGeminiObject(t);
             if (!RecipientId_Poco2Gemini_Ignore && RecipientId != null) t.RecipientId = RecipientId;
             if (!LastRequestDate_Poco2Gemini_Ignore && LastRequestDate.HasValue) t.LastRequestDate = PocoEntity.ConvertSellenorDateTime(LastRequestDate.Value);
@@ -150,27 +152,27 @@ namespace OBDALIA.Poco
 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.LocItemResend t = (OBDALIA.LocItemResend)entity;
+            TC.LocItemResend t = (TC.LocItemResend)entity;
             base.ExportReferencedObjects(ctx, t);
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.LocItemResend.MemberSchema.Item))
+            if (ExportReferenceHandling.ContainsKey(TC.LocItemResend.MemberSchema.Item))
             {
-                ExportInfo e = ExportReferenceHandling[OBDALIA.LocItemResend.MemberSchema.Item];
+                ExportInfo e = ExportReferenceHandling[TC.LocItemResend.MemberSchema.Item];
                 // A non-null entry writes the full item, logged as a whole or as a reference per
                 // LogAsReference. A null entry writes only Item_Ref.
                 if (e != null)
                 {
                     if (Item != null)
                     {
-                        Services.SetChangeLogObject<LocItemResend, LocItem>(this, OBDALIA.LocItemResend.MemberSchema.Item, Item, e.LogAsReference);
-                        Services.SetSingleObject<LocItem, OBDALIA.LocItem>(ctx, Item, t, OBDALIA.LocItemResend.MemberSchema.Item, IsCreating(t), e);
+                        Services.SetChangeLogObject<LocItemResend, LocItem>(this, TC.LocItemResend.MemberSchema.Item, Item, e.LogAsReference);
+                        Services.SetSingleObject<LocItem, TC.LocItem>(ctx, Item, t, TC.LocItemResend.MemberSchema.Item, IsCreating(t), e);
                     }
                 }
                 else
                 {
                     if (Item_Ref != null)
                     {
-                        Services.SetChangeLogReference<LocItemResend, LocItem.ReferenceObject>(this, OBDALIA.LocItemResend.MemberSchema.Item, Item_Ref);
-                        Services.SetSingleReference<LocItem.ReferenceObject, OBDALIA.LocItem>(ctx, Item_Ref, t, OBDALIA.LocItemResend.MemberSchema.Item);
+                        Services.SetChangeLogReference<LocItemResend, LocItem.ReferenceObject>(this, TC.LocItemResend.MemberSchema.Item, Item_Ref);
+                        Services.SetSingleReference<LocItem.ReferenceObject, TC.LocItem>(ctx, Item_Ref, t, TC.LocItemResend.MemberSchema.Item);
                     }
                 }
             }
@@ -183,7 +185,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.LocItemResend t = (OBDALIA.LocItemResend)e;
+                TC.LocItemResend t = (TC.LocItemResend)e;
                 base.FillAutomatically(t);
             }
 

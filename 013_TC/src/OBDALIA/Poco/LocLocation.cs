@@ -1,3 +1,4 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
@@ -5,6 +6,7 @@ using System;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public partial class LocLocation : SellenorDBEntityTC
     {
         /// <summary>
@@ -104,7 +106,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.LocLocation t = (OBDALIA.LocLocation)e;
+            TC.LocLocation t = (TC.LocLocation)e;
             base.FillAutomatically(t, noid);
             if (!Comment_Gemini2Poco_Ignore) Comment = t.Comment;
             if (!DisplayName_Gemini2Poco_Ignore) DisplayName = t.DisplayName;
@@ -255,7 +257,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.LocLocation t = (OBDALIA.LocLocation)entity;
+            TC.LocLocation t = (TC.LocLocation)entity;
             base.ExportToGeminiObject(t);
             if (!Comment_Poco2Gemini_Ignore && Comment != null) t.Comment = Comment;
             if (!DisplayName_Poco2Gemini_Ignore && DisplayName != null) t.DisplayName = DisplayName;
@@ -281,7 +283,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.LocLocation t = (OBDALIA.LocLocation)entity;
+            TC.LocLocation t = (TC.LocLocation)entity;
             base.ExportReferencedObjects(ctx, t);
         }
 
@@ -292,7 +294,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.LocLocation t = (OBDALIA.LocLocation)e;
+                TC.LocLocation t = (TC.LocLocation)e;
                 base.FillAutomatically(t);
                 DisplayName = t.DisplayName;
             }

@@ -1,9 +1,11 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public partial class LocResultInfo : SellenorDBEntityTC
     {
         /// <summary>
@@ -31,7 +33,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.LocResultInfo t = (OBDALIA.LocResultInfo)e;
+            TC.LocResultInfo t = (TC.LocResultInfo)e;
             base.FillAutomatically(t, noid);
             if (!AsLong_Gemini2Poco_Ignore) AsLong = t.AsLong;
             if (!AsString_Gemini2Poco_Ignore) AsString = t.AsString;
@@ -83,7 +85,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.LocResultInfo t = (OBDALIA.LocResultInfo)entity;
+            TC.LocResultInfo t = (TC.LocResultInfo)entity;
             base.ExportToGeminiObject(t);
             if (!AsLong_Poco2Gemini_Ignore && AsLong.HasValue) t.AsLong = AsLong.Value;
             if (!AsString_Poco2Gemini_Ignore && AsString != null) t.AsString = AsString;
@@ -92,7 +94,7 @@ namespace OBDALIA.Poco
 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.LocResultInfo t = (OBDALIA.LocResultInfo)entity;
+            TC.LocResultInfo t = (TC.LocResultInfo)entity;
             base.ExportReferencedObjects(ctx, t);
         }
 
@@ -103,7 +105,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.LocResultInfo t = (OBDALIA.LocResultInfo)e;
+                TC.LocResultInfo t = (TC.LocResultInfo)e;
                 base.FillAutomatically(t);
             }
 

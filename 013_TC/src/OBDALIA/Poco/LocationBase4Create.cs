@@ -1,7 +1,9 @@
+using TC;
 using System.Collections.Generic;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public class LocationBase4Create : LocationBase
     {
         public LocationBase4Create()

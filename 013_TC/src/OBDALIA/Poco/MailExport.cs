@@ -1,15 +1,17 @@
+using TC;
 using System;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using Newtonsoft.Json;
 
     using Services = MelvoRa.Gemini.Poco.Services;
 
     /// <summary>
-    /// The settings record's fields map one-to-one onto the stored OBDALIA.MailExport entity. Each
+    /// The settings record's fields map one-to-one onto the stored TC.MailExport entity. Each
     /// related job and configuration has a pair of members: the full object and a reference-only
     /// form.
     /// </summary>
@@ -83,9 +85,9 @@ namespace OBDALIA.Poco
 
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            // The cast throws InvalidCastException when e is not a OBDALIA.MailExport, before any
+            // The cast throws InvalidCastException when e is not a TC.MailExport, before any
             // field has been touched.
-            var entity = (global::OBDALIA.MailExport)e;
+            var entity = (global::TC.MailExport)e;
             base.FillAutomatically(entity, noid);
             // Each field is copied unless its Gemini2Poco ignore flag is set; a skipped field
             // keeps whatever value this object already had.
@@ -123,13 +125,13 @@ namespace OBDALIA.Poco
             // fills only the lightweight reference, and a non-null value embeds the full object
             // with that handling, so at most one of the pair is set. A null BridgeJob on the
             // entity sets neither.
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
             {
                 // The entity member is a JobBridgeGenericEP but is filled into a JobBase poco.
-                global::OBDALIA.JobBridgeGenericEP BridgeJober = entity.BridgeJob;
+                global::TC.JobBridgeGenericEP BridgeJober = entity.BridgeJob;
                 if (BridgeJober != null)
                 {
-                    var imIn = this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob];
+                    var imIn = this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob];
                     if (imIn == null)
                     {
                         this.BridgeJob_Ref = new JobBase.ReferenceObject();
@@ -143,12 +145,12 @@ namespace OBDALIA.Poco
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
             {
-                global::OBDALIA.BridgeConfiguration BridgeConfiger = entity.BridgeConfig;
+                global::TC.BridgeConfiguration BridgeConfiger = entity.BridgeConfig;
                 if (BridgeConfiger != null)
                 {
-                    var imIn = this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig];
+                    var imIn = this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig];
                     if (imIn == null)
                     {
                         this.BridgeConfig_Ref = new BridgeConfiguration.ReferenceObject();
@@ -162,13 +164,13 @@ namespace OBDALIA.Poco
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
             {
                 // The entity member is a JobArchive; it is filled the same way as BridgeJob.
-                global::OBDALIA.JobArchive ArchiveJober = entity.ArchiveJob;
+                global::TC.JobArchive ArchiveJober = entity.ArchiveJob;
                 if (ArchiveJober != null)
                 {
-                    var imIn = this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob];
+                    var imIn = this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob];
                     if (imIn == null)
                     {
                         this.ArchiveJob_Ref = new JobBase.ReferenceObject();
@@ -193,9 +195,9 @@ namespace OBDALIA.Poco
         {
             // A key with a null value means the member was imported by reference only, so there is
             // nothing embedded to protect.
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob] != null)
                 {
                     // Null-conditional, because the key can be present while the entity had no
                     // bridge job, which leaves BridgeJob null.
@@ -204,45 +206,45 @@ namespace OBDALIA.Poco
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob] != null)
                     {
                         this.BridgeJob?.Protect(dataProtector);
                     }
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig] != null)
                 {
                     this.BridgeConfig?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig] != null)
                     {
                         this.BridgeConfig?.Protect(dataProtector);
                     }
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob] != null)
                 {
                     this.ArchiveJob?.Protect(dataProtector);
                 }
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob] != null)
                     {
                         this.ArchiveJob?.Protect(dataProtector);
                     }
@@ -256,54 +258,54 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void UnprotectAutomatically(IDataProtector dataProtector)
         {
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob] != null)
                 {
                     this.BridgeJob?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob] != null)
                     {
                         this.BridgeJob?.Unprotect(dataProtector);
                     }
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig] != null)
                 {
                     this.BridgeConfig?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig] != null)
                     {
                         this.BridgeConfig?.Unprotect(dataProtector);
                     }
                 }
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+            if (this.ImportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
             {
-                if (this.ImportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob] != null)
+                if (this.ImportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob] != null)
                 {
                     this.ArchiveJob?.Unprotect(dataProtector);
                 }
             }
             else
             {
-                if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+                if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
                 {
-                    if (this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob] != null)
+                    if (this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob] != null)
                     {
                         this.ArchiveJob?.Unprotect(dataProtector);
                     }
@@ -396,7 +398,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            var gemini = (global::OBDALIA.MailExport)entity;
+            var gemini = (global::TC.MailExport)entity;
             // Base fields are written first, before the MailExport-specific fields.
             base.ExportToGeminiObject(gemini);
             if (!this.ExportAttachments_Poco2Gemini_Ignore)
@@ -458,29 +460,29 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            var gemini = (global::OBDALIA.MailExport)entity;
+            var gemini = (global::TC.MailExport)entity;
             base.ExportReferencedObjects(ctx, gemini);
-            if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeJob))
+            if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeJob))
             {
-                var imex = this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeJob];
+                var imex = this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeJob];
                 if (imex != null)
                 {
                     if (this.BridgeJob != null)
                     {
                         // The change log entry is recorded before the object is set on the entity.
-                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.JobBase>(
+                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::TC.Poco.JobBase>(
                             this, 
-                            global::OBDALIA.MailExport.MemberSchema.BridgeJob, 
+                            global::TC.MailExport.MemberSchema.BridgeJob, 
                             this.BridgeJob, 
                             imex.LogAsReference);
 
                         // The embedded poco is typed JobBase, but the entity side is
                         // JobBridgeGenericEP, so the generic arguments must keep that pairing.
-                        Services.SetSingleObject<global::OBDALIA.Poco.JobBase, global::OBDALIA.JobBridgeGenericEP>(
+                        Services.SetSingleObject<global::TC.Poco.JobBase, global::TC.JobBridgeGenericEP>(
                            ctx, 
                            this.BridgeJob, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.BridgeJob, 
+                           global::TC.MailExport.MemberSchema.BridgeJob, 
                            this.IsCreating(gemini),
                            imex);
                     }
@@ -491,38 +493,38 @@ namespace OBDALIA.Poco
                     // BridgeJob is ignored in this branch.
                     if (this.BridgeJob_Ref != null)
                     {
-                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.JobBase.ReferenceObject>(
+                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::TC.Poco.JobBase.ReferenceObject>(
                             this,
-                            global::OBDALIA.MailExport.MemberSchema.BridgeJob, 
+                            global::TC.MailExport.MemberSchema.BridgeJob, 
                             this.BridgeJob_Ref);
 
-                        Services.SetSingleReference<global::OBDALIA.Poco.JobBase.ReferenceObject, global::OBDALIA.JobBridgeGenericEP>(
+                        Services.SetSingleReference<global::TC.Poco.JobBase.ReferenceObject, global::TC.JobBridgeGenericEP>(
                            ctx, 
                            this.BridgeJob_Ref, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.BridgeJob);
+                           global::TC.MailExport.MemberSchema.BridgeJob);
                     }
                 }
             }
 
-            if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.BridgeConfig))
+            if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.BridgeConfig))
             {
-                var imex = this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.BridgeConfig];
+                var imex = this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.BridgeConfig];
                 if (imex != null)
                 {
                     if (this.BridgeConfig != null)
                     {
-                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.BridgeConfiguration>(
+                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::TC.Poco.BridgeConfiguration>(
                             this, 
-                            global::OBDALIA.MailExport.MemberSchema.BridgeConfig, 
+                            global::TC.MailExport.MemberSchema.BridgeConfig, 
                             this.BridgeConfig, 
                             imex.LogAsReference);
 
-                        Services.SetSingleObject<global::OBDALIA.Poco.BridgeConfiguration, global::OBDALIA.BridgeConfiguration>(
+                        Services.SetSingleObject<global::TC.Poco.BridgeConfiguration, global::TC.BridgeConfiguration>(
                            ctx, 
                            this.BridgeConfig, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.BridgeConfig, 
+                           global::TC.MailExport.MemberSchema.BridgeConfig, 
                            this.IsCreating(gemini),
                            imex);
                     }
@@ -531,40 +533,40 @@ namespace OBDALIA.Poco
                 {
                     if (this.BridgeConfig_Ref != null)
                     {
-                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.BridgeConfiguration.ReferenceObject>(
+                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::TC.Poco.BridgeConfiguration.ReferenceObject>(
                             this,
-                            global::OBDALIA.MailExport.MemberSchema.BridgeConfig, 
+                            global::TC.MailExport.MemberSchema.BridgeConfig, 
                             this.BridgeConfig_Ref);
 
-                        Services.SetSingleReference<global::OBDALIA.Poco.BridgeConfiguration.ReferenceObject, global::OBDALIA.BridgeConfiguration>(
+                        Services.SetSingleReference<global::TC.Poco.BridgeConfiguration.ReferenceObject, global::TC.BridgeConfiguration>(
                            ctx, 
                            this.BridgeConfig_Ref, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.BridgeConfig);
+                           global::TC.MailExport.MemberSchema.BridgeConfig);
                     }
                 }
             }
 
-            if (this.ExportReferenceHandling.ContainsKey(global::OBDALIA.MailExport.MemberSchema.ArchiveJob))
+            if (this.ExportReferenceHandling.ContainsKey(global::TC.MailExport.MemberSchema.ArchiveJob))
             {
-                var imex = this.ExportReferenceHandling[global::OBDALIA.MailExport.MemberSchema.ArchiveJob];
+                var imex = this.ExportReferenceHandling[global::TC.MailExport.MemberSchema.ArchiveJob];
                 if (imex != null)
                 {
                     if (this.ArchiveJob != null)
                     {
-                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.JobBase>(
+                        Services.SetChangeLogObject<global::OBDALIA.Poco.MailExport, global::TC.Poco.JobBase>(
                             this, 
-                            global::OBDALIA.MailExport.MemberSchema.ArchiveJob, 
+                            global::TC.MailExport.MemberSchema.ArchiveJob, 
                             this.ArchiveJob, 
                             imex.LogAsReference);
 
                         // Here the entity side is JobArchive, unlike BridgeJob, even though both
                         // pocos use JobBase.
-                        Services.SetSingleObject<global::OBDALIA.Poco.JobBase, global::OBDALIA.JobArchive>(
+                        Services.SetSingleObject<global::TC.Poco.JobBase, global::TC.JobArchive>(
                            ctx, 
                            this.ArchiveJob, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.ArchiveJob, 
+                           global::TC.MailExport.MemberSchema.ArchiveJob, 
                            this.IsCreating(gemini),
                            imex);
                     }
@@ -573,16 +575,16 @@ namespace OBDALIA.Poco
                 {
                     if (this.ArchiveJob_Ref != null)
                     {
-                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::OBDALIA.Poco.JobBase.ReferenceObject>(
+                        Services.SetChangeLogReference<global::OBDALIA.Poco.MailExport, global::TC.Poco.JobBase.ReferenceObject>(
                             this,
-                            global::OBDALIA.MailExport.MemberSchema.ArchiveJob, 
+                            global::TC.MailExport.MemberSchema.ArchiveJob, 
                             this.ArchiveJob_Ref);
 
-                        Services.SetSingleReference<global::OBDALIA.Poco.JobBase.ReferenceObject, global::OBDALIA.JobArchive>(
+                        Services.SetSingleReference<global::TC.Poco.JobBase.ReferenceObject, global::TC.JobArchive>(
                            ctx, 
                            this.ArchiveJob_Ref, 
                            gemini, 
-                           global::OBDALIA.MailExport.MemberSchema.ArchiveJob);
+                           global::TC.MailExport.MemberSchema.ArchiveJob);
                     }
                 }
             }
@@ -602,7 +604,7 @@ namespace OBDALIA.Poco
             {
                 // Adds no fields of its own; the cast only enforces the entity type before the
                 // base fill runs.
-                var entity = (global::OBDALIA.MailExport) e;
+                var entity = (global::TC.MailExport) e;
                 base.FillAutomatically(entity);
             }
 

@@ -1,3 +1,4 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using System.Collections.Generic;
@@ -7,8 +8,9 @@ using OBDALIA;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
-    /// Transfer object for a stored OBDALIA.PdfCrypt2Tpl. Members that exist only on the
+    /// Transfer object for a stored TC.PdfCrypt2Tpl. Members that exist only on the
     /// PdfCrypt2TplResultMail or PdfCrypt2TplHeader subtypes are filled and exported only when the
     /// stored entity is of that subtype. Fields left null are omitted from the JSON.
     /// </summary>
@@ -57,20 +59,20 @@ namespace OBDALIA.Poco
         {
             // A non-null ImportInfo makes FillAutomatically copy Images as embedded PdfCrypt2Image
             // objects. Removing the key makes it skip Images altogether.
-            ImportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] = new ImportInfo();
+            ImportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] = new ImportInfo();
             // A present key with a null value means import as references. These three members fill
             // the *_Ref lists instead of the object lists.
-            ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] = null;
-            ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] = null;
-            ImportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] = null;
+            ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] = null;
+            ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] = null;
+            ImportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] = null;
             // A non-null ExportInfo makes ExportReferencedObjects write Images back as whole
             // objects. LogAsReference is passed on to the change log for that member.
-            ExportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] = new ExportInfo() { LogAsReference = true };
+            ExportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] = new ExportInfo() { LogAsReference = true };
             // A null export value sends these members through the *_Ref lists and
             // SetMultiReference when written back.
-            ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] = null;
-            ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] = null;
-            ExportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] = null;
+            ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] = null;
+            ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] = null;
+            ExportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] = null;
         }
 
         public PdfCrypt2Tpl.ReferenceObject AsReferenceObject()
@@ -79,17 +81,17 @@ namespace OBDALIA.Poco
         }
 
         /// <summary>
-        /// Throws InvalidCastException if e is not a OBDALIA.PdfCrypt2Tpl. The base fill runs
+        /// Throws InvalidCastException if e is not a TC.PdfCrypt2Tpl. The base fill runs
         /// first, so base members are set before the subtype blocks below.
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.PdfCrypt2Tpl obj_0 = (OBDALIA.PdfCrypt2Tpl)e;
+            TC.PdfCrypt2Tpl obj_0 = (TC.PdfCrypt2Tpl)e;
             base.FillAutomatically(obj_0, noid);
             // Both subtype checks are independent ifs. Jobs and Jobs_Ref are single fields shared
             // by the ResultMail and Header member schemas, so a later block replaces what an
             // earlier one assigned.
-            if (obj_0 is OBDALIA.PdfCrypt2TplResultMail obj_1)
+            if (obj_0 is TC.PdfCrypt2TplResultMail obj_1)
             {
                 // The *_Gemini2Poco_Ignore flags guard only scalar fields. Collections are
                 // governed solely by ImportReferenceHandling.
@@ -97,14 +99,14 @@ namespace OBDALIA.Poco
                 {
                     Subject = obj_1.Subject;
                 }
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
                 {
                     var imports_02_0 = obj_1.GeneratedImages;
                     // An empty source leaves the target list untouched, null by default, so it is
                     // left out of the JSON rather than sent as an empty array.
                     if (imports_02_0.Count > 0)
                     {
-                        ImportInfo importInfo_0 = ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages];
+                        ImportInfo importInfo_0 = ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages];
                         // Null means import as references: each item becomes a ReferenceObject
                         // filled from the stored item.
                         if (importInfo_0 == null)
@@ -131,12 +133,12 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs))
                 {
                     var imports_03_0 = obj_1.Jobs;
                     if (imports_03_0.Count > 0)
                     {
-                        ImportInfo importInfo_0 = ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs];
+                        ImportInfo importInfo_0 = ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs];
                         if (importInfo_0 == null)
                         {
                             Jobs_Ref = new List<JobBase.ReferenceObject>();
@@ -162,18 +164,18 @@ namespace OBDALIA.Poco
             }
             // The Header Jobs import uses the same null/non-null rule as the ResultMail Jobs
             // import above.
-            if (obj_0 is OBDALIA.PdfCrypt2TplHeader obj_2)
+            if (obj_0 is TC.PdfCrypt2TplHeader obj_2)
             {
                 if (!UsePlainText_Gemini2Poco_Ignore)
                 {
                     UsePlainText = obj_2.UsePlainText;
                 }
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs))
                 {
                     var imports_06_0 = obj_2.Jobs;
                     if (imports_06_0.Count > 0)
                     {
-                        ImportInfo importInfo_0 = ImportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs];
+                        ImportInfo importInfo_0 = ImportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs];
                         if (importInfo_0 == null)
                         {
                             Jobs_Ref = new List<JobBase.ReferenceObject>();
@@ -220,12 +222,12 @@ namespace OBDALIA.Poco
             }
             // With the constructor's settings this takes the embedded branch, so Images_Ref stays
             // null unless the handling entry is changed to null.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images))
+            if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images))
             {
                 var imports_11_0 = obj_0.Images;
                 if (imports_11_0.Count > 0)
                 {
-                    ImportInfo importInfo_0 = ImportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images];
+                    ImportInfo importInfo_0 = ImportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images];
                     if (importInfo_0 == null)
                     {
                         Images_Ref = new List<PdfCrypt2Image.ReferenceObject>();
@@ -260,9 +262,9 @@ namespace OBDALIA.Poco
             {
                 // A present import key decides on its own. Items are protected only when its value
                 // is non-null, meaning the list was imported as embedded objects.
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
                     {
                         foreach (var item in GeneratedImages)
                         {
@@ -277,7 +279,7 @@ namespace OBDALIA.Poco
                 {
                     // Used only when no import key exists: the export handling entry then decides
                     // in the same way.
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages) && ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
                     {
                         foreach (var item in GeneratedImages)
                         {
@@ -292,9 +294,9 @@ namespace OBDALIA.Poco
             // can supply it.
             if (Jobs != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -306,7 +308,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs) && ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -319,9 +321,9 @@ namespace OBDALIA.Poco
             }
             if (Jobs != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -333,7 +335,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs) && ExportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -348,9 +350,9 @@ namespace OBDALIA.Poco
             // protected whenever the list is non-null.
             if (Images != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] != null)
                     {
                         foreach (var item in Images)
                         {
@@ -362,7 +364,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images) && ExportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images) && ExportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] != null)
                     {
                         foreach (var item in Images)
                         {
@@ -383,9 +385,9 @@ namespace OBDALIA.Poco
         {
             if (GeneratedImages != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
                     {
                         foreach (var item in GeneratedImages)
                         {
@@ -397,7 +399,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages) && ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages] != null)
                     {
                         foreach (var item in GeneratedImages)
                         {
@@ -410,9 +412,9 @@ namespace OBDALIA.Poco
             }
             if (Jobs != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -424,7 +426,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs) && ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -437,9 +439,9 @@ namespace OBDALIA.Poco
             }
             if (Jobs != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -451,7 +453,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs) && ExportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs) && ExportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs] != null)
                     {
                         foreach (var item in Jobs)
                         {
@@ -464,9 +466,9 @@ namespace OBDALIA.Poco
             }
             if (Images != null)
             {
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images))
+                if (ImportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] != null)
+                    if (ImportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] != null)
                     {
                         foreach (var item in Images)
                         {
@@ -478,7 +480,7 @@ namespace OBDALIA.Poco
                 }
                 else
                 {
-                    if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images) && ExportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images] != null)
+                    if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images) && ExportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images] != null)
                     {
                         foreach (var item in Images)
                         {
@@ -577,13 +579,13 @@ namespace OBDALIA.Poco
 
         /// <summary>
         /// Writes scalar fields only. Collections are written by ExportReferencedObjects. Throws
-        /// InvalidCastException if entity is not a OBDALIA.PdfCrypt2Tpl.
+        /// InvalidCastException if entity is not a TC.PdfCrypt2Tpl.
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.PdfCrypt2Tpl obj_0 = (OBDALIA.PdfCrypt2Tpl)entity;
+            TC.PdfCrypt2Tpl obj_0 = (TC.PdfCrypt2Tpl)entity;
             base.ExportToGeminiObject(obj_0);
-            if (obj_0 is OBDALIA.PdfCrypt2TplResultMail obj_1)
+            if (obj_0 is TC.PdfCrypt2TplResultMail obj_1)
             {
                 if (!Subject_Poco2Gemini_Ignore)
                 {
@@ -595,7 +597,7 @@ namespace OBDALIA.Poco
                     }
                 }
             }
-            if (obj_0 is OBDALIA.PdfCrypt2TplHeader obj_2)
+            if (obj_0 is TC.PdfCrypt2TplHeader obj_2)
             {
                 if (!UsePlainText_Poco2Gemini_Ignore)
                 {
@@ -651,13 +653,13 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.PdfCrypt2Tpl obj_0 = (OBDALIA.PdfCrypt2Tpl)entity;
+            TC.PdfCrypt2Tpl obj_0 = (TC.PdfCrypt2Tpl)entity;
             base.ExportReferencedObjects(ctx, obj_0);
-            if (obj_0 is OBDALIA.PdfCrypt2TplResultMail obj_1)
+            if (obj_0 is TC.PdfCrypt2TplResultMail obj_1)
             {
-                if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
+                if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages))
                 {
-                    var export = ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages];
+                    var export = ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages];
                     // Non-null export info means write whole objects from the object list. Null
                     // means write links from the *_Ref list. The other list is ignored in each
                     // case.
@@ -669,86 +671,86 @@ namespace OBDALIA.Poco
                         {
                             // The change log entry is recorded before the stored collection is
                             // updated.
-                            Services.SetChangeLogObject<PdfCrypt2Tpl, NotifImageTxtGen>(this, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, GeneratedImages, export.LogAsReference);
-                            Services.SetMultiObject<NotifImageTxtGen, OBDALIA.NotifImageTxtGen>(ctx, GeneratedImages, obj_1, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, IsCreating(obj_1), export);
+                            Services.SetChangeLogObject<PdfCrypt2Tpl, NotifImageTxtGen>(this, TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, GeneratedImages, export.LogAsReference);
+                            Services.SetMultiObject<NotifImageTxtGen, TC.NotifImageTxtGen>(ctx, GeneratedImages, obj_1, TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, IsCreating(obj_1), export);
                         }
                     }
                     else
                     {
                         if (GeneratedImages_Ref != null)
                         {
-                            Services.SetChangeLogReference<PdfCrypt2Tpl, NotifImageTxtGen.ReferenceObject>(this, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, GeneratedImages_Ref);
-                            Services.SetMultiReference<NotifImageTxtGen.ReferenceObject, OBDALIA.NotifImageTxtGen>(ctx, GeneratedImages_Ref, obj_1, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages);
+                            Services.SetChangeLogReference<PdfCrypt2Tpl, NotifImageTxtGen.ReferenceObject>(this, TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages, GeneratedImages_Ref);
+                            Services.SetMultiReference<NotifImageTxtGen.ReferenceObject, TC.NotifImageTxtGen>(ctx, GeneratedImages_Ref, obj_1, TC.PdfCrypt2TplResultMail.MemberSchema.GeneratedImages);
                         }
                     }
                 }
-                if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs))
+                if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplResultMail.MemberSchema.Jobs))
                 {
-                    var export = ExportReferenceHandling[OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs];
+                    var export = ExportReferenceHandling[TC.PdfCrypt2TplResultMail.MemberSchema.Jobs];
                     if (export != null)
                     {
                         if (Jobs != null)
                         {
-                            Services.SetChangeLogObject<PdfCrypt2Tpl, JobBase>(this, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs, Jobs, export.LogAsReference);
+                            Services.SetChangeLogObject<PdfCrypt2Tpl, JobBase>(this, TC.PdfCrypt2TplResultMail.MemberSchema.Jobs, Jobs, export.LogAsReference);
                             // The stored target type here is JobPdfCrypt2, although the transfer
                             // list is typed JobBase.
-                            Services.SetMultiObject<JobBase, JobPdfCrypt2>(ctx, Jobs, obj_1, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs, IsCreating(obj_1), export);
+                            Services.SetMultiObject<JobBase, JobPdfCrypt2>(ctx, Jobs, obj_1, TC.PdfCrypt2TplResultMail.MemberSchema.Jobs, IsCreating(obj_1), export);
                         }
                     }
                     else
                     {
                         if (Jobs_Ref != null)
                         {
-                            Services.SetChangeLogReference<PdfCrypt2Tpl, JobBase.ReferenceObject>(this, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs, Jobs_Ref);
-                            Services.SetMultiReference<JobBase.ReferenceObject, JobPdfCrypt2>(ctx, Jobs_Ref, obj_1, OBDALIA.PdfCrypt2TplResultMail.MemberSchema.Jobs);
+                            Services.SetChangeLogReference<PdfCrypt2Tpl, JobBase.ReferenceObject>(this, TC.PdfCrypt2TplResultMail.MemberSchema.Jobs, Jobs_Ref);
+                            Services.SetMultiReference<JobBase.ReferenceObject, JobPdfCrypt2>(ctx, Jobs_Ref, obj_1, TC.PdfCrypt2TplResultMail.MemberSchema.Jobs);
                         }
                     }
                 }
             }
             // Independent of the ResultMail block above. Both take their data from the same Jobs
             // or Jobs_Ref field.
-            if (obj_0 is OBDALIA.PdfCrypt2TplHeader obj_2)
+            if (obj_0 is TC.PdfCrypt2TplHeader obj_2)
             {
-                if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs))
+                if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2TplHeader.MemberSchema.Jobs))
                 {
-                    var export = ExportReferenceHandling[OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs];
+                    var export = ExportReferenceHandling[TC.PdfCrypt2TplHeader.MemberSchema.Jobs];
                     if (export != null)
                     {
                         if (Jobs != null)
                         {
-                            Services.SetChangeLogObject<PdfCrypt2Tpl, JobBase>(this, OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs, Jobs, export.LogAsReference);
-                            Services.SetMultiObject<JobBase, JobPdfCrypt2>(ctx, Jobs, obj_2, OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs, IsCreating(obj_2), export);
+                            Services.SetChangeLogObject<PdfCrypt2Tpl, JobBase>(this, TC.PdfCrypt2TplHeader.MemberSchema.Jobs, Jobs, export.LogAsReference);
+                            Services.SetMultiObject<JobBase, JobPdfCrypt2>(ctx, Jobs, obj_2, TC.PdfCrypt2TplHeader.MemberSchema.Jobs, IsCreating(obj_2), export);
                         }
                     }
                     else
                     {
                         if (Jobs_Ref != null)
                         {
-                            Services.SetChangeLogReference<PdfCrypt2Tpl, JobBase.ReferenceObject>(this, OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs, Jobs_Ref);
-                            Services.SetMultiReference<JobBase.ReferenceObject, JobPdfCrypt2>(ctx, Jobs_Ref, obj_2, OBDALIA.PdfCrypt2TplHeader.MemberSchema.Jobs);
+                            Services.SetChangeLogReference<PdfCrypt2Tpl, JobBase.ReferenceObject>(this, TC.PdfCrypt2TplHeader.MemberSchema.Jobs, Jobs_Ref);
+                            Services.SetMultiReference<JobBase.ReferenceObject, JobPdfCrypt2>(ctx, Jobs_Ref, obj_2, TC.PdfCrypt2TplHeader.MemberSchema.Jobs);
                         }
                     }
                 }
             }
             // With the constructor's settings Images goes through the object branch, with
             // LogAsReference set to true.
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.PdfCrypt2Tpl.MemberSchema.Images))
+            if (ExportReferenceHandling.ContainsKey(TC.PdfCrypt2Tpl.MemberSchema.Images))
             {
-                var export = ExportReferenceHandling[OBDALIA.PdfCrypt2Tpl.MemberSchema.Images];
+                var export = ExportReferenceHandling[TC.PdfCrypt2Tpl.MemberSchema.Images];
                 if (export != null)
                 {
                     if (Images != null)
                     {
-                        Services.SetChangeLogObject<PdfCrypt2Tpl, PdfCrypt2Image>(this, OBDALIA.PdfCrypt2Tpl.MemberSchema.Images, Images, export.LogAsReference);
-                        Services.SetMultiObject<PdfCrypt2Image, OBDALIA.PdfCrypt2Image>(ctx, Images, obj_0, OBDALIA.PdfCrypt2Tpl.MemberSchema.Images, IsCreating(obj_0), export);
+                        Services.SetChangeLogObject<PdfCrypt2Tpl, PdfCrypt2Image>(this, TC.PdfCrypt2Tpl.MemberSchema.Images, Images, export.LogAsReference);
+                        Services.SetMultiObject<PdfCrypt2Image, TC.PdfCrypt2Image>(ctx, Images, obj_0, TC.PdfCrypt2Tpl.MemberSchema.Images, IsCreating(obj_0), export);
                     }
                 }
                 else
                 {
                     if (Images_Ref != null)
                     {
-                        Services.SetChangeLogReference<PdfCrypt2Tpl, PdfCrypt2Image.ReferenceObject>(this, OBDALIA.PdfCrypt2Tpl.MemberSchema.Images, Images_Ref);
-                        Services.SetMultiReference<PdfCrypt2Image.ReferenceObject, OBDALIA.PdfCrypt2Image>(ctx, Images_Ref, obj_0, OBDALIA.PdfCrypt2Tpl.MemberSchema.Images);
+                        Services.SetChangeLogReference<PdfCrypt2Tpl, PdfCrypt2Image.ReferenceObject>(this, TC.PdfCrypt2Tpl.MemberSchema.Images, Images_Ref);
+                        Services.SetMultiReference<PdfCrypt2Image.ReferenceObject, TC.PdfCrypt2Image>(ctx, Images_Ref, obj_0, TC.PdfCrypt2Tpl.MemberSchema.Images);
                     }
                 }
             }
@@ -774,12 +776,12 @@ namespace OBDALIA.Poco
             }
 
             /// <summary>
-            /// Throws InvalidCastException if e is not a OBDALIA.PdfCrypt2Tpl. DisplayName is set
+            /// Throws InvalidCastException if e is not a TC.PdfCrypt2Tpl. DisplayName is set
             /// after the base fill, so any value the base assigned is replaced.
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.PdfCrypt2Tpl obj_0 = (OBDALIA.PdfCrypt2Tpl)e;
+                TC.PdfCrypt2Tpl obj_0 = (TC.PdfCrypt2Tpl)e;
                 base.FillAutomatically(obj_0);
                 DisplayName = obj_0.DisplayName;
             }

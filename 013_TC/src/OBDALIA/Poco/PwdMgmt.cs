@@ -1,9 +1,11 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using System.Collections.Generic;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
     /// Represents a PwdMgmt object.
     /// </summary>
@@ -179,11 +181,11 @@ namespace OBDALIA.Poco
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PwdMgmt" /> class
-        /// using the provided <see cref="OBDALIA.PwdMgmt" />.
+        /// using the provided <see cref="TC.PwdMgmt" />.
         /// </summary>
-        /// <param name="p">The OBDALIA.PwdMgmt object to build the new <see cref="PwdMgmt" /> object from.</param>
+        /// <param name="p">The TC.PwdMgmt object to build the new <see cref="PwdMgmt" /> object from.</param>
         /// <param name="noid">Is no id import?.</param>
-        public PwdMgmt(OBDALIA.PwdMgmt p, bool noid)
+        public PwdMgmt(TC.PwdMgmt p, bool noid)
             : this()
         {
             // Chaining to the parameterless constructor first means the ignore flags and
@@ -209,21 +211,21 @@ namespace OBDALIA.Poco
             // A non-null ImportInfo makes import build a full embedded object and pass this info
             // down to its own fill. Complexity and JobConfigs are imported this way; Database and
             // PasswordNotificationTpl stay references.
-            ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] = new ImportInfo();
+            ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] = new ImportInfo();
             // A present key with a null value means "handle as a reference". The member is read
             // into Database_Ref rather than Database. Removing the key is different: import then
             // skips the member entirely, and Protect and Unprotect fall through to the export map.
-            ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] = null;
-            ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs] = new ImportInfo();
-            ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] = null;
+            ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] = null;
+            ImportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs] = new ImportInfo();
+            ImportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] = null;
             // Complexity is the only member exported as containment. Database and
             // PasswordNotificationTpl are exported through their _Ref fields.
-            ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] = ExportInfo.CreateContainment();
-            ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] = null;
+            ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] = ExportInfo.CreateContainment();
+            ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] = null;
             // JobConfigs gets no entry in ExportReferenceHandling. ExportReferencedObjects
             // therefore skips it: neither JobConfigs nor JobConfigs_Ref is written back, even
             // though the import map has an entry for it.
-            ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] = null;
+            ExportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] = null;
     
         }
     
@@ -244,9 +246,9 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            // The cast throws InvalidCastException if e is not a OBDALIA.PwdMgmt. Callers must
+            // The cast throws InvalidCastException if e is not a TC.PwdMgmt. Callers must
             // pass the matching record type.
-            OBDALIA.PwdMgmt gemobj = (OBDALIA.PwdMgmt)e;
+            TC.PwdMgmt gemobj = (TC.PwdMgmt)e;
             
             // Base members are filled before this type's members, so values set here win over
             // anything the base fill touches.
@@ -336,13 +338,13 @@ namespace OBDALIA.Poco
             
             // A missing key skips the member entirely. A present key with a null value imports it
             // as a reference.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl))
+            if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl))
             {
                 // When the record has no template, neither field is assigned, so both keep
                 // whatever value they had before the fill.
                 if (gemobj.PasswordNotificationTpl != null)
                 {
-                    var importInfo = ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl];
+                    var importInfo = ImportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl];
                     // A null info fills only PasswordNotificationTpl_Ref; PasswordNotificationTpl
                     // is left untouched. A non-null info fills only the embedded object. At most
                     // one of the pair is set per import.
@@ -354,17 +356,17 @@ namespace OBDALIA.Poco
                     else
                     {
                         PasswordNotificationTpl = new NotificationTPL();
-                        PasswordNotificationTpl.FillEmbedded(gemobj.PasswordNotificationTpl, noid, ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl]);
+                        PasswordNotificationTpl.FillEmbedded(gemobj.PasswordNotificationTpl, noid, ImportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl]);
                     }
                 }
             }
             // When the record has no database connection, both Database and Database_Ref keep
             // their prior values.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database))
+            if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database))
             {
                 if (gemobj.Database != null)
                 {
-                    var importInfo = ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database];
+                    var importInfo = ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Database];
                     if (importInfo == null)
                     {
                         Database_Ref = new DBConnection.ReferenceObject();
@@ -373,17 +375,17 @@ namespace OBDALIA.Poco
                     else
                     {
                         Database = new DBConnection();
-                        Database.FillEmbedded(gemobj.Database, noid, ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database]);
+                        Database.FillEmbedded(gemobj.Database, noid, ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Database]);
                     }
                 }
             }
             // Complexity is mapped to a non-null ImportInfo by default, so this normally builds an
             // embedded PwdMgmtComplex.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity))
+            if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity))
             {
                 if (gemobj.Complexity != null)
                 {
-                    var importInfo = ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity];
+                    var importInfo = ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity];
                     if (importInfo == null)
                     {
                         Complexity_Ref = new PwdMgmtComplex.ReferenceObject();
@@ -392,17 +394,17 @@ namespace OBDALIA.Poco
                     else
                     {
                         Complexity = new PwdMgmtComplex();
-                        Complexity.FillEmbedded(gemobj.Complexity, noid, ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity]);
+                        Complexity.FillEmbedded(gemobj.Complexity, noid, ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity]);
                     }
                 }
             }
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+            if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
             {
                 // An empty collection sets neither JobConfigs nor JobConfigs_Ref. Both stay null
                 // and are left out of JSON output rather than written as an empty list.
                 if (gemobj.JobConfigs.Count > 0)
                 {
-                    var importInfo = ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs];
+                    var importInfo = ImportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs];
                     if (importInfo == null)
                     {
                         // A new list replaces any earlier JobConfigs_Ref rather than appending to
@@ -425,7 +427,7 @@ namespace OBDALIA.Poco
                             var pocObj = new PwdMgmtJob();
                             // noid is passed through unchanged, so embedded jobs follow the same
                             // identity rule as this object.
-                            pocObj.FillEmbedded(element, noid, ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs]);
+                            pocObj.FillEmbedded(element, noid, ImportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs]);
                             JobConfigs.Add(pocObj);
                         }
                     }
@@ -443,35 +445,35 @@ namespace OBDALIA.Poco
             // import key. With the constructor's defaults all four members have import keys, so
             // the export branches are reached only after a key is removed from
             // ImportReferenceHandling.
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
                     // Only embedded objects are passed to Protect. A member handled by reference
                     // (null info) is skipped, and so is its _Ref field.
                     PasswordNotificationTpl?.Protect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
                     PasswordNotificationTpl?.Protect(dataProtector);
                 }
             }
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] != null) {
                     Database?.Protect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] != null) {
                     Database?.Protect(dataProtector);
                 }
             }
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] != null) {
                     Complexity?.Protect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] != null) {
                     Complexity?.Protect(dataProtector);
                 }
             }
@@ -479,9 +481,9 @@ namespace OBDALIA.Poco
             // can contain null entries.
             if (JobConfigs != null) {
                 
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+                if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs] != null)
+                    if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs] != null)
                     {
                         foreach (var element in JobConfigs)
                         {
@@ -491,9 +493,9 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+                else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
                 {
-                    if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs] != null)
+                    if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs] != null)
                     {
                         foreach (var element in JobConfigs)
                         {
@@ -512,41 +514,41 @@ namespace OBDALIA.Poco
             // This must make the same map decisions as ProtectAutomatically, so that every member
             // protected there is unprotected here. Changing either map between the two calls would
             // leave a member protected or unprotect one that never was.
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
                     PasswordNotificationTpl?.Unprotect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl] != null) {
                     PasswordNotificationTpl?.Unprotect(dataProtector);
                 }
             }
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] != null) {
                     Database?.Unprotect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Database] != null) {
                     Database?.Unprotect(dataProtector);
                 }
             }
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity)) {
+            if(ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity)) {
                 
-                if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] != null) {
+                if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] != null) {
                     Complexity?.Unprotect(dataProtector);
                 }
-            } else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity)) {
-                if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity] != null) {
+            } else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity)) {
+                if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity] != null) {
                     Complexity?.Unprotect(dataProtector);
                 }
             }
             if (JobConfigs != null) {
                 
-                if (ImportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+                if (ImportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
                 {
-                    if (ImportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs] != null)
+                    if (ImportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs] != null)
                     {
                         foreach (var element in JobConfigs)
                         {
@@ -554,9 +556,9 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                else if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+                else if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
                 {
-                    if (ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs] != null)
+                    if (ExportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs] != null)
                     {
                         foreach (var element in JobConfigs)
                         {
@@ -1073,8 +1075,8 @@ namespace OBDALIA.Poco
         /// <param name="entity">The Gemini object until to transfer the Poco properties.</param>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            // The cast throws InvalidCastException if entity is not a OBDALIA.PwdMgmt.
-            OBDALIA.PwdMgmt geminiObject = (OBDALIA.PwdMgmt)entity;
+            // The cast throws InvalidCastException if entity is not a TC.PwdMgmt.
+            TC.PwdMgmt geminiObject = (TC.PwdMgmt)entity;
             
             // Base members are written before this type's members.
             base.ExportToGeminiObject(geminiObject);
@@ -1175,15 +1177,15 @@ namespace OBDALIA.Poco
         /// <param name="entity">The entity.</param> 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            // The cast throws InvalidCastException if entity is not a OBDALIA.PwdMgmt.
-            OBDALIA.PwdMgmt geminiObject = (OBDALIA.PwdMgmt)entity;
+            // The cast throws InvalidCastException if entity is not a TC.PwdMgmt.
+            TC.PwdMgmt geminiObject = (TC.PwdMgmt)entity;
             
             // Base references are exported before this type's members.
             base.ExportReferencedObjects(ctx, geminiObject);
             
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl))
+            if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.PasswordNotificationTpl))
             {
-                var exportInfo = ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl];
+                var exportInfo = ExportReferenceHandling[TC.PwdMgmt.MemberSchema.PasswordNotificationTpl];
                 
                 // In object mode only the embedded field is exported. A
                 // PasswordNotificationTpl_Ref set at the same time is ignored, and a null object
@@ -1195,9 +1197,9 @@ namespace OBDALIA.Poco
                         // The change-log entry is recorded before the object is written to the
                         // record. Both calls receive the same member key, so they must stay
                         // paired.
-                        Services.SetChangeLogObject(this, OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl, PasswordNotificationTpl, exportInfo.LogAsReference);
-                        Services.SetSingleObject<NotificationTPL, OBDALIA.NotificationTPL>(
-                                   ctx, PasswordNotificationTpl, geminiObject, OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl, IsCreating(geminiObject), exportInfo);
+                        Services.SetChangeLogObject(this, TC.PwdMgmt.MemberSchema.PasswordNotificationTpl, PasswordNotificationTpl, exportInfo.LogAsReference);
+                        Services.SetSingleObject<NotificationTPL, TC.NotificationTPL>(
+                                   ctx, PasswordNotificationTpl, geminiObject, TC.PwdMgmt.MemberSchema.PasswordNotificationTpl, IsCreating(geminiObject), exportInfo);
                     }
                 }
                 else
@@ -1206,15 +1208,15 @@ namespace OBDALIA.Poco
                     // PasswordNotificationTpl set here is silently dropped.
                     if (PasswordNotificationTpl_Ref != null)
                     {
-                        Services.SetChangeLogReference(this, OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl, PasswordNotificationTpl_Ref);
-                        Services.SetSingleReference<NotificationTPL.ReferenceObject, OBDALIA.NotificationTPL>(ctx, 
-                                   PasswordNotificationTpl_Ref, geminiObject, OBDALIA.PwdMgmt.MemberSchema.PasswordNotificationTpl);
+                        Services.SetChangeLogReference(this, TC.PwdMgmt.MemberSchema.PasswordNotificationTpl, PasswordNotificationTpl_Ref);
+                        Services.SetSingleReference<NotificationTPL.ReferenceObject, TC.NotificationTPL>(ctx, 
+                                   PasswordNotificationTpl_Ref, geminiObject, TC.PwdMgmt.MemberSchema.PasswordNotificationTpl);
                     }
                 }
             }
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Database))
+            if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Database))
             {
-                var exportInfo = ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Database];
+                var exportInfo = ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Database];
                 
                 if (exportInfo != null)
                 {
@@ -1222,9 +1224,9 @@ namespace OBDALIA.Poco
                     {
                         // The Database member follows the same pairing rule: log first, then
                         // write. Only the embedded object is used in this branch.
-                        Services.SetChangeLogObject(this, OBDALIA.PwdMgmt.MemberSchema.Database, Database, exportInfo.LogAsReference);
-                        Services.SetSingleObject<DBConnection, OBDALIA.DBConnection>(
-                                   ctx, Database, geminiObject, OBDALIA.PwdMgmt.MemberSchema.Database, IsCreating(geminiObject), exportInfo);
+                        Services.SetChangeLogObject(this, TC.PwdMgmt.MemberSchema.Database, Database, exportInfo.LogAsReference);
+                        Services.SetSingleObject<DBConnection, TC.DBConnection>(
+                                   ctx, Database, geminiObject, TC.PwdMgmt.MemberSchema.Database, IsCreating(geminiObject), exportInfo);
                     }
                 }
                 else
@@ -1233,15 +1235,15 @@ namespace OBDALIA.Poco
                     // through Database_Ref and its own contents are not written.
                     if (Database_Ref != null)
                     {
-                        Services.SetChangeLogReference(this, OBDALIA.PwdMgmt.MemberSchema.Database, Database_Ref);
-                        Services.SetSingleReference<DBConnection.ReferenceObject, OBDALIA.DBConnection>(ctx, 
-                                   Database_Ref, geminiObject, OBDALIA.PwdMgmt.MemberSchema.Database);
+                        Services.SetChangeLogReference(this, TC.PwdMgmt.MemberSchema.Database, Database_Ref);
+                        Services.SetSingleReference<DBConnection.ReferenceObject, TC.DBConnection>(ctx, 
+                                   Database_Ref, geminiObject, TC.PwdMgmt.MemberSchema.Database);
                     }
                 }
             }
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.Complexity))
+            if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.Complexity))
             {
-                var exportInfo = ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.Complexity];
+                var exportInfo = ExportReferenceHandling[TC.PwdMgmt.MemberSchema.Complexity];
                 
                 if (exportInfo != null)
                 {
@@ -1249,26 +1251,26 @@ namespace OBDALIA.Poco
                     {
                         // Complexity is exported as containment by default, so this branch is the
                         // one normally taken for it.
-                        Services.SetChangeLogObject(this, OBDALIA.PwdMgmt.MemberSchema.Complexity, Complexity, exportInfo.LogAsReference);
-                        Services.SetSingleObject<PwdMgmtComplex, OBDALIA.PwdMgmtComplex>(
-                                   ctx, Complexity, geminiObject, OBDALIA.PwdMgmt.MemberSchema.Complexity, IsCreating(geminiObject), exportInfo);
+                        Services.SetChangeLogObject(this, TC.PwdMgmt.MemberSchema.Complexity, Complexity, exportInfo.LogAsReference);
+                        Services.SetSingleObject<PwdMgmtComplex, TC.PwdMgmtComplex>(
+                                   ctx, Complexity, geminiObject, TC.PwdMgmt.MemberSchema.Complexity, IsCreating(geminiObject), exportInfo);
                     }
                 }
                 else
                 {
                     if (Complexity_Ref != null)
                     {
-                        Services.SetChangeLogReference(this, OBDALIA.PwdMgmt.MemberSchema.Complexity, Complexity_Ref);
-                        Services.SetSingleReference<PwdMgmtComplex.ReferenceObject, OBDALIA.PwdMgmtComplex>(ctx, 
-                                   Complexity_Ref, geminiObject, OBDALIA.PwdMgmt.MemberSchema.Complexity);
+                        Services.SetChangeLogReference(this, TC.PwdMgmt.MemberSchema.Complexity, Complexity_Ref);
+                        Services.SetSingleReference<PwdMgmtComplex.ReferenceObject, TC.PwdMgmtComplex>(ctx, 
+                                   Complexity_Ref, geminiObject, TC.PwdMgmt.MemberSchema.Complexity);
                     }
                 }
             }
             // With the constructor's defaults this condition is false, because JobConfigs has no
             // export entry.
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.PwdMgmt.MemberSchema.JobConfigs))
+            if (ExportReferenceHandling.ContainsKey(TC.PwdMgmt.MemberSchema.JobConfigs))
             {
-                var exportInfo = ExportReferenceHandling[OBDALIA.PwdMgmt.MemberSchema.JobConfigs];
+                var exportInfo = ExportReferenceHandling[TC.PwdMgmt.MemberSchema.JobConfigs];
                 
                 if (exportInfo != null)
                 {
@@ -1276,9 +1278,9 @@ namespace OBDALIA.Poco
                     {
                         // The whole list is logged and written in one call. Elements are passed as
                         // they stand, without a per-element null check here.
-                        Services.SetChangeLogObject<PwdMgmt, PwdMgmtJob>(this, OBDALIA.PwdMgmt.MemberSchema.JobConfigs, JobConfigs, exportInfo.LogAsReference);
-                        Services.SetMultiObject<PwdMgmtJob, OBDALIA.PwdMgmtJob>(
-                                   ctx, JobConfigs, geminiObject, OBDALIA.PwdMgmt.MemberSchema.JobConfigs, IsCreating(geminiObject), exportInfo);
+                        Services.SetChangeLogObject<PwdMgmt, PwdMgmtJob>(this, TC.PwdMgmt.MemberSchema.JobConfigs, JobConfigs, exportInfo.LogAsReference);
+                        Services.SetMultiObject<PwdMgmtJob, TC.PwdMgmtJob>(
+                                   ctx, JobConfigs, geminiObject, TC.PwdMgmt.MemberSchema.JobConfigs, IsCreating(geminiObject), exportInfo);
                         // This block is the last one in the method, so the return ends nothing
                         // early today. Any step added below it would be skipped whenever
                         // JobConfigs is exported as objects.
@@ -1289,9 +1291,9 @@ namespace OBDALIA.Poco
                 {
                     if (JobConfigs_Ref != null)
                     {
-                        Services.SetChangeLogReference<PwdMgmt, PwdMgmtJob.ReferenceObject>(this, OBDALIA.PwdMgmt.MemberSchema.JobConfigs, JobConfigs_Ref);
-                        Services.SetMultiReference<PwdMgmtJob.ReferenceObject, OBDALIA.PwdMgmtJob>(ctx, 
-                                   JobConfigs_Ref, geminiObject, OBDALIA.PwdMgmt.MemberSchema.JobConfigs);
+                        Services.SetChangeLogReference<PwdMgmt, PwdMgmtJob.ReferenceObject>(this, TC.PwdMgmt.MemberSchema.JobConfigs, JobConfigs_Ref);
+                        Services.SetMultiReference<PwdMgmtJob.ReferenceObject, TC.PwdMgmtJob>(ctx, 
+                                   JobConfigs_Ref, geminiObject, TC.PwdMgmt.MemberSchema.JobConfigs);
                     }
                 }
             }
@@ -1327,7 +1329,7 @@ namespace OBDALIA.Poco
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.PwdMgmt gemobj = (OBDALIA.PwdMgmt)e;
+                TC.PwdMgmt gemobj = (TC.PwdMgmt)e;
             
                 base.FillAutomatically(gemobj);
                 // The display name is set after the base fill, so this value wins over anything

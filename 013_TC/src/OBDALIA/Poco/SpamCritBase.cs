@@ -1,3 +1,4 @@
+using TC;
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,7 @@ using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
     /// Transfer object for one spam filter rule. It holds the settings of every kind of rule in one
     /// flat set of fields. FillAutomatically and ExportToGeminiObject pick the fields that apply by
@@ -173,8 +175,8 @@ namespace OBDALIA.Poco
         protected override void FillAutomatically(C.SellenorDBEntity e, bool noid)
         {
             // The direct cast throws InvalidCastException for any entity that is not a
-            // OBDALIA.SpamCritBase. Callers must pass a rule entity.
-            OBDALIA.SpamCritBase le = (OBDALIA.SpamCritBase)e;
+            // TC.SpamCritBase. Callers must pass a rule entity.
+            TC.SpamCritBase le = (TC.SpamCritBase)e;
 
             // The base class fills its own fields, and uses the same flag, before any
             // rule-specific field is read.
@@ -183,10 +185,10 @@ namespace OBDALIA.Poco
             // Default rules (SpamDefCritBase) and combined rules (SpamComCritBase) are handled in
             // two separate branches. Each kind inside a branch is detected with an "as" cast, so a
             // block runs only for entities of that kind or a derived kind.
-            SpamDefCritBase xle_sdc = le as OBDALIA.SpamDefCritBase;
+            SpamDefCritBase xle_sdc = le as TC.SpamDefCritBase;
             if (xle_sdc != null)
             {
-                SpamDCWhiteList xle_wlst = le as OBDALIA.SpamDCWhiteList;
+                SpamDCWhiteList xle_wlst = le as TC.SpamDCWhiteList;
                 // The key check comes first: when the member is not listed for import, neither
                 // WhiteList nor WhiteList_Ref is touched.
                 if (xle_wlst != null && ImportReferenceHandling.ContainsKey(SpamDCWhiteList.MemberSchema.WhiteList))
@@ -215,7 +217,7 @@ namespace OBDALIA.Poco
                         }
                     }
                 }
-                SpamDCPassWords xle_dcpsw = le as OBDALIA.SpamDCPassWords;
+                SpamDCPassWords xle_dcpsw = le as TC.SpamDCPassWords;
                 if (xle_dcpsw != null)
                 {
                     // A set ignore flag leaves the field as it was, which is null on a fresh
@@ -234,7 +236,7 @@ namespace OBDALIA.Poco
                     // but one entry is produced per list.
                     if (ImportReferenceHandling.ContainsKey(SpamDCPassWords.MemberSchema.PassWordLists))
                     {
-                        C.SellenorDBCollection<OBDALIA.WordList> xgc = xle_dcpsw.PassWordLists;
+                        C.SellenorDBCollection<TC.WordList> xgc = xle_dcpsw.PassWordLists;
                         // An empty collection creates no list at all. The JSON then omits both
                         // PassWordLists and PassWordLists_Ref, so a receiver cannot tell "no
                         // lists" from "not requested".
@@ -248,7 +250,7 @@ namespace OBDALIA.Poco
                                 // One reference object per list, in the order the collection
                                 // enumerates them.
                                 this.PassWordLists_Ref = new List<WordList.ReferenceObject>(); 
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList.ReferenceObject xle_c = new WordList.ReferenceObject();
                                     xle_c.Fill(xe_c);
@@ -260,7 +262,7 @@ namespace OBDALIA.Poco
                                 // Every embedded list uses the same ImportInfo, so all of them are
                                 // copied to the same depth.
                                 this.PassWordLists = new List<WordList>();
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList xle_c = new WordList();
                                     xle_c.FillEmbedded(xe_c, noid, xii);
@@ -272,7 +274,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCMinSize xle_dcsz = le as OBDALIA.SpamDCMinSize;
+                SpamDCMinSize xle_dcsz = le as TC.SpamDCMinSize;
                 if (xle_dcsz != null)
                 {
                     // Threshold is read only from SpamDCMinSize. Other kinds leave it null.
@@ -282,21 +284,21 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCCharset xle_dcchs = le as OBDALIA.SpamDCCharset;
+                SpamDCCharset xle_dcchs = le as TC.SpamDCCharset;
                 if (xle_dcchs != null)
                 {
                     // Same key-then-mode rule as for the pass word lists. An empty charset
                     // collection leaves both lists null.
                     if (ImportReferenceHandling.ContainsKey(SpamDCCharset.MemberSchema.CharsetLists))
                     {
-                        C.SellenorDBCollection<OBDALIA.WordList> xgc = xle_dcchs.CharsetLists;
+                        C.SellenorDBCollection<TC.WordList> xgc = xle_dcchs.CharsetLists;
                         if (xgc.Count > 0)
                         {
                             ImportInfo xii = ImportReferenceHandling[SpamDCCharset.MemberSchema.CharsetLists];
                             if (xii == null)
                             {
                                 this.CharsetLists_Ref = new List<WordList.ReferenceObject>();
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList.ReferenceObject xle_c = new WordList.ReferenceObject();
                                     xle_c.Fill(xe_c);
@@ -306,7 +308,7 @@ namespace OBDALIA.Poco
                             else
                             {
                                 this.CharsetLists = new List<WordList>();
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList xle_c = new WordList();
                                     xle_c.FillEmbedded(xe_c, noid, xii);
@@ -317,7 +319,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCBlackList xle_lst = le as OBDALIA.SpamDCBlackList;
+                SpamDCBlackList xle_lst = le as TC.SpamDCBlackList;
                 // The black list mirrors the white list: a missing key leaves both fields alone,
                 // and a null link leaves both null.
                 if (xle_lst != null && ImportReferenceHandling.ContainsKey(SpamDCBlackList.MemberSchema.BlackList))
@@ -341,7 +343,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCAttas xle_at = le as OBDALIA.SpamDCAttas;
+                SpamDCAttas xle_at = le as TC.SpamDCAttas;
                 if (xle_at != null)
                 {
                     // MinNumber comes only from SpamDCAttas.
@@ -383,10 +385,10 @@ namespace OBDALIA.Poco
             // Combined rules. Several kinds below write the same shared fields, such as NullScale
             // and NoSpamWeight. When an entity matches more than one block, the block that runs
             // later overwrites the value set earlier.
-            SpamComCritBase xle_sccc = le as OBDALIA.SpamComCritBase;
+            SpamComCritBase xle_sccc = le as TC.SpamComCritBase;
             if (xle_sccc != null)
             {
-                SpamCCXImport xle_xh = le as OBDALIA.SpamCCXImport;
+                SpamCCXImport xle_xh = le as TC.SpamCCXImport;
                 if (xle_xh != null)
                 {
                     // XImport is the only kind that carries XHeader, CountChar and MinScale.
@@ -416,7 +418,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSpace xle_csp = le as OBDALIA.SpamCCSpace;
+                SpamCCSpace xle_csp = le as TC.SpamCCSpace;
                 if (xle_csp != null)
                 {
                     // NullScale again. This is the same field as in the XImport block, not a
@@ -455,7 +457,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASID xle_cda = le as OBDALIA.SpamCCSASID;
+                SpamCCSASID xle_cda = le as TC.SpamCCSASID;
                 if (xle_cda != null)
                 {
                     if (!this.NullScale_Gemini2Poco_Ignore)
@@ -489,7 +491,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASI xle_cdi = le as OBDALIA.SpamCCSASI;
+                SpamCCSASI xle_cdi = le as TC.SpamCCSASI;
                 if (xle_cdi != null)
                 {
                     if (!this.NullScale_Gemini2Poco_Ignore)
@@ -523,7 +525,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCManyRecips xle_cmr = le as OBDALIA.SpamCCManyRecips;
+                SpamCCManyRecips xle_cmr = le as TC.SpamCCManyRecips;
                 if (xle_cmr != null)
                 {
                     // ManyRecips carries only the two scale values and has no program link.
@@ -538,7 +540,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCManyImages xle_cmi = le as OBDALIA.SpamCCManyImages;
+                SpamCCManyImages xle_cmi = le as TC.SpamCCManyImages;
                 if (xle_cmi != null)
                 {
                     // ImageCount is read only from SpamCCManyImages.
@@ -548,7 +550,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCKAS xle_cka = le as OBDALIA.SpamCCKAS;
+                SpamCCKAS xle_cka = le as TC.SpamCCKAS;
                 if (xle_cka != null)
                 {
                     if (!this.NullScale_Gemini2Poco_Ignore)
@@ -582,7 +584,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCHiddenJunkSubject xle_chjs = le as OBDALIA.SpamCCHiddenJunkSubject;
+                SpamCCHiddenJunkSubject xle_chjs = le as TC.SpamCCHiddenJunkSubject;
                 if (xle_chjs != null)
                 {
                     // The hidden-junk-subject kind fills HideChars and the class character sets.
@@ -618,7 +620,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCHiddenJunkBody xle_chjb = le as OBDALIA.SpamCCHiddenJunkBody;
+                SpamCCHiddenJunkBody xle_chjb = le as TC.SpamCCHiddenJunkBody;
                 if (xle_chjb != null)
                 {
                     if (!this.EmptyLinesThreshold_Gemini2Poco_Ignore)
@@ -644,7 +646,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCFromNumber xle_cfn = le as OBDALIA.SpamCCFromNumber;
+                SpamCCFromNumber xle_cfn = le as TC.SpamCCFromNumber;
                 if (xle_cfn != null)
                 {
                     // FromNumber, like ManyRecips, carries only FullScale and NullScale.
@@ -659,7 +661,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCExSCL xle_cex = le as OBDALIA.SpamCCExSCL;
+                SpamCCExSCL xle_cex = le as TC.SpamCCExSCL;
                 if (xle_cex != null)
                 {
                     // ExSCL carries NullScale and NoSpamWeight but no program link.
@@ -674,7 +676,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCDCC xle_cdc = le as OBDALIA.SpamCCDCC;
+                SpamCCDCC xle_cdc = le as TC.SpamCCDCC;
                 if (xle_cdc != null)
                 {
                     // ResultThreshold comes only from SpamCCDCC.
@@ -704,7 +706,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCCoRE xle_ccr = le as OBDALIA.SpamCCCoRE;
+                SpamCCCoRE xle_ccr = le as TC.SpamCCCoRE;
                 if (xle_ccr != null)
                 {
                     if (!this.NoSpamWeight_Gemini2Poco_Ignore)
@@ -716,7 +718,7 @@ namespace OBDALIA.Poco
                     // links.
                     if (ImportReferenceHandling.ContainsKey(SpamCCCoRE.MemberSchema.Classificator))
                     {
-                        OBDALIA.ClassificatorBase xa = xle_ccr.Classificator;
+                        TC.ClassificatorBase xa = xle_ccr.Classificator;
                         if (xa != null)
                         {
                             ImportInfo xii = ImportReferenceHandling[SpamCCCoRE.MemberSchema.Classificator];
@@ -736,12 +738,12 @@ namespace OBDALIA.Poco
                 // Word rules. The subject and body kinds are tested inside this block, so they are
                 // reached only for SpamCCWords entities. Their character settings are copied
                 // before the scale values and word lists common to all word rules.
-                SpamCCWords xle_cws = le as OBDALIA.SpamCCWords;
+                SpamCCWords xle_cws = le as TC.SpamCCWords;
                 if (xle_cws != null)
                 {
                     // The subject kind and the body kind write the same five fields. When both
                     // casts succeed, the body values, copied second, are the ones kept.
-                    SpamCCHiddenWordsSubject xle_chs = le as OBDALIA.SpamCCHiddenWordsSubject;
+                    SpamCCHiddenWordsSubject xle_chs = le as TC.SpamCCHiddenWordsSubject;
                     if (xle_chs != null)
                     {
                         if (!this.HideChars_Gemini2Poco_Ignore)
@@ -770,7 +772,7 @@ namespace OBDALIA.Poco
                         }
                     }
 
-                    SpamCCHiddenWordsBody xle_chb = le as OBDALIA.SpamCCHiddenWordsBody;
+                    SpamCCHiddenWordsBody xle_chb = le as TC.SpamCCHiddenWordsBody;
                     if (xle_chb != null)
                     {
                         if (!this.HideChars_Gemini2Poco_Ignore)
@@ -815,14 +817,14 @@ namespace OBDALIA.Poco
                     // nothing is produced for an empty collection.
                     if (ImportReferenceHandling.ContainsKey(SpamCCWords.MemberSchema.SpamWordLists))
                     {
-                        C.SellenorDBCollection<OBDALIA.WordList> xgc = xle_cws.SpamWordLists;
+                        C.SellenorDBCollection<TC.WordList> xgc = xle_cws.SpamWordLists;
                         if (xgc.Count > 0)
                         {
                             ImportInfo xii = ImportReferenceHandling[SpamCCWords.MemberSchema.SpamWordLists];
                             if (xii == null)
                             {
                                 this.SpamWordLists_Ref = new List<WordList.ReferenceObject>();
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList.ReferenceObject xle_c = new WordList.ReferenceObject();
                                     xle_c.Fill(xe_c);
@@ -832,7 +834,7 @@ namespace OBDALIA.Poco
                             else
                             {
                                 this.SpamWordLists = new List<WordList>();
-                                foreach (OBDALIA.WordList xe_c in xgc)
+                                foreach (TC.WordList xe_c in xgc)
                                 {
                                     WordList xle_c = new WordList();
                                     xle_c.FillEmbedded(xe_c, noid, xii);
@@ -1667,18 +1669,18 @@ namespace OBDALIA.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(C.SellenorDBEntity entity)
 		{
-			// The direct cast throws for any entity that is not a OBDALIA.SpamCritBase.
-			OBDALIA.SpamCritBase le = (OBDALIA.SpamCritBase) entity;
+			// The direct cast throws for any entity that is not a TC.SpamCritBase.
+			TC.SpamCritBase le = (TC.SpamCritBase) entity;
 
 			// The base fields are written first, before the rule-specific blocks.
 			base.ExportToGeminiObject(le);
 
 			// Only scalar fields appear in the default-rule branch. The white list, black list,
 			// charset lists and job of these kinds are handled in ExportReferencedObjects.
-			SpamDefCritBase xle_sdc = le as OBDALIA.SpamDefCritBase;
+			SpamDefCritBase xle_sdc = le as TC.SpamDefCritBase;
             if (xle_sdc != null)
             {
-                SpamDCPassWords xle_dcpwl = le as OBDALIA.SpamDCPassWords;
+                SpamDCPassWords xle_dcpwl = le as TC.SpamDCPassWords;
                 if (xle_dcpwl != null)
                 {
                     // The null check makes the cast to bool safe. When SearchBody is null, the
@@ -1696,7 +1698,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCMinSize xle_dcsz = le as OBDALIA.SpamDCMinSize;
+                SpamDCMinSize xle_dcsz = le as TC.SpamDCMinSize;
                 if (xle_dcsz != null)
                 {
                     if (!this.Threshold_Poco2Gemini_Ignore && this.Threshold != null)
@@ -1705,7 +1707,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCAttas xle_dca = le as OBDALIA.SpamDCAttas;
+                SpamDCAttas xle_dca = le as TC.SpamDCAttas;
                 if (xle_dca != null)
                 {
                     if (!this.MinNumber_Poco2Gemini_Ignore && this.MinNumber != null)
@@ -1721,10 +1723,10 @@ namespace OBDALIA.Poco
                 }
             }
             
-            SpamComCritBase xle_ssc = le as OBDALIA.SpamComCritBase;
+            SpamComCritBase xle_ssc = le as TC.SpamComCritBase;
             if (xle_ssc != null)
             {
-                SpamCCXImport xle_cx = le as OBDALIA.SpamCCXImport;
+                SpamCCXImport xle_cx = le as TC.SpamCCXImport;
                 if (xle_cx != null)
                 {
                     // String fields skip only null. An empty string is written and overwrites the
@@ -1757,7 +1759,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSpace xle_csp = le as OBDALIA.SpamCCSpace;
+                SpamCCSpace xle_csp = le as TC.SpamCCSpace;
                 if (xle_csp != null)
                 {
                     // The Space, SASID, SASI, KAS and ExSCL blocks all write NullScale and
@@ -1773,7 +1775,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASID xle_cda = le as OBDALIA.SpamCCSASID;
+                SpamCCSASID xle_cda = le as TC.SpamCCSASID;
                 if (xle_cda != null)
                 {
                     if (!this.NullScale_Poco2Gemini_Ignore && this.NullScale != null)
@@ -1787,7 +1789,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASI xle_cdi = le as OBDALIA.SpamCCSASI;
+                SpamCCSASI xle_cdi = le as TC.SpamCCSASI;
                 if (xle_cdi != null)
                 {
                     if (!this.NullScale_Poco2Gemini_Ignore && this.NullScale != null)
@@ -1801,7 +1803,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCManyRecips xle_cmr = le as OBDALIA.SpamCCManyRecips;
+                SpamCCManyRecips xle_cmr = le as TC.SpamCCManyRecips;
                 if (xle_cmr != null)
                 {
                     if (!this.FullScale_Poco2Gemini_Ignore && this.FullScale != null)
@@ -1815,7 +1817,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCManyImages xle_cmi = le as OBDALIA.SpamCCManyImages;
+                SpamCCManyImages xle_cmi = le as TC.SpamCCManyImages;
                 if (xle_cmi != null)
                 {
                     if (!this.ImageCount_Poco2Gemini_Ignore && this.ImageCount != null)
@@ -1825,7 +1827,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCKAS xle_cka = le as OBDALIA.SpamCCKAS;
+                SpamCCKAS xle_cka = le as TC.SpamCCKAS;
                 if (xle_cka != null)
                 {
                     if (!this.NullScale_Poco2Gemini_Ignore && this.NullScale != null)
@@ -1839,7 +1841,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCHiddenJunkSubject xle_chjs = le as OBDALIA.SpamCCHiddenJunkSubject;
+                SpamCCHiddenJunkSubject xle_chjs = le as TC.SpamCCHiddenJunkSubject;
                 if (xle_chjs != null)
                 {
                     if (!this.HideCharsThreshold_Poco2Gemini_Ignore && this.HideCharsThreshold != null)
@@ -1875,7 +1877,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCHiddenJunkBody xle_chjb = le as OBDALIA.SpamCCHiddenJunkBody;
+                SpamCCHiddenJunkBody xle_chjb = le as TC.SpamCCHiddenJunkBody;
                 if (xle_chjb != null)
                 {
                     if (!this.EmptyLinesThreshold_Poco2Gemini_Ignore && this.EmptyLinesThreshold != null)
@@ -1899,7 +1901,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCFromNumber xle_cfn = le as OBDALIA.SpamCCFromNumber;
+                SpamCCFromNumber xle_cfn = le as TC.SpamCCFromNumber;
                 if (xle_cfn != null)
                 {
                     if (!this.FullScale_Poco2Gemini_Ignore && this.FullScale != null)
@@ -1913,7 +1915,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCExSCL xle_cex = le as OBDALIA.SpamCCExSCL;
+                SpamCCExSCL xle_cex = le as TC.SpamCCExSCL;
                 if (xle_cex != null)
                 {
                     if (!this.NullScale_Poco2Gemini_Ignore && this.NullScale != null)
@@ -1927,7 +1929,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCDCC xle_cdc = le as OBDALIA.SpamCCDCC;
+                SpamCCDCC xle_cdc = le as TC.SpamCCDCC;
                 if (xle_cdc != null)
                 {
                     if (!this.ResultThreshold_Poco2Gemini_Ignore && this.ResultThreshold != null)
@@ -1938,7 +1940,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCCoRE xle_ccr = le as OBDALIA.SpamCCCoRE;
+                SpamCCCoRE xle_ccr = le as TC.SpamCCCoRE;
                 if (xle_ccr != null)
                 {
                     if (!this.NoSpamWeight_Poco2Gemini_Ignore && this.NoSpamWeight != null)
@@ -1947,12 +1949,12 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCWords xle_cws = le as OBDALIA.SpamCCWords;
+                SpamCCWords xle_cws = le as TC.SpamCCWords;
                 if (xle_cws != null)
                 {
                     // The subject and body kinds are tested only inside SpamCCWords, mirroring the
                     // nesting in FillAutomatically.
-                    SpamCCHiddenWordsSubject xle_chs = le as OBDALIA.SpamCCHiddenWordsSubject;
+                    SpamCCHiddenWordsSubject xle_chs = le as TC.SpamCCHiddenWordsSubject;
                     if (xle_chs != null)
                     {
                         if (!this.HideChars_Poco2Gemini_Ignore && this.HideChars != null)
@@ -1981,7 +1983,7 @@ namespace OBDALIA.Poco
                         }
                     }
 
-                    SpamCCHiddenWordsBody xle_chb = le as OBDALIA.SpamCCHiddenWordsBody;
+                    SpamCCHiddenWordsBody xle_chb = le as TC.SpamCCHiddenWordsBody;
                     if (xle_chb != null)
                     {
                         if (!this.HideChars_Poco2Gemini_Ignore && this.HideChars != null)
@@ -2055,15 +2057,15 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(C.SellenorDBContext ctx, C.SellenorDBEntity entity)
         {
-            OBDALIA.SpamCritBase le = (OBDALIA.SpamCritBase) entity;
+            TC.SpamCritBase le = (TC.SpamCritBase) entity;
 
             // The base class writes its own links first.
             base.ExportReferencedObjects(ctx, le);
 
-            SpamDefCritBase xle_sdc = le as OBDALIA.SpamDefCritBase;
+            SpamDefCritBase xle_sdc = le as TC.SpamDefCritBase;
             if (xle_sdc != null)
             {
-                SpamDCWhiteList xle_wlst = le as OBDALIA.SpamDCWhiteList;
+                SpamDCWhiteList xle_wlst = le as TC.SpamDCWhiteList;
                 // A missing key leaves the entity's white list exactly as it is.
                 if (xle_wlst != null && ExportReferenceHandling.ContainsKey(SpamDCWhiteList.MemberSchema.WhiteList))
                 {
@@ -2093,7 +2095,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamDCPassWords xle_dcpsw = le as OBDALIA.SpamDCPassWords;
+                SpamDCPassWords xle_dcpsw = le as TC.SpamDCPassWords;
                 if (xle_dcpsw != null && ExportReferenceHandling.ContainsKey(SpamDCPassWords.MemberSchema.PassWordLists))
                 {
                     // Collection links follow the same embedded-or-reference choice as single
@@ -2108,7 +2110,7 @@ namespace OBDALIA.Poco
                             Services.SetChangeLogObject<SpamCritBase, WordList>(this, SpamDCPassWords.MemberSchema.PassWordLists, (IEnumerable<WordList>) this.PassWordLists, xei.LogAsReference);
                             // SetMultiObject receives the whole list, including its element order,
                             // for the entity's PassWordLists collection.
-                            Services.SetMultiObject<WordList, OBDALIA.WordList>(ctx, this.PassWordLists, xle_dcpsw, SpamDCPassWords.MemberSchema.PassWordLists, IsCreating(xle_dcpsw), xei);
+                            Services.SetMultiObject<WordList, TC.WordList>(ctx, this.PassWordLists, xle_dcpsw, SpamDCPassWords.MemberSchema.PassWordLists, IsCreating(xle_dcpsw), xei);
                         }
                     }
                     else if (this.PassWordLists_Ref != null)
@@ -2116,11 +2118,11 @@ namespace OBDALIA.Poco
                         Services.SetChangeLogReference<SpamCritBase, WordList.ReferenceObject>(this, SpamDCPassWords.MemberSchema.PassWordLists, (IEnumerable<WordList.ReferenceObject>) this.PassWordLists_Ref);
                         // Reference path for collections: every reference in PassWordLists_Ref is
                         // applied to the entity's collection.
-                        Services.SetMultiReference<WordList.ReferenceObject, OBDALIA.WordList>(ctx, this.PassWordLists_Ref, xle_dcpsw, SpamDCPassWords.MemberSchema.PassWordLists);
+                        Services.SetMultiReference<WordList.ReferenceObject, TC.WordList>(ctx, this.PassWordLists_Ref, xle_dcpsw, SpamDCPassWords.MemberSchema.PassWordLists);
                     }
                 }
 
-                SpamDCCharset xle_dcchs = le as OBDALIA.SpamDCCharset;
+                SpamDCCharset xle_dcchs = le as TC.SpamDCCharset;
                 if (xle_dcchs != null && ExportReferenceHandling.ContainsKey(SpamDCCharset.MemberSchema.CharsetLists))
                 {
                     // Charset lists: the same rules as the pass word lists.
@@ -2130,17 +2132,17 @@ namespace OBDALIA.Poco
                         if (this.CharsetLists != null)
                         {
                             Services.SetChangeLogObject<SpamCritBase, WordList>(this, SpamDCCharset.MemberSchema.CharsetLists, (IEnumerable<WordList>) this.CharsetLists, xei.LogAsReference);
-                            Services.SetMultiObject<WordList, OBDALIA.WordList>(ctx, this.CharsetLists, xle_dcchs, SpamDCCharset.MemberSchema.CharsetLists, IsCreating(xle_dcchs), xei);
+                            Services.SetMultiObject<WordList, TC.WordList>(ctx, this.CharsetLists, xle_dcchs, SpamDCCharset.MemberSchema.CharsetLists, IsCreating(xle_dcchs), xei);
                         }
                     }
                     else if (this.CharsetLists_Ref != null)
                     {
                         Services.SetChangeLogReference<SpamCritBase, WordList.ReferenceObject>(this, SpamDCCharset.MemberSchema.CharsetLists, (IEnumerable<WordList.ReferenceObject>) this.CharsetLists_Ref);
-                        Services.SetMultiReference<WordList.ReferenceObject, OBDALIA.WordList>(ctx, this.CharsetLists_Ref, xle_dcchs, SpamDCCharset.MemberSchema.CharsetLists);
+                        Services.SetMultiReference<WordList.ReferenceObject, TC.WordList>(ctx, this.CharsetLists_Ref, xle_dcchs, SpamDCCharset.MemberSchema.CharsetLists);
                     }
                 }
 
-                SpamDCBlackList xle_lst = le as OBDALIA.SpamDCBlackList;
+                SpamDCBlackList xle_lst = le as TC.SpamDCBlackList;
                 if (xle_lst != null && ExportReferenceHandling.ContainsKey(SpamDCBlackList.MemberSchema.BlackList))
                 {
                     // Black list: the same rules as the white list.
@@ -2183,12 +2185,12 @@ namespace OBDALIA.Poco
                 }
             }
 
-            SpamComCritBase xle_sccc = le as OBDALIA.SpamComCritBase;
+            SpamComCritBase xle_sccc = le as TC.SpamComCritBase;
             if (xle_sccc != null)
             {
                 // Each program link is written only for its own rule kind and member key. A
                 // program field filled for one kind is never written into another.
-                SpamCCSpace xle_csp = le as OBDALIA.SpamCCSpace;
+                SpamCCSpace xle_csp = le as TC.SpamCCSpace;
                 if (xle_csp != null && ExportReferenceHandling.ContainsKey(SpamCCSpace.MemberSchema.SpaceProg))
                 {
                     // A non-null info writes the embedded SpaceProg. A null info writes
@@ -2209,7 +2211,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASID xle_cda = le as OBDALIA.SpamCCSASID;
+                SpamCCSASID xle_cda = le as TC.SpamCCSASID;
                 if (xle_cda != null && ExportReferenceHandling.ContainsKey(SpamCCSASID.MemberSchema.SASIDProg))
                 {
                     ExportInfo xei = ExportReferenceHandling[SpamCCSASID.MemberSchema.SASIDProg];
@@ -2228,7 +2230,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCSASI xle_cdi = le as OBDALIA.SpamCCSASI;
+                SpamCCSASI xle_cdi = le as TC.SpamCCSASI;
                 if (xle_cdi != null && ExportReferenceHandling.ContainsKey(SpamCCSASI.MemberSchema.SASIProg))
                 {
                     ExportInfo xei = ExportReferenceHandling[SpamCCSASI.MemberSchema.SASIProg];
@@ -2247,7 +2249,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCKAS xle_cka = le as OBDALIA.SpamCCKAS;
+                SpamCCKAS xle_cka = le as TC.SpamCCKAS;
                 if (xle_cka != null && ExportReferenceHandling.ContainsKey(SpamCCKAS.MemberSchema.KASProg))
                 {
                     ExportInfo xei = ExportReferenceHandling[SpamCCKAS.MemberSchema.KASProg];
@@ -2266,7 +2268,7 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCDCC xle_cdc = le as OBDALIA.SpamCCDCC;
+                SpamCCDCC xle_cdc = le as TC.SpamCCDCC;
                 if (xle_cdc != null && ExportReferenceHandling.ContainsKey(SpamCCDCC.MemberSchema.DCCProg))
                 {
                     ExportInfo xei = ExportReferenceHandling[SpamCCDCC.MemberSchema.DCCProg];
@@ -2285,28 +2287,28 @@ namespace OBDALIA.Poco
                     }
                 }
 
-                SpamCCCoRE xle_ccr = le as OBDALIA.SpamCCCoRE;
+                SpamCCCoRE xle_ccr = le as TC.SpamCCCoRE;
                 if (xle_ccr != null && ExportReferenceHandling.ContainsKey(SpamCCCoRE.MemberSchema.Classificator))
                 {
                     // The classificator follows the same rules as the program links. The entity
-                    // type here is OBDALIA.ClassificatorBase.
+                    // type here is TC.ClassificatorBase.
                     ExportInfo xei = ExportReferenceHandling[SpamCCCoRE.MemberSchema.Classificator];
                     if (xei != null)
                     {
                         if (this.Classificator != null)
                         {
                             Services.SetChangeLogObject<SpamCritBase, ClassificatorBase>(this, SpamCCCoRE.MemberSchema.Classificator, this.Classificator, xei.LogAsReference);
-                            Services.SetSingleObject<ClassificatorBase, OBDALIA.ClassificatorBase>(ctx, this.Classificator, xle_ccr, SpamCCCoRE.MemberSchema.Classificator, IsCreating(xle_ccr), xei);
+                            Services.SetSingleObject<ClassificatorBase, TC.ClassificatorBase>(ctx, this.Classificator, xle_ccr, SpamCCCoRE.MemberSchema.Classificator, IsCreating(xle_ccr), xei);
                         }
                     }
                     else if (this.Classificator_Ref != null)
                     {
                         Services.SetChangeLogReference<SpamCritBase, ClassificatorBase.ReferenceObject>(this, SpamCCCoRE.MemberSchema.Classificator, this.Classificator_Ref);
-                        Services.SetSingleReference<ClassificatorBase.ReferenceObject, OBDALIA.ClassificatorBase>(ctx, this.Classificator_Ref, xle_ccr, SpamCCCoRE.MemberSchema.Classificator);
+                        Services.SetSingleReference<ClassificatorBase.ReferenceObject, TC.ClassificatorBase>(ctx, this.Classificator_Ref, xle_ccr, SpamCCCoRE.MemberSchema.Classificator);
                     }
                 }
 
-                SpamCCWords xle_cws = le as OBDALIA.SpamCCWords;
+                SpamCCWords xle_cws = le as TC.SpamCCWords;
                 if (xle_cws != null && ExportReferenceHandling.ContainsKey(SpamCCWords.MemberSchema.SpamWordLists))
                 {
                     // Spam word lists: the same collection rules as the pass word lists.
@@ -2316,13 +2318,13 @@ namespace OBDALIA.Poco
                         if (this.SpamWordLists != null)
                         {
                             Services.SetChangeLogObject<SpamCritBase, WordList>(this, SpamCCWords.MemberSchema.SpamWordLists, (IEnumerable<WordList>) this.SpamWordLists, xei.LogAsReference);
-                            Services.SetMultiObject<WordList, OBDALIA.WordList>(ctx, this.SpamWordLists, xle_cws, SpamCCWords.MemberSchema.SpamWordLists, IsCreating(xle_cws), xei);
+                            Services.SetMultiObject<WordList, TC.WordList>(ctx, this.SpamWordLists, xle_cws, SpamCCWords.MemberSchema.SpamWordLists, IsCreating(xle_cws), xei);
                         }
                     }
                     else if (this.SpamWordLists_Ref != null)
                     {
                         Services.SetChangeLogReference<SpamCritBase, WordList.ReferenceObject>(this, SpamCCWords.MemberSchema.SpamWordLists, (IEnumerable<WordList.ReferenceObject>) this.SpamWordLists_Ref);
-                        Services.SetMultiReference<WordList.ReferenceObject, OBDALIA.WordList>(ctx, this.SpamWordLists_Ref, xle_cws, SpamCCWords.MemberSchema.SpamWordLists);
+                        Services.SetMultiReference<WordList.ReferenceObject, TC.WordList>(ctx, this.SpamWordLists_Ref, xle_cws, SpamCCWords.MemberSchema.SpamWordLists);
                     }
                 }
 
@@ -2358,7 +2360,7 @@ namespace OBDALIA.Poco
             protected override void FillAutomatically(C.SellenorDBEntity e)
             {
                 // As in the outer class, the cast throws for entities that are not rules.
-                OBDALIA.SpamCritBase le = (OBDALIA.SpamCritBase)e;
+                TC.SpamCritBase le = (TC.SpamCritBase)e;
 
                 base.FillAutomatically(le);
 

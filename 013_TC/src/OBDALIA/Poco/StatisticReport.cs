@@ -1,3 +1,4 @@
+using TC;
 using System;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
@@ -6,8 +7,9 @@ using MelvoRa.Gemini.Poco;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
-    /// Data object for OBDALIA.StatisticReport. Every field is nullable so that null can mean "not
+    /// Data object for TC.StatisticReport. Every field is nullable so that null can mean "not
     /// supplied". Null fields are left out of the JSON and are skipped when exporting to the
     /// entity, so a partial object only overwrites the fields it carries.
     /// </summary>
@@ -57,7 +59,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            var sellenorEntity = (OBDALIA.StatisticReport)e;
+            var sellenorEntity = (TC.StatisticReport)e;
             base.FillAutomatically(sellenorEntity, noid);
 
             if (!this.DisplayName_Gemini2Poco_Ignore)
@@ -288,7 +290,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            var sellenorEntity = (OBDALIA.StatisticReport)entity;
+            var sellenorEntity = (TC.StatisticReport)entity;
             base.ExportToGeminiObject(sellenorEntity);
 
             if (!this.DisplayName_Poco2Gemini_Ignore && (this.DisplayName != null))
@@ -366,7 +368,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            var sellenorEntity = (OBDALIA.StatisticReport)entity;
+            var sellenorEntity = (TC.StatisticReport)entity;
             base.ExportReferencedObjects(ctx, sellenorEntity);
 
         }
@@ -384,7 +386,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                var sellenorEntity = (OBDALIA.StatisticReport)e;
+                var sellenorEntity = (TC.StatisticReport)e;
                 base.FillAutomatically(sellenorEntity);
 
                 this.DisplayName = sellenorEntity.DisplayName;

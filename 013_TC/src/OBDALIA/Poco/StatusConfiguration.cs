@@ -1,3 +1,4 @@
+using TC;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -7,8 +8,9 @@ using MelvoRa.Gemini.Poco;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
-    /// Data object for OBDALIA.StatusConfiguration. Plain fields follow the same null and
+    /// Data object for TC.StatusConfiguration. Plain fields follow the same null and
     /// ignore-flag rules as in StatisticReport. The Server member arrives either as a full embedded
     /// StatusServer or as a StatusServer.ReferenceObject, chosen by the reference handling tables.
     /// </summary>
@@ -70,7 +72,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            var sellenorEntity = (OBDALIA.StatusConfiguration)e;
+            var sellenorEntity = (TC.StatusConfiguration)e;
             base.FillAutomatically(sellenorEntity, noid);
 
             if (!this.Filename_Gemini2Poco_Ignore)
@@ -126,12 +128,12 @@ namespace OBDALIA.Poco
 
             // Without an import handling entry for Server, or when the entity has no server, both
             // Server and Server_Ref keep their current values.
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            if (this.ImportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
                 var Server = sellenorEntity.Server;
                 if (Server != null)
                 {
-                    var importHandling = this.ImportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server];
+                    var importHandling = this.ImportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server];
                     // A null entry means reference only, so just the reference data is filled. A
                     // non-null entry embeds a full copy and passes noid and the handling on to the
                     // nested fill.
@@ -157,16 +159,16 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void ProtectAutomatically(IDataProtector dataProtector)
         {
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            if (this.ImportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
-                if (this.ImportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server] != null)
+                if (this.ImportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server] != null)
                 {
                     this.Server?.Protect(dataProtector);
                 }
             }
-            else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            else if (this.ExportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
-                if (this.ExportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server] != null)
+                if (this.ExportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server] != null)
                 {
                     this.Server?.Protect(dataProtector);
                 }
@@ -179,16 +181,16 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void UnprotectAutomatically(IDataProtector dataProtector)
         {
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            if (this.ImportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
-                if (this.ImportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server] != null)
+                if (this.ImportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server] != null)
                 {
                     this.Server?.Unprotect(dataProtector);
                 }
             }
-            else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            else if (this.ExportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
-                if (this.ExportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server] != null)
+                if (this.ExportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server] != null)
                 {
                     this.Server?.Unprotect(dataProtector);
                 }
@@ -328,7 +330,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            var sellenorEntity = (OBDALIA.StatusConfiguration)entity;
+            var sellenorEntity = (TC.StatusConfiguration)entity;
             base.ExportToGeminiObject(sellenorEntity);
 
             if (!this.Filename_Poco2Gemini_Ignore && (this.Filename != null))
@@ -400,26 +402,26 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            var sellenorEntity = (OBDALIA.StatusConfiguration)entity;
+            var sellenorEntity = (TC.StatusConfiguration)entity;
             base.ExportReferencedObjects(ctx, sellenorEntity);
 
-            if (this.ExportReferenceHandling.ContainsKey(OBDALIA.StatusConfiguration.MemberSchema.Server))
+            if (this.ExportReferenceHandling.ContainsKey(TC.StatusConfiguration.MemberSchema.Server))
             {
-                var exportHandling = this.ExportReferenceHandling[OBDALIA.StatusConfiguration.MemberSchema.Server];
+                var exportHandling = this.ExportReferenceHandling[TC.StatusConfiguration.MemberSchema.Server];
                 if (exportHandling != null)
                 {
                     // With a non-null handling entry but no embedded Server, nothing is written,
                     // and Server_Ref is not used in its place even when set.
                     if (this.Server != null)
                     {
-                        Services.SetChangeLogObject<StatusConfiguration, StatusServer>(this, OBDALIA.StatusConfiguration.MemberSchema.Server, this.Server, exportHandling.LogAsReference);
-                        Services.SetSingleObject<StatusServer, OBDALIA.StatusServer>(ctx, this.Server, sellenorEntity, OBDALIA.StatusConfiguration.MemberSchema.Server, this.IsCreating(sellenorEntity), exportHandling);
+                        Services.SetChangeLogObject<StatusConfiguration, StatusServer>(this, TC.StatusConfiguration.MemberSchema.Server, this.Server, exportHandling.LogAsReference);
+                        Services.SetSingleObject<StatusServer, TC.StatusServer>(ctx, this.Server, sellenorEntity, TC.StatusConfiguration.MemberSchema.Server, this.IsCreating(sellenorEntity), exportHandling);
                     }
                 }
                 else if (this.Server_Ref != null)
                 {
-                    Services.SetChangeLogReference<StatusConfiguration, StatusServer.ReferenceObject>(this, OBDALIA.StatusConfiguration.MemberSchema.Server, this.Server_Ref);
-                    Services.SetSingleReference<StatusServer.ReferenceObject, OBDALIA.StatusServer>(ctx, this.Server_Ref, sellenorEntity, OBDALIA.StatusConfiguration.MemberSchema.Server);
+                    Services.SetChangeLogReference<StatusConfiguration, StatusServer.ReferenceObject>(this, TC.StatusConfiguration.MemberSchema.Server, this.Server_Ref);
+                    Services.SetSingleReference<StatusServer.ReferenceObject, TC.StatusServer>(ctx, this.Server_Ref, sellenorEntity, TC.StatusConfiguration.MemberSchema.Server);
                 }
             }
         }
@@ -437,7 +439,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                var sellenorEntity = (OBDALIA.StatusConfiguration)e;
+                var sellenorEntity = (TC.StatusConfiguration)e;
                 base.FillAutomatically(sellenorEntity);
             }
         }

@@ -1,10 +1,12 @@
+using TC;
 using Newtonsoft.Json;
 using System;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using SellenorObj=OBDALIA;
+using SellenorObj=TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
     /// Data object for one engine status entry. Scalar fields map one to one onto the backend
     /// StatusEngine, each with separate flags for the inbound and outbound direction.

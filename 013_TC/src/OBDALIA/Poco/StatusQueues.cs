@@ -1,8 +1,10 @@
+using TC;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	#region BASE CLASS
 
     /// <summary>
@@ -48,9 +50,9 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
-	        // The cast throws InvalidCastException unless e is a OBDALIA.StatusQueues. Base
+	        // The cast throws InvalidCastException unless e is a TC.StatusQueues. Base
 	        // fields are filled before this type's own members.
-	        var entity = (OBDALIA.StatusQueues)e;
+	        var entity = (TC.StatusQueues)e;
             base.FillAutomatically(entity, noid);
             
             // Ignore flags default to false, so every member is copied unless a flag was set
@@ -66,14 +68,14 @@ namespace OBDALIA.Poco
                         
             // Reference
             
-            if(ImportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server))
+            if(ImportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server))
             {
                 // Server is filled only when import handling names it. A missing key or a null
                 // related entity leaves both Server and Server_Ref as they were.
                 var refentity = entity.Server;
                 if(refentity != null)
                 {
-                    var embedded = ImportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server];
+                    var embedded = ImportReferenceHandling[TC.StatusQueues.MemberSchema.Server];
                     // A null handling entry means reference-only import: only Server_Ref is
                     // filled, and Server stays unset.
                     if(embedded == null)
@@ -99,12 +101,12 @@ namespace OBDALIA.Poco
         {
             // Only an embedded Server is protected; Server_Ref is never passed to the protector.
             // When import handling names Server, export handling is not consulted at all.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server))
+            if (ImportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server))
             {
-                if (ImportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server] != null)
+                if (ImportReferenceHandling[TC.StatusQueues.MemberSchema.Server] != null)
                     Server?.Protect(dataProtector);
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server) && ExportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server) && ExportReferenceHandling[TC.StatusQueues.MemberSchema.Server] != null)
             {
                 Server?.Protect(dataProtector);
             }
@@ -114,12 +116,12 @@ namespace OBDALIA.Poco
         {
             // This mirrors the choice in ProtectAutomatically, so the same rule picks what gets
             // unprotected.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server))
+            if (ImportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server))
             {
-                if (ImportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server] != null)
+                if (ImportReferenceHandling[TC.StatusQueues.MemberSchema.Server] != null)
                     Server?.Unprotect(dataProtector);
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server) && ExportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server) && ExportReferenceHandling[TC.StatusQueues.MemberSchema.Server] != null)
             {
                 Server?.Unprotect(dataProtector);
             }
@@ -187,7 +189,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            var gemini = (OBDALIA.StatusQueues)entity;
+            var gemini = (TC.StatusQueues)entity;
             base.ExportToGeminiObject(gemini);
 
             // A null POCO member is skipped, not written, so export cannot clear an entity value.
@@ -209,23 +211,23 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            var gemini = (OBDALIA.StatusQueues)entity;
+            var gemini = (TC.StatusQueues)entity;
             base.ExportReferencedObjects(ctx, gemini);
             
             // The same handling entry decides the form. A non-null entry writes the embedded
             // Server, and a null entry writes only Server_Ref. The other form is not written, even
             // if it is set.
-            if (ExportReferenceHandling.ContainsKey(OBDALIA.StatusQueues.MemberSchema.Server))
+            if (ExportReferenceHandling.ContainsKey(TC.StatusQueues.MemberSchema.Server))
             {
-                var embedded = ExportReferenceHandling[OBDALIA.StatusQueues.MemberSchema.Server];
+                var embedded = ExportReferenceHandling[TC.StatusQueues.MemberSchema.Server];
                 if (embedded != null)
                 {
                     if(Server != null)
                     {
                     	// The change log entry is recorded first, then the embedded object is set
                     	// on the entity.
-                    	Services.SetChangeLogObject<StatusQueues, StatusServer>(this, OBDALIA.StatusQueues.MemberSchema.Server, this.Server, embedded.LogAsReference);
-                    	Services.SetSingleObject<StatusServer, OBDALIA.StatusServer>(ctx, Server, gemini, OBDALIA.StatusQueues.MemberSchema.Server, IsCreating(gemini), embedded);
+                    	Services.SetChangeLogObject<StatusQueues, StatusServer>(this, TC.StatusQueues.MemberSchema.Server, this.Server, embedded.LogAsReference);
+                    	Services.SetSingleObject<StatusServer, TC.StatusServer>(ctx, Server, gemini, TC.StatusQueues.MemberSchema.Server, IsCreating(gemini), embedded);
                     }
                 }
                 else
@@ -234,8 +236,8 @@ namespace OBDALIA.Poco
                     {
                     	// For reference-only export, the change log records the reference, then
                     	// only the link on the entity is set.
-                    	Services.SetChangeLogReference<StatusQueues, StatusServer.ReferenceObject>(this, OBDALIA.StatusQueues.MemberSchema.Server, Server_Ref);
-                    	Services.SetSingleReference<StatusServer.ReferenceObject, OBDALIA.StatusServer>(ctx, Server_Ref, gemini, OBDALIA.StatusQueues.MemberSchema.Server);
+                    	Services.SetChangeLogReference<StatusQueues, StatusServer.ReferenceObject>(this, TC.StatusQueues.MemberSchema.Server, Server_Ref);
+                    	Services.SetSingleReference<StatusServer.ReferenceObject, TC.StatusServer>(ctx, Server_Ref, gemini, TC.StatusQueues.MemberSchema.Server);
                     }
                 }
             }
@@ -252,7 +254,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
-                var entity = (OBDALIA.StatusQueues)e;
+                var entity = (TC.StatusQueues)e;
                 base.FillAutomatically(entity);            
             }
         }

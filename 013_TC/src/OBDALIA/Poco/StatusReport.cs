@@ -1,8 +1,10 @@
+using TC;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	#region BASE CLASS
 
     /// <summary>
@@ -31,9 +33,9 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
         {
-	        // The cast throws InvalidCastException unless e is a OBDALIA.StatusReport. Base
+	        // The cast throws InvalidCastException unless e is a TC.StatusReport. Base
 	        // fields are filled first.
-	        var entity = (OBDALIA.StatusReport)e;
+	        var entity = (TC.StatusReport)e;
             base.FillAutomatically(entity, noid);
             
             // Both members are copied unless their ignore flag is set. A null Success or
@@ -92,7 +94,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
-            var gemini = (OBDALIA.StatusReport)entity;
+            var gemini = (TC.StatusReport)entity;
             base.ExportToGeminiObject(gemini);
 
             // Null members are skipped, so a missing Success leaves the entity's value unchanged.
@@ -109,7 +111,7 @@ namespace OBDALIA.Poco
         public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
             // Only base references are exported, because StatusReport has none of its own.
-            var gemini = (OBDALIA.StatusReport)entity;
+            var gemini = (TC.StatusReport)entity;
             base.ExportReferencedObjects(ctx, gemini);
             
                 
@@ -124,7 +126,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
-                var entity = (OBDALIA.StatusReport)e;
+                var entity = (TC.StatusReport)e;
                 base.FillAutomatically(entity);            
             }
         }

@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using System;
     using System.ComponentModel.DataAnnotations;
     using MelvoRa.Gemini;
@@ -67,8 +69,8 @@ namespace OBDALIA.Poco
 
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            // Throws InvalidCastException if the entity is not a OBDALIA.Timezone.
-            var referenceObject = (OBDALIA.Timezone)e;
+            // Throws InvalidCastException if the entity is not a TC.Timezone.
+            var referenceObject = (TC.Timezone)e;
 
             base.FillAutomatically(referenceObject, noid);
 
@@ -205,7 +207,7 @@ namespace OBDALIA.Poco
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
             // Throws InvalidCastException for any other entity type.
-            var referenceObject = (OBDALIA.Timezone)entity;
+            var referenceObject = (TC.Timezone)entity;
 
             base.ExportToGeminiObject(referenceObject);
 
@@ -248,7 +250,7 @@ namespace OBDALIA.Poco
 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            var referenceObject = (OBDALIA.Timezone)entity;
+            var referenceObject = (TC.Timezone)entity;
 
             base.ExportReferencedObjects(ctx, referenceObject);
         }
@@ -264,7 +266,7 @@ namespace OBDALIA.Poco
         {
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                var referenceObject = (OBDALIA.Timezone)e;
+                var referenceObject = (TC.Timezone)e;
 
                 base.FillAutomatically(referenceObject);
 

@@ -1,8 +1,10 @@
+using TC;
 using System.Collections.Generic;
 using MelvoRa.Gemini;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     /// <summary>
     /// Only administrator address patterns are exposed; all automatic copying is switched off and
     /// the list is moved by hand.
@@ -18,7 +20,7 @@ namespace OBDALIA.Poco
         protected override void FillManually(SellenorDBEntity e, bool noid)
         {
             base.FillManually(e, noid);
-            var acl = AddressListConverter.FromString(((OBDALIA.ToolDomain)e).Administrators.Patterns);
+            var acl = AddressListConverter.FromString(((TC.ToolDomain)e).Administrators.Patterns);
             this.AdministratorAddresses = acl.AsStringList();
         }
         public override void ExportToGeminiObject(SellenorDBEntity entity)
@@ -28,7 +30,7 @@ namespace OBDALIA.Poco
             if (this.AdministratorAddresses != null)
             {
                 var acl = AddressListConverter.FromList(this.AdministratorAddresses);
-                ((OBDALIA.ToolDomain)entity).Administrators.Patterns = acl.AsAddressListString();
+                ((TC.ToolDomain)entity).Administrators.Patterns = acl.AsAddressListString();
             }
         }
     }

@@ -1,8 +1,10 @@
+using TC;
 using MelvoRa.Gemini;
 using System.Collections.Generic;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public class ToolServer4Admins : ToolServer
     {
         public ToolServer4Admins()
@@ -19,7 +21,7 @@ namespace OBDALIA.Poco
         protected override void FillManually(SellenorDBEntity e, bool noid)
         {
             base.FillManually(e, noid);
-            var acl = AddressListConverter.FromString(((OBDALIA.ToolServer)e).Administrators.Patterns);
+            var acl = AddressListConverter.FromString(((TC.ToolServer)e).Administrators.Patterns);
             this.AdministratorAddresses = acl.AsStringList();
         }
         public override void ExportToGeminiObject(SellenorDBEntity entity)
@@ -29,7 +31,7 @@ namespace OBDALIA.Poco
             if (this.AdministratorAddresses != null)
             {
                 var acl = AddressListConverter.FromList(this.AdministratorAddresses);
-                ((OBDALIA.ToolServer)entity).Administrators.Patterns = acl.AsAddressListString();
+                ((TC.ToolServer)entity).Administrators.Patterns = acl.AsAddressListString();
             }
         }
     }

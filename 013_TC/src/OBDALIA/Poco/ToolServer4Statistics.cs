@@ -1,7 +1,9 @@
+using TC;
 using MelvoRa.Gemini;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public class ToolServer4Statistics : ToolServer
     {
         public ToolServer4Statistics()

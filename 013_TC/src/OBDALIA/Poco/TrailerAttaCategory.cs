@@ -1,5 +1,8 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
+    using Services = TC.Poco.Services;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
@@ -38,10 +41,10 @@ namespace OBDALIA.Poco
         {
             // A present key with a null value means attachments are imported as references into
             // Attachments_Ref. Without the key, attachments are skipped on import altogether.
-            this.ImportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] = null; /* import nested */
+            this.ImportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] = null; /* import nested */
             // A null export entry makes ExportReferencedObjects read Attachments_Ref and relink by
             // reference; Attachments is then not written back.
-            this.ExportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] = null; /* export nested */
+            this.ExportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] = null; /* export nested */
         }
 
 
@@ -55,7 +58,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.TrailerAttaCategory c = (OBDALIA.TrailerAttaCategory)e;
+            TC.TrailerAttaCategory c = (TC.TrailerAttaCategory)e;
             base.FillAutomatically(c, noid);
             if (!this.DisplayName_Gemini2Poco_Ignore)
             {
@@ -68,19 +71,19 @@ namespace OBDALIA.Poco
             }
 
 
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments))
+            if (this.ImportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments))
             {
-                SellenorDBCollection<OBDALIA.TrailerAtta> list = c.Attachments;
+                SellenorDBCollection<TC.TrailerAtta> list = c.Attachments;
                 // An empty collection leaves both Attachments and Attachments_Ref null, so the
                 // JSON omits the member instead of sending an empty list.
                 if (list.Count > 0)
                 {
-                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments];
+                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments];
                     if (nestedImportInfo == null)
                     {
                         // Nested Reference
                         this.Attachments_Ref = new List<TrailerAtta.ReferenceObject>();
-                        foreach (OBDALIA.TrailerAtta nestedEntity in list)
+                        foreach (TC.TrailerAtta nestedEntity in list)
                         {
                             TrailerAtta.ReferenceObject nestedPoco = new TrailerAtta.ReferenceObject();
                             nestedPoco.Fill(nestedEntity);
@@ -91,7 +94,7 @@ namespace OBDALIA.Poco
                     {
                         // Nested Embedded
                         this.Attachments = new List<TrailerAtta>();
-                        foreach (OBDALIA.TrailerAtta nestedEntity in list)
+                        foreach (TC.TrailerAtta nestedEntity in list)
                         {
                             TrailerAtta nestedPoco = new TrailerAtta();
                             // noid is passed down, so nested attachments get the same id handling,
@@ -116,9 +119,9 @@ namespace OBDALIA.Poco
         {
             if (this.Attachments != null)
             {
-                if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments))
+                if (this.ImportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments))
                 {
-                    if (this.ImportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] != null)
+                    if (this.ImportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] != null)
                     {
                         foreach (TrailerAtta poco in this.Attachments)
                         {
@@ -132,8 +135,8 @@ namespace OBDALIA.Poco
                         };
                     }
                 }
-                else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments) &&
-                         this.ExportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] != null)
+                else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments) &&
+                         this.ExportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] != null)
                 {
                     foreach (TrailerAtta poco in this.Attachments)
                     {
@@ -162,9 +165,9 @@ namespace OBDALIA.Poco
         {
             if (this.Attachments != null)
             {
-                if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments))
+                if (this.ImportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments))
                 {
-                    if (this.ImportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] != null)
+                    if (this.ImportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] != null)
                     {
                         foreach (TrailerAtta poco in this.Attachments)
                         {
@@ -178,8 +181,8 @@ namespace OBDALIA.Poco
                         };
                     }
                 }
-                else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments) &&
-                         this.ExportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments] != null)
+                else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments) &&
+                         this.ExportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments] != null)
                 {
                     foreach (TrailerAtta poco in this.Attachments)
                     {
@@ -255,7 +258,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.TrailerAttaCategory nonGenericEntity = (OBDALIA.TrailerAttaCategory)entity;
+            TC.TrailerAttaCategory nonGenericEntity = (TC.TrailerAttaCategory)entity;
             base.ExportToGeminiObject(nonGenericEntity);
             if (!this.DisplayName_Poco2Gemini_Ignore  && this.DisplayName != null)
             {
@@ -269,12 +272,12 @@ namespace OBDALIA.Poco
 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.TrailerAttaCategory nonGenericEntity = (OBDALIA.TrailerAttaCategory)entity;
+            TC.TrailerAttaCategory nonGenericEntity = (TC.TrailerAttaCategory)entity;
             base.ExportReferencedObjects(ctx, nonGenericEntity);
             {
-                if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerAttaCategory.MemberSchema.Attachments))
+                if (this.ExportReferenceHandling.ContainsKey(TC.TrailerAttaCategory.MemberSchema.Attachments))
                 {
-                    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.TrailerAttaCategory.MemberSchema.Attachments];
+                    ExportInfo exportInfo = this.ExportReferenceHandling[TC.TrailerAttaCategory.MemberSchema.Attachments];
                     // Null ExportInfo means reference mode. A null Attachments_Ref leaves the
                     // stored links untouched; an empty list is still passed on to
                     // SetMultiReference.
@@ -285,9 +288,9 @@ namespace OBDALIA.Poco
                             //Log reference changes
                             Services.SetChangeLogReference<TrailerAttaCategory, TrailerAtta.ReferenceObject>(
                                 this,
-                                OBDALIA.TrailerAttaCategory.MemberSchema.Attachments,
+                                TC.TrailerAttaCategory.MemberSchema.Attachments,
                                 this.Attachments_Ref);
-                            Services.SetMultiReference<TrailerAtta.ReferenceObject, OBDALIA.TrailerAtta>(ctx, this.Attachments_Ref, nonGenericEntity, OBDALIA.TrailerAttaCategory.MemberSchema.Attachments);
+                            Services.SetMultiReference<TrailerAtta.ReferenceObject, TC.TrailerAtta>(ctx, this.Attachments_Ref, nonGenericEntity, TC.TrailerAttaCategory.MemberSchema.Attachments);
                         };
                     }
                     else
@@ -300,15 +303,15 @@ namespace OBDALIA.Poco
                             //Log embedded changes
                             Services.SetChangeLogObject<TrailerAttaCategory, TrailerAtta>(
                                 this,
-                                OBDALIA.TrailerAttaCategory.MemberSchema.Attachments,
+                                TC.TrailerAttaCategory.MemberSchema.Attachments,
                                 this.Attachments,
                                 exportInfo.LogAsReference);
 
                             //Save embedded
-                            Services.SetMultiObject<TrailerAtta, OBDALIA.TrailerAtta>(
+                            Services.SetMultiObject<TrailerAtta, TC.TrailerAtta>(
                                 ctx,
                                 this.Attachments,
-                                nonGenericEntity, OBDALIA.TrailerAttaCategory.MemberSchema.Attachments,
+                                nonGenericEntity, TC.TrailerAttaCategory.MemberSchema.Attachments,
                                 base.IsCreating(nonGenericEntity), exportInfo);
                         };
                     };
@@ -332,7 +335,7 @@ namespace OBDALIA.Poco
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.TrailerAttaCategory c = (OBDALIA.TrailerAttaCategory)e;
+                TC.TrailerAttaCategory c = (TC.TrailerAttaCategory)e;
                 base.FillAutomatically(c);
                 this.DisplayName = c.DisplayName;
             }

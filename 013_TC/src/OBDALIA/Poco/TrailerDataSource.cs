@@ -1,5 +1,8 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
+    using Services = TC.Poco.Services;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
@@ -45,12 +48,12 @@ namespace OBDALIA.Poco
         {
             // Database is imported embedded by default, through a non-null ImportInfo. Documents
             // get a null entry, so they are imported as references into Documents_Ref.
-            this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] = new ImportInfo(); /* import nested embedded default */
-            this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents] = null; /* import nested */
+            this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] = new ImportInfo(); /* import nested embedded default */
+            this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents] = null; /* import nested */
             // Database is exported embedded and logged as a reference. No export entry is added
             // here for Documents; without one, ExportReferencedObjects leaves the stored documents
             // alone, even when Documents_Ref arrives in JSON.
-            this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] = new ExportInfo { LogAsReference = true }; /* export nested embedded */
+            this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] = new ExportInfo { LogAsReference = true }; /* export nested embedded */
         }
 
 
@@ -65,7 +68,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.TrailerDataSource c = (OBDALIA.TrailerDataSource)e;
+            TC.TrailerDataSource c = (TC.TrailerDataSource)e;
             base.FillAutomatically(c, noid);
             if (!this.DisplayName_Gemini2Poco_Ignore)
             {
@@ -88,13 +91,13 @@ namespace OBDALIA.Poco
                 this.ReadOnly = c.ReadOnly;
             }
 
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database))
+            if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database))
             {
-                OBDALIA.DBConnection nestedEntity = c.Database;
+                TC.DBConnection nestedEntity = c.Database;
                 // A record without a connection leaves both Database and Database_Ref null.
                 if (nestedEntity != null)
                 {
-                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database];
+                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database];
                     if (nestedImportInfo == null)
                     {
                         // Nested Reference
@@ -114,19 +117,19 @@ namespace OBDALIA.Poco
             }
 
 
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents))
+            if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents))
             {
-                SellenorDBCollection<OBDALIA.TrailerDocument> list = c.Documents;
+                SellenorDBCollection<TC.TrailerDocument> list = c.Documents;
                 // An empty document collection leaves both Documents and Documents_Ref null, so
                 // the JSON omits the member instead of sending an empty list.
                 if (list.Count > 0)
                 {
-                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents];
+                    ImportInfo nestedImportInfo = this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents];
                     if (nestedImportInfo == null)
                     {
                         // Nested Reference
                         this.Documents_Ref = new List<TrailerDocument.ReferenceObject>();
-                        foreach (OBDALIA.TrailerDocument nestedEntity in list)
+                        foreach (TC.TrailerDocument nestedEntity in list)
                         {
                             TrailerDocument.ReferenceObject nestedPoco = new TrailerDocument.ReferenceObject();
                             nestedPoco.Fill(nestedEntity);
@@ -137,7 +140,7 @@ namespace OBDALIA.Poco
                     {
                         // Nested Embedded
                         this.Documents = new List<TrailerDocument>();
-                        foreach (OBDALIA.TrailerDocument nestedEntity in list)
+                        foreach (TC.TrailerDocument nestedEntity in list)
                         {
                             TrailerDocument nestedPoco = new TrailerDocument();
                             nestedPoco.FillEmbedded(nestedEntity, noid, nestedImportInfo);
@@ -158,9 +161,9 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void ProtectAutomatically(IDataProtector dataProtector)
         {
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database))
+            if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database))
             {
-                if (this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] != null)
+                if (this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] != null)
                 {
                     // A missing connection is skipped.
                     if (this.Database == null)
@@ -172,8 +175,8 @@ namespace OBDALIA.Poco
                     };
                 }
             }
-            else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database) &&
-                     this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] != null)
+            else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database) &&
+                     this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] != null)
             {
                 if (this.Database == null)
                 {
@@ -189,9 +192,9 @@ namespace OBDALIA.Poco
 
             if (this.Documents != null)
             {
-                if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents))
+                if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents))
                 {
-                    if (this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents] != null)
+                    if (this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents] != null)
                     {
                         foreach (TrailerDocument poco in this.Documents)
                         {
@@ -205,8 +208,8 @@ namespace OBDALIA.Poco
                         };
                     }
                 }
-                else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents) &&
-                         this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents] != null)
+                else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents) &&
+                         this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents] != null)
                 {
                     foreach (TrailerDocument poco in this.Documents)
                     {
@@ -233,9 +236,9 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void UnprotectAutomatically(IDataProtector dataProtector)
         {
-            if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database))
+            if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database))
             {
-                if (this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] != null)
+                if (this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] != null)
                 {
                     if (this.Database == null)
                     {
@@ -246,8 +249,8 @@ namespace OBDALIA.Poco
                     };
                 }
             }
-            else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database) &&
-                     this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database] != null)
+            else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database) &&
+                     this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database] != null)
             {
                 if (this.Database == null)
                 {
@@ -263,9 +266,9 @@ namespace OBDALIA.Poco
 
             if (this.Documents != null)
             {
-                if (this.ImportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents))
+                if (this.ImportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents))
                 {
-                    if (this.ImportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents] != null)
+                    if (this.ImportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents] != null)
                     {
                         foreach (TrailerDocument poco in this.Documents)
                         {
@@ -279,8 +282,8 @@ namespace OBDALIA.Poco
                         };
                     }
                 }
-                else if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents) &&
-                         this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents] != null)
+                else if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents) &&
+                         this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents] != null)
                 {
                     foreach (TrailerDocument poco in this.Documents)
                     {
@@ -380,7 +383,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.TrailerDataSource nonGenericEntity = (OBDALIA.TrailerDataSource)entity;
+            TC.TrailerDataSource nonGenericEntity = (TC.TrailerDataSource)entity;
             base.ExportToGeminiObject(nonGenericEntity);
             if (!this.DisplayName_Poco2Gemini_Ignore  && this.DisplayName != null)
             {
@@ -404,13 +407,13 @@ namespace OBDALIA.Poco
 
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.TrailerDataSource nonGenericEntity = (OBDALIA.TrailerDataSource)entity;
+            TC.TrailerDataSource nonGenericEntity = (TC.TrailerDataSource)entity;
             base.ExportReferencedObjects(ctx, nonGenericEntity);
             {
 
-                if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Database))
+                if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Database))
                 {
-                    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Database];
+                    ExportInfo exportInfo = this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Database];
                     // Null ExportInfo means reference mode. A null Database_Ref leaves the stored
                     // link untouched.
                     if (exportInfo == null)
@@ -420,9 +423,9 @@ namespace OBDALIA.Poco
                             //Log reference changes
                             Services.SetChangeLogReference<TrailerDataSource, DBConnection.ReferenceObject>(
                                 this,
-                                OBDALIA.TrailerDataSource.MemberSchema.Database,
+                                TC.TrailerDataSource.MemberSchema.Database,
                                 this.Database_Ref);
-                            Services.SetSingleReference<DBConnection.ReferenceObject, OBDALIA.DBConnection>(ctx, this.Database_Ref, nonGenericEntity, OBDALIA.TrailerDataSource.MemberSchema.Database);
+                            Services.SetSingleReference<DBConnection.ReferenceObject, TC.DBConnection>(ctx, this.Database_Ref, nonGenericEntity, TC.TrailerDataSource.MemberSchema.Database);
                         };
                     }
                     else
@@ -436,24 +439,24 @@ namespace OBDALIA.Poco
                             //Log embedded changes
                             Services.SetChangeLogObject<TrailerDataSource, DBConnection>(
                                 this,
-                                OBDALIA.TrailerDataSource.MemberSchema.Database,
+                                TC.TrailerDataSource.MemberSchema.Database,
                                 this.Database,
                                 exportInfo.LogAsReference);
 
                             //Save embedded
-                            Services.SetSingleObject<DBConnection, OBDALIA.DBConnection>(
+                            Services.SetSingleObject<DBConnection, TC.DBConnection>(
                                 ctx,
                                 this.Database,
-                                nonGenericEntity, OBDALIA.TrailerDataSource.MemberSchema.Database,
+                                nonGenericEntity, TC.TrailerDataSource.MemberSchema.Database,
                                 base.IsCreating(nonGenericEntity), exportInfo);
                         };
                     };
                 }
 
 
-                if (this.ExportReferenceHandling.ContainsKey(OBDALIA.TrailerDataSource.MemberSchema.Documents))
+                if (this.ExportReferenceHandling.ContainsKey(TC.TrailerDataSource.MemberSchema.Documents))
                 {
-                    ExportInfo exportInfo = this.ExportReferenceHandling[OBDALIA.TrailerDataSource.MemberSchema.Documents];
+                    ExportInfo exportInfo = this.ExportReferenceHandling[TC.TrailerDataSource.MemberSchema.Documents];
                     // Reference mode for documents. A null Documents_Ref leaves the stored links
                     // untouched; an empty list is still passed on to SetMultiReference.
                     if (exportInfo == null)
@@ -463,9 +466,9 @@ namespace OBDALIA.Poco
                             //Log reference changes
                             Services.SetChangeLogReference<TrailerDataSource, TrailerDocument.ReferenceObject>(
                                 this,
-                                OBDALIA.TrailerDataSource.MemberSchema.Documents,
+                                TC.TrailerDataSource.MemberSchema.Documents,
                                 this.Documents_Ref);
-                            Services.SetMultiReference<TrailerDocument.ReferenceObject, OBDALIA.TrailerDocument>(ctx, this.Documents_Ref, nonGenericEntity, OBDALIA.TrailerDataSource.MemberSchema.Documents);
+                            Services.SetMultiReference<TrailerDocument.ReferenceObject, TC.TrailerDocument>(ctx, this.Documents_Ref, nonGenericEntity, TC.TrailerDataSource.MemberSchema.Documents);
                         };
                     }
                     else
@@ -477,15 +480,15 @@ namespace OBDALIA.Poco
                             //Log embedded changes
                             Services.SetChangeLogObject<TrailerDataSource, TrailerDocument>(
                                 this,
-                                OBDALIA.TrailerDataSource.MemberSchema.Documents,
+                                TC.TrailerDataSource.MemberSchema.Documents,
                                 this.Documents,
                                 exportInfo.LogAsReference);
 
                             //Save embedded
-                            Services.SetMultiObject<TrailerDocument, OBDALIA.TrailerDocument>(
+                            Services.SetMultiObject<TrailerDocument, TC.TrailerDocument>(
                                 ctx,
                                 this.Documents,
-                                nonGenericEntity, OBDALIA.TrailerDataSource.MemberSchema.Documents,
+                                nonGenericEntity, TC.TrailerDataSource.MemberSchema.Documents,
                                 base.IsCreating(nonGenericEntity), exportInfo);
                         };
                     };
@@ -509,7 +512,7 @@ namespace OBDALIA.Poco
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.TrailerDataSource c = (OBDALIA.TrailerDataSource)e;
+                TC.TrailerDataSource c = (TC.TrailerDataSource)e;
                 base.FillAutomatically(c);
                 this.DisplayName = c.DisplayName;
             }

@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
@@ -34,12 +36,12 @@ namespace OBDALIA.Poco
         /// object.
         /// </summary>
         const string TAGNAME_PREFIX = "TrailerDataSource4Document:Prefix";
-        public static void SetPrefix(OBDALIA.TrailerDataSource ds, string prefix)
+        public static void SetPrefix(TC.TrailerDataSource ds, string prefix)
         {
             ds.SetTag(TAGNAME_PREFIX, prefix);
         }
 
-        static string GetPrefix(OBDALIA.TrailerDataSource ds)
+        static string GetPrefix(TC.TrailerDataSource ds)
         {
             return (string)ds.GetTag(TAGNAME_PREFIX);
         }
@@ -47,7 +49,7 @@ namespace OBDALIA.Poco
         protected override void FillManually(SellenorDBEntity e, bool noid)
         {
             base.FillManually(e, noid);
-            OBDALIA.TrailerDataSource entity = (OBDALIA.TrailerDataSource)e;
+            TC.TrailerDataSource entity = (TC.TrailerDataSource)e;
 
             string prefix = GetPrefix(entity);
             // Each name gets the prefix in front; for example, prefix "A:" with names x and y

@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
@@ -31,8 +33,8 @@ namespace OBDALIA.Poco
         /// checked here.
         /// </summary>
         private static readonly string[] MANDATORY_MEMBERS = {
-            OBDALIA.TrailerDataSourceEntry.MemberSchema.Name.ColumnName,
-            OBDALIA.TrailerDataSourceEntry.MemberSchema.Value.ColumnName,};
+            TC.TrailerDataSourceEntry.MemberSchema.Name.ColumnName,
+            TC.TrailerDataSourceEntry.MemberSchema.Value.ColumnName,};
 
         #region CONSTRUCTORS
         public TrailerDataSourceEntry() : base()
@@ -66,7 +68,7 @@ namespace OBDALIA.Poco
         /// </summary>
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            OBDALIA.TrailerDataSourceEntry c = (OBDALIA.TrailerDataSourceEntry)e;
+            TC.TrailerDataSourceEntry c = (TC.TrailerDataSourceEntry)e;
             base.FillAutomatically(c, noid);
             if (!this.DataSourceKey_Gemini2Poco_Ignore)
             {
@@ -191,7 +193,7 @@ namespace OBDALIA.Poco
         #region Gemini Export
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            OBDALIA.TrailerDataSourceEntry nonGenericEntity = (OBDALIA.TrailerDataSourceEntry)entity;
+            TC.TrailerDataSourceEntry nonGenericEntity = (TC.TrailerDataSourceEntry)entity;
             base.ExportToGeminiObject(nonGenericEntity);
             // Null fields are skipped rather than written, so a Name or Value missing from JSON
             // keeps the stored value.
@@ -218,7 +220,7 @@ namespace OBDALIA.Poco
         /// </summary>
         public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
         {
-            OBDALIA.TrailerDataSourceEntry nonGenericEntity = (OBDALIA.TrailerDataSourceEntry)entity;
+            TC.TrailerDataSourceEntry nonGenericEntity = (TC.TrailerDataSourceEntry)entity;
             base.ExportReferencedObjects(ctx, nonGenericEntity);
         }
         #endregion
@@ -237,7 +239,7 @@ namespace OBDALIA.Poco
             /// </summary>
             protected override void FillAutomatically(SellenorDBEntity e)
             {
-                OBDALIA.TrailerDataSourceEntry c = (OBDALIA.TrailerDataSourceEntry)e;
+                TC.TrailerDataSourceEntry c = (TC.TrailerDataSourceEntry)e;
                 base.FillAutomatically(c);
             }
             #region CONSTRUCTORS

@@ -1,5 +1,7 @@
+using TC;
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;

@@ -1,7 +1,8 @@
-using static MelvoRa.Gemini.ModelClasses.Tenant;
+using TC;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
    /// <summary>
    /// This class refers to the TrailerDocument Poco. It reads only the display name and the active flag
    /// and writes back only the active flag.

@@ -1,7 +1,8 @@
-using static MelvoRa.Gemini.ModelClasses.Tenant;
+using TC;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
    /// <summary>
    /// This class is used to load a document overriding the standard texts in the document
    /// namespace/key/id.

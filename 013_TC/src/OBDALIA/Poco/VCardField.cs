@@ -1,8 +1,10 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
   /// <summary>
   /// Auto generated POCO class for Gemini model class VCardField.
   /// </summary>
@@ -74,7 +76,7 @@ namespace OBDALIA.Poco
     #region Gemini to Poco
     protected override void FillAutomatically(SellenorDBEntity e, bool noid)
     {
-      OBDALIA.VCardField poco = (OBDALIA.VCardField)e;
+      TC.VCardField poco = (TC.VCardField)e;
       // The base members are copied before this class's own members.
       base.FillAutomatically(poco, noid);
       if (!FieldName_Gemini2Poco_Ignore)
@@ -98,12 +100,12 @@ namespace OBDALIA.Poco
       // Without an entry for VCard the linked card is not copied at all, so VCard and VCard_Ref
       // both keep their current values. A null card on the stored record also leaves both
       // untouched.
-      if (ImportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      if (ImportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
         TrailerAttaVCard referencedObject = poco.VCard;
         if (referencedObject != null)
         {
-          ImportInfo info = ImportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard];
+          ImportInfo info = ImportReferenceHandling[TC.VCardField.MemberSchema.VCard];
           // A null ImportInfo selects the reference form and a non-null one selects the embedded
           // form. So one call fills at most one of VCard and VCard_Ref.
           if (info == null)
@@ -124,16 +126,16 @@ namespace OBDALIA.Poco
     {
       // Only the embedded card is protected, never VCard_Ref. Import handling takes precedence,
       // and export handling is checked only when the import dictionary has no VCard entry.
-      if (ImportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      if (ImportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
-        if (ImportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard] != null)
+        if (ImportReferenceHandling[TC.VCardField.MemberSchema.VCard] != null)
         {
           if (this.VCard != null) this.VCard.Protect(dataProtector);
         }
       }
-      else if (ExportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      else if (ExportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
-        if (ExportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard] != null)
+        if (ExportReferenceHandling[TC.VCardField.MemberSchema.VCard] != null)
         {
           if (this.VCard != null) this.VCard.Protect(dataProtector);
         }
@@ -144,16 +146,16 @@ namespace OBDALIA.Poco
     {
       // This uses the same selection as ProtectAutomatically, so a card protected through one
       // dictionary is unprotected through the same one.
-      if (ImportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      if (ImportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
-        if (ImportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard] != null)
+        if (ImportReferenceHandling[TC.VCardField.MemberSchema.VCard] != null)
         {
           if (this.VCard != null) this.VCard.Unprotect(dataProtector);
         }
       }
-      else if (ExportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      else if (ExportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
-        if (ExportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard] != null)
+        if (ExportReferenceHandling[TC.VCardField.MemberSchema.VCard] != null)
         {
           if (this.VCard != null) this.VCard.Unprotect(dataProtector);
         }
@@ -221,7 +223,7 @@ namespace OBDALIA.Poco
 
     public override void ExportToGeminiObject(SellenorDBEntity entity)
     {
-      OBDALIA.VCardField gemObj = (OBDALIA.VCardField)entity;
+      TC.VCardField gemObj = (TC.VCardField)entity;
       // The base members are written before this class's own members.
       base.ExportToGeminiObject(gemObj);
       // Null members are skipped, so a null here leaves the stored value unchanged. A member can
@@ -248,11 +250,11 @@ namespace OBDALIA.Poco
 
     public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
     {
-      OBDALIA.VCardField gemObj = (OBDALIA.VCardField)entity;
+      TC.VCardField gemObj = (TC.VCardField)entity;
       base.ExportReferencedObjects(ctx, gemObj);
-      if (ExportReferenceHandling.ContainsKey(OBDALIA.VCardField.MemberSchema.VCard))
+      if (ExportReferenceHandling.ContainsKey(TC.VCardField.MemberSchema.VCard))
       {
-        ExportInfo info = ExportReferenceHandling[OBDALIA.VCardField.MemberSchema.VCard];
+        ExportInfo info = ExportReferenceHandling[TC.VCardField.MemberSchema.VCard];
         // This mirrors the import rule. Non-null info writes the embedded VCard, and null info
         // writes VCard_Ref. With non-null info and VCard null, VCard_Ref is ignored even if set.
         if (info != null)
@@ -261,14 +263,14 @@ namespace OBDALIA.Poco
           {
             // LogAsReference decides whether the change log records the embedded card as a
             // reference.
-            Services.SetChangeLogObject<VCardField, TrailerAtta>(this, OBDALIA.VCardField.MemberSchema.VCard, this.VCard, info.LogAsReference);
-            Services.SetSingleObject<TrailerAtta, TrailerAttaVCard>(ctx, this.VCard, gemObj, OBDALIA.VCardField.MemberSchema.VCard, IsCreating(gemObj), info);
+            Services.SetChangeLogObject<VCardField, TrailerAtta>(this, TC.VCardField.MemberSchema.VCard, this.VCard, info.LogAsReference);
+            Services.SetSingleObject<TrailerAtta, TrailerAttaVCard>(ctx, this.VCard, gemObj, TC.VCardField.MemberSchema.VCard, IsCreating(gemObj), info);
           }
         }
         else if (this.VCard_Ref != null)
         {
-          Services.SetChangeLogReference<VCardField, TrailerAtta.ReferenceObject>(this, OBDALIA.VCardField.MemberSchema.VCard, this.VCard_Ref);
-          Services.SetSingleReference<TrailerAtta.ReferenceObject, TrailerAttaVCard>(ctx, this.VCard_Ref, gemObj, OBDALIA.VCardField.MemberSchema.VCard);
+          Services.SetChangeLogReference<VCardField, TrailerAtta.ReferenceObject>(this, TC.VCardField.MemberSchema.VCard, this.VCard_Ref);
+          Services.SetSingleReference<TrailerAtta.ReferenceObject, TrailerAttaVCard>(ctx, this.VCard_Ref, gemObj, TC.VCardField.MemberSchema.VCard);
         }
       }
     }
@@ -283,7 +285,7 @@ namespace OBDALIA.Poco
 
       protected override void FillAutomatically(SellenorDBEntity e)
       {
-        OBDALIA.VCardField entity = (OBDALIA.VCardField)e;
+        TC.VCardField entity = (TC.VCardField)e;
         base.FillAutomatically(entity);
         // Apart from the base members, the reference carries only DisplayName.
         this.DisplayName = entity.DisplayName;

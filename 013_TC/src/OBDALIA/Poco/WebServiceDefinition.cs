@@ -1,3 +1,4 @@
+using TC;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -10,11 +11,11 @@ using Newtonsoft.Json.Linq;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Quamevik.Frontend.Poco.ObjectAccessClasses;
 using MelvoRa.Cymerel;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
     public class WebServiceDefinition : SellenorDBEntityTC
     {
 
@@ -84,8 +85,8 @@ namespace OBDALIA.Poco
             // A null entry means the member is handled as a reference, not as an embedded object.
             // Proxy is the only member keyed by default, so the other linked members are skipped
             // on import and export until a caller adds their keys.
-            ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] = null;
-            ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] = null;
+            ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] = null;
+            ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] = null;
         }
         
         /// <summary>
@@ -99,8 +100,8 @@ namespace OBDALIA.Poco
         
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
-            // Throws InvalidCastException if e is not a OBDALIA.WebServiceDefinition.
-            OBDALIA.WebServiceDefinition weser = (OBDALIA.WebServiceDefinition) e;
+            // Throws InvalidCastException if e is not a TC.WebServiceDefinition.
+            TC.WebServiceDefinition weser = (TC.WebServiceDefinition) e;
             
             // Base members are filled first, before this type's own values.
             base.FillAutomatically(weser, noid);
@@ -159,12 +160,12 @@ namespace OBDALIA.Poco
 			// A missing key skips the member entirely. A null entry fills only Proxy_Ref, and a
 			// non-null entry builds an embedded ProxyServer. Either way, only one of Proxy or
 			// Proxy_Ref gets set here.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy))
+			if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy))
 			{
 				var pS = weser.Proxy;
 				if (pS != null) // a reference is set
 				{
-				    var importInfo = ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy];
+				    var importInfo = ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy];
 					
 					// cascading import requested?
 					if (importInfo == null)
@@ -186,12 +187,12 @@ namespace OBDALIA.Poco
 
 			#region Automatic member objects (aggregation relationships)
 
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS))
+			if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS))
 			{
 				var ePKMS = weser.ExtProgKMS;
 				if (ePKMS != null) // a reference is set
 				{
-				    var importInfo = ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS];
+				    var importInfo = ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS];
 					
 					// cascading import requested?
 					if (importInfo == null)
@@ -212,12 +213,12 @@ namespace OBDALIA.Poco
 
 			#region Automatic member objects (association relationships)
 
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram))
+			if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram))
 			{
 				var eP = weser.ExtProgram;
 				if (eP != null) // a reference is set
 				{
-				    var importInfo = ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram];
+				    var importInfo = ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram];
 					
 					// cascading import requested?
 					if (importInfo == null)
@@ -233,12 +234,12 @@ namespace OBDALIA.Poco
 				}
 			}
 			
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo))
+			if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo))
 			{
 				var uInfo = weser.UpdateInfo;
 				if (uInfo != null) // a reference is set
 				{
-				    var importInfo = ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo];
+				    var importInfo = ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo];
 					
 					// cascading import requested?
 					if (importInfo == null)
@@ -273,50 +274,50 @@ namespace OBDALIA.Poco
 
             // The import entry decides if it exists, even when it is null. In that case the export
             // entry is never consulted, so the reference-only member stays unprotected.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] != null)
                 {
                     this.Proxy?.Protect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] != null)
             {
                 this.Proxy?.Protect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
                 {
                     this.ExtProgKMS?.Protect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
             {
                 this.ExtProgKMS?.Protect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram] != null)
                 {
                     this.ExtProgram?.Protect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram] != null)
             {
                 this.ExtProgram?.Protect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
                 {
                     this.UpdateInfo?.Protect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
             {
                 this.UpdateInfo?.Protect(dataProtector);
             }
@@ -331,50 +332,50 @@ namespace OBDALIA.Poco
         {
             this.UnprotectServerUserPassword(dataProtector);
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] != null)
                 {
                     this.Proxy?.Unprotect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy] != null)
             {
                 this.Proxy?.Unprotect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
                 {
                     this.ExtProgKMS?.Unprotect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS] != null)
             {
                 this.ExtProgKMS?.Unprotect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram] != null)
                 {
                     this.ExtProgram?.Unprotect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram] != null)
             {
                 this.ExtProgram?.Unprotect(dataProtector);
             }
 
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo))
+            if (ImportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo))
             {
-                if (ImportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
+                if (ImportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
                 {
                     this.UpdateInfo?.Unprotect(dataProtector);
                 }
             }
-            else if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo) && ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
+            else if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo) && ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo] != null)
             {
                 this.UpdateInfo?.Unprotect(dataProtector);
             }
@@ -515,9 +516,9 @@ namespace OBDALIA.Poco
 
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
-            // Throws InvalidCastException if entity is not a OBDALIA.WebServiceDefinition. Base
+            // Throws InvalidCastException if entity is not a TC.WebServiceDefinition. Base
             // members are exported first.
-            var weser = (OBDALIA.WebServiceDefinition) entity;
+            var weser = (TC.WebServiceDefinition) entity;
             
             base.ExportToGeminiObject(weser);
             
@@ -574,9 +575,9 @@ namespace OBDALIA.Poco
 		
 		public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
 		{
-			// Throws InvalidCastException if entity is not a OBDALIA.WebServiceDefinition. Base
+			// Throws InvalidCastException if entity is not a TC.WebServiceDefinition. Base
 			// references are exported before this type's links.
-			var weser = (OBDALIA.WebServiceDefinition) entity;
+			var weser = (TC.WebServiceDefinition) entity;
 			
 			base.ExportReferencedObjects(ctx, weser);
 			
@@ -584,25 +585,25 @@ namespace OBDALIA.Poco
 
 			// A non-null entry exports the embedded object and a null entry exports the reference.
 			// A missing key, or a null object or reference, leaves the record's link untouched.
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.Proxy))
+			if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.Proxy))
 			{
-				var eInfo = ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.Proxy];
+				var eInfo = ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.Proxy];
 				if (eInfo != null) // export as object
 				{
 					if (Proxy != null)
 					{
 						// The change log entry is written before the link is set on the record.
-						Services.SetChangeLogObject(this, OBDALIA.WebServiceDefinition.MemberSchema.Proxy, Proxy,  eInfo.LogAsReference);
+						Services.SetChangeLogObject(this, TC.WebServiceDefinition.MemberSchema.Proxy, Proxy,  eInfo.LogAsReference);
 						// IsCreating tells SetSingleObject whether the owning record is new.
-						Services.SetSingleObject(ctx, Proxy, weser, OBDALIA.WebServiceDefinition.MemberSchema.Proxy, IsCreating(weser), eInfo);
+						Services.SetSingleObject<ProxyServer, TC.ProxyServer>(ctx, Proxy, weser, TC.WebServiceDefinition.MemberSchema.Proxy, IsCreating(weser), eInfo);
 					}
 				}
 				else // export as reference
 				{
 					if (Proxy_Ref != null)
 					{
-						Services.SetChangeLogReference(this, OBDALIA.WebServiceDefinition.MemberSchema.Proxy, Proxy_Ref);
-						Services.SetSingleReference(ctx, Proxy_Ref, weser, OBDALIA.WebServiceDefinition.MemberSchema.Proxy);
+						Services.SetChangeLogReference(this, TC.WebServiceDefinition.MemberSchema.Proxy, Proxy_Ref);
+						Services.SetSingleReference<ProxyServer.ReferenceObject, TC.ProxyServer>(ctx, Proxy_Ref, weser, TC.WebServiceDefinition.MemberSchema.Proxy);
 					}
 				}
 			}
@@ -611,23 +612,23 @@ namespace OBDALIA.Poco
 			#endregion
 			#region Automatic member objects (aggregation relationships)
 
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS))
+			if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgKMS))
 			{
-				var eInfo = ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS];
+				var eInfo = ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgKMS];
 				if (eInfo != null) // export as object
 				{
 					if (ExtProgKMS != null)
 					{
-						Services.SetChangeLogObject(this, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS, ExtProgKMS,  eInfo.LogAsReference);
-						Services.SetSingleObject(ctx, ExtProgKMS, weser, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS, IsCreating(weser), eInfo);
+						Services.SetChangeLogObject(this, TC.WebServiceDefinition.MemberSchema.ExtProgKMS, ExtProgKMS,  eInfo.LogAsReference);
+						Services.SetSingleObject<ExternalProgram, TC.EPKMS>(ctx, ExtProgKMS, weser, TC.WebServiceDefinition.MemberSchema.ExtProgKMS, IsCreating(weser), eInfo);
 					}
 				}
 				else // export as reference
 				{
 					if (ExtProgKMS_Ref != null)
 					{
-						Services.SetChangeLogReference(this, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS, ExtProgKMS_Ref);
-						Services.SetSingleReference(ctx, ExtProgKMS_Ref, weser, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgKMS);
+						Services.SetChangeLogReference(this, TC.WebServiceDefinition.MemberSchema.ExtProgKMS, ExtProgKMS_Ref);
+						Services.SetSingleReference<ExternalProgram.ReferenceObject, TC.EPKMS>(ctx, ExtProgKMS_Ref, weser, TC.WebServiceDefinition.MemberSchema.ExtProgKMS);
 					}
 				}
 			}
@@ -636,44 +637,44 @@ namespace OBDALIA.Poco
 			#endregion
 			#region Automatic member objects (association relationships)
 
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram))
+			if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.ExtProgram))
 			{
-				var eInfo = ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram];
+				var eInfo = ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.ExtProgram];
 				if (eInfo != null) // export as object
 				{
 					if (ExtProgram != null)
 					{
-						Services.SetChangeLogObject(this, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram, ExtProgram,  eInfo.LogAsReference);
-						Services.SetSingleObject(ctx, ExtProgram, weser, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram, IsCreating(weser), eInfo);
+						Services.SetChangeLogObject(this, TC.WebServiceDefinition.MemberSchema.ExtProgram, ExtProgram,  eInfo.LogAsReference);
+						Services.SetSingleObject<ExternalProgram, TC.ExternalProgram>(ctx, ExtProgram, weser, TC.WebServiceDefinition.MemberSchema.ExtProgram, IsCreating(weser), eInfo);
 					}
 				}
 				else // export as reference
 				{
 					if (ExtProgram_Ref != null)
 					{
-						Services.SetChangeLogReference(this, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram, ExtProgram_Ref);
-						Services.SetSingleReference(ctx, ExtProgram_Ref, weser, OBDALIA.WebServiceDefinition.MemberSchema.ExtProgram);
+						Services.SetChangeLogReference(this, TC.WebServiceDefinition.MemberSchema.ExtProgram, ExtProgram_Ref);
+						Services.SetSingleReference<ExternalProgram.ReferenceObject, TC.ExternalProgram>(ctx, ExtProgram_Ref, weser, TC.WebServiceDefinition.MemberSchema.ExtProgram);
 					}
 				}
 			}
 			
-			if (ExportReferenceHandling.ContainsKey(OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo))
+			if (ExportReferenceHandling.ContainsKey(TC.WebServiceDefinition.MemberSchema.UpdateInfo))
 			{
-				var eInfo = ExportReferenceHandling[OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo];
+				var eInfo = ExportReferenceHandling[TC.WebServiceDefinition.MemberSchema.UpdateInfo];
 				if (eInfo != null) // export as object
 				{
 					if (UpdateInfo != null)
 					{
-						Services.SetChangeLogObject(this, OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo, UpdateInfo,  eInfo.LogAsReference);
-						Services.SetSingleObject(ctx, UpdateInfo, weser, OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo, IsCreating(weser), eInfo);
+						Services.SetChangeLogObject(this, TC.WebServiceDefinition.MemberSchema.UpdateInfo, UpdateInfo,  eInfo.LogAsReference);
+						Services.SetSingleObject<UpdateInfo, TC.UpdateInfo>(ctx, UpdateInfo, weser, TC.WebServiceDefinition.MemberSchema.UpdateInfo, IsCreating(weser), eInfo);
 					}
 				}
 				else // export as reference
 				{
 					if (UpdateInfo_Ref != null)
 					{
-						Services.SetChangeLogReference(this, OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo, UpdateInfo_Ref);
-						Services.SetSingleReference(ctx, UpdateInfo_Ref, weser, OBDALIA.WebServiceDefinition.MemberSchema.UpdateInfo);
+						Services.SetChangeLogReference(this, TC.WebServiceDefinition.MemberSchema.UpdateInfo, UpdateInfo_Ref);
+						Services.SetSingleReference<UpdateInfo.ReferenceObject, TC.UpdateInfo>(ctx, UpdateInfo_Ref, weser, TC.WebServiceDefinition.MemberSchema.UpdateInfo);
 					}
 				}
 			}
@@ -697,7 +698,7 @@ namespace OBDALIA.Poco
             {
 				// The cast only checks the entity type, and throws InvalidCastException for any
 				// other type.
-				OBDALIA.WebServiceDefinition weser = (OBDALIA.WebServiceDefinition) e;
+				TC.WebServiceDefinition weser = (TC.WebServiceDefinition) e;
                 
                 base.FillAutomatically(weser);
                 

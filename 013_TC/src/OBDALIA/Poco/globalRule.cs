@@ -1,3 +1,4 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using System.Collections.Generic;
@@ -7,6 +8,7 @@ using pdb = MelvoRa.Gemini;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
 	/// POCO class for storing a Global Condition to db (AKA rule)
 	/// </summary>
@@ -48,10 +50,10 @@ namespace OBDALIA.Poco
 		public GlobalRule()
 		{
 			// import references
-			ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] = new ImportInfo();
+			ImportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] = new ImportInfo();
 
 			// export references
-			ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] = new ExportInfo()
+			ExportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] = new ExportInfo()
 			{
 				DeleteUnused = true,
 				CreateMissing = true,
@@ -96,9 +98,9 @@ namespace OBDALIA.Poco
         /// <param name="noid"></param>
         protected override void FillAutomatically(pdb.SellenorDBEntity e, bool noid)
 		{
-			// The cast throws InvalidCastException unless the entity is a OBDALIA.GlobalRule.
+			// The cast throws InvalidCastException unless the entity is a TC.GlobalRule.
 			// Base fields are filled before the members of this class.
-			var t = (OBDALIA.GlobalRule)e;
+			var t = (TC.GlobalRule)e;
 			base.FillAutomatically(t, noid);
 
             if (!DisplayName_Gemini2Poco_Ignore)
@@ -107,11 +109,11 @@ namespace OBDALIA.Poco
             // only a reference, and a non-null ImportInfo embeds the condition with those
             // settings. A null condition on the entity leaves both fields null, so neither appears
             // in JSON.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition))
+            if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition))
             {
             	if (t.Condition != null)
 			    {
-				    var rsi = ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition];
+				    var rsi = ImportReferenceHandling[TC.GlobalRule.MemberSchema.Condition];
 				    if (rsi == null)
 				    {
 				    	Condition_Ref = new ConditionBase.ReferenceObject();
@@ -126,18 +128,18 @@ namespace OBDALIA.Poco
 			}
             // The constructor registers only Condition, so reverse references are read only when
             // this key has been added to the map.
-            if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
+            if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
             {
 				var c = t.REVERSEREF_CndGlobalRule_Rule;
                 // An empty collection leaves both lists null rather than empty. JSON then omits
                 // them, and ExportReferencedObjects writes nothing for this member.
                 if (c.Count > 0)
 		        {
-				    var rsi = ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule];
+				    var rsi = ImportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule];
 				    if (rsi == null)
 				    {
 				    	REVERSEREF_CndGlobalRule_Rule_Ref = new List<ConditionBase.ReferenceObject>();
-					    foreach (OBDALIA.CndGlobalRule s in c)
+					    foreach (TC.CndGlobalRule s in c)
 					    {
 					    	ConditionBase.ReferenceObject o = new ConditionBase.ReferenceObject();
 						    o.Fill(s);
@@ -147,7 +149,7 @@ namespace OBDALIA.Poco
 				    else
 				    {
 				    	REVERSEREF_CndGlobalRule_Rule = new List<ConditionBase>();
-					    foreach (OBDALIA.CndGlobalRule s in c)
+					    foreach (TC.CndGlobalRule s in c)
 					    {
 					    	ConditionBase o = new ConditionBase();
 						    o.FillEmbedded(s, noid, rsi);
@@ -167,14 +169,14 @@ namespace OBDALIA.Poco
 			// mode), nothing is protected even when the export map would embed. The export map is
 			// consulted only when the key is absent from the import map. Only embedded objects are
 			// protected; the _Ref members are never touched.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition))
+			if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition))
 			{
-				if (ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] != null)
+				if (ImportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] != null)
 				{
 					this.Condition?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition) && ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition) && ExportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] != null)
 			{
 				this.Condition?.Protect(dataProtector);
 			}
@@ -182,9 +184,9 @@ namespace OBDALIA.Poco
 			// applies, and null elements are skipped.
 			if (this.REVERSEREF_CndGlobalRule_Rule != null)
 			{
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
+				if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
 				{
-					if (ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
+					if (ImportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
 					{
 						foreach (var _x in this.REVERSEREF_CndGlobalRule_Rule)
 						{
@@ -192,7 +194,7 @@ namespace OBDALIA.Poco
 						}
 					}
 				}
-				else if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule) && ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
+				else if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule) && ExportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
 				{
 					foreach (var _x in this.REVERSEREF_CndGlobalRule_Rule)
 					{
@@ -210,22 +212,22 @@ namespace OBDALIA.Poco
 		{
 			// This must choose exactly the same branches as ProtectAutomatically. Otherwise a
 			// member protected on the way out would stay protected after the round trip.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition))
+			if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition))
 			{
-				if (ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] != null)
+				if (ImportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] != null)
 				{
 					this.Condition?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition) && ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition) && ExportReferenceHandling[TC.GlobalRule.MemberSchema.Condition] != null)
 			{
 				this.Condition?.Unprotect(dataProtector);
 			}
 			if (this.REVERSEREF_CndGlobalRule_Rule != null)
 			{
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
+				if (ImportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
 				{
-					if (ImportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
+					if (ImportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
 					{
 						foreach (var _x in this.REVERSEREF_CndGlobalRule_Rule)
 						{
@@ -233,7 +235,7 @@ namespace OBDALIA.Poco
 						}
 					}
 				}
-				else if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule) && ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
+				else if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule) && ExportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule] != null)
 				{
 					foreach (var _x in this.REVERSEREF_CndGlobalRule_Rule)
 					{
@@ -279,7 +281,7 @@ namespace OBDALIA.Poco
 		/// <param name="entity">The target instance</param>	
 		public override void ExportToGeminiObject(pdb.SellenorDBEntity entity)
 		{
-			var pDBobject = (OBDALIA.GlobalRule)entity;
+			var pDBobject = (TC.GlobalRule)entity;
 			base.ExportToGeminiObject(pDBobject);
 
             // A null DisplayName leaves the target's value unchanged, so the value cannot be
@@ -296,53 +298,53 @@ namespace OBDALIA.Poco
         /// <param name="entity">The target GEMINI entity referencing this POCO instance.</param>	
 		public override void ExportReferencedObjects(pdb.SellenorDBContext ctx, pdb.SellenorDBEntity entity)
 		{
-			var pDBobject = (OBDALIA.GlobalRule)entity;
+			var pDBobject = (TC.GlobalRule)entity;
 			base.ExportReferencedObjects(ctx, pDBobject);
 
         	// A null ExportInfo links an existing condition through Condition_Ref. A non-null one
         	// writes the embedded Condition with its settings; the constructor sets DeleteUnused,
         	// CreateMissing and ExportData. The change log entry is recorded before the link is
         	// applied. If the field for the chosen mode is null, nothing is written.
-        	if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.Condition))
+        	if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.Condition))
         	{
-				var ri = ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.Condition];
+				var ri = ExportReferenceHandling[TC.GlobalRule.MemberSchema.Condition];
 				if (ri == null)
 				{
         			if (Condition_Ref != null)
         			{
-            			Services.SetChangeLogReference<GlobalRule, ConditionBase.ReferenceObject>(this, OBDALIA.GlobalRule.MemberSchema.Condition, Condition_Ref);
-						Services.SetSingleReference<ConditionBase.ReferenceObject, CndLogical>(ctx, this.Condition_Ref, pDBobject, OBDALIA.GlobalRule.MemberSchema.Condition);
+            			Services.SetChangeLogReference<GlobalRule, ConditionBase.ReferenceObject>(this, TC.GlobalRule.MemberSchema.Condition, Condition_Ref);
+						Services.SetSingleReference<ConditionBase.ReferenceObject, CndLogical>(ctx, this.Condition_Ref, pDBobject, TC.GlobalRule.MemberSchema.Condition);
 					}
 				}
 				else
 				{
         			if (Condition != null)
         			{
-            			Services.SetChangeLogObject<GlobalRule, ConditionBase>(this, OBDALIA.GlobalRule.MemberSchema.Condition, Condition, ri.LogAsReference);
-						Services.SetSingleObject<ConditionBase, CndLogical>(ctx, this.Condition, pDBobject, OBDALIA.GlobalRule.MemberSchema.Condition, this.IsCreating(pDBobject), ri);
+            			Services.SetChangeLogObject<GlobalRule, ConditionBase>(this, TC.GlobalRule.MemberSchema.Condition, Condition, ri.LogAsReference);
+						Services.SetSingleObject<ConditionBase, CndLogical>(ctx, this.Condition, pDBobject, TC.GlobalRule.MemberSchema.Condition, this.IsCreating(pDBobject), ri);
 					}
 				}
 			}
 			
         	// This follows the same null-ExportInfo rule for choosing reference or embedded mode,
         	// with CndGlobalRule as the target type.
-        	if (ExportReferenceHandling.ContainsKey(OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
+        	if (ExportReferenceHandling.ContainsKey(TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule))
         	{
-				var ri = ExportReferenceHandling[OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule];
+				var ri = ExportReferenceHandling[TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule];
 				if (ri == null)
 				{
         			if (REVERSEREF_CndGlobalRule_Rule_Ref != null)
         			{
-            			Services.SetChangeLogReference<GlobalRule, ConditionBase.ReferenceObject>(this, OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, REVERSEREF_CndGlobalRule_Rule_Ref);
-						Services.SetMultiReference<ConditionBase.ReferenceObject, CndGlobalRule>(ctx, this.REVERSEREF_CndGlobalRule_Rule_Ref, pDBobject, OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule);
+            			Services.SetChangeLogReference<GlobalRule, ConditionBase.ReferenceObject>(this, TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, REVERSEREF_CndGlobalRule_Rule_Ref);
+						Services.SetMultiReference<ConditionBase.ReferenceObject, CndGlobalRule>(ctx, this.REVERSEREF_CndGlobalRule_Rule_Ref, pDBobject, TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule);
 					}
 				}
 				else
 				{
         			if (REVERSEREF_CndGlobalRule_Rule != null)
         			{
-            			Services.SetChangeLogObject<GlobalRule, ConditionBase>(this, OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, this.REVERSEREF_CndGlobalRule_Rule, ri.LogAsReference);
-						Services.SetMultiObject<ConditionBase, CndGlobalRule>(ctx, this.REVERSEREF_CndGlobalRule_Rule, pDBobject, OBDALIA.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, this.IsCreating(pDBobject), ri);
+            			Services.SetChangeLogObject<GlobalRule, ConditionBase>(this, TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, this.REVERSEREF_CndGlobalRule_Rule, ri.LogAsReference);
+						Services.SetMultiObject<ConditionBase, CndGlobalRule>(ctx, this.REVERSEREF_CndGlobalRule_Rule, pDBobject, TC.GlobalRule.MemberSchema.REVERSEREF_CndGlobalRule_Rule, this.IsCreating(pDBobject), ri);
 					}
 				}
 			}
@@ -358,7 +360,7 @@ namespace OBDALIA.Poco
 			/// <param name="e"></param>
 			protected override void FillAutomatically(pdb.SellenorDBEntity e)
 			{
-				var t = (OBDALIA.GlobalRule)e;
+				var t = (TC.GlobalRule)e;
 				base.FillAutomatically(t);
 
 				// DisplayName is copied unconditionally; the outer class's

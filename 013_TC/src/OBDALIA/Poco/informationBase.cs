@@ -1,3 +1,4 @@
+using TC;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using System.Linq;
@@ -6,6 +7,7 @@ using pdb = MelvoRa.Gemini;
 
 namespace OBDALIA.Poco
 {
+    using TC.Poco;
 	/// <summary>
 	/// POCO class for storing a Information Base to db
 	/// </summary>
@@ -84,23 +86,23 @@ namespace OBDALIA.Poco
         protected override void FillAutomatically(pdb.SellenorDBEntity e, bool noid)
 		{
 			// The cast throws InvalidCastException for an entity that is not a
-			// OBDALIA.InformationBase. Base fields are filled first.
-			var t = (OBDALIA.InformationBase)e;
+			// TC.InformationBase. Base fields are filled first.
+			var t = (TC.InformationBase)e;
 			base.FillAutomatically(t, noid);
 
 			// Job links exist only on the BridgeReplaceText subtype. For any other InformationBase
 			// the four job fields stay null and are omitted from JSON.
-			OBDALIA.BridgeReplaceText tt = t as OBDALIA.BridgeReplaceText;
+			TC.BridgeReplaceText tt = t as TC.BridgeReplaceText;
             if (tt != null)
             {
 				// If the key is absent, the member is skipped. A null value reads a reference, and
 				// an ImportInfo embeds the job with those settings. A null job on the entity
 				// leaves both fields null.
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL))
+				if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL))
 				{
 					if (tt.JobReplaceURL != null)
 					{
-						var rsi = ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL];
+						var rsi = ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL];
 						if (rsi == null)
 						{
 							JobReplaceURL_Ref = new JobBase.ReferenceObject();
@@ -113,11 +115,11 @@ namespace OBDALIA.Poco
 						}
 					}
 				}
-				if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
+				if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
 				{
 					if (tt.JobReplaceAttachment != null)
 					{
-						var rsi = ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment];
+						var rsi = ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment];
 						if (rsi == null)
 						{
 							JobReplaceAttachment_Ref = new JobBase.ReferenceObject();
@@ -154,25 +156,25 @@ namespace OBDALIA.Poco
 			// job fields are null, so the ?. calls do nothing. A key present in the import map
 			// with a null value suppresses protection even if the export map would embed; the
 			// export map decides only when the key is absent from the import map.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL))
+			if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL))
 			{
-				if (ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
+				if (ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
 				{
 					JobReplaceURL?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL) && ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL) && ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
 			{
 				JobReplaceURL?.Protect(dataProtector);
 			}
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
+			if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
 			{
-				if (ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
+				if (ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
 				{
 					JobReplaceAttachment?.Protect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment) && ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment) && ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
 			{
 				JobReplaceAttachment?.Protect(dataProtector);
 			}
@@ -186,25 +188,25 @@ namespace OBDALIA.Poco
 		{
 			// This must take the same branches as ProtectAutomatically, so that every job
 			// unprotected here is one that was protected there.
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL))
+			if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL))
 			{
-				if (ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
+				if (ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
 				{
 					JobReplaceURL?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL) && ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL) && ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL] != null)
 			{
 				JobReplaceURL?.Unprotect(dataProtector);
 			}
-			if (ImportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
+			if (ImportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
 			{
-				if (ImportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
+				if (ImportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
 				{
 					JobReplaceAttachment?.Unprotect(dataProtector);
 				}
 			}
-			else if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment) && ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
+			else if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment) && ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment] != null)
 			{
 				JobReplaceAttachment?.Unprotect(dataProtector);
 			}
@@ -305,7 +307,7 @@ namespace OBDALIA.Poco
 		/// <param name="entity">The target instance</param>	
 		public override void ExportToGeminiObject(pdb.SellenorDBEntity entity)
 		{
-			var pDBobject = (OBDALIA.InformationBase)entity;
+			var pDBobject = (TC.InformationBase)entity;
 			base.ExportToGeminiObject(pDBobject);
 
             // A null field never overwrites the target, so a value cannot be cleared by sending
@@ -331,16 +333,16 @@ namespace OBDALIA.Poco
         /// <param name="entity">The target GEMINI entity referencing this POCO instance.</param>	
 		public override void ExportReferencedObjects(pdb.SellenorDBContext ctx, pdb.SellenorDBEntity entity)
 		{
-			var pDBobject = (OBDALIA.InformationBase)entity;
+			var pDBobject = (TC.InformationBase)entity;
 			base.ExportReferencedObjects(ctx, pDBobject);
 
 			// Only a BridgeReplaceText target receives job links. Other entities skip this block
 			// even if the job fields are set.
-			if (pDBobject is OBDALIA.BridgeReplaceText tt)
+			if (pDBobject is TC.BridgeReplaceText tt)
 			{
-				if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL))
+				if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceURL))
 				{
-					var ri = ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL];
+					var ri = ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceURL];
 					// A null ExportInfo links an existing job through JobReplaceURL_Ref, and a
 					// non-null one writes the embedded JobReplaceURL with its settings. The change
 					// log entry is recorded before the link. If the field for the chosen mode is
@@ -350,7 +352,7 @@ namespace OBDALIA.Poco
 						if (JobReplaceURL_Ref != null)
 						{
 							Services.SetChangeLogReference<InformationBase, JobBase.ReferenceObject>(this, BridgeReplaceText.MemberSchema.JobReplaceURL, JobReplaceURL_Ref);
-							Services.SetSingleReference<JobBase.ReferenceObject, OBDALIA.JobBridgeGenericEP>(ctx, this.JobReplaceURL_Ref, tt, OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL);
+							Services.SetSingleReference<JobBase.ReferenceObject, TC.JobBridgeGenericEP>(ctx, this.JobReplaceURL_Ref, tt, TC.BridgeReplaceText.MemberSchema.JobReplaceURL);
 						}
 					}
 					else
@@ -358,21 +360,21 @@ namespace OBDALIA.Poco
 						if (JobReplaceURL != null)
 						{
 							Services.SetChangeLogObject<InformationBase, JobBase>(this, BridgeReplaceText.MemberSchema.JobReplaceURL, JobReplaceURL, ri.LogAsReference);
-							Services.SetSingleObject<JobBase, OBDALIA.JobBridgeGenericEP>(ctx, this.JobReplaceURL, tt, OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceURL, this.IsCreating(tt), ri);
+							Services.SetSingleObject<JobBase, TC.JobBridgeGenericEP>(ctx, this.JobReplaceURL, tt, TC.BridgeReplaceText.MemberSchema.JobReplaceURL, this.IsCreating(tt), ri);
 						}
 					}
 				}
 				// The same rules apply as for JobReplaceURL, and both jobs use JobBridgeGenericEP
 				// as the target type.
-				if (ExportReferenceHandling.ContainsKey(OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
+				if (ExportReferenceHandling.ContainsKey(TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment))
 				{
-					var ri = ExportReferenceHandling[OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment];
+					var ri = ExportReferenceHandling[TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment];
 					if (ri == null)
 					{
 						if (JobReplaceAttachment_Ref != null)
 						{
 							Services.SetChangeLogReference<InformationBase, JobBase.ReferenceObject>(this, BridgeReplaceText.MemberSchema.JobReplaceAttachment, JobReplaceAttachment_Ref);
-							Services.SetSingleReference<JobBase.ReferenceObject, OBDALIA.JobBridgeGenericEP>(ctx, this.JobReplaceAttachment_Ref, tt, OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment);
+							Services.SetSingleReference<JobBase.ReferenceObject, TC.JobBridgeGenericEP>(ctx, this.JobReplaceAttachment_Ref, tt, TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment);
 						}
 					}
 					else
@@ -380,7 +382,7 @@ namespace OBDALIA.Poco
 						if (JobReplaceAttachment != null)
 						{
 							Services.SetChangeLogObject<InformationBase, JobBase>(this, BridgeReplaceText.MemberSchema.JobReplaceAttachment, JobReplaceAttachment, ri.LogAsReference);
-							Services.SetSingleObject<JobBase, OBDALIA.JobBridgeGenericEP>(ctx, this.JobReplaceAttachment, tt, OBDALIA.BridgeReplaceText.MemberSchema.JobReplaceAttachment, this.IsCreating(tt), ri);
+							Services.SetSingleObject<JobBase, TC.JobBridgeGenericEP>(ctx, this.JobReplaceAttachment, tt, TC.BridgeReplaceText.MemberSchema.JobReplaceAttachment, this.IsCreating(tt), ri);
 						}
 					}
 				}
@@ -397,7 +399,7 @@ namespace OBDALIA.Poco
 			/// <param name="e"></param>
 			protected override void FillAutomatically(pdb.SellenorDBEntity e)
 			{
-				var t = (OBDALIA.InformationBase)e;
+				var t = (TC.InformationBase)e;
 				base.FillAutomatically(t);
 
 				// DisplayName is copied unconditionally; the outer class's ignore flags do not

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini.Poco;
-using TC.Poco;
 
 namespace TC.Extensions
 {
+  using TC.Poco;
   public static class ProxyServerExtensions
   {
     /// <summary>

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini.Poco;
-using TC.Poco;
 
 namespace TC.Extensions
 {
+  using TC.Poco;
+  using OBDALIA.Poco;
   public static class PwdMgmtExtensions
   {
     /// <summary>

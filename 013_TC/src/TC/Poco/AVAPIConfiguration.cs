@@ -248,7 +248,7 @@ namespace TC.Poco
 					if (this.AVAPIJob != null)
 					{
 						SetChangeLogObject(this, TC.AVAPIConfiguration.MemberSchema.AVAPIJob, this.AVAPIJob, exportHandling.LogAsReference);
-						SetSingleObject(ctx, this.AVAPIJob, geminiObj, TC.AVAPIConfiguration.MemberSchema.AVAPIJob, IsCreating(geminiObj), exportHandling);
+						SetSingleObject<JobBase, JobAVAPI>(ctx, this.AVAPIJob, geminiObj, TC.AVAPIConfiguration.MemberSchema.AVAPIJob, IsCreating(geminiObj), exportHandling);
 						// Returning here skips anything placed below this block. AVAPIJob is the
 						// only member, so nothing is skipped now.
 						return;
@@ -259,7 +259,7 @@ namespace TC.Poco
 					if (this.AVAPIJob_Ref != null)
 					{
 						SetChangeLogReference(this, TC.AVAPIConfiguration.MemberSchema.AVAPIJob, this.AVAPIJob_Ref);
-						SetSingleReference(ctx, AVAPIJob_Ref, geminiObj, TC.AVAPIConfiguration.MemberSchema.AVAPIJob);
+						SetSingleReference<JobBase.ReferenceObject, JobAVAPI>(ctx, AVAPIJob_Ref, geminiObj, TC.AVAPIConfiguration.MemberSchema.AVAPIJob);
 					}
 				}
 			}

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Admission is handled for both the AccessPersonal and the AccessAdministrator subtype, and
     /// both write into the same Admission and Admission_Ref fields.

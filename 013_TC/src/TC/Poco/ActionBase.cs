@@ -11,48 +11,8 @@ namespace TC.Poco
     /// keyed by member schemas of the individual action kinds. On export the recipient list is
     /// rebuilt from RecipientItems, RecipientALs and RecipientsType.
     /// </summary>
-    public class ActionBase : SellenorDBEntityTC
+    public partial class ActionBase : SellenorDBEntityTC
     {
-        // RecipientItems
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public List<AddressListPatternItem> RecipientItems;
-
-        // RecipientALs
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public List<AddressListBase.ReferenceObject> RecipientALs;
-        
-        // Action
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public List<ActionBase> Action;
-        
-        // ACRunApplication
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public ExternalProgram ACRunApplication;
-        
-        // RecipientList
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public AddressListBase RecipientList;
-        
-        // RecipientsType
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public long? RecipientsType;
-        
-        // NotificationTemplate
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public NotificationTPL NotificationTemplate;
-        
-        // SMSNotificationTemplate
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public NotificationTPL SMSNotificationTemplate;
-        
-        // ACLocation
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public LocationBase ACLocation;
-        
-        // Sequence
-        [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-        public ActionBase Sequence;
-        
         /// <summary>
         /// The constructor sets this to true, so RecipientList is exported through
         /// RecipientList_Poco2Gemini_CustomExport.
@@ -169,7 +129,7 @@ namespace TC.Poco
             {
                 case 1L:
                     var selAll = new SellenorDBSelector(true);
-                    selAll.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.AllSCAccountsNF_AL));
+                    selAll.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.Administrators));
                     // Assigns a new collection holding only the one special list picked by its
                     // special type.
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAll) };
@@ -177,13 +137,13 @@ namespace TC.Poco
 
                 case 2L:
                     var selAllSwitchersAndGenerics = new SellenorDBSelector(true);
-                    selAllSwitchersAndGenerics.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.AllSwitchesAndNFGenericsl_AL));
+                    selAllSwitchersAndGenerics.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailSender));
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAllSwitchersAndGenerics) };
                     break;
 
                 case 3L:
                     var selAllTerminalApps = new SellenorDBSelector(true);
-                    selAllTerminalApps.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.AllTerminalAppsNF_AL));
+                    selAllTerminalApps.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailRecipients));
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAllTerminalApps) };
                     break;
             }

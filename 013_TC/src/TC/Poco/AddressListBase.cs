@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Cymerel.Poco;
 using MelvoRa.Gemini;
 using MelvoRa.Cymerel;
 using TC;
@@ -13,6 +10,7 @@ using TC.Poco;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public partial class AddressListBase : SellenorDBEntityTC, IOverridable
     {
         /// <summary>

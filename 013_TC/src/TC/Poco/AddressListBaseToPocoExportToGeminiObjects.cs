@@ -2,16 +2,13 @@ using System;
 using System.Linq;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Framework;
 using MelvoRa.Gemini.Poco;
-using CLS;
-using CLS.TC;
 using MelvoRa.Cymerel;
 using Newtonsoft.Json;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public partial class AddressListBase
     {
         // Classes mapped to Poco:

@@ -1,16 +1,13 @@
 using System;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Framework;
-using CLS;
-using CLS.TC;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public partial class AddressListBase
     {
         // Classes mapped to Poco:

@@ -1,11 +1,7 @@
 using System;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Framework;
 using MelvoRa.Gemini.Poco;
-using CLS;
-using CLS.TC;
 using MelvoRa.Cymerel;
 using Newtonsoft.Json;
 

@@ -1,6 +1,3 @@
-using MelvoRa.Cymerel.Shared;
-using MelvoRa.Cymerel.Shared.Msx.AddressFilter;
-using MelvoRa.Cymerel.Shared.Msx;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;

@@ -3,6 +3,7 @@ using static MelvoRa.Gemini.Poco.Services;
 
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	/// <summary>
 	/// Transfer object for an access list. Each link has two fields: an embedded copy and a _Ref
 	/// reference. The handling maps decide which of the two is filled or read, and the other stays
@@ -122,20 +123,20 @@ namespace TC.Poco
 					var importHandling = ImportReferenceHandling[TC.AdmissionList.MemberSchema.Entries];
 					if (importHandling == null)
 					{
-						Entries_Ref = new System.Collections.Generic.List<Poco.AdmissionEntry.ReferenceObject>();
+						Entries_Ref = new System.Collections.Generic.List<OBDALIA.Poco.AdmissionEntry.ReferenceObject>();
 						foreach (var referencedObject in referencedCollection)
 						{
-							var element = new Poco.AdmissionEntry.ReferenceObject();
+							var element = new OBDALIA.Poco.AdmissionEntry.ReferenceObject();
 							element.Fill(referencedObject);
 							Entries_Ref.Add(element);
 						}
 					}
 					else
 					{
-						Entries = new System.Collections.Generic.List<Poco.AdmissionEntry>();
+						Entries = new System.Collections.Generic.List<OBDALIA.Poco.AdmissionEntry>();
 						foreach (var referencedObject in referencedCollection)
 						{
-							var element = new Poco.AdmissionEntry();
+							var element = new OBDALIA.Poco.AdmissionEntry();
 							element.FillEmbedded(referencedObject, noid, importHandling);
 							Entries.Add(element);
 						}
@@ -325,7 +326,7 @@ namespace TC.Poco
 					if (this.LocationAccess != null)
 					{
 						SetChangeLogObject(this, TC.AdmissionList.MemberSchema.LocationAccess, this.LocationAccess, exportHandling.LogAsReference);
-						SetSingleObject(ctx, this.LocationAccess, geminiObj, TC.AdmissionList.MemberSchema.LocationAccess, IsCreating(geminiObj), exportHandling);
+						SetSingleObject<LocationBase, TC.LocationBase>(ctx, this.LocationAccess, geminiObj, TC.AdmissionList.MemberSchema.LocationAccess, IsCreating(geminiObj), exportHandling);
 					}
 				}
 				else
@@ -333,7 +334,7 @@ namespace TC.Poco
 					if (this.LocationAccess_Ref != null)
 					{
 						SetChangeLogReference(this, TC.AdmissionList.MemberSchema.LocationAccess, this.LocationAccess_Ref);
-						SetSingleReference(ctx, LocationAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.LocationAccess);
+						SetSingleReference<LocationBase.ReferenceObject, TC.LocationBase>(ctx, LocationAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.LocationAccess);
 					}
 				}
 			}
@@ -345,7 +346,7 @@ namespace TC.Poco
 					if (this.DomainAccess != null)
 					{
 						SetChangeLogObject(this, TC.AdmissionList.MemberSchema.DomainAccess, this.DomainAccess, exportHandling.LogAsReference);
-						SetSingleObject(ctx, this.DomainAccess, geminiObj, TC.AdmissionList.MemberSchema.DomainAccess, IsCreating(geminiObj), exportHandling);
+						SetSingleObject<ToolDomain, TC.ToolDomain>(ctx, this.DomainAccess, geminiObj, TC.AdmissionList.MemberSchema.DomainAccess, IsCreating(geminiObj), exportHandling);
 					}
 				}
 				else
@@ -353,7 +354,7 @@ namespace TC.Poco
 					if (this.DomainAccess_Ref != null)
 					{
 						SetChangeLogReference(this, TC.AdmissionList.MemberSchema.DomainAccess, this.DomainAccess_Ref);
-						SetSingleReference(ctx, DomainAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.DomainAccess);
+						SetSingleReference<ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, DomainAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.DomainAccess);
 					}
 				}
 			}
@@ -365,7 +366,7 @@ namespace TC.Poco
 					if (this.ServerAccess != null)
 					{
 						SetChangeLogObject(this, TC.AdmissionList.MemberSchema.ServerAccess, this.ServerAccess, exportHandling.LogAsReference);
-						SetSingleObject(ctx, this.ServerAccess, geminiObj, TC.AdmissionList.MemberSchema.ServerAccess, IsCreating(geminiObj), exportHandling);
+						SetSingleObject<ToolServer, TC.ToolServer>(ctx, this.ServerAccess, geminiObj, TC.AdmissionList.MemberSchema.ServerAccess, IsCreating(geminiObj), exportHandling);
 					}
 				}
 				else
@@ -373,7 +374,7 @@ namespace TC.Poco
 					if (this.ServerAccess_Ref != null)
 					{
 						SetChangeLogReference(this, TC.AdmissionList.MemberSchema.ServerAccess, this.ServerAccess_Ref);
-						SetSingleReference(ctx, ServerAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.ServerAccess);
+						SetSingleReference<ToolServer.ReferenceObject, TC.ToolServer>(ctx, ServerAccess_Ref, geminiObj, TC.AdmissionList.MemberSchema.ServerAccess);
 					}
 				}
 			}
@@ -385,7 +386,7 @@ namespace TC.Poco
 					if (Entries != null)
 					{
 						SetChangeLogObject(this, TC.AdmissionList.MemberSchema.Entries, this.Entries, exportHandling.LogAsReference);
-						SetMultiObject(ctx, Entries, geminiObj, TC.AdmissionList.MemberSchema.Entries, IsCreating(geminiObj), exportHandling);
+						SetMultiObject<AdmissionEntry, TC.AdmissionEntry>(ctx, Entries, geminiObj, TC.AdmissionList.MemberSchema.Entries, IsCreating(geminiObj), exportHandling);
 						// Returning here skips anything placed below this block. Entries is the
 						// last member, so nothing is skipped now.
 						return;
@@ -396,7 +397,7 @@ namespace TC.Poco
 					if (Entries_Ref != null)
 					{
 						SetChangeLogReference(this, TC.AdmissionList.MemberSchema.Entries, Entries_Ref);
-						SetMultiReference(ctx, Entries_Ref, geminiObj, TC.AdmissionList.MemberSchema.Entries);
+						SetMultiReference<AdmissionEntry.ReferenceObject, TC.AdmissionEntry>(ctx, Entries_Ref, geminiObj, TC.AdmissionList.MemberSchema.Entries);
 					}
 				}
 			}

@@ -1,4 +1,3 @@
-using MelvoRa.Cymerel.Shared.Msx.MessageProcessing;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
@@ -6,6 +5,7 @@ using Newtonsoft.Json;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Export bridge settings. Every scalar is nullable: null means not given, so it is left out of
     /// the JSON and never written to the entity. MailExportData and Location each come either

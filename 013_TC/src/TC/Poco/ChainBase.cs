@@ -364,12 +364,7 @@ namespace TC.Poco
                         Services.SetChangeLogObject(this,
                             TC.ChainServerJob.MemberSchema.EWSConfiguration,
                             EWSConfiguration, exportInfo.LogAsReference);
-                        Services.SetSingleObject(ctx,
-                            EWSConfiguration,
-                            (TC.ChainServerJob)e,
-                            TC.ChainServerJob.MemberSchema.EWSConfiguration,
-                            IsCreating(e),
-                            exportInfo);
+                        Services.SetSingleObject<EWSScanConfiguration, TC.EWSScanConfiguration>(ctx, EWSConfiguration, (TC.ChainServerJob)e, TC.ChainServerJob.MemberSchema.EWSConfiguration, IsCreating(e), exportInfo);
                     }
                 }
                 else
@@ -379,10 +374,7 @@ namespace TC.Poco
                         Services.SetChangeLogReference(this,
                             TC.ChainServerJob.MemberSchema.EWSConfiguration,
                             EWSConfiguration_Ref);
-                        Services.SetSingleReference(ctx,
-                            EWSConfiguration_Ref,
-                            (TC.ChainServerJob)e,
-                            TC.ChainServerJob.MemberSchema.EWSConfiguration);
+                        Services.SetSingleReference<EWSScanConfiguration.ReferenceObject, TC.EWSScanConfiguration>(ctx, EWSConfiguration_Ref, (TC.ChainServerJob)e, TC.ChainServerJob.MemberSchema.EWSConfiguration);
                     }
                 }
             }
@@ -398,12 +390,7 @@ namespace TC.Poco
                         Services.SetChangeLogObject(this,
                             TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration,
                             EWSConfiguration, exportInfo.LogAsReference);
-                        Services.SetSingleObject(ctx,
-                            EWSConfiguration,
-                            (TC.ChainMasterSrvBef)e,
-                            TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration,
-                            IsCreating(e),
-                            exportInfo);
+                        Services.SetSingleObject<EWSScanConfiguration, TC.EWSScanConfiguration>(ctx, EWSConfiguration, (TC.ChainMasterSrvBef)e, TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration, IsCreating(e), exportInfo);
                     }
                 }
                 else
@@ -413,10 +400,7 @@ namespace TC.Poco
                         Services.SetChangeLogReference(this,
                             TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration,
                             EWSConfiguration_Ref);
-                        Services.SetSingleReference(ctx,
-                            EWSConfiguration_Ref,
-                            (TC.ChainMasterSrvBef)e,
-                            TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration);
+                        Services.SetSingleReference<EWSScanConfiguration.ReferenceObject, TC.EWSScanConfiguration>(ctx, EWSConfiguration_Ref, (TC.ChainMasterSrvBef)e, TC.ChainMasterSrvBef.MemberSchema.EWSConfiguration);
                     }
                 }
             }
@@ -432,12 +416,7 @@ namespace TC.Poco
                         Services.SetChangeLogObject(this,
                             TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration,
                             EWSConfiguration, exportInfo.LogAsReference);
-                        Services.SetSingleObject(ctx,
-                            EWSConfiguration,
-                            (TC.ChainMasterSrvAft)e,
-                            TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration,
-                            IsCreating(e),
-                            exportInfo);
+                        Services.SetSingleObject<EWSScanConfiguration, TC.EWSScanConfiguration>(ctx, EWSConfiguration, (TC.ChainMasterSrvAft)e, TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration, IsCreating(e), exportInfo);
                     }
                 }
                 else
@@ -447,10 +426,7 @@ namespace TC.Poco
                         Services.SetChangeLogReference(this,
                             TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration,
                             EWSConfiguration_Ref);
-                        Services.SetSingleReference(ctx,
-                            EWSConfiguration_Ref,
-                            (TC.ChainMasterSrvAft)e,
-                            TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration);
+                        Services.SetSingleReference<EWSScanConfiguration.ReferenceObject, TC.EWSScanConfiguration>(ctx, EWSConfiguration_Ref, (TC.ChainMasterSrvAft)e, TC.ChainMasterSrvAft.MemberSchema.EWSConfiguration);
                     }
                 }
             }
@@ -471,12 +447,7 @@ namespace TC.Poco
                             TC.ChainBase.MemberSchema.Jobs,
                             Jobs, exportInfo.LogAsReference);
 
-                        Services.SetMultiObject(ctx,
-                            Jobs,
-                            e,
-                            TC.ChainBase.MemberSchema.Jobs,
-                            IsCreating(e),
-                            exportInfo);
+                        Services.SetMultiObject<JobBase, TC.JobBase>(ctx, Jobs, e, TC.ChainBase.MemberSchema.Jobs, IsCreating(e), exportInfo);
 
                         // This return leaves the method after copied jobs are written, so any step
                         // added below this block would be skipped in that case but still run for
@@ -494,10 +465,7 @@ namespace TC.Poco
                             TC.ChainBase.MemberSchema.Jobs,
                             Jobs_Ref);
 
-                        Services.SetMultiReference(ctx,
-                            Jobs_Ref,
-                            e,
-                            TC.ChainBase.MemberSchema.Jobs);
+                        Services.SetMultiReference<JobBase.ReferenceObject, TC.JobBase>(ctx, Jobs_Ref, e, TC.ChainBase.MemberSchema.Jobs);
                     }
                 }
             }

@@ -5,6 +5,7 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 
 namespace TC.Poco {
+    using OBDALIA.Poco;
     /// <summary>
     /// Transfer object for a classifier. Scalars are copied under the per-field ignore flags, and
     /// Location, CoREJobs and SpamCCCoRE are copied under the import and export handling maps. Each

@@ -89,12 +89,12 @@ namespace TC.Poco
             // one.
             if (importDescription == null)
             {
-              this.Domain_Ref = new TC.ToolDomain.ReferenceObject();
+              this.Domain_Ref = new ToolDomain.ReferenceObject();
               this.Domain_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Domain = new TC.ToolDomain();
+              this.Domain = new ToolDomain();
               this.Domain.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -108,12 +108,12 @@ namespace TC.Poco
 
             if (importDescription == null)
             {
-              this.Server_Ref = new TC.ToolServer.ReferenceObject();
+              this.Server_Ref = new ToolServer.ReferenceObject();
               this.Server_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Server = new TC.ToolServer();
+              this.Server = new ToolServer();
               this.Server.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -131,12 +131,12 @@ namespace TC.Poco
 
             if (importDescription == null)
             {
-              this.Domain_Ref = new TC.ToolDomain.ReferenceObject();
+              this.Domain_Ref = new ToolDomain.ReferenceObject();
               this.Domain_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Domain = new TC.ToolDomain();
+              this.Domain = new ToolDomain();
               this.Domain.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -150,12 +150,12 @@ namespace TC.Poco
 
             if (importDescription == null)
             {
-              this.Server_Ref = new TC.ToolServer.ReferenceObject();
+              this.Server_Ref = new ToolServer.ReferenceObject();
               this.Server_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Server = new TC.ToolServer();
+              this.Server = new ToolServer();
               this.Server.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -173,12 +173,12 @@ namespace TC.Poco
 
             if (importDescription == null)
             {
-              this.Domain_Ref = new TC.ToolDomain.ReferenceObject();
+              this.Domain_Ref = new ToolDomain.ReferenceObject();
               this.Domain_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Domain = new TC.ToolDomain();
+              this.Domain = new ToolDomain();
               this.Domain.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -192,12 +192,12 @@ namespace TC.Poco
 
             if (importDescription == null)
             {
-              this.Server_Ref = new TC.ToolServer.ReferenceObject();
+              this.Server_Ref = new ToolServer.ReferenceObject();
               this.Server_Ref.Fill(referenceObject);
             }
             else
             {
-              this.Server = new TC.ToolServer();
+              this.Server = new ToolServer();
               this.Server.FillEmbedded(referenceObject, noid, importDescription);
             }
           }
@@ -228,12 +228,12 @@ namespace TC.Poco
 
                     if (importDescription == null)
                     {
-                        this.Database_Ref = new TC.DBConnection.ReferenceObject();
+                        this.Database_Ref = new DBConnection.ReferenceObject();
                         this.Database_Ref.Fill(referenceObject);
                     }
                     else
                     {
-                        this.Database = new TC.DBConnection();
+                        this.Database = new DBConnection();
                         this.Database.FillEmbedded(referenceObject, noid, importDescription);
                     }
                 }
@@ -248,12 +248,12 @@ namespace TC.Poco
 
                     if (importDescription == null)
                     {
-                        this.Summary_Ref = new TC.LocationSummary.ReferenceObject();
+                        this.Summary_Ref = new LocationSummary.ReferenceObject();
                         this.Summary_Ref.Fill(referenceObject);
                     }
                     else
                     {
-                        this.Summary = new TC.LocationSummary();
+                        this.Summary = new LocationSummary();
                         this.Summary.FillEmbedded(referenceObject, noid, importDescription);
                     }
                 }
@@ -620,8 +620,8 @@ namespace TC.Poco
             {
               // The change log entry is recorded before the write to the stored entity, and only
               // when a write follows.
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoUQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoUQ), TC.CollectorInfoUQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoUQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoUQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoUQ), TC.CollectorInfoUQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoUQ), exportDescription);
             }
           }
           else
@@ -630,8 +630,8 @@ namespace TC.Poco
             // is ignored in this case.
             if (this.Domain_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoUQ.MemberSchema.Domain, this.Domain_Ref);
-              this.Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoUQ, TC.CollectorInfoUQ.MemberSchema.Domain);
+              Services.SetChangeLogReference(this, TC.CollectorInfoUQ.MemberSchema.Domain, this.Domain_Ref);
+              Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoUQ, TC.CollectorInfoUQ.MemberSchema.Domain);
             }
           }
         }
@@ -642,16 +642,16 @@ namespace TC.Poco
           {
             if (this.Server != null)
             {
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoUQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoUQ), TC.CollectorInfoUQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoUQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoUQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoUQ), TC.CollectorInfoUQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoUQ), exportDescription);
             }
           }
           else
           {
             if (this.Server_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoUQ.MemberSchema.Server, this.Server_Ref);
-              this.Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoUQ, TC.CollectorInfoUQ.MemberSchema.Server);
+              Services.SetChangeLogReference(this, TC.CollectorInfoUQ.MemberSchema.Server, this.Server_Ref);
+              Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoUQ, TC.CollectorInfoUQ.MemberSchema.Server);
             }
           }
         }
@@ -666,16 +666,16 @@ namespace TC.Poco
           {
             if (this.Domain != null)
             {
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoRQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoRQ), TC.CollectorInfoRQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoRQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoRQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoRQ), TC.CollectorInfoRQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoRQ), exportDescription);
             }
           }
           else
           {
             if (this.Domain_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoRQ.MemberSchema.Domain, this.Domain_Ref);
-              this.Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoRQ, TC.CollectorInfoRQ.MemberSchema.Domain);
+              Services.SetChangeLogReference(this, TC.CollectorInfoRQ.MemberSchema.Domain, this.Domain_Ref);
+              Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoRQ, TC.CollectorInfoRQ.MemberSchema.Domain);
             }
           }
         }
@@ -686,16 +686,16 @@ namespace TC.Poco
           {
             if (this.Server != null)
             {
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoRQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoRQ), TC.CollectorInfoRQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoRQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoRQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoRQ), TC.CollectorInfoRQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoRQ), exportDescription);
             }
           }
           else
           {
             if (this.Server_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoRQ.MemberSchema.Server, this.Server_Ref);
-              this.Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoRQ, TC.CollectorInfoRQ.MemberSchema.Server);
+              Services.SetChangeLogReference(this, TC.CollectorInfoRQ.MemberSchema.Server, this.Server_Ref);
+              Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoRQ, TC.CollectorInfoRQ.MemberSchema.Server);
             }
           }
         }
@@ -710,16 +710,16 @@ namespace TC.Poco
           {
             if (this.Domain != null)
             {
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoAQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoAQ), TC.CollectorInfoAQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoAQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoAQ.MemberSchema.Domain, this.Domain, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolDomain, TC.ToolDomain>(ctx, this.Domain, (castEntity as TC.CollectorInfoAQ), TC.CollectorInfoAQ.MemberSchema.Domain, this.IsCreating(castEntity as TC.CollectorInfoAQ), exportDescription);
             }
           }
           else
           {
             if (this.Domain_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoAQ.MemberSchema.Domain, this.Domain_Ref);
-              this.Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoAQ, TC.CollectorInfoAQ.MemberSchema.Domain);
+              Services.SetChangeLogReference(this, TC.CollectorInfoAQ.MemberSchema.Domain, this.Domain_Ref);
+              Services.SetSingleReference<Poco.ToolDomain.ReferenceObject, TC.ToolDomain>(ctx, this.Domain_Ref, castEntity as TC.CollectorInfoAQ, TC.CollectorInfoAQ.MemberSchema.Domain);
             }
           }
         }
@@ -730,16 +730,16 @@ namespace TC.Poco
           {
             if (this.Server != null)
             {
-              this.Services.SetChangeLogObject(this, TC.CollectorInfoAQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
-              this.Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoAQ), TC.CollectorInfoAQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoAQ), exportDescription);
+              Services.SetChangeLogObject(this, TC.CollectorInfoAQ.MemberSchema.Server, this.Server, exportDescription.LogAsReference);
+              Services.SetSingleObject<Poco.ToolServer, TC.ToolServer>(ctx, this.Server, (castEntity as TC.CollectorInfoAQ), TC.CollectorInfoAQ.MemberSchema.Server, this.IsCreating(castEntity as TC.CollectorInfoAQ), exportDescription);
             }
           }
           else
           {
             if (this.Server_Ref != null)
             {
-              this.Services.SetChangeLogReference(this, TC.CollectorInfoAQ.MemberSchema.Server, this.Server_Ref);
-              this.Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoAQ, TC.CollectorInfoAQ.MemberSchema.Server);
+              Services.SetChangeLogReference(this, TC.CollectorInfoAQ.MemberSchema.Server, this.Server_Ref);
+              Services.SetSingleReference<Poco.ToolServer.ReferenceObject, TC.ToolServer>(ctx, this.Server_Ref, castEntity as TC.CollectorInfoAQ, TC.CollectorInfoAQ.MemberSchema.Server);
             }
           }
         }
@@ -754,16 +754,16 @@ namespace TC.Poco
                 {
                     if (this.Database != null)
                     {
-                        this.Services.SetChangeLogObject(this, TC.CollectorInfoBase.MemberSchema.Database, this.Database, exportDescription.LogAsReference);
-                        this.Services.SetSingleObject<Poco.DBConnection, TC.DBConnection>(ctx, this.Database, castEntity, TC.CollectorInfoBase.MemberSchema.Database, this.IsCreating(castEntity), exportDescription);
+                        Services.SetChangeLogObject(this, TC.CollectorInfoBase.MemberSchema.Database, this.Database, exportDescription.LogAsReference);
+                        Services.SetSingleObject<Poco.DBConnection, TC.DBConnection>(ctx, this.Database, castEntity, TC.CollectorInfoBase.MemberSchema.Database, this.IsCreating(castEntity), exportDescription);
                     }
                 }
                 else
                 {
                     if (this.Database_Ref != null)
                     {
-                        this.Services.SetChangeLogReference(this, TC.CollectorInfoBase.MemberSchema.Database, this.Database_Ref);
-                        this.Services.SetSingleReference<Poco.DBConnection.ReferenceObject, TC.DBConnection>(ctx, this.Database_Ref, castEntity, TC.CollectorInfoBase.MemberSchema.Database);
+                        Services.SetChangeLogReference(this, TC.CollectorInfoBase.MemberSchema.Database, this.Database_Ref);
+                        Services.SetSingleReference<Poco.DBConnection.ReferenceObject, TC.DBConnection>(ctx, this.Database_Ref, castEntity, TC.CollectorInfoBase.MemberSchema.Database);
                     }
                 }
             }
@@ -775,16 +775,16 @@ namespace TC.Poco
                 {
                     if (this.Summary != null)
                     {
-                        this.Services.SetChangeLogObject(this, TC.CollectorInfoBase.MemberSchema.Summary, this.Summary, exportDescription.LogAsReference);
-                        this.Services.SetSingleObject<Poco.LocationSummary, TC.LocationSummary>(ctx, this.Summary, castEntity, TC.CollectorInfoBase.MemberSchema.Summary, this.IsCreating(castEntity), exportDescription);
+                        Services.SetChangeLogObject(this, TC.CollectorInfoBase.MemberSchema.Summary, this.Summary, exportDescription.LogAsReference);
+                        Services.SetSingleObject<Poco.LocationSummary, TC.LocationSummary>(ctx, this.Summary, castEntity, TC.CollectorInfoBase.MemberSchema.Summary, this.IsCreating(castEntity), exportDescription);
                     }
                 }
                 else
                 {
                     if (this.Summary_Ref != null)
                     {
-                        this.Services.SetChangeLogReference(this, TC.CollectorInfoBase.MemberSchema.Summary, this.Summary_Ref);
-                        this.Services.SetSingleReference<Poco.LocationSummary.ReferenceObject, TC.LocationSummary>(ctx, this.Summary_Ref, castEntity, TC.CollectorInfoBase.MemberSchema.Summary);
+                        Services.SetChangeLogReference(this, TC.CollectorInfoBase.MemberSchema.Summary, this.Summary_Ref);
+                        Services.SetSingleReference<Poco.LocationSummary.ReferenceObject, TC.LocationSummary>(ctx, this.Summary_Ref, castEntity, TC.CollectorInfoBase.MemberSchema.Summary);
                     }
                 }
             }

@@ -3,10 +3,7 @@ namespace TC.Poco
     using System.Diagnostics.CodeAnalysis;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
-    using MelvoRa.Gemini.Poco.ObjectAccessClasses;
-    using CodeStatements;
     using Newtonsoft.Json;
-    using Jobs;
     
     public partial class CryptChannelMap
     {

@@ -1,10 +1,8 @@
 namespace TC.Poco
 {
 	using System.Linq.Expressions;
-	using CodeStatements;
 	using Newtonsoft.Json;
 	using MelvoRa.Gemini.Poco;
-	using MelvoRa.Gemini.Poco.ObjectAccessClasses;
 		
 	public partial class CryptChannelMap4UpdateMultiple: CryptChannelMap
 	{

@@ -6,10 +6,7 @@ namespace TC.Poco
     using System.Diagnostics.CodeAnalysis;
     using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
-    using MelvoRa.Gemini.Poco.ObjectAccessClasses;
     using Newtonsoft.Json;
-    using CodeStatements;
-    using Jobs;
     
     public partial class CryptChannelMap : SellenorDBEntityTC
     {

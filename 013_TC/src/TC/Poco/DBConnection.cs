@@ -5,13 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.Poco;
 
 using TC;
 using TC.Poco;
 
 namespace TC.Poco {
+	using OBDALIA.Poco;
 	/// <summary>
 	/// PureWeb database
 	/// </summary>
@@ -1475,12 +1475,12 @@ namespace TC.Poco {
 				if (info != null) {
 					if (this.PasswordManagementConfigs != null) {
 						Services.SetChangeLogObject<TC.Poco.DBConnection, PwdMgmt>(this, TC.DBConnection.MemberSchema.PasswordManagementConfigs, this.PasswordManagementConfigs, info.LogAsReference);
-						Services.SetMultiObject<TC.Poco.PwdMgmt, TC.PwdMgmt>(ctx, this.PasswordManagementConfigs, d, TC.DBConnection.MemberSchema.PasswordManagementConfigs, this.IsCreating (d), info);
+						Services.SetMultiObject<OBDALIA.Poco.PwdMgmt, TC.PwdMgmt>(ctx, this.PasswordManagementConfigs, d, TC.DBConnection.MemberSchema.PasswordManagementConfigs, this.IsCreating (d), info);
 					}
 				} else {
 					if (this.PasswordManagementConfigs_Ref != null) {
 						Services.SetChangeLogReference<TC.Poco.DBConnection, PwdMgmt.ReferenceObject>(this, TC.DBConnection.MemberSchema.PasswordManagementConfigs, this.PasswordManagementConfigs_Ref);
-						Services.SetMultiReference<TC.Poco.PwdMgmt.ReferenceObject, TC.PwdMgmt>(ctx, this.PasswordManagementConfigs_Ref, d, TC.DBConnection.MemberSchema.PasswordManagementConfigs);
+						Services.SetMultiReference<OBDALIA.Poco.PwdMgmt.ReferenceObject, TC.PwdMgmt>(ctx, this.PasswordManagementConfigs_Ref, d, TC.DBConnection.MemberSchema.PasswordManagementConfigs);
 					}
 				}
 			}
@@ -1555,14 +1555,14 @@ namespace TC.Poco {
 				if (info != null) {
 					if (this.DsDatabase != null) {
 						Services.SetChangeLogObject<TC.Poco.DBConnection, TrailerDataSource>(this, TC.DBConnection.MemberSchema.DsDatabase, this.DsDatabase, info.LogAsReference);
-						Services.SetMultiObject<TC.Poco.TrailerDataSource, TC.TrailerDataSource>(ctx, this.DsDatabase, d, TC.DBConnection.MemberSchema.DsDatabase, this.IsCreating (d), info);
+						Services.SetMultiObject<OBDALIA.Poco.TrailerDataSource, TC.TrailerDataSource>(ctx, this.DsDatabase, d, TC.DBConnection.MemberSchema.DsDatabase, this.IsCreating (d), info);
 
 						return;
 					}
 				} else {
 					if (this.DsDatabase_Ref != null) {
 						Services.SetChangeLogReference<TC.Poco.DBConnection, TrailerDataSource.ReferenceObject>(this, TC.DBConnection.MemberSchema.DsDatabase, this.DsDatabase_Ref);
-						Services.SetMultiReference<TC.Poco.TrailerDataSource.ReferenceObject, TC.TrailerDataSource>(ctx, this.DsDatabase_Ref, d, TC.DBConnection.MemberSchema.DsDatabase);
+						Services.SetMultiReference<OBDALIA.Poco.TrailerDataSource.ReferenceObject, TC.TrailerDataSource>(ctx, this.DsDatabase_Ref, d, TC.DBConnection.MemberSchema.DsDatabase);
 					}
 				}
 			}

@@ -3,11 +3,7 @@ namespace TC.Poco
 	using System;
 	using System.Collections.Generic;
 	using MelvoRa.Gemini.Poco.Framework;
-	using MelvoRa.Msx.Frontend.Framework;
-	using MelvoRa.Gemini.Framework;
-	using MelvoRa.Gemini.ObjectAccessClasses;
     using Newtonsoft.Json;
-    using MelvoRa.Gemini.Poco.ObjectAccessClasses;
 
 
 				///<inheritdoc/>

@@ -394,7 +394,7 @@ namespace TC.Poco
 			}
 			if (ImportReferenceHandling.ContainsKey(TC.DLPCollectConfig.MemberSchema.AttaCategories))
 			{
-				SellenorDBCollection<FingerPrintCategory> v1 = src.AttaCategories;
+				SellenorDBCollection<TC.FingerPrintCategory> v1 = src.AttaCategories;
 				// Count is read without a null check, so the source collection must be non-null.
 				// An empty collection leaves the list null instead of creating an empty one, so
 				// JSON output omits it. On export a null list is skipped, so an empty source does
@@ -405,7 +405,7 @@ namespace TC.Poco
 					if (v2 == null)
 					{
 						AttaCategories_Ref = new List<FingerPrint.ReferenceObject>();
-						foreach (FingerPrintCategory v3 in v1)
+						foreach (TC.FingerPrintCategory v3 in v1)
 						{
 							FingerPrint.ReferenceObject v4 = new FingerPrint.ReferenceObject();
 							v4.Fill(v3);
@@ -417,7 +417,7 @@ namespace TC.Poco
 						// FingerPrint POCOs wrap the stored FingerPrintCategory entries, one per
 						// entry and in source order.
 						AttaCategories = new List<FingerPrint>();
-						foreach (FingerPrintCategory v3 in v1)
+						foreach (TC.FingerPrintCategory v3 in v1)
 						{
 							FingerPrint v4 = new FingerPrint();
 							v4.FillEmbedded(v3, noid, v2);

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
 /// <summary>
 /// Transfer object for a DLP criterion. One class covers the live-data and baseline variants.
 /// Fields that only some entity subtypes have stay null for the others, and with
@@ -722,10 +722,10 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                         {
                         // The change is logged before ctx applies it. LogAsReference decides
                         // whether the log stores the whole object or just its reference.
-                        this.SetChangeLogObject(DLPCritLDPerDayAtta.MemberSchema.Category, Category, exi.LogAsReference);
+                        Services.SetChangeLogObject(this, DLPCritLDPerDayAtta.MemberSchema.Category, Category, exi.LogAsReference);
                         // IsCreating(o0) tells the context whether the owning entity is new, which
                         // affects how the related object is attached.
-                        ctx.SetSingleObject(Category, o0, DLPCritLDPerDayAtta.MemberSchema.Category, IsCreating(o0), exi);
+                        Services.SetSingleObject<FingerPrint, TC.FingerPrintCategory>(ctx, Category, o0, DLPCritLDPerDayAtta.MemberSchema.Category, IsCreating(o0), exi);
                         }
                     }
                 else
@@ -734,8 +734,8 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     // nothing is written. The existing relation on the entity stays as it is.
                     if (Category_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritLDPerDayAtta.MemberSchema.Category, Category_Ref);
-                        ctx.SetSingleReference(Category_Ref, o0, DLPCritLDPerDayAtta.MemberSchema.Category);
+                        Services.SetChangeLogReference(this, DLPCritLDPerDayAtta.MemberSchema.Category, Category_Ref);
+                        Services.SetSingleReference<FingerPrint.ReferenceObject, TC.FingerPrintCategory>(ctx, Category_Ref, o0, DLPCritLDPerDayAtta.MemberSchema.Category);
                         }
                     }
                 }
@@ -750,16 +750,16 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     {
                     if (AbsoluteThreshold != null)
                         {
-                        this.SetChangeLogObject(DLPCritLiveData.MemberSchema.AbsoluteThreshold, AbsoluteThreshold, exi.LogAsReference);
-                        ctx.SetSingleObject(AbsoluteThreshold, o0, DLPCritLiveData.MemberSchema.AbsoluteThreshold, IsCreating(o0), exi);
+                        Services.SetChangeLogObject(this, DLPCritLiveData.MemberSchema.AbsoluteThreshold, AbsoluteThreshold, exi.LogAsReference);
+                        Services.SetSingleObject<DLPThresholdConfig, TC.DLPThresholdConfig>(ctx, AbsoluteThreshold, o0, DLPCritLiveData.MemberSchema.AbsoluteThreshold, IsCreating(o0), exi);
                         }
                     }
                 else
                     {
                     if (AbsoluteThreshold_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritLiveData.MemberSchema.AbsoluteThreshold, AbsoluteThreshold_Ref);
-                        ctx.SetSingleReference(AbsoluteThreshold_Ref, o0, DLPCritLiveData.MemberSchema.AbsoluteThreshold);
+                        Services.SetChangeLogReference(this, DLPCritLiveData.MemberSchema.AbsoluteThreshold, AbsoluteThreshold_Ref);
+                        Services.SetSingleReference<DLPThresholdConfig.ReferenceObject, TC.DLPThresholdConfig>(ctx, AbsoluteThreshold_Ref, o0, DLPCritLiveData.MemberSchema.AbsoluteThreshold);
                         }
                     }
                 }
@@ -777,16 +777,16 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     {
                     if (Category != null)
                         {
-                        this.SetChangeLogObject(DLPCritBLPerDayAtta.MemberSchema.Category, Category, exi.LogAsReference);
-                        ctx.SetSingleObject(Category, o0, DLPCritBLPerDayAtta.MemberSchema.Category, IsCreating(o0), exi);
+                        Services.SetChangeLogObject(this, DLPCritBLPerDayAtta.MemberSchema.Category, Category, exi.LogAsReference);
+                        Services.SetSingleObject<FingerPrint, TC.FingerPrintCategory>(ctx, Category, o0, DLPCritBLPerDayAtta.MemberSchema.Category, IsCreating(o0), exi);
                         }
                     }
                 else
                     {
                     if (Category_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritBLPerDayAtta.MemberSchema.Category, Category_Ref);
-                        ctx.SetSingleReference(Category_Ref, o0, DLPCritBLPerDayAtta.MemberSchema.Category);
+                        Services.SetChangeLogReference(this, DLPCritBLPerDayAtta.MemberSchema.Category, Category_Ref);
+                        Services.SetSingleReference<FingerPrint.ReferenceObject, TC.FingerPrintCategory>(ctx, Category_Ref, o0, DLPCritBLPerDayAtta.MemberSchema.Category);
                         }
                     }
                 }
@@ -801,16 +801,16 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     {
                     if (Category != null)
                         {
-                        this.SetChangeLogObject(DLPCritBLMeanAtta.MemberSchema.Category, Category, exi.LogAsReference);
-                        ctx.SetSingleObject(Category, o0, DLPCritBLMeanAtta.MemberSchema.Category, IsCreating(o0), exi);
+                        Services.SetChangeLogObject(this, DLPCritBLMeanAtta.MemberSchema.Category, Category, exi.LogAsReference);
+                        Services.SetSingleObject<FingerPrint, TC.FingerPrintCategory>(ctx, Category, o0, DLPCritBLMeanAtta.MemberSchema.Category, IsCreating(o0), exi);
                         }
                     }
                 else
                     {
                     if (Category_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritBLMeanAtta.MemberSchema.Category, Category_Ref);
-                        ctx.SetSingleReference(Category_Ref, o0, DLPCritBLMeanAtta.MemberSchema.Category);
+                        Services.SetChangeLogReference(this, DLPCritBLMeanAtta.MemberSchema.Category, Category_Ref);
+                        Services.SetSingleReference<FingerPrint.ReferenceObject, TC.FingerPrintCategory>(ctx, Category_Ref, o0, DLPCritBLMeanAtta.MemberSchema.Category);
                         }
                     }
                 }
@@ -825,16 +825,16 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     {
                     if (RelativeThreshold != null)
                         {
-                        this.SetChangeLogObject(DLPCritBaseline.MemberSchema.RelativeThreshold, RelativeThreshold, exi.LogAsReference);
-                        ctx.SetSingleObject(RelativeThreshold, o0, DLPCritBaseline.MemberSchema.RelativeThreshold, IsCreating(o0), exi);
+                        Services.SetChangeLogObject(this, DLPCritBaseline.MemberSchema.RelativeThreshold, RelativeThreshold, exi.LogAsReference);
+                        Services.SetSingleObject<DLPThresholdConfig, TC.DLPThresholdConfig>(ctx, RelativeThreshold, o0, DLPCritBaseline.MemberSchema.RelativeThreshold, IsCreating(o0), exi);
                         }
                     }
                 else
                     {
                     if (RelativeThreshold_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritBaseline.MemberSchema.RelativeThreshold, RelativeThreshold_Ref);
-                        ctx.SetSingleReference(RelativeThreshold_Ref, o0, DLPCritBaseline.MemberSchema.RelativeThreshold);
+                        Services.SetChangeLogReference(this, DLPCritBaseline.MemberSchema.RelativeThreshold, RelativeThreshold_Ref);
+                        Services.SetSingleReference<DLPThresholdConfig.ReferenceObject, TC.DLPThresholdConfig>(ctx, RelativeThreshold_Ref, o0, DLPCritBaseline.MemberSchema.RelativeThreshold);
                         }
                     }
                 }
@@ -845,16 +845,16 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
                     {
                     if (AbsoluteThreshold != null)
                         {
-                        this.SetChangeLogObject(DLPCritBaseline.MemberSchema.AbsoluteThreshold, AbsoluteThreshold, exi.LogAsReference);
-                        ctx.SetSingleObject(AbsoluteThreshold, o0, DLPCritBaseline.MemberSchema.AbsoluteThreshold, IsCreating(o0), exi);
+                        Services.SetChangeLogObject(this, DLPCritBaseline.MemberSchema.AbsoluteThreshold, AbsoluteThreshold, exi.LogAsReference);
+                        Services.SetSingleObject<DLPThresholdConfig, TC.DLPThresholdConfig>(ctx, AbsoluteThreshold, o0, DLPCritBaseline.MemberSchema.AbsoluteThreshold, IsCreating(o0), exi);
                         }
                     }
                 else
                     {
                     if (AbsoluteThreshold_Ref != null)
                         {
-                        this.SetChangeLogReference(DLPCritBaseline.MemberSchema.AbsoluteThreshold, AbsoluteThreshold_Ref);
-                        ctx.SetSingleReference(AbsoluteThreshold_Ref, o0, DLPCritBaseline.MemberSchema.AbsoluteThreshold);
+                        Services.SetChangeLogReference(this, DLPCritBaseline.MemberSchema.AbsoluteThreshold, AbsoluteThreshold_Ref);
+                        Services.SetSingleReference<DLPThresholdConfig.ReferenceObject, TC.DLPThresholdConfig>(ctx, AbsoluteThreshold_Ref, o0, DLPCritBaseline.MemberSchema.AbsoluteThreshold);
                         }
                     }
                 }
@@ -869,8 +869,8 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
             {
             if (AnalyseJobs != null)
                 {
-                this.SetChangeLogObject(TC.DLPCritBase.MemberSchema.AnalyseJobs, AnalyseJobs, exi.LogAsReference);
-                ctx.SetMultiObject(AnalyseJobs, o, TC.DLPCritBase.MemberSchema.AnalyseJobs, IsCreating(o), exi);
+                Services.SetChangeLogObject(this, TC.DLPCritBase.MemberSchema.AnalyseJobs, AnalyseJobs, exi.LogAsReference);
+                Services.SetMultiObject<JobBase, JobDLPAnalyse>(ctx, AnalyseJobs, o, TC.DLPCritBase.MemberSchema.AnalyseJobs, IsCreating(o), exi);
                 }
             }
         else
@@ -879,8 +879,8 @@ public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEn
             // untouched instead of clearing it.
             if (AnalyseJobs_Ref != null)
                 {
-                this.SetChangeLogReference(TC.DLPCritBase.MemberSchema.AnalyseJobs, AnalyseJobs_Ref);
-                ctx.SetMultiReference(AnalyseJobs_Ref, o, TC.DLPCritBase.MemberSchema.AnalyseJobs);
+                Services.SetChangeLogReference(this, TC.DLPCritBase.MemberSchema.AnalyseJobs, AnalyseJobs_Ref);
+                Services.SetMultiReference<JobBase.ReferenceObject, JobDLPAnalyse>(ctx, AnalyseJobs_Ref, o, TC.DLPCritBase.MemberSchema.AnalyseJobs);
                 }
             }
         }

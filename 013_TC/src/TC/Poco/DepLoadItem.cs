@@ -9,6 +9,7 @@ using TC;
 
 namespace TC.Poco
 {
+  using OBDALIA.Poco;
   /// <summary>
   /// Transfer object for a TC.DepLoadItem. SchemaClassName and Selector are scalars;
   /// SpecialDependencies and Request are links, each embedded or by reference.

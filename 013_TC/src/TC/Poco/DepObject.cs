@@ -6,6 +6,7 @@ using MelvoRa.Gemini.Poco;
 
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	/// <summary>
 	/// POCO for TC.DepObject and its subtype TC.DepContainment. Recursions, SchemaRelationName and
 	/// Container belong to the subtype and stay null for a plain DepObject entity. Each link has a
@@ -444,7 +445,7 @@ namespace TC.Poco
 						if (Container != null)
 						{
 							Services.SetChangeLogObject(this, DepContainment.MemberSchema.Container, Container, f.LogAsReference);
-							Services.SetSingleObject(ctx, Container, o, DepContainment.MemberSchema.Container, IsCreating(o), f);
+							Services.SetSingleObject<DepObject, TC.DepObject>(ctx, Container, o, DepContainment.MemberSchema.Container, IsCreating(o), f);
 						}
 					}
 					else 
@@ -452,7 +453,7 @@ namespace TC.Poco
 						if (Container_Ref != null)
 						{
 							Services.SetChangeLogReference(this, DepContainment.MemberSchema.Container, Container_Ref);
-							Services.SetSingleReference(ctx, Container_Ref, o, DepContainment.MemberSchema.Container);
+							Services.SetSingleReference<ReferenceObject, TC.DepObject>(ctx, Container_Ref, o, DepContainment.MemberSchema.Container);
 						}
 					}
 				}
@@ -468,7 +469,7 @@ namespace TC.Poco
 					if (ReferencesToProcess != null)
 					{
 						Services.SetChangeLogObject(this, TC.DepObject.MemberSchema.ReferencesToProcess, ReferencesToProcess, f.LogAsReference);
-						Services.SetMultiObject(ctx, ReferencesToProcess, obj, TC.DepObject.MemberSchema.ReferencesToProcess, IsCreating(obj), f);
+						Services.SetMultiObject<DepReference, TC.DepReference>(ctx, ReferencesToProcess, obj, TC.DepObject.MemberSchema.ReferencesToProcess, IsCreating(obj), f);
 					}
 				}
 				else 
@@ -476,7 +477,7 @@ namespace TC.Poco
 					if (ReferencesToProcess_Ref != null)
 					{
 						Services.SetChangeLogReference(this, TC.DepObject.MemberSchema.ReferencesToProcess, ReferencesToProcess_Ref);
-						Services.SetMultiReference(ctx, ReferencesToProcess_Ref, obj, TC.DepObject.MemberSchema.ReferencesToProcess);
+						Services.SetMultiReference<DepReference.ReferenceObject, TC.DepReference>(ctx, ReferencesToProcess_Ref, obj, TC.DepObject.MemberSchema.ReferencesToProcess);
 					}
 				}
 			}
@@ -488,7 +489,7 @@ namespace TC.Poco
 					if (ObjectsToProcess != null)
 					{
 						Services.SetChangeLogObject(this, TC.DepObject.MemberSchema.ObjectsToProcess, ObjectsToProcess, f.LogAsReference);
-						Services.SetMultiObject(ctx, ObjectsToProcess, obj, TC.DepObject.MemberSchema.ObjectsToProcess, IsCreating(obj), f);
+						Services.SetMultiObject<DepObject, DepContainment>(ctx, ObjectsToProcess, obj, TC.DepObject.MemberSchema.ObjectsToProcess, IsCreating(obj), f);
 					}
 				}
 				else 
@@ -496,7 +497,7 @@ namespace TC.Poco
 					if (ObjectsToProcess_Ref != null)
 					{
 						Services.SetChangeLogReference(this, TC.DepObject.MemberSchema.ObjectsToProcess, ObjectsToProcess_Ref);
-						Services.SetMultiReference(ctx, ObjectsToProcess_Ref, obj, TC.DepObject.MemberSchema.ObjectsToProcess);
+						Services.SetMultiReference<ReferenceObject, DepContainment>(ctx, ObjectsToProcess_Ref, obj, TC.DepObject.MemberSchema.ObjectsToProcess);
 					}
 				}
 			}
@@ -508,7 +509,7 @@ namespace TC.Poco
 					if (Item != null)
 					{
 						Services.SetChangeLogObject(this, TC.DepObject.MemberSchema.Item, Item, f.LogAsReference);
-						Services.SetSingleObject(ctx, Item, obj, TC.DepObject.MemberSchema.Item, IsCreating(obj), f);
+						Services.SetSingleObject<DepLoadItem, TC.DepLoadItem>(ctx, Item, obj, TC.DepObject.MemberSchema.Item, IsCreating(obj), f);
 					}
 				}
 				else 
@@ -516,7 +517,7 @@ namespace TC.Poco
 					if (Item_Ref != null)
 					{
 						Services.SetChangeLogReference(this, TC.DepObject.MemberSchema.Item, Item_Ref);
-						Services.SetSingleReference(ctx, Item_Ref, obj, TC.DepObject.MemberSchema.Item);
+						Services.SetSingleReference<DepLoadItem.ReferenceObject, TC.DepLoadItem>(ctx, Item_Ref, obj, TC.DepObject.MemberSchema.Item);
 					}
 				}
 			}
@@ -528,7 +529,7 @@ namespace TC.Poco
 					if (Request != null)
 					{
 						Services.SetChangeLogObject(this, TC.DepObject.MemberSchema.Request, Request, f.LogAsReference);
-						Services.SetSingleObject(ctx, Request, obj, TC.DepObject.MemberSchema.Request, IsCreating(obj), f);
+						Services.SetSingleObject<DepLoadRequest, TC.DepLoadRequest>(ctx, Request, obj, TC.DepObject.MemberSchema.Request, IsCreating(obj), f);
 					}
 				}
 				else 
@@ -536,7 +537,7 @@ namespace TC.Poco
 					if (Request_Ref != null)
 					{
 						Services.SetChangeLogReference(this, TC.DepObject.MemberSchema.Request, Request_Ref);
-						Services.SetSingleReference(ctx, Request_Ref, obj, TC.DepObject.MemberSchema.Request);
+						Services.SetSingleReference<DepLoadRequest.ReferenceObject, TC.DepLoadRequest>(ctx, Request_Ref, obj, TC.DepObject.MemberSchema.Request);
 					}
 				}
 			}

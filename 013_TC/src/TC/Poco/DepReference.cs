@@ -129,7 +129,7 @@ namespace TC.Poco
 					if (Container != null)
 					{
 						Services.SetChangeLogObject(this, TC.DepReference.MemberSchema.Container, Container, f.LogAsReference);
-						Services.SetSingleObject(ctx, Container, obj, TC.DepReference.MemberSchema.Container, IsCreating(obj), f);
+						Services.SetSingleObject<DepObject, TC.DepObject>(ctx, Container, obj, TC.DepReference.MemberSchema.Container, IsCreating(obj), f);
 					}
 				}
 				else 
@@ -137,7 +137,7 @@ namespace TC.Poco
 					if (Container_Ref != null)
 					{
 						Services.SetChangeLogReference(this, TC.DepReference.MemberSchema.Container, Container_Ref);
-						Services.SetSingleReference(ctx, Container_Ref, obj, TC.DepReference.MemberSchema.Container);
+						Services.SetSingleReference<DepObject.ReferenceObject, TC.DepObject>(ctx, Container_Ref, obj, TC.DepReference.MemberSchema.Container);
 					}
 				}
 			}

@@ -1,7 +1,4 @@
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Implementation;
-using MelvoRa.Msx.Frontend.Poco;
-using MelvoRa.Msx.Frontend.Poco.Implementation;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,7 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 using System.Collections.Generic;
 using System.Linq;
-using static MelvoRa.Gemini.ObjectAccessClasses.Globals;
 
 namespace TC.Poco
 {
@@ -86,7 +83,7 @@ namespace TC.Poco
         public void Prepare(MelvoRa.Gemini.ToolConfiguration.IObjectDependency dependency)
         {
             // Walks the dependency graph and removes object IDs, limited to references.
-            var removeIterator = new PocoClasses.Iterators.RemoveObjectIdsIterator(this, true);
+            var removeIterator = new RemoveObjectIdsIterator(this, true);
             dependency.Iterate(removeIterator);
         }
     }

@@ -1,9 +1,5 @@
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ToolConfiguration;
-using PocoClasses.Iterators;
-using Root;
 
 namespace TC.Poco
 {
@@ -80,7 +76,7 @@ namespace TC.Poco
         public void Prepare(IObjectDependency dependency)
         {
             // Strips object IDs from references only, across the dependency graph.
-            var removeIterator = new RemoveObjectIdsIterator(this, onlyReferences: true);
+            var removeIterator = new RemoveObjectIdsIterator(this, includingSelf: false);
             dependency.Iterate(removeIterator);
         }
     }

@@ -1,9 +1,7 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 using System;
-using static MelvoRa.Gemini.ObjectAccessClasses.Globals;
 using static MelvoRa.Gemini.Poco.Services;
 
 namespace TC.Poco
@@ -67,10 +65,10 @@ namespace TC.Poco
             // even if the stored override is enabled.
             if (OverrideOption.HasValue && OverrideOption.Value != Poco.OverrideOption.OverrideData) return;
 
-            // A null option counts as NoOverride, so the stored Enabled flag alone decides.
+            // A null option counts as OriginalData, so the stored Enabled flag alone decides.
             // OverrideData forces true.
             OverrideEnabled = epkms.Override.Enabled ||
-                              (OverrideOption ?? Poco.OverrideOption.NoOverride) == Poco.OverrideOption.OverrideData;
+                              (OverrideOption ?? Poco.OverrideOption.OriginalData) == Poco.OverrideOption.OverrideData;
 
             // Tenant values replace the master values only when the override is active.
             if (!OverrideEnabled.Value) return;

@@ -2,6 +2,7 @@
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     using System;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;

@@ -7,6 +7,7 @@ using MemberSchema = TC.EWSScanResult.MemberSchema;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Data form of a mail-server database scan result. It mirrors the stored entity
     /// TC.EWSScanResult and carries the linked configuration, engines and servers either as full

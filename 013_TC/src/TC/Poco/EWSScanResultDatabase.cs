@@ -7,6 +7,7 @@ using System.Security;
 
 namespace TC.Poco
 {
+  using OBDALIA.Poco;
   /// <summary>
   /// Defines a POCO entity class for EWSScanResultDatabase
   /// </summary>
@@ -334,7 +335,7 @@ namespace TC.Poco
         {
           if(ImportReferenceHandling[TC.EWSScanResultDatabase.MemberSchema.Errors] != null)
           {
-            foreach(TC.Poco.EWSScanError child in Errors)
+            foreach(OBDALIA.Poco.EWSScanError child in Errors)
             {
               if (child == null) { continue; }
               child.Protect(dataProtector);
@@ -344,7 +345,7 @@ namespace TC.Poco
         else if(ExportReferenceHandling.ContainsKey(TC.EWSScanResultDatabase.MemberSchema.Errors) &&
                 ExportReferenceHandling[TC.EWSScanResultDatabase.MemberSchema.Errors] != null)
         {
-          foreach(TC.Poco.EWSScanError child in Errors)
+          foreach(OBDALIA.Poco.EWSScanError child in Errors)
           {
             if (child == null) { continue; }
             child.Protect(dataProtector);
@@ -432,7 +433,7 @@ namespace TC.Poco
         {
           if(ImportReferenceHandling[TC.EWSScanResultDatabase.MemberSchema.Errors] != null)
           {
-            foreach(TC.Poco.EWSScanError child in Errors)
+            foreach(OBDALIA.Poco.EWSScanError child in Errors)
             {
               if (child == null) { continue; }
               child.Unprotect(dataProtector);
@@ -442,7 +443,7 @@ namespace TC.Poco
         else if(ExportReferenceHandling.ContainsKey(TC.EWSScanResultDatabase.MemberSchema.Errors) &&
                 ExportReferenceHandling[TC.EWSScanResultDatabase.MemberSchema.Errors] != null)
         {
-          foreach(TC.Poco.EWSScanError child in Errors)
+          foreach(OBDALIA.Poco.EWSScanError child in Errors)
           {
             if (child == null) { continue; }
             child.Unprotect(dataProtector);
@@ -658,7 +659,7 @@ namespace TC.Poco
             // The change-log entry is recorded before the object itself is written. IsCreating
             // tells SetSingleObject whether the DAL object is being created.
             Services.SetChangeLogObject(this, TC.EWSScanResultDatabase.MemberSchema.ItemInfo, ItemInfo, ex.LogAsReference);
-            Services.SetSingleObject(ctx, ItemInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.ItemInfo, IsCreating(geminiObject), ex);
+            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, ItemInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.ItemInfo, IsCreating(geminiObject), ex);
           }
         }
         else
@@ -669,7 +670,7 @@ namespace TC.Poco
             // On the reference path only the reference is logged and set. The embedded ItemInfo
             // field is ignored here even if it is filled.
             Services.SetChangeLogReference(this, TC.EWSScanResultDatabase.MemberSchema.ItemInfo, ItemInfo_Ref);
-              Services.SetSingleReference(ctx, ItemInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.ItemInfo);
+              Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, ItemInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.ItemInfo);
           }
         }
       }
@@ -683,7 +684,7 @@ namespace TC.Poco
           if (AttachmentInfo != null)
           {
             Services.SetChangeLogObject(this, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo, AttachmentInfo, ex.LogAsReference);
-            Services.SetSingleObject(ctx, AttachmentInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo, IsCreating(geminiObject), ex);
+            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, AttachmentInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo, IsCreating(geminiObject), ex);
           }
         }
         else
@@ -692,7 +693,7 @@ namespace TC.Poco
           if (AttachmentInfo_Ref != null)
           { 
             Services.SetChangeLogReference(this, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo, AttachmentInfo_Ref);
-              Services.SetSingleReference(ctx, AttachmentInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo);
+              Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, AttachmentInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.AttachmentInfo);
           }
         }
       }
@@ -706,7 +707,7 @@ namespace TC.Poco
           if (BodyInfo != null)
           {
             Services.SetChangeLogObject(this, TC.EWSScanResultDatabase.MemberSchema.BodyInfo, BodyInfo, ex.LogAsReference);
-            Services.SetSingleObject(ctx, BodyInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.BodyInfo, IsCreating(geminiObject), ex);
+            Services.SetSingleObject<EWSScanResultItemInfo, TC.EWSScanResultItemInfo>(ctx, BodyInfo, geminiObject, TC.EWSScanResultDatabase.MemberSchema.BodyInfo, IsCreating(geminiObject), ex);
           }
         }
         else
@@ -715,7 +716,7 @@ namespace TC.Poco
           if (BodyInfo_Ref != null)
           { 
             Services.SetChangeLogReference(this, TC.EWSScanResultDatabase.MemberSchema.BodyInfo, BodyInfo_Ref);
-              Services.SetSingleReference(ctx, BodyInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.BodyInfo);
+              Services.SetSingleReference<EWSScanResultItemInfo.ReferenceObject, TC.EWSScanResultItemInfo>(ctx, BodyInfo_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.BodyInfo);
           }
         }
       }
@@ -731,7 +732,7 @@ namespace TC.Poco
           if (Errors != null)
           {
             Services.SetChangeLogObject(this, TC.EWSScanResultDatabase.MemberSchema.Errors, Errors, ex.LogAsReference);
-            Services.SetMultiObject(ctx, Errors, geminiObject, TC.EWSScanResultDatabase.MemberSchema.Errors, IsCreating(geminiObject), ex);
+            Services.SetMultiObject<EWSScanError, TC.EWSScanError>(ctx, Errors, geminiObject, TC.EWSScanResultDatabase.MemberSchema.Errors, IsCreating(geminiObject), ex);
           }
         }
         else
@@ -742,7 +743,7 @@ namespace TC.Poco
             // The reference list is passed whole; its order is the order in which the references
             // were filled on import.
             Services.SetChangeLogReference(this, TC.EWSScanResultDatabase.MemberSchema.Errors, Errors_Ref);
-            Services.SetMultiReference(ctx, Errors_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.Errors);
+            Services.SetMultiReference<EWSScanError.ReferenceObject, TC.EWSScanError>(ctx, Errors_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.Errors);
           }
         }
       }
@@ -756,7 +757,7 @@ namespace TC.Poco
           if (EWSScanResultServer != null)
           {
             Services.SetChangeLogObject(this, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer, EWSScanResultServer, ex.LogAsReference);
-            Services.SetSingleObject(ctx, EWSScanResultServer, geminiObject, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer, IsCreating(geminiObject), ex);
+            Services.SetSingleObject<EWSScanResultServer, TC.EWSScanResultServer>(ctx, EWSScanResultServer, geminiObject, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer, IsCreating(geminiObject), ex);
           }
         }
         else
@@ -765,7 +766,7 @@ namespace TC.Poco
           if (EWSScanResultServer_Ref != null)
           { 
             Services.SetChangeLogReference(this, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer, EWSScanResultServer_Ref);
-              Services.SetSingleReference(ctx, EWSScanResultServer_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer);
+              Services.SetSingleReference<EWSScanResultServer.ReferenceObject, TC.EWSScanResultServer>(ctx, EWSScanResultServer_Ref, geminiObject, TC.EWSScanResultDatabase.MemberSchema.EWSScanResultServer);
           }
         }
       }

@@ -1,5 +1,4 @@
 using MelvoRa.Cymerel;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
@@ -8,6 +7,7 @@ using System.Collections.Generic;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Plain Old CLR Object class for (virtual database) table 'EWSScanResultItemInfo'
     /// </summary>

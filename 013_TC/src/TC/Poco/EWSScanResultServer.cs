@@ -12,7 +12,7 @@ namespace TC.Poco {
     /// object or held as a ReferenceObject. ImportReferenceHandling and ExportReferenceHandling
     /// choose the form per member key.
     /// </summary>
-    public class EWSScanResultServer : MelvoRa.Msx.Frontend.Poco.SellenorDBEntityTC {
+    public class EWSScanResultServer : SellenorDBEntityTC {
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string DisplayName;
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
@@ -186,12 +186,12 @@ namespace TC.Poco {
                         // The change is logged for this member before SetMultiObject applies the
                         // list. It is logged as references when refInfo.LogAsReference is set.
                         Services.SetChangeLogObject<EWSScanResultServer, EWSScanResultDatabase>(this, TC.EWSScanResultServer.MemberSchema.Databases, Databases, refInfo.LogAsReference);
-                        Services.SetMultiObject(ctx, Databases, entityTC, TC.EWSScanResultServer.MemberSchema.Databases, IsCreating(entityTC), refInfo);
+                        Services.SetMultiObject<EWSScanResultDatabase, TC.EWSScanResultDatabase>(ctx, Databases, entityTC, TC.EWSScanResultServer.MemberSchema.Databases, IsCreating(entityTC), refInfo);
                     }
                 } else {
                     if (Databases_Ref != null) {
                         Services.SetChangeLogReference<EWSScanResultServer, EWSScanResultDatabase.ReferenceObject>(this, TC.EWSScanResultServer.MemberSchema.Databases, Databases_Ref);
-                        Services.SetMultiReference(ctx, Databases_Ref, entityTC, TC.EWSScanResultServer.MemberSchema.Databases);
+                        Services.SetMultiReference<EWSScanResultDatabase.ReferenceObject, TC.EWSScanResultDatabase>(ctx, Databases_Ref, entityTC, TC.EWSScanResultServer.MemberSchema.Databases);
                     }
                 }
             }
@@ -200,12 +200,12 @@ namespace TC.Poco {
                 if (refInfo != null) {
                     if (this.EWSScanResult != null) {
                         Services.SetChangeLogObject<EWSScanResultServer, EWSScanResult>(this, TC.EWSScanResultServer.MemberSchema.EWSScanResult, this.EWSScanResult, refInfo.LogAsReference);
-                        Services.SetSingleObject(ctx, this.EWSScanResult, entityTC, TC.EWSScanResultServer.MemberSchema.EWSScanResult, IsCreating(entityTC), refInfo);
+                        Services.SetSingleObject<EWSScanResult, TC.EWSScanResult>(ctx, this.EWSScanResult, entityTC, TC.EWSScanResultServer.MemberSchema.EWSScanResult, IsCreating(entityTC), refInfo);
                     }
                 } else {
                     if (EWSScanResult_Ref != null) {
                         Services.SetChangeLogReference<EWSScanResultServer, EWSScanResult.ReferenceObject>(this, TC.EWSScanResultServer.MemberSchema.EWSScanResult, EWSScanResult_Ref);
-                        Services.SetSingleReference(ctx, EWSScanResult_Ref, entityTC, TC.EWSScanResultServer.MemberSchema.EWSScanResult);
+                        Services.SetSingleReference<EWSScanResult.ReferenceObject, TC.EWSScanResult>(ctx, EWSScanResult_Ref, entityTC, TC.EWSScanResultServer.MemberSchema.EWSScanResult);
                     }
                 }
             }
@@ -214,7 +214,7 @@ namespace TC.Poco {
         /// This hides the base ReferenceObject. Beyond what the base fill copies, it adds only
         /// DisplayName.
         /// </summary>
-        public new class ReferenceObject : MelvoRa.Msx.Frontend.Poco.SellenorDBEntityTC.ReferenceObject {
+        public new class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
             protected override void FillAutomatically(Gemini.SellenorDBEntity e) {
                 var eTC = (TC.EWSScanResultServer)(object)e;
                 base.FillAutomatically(eTC);

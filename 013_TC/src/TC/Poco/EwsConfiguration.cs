@@ -304,12 +304,12 @@ namespace TC.Poco
 					// non-null one means a full embedded copy built with the same noid setting.
 					if (info == null)
 					{
-						this.Domain_Ref = new global::TC.ToolDomain.ReferenceObject();
+						this.Domain_Ref = new global::TC.Poco.ToolDomain.ReferenceObject();
 						this.Domain_Ref.Fill(propertyValue);
 					}
 					else
 					{
-						this.Domain = new global::TC.ToolDomain();
+						this.Domain = new global::TC.Poco.ToolDomain();
 						this.Domain.FillEmbedded(propertyValue, noid, info);
 					}
 				}

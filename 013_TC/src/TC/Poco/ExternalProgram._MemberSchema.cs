@@ -3,8 +3,6 @@ namespace TC.Poco
   using Newtonsoft.Json;
   using Newtonsoft.Json.Converters;
   using MelvoRa.Gemini.Poco;
-  using MelvoRa.Msx.Misc;
-	using Commons;
 
     public partial class ExternalProgram : SellenorDBEntityTC
     {

@@ -1,4 +1,5 @@
 namespace TC.Poco {
+	using OBDALIA.Poco;
 	using System.Collections.Generic;
 	using System.Linq;
    using System;
@@ -904,17 +905,17 @@ namespace TC.Poco {
                if (0 != items.Count) {
                   var importInfo = this.ImportReferenceHandling[TC.EPSpace.MemberSchema.SpamCCSpace];
                   if (null == importInfo) {
-                     this.SpamCCSpace_Ref = new List<global::TC.Poco.SpamCritBase.ReferenceObject>();
+                     this.SpamCCSpace_Ref = new List<global::OBDALIA.Poco.SpamCritBase.ReferenceObject>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase.ReferenceObject();
+                        var child = new global::OBDALIA.Poco.SpamCritBase.ReferenceObject();
                         child.Fill(item);
                         this.SpamCCSpace_Ref.Add(child);
                      }
                   }
                   else {
-                     this.SpamCCSpace = new List<global::TC.Poco.SpamCritBase>();
+                     this.SpamCCSpace = new List<global::OBDALIA.Poco.SpamCritBase>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase();
+                        var child = new global::OBDALIA.Poco.SpamCritBase();
                         child.FillEmbedded(item, noid, importInfo);
                         this.SpamCCSpace.Add(child);
                      }
@@ -976,17 +977,17 @@ namespace TC.Poco {
                if (0 != items.Count) {
                   var importInfo = this.ImportReferenceHandling[TC.EPSASID.MemberSchema.SpamCCSASID];
                   if (null == importInfo) {
-                     this.SpamCCSASID_Ref = new List<global::TC.Poco.SpamCritBase.ReferenceObject>();
+                     this.SpamCCSASID_Ref = new List<global::OBDALIA.Poco.SpamCritBase.ReferenceObject>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase.ReferenceObject();
+                        var child = new global::OBDALIA.Poco.SpamCritBase.ReferenceObject();
                         child.Fill(item);
                         this.SpamCCSASID_Ref.Add(child);
                      }
                   }
                   else {
-                     this.SpamCCSASID = new List<global::TC.Poco.SpamCritBase>();
+                     this.SpamCCSASID = new List<global::OBDALIA.Poco.SpamCritBase>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase();
+                        var child = new global::OBDALIA.Poco.SpamCritBase();
                         child.FillEmbedded(item, noid, importInfo);
                         this.SpamCCSASID.Add(child);
                      }
@@ -1002,17 +1003,17 @@ namespace TC.Poco {
                if (0 != items.Count) {
                   var importInfo = this.ImportReferenceHandling[TC.EPSASI.MemberSchema.SpamCCSASI];
                   if (null == importInfo) {
-                     this.SpamCCSASI_Ref = new List<global::TC.Poco.SpamCritBase.ReferenceObject>();
+                     this.SpamCCSASI_Ref = new List<global::OBDALIA.Poco.SpamCritBase.ReferenceObject>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase.ReferenceObject();
+                        var child = new global::OBDALIA.Poco.SpamCritBase.ReferenceObject();
                         child.Fill(item);
                         this.SpamCCSASI_Ref.Add(child);
                      }
                   }
                   else {
-                     this.SpamCCSASI = new List<global::TC.Poco.SpamCritBase>();
+                     this.SpamCCSASI = new List<global::OBDALIA.Poco.SpamCritBase>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase();
+                        var child = new global::OBDALIA.Poco.SpamCritBase();
                         child.FillEmbedded(item, noid, importInfo);
                         this.SpamCCSASI.Add(child);
                      }
@@ -1294,17 +1295,17 @@ namespace TC.Poco {
                if (0 != items.Count) {
                   var importInfo = this.ImportReferenceHandling[TC.EPKAS.MemberSchema.SpamCCKAS];
                   if (null == importInfo) {
-                     this.SpamCCKAS_Ref = new List<global::TC.Poco.SpamCritBase.ReferenceObject>();
+                     this.SpamCCKAS_Ref = new List<global::OBDALIA.Poco.SpamCritBase.ReferenceObject>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase.ReferenceObject();
+                        var child = new global::OBDALIA.Poco.SpamCritBase.ReferenceObject();
                         child.Fill(item);
                         this.SpamCCKAS_Ref.Add(child);
                      }
                   }
                   else {
-                     this.SpamCCKAS = new List<global::TC.Poco.SpamCritBase>();
+                     this.SpamCCKAS = new List<global::OBDALIA.Poco.SpamCritBase>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase();
+                        var child = new global::OBDALIA.Poco.SpamCritBase();
                         child.FillEmbedded(item, noid, importInfo);
                         this.SpamCCKAS.Add(child);
                      }
@@ -1344,11 +1345,11 @@ namespace TC.Poco {
                if (null != linked) {
                   var importInfo = this.ImportReferenceHandling[TC.EPKMS.MemberSchema.WebServicePrivate];
                   if (null == importInfo) {
-                     this.WebServicePrivate_Ref = new global::TC.Poco.WebServiceDefinition.ReferenceObject();
+                     this.WebServicePrivate_Ref = new global::OBDALIA.Poco.WebServiceDefinition.ReferenceObject();
                      this.WebServicePrivate_Ref.Fill(linked);
                   }
                   else {
-                     this.WebServicePrivate = new global::TC.Poco.WebServiceDefinition();
+                     this.WebServicePrivate = new global::OBDALIA.Poco.WebServiceDefinition();
                      this.WebServicePrivate.FillEmbedded(linked, noid, importInfo);
                   }
                }
@@ -1560,17 +1561,17 @@ namespace TC.Poco {
                if (0 != items.Count) {
                   var importInfo = this.ImportReferenceHandling[TC.EPDCC.MemberSchema.SpamCCDCC];
                   if (null == importInfo) {
-                     this.SpamCCDCC_Ref = new List<global::TC.Poco.SpamCritBase.ReferenceObject>();
+                     this.SpamCCDCC_Ref = new List<global::OBDALIA.Poco.SpamCritBase.ReferenceObject>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase.ReferenceObject();
+                        var child = new global::OBDALIA.Poco.SpamCritBase.ReferenceObject();
                         child.Fill(item);
                         this.SpamCCDCC_Ref.Add(child);
                      }
                   }
                   else {
-                     this.SpamCCDCC = new List<global::TC.Poco.SpamCritBase>();
+                     this.SpamCCDCC = new List<global::OBDALIA.Poco.SpamCritBase>();
                      foreach (var item in items) {
-                        var child = new global::TC.Poco.SpamCritBase();
+                        var child = new global::OBDALIA.Poco.SpamCritBase();
                         child.FillEmbedded(item, noid, importInfo);
                         this.SpamCCDCC.Add(child);
                      }
@@ -2197,11 +2198,11 @@ namespace TC.Poco {
             if (null != linked) {
                var importInfo = this.ImportReferenceHandling[TC.ExternalProgram.MemberSchema.WebService];
                if (null == importInfo) {
-                  this.WebService_Ref = new global::TC.Poco.WebServiceDefinition.ReferenceObject();
+                  this.WebService_Ref = new global::OBDALIA.Poco.WebServiceDefinition.ReferenceObject();
                   this.WebService_Ref.Fill(linked);
                }
                else {
-                  this.WebService = new global::TC.Poco.WebServiceDefinition();
+                  this.WebService = new global::OBDALIA.Poco.WebServiceDefinition();
                   this.WebService.FillEmbedded(linked, noid, importInfo);
                }
             }

@@ -1,6 +1,5 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses.ObjectAccessClasses;
 using System.Collections.Generic;
 
 namespace TC.Poco

@@ -11,7 +11,7 @@ namespace TC.Poco {
     /// or kept as a ReferenceObject in Mail_Ref. The reference handling maps choose the form for
     /// each direction.
     /// </summary>
-    public class FileData : MelvoRa.Msx.Frontend.Poco.SellenorDBEntityTC {
+    public class FileData : SellenorDBEntityTC {
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string DisplayName;
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
@@ -136,17 +136,17 @@ namespace TC.Poco {
                 if (refInfo != null) {
                     if (Mail != null) {
                         Services.SetChangeLogObject<FileData, MailDataConWF>(this, TC.FileData.MemberSchema.Mail, Mail, refInfo.LogAsReference);
-                        Services.SetSingleObject(ctx, Mail, entityTC, TC.FileData.MemberSchema.Mail, IsCreating(entityTC), refInfo);
+                        Services.SetSingleObject<MailDataConWF, TC.MailDataConWF>(ctx, Mail, entityTC, TC.FileData.MemberSchema.Mail, IsCreating(entityTC), refInfo);
                     }
                 } else {
                     if (Mail_Ref != null) {
                         Services.SetChangeLogReference<FileData, MailDataConWF.ReferenceObject>(this, TC.FileData.MemberSchema.Mail, Mail_Ref);
-                        Services.SetSingleReference(ctx, Mail_Ref, entityTC, TC.FileData.MemberSchema.Mail);
+                        Services.SetSingleReference<MailDataConWF.ReferenceObject, TC.MailDataConWF>(ctx, Mail_Ref, entityTC, TC.FileData.MemberSchema.Mail);
                     }
                 }
             }
         }
-        public new class ReferenceObject : MelvoRa.Msx.Frontend.Poco.SellenorDBEntityTC.ReferenceObject {
+        public new class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
             protected override void FillAutomatically(Gemini.SellenorDBEntity e) {
                 var eTC = (TC.FileData)(object)e;
                 base.FillAutomatically(eTC);

@@ -1,11 +1,10 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using Root;
+using static TC.Root;
 using System.Linq;
-using static MelvoRa.Gemini.Poco.SellenorDBEntityExtensions;
 using static MelvoRa.Gemini.Poco.Services;
-using static Root.FileHashType;
+using static TC.Root.FileHashType;
 
 namespace TC.Poco
 {
@@ -74,10 +73,10 @@ namespace TC.Poco
             // the message.
             switch (HashType.Value)
             {
-                case (long)FileHashType_MD5:
-                    return CheckCompareHash(FileHashType_MD5, MD5_HASH_SIZE_AS_HEX, out msg);
-                case (long)FileHashType_SHA256:
-                    return CheckCompareHash(FileHashType_SHA256, SHA256_HASH_SIZE_AS_HEX, out msg);
+                case (long)FileHashType.MD5:
+                    return CheckCompareHash(FileHashType.MD5, MD5_HASH_SIZE_AS_HEX, out msg);
+                case (long)FileHashType.SHA256:
+                    return CheckCompareHash(FileHashType.SHA256, SHA256_HASH_SIZE_AS_HEX, out msg);
                 default:
                     msg = $"Unknown hash type '{HashType.Value}' was specified!";
                     return false;

@@ -3,7 +3,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Model;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using TC;

@@ -240,13 +240,13 @@ namespace TC.Poco
                     if (typeof(TC.JobBase).IsAssignableFrom(schemaElement.Type))
                     {
                         // if yes, add job to list
-                        schemaElement.GetData(slama, ref job);
+                        schemaElement.GetData(slama, out job);
                         AddJob(job, seenJobs);
                     }
                     else if (typeof(TC.EPCrypt).IsAssignableFrom(schemaElement.Type))
                     {
                         // if yes, add jobs of crypt to list
-                        schemaElement.GetData(slama, ref crypt);
+                        schemaElement.GetData(slama, out crypt);
                         // A missing crypt relation is skipped, because AddJobs enumerates the
                         // collection it is given.
                         if (crypt is not null)
@@ -258,7 +258,7 @@ namespace TC.Poco
                     else if (typeof(TC.CryptProImportConf).IsAssignableFrom(schemaElement.Type))
                     {
                         // if yes, add jobs of crypt to list
-                        schemaElement.GetData(slama, ref cryptProImport);
+                        schemaElement.GetData(slama, out cryptProImport);
                         if (cryptProImport is not null)
                         {
                             AddJobs(cryptProImport.Jobs, seenJobs);
@@ -1521,7 +1521,7 @@ namespace TC.Poco
                             // LogAsReference from the export info decides whether the change log
                             // records the embedded objects as references.
                             Services.SetChangeLogObject(this, TC.FingerPrintCategory.MemberSchema.Fingerprints, this.Fingerprints, emh.LogAsReference);
-                            Services.SetMultiObject(ctx, this.Fingerprints, mx, TC.FingerPrintCategory.MemberSchema.Fingerprints, this.IsCreating(mx), emh);
+                            Services.SetMultiObject<FingerPrint, TC.FingerPrint>(ctx, this.Fingerprints, mx, TC.FingerPrintCategory.MemberSchema.Fingerprints, this.IsCreating(mx), emh);
                         }
                     }
                     else
@@ -1529,7 +1529,7 @@ namespace TC.Poco
                         if (Fingerprints_Ref != null)
                         {
                             Services.SetChangeLogReference(this, TC.FingerPrintCategory.MemberSchema.Fingerprints, this.Fingerprints_Ref);
-                            Services.SetMultiReference(ctx, this.Fingerprints_Ref, mx, TC.FingerPrintCategory.MemberSchema.Fingerprints);
+                            Services.SetMultiReference<ReferenceObject, TC.FingerPrint>(ctx, this.Fingerprints_Ref, mx, TC.FingerPrintCategory.MemberSchema.Fingerprints);
                         }
                     }
                 }
@@ -1542,7 +1542,7 @@ namespace TC.Poco
                         if (this.DLPCollectConfigs != null)
                         {
                             Services.SetChangeLogObject(this, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs, this.DLPCollectConfigs, emh.LogAsReference);
-                            Services.SetMultiObject(ctx, this.DLPCollectConfigs, mx, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs, this.IsCreating(mx), emh);
+                            Services.SetMultiObject<DLPCollectConfig, TC.DLPCollectConfig>(ctx, this.DLPCollectConfigs, mx, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs, this.IsCreating(mx), emh);
                         }
                     }
                     else
@@ -1550,7 +1550,7 @@ namespace TC.Poco
                         if (DLPCollectConfigs_Ref != null)
                         {
                             Services.SetChangeLogReference(this, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs, this.DLPCollectConfigs_Ref);
-                            Services.SetMultiReference(ctx, this.DLPCollectConfigs_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs);
+                            Services.SetMultiReference<DLPCollectConfig.ReferenceObject, TC.DLPCollectConfig>(ctx, this.DLPCollectConfigs_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPCollectConfigs);
                         }
                     }
                 }
@@ -1563,7 +1563,7 @@ namespace TC.Poco
                         if (this.DLPBLMeanAttaCrits != null)
                         {
                             Services.SetChangeLogObject(this, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits, this.DLPBLMeanAttaCrits, emh.LogAsReference);
-                            Services.SetMultiObject(ctx, this.DLPBLMeanAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits, this.IsCreating(mx), emh);
+                            Services.SetMultiObject<DLPCritBase, DLPCritBLMeanAtta>(ctx, this.DLPBLMeanAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits, this.IsCreating(mx), emh);
                         }
                     }
                     else
@@ -1571,7 +1571,7 @@ namespace TC.Poco
                         if (DLPBLMeanAttaCrits_Ref != null)
                         {
                             Services.SetChangeLogReference(this, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits, this.DLPBLMeanAttaCrits_Ref);
-                            Services.SetMultiReference(ctx, this.DLPBLMeanAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits);
+                            Services.SetMultiReference<DLPCritBase.ReferenceObject, DLPCritBLMeanAtta>(ctx, this.DLPBLMeanAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPBLMeanAttaCrits);
                         }
                     }
                 }
@@ -1584,7 +1584,7 @@ namespace TC.Poco
                         if (this.DLPBLPerDayAttaCrits != null)
                         {
                             Services.SetChangeLogObject(this, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits, this.DLPBLPerDayAttaCrits, emh.LogAsReference);
-                            Services.SetMultiObject(ctx, this.DLPBLPerDayAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits, this.IsCreating(mx), emh);
+                            Services.SetMultiObject<DLPCritBase, DLPCritBLPerDayAtta>(ctx, this.DLPBLPerDayAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits, this.IsCreating(mx), emh);
                         }
                     }
                     else
@@ -1592,7 +1592,7 @@ namespace TC.Poco
                         if (DLPBLPerDayAttaCrits_Ref != null)
                         {
                             Services.SetChangeLogReference(this, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits, this.DLPBLPerDayAttaCrits_Ref);
-                            Services.SetMultiReference(ctx, this.DLPBLPerDayAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits);
+                            Services.SetMultiReference<DLPCritBase.ReferenceObject, DLPCritBLPerDayAtta>(ctx, this.DLPBLPerDayAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPBLPerDayAttaCrits);
                         }
                     }
                 }
@@ -1605,7 +1605,7 @@ namespace TC.Poco
                         if (this.DLPLDPerDayAttaCrits != null)
                         {
                             Services.SetChangeLogObject(this, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits, this.DLPLDPerDayAttaCrits, emh.LogAsReference);
-                            Services.SetMultiObject(ctx, this.DLPLDPerDayAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits, this.IsCreating(mx), emh);
+                            Services.SetMultiObject<DLPCritBase, DLPCritLDPerDayAtta>(ctx, this.DLPLDPerDayAttaCrits, mx, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits, this.IsCreating(mx), emh);
                         }
                     }
                     else
@@ -1613,7 +1613,7 @@ namespace TC.Poco
                         if (DLPLDPerDayAttaCrits_Ref != null)
                         {
                             Services.SetChangeLogReference(this, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits, this.DLPLDPerDayAttaCrits_Ref);
-                            Services.SetMultiReference(ctx, this.DLPLDPerDayAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits);
+                            Services.SetMultiReference<DLPCritBase.ReferenceObject, DLPCritLDPerDayAtta>(ctx, this.DLPLDPerDayAttaCrits_Ref, mx, TC.FingerPrintCategory.MemberSchema.DLPLDPerDayAttaCrits);
                         }
                     }
                 }
@@ -1627,7 +1627,7 @@ namespace TC.Poco
                     if (this.Patterns != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.Patterns, this.Patterns, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.Patterns, x, TC.FingerPrint.MemberSchema.Patterns, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FingerPrintData, TC.FingerPrintData>(ctx, this.Patterns, x, TC.FingerPrint.MemberSchema.Patterns, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1635,7 +1635,7 @@ namespace TC.Poco
                     if (Patterns_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.Patterns, this.Patterns_Ref);
-                        Services.SetMultiReference(ctx, this.Patterns_Ref, x, TC.FingerPrint.MemberSchema.Patterns);
+                        Services.SetMultiReference<FingerPrintData.ReferenceObject, TC.FingerPrintData>(ctx, this.Patterns_Ref, x, TC.FingerPrint.MemberSchema.Patterns);
                     }
                 }
             }
@@ -1648,7 +1648,7 @@ namespace TC.Poco
                     if (this.DetectedTypeNum != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.DetectedTypeNum, this.DetectedTypeNum, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.DetectedTypeNum, x, TC.FingerPrint.MemberSchema.DetectedTypeNum, this.IsCreating(x), emh);
+                        Services.SetMultiObject<Poco.DetectedTypeNum, TC.DetectedTypeNum>(ctx, this.DetectedTypeNum, x, TC.FingerPrint.MemberSchema.DetectedTypeNum, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1656,7 +1656,7 @@ namespace TC.Poco
                     if (DetectedTypeNum_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.DetectedTypeNum, this.DetectedTypeNum_Ref);
-                        Services.SetMultiReference(ctx, this.DetectedTypeNum_Ref, x, TC.FingerPrint.MemberSchema.DetectedTypeNum);
+                        Services.SetMultiReference<Poco.DetectedTypeNum.ReferenceObject, TC.DetectedTypeNum>(ctx, this.DetectedTypeNum_Ref, x, TC.FingerPrint.MemberSchema.DetectedTypeNum);
                     }
                 }
             }
@@ -1671,7 +1671,7 @@ namespace TC.Poco
                     if (this.Categories != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.Categories, this.Categories, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.Categories, x, TC.FingerPrint.MemberSchema.Categories, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FingerPrint, TC.FingerPrintCategory>(ctx, this.Categories, x, TC.FingerPrint.MemberSchema.Categories, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1679,7 +1679,7 @@ namespace TC.Poco
                     if (Categories_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.Categories, this.Categories_Ref);
-                        Services.SetMultiReference(ctx, this.Categories_Ref, x, TC.FingerPrint.MemberSchema.Categories);
+                        Services.SetMultiReference<ReferenceObject, TC.FingerPrintCategory>(ctx, this.Categories_Ref, x, TC.FingerPrint.MemberSchema.Categories);
                     }
                 }
             }
@@ -1692,7 +1692,7 @@ namespace TC.Poco
                     if (this.SlamasNeg != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.SlamasNeg, this.SlamasNeg, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.SlamasNeg, x, TC.FingerPrint.MemberSchema.SlamasNeg, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FPSlama, TC.FPSlama>(ctx, this.SlamasNeg, x, TC.FingerPrint.MemberSchema.SlamasNeg, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1700,7 +1700,7 @@ namespace TC.Poco
                     if (SlamasNeg_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.SlamasNeg, this.SlamasNeg_Ref);
-                        Services.SetMultiReference(ctx, this.SlamasNeg_Ref, x, TC.FingerPrint.MemberSchema.SlamasNeg);
+                        Services.SetMultiReference<FPSlama.ReferenceObject, TC.FPSlama>(ctx, this.SlamasNeg_Ref, x, TC.FingerPrint.MemberSchema.SlamasNeg);
                     }
                 }
             }
@@ -1713,7 +1713,7 @@ namespace TC.Poco
                     if (this.SlamasPos != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.SlamasPos, this.SlamasPos, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.SlamasPos, x, TC.FingerPrint.MemberSchema.SlamasPos, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FPSlama, TC.FPSlama>(ctx, this.SlamasPos, x, TC.FingerPrint.MemberSchema.SlamasPos, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1721,7 +1721,7 @@ namespace TC.Poco
                     if (SlamasPos_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.SlamasPos, this.SlamasPos_Ref);
-                        Services.SetMultiReference(ctx, this.SlamasPos_Ref, x, TC.FingerPrint.MemberSchema.SlamasPos);
+                        Services.SetMultiReference<FPSlama.ReferenceObject, TC.FPSlama>(ctx, this.SlamasPos_Ref, x, TC.FingerPrint.MemberSchema.SlamasPos);
                     }
                 }
             }
@@ -1734,7 +1734,7 @@ namespace TC.Poco
                     if (this.NamePatterns != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.NamePatterns, this.NamePatterns, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.NamePatterns, x, TC.FingerPrint.MemberSchema.NamePatterns, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FileNamePattern, TC.FileNamePattern>(ctx, this.NamePatterns, x, TC.FingerPrint.MemberSchema.NamePatterns, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1742,7 +1742,7 @@ namespace TC.Poco
                     if (NamePatterns_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.NamePatterns, this.NamePatterns_Ref);
-                        Services.SetMultiReference(ctx, this.NamePatterns_Ref, x, TC.FingerPrint.MemberSchema.NamePatterns);
+                        Services.SetMultiReference<FileNamePattern.ReferenceObject, TC.FileNamePattern>(ctx, this.NamePatterns_Ref, x, TC.FingerPrint.MemberSchema.NamePatterns);
                     }
                 }
             }
@@ -1755,7 +1755,7 @@ namespace TC.Poco
                     if (this.HashPatterns != null)
                     {
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.HashPatterns, this.HashPatterns, emh.LogAsReference);
-                        Services.SetMultiObject(ctx, this.HashPatterns, x, TC.FingerPrint.MemberSchema.HashPatterns, this.IsCreating(x), emh);
+                        Services.SetMultiObject<FileHashPattern, TC.FileHashPattern>(ctx, this.HashPatterns, x, TC.FingerPrint.MemberSchema.HashPatterns, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1763,7 +1763,7 @@ namespace TC.Poco
                     if (HashPatterns_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.HashPatterns, this.HashPatterns_Ref);
-                        Services.SetMultiReference(ctx, this.HashPatterns_Ref, x, TC.FingerPrint.MemberSchema.HashPatterns);
+                        Services.SetMultiReference<FileHashPattern.ReferenceObject, TC.FileHashPattern>(ctx, this.HashPatterns_Ref, x, TC.FingerPrint.MemberSchema.HashPatterns);
                     }
                 }
             }
@@ -1778,7 +1778,7 @@ namespace TC.Poco
                         Services.SetChangeLogObject(this, TC.FingerPrint.MemberSchema.AllowedBytesPattern, this.AllowedBytesPattern, emh.LogAsReference);
                         // AllowedBytesPattern is a single relation, so the single-object setter is
                         // used instead of the multi one.
-                        Services.SetSingleObject(ctx, this.AllowedBytesPattern, x, TC.FingerPrint.MemberSchema.AllowedBytesPattern, this.IsCreating(x), emh);
+                        Services.SetSingleObject<AllowedBytesPattern, TC.AllowedBytesPattern>(ctx, this.AllowedBytesPattern, x, TC.FingerPrint.MemberSchema.AllowedBytesPattern, this.IsCreating(x), emh);
                     }
                 }
                 else
@@ -1786,7 +1786,7 @@ namespace TC.Poco
                     if (AllowedBytesPattern_Ref != null)
                     {
                         Services.SetChangeLogReference(this, TC.FingerPrint.MemberSchema.AllowedBytesPattern, this.AllowedBytesPattern_Ref);
-                        Services.SetSingleReference(ctx, this.AllowedBytesPattern_Ref, x, TC.FingerPrint.MemberSchema.AllowedBytesPattern);
+                        Services.SetSingleReference<AllowedBytesPattern.ReferenceObject, TC.AllowedBytesPattern>(ctx, this.AllowedBytesPattern_Ref, x, TC.FingerPrint.MemberSchema.AllowedBytesPattern);
                     }
                 }
             }
@@ -1827,7 +1827,7 @@ namespace TC.Poco
             /// Only DisplayName is added on top of the base fill. SchemaName keeps whatever it
             /// held, which is null for a reference created with the parameterless constructor.
             /// </summary>
-            protected override void FillAutomatically(TC.SellenorDBEntity e)
+            protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
             {
                 TC.FingerPrint x = (TC.FingerPrint)e;
                 base.FillAutomatically(x);

@@ -1,5 +1,4 @@
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Services;
 
 namespace TC.Poco
 {

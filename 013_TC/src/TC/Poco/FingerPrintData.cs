@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Services;
 using Newtonsoft.Json;
 using System;
 

@@ -242,14 +242,14 @@ namespace TC.Poco
                     {
                         // The change log entry is recorded before the linked object is written to
                         // the entity.
-                        this.SetChangeLogObject(TC.IndexTable.MemberSchema.ArchiveJob, this.ArchiveJob, exportInfo.LogAsReference);
-                        TC.Poco.Services.SetSingleObject(ctx, this.ArchiveJob, x, TC.IndexTable.MemberSchema.ArchiveJob, this.IsCreating(x), exportInfo);
+                        Services.SetChangeLogObject(this, TC.IndexTable.MemberSchema.ArchiveJob, this.ArchiveJob, exportInfo.LogAsReference);
+                        TC.Poco.Services.SetSingleObject<JobBase, JobArchive>(ctx, this.ArchiveJob, x, TC.IndexTable.MemberSchema.ArchiveJob, this.IsCreating(x), exportInfo);
                     }
                 }
                 else if (null != this.ArchiveJob_Ref)
                 {
-                    this.SetChangeLogReference(TC.IndexTable.MemberSchema.ArchiveJob, this.ArchiveJob_Ref);
-                    TC.Poco.Services.SetSingleReference(ctx, this.ArchiveJob_Ref, x, TC.IndexTable.MemberSchema.ArchiveJob);
+                    Services.SetChangeLogReference(this, TC.IndexTable.MemberSchema.ArchiveJob, this.ArchiveJob_Ref);
+                    TC.Poco.Services.SetSingleReference<JobBase.ReferenceObject, JobArchive>(ctx, this.ArchiveJob_Ref, x, TC.IndexTable.MemberSchema.ArchiveJob);
                 }
             }
             if (this.ExportReferenceHandling.ContainsKey(TC.IndexTable.MemberSchema.KeyValues))
@@ -259,14 +259,14 @@ namespace TC.Poco
                 {
                     if (null != this.KeyValues)
                     {
-                        this.SetChangeLogObject(TC.IndexTable.MemberSchema.KeyValues, this.KeyValues, exportInfo.LogAsReference);
-                        TC.Poco.Services.SetMultiObject(ctx, this.KeyValues, x, TC.IndexTable.MemberSchema.KeyValues, this.IsCreating(x), exportInfo);
+                        Services.SetChangeLogObject(this, TC.IndexTable.MemberSchema.KeyValues, this.KeyValues, exportInfo.LogAsReference);
+                        TC.Poco.Services.SetMultiObject<KeyValueMap, TC.KeyValueMap>(ctx, this.KeyValues, x, TC.IndexTable.MemberSchema.KeyValues, this.IsCreating(x), exportInfo);
                     }
                 }
                 else if (null != this.KeyValues_Ref)
                 {
-                    this.SetChangeLogReference(TC.IndexTable.MemberSchema.KeyValues, this.KeyValues_Ref);
-                    TC.Poco.Services.SetMultiReference(ctx, this.KeyValues_Ref, x, TC.IndexTable.MemberSchema.KeyValues);
+                    Services.SetChangeLogReference(this, TC.IndexTable.MemberSchema.KeyValues, this.KeyValues_Ref);
+                    TC.Poco.Services.SetMultiReference<KeyValueMap.ReferenceObject, TC.KeyValueMap>(ctx, this.KeyValues_Ref, x, TC.IndexTable.MemberSchema.KeyValues);
                 }
             }
         }

@@ -210,14 +210,14 @@ namespace TC.Poco
                     {
                         if (null != this.Connection)
                         {
-                            this.SetChangeLogObject(TC.InjectorSMTP.MemberSchema.Connection, this.Connection, exportInfo.LogAsReference);
-                            TC.Poco.Services.SetSingleObject(ctx, this.Connection, x_InjectorSMTP, TC.InjectorSMTP.MemberSchema.Connection, this.IsCreating(x_InjectorSMTP), exportInfo);
+                            Services.SetChangeLogObject(this, TC.InjectorSMTP.MemberSchema.Connection, this.Connection, exportInfo.LogAsReference);
+                            TC.Poco.Services.SetSingleObject<SMTPConnection, TC.SMTPConnection>(ctx, this.Connection, x_InjectorSMTP, TC.InjectorSMTP.MemberSchema.Connection, this.IsCreating(x_InjectorSMTP), exportInfo);
                         }
                     }
                     else if (null != this.Connection_Ref)
                     {
-                        this.SetChangeLogReference(TC.InjectorSMTP.MemberSchema.Connection, this.Connection_Ref);
-                        TC.Poco.Services.SetSingleReference(ctx, this.Connection_Ref, x_InjectorSMTP, TC.InjectorSMTP.MemberSchema.Connection);
+                        Services.SetChangeLogReference(this, TC.InjectorSMTP.MemberSchema.Connection, this.Connection_Ref);
+                        TC.Poco.Services.SetSingleReference<SMTPConnection.ReferenceObject, TC.SMTPConnection>(ctx, this.Connection_Ref, x_InjectorSMTP, TC.InjectorSMTP.MemberSchema.Connection);
                     }
                 }
             }

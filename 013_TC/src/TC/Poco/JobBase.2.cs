@@ -1,7 +1,3 @@
-using MelvoRa.Gemini.Framework;
-using Tellavel.Csb.Configuration;
-using Tellavel.Gemini.Framework;
-using Tellavel.Csb.ModelClasses;
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
 namespace TC.Poco

@@ -1,5 +1,6 @@
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public  partial  class JobBase : SellenorDBEntityTC
     {
         /// <summary>
@@ -299,7 +300,7 @@ namespace TC.Poco
                     {
                         // An empty list is substituted when Footers is null. The outer check
                         // already excludes null, so the loop always runs over the real list here.
-                        foreach (var currentTrailerDocument in Footers ?? new System.Collections.Generic.List<TC.TrailerDocument>()) // if es liefert TC.TrailerDocument
+                        foreach (var currentTrailerDocument in Footers ?? new System.Collections.Generic.List<TrailerDocument>()) // if es liefert TC.TrailerDocument
                         {
                             currentTrailerDocument?.Unprotect(dataProtector);
                         }
@@ -309,7 +310,7 @@ namespace TC.Poco
                 {
                     if (ExportReferenceHandling[TC.JobTrailer.MemberSchema.Footers] != null)
                     {
-                        foreach (var currentTrailerDocument in Footers ?? new System.Collections.Generic.List<TC.TrailerDocument>()) // if es liefert TC.TrailerDocument
+                        foreach (var currentTrailerDocument in Footers ?? new System.Collections.Generic.List<TrailerDocument>()) // if es liefert TC.TrailerDocument
                         {
                             currentTrailerDocument?.Unprotect(dataProtector);
                         }

@@ -1,10 +1,10 @@
-using Tellavel.Csb;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public partial class JobBase: SellenorDBEntityTC
     {
         /// <summary>
@@ -3623,9 +3623,9 @@ namespace TC.Poco
             if (!this.IgnoreSignedEncryptedMails_Gemini2Poco_Ignore) { IgnoreSignedEncryptedMails = a.IgnoreSignedEncryptedMails; }
             if (this.ImportReferenceHandling.ContainsKey(TC.JobBase.MemberSchema.Condition))
             {
-            // The condition's source type is Tellavel.Csb.CndLogical, and it is stored as
+            // The condition's source type is TC.CndLogical, and it is stored as
             // ConditionBase.
-            Tellavel.Csb.CndLogical tmpqy = a.Condition;
+            TC.CndLogical tmpqy = a.Condition;
             if (tmpqy != null) {
                 MelvoRa.Gemini.Poco.ImportInfo importInfo = this.ImportReferenceHandling[TC.JobBase.MemberSchema.Condition];
                         if (importInfo == null)

@@ -4,8 +4,10 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using TC;
 using Newtonsoft.Json;
+using MemberSchema = TC.LocItem.MemberSchema;
 
 namespace TC.Poco {
+    using OBDALIA.Poco;
     /// <summary>
     /// Poco class for Gemini class <see cref="global::TC.LocItem"/><br/>
     /// </summary>
@@ -843,17 +845,17 @@ namespace TC.Poco {
                 if (exportInfo != null) {
                     // export referenced objects to gemini
                     if (Resend != null) {
-                        Services.SetChangeLogObject<TC.Poco.LocItem, TC.Poco.LocItemResend>(this, MemberSchema.Resend, this.Resend, exportInfo.LogAsReference);
+                        Services.SetChangeLogObject<TC.Poco.LocItem, OBDALIA.Poco.LocItemResend>(this, MemberSchema.Resend, this.Resend, exportInfo.LogAsReference);
                         /* SETSINGLEOBJECT */
-                        Services.SetSingleObject<TC.Poco.LocItemResend, global::TC.LocItemResend>(ctx, Resend, dest, MemberSchema.Resend, IsCreating(dest), exportInfo);
+                        Services.SetSingleObject<OBDALIA.Poco.LocItemResend, global::TC.LocItemResend>(ctx, Resend, dest, MemberSchema.Resend, IsCreating(dest), exportInfo);
                     }
                 }
                 else {
                     // export just the references
                     if (Resend_Ref != null) {
-                        Services.SetChangeLogReference<TC.Poco.LocItem, TC.Poco.LocItemResend.ReferenceObject>(this, MemberSchema.Resend, Resend_Ref);
+                        Services.SetChangeLogReference<TC.Poco.LocItem, OBDALIA.Poco.LocItemResend.ReferenceObject>(this, MemberSchema.Resend, Resend_Ref);
                         /* SETSINGLEREFERENCE */
-                        Services.SetSingleReference<TC.Poco.LocItemResend.ReferenceObject, global::TC.LocItemResend>(ctx, Resend_Ref, dest, MemberSchema.Resend);
+                        Services.SetSingleReference<OBDALIA.Poco.LocItemResend.ReferenceObject, global::TC.LocItemResend>(ctx, Resend_Ref, dest, MemberSchema.Resend);
                     }
                 }
             }

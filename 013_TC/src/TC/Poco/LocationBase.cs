@@ -321,7 +321,7 @@ namespace TC.Poco
 
             // A quarantine location always gets the display name BADMAIL. This runs after
             // base.FillManually and replaces whatever DisplayName holds at this point.
-            if (location.LocType == (long) LocationType.Quarantine)
+            if (location.LocType == (long) Root.LocationType.Quarantine)
             {
                 DisplayName = "BADMAIL";
             }

@@ -3,6 +3,7 @@ using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
+using MemberSchema = TC.LocationSummary.MemberSchema;
 
 namespace TC.Poco
 {

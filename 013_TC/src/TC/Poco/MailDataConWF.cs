@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using MelvoRa.Gemini.Poco;
 using TC.Poco;
 using Shared = TC;
-using MelvoRa.Msx.Frontend.Poco;
 
 namespace TC.Poco
 {

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Gemini.ModelClasses;
 using Newtonsoft.Json;
 using System;
 using MelvoRa.Gemini.Poco;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Transfer object copied to and from TC.NotifImageTxtGen records. Nulls are left out of JSON,
     /// and on export a null leaves the stored value unchanged.
@@ -124,7 +123,7 @@ namespace TC.Poco
                         PdfCrypt2ResMails_Ref = new List<PdfCrypt2Tpl.ReferenceObject>();
                         foreach (var gemObj in pdfCrypt2ResMails)
                         {
-                            var poccoObj = new TC.Poco.PdfCrypt2Tpl.ReferenceObject();
+                            var poccoObj = new OBDALIA.Poco.PdfCrypt2Tpl.ReferenceObject();
                             poccoObj.Fill((SellenorDBEntity) gemObj);
                             PdfCrypt2ResMails_Ref.Add(poccoObj);
                         }
@@ -135,7 +134,7 @@ namespace TC.Poco
                         PdfCrypt2ResMails = new List<PdfCrypt2Tpl>();
                         foreach (var gemObj in pdfCrypt2ResMails)
                         {
-                            var poccoObj = new TC.Poco.PdfCrypt2Tpl();
+                            var poccoObj = new OBDALIA.Poco.PdfCrypt2Tpl();
                             poccoObj.FillEmbedded((SellenorDBEntity) gemObj, noid, nextLevelSwitch);
                             PdfCrypt2ResMails.Add(poccoObj);
                         }

@@ -7,6 +7,7 @@ using MemberSchema = TC.NotificationTPL.MemberSchema;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// This is the serializable counterpart of TC.NotificationTPL. Each linked member has two
     /// fields: the full object (or list) and its _Ref form. The import or export reference-handling

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelvoRa.Frontend.ObjectAccessClasses;
 using Newtonsoft.Json;
 
 namespace TC.Poco

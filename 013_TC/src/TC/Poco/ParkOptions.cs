@@ -1,12 +1,9 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exceptions;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.ObjectAccessClasses.OAC.Support.LinqExtensions;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco;
 using Newtonsoft.Json;
 using System;
 using static System.String;
+using MemberSchema = TC.ParkOptions.MemberSchema;
 
 
 namespace TC.Poco
@@ -322,7 +319,7 @@ public class ParkOptions: SellenorDBEntityTC
                 if (Location != null)
                 {
                     Services.SetChangeLogObject(this, MemberSchema.Location, Location, exportInfoLocation.LogAsReference);
-                    Services.SetSingleObject(ctx, Location, gmx, MemberSchema.Location, IsCreating(gmx), exportInfoLocation);
+                    Services.SetSingleObject<LocationBase, TC.LocationBase>(ctx, Location, gmx, MemberSchema.Location, IsCreating(gmx), exportInfoLocation);
                 }
             }
             else
@@ -330,7 +327,7 @@ public class ParkOptions: SellenorDBEntityTC
                 if (Location_Ref != null)
                 {
                     Services.SetChangeLogReference(this, MemberSchema.Location, Location_Ref);
-                    Services.SetSingleReference(ctx, Location_Ref, gmx, MemberSchema.Location);
+                    Services.SetSingleReference<LocationBase.ReferenceObject, TC.LocationBase>(ctx, Location_Ref, gmx, MemberSchema.Location);
                 }
             }
         }

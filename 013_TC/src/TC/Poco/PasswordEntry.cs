@@ -1,9 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exceptions;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.ObjectAccessClasses.OAC.Support.LinqExtensions;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
 using System;
-using Ex = MelvoRa.Gemini.Exceptions;
-using PocoAttr = MelvoRa.Gemini.Poco.Attributes;
-using PocoExcept = MelvoRa.Gemini.Poco.Exceptions;
 
 namespace TC.Poco
 {
@@ -312,7 +309,7 @@ namespace TC.Poco
                         // The change log entry is recorded before SetSingleObject writes the link.
                         // LogAsReference decides whether the log shows the object or only its
                         // reference.
-                        this.SetChangeLogObject(TC.PdfRestrictions.MemberSchema.JobPdfCrypt2, this.JobPdfCrypt2, HandlingInfo.LogAsReference);
+                        Services.SetChangeLogObject(this, TC.PdfRestrictions.MemberSchema.JobPdfCrypt2, this.JobPdfCrypt2, HandlingInfo.LogAsReference);
                         Services.SetSingleObject<JobBase, TC.JobPdfCrypt2>(ctx, this.JobPdfCrypt2, ModelClassObject, TC.PdfRestrictions.MemberSchema.JobPdfCrypt2, IsCreating(ModelClassObject), HandlingInfo);
                     }
                 }
@@ -320,7 +317,7 @@ namespace TC.Poco
                 {
                     // The reference case is logged with the reference object, never with an
                     // embedded job.
-                    this.SetChangeLogReference(TC.PdfRestrictions.MemberSchema.JobPdfCrypt2, this.JobPdfCrypt2_Ref);
+                    Services.SetChangeLogReference(this, TC.PdfRestrictions.MemberSchema.JobPdfCrypt2, this.JobPdfCrypt2_Ref);
                     Services.SetSingleReference<JobBase.ReferenceObject, TC.JobPdfCrypt2>(ctx, this.JobPdfCrypt2_Ref, ModelClassObject, TC.PdfRestrictions.MemberSchema.JobPdfCrypt2);
                 }
             }
@@ -331,7 +328,7 @@ namespace TC.Poco
                 {
                     if (this.JobPdfCryptSigEnc != null)
                     {
-                        this.SetChangeLogObject(TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc, this.JobPdfCryptSigEnc, HandlingInfo.LogAsReference);
+                        Services.SetChangeLogObject(this, TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc, this.JobPdfCryptSigEnc, HandlingInfo.LogAsReference);
                         Services.SetSingleObject<JobBase, TC.JobPdfCryptSigEnc>(ctx, this.JobPdfCryptSigEnc, ModelClassObject, TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc, IsCreating(ModelClassObject), HandlingInfo);
                         // This return ends the method after the embedded SigEnc job is written.
                         // Any step added after this block would not run in that case.
@@ -340,7 +337,7 @@ namespace TC.Poco
                 }
                 else if (this.JobPdfCryptSigEnc_Ref != null)
                 {
-                    this.SetChangeLogReference(TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc, this.JobPdfCryptSigEnc_Ref);
+                    Services.SetChangeLogReference(this, TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc, this.JobPdfCryptSigEnc_Ref);
                     Services.SetSingleReference<JobBase.ReferenceObject, TC.JobPdfCryptSigEnc>(ctx, this.JobPdfCryptSigEnc_Ref, ModelClassObject, TC.PdfRestrictions.MemberSchema.JobPdfCryptSigEnc);
                 }
             }

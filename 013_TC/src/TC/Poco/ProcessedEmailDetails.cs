@@ -1,14 +1,11 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.QV5;
-using MelvoRa.Gemini.WebApplication;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using TC;
-using MelvoRa.Msx.Frontend.ObjectAccess;
 
 namespace TC.Poco
 {

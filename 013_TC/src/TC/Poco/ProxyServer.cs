@@ -4,9 +4,11 @@ using System.ComponentModel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
+using MemberSchema = TC.ProxyServer.MemberSchema;
 
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	#region ProxyServer
 
 	/// <summary>
@@ -959,13 +961,13 @@ namespace TC.Poco
 					if (this.Server != null)
 					{
 						Services.SetChangeLogObject(this, MemberSchema.Server, (IEnumerable<ToolServer>)Server, ei.LogAsReference);
-						Services.SetMultiObject(ctx, Server, o, MemberSchema.Server, IsCreating(o), ei);
+						Services.SetMultiObject<ToolServer, TC.ToolServer>(ctx, Server, o, MemberSchema.Server, IsCreating(o), ei);
 					}
 				} else {
 					if (Server_Ref != null)
 					{
 						Services.SetChangeLogReference(this, MemberSchema.Server, (IEnumerable<ToolServer.ReferenceObject>)Server_Ref);
-						Services.SetMultiReference(ctx, Server_Ref, o, MemberSchema.Server);
+						Services.SetMultiReference<ToolServer.ReferenceObject, TC.ToolServer>(ctx, Server_Ref, o, MemberSchema.Server);
 					}
 				}
 			}
@@ -977,13 +979,13 @@ namespace TC.Poco
 					if (this.Update != null)
 					{
 						Services.SetChangeLogObject(this, MemberSchema.Update, (IEnumerable<UpdateInfo>)Update, ei.LogAsReference);
-						Services.SetMultiObject(ctx, Update, o, MemberSchema.Update, IsCreating(o), ei);
+						Services.SetMultiObject<UpdateInfo, TC.UpdateInfo>(ctx, Update, o, MemberSchema.Update, IsCreating(o), ei);
 					}
 				} else {
 					if (Update_Ref != null)
 					{
 						Services.SetChangeLogReference(this, MemberSchema.Update, (IEnumerable<UpdateInfo.ReferenceObject>)Update_Ref);
-						Services.SetMultiReference(ctx, Update_Ref, o, MemberSchema.Update);
+						Services.SetMultiReference<UpdateInfo.ReferenceObject, TC.UpdateInfo>(ctx, Update_Ref, o, MemberSchema.Update);
 					}
 				}
 			}

@@ -6,6 +6,7 @@ using TC;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// This POCO is a password generation rule object of the password management configuration.
     /// </summary>

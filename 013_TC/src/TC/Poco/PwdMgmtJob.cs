@@ -7,6 +7,7 @@ using TC;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// This POCO is a password of a job managed by the password management.
     /// </summary>

@@ -7,6 +7,7 @@ using System.Reflection;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// Walks an entity and its schema children and sets each visited ID to null. The starting
     /// object keeps its ID unless includingSelf is true.

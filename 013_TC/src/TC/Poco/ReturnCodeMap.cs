@@ -1,8 +1,5 @@
 using MelvoRa.Gemini.Poco;
-using Dgp.Frontend.ObjectAccessClasses;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini;
-using Msx.Frontend.Base;
 using Newtonsoft.Json;
 
 namespace TC.Poco

@@ -1,4 +1,3 @@
-using MelvoRa.Gemini.Copiers;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini;
 using System.ComponentModel.DataAnnotations;
@@ -287,7 +286,7 @@ namespace TC.Poco
                         // The change log entry is recorded before SetSingleObject updates the
                         // entity. LogAsReference chooses whether the log holds the whole object or
                         // only its reference.
-                        Services.SetChangeLogObject<TC.SLAMA, AddressListBase>(this, TC.SLAMA.MemberSchema.PList, this.PList, importInfo.LogAsReference);
+                        Services.SetChangeLogObject<SLAMA, AddressListBase>(this, TC.SLAMA.MemberSchema.PList, this.PList, importInfo.LogAsReference);
                         // IsCreating tells the service whether the target entity is being created
                         // rather than updated.
                         Services.SetSingleObject<AddressListBase, TC.AddressList>(ctx, this.PList, geminiEntity, TC.SLAMA.MemberSchema.PList, this.IsCreating(geminiEntity), importInfo);
@@ -297,7 +296,7 @@ namespace TC.Poco
                 {
                     // A reference-only link is logged and set without the entry's settings,
                     // because the entry is null on this path.
-                    Services.SetChangeLogReference<TC.SLAMA, AddressListBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.PList, this.PList_Ref);
+                    Services.SetChangeLogReference<SLAMA, AddressListBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.PList, this.PList_Ref);
                     Services.SetSingleReference<AddressListBase.ReferenceObject, TC.AddressList>(ctx, this.PList_Ref, geminiEntity, TC.SLAMA.MemberSchema.PList);
                 }
             }
@@ -309,13 +308,13 @@ namespace TC.Poco
                 {
                     if (this.JobSen != null)
                     {
-                        Services.SetChangeLogObject<TC.SLAMA, TC.Poco.JobBase>(this, TC.SLAMA.MemberSchema.JobSen, this.JobSen, importInfo.LogAsReference);
+                        Services.SetChangeLogObject<SLAMA, TC.Poco.JobBase>(this, TC.SLAMA.MemberSchema.JobSen, this.JobSen, importInfo.LogAsReference);
                         Services.SetSingleObject<TC.Poco.JobBase, TC.JobBase>(ctx, this.JobSen, geminiEntity, TC.SLAMA.MemberSchema.JobSen, this.IsCreating(geminiEntity), importInfo);
                     }
                 }
                 else if (this.JobSen_Ref != null)
                 {
-                    Services.SetChangeLogReference<TC.SLAMA, TC.Poco.JobBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.JobSen, this.JobSen_Ref);
+                    Services.SetChangeLogReference<SLAMA, TC.Poco.JobBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.JobSen, this.JobSen_Ref);
                     Services.SetSingleReference<TC.Poco.JobBase.ReferenceObject, TC.JobBase>(ctx, this.JobSen_Ref, geminiEntity, TC.SLAMA.MemberSchema.JobSen);
                 }
             }
@@ -327,13 +326,13 @@ namespace TC.Poco
                 {
                     if (this.EList != null)
                     {
-                        Services.SetChangeLogObject<TC.SLAMA, AddressListBase>(this, TC.SLAMA.MemberSchema.EList, this.EList, importInfo.LogAsReference);
+                        Services.SetChangeLogObject<SLAMA, AddressListBase>(this, TC.SLAMA.MemberSchema.EList, this.EList, importInfo.LogAsReference);
                         Services.SetSingleObject<AddressListBase, TC.AddressList>(ctx, this.EList, geminiEntity, TC.SLAMA.MemberSchema.EList, this.IsCreating(geminiEntity), importInfo);
                     }
                 }
                 else if (this.EList_Ref != null)
                 {
-                    Services.SetChangeLogReference<TC.SLAMA, AddressListBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.EList, this.EList_Ref);
+                    Services.SetChangeLogReference<SLAMA, AddressListBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.EList, this.EList_Ref);
                     Services.SetSingleReference<AddressListBase.ReferenceObject, TC.AddressList>(ctx, this.EList_Ref, geminiEntity, TC.SLAMA.MemberSchema.EList);
                 }
             }
@@ -345,13 +344,13 @@ namespace TC.Poco
                 {
                     if (this.JobRec != null)
                     {
-                        Services.SetChangeLogObject<TC.SLAMA, TC.Poco.JobBase>(this, TC.SLAMA.MemberSchema.JobRec, this.JobRec, importInfo.LogAsReference);
+                        Services.SetChangeLogObject<SLAMA, TC.Poco.JobBase>(this, TC.SLAMA.MemberSchema.JobRec, this.JobRec, importInfo.LogAsReference);
                         Services.SetSingleObject<TC.Poco.JobBase, TC.JobBase>(ctx, this.JobRec, geminiEntity, TC.SLAMA.MemberSchema.JobRec, this.IsCreating(geminiEntity), importInfo);
                     }
                 }
                 else if (this.JobRec_Ref != null)
                 {
-                    Services.SetChangeLogReference<TC.SLAMA, TC.Poco.JobBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.JobRec, this.JobRec_Ref);
+                    Services.SetChangeLogReference<SLAMA, TC.Poco.JobBase.ReferenceObject>(this, TC.SLAMA.MemberSchema.JobRec, this.JobRec_Ref);
                     Services.SetSingleReference<TC.Poco.JobBase.ReferenceObject, TC.JobBase>(ctx, this.JobRec_Ref, geminiEntity, TC.SLAMA.MemberSchema.JobRec);
                 }
             }

@@ -509,16 +509,16 @@ namespace TC.Poco
             {
                if (Location_Ref != null)
                {
-                  Services.SetChangeLogReference<TC.Poco.SafeOptions, TC.Poco.LocationBase.ReferenceObject>(this, memberSchema: TC.SafeOptions.MemberSchema.Location, @ref: Location_Ref);
-                  Services.SetSingleReference<TC.Poco.LocationBase.ReferenceObject, TC.LocationBase>(ctx, @ref: Location_Ref, target: entityTarget, member: TC.SafeOptions.MemberSchema.Location);
+                  Services.SetChangeLogReference<TC.Poco.SafeOptions, TC.Poco.LocationBase.ReferenceObject>(this, TC.SafeOptions.MemberSchema.Location, Location_Ref);
+                  Services.SetSingleReference<TC.Poco.LocationBase.ReferenceObject, TC.LocationBase>(ctx, Location_Ref, entityTarget, TC.SafeOptions.MemberSchema.Location);
                }
             }
             else
             {
                if (Location != null)
                {
-                  Services.SetChangeLogObject<TC.Poco.SafeOptions, TC.Poco.LocationBase>(this, memberSchema: TC.SafeOptions.MemberSchema.Location, member: Location, logAsReference: exportInfo.LogAsReference);
-                  Services.SetSingleObject<TC.Poco.LocationBase, TC.LocationBase>(ctx, member: Location, target: entityTarget, memberSchema: TC.SafeOptions.MemberSchema.Location, forceCreate: base.IsCreating(entityTarget), exportInfo: exportInfo);
+                  Services.SetChangeLogObject<TC.Poco.SafeOptions, TC.Poco.LocationBase>(this, TC.SafeOptions.MemberSchema.Location, Location, exportInfo.LogAsReference);
+                  Services.SetSingleObject<TC.Poco.LocationBase, TC.LocationBase>(ctx, Location, entityTarget, TC.SafeOptions.MemberSchema.Location, base.IsCreating(entityTarget), exportInfo);
                }
             }
          }

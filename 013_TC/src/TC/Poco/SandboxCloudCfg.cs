@@ -2,6 +2,7 @@ using System.Linq;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
 #pragma warning disable CS1591
 
     /// <summary>

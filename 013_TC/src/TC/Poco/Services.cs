@@ -1,10 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Filters;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Query;
-using MelvoRa.Gemini.Query.Converters;
-using MelvoRa.Gemini.Query.Node;
-using MelvoRa.Gemini.Query.Selector;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -40,7 +35,7 @@ namespace TC.Poco
         ///Erzeugt eine neue Entity mit der klasse T im Kontext ctx
         ///</summary>
         ///<param name="context">Ich der Kontext nicht gesetzt ist, wird ein transienter Kontext benutzt.</param>
-        public static T CreateEntity<T>(SellenorDBContext context = null) where T : SellenorDBEntityTC, new()
+        public static T CreateEntity<T>(SellenorDBContext context = null) where T : TC.SellenorDBEntityTC, new()
         {
             #region Context
             // Each call without a context builds a new memory context, so entities from separate
@@ -56,7 +51,7 @@ namespace TC.Poco
         ///Erzeugt eine neue Entity im Kontext. Die Schemaclasse darf nicht leer sein oder einen gewaltigen Namen haben.
         ///</summary>
         ///<param name="context">Ich der Kontext nicht gesetzt ist, wird ein transienter Kontext benutzt.</param>
-        public static T CreateEntityBySchema<T>(SellenorDBContext context, string schemaName) where T : SellenorDBEntityTC
+        public static T CreateEntityBySchema<T>(SellenorDBContext context, string schemaName) where T : TC.SellenorDBEntityTC
         {
             #region Context
             context = context ?? CreateMemoryContext();
@@ -78,7 +73,7 @@ namespace TC.Poco
         ///<summary>
         ///Erzeugt eine neue Entity im Kontext. Die Schemaclasse darf nicht leer sein oder einen gewaltigen Namen haben.
         ///</summary>
-        public static T CreateEntityBySchema<T>(SellenorRFLSchema schema) where T : SellenorDBEntityTC
+        public static T CreateEntityBySchema<T>(SellenorRFLSchema schema) where T : TC.SellenorDBEntityTC
         {
             return CreateEntityBySchema<T>(null, schema);
         }
@@ -87,7 +82,7 @@ namespace TC.Poco
         ///Erzeugt eine neue Entity im Kontext. Die Schemaclasse darf nicht leer sein oder einen gewaltigen Namen haben.
         ///</summary>
         ///<param name="context">Ich der Kontext nicht gesetzt ist, wird ein transienter Kontext benutzt.</param>
-        public static T CreateEntityBySchema<T>(SellenorDBContext context, SellenorRFLSchema schema) where T : SellenorDBEntityTC
+        public static T CreateEntityBySchema<T>(SellenorDBContext context, SellenorRFLSchema schema) where T : TC.SellenorDBEntityTC
         {
             #region Context
             context = context ?? CreateMemoryContext();
@@ -115,7 +110,7 @@ namespace TC.Poco
         /// </summary>
         public static List<TPocoRefType> CreateRefCollection<TPocoRefType, TGeminiType>(IEnumerable<TGeminiType> col)
             where TPocoRefType : SellenorDBEntityTC.ReferenceObject, new()
-            where TGeminiType : SellenorDBEntityTC
+            where TGeminiType : TC.SellenorDBEntityTC
         {
             var cref = new List<TPocoRefType>();
             foreach (var child in col)
@@ -127,30 +122,30 @@ namespace TC.Poco
             return cref;
         }
 
-        public static void SetSingleReference<TPocoRefType, TGeminiType>(SellenorDBContext context, TPocoRefType source, SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement)
+        public static void SetSingleReference<TPocoRefType, TGeminiType>(SellenorDBContext context, TPocoRefType source, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement)
             where TPocoRefType : SellenorDBEntityTC.ReferenceObject
-            where TGeminiType : SellenorDBEntityTC
+            where TGeminiType : TC.SellenorDBEntityTC
         {
             MelvoRa.Gemini.Poco.Services.SetSingleReference<TPocoRefType, TGeminiType>(context, source, target, targetSchemaElement);
         }
 
-        public static void SetMultiReference<TPocoRefType, TGeminiType>(SellenorDBContext context, IEnumerable<TPocoRefType> source, SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement)
+        public static void SetMultiReference<TPocoRefType, TGeminiType>(SellenorDBContext context, IEnumerable<TPocoRefType> source, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement)
             where TPocoRefType : SellenorDBEntityTC.ReferenceObject
-            where TGeminiType : SellenorDBEntityTC, new()
+            where TGeminiType : TC.SellenorDBEntityTC, new()
         {
             MelvoRa.Gemini.Poco.Services.SetMultiReference<TPocoRefType, TGeminiType>(context, source, target, targetSchemaElement);
         }
 
-        internal static void SetSingleObject<TPocoType, TGeminiType>(SellenorDBContext context, TPocoType source, SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info)
+        internal static void SetSingleObject<TPocoType, TGeminiType>(SellenorDBContext context, TPocoType source, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info)
             where TPocoType : SellenorDBEntityTC
-            where TGeminiType : SellenorDBEntityTC, new()
+            where TGeminiType : TC.SellenorDBEntityTC, new()
         {
             MelvoRa.Gemini.Poco.Services.SetSingleObject<TPocoType, TGeminiType>(context, source, target, targetSchemaElement, isCreating, info);
         }
 
-        internal static void SetMultiObject<TPocoType, TGeminiType>(SellenorDBContext context, IEnumerable<TPocoType> col, SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info)
+        internal static void SetMultiObject<TPocoType, TGeminiType>(SellenorDBContext context, IEnumerable<TPocoType> col, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement targetSchemaElement, bool isCreating, ExportInfo info)
             where TPocoType : SellenorDBEntityTC
-            where TGeminiType : SellenorDBEntityTC, new()
+            where TGeminiType : TC.SellenorDBEntityTC, new()
         {
             MelvoRa.Gemini.Poco.Services.SetMultiObject<TPocoType, TGeminiType>(context, col, target, targetSchemaElement, isCreating, info);
         }
@@ -226,7 +221,7 @@ namespace TC.Poco
             if (!references.Any()) nal = new SellenorDBCollection<TC.AddressListNamed>();
             else
             {
-                var q = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                var q = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
                 // Each ID may match either a list's own ID or its MasterID; the selector ORs all
                 // these conditions.
                 q.AddNodes(neededALIds.Select(id => SellenorDBFilter.F(TC.AddressListNamed.MemberSchema.ID, id)));

@@ -352,13 +352,13 @@ namespace TC.Poco
                     if (Server != null)
                     {
                         Services.SetChangeLogObject(this, TC.StatusDirectory.MemberSchema.Server, Server, exportInfo.LogAsReference);
-                        Services.SetSingleObject(ctx, Server, obj, TC.StatusDirectory.MemberSchema.Server, IsCreating(obj), exportInfo);
+                        Services.SetSingleObject<StatusServer, TC.StatusServer>(ctx, Server, obj, TC.StatusDirectory.MemberSchema.Server, IsCreating(obj), exportInfo);
                     }
                 }
                 else if (Server_Ref != null)
                 {
                     Services.SetChangeLogReference(this, TC.StatusDirectory.MemberSchema.Server, Server_Ref);
-		            Services.SetSingleReference(ctx, Server_Ref, obj, TC.StatusDirectory.MemberSchema.Server);
+		            Services.SetSingleReference<StatusServer.ReferenceObject, TC.StatusServer>(ctx, Server_Ref, obj, TC.StatusDirectory.MemberSchema.Server);
                 }
             }
             // End of auto-generated implementation for code section ExportReferencedObjects/end/StatusDirectory.

@@ -5,7 +5,6 @@ namespace TC.Poco
     using Gemini = MelvoRa.Gemini;
     using SellenorPoco = MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
-    using Services = MelvoRa.Gemini.Poco.BackendProcessHelper;
     
     /// <summary>
     /// Transfer object for the status of one TC.StatusEWSScan entity. Each scalar field can be left

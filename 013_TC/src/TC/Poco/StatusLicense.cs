@@ -6,7 +6,6 @@ namespace TC.Poco
     using Gemini = MelvoRa.Gemini;
     using SellenorPoco = MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
-    using Services = MelvoRa.Gemini.Poco.BackendProcessHelper;
     
     /// <summary>
     /// Transfer object for the licence status of one TC.StatusLicense entity. Each scalar field and

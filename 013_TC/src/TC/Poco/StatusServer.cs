@@ -12,11 +12,11 @@ using Newtonsoft.Json;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Cymerel;
-using MelvoRa.Msx.Frontend;
 using TC;
 
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	public class StatusServer : SellenorDBEntityTC
 	{
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]

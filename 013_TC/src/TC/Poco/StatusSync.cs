@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco;
 using Newtonsoft.Json;
 
 namespace TC.Poco

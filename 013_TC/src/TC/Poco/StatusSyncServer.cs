@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
+using MemberSchema = TC.StatusSyncServer.MemberSchema;
 namespace TC.Poco
 {
 	/// <summary>
@@ -275,12 +276,12 @@ namespace TC.Poco
 					if (this.OutOfSync != null) 
 					{
 						Services.SetChangeLogObject(this, MemberSchema.OutOfSync, this.OutOfSync, exportInfo.LogAsReference);
-						Services.SetSingleObject(ctx, this.OutOfSync, ent, MemberSchema.OutOfSync, this.IsCreating(ent), exportInfo);
+						Services.SetSingleObject<StatusSync, TC.StatusSync>(ctx, this.OutOfSync, ent, MemberSchema.OutOfSync, this.IsCreating(ent), exportInfo);
 					}
 				} else if (this.OutOfSync_Ref != null)
 				{
 					Services.SetChangeLogReference(this, MemberSchema.OutOfSync, this.OutOfSync_Ref);
-					Services.SetSingleReference(ctx, this.OutOfSync_Ref, ent, MemberSchema.OutOfSync);
+					Services.SetSingleReference<StatusSync.ReferenceObject, TC.StatusSync>(ctx, this.OutOfSync_Ref, ent, MemberSchema.OutOfSync);
 				}
 			}
 			// Rejected uses the same selection between object and reference as OutOfSync.
@@ -292,12 +293,12 @@ namespace TC.Poco
 					if (this.Rejected != null) 
 					{
 						Services.SetChangeLogObject(this, MemberSchema.Rejected, this.Rejected, exportInfo.LogAsReference);
-						Services.SetSingleObject(ctx, this.Rejected, ent, MemberSchema.Rejected, this.IsCreating(ent), exportInfo);
+						Services.SetSingleObject<StatusSync, TC.StatusSync>(ctx, this.Rejected, ent, MemberSchema.Rejected, this.IsCreating(ent), exportInfo);
 					}
 				} else if (this.Rejected_Ref != null)
 				{
 					Services.SetChangeLogReference(this, MemberSchema.Rejected, this.Rejected_Ref);
-					Services.SetSingleReference(ctx, this.Rejected_Ref, ent, MemberSchema.Rejected);
+					Services.SetSingleReference<StatusSync.ReferenceObject, TC.StatusSync>(ctx, this.Rejected_Ref, ent, MemberSchema.Rejected);
 				}
 			}
 		}

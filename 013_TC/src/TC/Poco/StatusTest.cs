@@ -4,8 +4,10 @@ using System.Linq;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
+using MemberSchema = TC.StatusTest.MemberSchema;
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	/// <summary>
 	/// Represents StatusTest  entities.
 	/// <para>Some properties may be missing in this class definition if there was never any data added to instances of this type.</para>
@@ -36,7 +38,7 @@ namespace TC.Poco
 		/// EngineStatus
 		/// </summary>
 		[JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
-		public TC.Poco.StatusEngine EngineStatus;
+		public OBDALIA.Poco.StatusEngine EngineStatus;
 		/// <summary>
 		/// EngineStatus - for references
 		/// </summary>
@@ -243,12 +245,12 @@ namespace TC.Poco
 					if (this.EngineStatus != null) 
 					{
 						Services.SetChangeLogObject(this, MemberSchema.EngineStatus, this.EngineStatus, exportInfo.LogAsReference);
-						Services.SetSingleObject(ctx, this.EngineStatus, ent, MemberSchema.EngineStatus, this.IsCreating(ent), exportInfo);
+						Services.SetSingleObject<StatusEngine, TC.StatusEngine>(ctx, this.EngineStatus, ent, MemberSchema.EngineStatus, this.IsCreating(ent), exportInfo);
 					}
 				} else if (this.EngineStatus_Ref != null)
 				{
 					Services.SetChangeLogReference(this, MemberSchema.EngineStatus, this.EngineStatus_Ref);
-					Services.SetSingleReference(ctx, this.EngineStatus_Ref, ent, MemberSchema.EngineStatus);
+					Services.SetSingleReference<StatusEngine.ReferenceObject, TC.StatusEngine>(ctx, this.EngineStatus_Ref, ent, MemberSchema.EngineStatus);
 				}
 			}
 		}

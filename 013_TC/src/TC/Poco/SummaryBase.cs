@@ -1,7 +1,7 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
-using static TC.Services;
+using static TC.Poco.Services;
 
 namespace TC.Poco
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
+using MemberSchema = TC.SummaryRecipient.MemberSchema;
 namespace TC.Poco
 {
 	/// <summary>
@@ -188,12 +189,12 @@ namespace TC.Poco
 					if (this.Item != null) 
 					{
 						Services.SetChangeLogObject(this, MemberSchema.Item, this.Item, exportInfo.LogAsReference);
-						Services.SetSingleObject(ctx, this.Item, ent, MemberSchema.Item, this.IsCreating(ent), exportInfo);
+						Services.SetSingleObject<LocItem, TC.LocItem>(ctx, this.Item, ent, MemberSchema.Item, this.IsCreating(ent), exportInfo);
 					}
 				} else if (this.Item_Ref != null)
 				{
 					Services.SetChangeLogReference(this, MemberSchema.Item, this.Item_Ref);
-					Services.SetSingleReference(ctx, this.Item_Ref, ent, MemberSchema.Item);
+					Services.SetSingleReference<LocItem.ReferenceObject, TC.LocItem>(ctx, this.Item_Ref, ent, MemberSchema.Item);
 				}
 			}
 		}

@@ -1,16 +1,13 @@
 using System;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 using Newtonsoft.Json;
 using System.Collections.Generic;  // needed for Lists
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     /// <summary>
     /// auto-generated class to exchange TC.ConditionBase instances
     /// </summary>

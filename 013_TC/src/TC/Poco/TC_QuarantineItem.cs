@@ -4,11 +4,7 @@ using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ObjectAccess;
-using MelvoRa.Gemini.Framework;
 using MelvoRa.Gemini.Poco.Framework;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Poco;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 
 
 namespace TC.Poco {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Poco.ObjectAccess;
 
 using MelvoRa.Gemini;
 

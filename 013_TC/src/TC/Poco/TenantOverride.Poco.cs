@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Poco.ObjectAccess;
 using MelvoRa.Gemini;
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     public partial class TenantOverride : SellenorDBEntityTC
     {
         /// <summary>

@@ -1,12 +1,12 @@
 namespace TC.Poco
 {
+  using OBDALIA.Poco;
   using Gemini=TC;
 
   using System;
   using System.Collections.Generic;
   using MelvoRa.Gemini;
   using MelvoRa.Gemini.Poco;
-  using MelvoRa.Msx.Frontend.SellenorDB.ModelClasses;
 
 
   using Newtonsoft.Json;

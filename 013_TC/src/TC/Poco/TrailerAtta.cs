@@ -1,18 +1,14 @@
 using System;
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Contracts;
-using MelvoRa.Cymerel.Data.Model;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 using Newtonsoft.Json;
 using Long = System.Int64;
 
 // ------------------------------- Automatically generated code - don't edit manually ------------------------- //
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	/// <summary>
 	/// Transfer object for every kind of trailer attachment. Type-specific members (personal,
 	/// binary, text, vCard, QR code image) are filled or written only when the entity is of that

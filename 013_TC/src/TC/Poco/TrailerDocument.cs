@@ -1,8 +1,10 @@
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using MelvoRa.Gemini;
     using MelvoRa.Gemini.Poco;
     using Newtonsoft.Json;
 

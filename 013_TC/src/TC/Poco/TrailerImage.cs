@@ -6,6 +6,7 @@
 
 namespace TC.Poco
 {
+    using OBDALIA.Poco;
     using System.Collections.Generic;
     using Newtonsoft.Json;
 

@@ -1,10 +1,7 @@
 using System.Linq.Expressions;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Search;
 using Newtonsoft.Json;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Cymerel.Logging.Client;
-using MelvoRa.Msx.Frontend.Poco;
 
 namespace TC.Poco
 {

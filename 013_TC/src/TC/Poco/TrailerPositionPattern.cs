@@ -1,9 +1,6 @@
 using System;
-using MelvoRa.Cymerel.Core;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Search;
-using MelvoRa.Msx.Frontend.Poco;
 using Newtonsoft.Json;
 
 namespace TC.Poco
@@ -73,7 +70,7 @@ namespace TC.Poco
             OverrideEnabled = false;
             // Kept so a later save can hand the override's modification date back; see
             // TrailerPositionPatternOverride.Import.
-            LastModDateOverride = Services.GetPocoDateTime(obj.Override.LastModDate);
+            LastModDateOverride = MelvoRa.Gemini.Poco.Services.GetPocoDateTime(obj.Override.LastModDate);
 
             // With any option other than OverrideData, OverrideEnabled stays false and Active and
             // Pattern are not touched here.

@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Search;
 
 namespace TC.Poco
 {

@@ -1,4 +1,3 @@
-using MelvoRa.Gemini.Search;
 
 namespace TC.Poco
 {

@@ -185,7 +185,7 @@ namespace TC.Poco
 						if (Emails != null)
 						{
 							Services.SetChangeLogObject(this , TC.TrailerPreview_Response.MemberSchema.Emails , Emails , ii.LogAsReference);
-							Services.SetMultiObject(ctx , Emails, geminiObj, TC.TrailerPreview_Response.MemberSchema.Emails, IsCreating(geminiObj), ii);
+							Services.SetMultiObject<TrailerPreview_Email, TC.TrailerPreview_Email>(ctx, Emails, geminiObj, TC.TrailerPreview_Response.MemberSchema.Emails, IsCreating(geminiObj), ii);
 						}
 					}
 					else 
@@ -193,7 +193,7 @@ namespace TC.Poco
 						if (Emails_Ref != null)
 						{
 							Services.SetChangeLogReference(this, TC.TrailerPreview_Response.MemberSchema.Emails, Emails_Ref);
-							Services.SetMultiReference(ctx , Emails_Ref, geminiObj, TC.TrailerPreview_Response.MemberSchema.Emails);
+							Services.SetMultiReference<TrailerPreview_Email.ReferenceObject, TC.TrailerPreview_Email>(ctx, Emails_Ref, geminiObj, TC.TrailerPreview_Response.MemberSchema.Emails);
 						}
 					}
 				}

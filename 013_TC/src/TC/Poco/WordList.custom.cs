@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace TC.Poco
 {
+	using OBDALIA.Poco;
 	public partial class WordList
 	{
 		/// <summary>

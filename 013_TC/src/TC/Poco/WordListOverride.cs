@@ -1,7 +1,4 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Query;
-using MelvoRa.Gemini.Query.Node;
-using MelvoRa.Gemini.Query.Selector;
 
 namespace TC.Poco
 {

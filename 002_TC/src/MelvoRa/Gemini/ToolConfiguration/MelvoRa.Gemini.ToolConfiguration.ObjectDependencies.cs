@@ -67,7 +67,7 @@ namespace MelvoRa.Gemini.ToolConfiguration
             /// </summary>
             public void AddTo(SellenorDBContext context, DepObject parent)
             {
-                var r = context.CreateTemporaryInstance<DepReference>();
+                var r = Contexts.CreateTemporaryInstance<DepReference>(context);
                 r.SchemaRelationName = SchemaElement.ColumnName;
                 r.Container = parent;
             }
@@ -88,7 +88,7 @@ namespace MelvoRa.Gemini.ToolConfiguration
             /// </summary>
             public DepObject AddTo(SellenorDBContext ctx, SellenorRFLSchema schema)
             {
-                var o = ctx.CreateTemporaryInstance<DepObject>();
+                var o = Contexts.CreateTemporaryInstance<DepObject>(ctx);
                 o.SchemaClassName = schema.ClassName;
 
                 AddListsToContext(ctx, o, ReferencesToProcess, ObjectsToProcess);
@@ -136,7 +136,7 @@ namespace MelvoRa.Gemini.ToolConfiguration
             /// </summary>
             public static void AddTo(SellenorDBContext context, DepObject parent, ObjectDependenciesBase.Containment c)
             {
-                var containment = context.CreateTemporaryInstance<DepContainment>();
+                var containment = Contexts.CreateTemporaryInstance<DepContainment>(context);
                 containment.SchemaClassName  = ((SellenorReflection)parent).Schema.ClassName;
                 containment.SchemaRelationName = c.SchemaElement.ColumnName;
                 containment.Recursions         = c.Recursions;

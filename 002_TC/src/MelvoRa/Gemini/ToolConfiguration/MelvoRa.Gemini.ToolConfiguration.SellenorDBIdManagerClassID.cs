@@ -75,7 +75,7 @@ namespace MelvoRa.Gemini.ToolConfiguration
             // First use of a class creates its counter row, seeded from the highest existing ID.
             if (ciCollection.Count == 0)
             {
-                var ids = _context.CreateInstance<ClassIDs>();
+                var ids = Contexts.CreateInstance<ClassIDs>(_context);
                 ids.KeyLetter = className;
                 ids.MaxID     = NextFree;
 

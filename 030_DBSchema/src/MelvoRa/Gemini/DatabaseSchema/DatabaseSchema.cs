@@ -2,8 +2,6 @@ using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.DatabaseSchema;
 using MelvoRa.Gemini.Poco.Framework;
-using MelvoRa.Gemini.Poco.Framework.Types;
-using MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace MelvoRa.Gemini.DatabaseSchema
 {

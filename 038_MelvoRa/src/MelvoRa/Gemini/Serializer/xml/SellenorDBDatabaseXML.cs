@@ -9,9 +9,9 @@ namespace MelvoRa.Gemini.Serializer.xml
     using System.Text;
     using System.Xml;
 
-    using Csb;
-    using Csb.Timer;
-    using Csb.Util;
+    using MelvoRa.Cymerel;
+    using MelvoRa.Cymerel.Timer;
+    using MelvoRa.Cymerel.Util;
 
     /// <summary>
     /// XML Datenbank
@@ -277,7 +277,7 @@ namespace MelvoRa.Gemini.Serializer.xml
 
                     // The key is the table element's name. GetTableNodeForSchema looks it up by
                     // schema.Base.TableName, so both must match exactly.
-                    SellenorKey table = node.Name;
+                    SellenorKey table = (SellenorKey)node.Name;
 
                     // Add Namespaces
                     AddKnownNamespaces(node as XmlElement, nsManager);
@@ -336,7 +336,7 @@ namespace MelvoRa.Gemini.Serializer.xml
                     XmlElement row = SellenorDBSerializerXML.CreateXmlElement(entity, _xmlDoc, _xmlNsManager, SerializationOptions, CryptEngine);
 
                     // Grab the Table
-                    XmlElement domTable = _domTables.GrantChildNode(entity.Schema.Base.TableName.Value);
+                    XmlElement domTable = Services.GrantChildNode(_domTables, entity.Schema.Base.TableName.Value);
 
                     // Check if a Node with the ID exists
                     XmlNode searchRow = domTable.SelectSingleNode($"Row[pbs:id={entity.ID}]", _xmlNsManager);
@@ -571,15 +571,15 @@ namespace MelvoRa.Gemini.Serializer.xml
             // or missing type goes through ToBinary.
             if (type == "bin.hex")
             {
-                return Services.FromHexString(str);
+                return MelvoRa.Cymerel.Util.Services.FromHexString(str);
             }
 
             if (type == "bin.base64")
             {
-                return Services.FromBase64String(str);
+                return MelvoRa.Cymerel.Util.Services.FromBase64String(str);
             }
             
-            return Services.ToBinary(str);
+            return MelvoRa.Cymerel.Util.Services.ToBinary(str);
         }
 
         private bool AsBool(string value)

@@ -367,7 +367,7 @@ namespace MelvoRa.Gemini.Serializer.xml
 				{
 					element.GetData(entity, out byte[] bytes);
 					SetAttribute(parent, "dt:dt", "bin.hex", nsManager);
-					string hex = Csb.Util.Services.ToHexString(bytes, string.Empty, string.Empty, true);
+					string hex = MelvoRa.Cymerel.Util.Services.ToHexString(bytes, string.Empty, string.Empty, true);
 					return doc.CreateTextNode(hex);
 				}
 				if (element.Type == SellenorDBDatabaseXML.ComplexType.SellenorDateTime)
