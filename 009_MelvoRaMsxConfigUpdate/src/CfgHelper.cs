@@ -2,7 +2,7 @@ using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
 using System;
 using System.Reflection;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.ConfigUpdate
 {
@@ -14,14 +14,14 @@ namespace MelvoRa.Msx.ConfigUpdate
         /// </summary>
         internal static Version ReadSchemaVersion(SellenorDBContext ctx)
         {
-            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.SchemaVersion);
+            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.Version);
 
             return vers;
         }
 
         internal static void SaveSchemaVersion(SellenorDBContext ctx, Version version)
         {
-            SaveConfigTagVersion(ctx, ConfigTagKey.SchemaVersion, version);
+            SaveConfigTagVersion(ctx, ConfigTagKey.Version, version);
         }
 
         internal static Version ReadMinFEVersion(SellenorDBContext ctx)
@@ -63,7 +63,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
         internal static string ReadLanguageInfo(SellenorDBContext ctx)
         {
-            var lang = ConfigTagServices.ReadConfigTag(ctx, ConfigTagKey.LanguageInfo).DataStr1;
+            var lang = ConfigTagServices.ReadConfigTag(ctx, ConfigTagKey.Language).DataStr1;
             return lang;
         }
 

@@ -82,8 +82,8 @@ namespace MelvoRa.Msx.ConfigUpdate
         /// </summary>
         private void ComparePropertyElementsValues(SellenorRFLSchemaElement elem, SellenorDBEntity ref_ent, SellenorDBEntity check_ent)
         {
-            string strValueRefCtx = Services.GetRFLSchemaElementValueAsString(elem, ref_ent, null);
-            string strValueCheckCtx = Services.GetRFLSchemaElementValueAsString(elem, check_ent, null);
+            string strValueRefCtx = Gemini.Services.GetRFLSchemaElementValueAsString(elem, ref_ent, null);
+            string strValueCheckCtx = Gemini.Services.GetRFLSchemaElementValueAsString(elem, check_ent, null);
             if (!strValueRefCtx.Equals(strValueCheckCtx))
             {
                 _report.Add(
@@ -155,7 +155,7 @@ namespace MelvoRa.Msx.ConfigUpdate
             PropNameOrDisplayName pnodn = PropNameOrDisplayName.CreateFromSchema(schema);
             foreach (SellenorDBEntity ent in refcol)
             {
-                SellenorDBEntity checkEnt = checkcol.GetFirstEntityByID(ent.ID);
+                SellenorDBEntity checkEnt = checkcol.Find(e => e.ID == ent.ID);
                 if (checkEnt == null)
                 {
                     _report.Add($"!!!ERROR (Element Not Found): Schema-Entity '{schema.ClassName}' with ID {ent.ID} not found in CheckConfig");
@@ -181,7 +181,7 @@ namespace MelvoRa.Msx.ConfigUpdate
         {
             var selector = new SellenorDBSelector(true);
             selector.Sorter.AddSortNode(SellenorDBSort.S(SellenorDBEntity.MemberSchema.ID, true));
-            selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.Less));
+            selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.LT));
             var col = ctx.LoadEntitiesBySchema(schema, selector, false);
             return col;
         }

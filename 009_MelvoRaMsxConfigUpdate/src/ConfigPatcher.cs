@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.ConfigUpdate
 {
@@ -212,13 +212,13 @@ namespace MelvoRa.Msx.ConfigUpdate
             // absent.
             if (patchResult != PatchResult.Error)
             {
-                if (ConfigTagServices.HasConfigTag(ctx, ConfigTagKey.LanguageInfo, null))
+                if (ConfigTagServices.HasConfigTag(ctx, ConfigTagKey.Language, null))
                 {
-                    ConfigTagServices.SaveConfigTag(ctx, ConfigTagKey.LanguageInfo, exp.Language, "Language", null, null);
+                    ConfigTagServices.SaveConfigTag(ctx, ConfigTagKey.Language, exp.Language, "Language", null, null);
                 }
                 else
                 {
-                    ConfigTagServices.AddConfigTag(ctx, ConfigTagKey.LanguageInfo, exp.Language, "Language");
+                    ConfigTagServices.AddConfigTag(ctx, ConfigTagKey.Language, exp.Language, "Language");
                 }
             }
 

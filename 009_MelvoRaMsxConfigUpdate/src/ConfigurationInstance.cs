@@ -1,12 +1,13 @@
 using System;
+using Version = System.Version;
 using System.Reflection;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Gemini.ToolConfiguration;
-using MelvoRa.Gemini.ToolConfiguration.SellenorDBIdManagerClassID;
-using MelvoRa.Gemini.TenantClasses;
+using static MelvoRa.Gemini.ToolConfiguration.SellenorDBIdManagerClassID;
+using TC;
 
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigData.Tenant;
@@ -22,9 +23,9 @@ namespace MelvoRa.Msx.ConfigUpdate
     {
         private Msx.ConfigData.ConfigData ConfigData_ = null;
         private string Username_ = "ConfigUpdate (" + Environment.MachineName + ")";
-        private Csb.SellenorDuration _TimeOut = Csb.SellenorDuration.FromSeconds(5.0);
+        private Cymerel.SellenorDuration _TimeOut = Cymerel.SellenorDuration.FromSeconds(5.0);
 
-        internal ConfigurationInstance(SellenorDBContext ctx, Csb.SellenorDuration timeout)
+        internal ConfigurationInstance(SellenorDBContext ctx, Cymerel.SellenorDuration timeout)
         {
             // Context-only instance: ConfigData_ stays null, so ReadConfig reads versions and
             // language straight from ctx, and SaveConfig always throws.
@@ -34,7 +35,7 @@ namespace MelvoRa.Msx.ConfigUpdate
             ReadConfig();
         }
 
-        internal ConfigurationInstance(Msx.ConfigData.ConfigData cfg, Csb.SellenorDuration timeout)
+        internal ConfigurationInstance(Msx.ConfigData.ConfigData cfg, Cymerel.SellenorDuration timeout)
         {
             // The context is built in ReadConfig from the loaded data, so cfg must not be null
             // here or context is never set.
@@ -43,17 +44,17 @@ namespace MelvoRa.Msx.ConfigUpdate
             ReadConfig();
         }
 
-        internal ConfigurationInstance(string Username, Csb.SellenorDuration TimeOut, string ConfigFile, bool? MustLockFile = null)
+        internal ConfigurationInstance(string Username, Cymerel.SellenorDuration TimeOut, string ConfigFile, bool? MustLockFile = null)
         {
             _Init(Username, TimeOut, ConfigFile, MustLockFile);
         }
 
-        internal ConfigurationInstance(string Username, Csb.SellenorDuration TimeOut)
+        internal ConfigurationInstance(string Username, Cymerel.SellenorDuration TimeOut)
         {
             _Init(Username, TimeOut);
         }
 
-        private void _Init(string Username, Csb.SellenorDuration TimeOut, string ConfigFile = null, bool? MustLockFile = null)
+        private void _Init(string Username, Cymerel.SellenorDuration TimeOut, string ConfigFile = null, bool? MustLockFile = null)
         {
             if (!string.IsNullOrEmpty(Username))
             {
@@ -207,7 +208,7 @@ namespace MelvoRa.Msx.ConfigUpdate
         /// Not assigned by any constructor, so it keeps its default value. Loading and saving use
         /// _TimeOut instead.
         /// </summary>
-        public Csb.SellenorDuration TimeOut { get; }
+        public Cymerel.SellenorDuration TimeOut { get; }
 
         private void ReadConfig()
         {
@@ -296,7 +297,7 @@ namespace MelvoRa.Msx.ConfigUpdate
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
 
             string description = $"{version.ToString(4)}: Updated {versionFrom.ToString(2)}.1 to {versionTo.ToString(2)}.1 - done by C#";
-            ConfigTagServices.AddConfigTag(this.Context, TC.Root.ConfigTagKey.SchemaUpdate, description, "Updated");
+            ConfigTagServices.AddConfigTag(this.Context, TC.Root.ConfigTagKey.Updated, description, "Updated");
         }
 
         private Version versionConfig = null;
@@ -308,7 +309,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
     public class CurrentIssueFixer
     {
-        public static void ForTenant(SellenorDBContext ctx, Csb.Util.IReport report)
+        public static void ForTenant(SellenorDBContext ctx, Cymerel.Util.IReport report)
         {
             // Loads all schemata into the cache first, because the fixes below run in cached-only
             // mode.

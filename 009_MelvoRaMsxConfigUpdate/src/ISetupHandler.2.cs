@@ -1,15 +1,12 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Util;
-using MelvoRa.Gemini.Framework;
+using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Msx.Application;
 using System;
 using System.IO;
-using MelvoRa.Msx.ToolConfiguration;
 using System.Runtime.InteropServices;
-using MelvoRa.Cymerel.Util.Serializer.Xml;
-using MelvoRa.Msx.Application.Serializer;
 
 namespace MelvoRa.Msx.ConfigUpdate
 {

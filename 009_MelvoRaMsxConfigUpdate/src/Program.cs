@@ -6,14 +6,14 @@ namespace MelvoRa.Msx.ConfigUpdate
         using System.IO;
         using System.Linq;
 
-        using Application.ConfigINI;
+        using static Application.ConfigINI;
 
         using ConfigData;
 
         using Gemini;
         using Gemini.ToolConfiguration;
 
-        using Csb;
+        using Cymerel;
 
         /// <summary>
         /// This builds a derived configuration file from a reference one. Generate picks the
@@ -508,7 +508,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 get
                 {
                     var sel = new SellenorDBSelector();
-                    sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 7, SellenorDBFilter.Compare.NotEqualTo));
+                    sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 7, SellenorDBFilter.Compare.NE));
                     return sel;
                 }
 
@@ -522,7 +522,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 get
                 {
                     var sel = new SellenorDBSelector();
-                    sel.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, true, SellenorDBFilter.Compare.NotEqualTo));
+                    sel.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, true, SellenorDBFilter.Compare.NE));
                     return sel;
                 }
             }
@@ -536,7 +536,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 get
                 {
                     var sel = new SellenorDBSelector();
-                    sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -9, SellenorDBFilter.Compare.NotEqualTo));
+                    sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -9, SellenorDBFilter.Compare.NE));
                     return sel;
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using Version = System.Version;
 using System.Linq;
 
 using MelvoRa.Msx.Application;

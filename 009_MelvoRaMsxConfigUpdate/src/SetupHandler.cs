@@ -1,15 +1,13 @@
 using System;
 using System.Linq;
 using MelvoRa.Msx.Config.BusinessLogic;
-using MelvoRa.Msx.ConfigData.General;
 using MelvoRa.Msx.ConfigUpdate.Support;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
 using System.Runtime.InteropServices;
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Util;
-using MelvoRa.Msx.Application.Database;
-using MelvoRa.Gemini.Infrastructure;
+using MelvoRa.Gemini;
 
 namespace MelvoRa.Msx.ConfigUpdate
 {

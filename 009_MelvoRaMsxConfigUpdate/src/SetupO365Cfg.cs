@@ -129,7 +129,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 // clone SQL DBConnection
                 DG.SellenorDBSelector selDBVar = new DG.SellenorDBSelector( true );
                 selDBVar.Filter.AddFilterNode( DG.SellenorDBFilter.F( TC.DBConnection.MemberSchema.IsTemplate, true ) );
-                selDBVar.Filter.AddFilterNode( DG.SellenorDBFilter.F( TC.DBConnection.MemberSchema.DBType, TCR.DatabaseType.MsSql ) );
+                selDBVar.Filter.AddFilterNode( DG.SellenorDBFilter.F( TC.DBConnection.MemberSchema.DBType, TCR.DatabaseType.MsSqlServerOle ) );
                 List<DG.SellenorDBEntity> lDBConn = _Cfg.Context.LoadEntitiesBySchema( TC.DBConnection.ClassSchema, selDBVar, false );
                 // Exactly one MS SQL template must exist; none or several abort before anything is
                 // saved.
@@ -167,7 +167,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 // delete.
                 fslClerk.MaxAge = 7;
                 fslClerk.ExternalDB = dbConn;
-                fslClerk.LocType = Convert.ToInt64(TCR.LocationType.Clerk);
+                fslClerk.LocType = Convert.ToInt64(TCR.LocationType.ClerkRetroactive);
                 // Path reuses the display name from the XML, so both are always equal.
                 fslClerk.Path = _XML.Clerk.DisplayName;
                 fslClerk.CyclicDelete = true;

@@ -5,6 +5,7 @@ using MelvoRa.Msx.Application;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Msx.ConfigUpdate.Support;
 using System;
+using Version = System.Version;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -236,7 +237,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 DebugWrite($"(1) Try to find RefConfig via codePath Data folder if not NULL");
                 if (!string.IsNullOrEmpty(codePath))
                 {
-                    refConfig = Path.Combine(Path.Combine(codePath, Strings.INI.AppPaths.Data), refConfigName);
+                    refConfig = Path.Combine(Path.Combine(codePath, Application.Strings.INI.AppPaths.Data), refConfigName);
                     if (DoesFileExist(refConfig))
                     {
                         refConfigFile = refConfig;

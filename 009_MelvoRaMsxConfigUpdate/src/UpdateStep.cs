@@ -4,6 +4,7 @@ using MelvoRa.Msx.Application;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Msx.ConfigUpdate.Support;
 using System;
+using Version = System.Version;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -4,7 +4,6 @@ using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Msx.Config.BusinessLogic;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.EntityProcessors;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.EntityProcessors;
 using System;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
@@ -11,7 +10,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
     /// </summary>
     class UpdateStep_243_244 : UpdateStep
     {
-        internal UpdateStep_243_244(ConfigurationInstance ciCurrentConfig, Csb.Util.IReport report)
+        internal UpdateStep_243_244(ConfigurationInstance ciCurrentConfig, Cymerel.Util.IReport report)
             : base(ciCurrentConfig, new Version(24, 3, 0, 0), new Version(24, 4, 0, 0), report)
         {
 

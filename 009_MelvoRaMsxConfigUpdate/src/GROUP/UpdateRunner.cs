@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using TC = TenantClasses;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {

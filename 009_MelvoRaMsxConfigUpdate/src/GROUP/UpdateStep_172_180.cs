@@ -5,13 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Gemini.Framework.Serializer.Xml;
-using MelvoRa.Msx.ConfigData.MSCluster;
-using MelvoRa.Msx.ConfigData.Oem;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using TC = MelvoRa.Gemini.TenantClasses;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -20,7 +17,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 	/// </summary>
 	class UpdateStep_172_180 : UpdateStep
 	{
-		internal UpdateStep_172_180(ConfigurationInstance ciCurrentConfig, Csb.Util.IReport Report)
+		internal UpdateStep_172_180(ConfigurationInstance ciCurrentConfig, Cymerel.Util.IReport Report)
 			: base(ciCurrentConfig, new Version(17, 2, 0, 0), new Version(18, 0, 0, 0), Report)
 		{
 		}

@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Framework;
-using MelvoRa.Msx.ConfigData.MSCluster;
-using MelvoRa.Msx.ConfigData.Oem;
+using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using TC = MelvoRa.Gemini.TenantClasses;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -26,7 +23,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 		/// </summary>
 		private const long TemplateChainId = -8;
 
-		internal UpdateStep_180_181(ConfigurationInstance ciCurrentConfig, Csb.Util.IReport Report)
+		internal UpdateStep_180_181(ConfigurationInstance ciCurrentConfig, Cymerel.Util.IReport Report)
 			: base(ciCurrentConfig, new Version(18, 0, 0, 0), new Version(18, 1, 0, 0), Report)
 		{
 		}
@@ -102,7 +99,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 		/// caller-supplied "name" and "identifier"; it returns false without changing anything when
 		/// the preconditions fail.
 		/// </summary>
-		internal static bool BugFix18843(Import imp, BugFixParameters p, Csb.Util.IReport report)
+		internal static bool BugFix18843(Import imp, BugFixParameters p, Cymerel.Util.IReport report)
 		{
 			SellenorDBContext ctx = imp.CurrentConfigContext;
 			if (!TenantServices.IsTenantConfigType(ctx))
@@ -120,7 +117,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 
 			SellenorDBSelector selTags = new SellenorDBSelector(true);
 			// because tenant config cannot exist without master config
-			selTags.AddNode(SellenorDBFilter.F(TC.ConfigTag.MemberSchema.KeyID, TC.Root.ConfigTagKey.MasterConfigBaseData));
+			selTags.AddNode(SellenorDBFilter.F(TC.ConfigTag.MemberSchema.KeyID, TC.Root.ConfigTagKey.MasterConfigId));
 			SellenorDBCollection<TC.ConfigTag> tags;
 			ctx.LoadEntities(out tags, selTags);
 			// If any such tag already exists nothing is created, so running it again never adds a
@@ -134,7 +131,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			}
 
 			TC.ConfigTag newTag = Contexts.CreateInstance<TC.ConfigTag>(ctx);
-			newTag.KeyID = (long)TC.Root.ConfigTagKey.MasterConfigBaseData;
+			newTag.KeyID = (long)TC.Root.ConfigTagKey.MasterConfigId;
 			// DataStr1 holds the identifier and DataStr2 the name, matching how the existing-tag
 			// message reads them.
 			newTag.DataStr1 = identifier;

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Contexts.ObjectAccess;
-using MelvoRa.Gemini.Contexts.Tenant;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.ObjectAccess;
+using MelvoRa.Gemini.Tenant;
 using MelvoRa.Msx.Oem;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
@@ -79,7 +79,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 				imp.ImportSingleEntity(TC.JobDkimValidate.ClassSchema, 152, true);
 				var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
 				selector.AddNodes(new[] { -106L, -107L, -108L, -109L }
-					.Select(id => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id, SellenorDBFilter.Compare.EQUAL)));
+					.Select(id => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id, SellenorDBFilter.Compare.EQ)));
 				imp.ImportEntitiesBySelector(TC.NotificationTPL.ClassSchema, selector);
 			}
 		}
@@ -90,7 +90,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			// The import is skipped when a master configuration already holds a GlobalSummary, so
 			// the existing settings are kept.
 			if (_ciCurrentConfig.IsMasterConfigType() &&
-				!imp.CurrentConfigContext.TryGetSingleInstance(out gsumCurrent))
+				!Contexts.TryGetSingleInstance(imp.CurrentConfigContext, out gsumCurrent))
 			{
 				imp.ImportSingleEntity(TC.GlobalSummary.ClassSchema, -1);
 			}

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Contexts.ObjectAccess;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.ObjectAccess;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.Oem;
 
@@ -70,11 +70,11 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 				TC.EPLocSum locSum;
 				// If the location summary engine is missing, it is imported as -39 and then loaded
 				// again so the code below has something to change.
-				if (!imp.CurrentConfigContext.TryGetSingleInstance(out locSum))
+				if (!Contexts.TryGetSingleInstance(imp.CurrentConfigContext, out locSum))
 				{
 					_report.Add("WARNING: Location summary engine was not found. Importing it from reference configuration.");
 					imp.ImportSingleEntity(TC.EPLocSum.ClassSchema, -39);
-					locSum = imp.CurrentConfigContext.GetSingleInstance<TC.EPLocSum>();
+					locSum = Contexts.GetSingleInstance<TC.EPLocSum>(imp.CurrentConfigContext);
 				}
 
 
@@ -103,8 +103,8 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			var selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 			// Selects the ID range -145 to -120 inclusive, which is 26 templates. All
 			// configuration types get them.
-			selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -120, SellenorDBFilter.Compare.LESS_EQUAL));
-			selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -145, SellenorDBFilter.Compare.GREATER_EQUAL));
+			selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -120, SellenorDBFilter.Compare.LE));
+			selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -145, SellenorDBFilter.Compare.GE));
 			imp.ImportEntitiesBySelector(TC.AdminNotificationTPL.ClassSchema, selector);
 		}
 
@@ -123,7 +123,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			var selector = new SellenorDBSelector(true);
 			// Only action sequences that point to a master object, those with MasterID greater
 			// than 0, are examined.
-			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GREATER, false));
+			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GT, false));
 			SellenorDBCollection<TC.ActionSequence> curASs;
 			ctx.LoadEntities(out curASs, selector);
 
@@ -186,7 +186,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			// master's template chain.
 			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, -8));
 			TC.ChainTransport templateChain;
-			if (!ctx.TryGetSingleInstance(out templateChain, selector))
+			if (!Contexts.TryGetSingleInstance(ctx, out templateChain, selector))
 			{
 				report.AddVerbose("WARNING: Template chain (ID: -8) imported from master configuration was not found.");
 				return false;

@@ -1,22 +1,13 @@
 using System;
+using Version = System.Version;
 using System.Linq;
-using MelvoRa.Cymerel.Diagnostic;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Application;
-using MelvoRa.Msx.Application.Utils;
 using MelvoRa.Msx.Config.BusinessLogic;
-using MelvoRa.Msx.Config.BusinessLogic.FileOps;
-using MelvoRa.Msx.Config.BusinessObjects;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.ContextTransfer;
-using MelvoRa.Msx.ServiceConfig;
-using MelvoRa.Msx.ServiceConfig.Impl;
-using MelvoRa.Util;
-using TC = MelvoRa.Gemini.TenantClasses;
-using TC_Util = MelvoRa.Msx.ConfigData.TC_Util;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -74,15 +65,15 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
             var chainSelector = new SellenorDBSelector(true);
             chainSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID,
                 TemplateChainId));
-            TC.ChainTransport chainTransport = ctx.GetSingleInstance
-                <TC.ChainTransport>(chainSelector);
+            TC.ChainTransport chainTransport = Contexts.GetSingleInstance
+                <TC.ChainTransport>(ctx, chainSelector);
 
             // get jobs to move
             var jobSelector = new SellenorDBSelector(true);
             jobSelector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Chain,
-                TemplateChainId, SellenorDBFilter.Compare.NotEqual));
+                TemplateChainId, SellenorDBFilter.Compare.NE));
             jobSelector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Chain,
-                EwsTemplateChainId, SellenorDBFilter.Compare.NotEqual));
+                EwsTemplateChainId, SellenorDBFilter.Compare.NE));
             jobSelector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate,
                 true));
             SellenorDBCollection<TC.JobBase> jobTemplates;
@@ -175,7 +166,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
                     imp.ReferenceConfigContext.LoadEntityByID(out complex, 1);
                     // The reference entity is copied into the current context rather than
                     // referenced, so each password management owns its own complexity object.
-                    pwdMgmt.Complexity = complex.CopyToContext(imp.CurrentConfigContext);
+                    pwdMgmt.Complexity = Contexts.CopyToContext(imp.CurrentConfigContext, complex);
                     // The copy takes the owner's MasterID so it stays tied to the same master
                     // record as its parent.
                     pwdMgmt.Complexity.MasterID = pwdMgmt.MasterID;

@@ -1,17 +1,11 @@
 using System;
-using MelvoRa.Cymerel.Firebase;
+using Version = System.Version;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Application;
-using MelvoRa.Msx.Application.Utils;
 using MelvoRa.Msx.Config.BusinessLogic;
-using MelvoRa.Msx.Config.BusinessObjects;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.ConfigUpdate.GUI;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Util;
-using MelvoRa.Util.UserChecker;
-using TC = MelvoRa.Gemini.TenantClasses;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP {
   /// <summary>

@@ -5,14 +5,6 @@ using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.ContextTransfer;
-using MelvoRa.Msx.ServiceConfig;
-using MelvoRa.Msx.ServiceConfig.Tools.Nr;
-using MelvoRa.Msx.ServiceConfig.Tools.Op;
-using MelvoRa.Msx.ServiceConfig.Tools.Op.Interface;
-using MelvoRa.Util;
-using TC = MelvoRa.Gemini.TenantClasses;
-using TC_Util = MelvoRa.Msx.ConfigData.TC_Util;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP {
   /// <summary>
@@ -35,8 +27,8 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP {
 
       // Both limits are copied from ToolDomain 1 in the reference configuration onto ToolDomain 1
       // in the current one.
-      imp.OverwriteSchemaElementData(TC.ToolDomain.MemberSchema.ProcHistMaxCount, 1, 1);
-      imp.OverwriteSchemaElementData(TC.ToolDomain.MemberSchema.ProcHistMaxHours, 1, 1);
+      imp.OverwriteSchemaElementData<TC.ToolDomain>(TC.ToolDomain.MemberSchema.ProcHistMaxCount, 1, 1);
+      imp.OverwriteSchemaElementData<TC.ToolDomain>(TC.ToolDomain.MemberSchema.ProcHistMaxHours, 1, 1);
     }
 
     internal static bool Bugfix20604(Import imp, IReport report) {

@@ -4,20 +4,9 @@ using System.Linq;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Config.BusinessLogic;
-using MelvoRa.Msx.Config.BusinessObjects;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.ContextTransfer;
-using MelvoRa.Msx.ServiceConfig;
-using MelvoRa.Msx.ServiceConfig.Impl;
-using MelvoRa.Msx.ServiceConfig.Tools.Nr;
-using MelvoRa.Msx.ServiceConfig.Tools.Op;
-using MelvoRa.Msx.ServiceConfig.Tools.Op.EngineConfig;
-using MelvoRa.Msx.ServiceConfig.Tools.Op.Interface;
-using MelvoRa.Util;
-using TC = MelvoRa.Gemini.TenantClasses;
-using TC_Util = MelvoRa.Msx.ConfigData.TC_Util;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -102,7 +91,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
                _ciCurrentConfig.Context.LoadEntities<TC.LocationBase>().Where(l => l.ParkOptions == null);
                foreach (TC.LocationBase quarantine in quarantines)
             {
-                quarantine.ParkOptions = _ciCurrentConfig.Context.CreateInstance<TC.ParkOptions>();
+                quarantine.ParkOptions = Contexts.CreateInstance<TC.ParkOptions>(_ciCurrentConfig.Context);
             }
         }
 

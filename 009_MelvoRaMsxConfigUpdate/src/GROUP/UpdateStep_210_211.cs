@@ -4,16 +4,6 @@ using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.ContextTransfer;
-using MelvoRa.Msx.ServiceConfig;
-using MelvoRa.Msx.ServiceConfig.EPSASID;
-using MelvoRa.Msx.ServiceConfig.Impl;
-using MelvoRa.Msx.ServiceConfig.Tools.Nr;
-using MelvoRa.Msx.ServiceConfig.Tools.Op;
-using MelvoRa.Msx.ServiceConfig.Tools.Op.Interface;
-using MelvoRa.Util;
-using TC = MelvoRa.Gemini.TenantClasses;
-using TC_Util = MelvoRa.Msx.ConfigData.TC_Util;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -73,19 +63,19 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
             {
                 // return code 1076
                 Services.AddReturnCodeMap(ctx, engine, 1076,
-                    TC.Root.CompairType.Exactly, TC.Root.ReturnCodeMeaningType.Infected, "Invalid archive format");
+                    TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.Virus, "Invalid archive format");
 
                 // return code 1081
                 Services.AddReturnCodeMap(ctx, engine, 1081,
-                    TC.Root.CompairType.Exactly, TC.Root.ReturnCodeMeaningType.Infected, "Invalid archive EOF");
+                    TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.Virus, "Invalid archive EOF");
 
                 // return code 1083
                 Services.AddReturnCodeMap(ctx, engine, 1083,
-                    TC.Root.CompairType.Exactly, TC.Root.ReturnCodeMeaningType.Infected, "Invalid or corrupted archive");
+                    TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.Virus, "Invalid or corrupted archive");
 
                 // return code 2000
                 Services.AddReturnCodeMap(ctx, engine, 2000,
-                    TC.Root.CompairType.Exactly, TC.Root.ReturnCodeMeaningType.Infected, "Unsupported compression method");
+                    TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.Virus, "Unsupported compression method");
             }
         }
 
@@ -149,9 +139,9 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
             // Return code 0 means Clean, and any code above 0 means Infected. A negative code
             // matches neither mapping.
             Services.AddReturnCodeMap(ctx, engine, 0,
-            TC.Root.CompairType.Exactly, TC.Root.ReturnCodeMeaningType.Clean, "Upload successful");
+            TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.OK, "Upload successful");
             Services.AddReturnCodeMap(ctx, engine, 0,
-                TC.Root.CompairType.GreaterThan, TC.Root.ReturnCodeMeaningType.Infected, "Upload failed");
+                TC.Root.CompairType.Higher, TC.Root.ReturnCodeMeaningType.Virus, "Upload failed");
         }
 
 

@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Cymerel.Util;
@@ -65,19 +64,19 @@ internal class UpdateStep_211_212 : UpdateStep
         var fpSelector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         // IDs are negative, so "ID <= -411 and ID >= -413" selects the three records -411, -412
         // and -413.
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -411, SellenorDBFilter.Compare.le));
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -413, SellenorDBFilter.Compare.ge));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -411, SellenorDBFilter.Compare.LE));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -413, SellenorDBFilter.Compare.GE));
         imp.ImportEntitiesBySelector(TC.FingerPrint.ClassSchema, fpSelector);
         //update existing fingerpints -417 to -421
         fpSelector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         // Same pattern: ID <= -417 and ID >= -421 selects the five records -417 to -421.
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -417, SellenorDBFilter.Compare.le));
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -421, SellenorDBFilter.Compare.ge));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -417, SellenorDBFilter.Compare.LE));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -421, SellenorDBFilter.Compare.GE));
         imp.ImportEntitiesBySelector(TC.FingerPrint.ClassSchema, fpSelector);
         //delete old Doc fingerprints with id -323 and -334
         fpSelector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -323, SellenorDBFilter.Compare.eq));
-        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -334, SellenorDBFilter.Compare.eq));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -323, SellenorDBFilter.Compare.EQ));
+        fpSelector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -334, SellenorDBFilter.Compare.EQ));
         // Deletes only what is found; if neither record exists the loop does nothing.
         foreach (TC.FingerPrintData entity in imp.CurrentConfigContext.LoadEntities<TC.FingerPrintData>(fpSelector))
             imp.CurrentConfigContext.DeleteEntity(entity);
@@ -86,24 +85,24 @@ internal class UpdateStep_211_212 : UpdateStep
     {
         SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         // Selects notification templates -149 to -155, seven records.
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -149, SellenorDBFilter.Compare.le));
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -155, SellenorDBFilter.Compare.ge));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -149, SellenorDBFilter.Compare.LE));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -155, SellenorDBFilter.Compare.GE));
         imp.ImportEntitiesBySelector(TC.NotificationTPL.ClassSchema, selector);
     }
     private static void AddQSummaryNotifTpl(Import imp)
     {
         SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         // Selects notification templates -156 to -161, six records.
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -156, SellenorDBFilter.Compare.le));
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -161, SellenorDBFilter.Compare.ge));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -156, SellenorDBFilter.Compare.LE));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -161, SellenorDBFilter.Compare.GE));
         imp.ImportEntitiesBySelector(TC.NotificationTPL.ClassSchema, selector);
     }
     private static void AddBlacklistWhitelistSummaryNotifTpl(Import imp)
     {
         SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         // Selects notification templates -162 to -165, four records.
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -162, SellenorDBFilter.Compare.le));
-        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -165, SellenorDBFilter.Compare.ge));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -162, SellenorDBFilter.Compare.LE));
+        selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -165, SellenorDBFilter.Compare.GE));
         imp.ImportEntitiesBySelector(TC.NotificationTPL.ClassSchema, selector);
     }
     /// <summary>
@@ -170,10 +169,10 @@ internal class UpdateStep_211_212 : UpdateStep
     {
         bool result = false;
 
-        // Together these two mappings cover every return code: 0 means success, anything else a
+        // These two mappings: 0 means success, anything above 0 a
         // technical error.
-        CheckReturnCodeMap(ctx, engine, 0, TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.Success, "Upload successful", ref result);
-        CheckReturnCodeMap(ctx, engine, 0, TC.Root.CompairType.NotEqual, TC.Root.ReturnCodeMeaningType.TechnicalError, "Upload failed", ref result);
+        CheckReturnCodeMap(ctx, engine, 0, TC.Root.CompairType.Equal, TC.Root.ReturnCodeMeaningType.OK, "Upload successful", ref result);
+        CheckReturnCodeMap(ctx, engine, 0, TC.Root.CompairType.Higher, TC.Root.ReturnCodeMeaningType.Error, "Upload failed", ref result);
 
         return result;
     }
@@ -192,7 +191,7 @@ internal class UpdateStep_211_212 : UpdateStep
     internal static bool FixAzureBlobJobTemplates(Import imp, IReport report)
     {
         var result = false;
-        if (TC.TenantServices.IsSingleConfigType(imp.CurrentConfigContext) || TC.TenantServices.IsMasterConfigType(imp.CurrentConfigContext))
+        if (TenantServices.IsSingleConfigType(imp.CurrentConfigContext) || TenantServices.IsMasterConfigType(imp.CurrentConfigContext))
         {
             report?.Add("Checking existing Azure Blob job templates for corrections.");
             if (UpdateAzureBlobJobTemplates(imp))

@@ -1,7 +1,6 @@
 using System;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 
 

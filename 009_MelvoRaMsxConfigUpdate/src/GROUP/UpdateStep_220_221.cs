@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Cymerel.Util;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini;
-using TC = MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Cymerel.Util;
@@ -117,7 +116,7 @@ internal class UpdateStep_222_230 : UpdateStep
     {
         SellenorDBContext ctx = imp.CurrentConfigContext;
         SellenorDBSelector selector = new SellenorDBSelector(true);
-        selector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, true, SellenorDBFilter.Compare.eq));
+        selector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, true, SellenorDBFilter.Compare.EQ));
 
         var entList = ctx.LoadEntities<TC.JobDkimCreate>(selector);
 

@@ -4,7 +4,6 @@ using System.Linq;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData.Tenant;
-using TC = MelvoRa.Msx.ConfigData.Tenant;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 
 

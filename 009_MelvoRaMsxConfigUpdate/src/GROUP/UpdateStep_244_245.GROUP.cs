@@ -1,7 +1,6 @@
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.EntityProcessors;
 using System;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
@@ -12,7 +11,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
     /// </summary>
     class UpdateStep_244_245 : UpdateStep
     {
-        internal UpdateStep_244_245(ConfigurationInstance ciCurrentConfig, Csb.Util.IReport report)
+        internal UpdateStep_244_245(ConfigurationInstance ciCurrentConfig, Cymerel.Util.IReport report)
             : base(ciCurrentConfig, new Version(24, 4, 0, 0), new Version(24, 5, 0, 0), report)
         {
 

@@ -3,11 +3,9 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
-using MelvoRa.Msx.ConfigUpdate.ImportServices.EntityProcessors;
-using MelvoRa.Msx.ToolConfiguration;
 using System;
 using System.Linq;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -16,7 +14,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
     /// </summary>
     class UpdateStep_245_250 : UpdateStep
     {
-        internal UpdateStep_245_250(ConfigurationInstance ciCurrentConfig, Csb.Util.IReport report)
+        internal UpdateStep_245_250(ConfigurationInstance ciCurrentConfig, Cymerel.Util.IReport report)
             : base(ciCurrentConfig, new Version(24, 5, 0, 0), new Version(25, 0, 0, 0), report)
         {
 

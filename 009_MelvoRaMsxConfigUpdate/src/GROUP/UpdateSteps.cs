@@ -4,7 +4,6 @@ using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.ImportServices;
 using System;
 using System.Linq;
-using TC = TenantClasses;
 
 namespace MelvoRa.Msx.ConfigUpdate.GROUP
 {
@@ -45,21 +44,21 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			}
 			selNoID = new SellenorDBSelector(true);
 			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(TC.SafeOptions.MemberSchema.IsTemplate, true));
-			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GreaterThan));
-			sellenorSchemaCol = ctxCurrentConfig.LoadEntitiesBySchema(TC.SafeOptions.ClassSchema, selNoID);
+			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GT));
+			sellenorSchemaCol = ctxCurrentConfig.LoadEntitiesBySchema(TC.SafeOptions.ClassSchema, selNoID, true);
 			if (sellenorSchemaCol.Count == 0)
 			{
 				imp.ImportEntitiesBySelector(TC.SafeOptions.ClassSchema, selNoID);
 			}
 			selNoID = new SellenorDBSelector(true);
 			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(TC.ChainBase.MemberSchema.IsTemplate, true));
-			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GreaterThan));
+			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GT));
 			// The chain template itself is not imported; its id in the reference is used to find
 			// the Priority -1 job template bound to that chain.
-			sellenorSchemaCol = ctxCurrentConfig.LoadEntitiesBySchema(TC.ChainServerJob.ClassSchema, selNoID);
+			sellenorSchemaCol = ctxCurrentConfig.LoadEntitiesBySchema(TC.ChainServerJob.ClassSchema, selNoID, true);
 			if (sellenorSchemaCol.Count == 0)
 			{
-				sellenorSchemaCol = imp.ReferenceConfigContext.LoadEntitiesBySchema(TC.ChainServerJob.ClassSchema, selNoID);
+				sellenorSchemaCol = imp.ReferenceConfigContext.LoadEntitiesBySchema(TC.ChainServerJob.ClassSchema, selNoID, true);
 				//JobBase MUSS Datensatz Priority -1 Template enthalten wenn das ändert dann ändert auch der Standartcode im Export und Import, erstmal ein Muss dann für 16.026/16.053
 				//Um die Templates vom ChainServerJob abzugrenzen wird das im Standardcode gesucht.
 				if (sellenorSchemaCol.Count > 0)
@@ -98,13 +97,13 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			sel.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -4));
 			// The loaded collection is not used; the import with true overwrites entry -4 whether
 			// or not it already exists.
-			SellenorDBEntityCollection trailerPositionPatterns = ctxCurrentConfig.LoadEntitiesBySchema(TC.TrailerPositionPattern.ClassSchema, sel);
+			SellenorDBEntityCollection trailerPositionPatterns = ctxCurrentConfig.LoadEntitiesBySchema(TC.TrailerPositionPattern.ClassSchema, sel, true);
 			imp.ImportEntitiesBySelector(TC.TrailerPositionPattern.ClassSchema, sel, true);
 		}
 
 		/// <summary>
-		/// Derives UAQRequestHttp from the boolean UAQRequestWeb: true maps to RequestWeb, false or
-		/// null to RequestNONE. Every tool server is rewritten.
+		/// Derives UAQRequestHttp from the boolean UAQRequestWeb: true maps to WebClient, false or
+		/// null to Off. Every tool server is rewritten.
 		/// </summary>
 		private void UpdateUAQSettings(SellenorDBContext ctxCurrentConfig)
 		{
@@ -112,11 +111,11 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			{
 				if (tsWork.UAQRequestWeb == true)
 				{
-					tsWork.UAQRequestHttp = Convert.ToInt32(TC.Root.UAQRequestHttpType.RequestWeb);
+					tsWork.UAQRequestHttp = Convert.ToInt32(TC.Root.UAQRequestHttpType.WebClient);
 				}
 				else
 				{
-					tsWork.UAQRequestHttp = Convert.ToInt32(TC.Root.UAQRequestHttpType.RequestNONE);
+					tsWork.UAQRequestHttp = Convert.ToInt32(TC.Root.UAQRequestHttpType.Off);
 				}
 				ctxCurrentConfig.UpdateEntity(tsWork);
 			}
@@ -243,7 +242,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			foreach (TC.JobAVAPI jobWork in ctxCurrentConfig.LoadEntitiesBySchema(TC.JobAVAPI.ClassSchema, true))
 			{
 				long jobId = jobWork.ObjectID;
-				TC.JobWDVirus jobNew = ctxCurrentConfig.CreateInstance<TC.JobWDVirus>();
+				TC.JobWDVirus jobNew = Contexts.CreateInstance<TC.JobWDVirus>(ctxCurrentConfig);
 				// Copies the shared schema members; the id is then set explicitly to keep
 				// references to the old job pointing at the new one.
 				SellenorReflection.CopyData(jobNew, jobWork, jobNew.Schema.SchemaElements, 7L);
@@ -264,7 +263,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			var es = TC.EPPdfAnalyzer.ClassSchema;
 			SellenorDBSelector selNoID = new SellenorDBSelector(true);
 			selNoID.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, -61));
-			SellenorDBEntityCollection sellenorSchemaCol = imp.CurrentConfigContext.LoadEntitiesBySchema(es,selNoID);
+			SellenorDBEntityCollection sellenorSchemaCol = imp.CurrentConfigContext.LoadEntitiesBySchema(es,selNoID, true);
 			if (sellenorSchemaCol.Count == 0)
 			{
 				report.Add("No Instance of EPPdfAnalyzer found - import from RefConfig");

@@ -3,7 +3,6 @@ namespace MelvoRa.Msx.ConfigUpdate.ImportServices
     using System.Collections.Generic;
     using System.Linq;
     using MelvoRa.Gemini;
-    using TC = MelvoRa.Msx.Config.BusinessLogic;
 
     internal class FingerPrint
     {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini;
 using MelvoRa.Cymerel.Util;
-using MelvoRa.Cymerel.Base;
 
 namespace MelvoRa.Msx.ConfigUpdate.ImportServices
 {
@@ -384,7 +383,7 @@ namespace MelvoRa.Msx.ConfigUpdate.ImportServices
                 selector.Filter.AddFilterNode(
                     SellenorDBEntity.MemberSchema.ID,
                     entity.ID,
-                    SellenorDBFilter.Compare.Equal
+                    SellenorDBFilter.Compare.EQ
                 );
                 // The search runs against the base schema, not the exact schema. So an entity of a
                 // sibling or derived class with the same ID also counts as a match. That is why

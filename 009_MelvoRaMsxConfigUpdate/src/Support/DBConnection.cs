@@ -6,11 +6,9 @@ namespace MelvoRa.Msx.ConfigUpdate.Support
     using MelvoRa.Cymerel.Util;
     using MelvoRa.Cymerel;
 
-    using TC = MelvoRa.Msx.Config.BusinessLogic;
 
     using System.Xml;
     using System.Collections.Generic;
-    using TCO = MelvoRa.Msx.Oem.Config.BusinessLogic;
 
     // ---------------------------------------------------------------
     public class DBConnection {
@@ -240,7 +238,7 @@ namespace MelvoRa.Msx.ConfigUpdate.Support
             // and if it is a deliberately added old one, user
             // do not want to get this added.
             SellenorDBSelector selector = new SellenorDBSelector(true);
-            selector.Filter.AddFilterNode(SellenorDBFilter.F(Config.BusinessLogic.DBConnection.MemberSchema.IsTemplate, false));
+            selector.Filter.AddFilterNode(SellenorDBFilter.F(TC.DBConnection.MemberSchema.IsTemplate, false));
             SellenorDBCollection<TC.DBConnection> dbConnections = context.LoadEntities<TC.DBConnection>(selector);
 
             long countUpdates = 0;

@@ -1,7 +1,5 @@
 using MelvoRa.Gemini;
 
-using TNT = GsiClass.Tenant;
-using ObjAccess = GsiClass.ObjectAccess;
 
 namespace MelvoRa.Msx.ConfigUpdate.WebClient
 {

@@ -2,7 +2,7 @@ using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
 using System.Data.Common;
 using System.Linq;
-using tnt = GsiClass.Tenant;
+using tnt = TNT;
 
 namespace MelvoRa.Msx.ConfigUpdate.WebClient
 {
