@@ -3726,6 +3726,12 @@ public class Root
         Review = 8,
 
         ClerkRetroactive = 9,
+
+        Template = 10,
+
+        Dynamic = 11,
+
+        Unknown = -1,
     }
 
     public enum LogLevel

@@ -64,7 +64,7 @@ namespace MelvoRa.Msx.ConfigData
                 case ConfigINI.GeneralConfig.EConfigType.File:
                     Loader_ = new LoaderFile(display_name, config_location, username, must_lock);
                     break;
-                 case ConfigINI.GeneralConfig.EConfigType.DatabaseEnc:
+                 case ConfigINI.GeneralConfig.EConfigType.DatabaseSecret:
                     if (! String.IsNullOrEmpty(config_location)) {
                         new SellenorDBCrypt().Decrypt(ref config_location);
                     }
@@ -74,7 +74,7 @@ namespace MelvoRa.Msx.ConfigData
                 case ConfigINI.GeneralConfig.EConfigType.Database:
                     // The database type starts as MsSql here; the factory methods replace it with
                     // the connection's own type.
-                    Loader_ = new LoaderDatabase(display_name, config_location, Root.DatabaseType.MsSql);
+                    Loader_ = new LoaderDatabase(display_name, config_location, Root.DatabaseType.MsSqlServerOle);
                     break;
                 // Unknown config types are treated as a plain file location.
                 default:
@@ -452,7 +452,7 @@ namespace MelvoRa.Msx.ConfigData
                 // An open database holds a transaction; keep_lock decides whether it stays open
                 // after the read.
                 Database_ = Database_ ?? OpenDatabase(keep_lock);
-                SellenorDBContext ctx = Database_.CreateContext(false);
+                SellenorDBContext ctx = Database_.CreateContext();
                 TC.ConfigData object_ = GetConfigurationObject(ctx);
                 if (object_ == null)
                 {
@@ -483,13 +483,13 @@ namespace MelvoRa.Msx.ConfigData
                 // Saving always opens with row locking so the compare-and-write below happens
                 // inside one transaction.
                 Database_ = Database_ ?? OpenDatabase(true);
-                SellenorDBContext ctx = Database_.CreateContext(false);
+                SellenorDBContext ctx = Database_.CreateContext();
                 TC.ConfigData object_ = GetConfigurationObject(ctx);
                 // A missing record is created under the current ConfigId instead of being an
                 // error.
                 if (object_ == null)
                 {
-                    object_ = ctx.CreateInstance<TC.ConfigData>();
+                    object_ = Contexts.CreateInstance<TC.ConfigData>(ctx);
                     object_.UniqueId = ConfigId;
                 }
                 else if (! force && ! LastModDate.IsEqual(object_.LastModDate, true))
@@ -543,7 +543,7 @@ namespace MelvoRa.Msx.ConfigData
                 Stopwatch w = Stopwatch.StartNew();
                 p = p ?? new BackupParameters();
                 Database_ = Database_ ?? OpenDatabase(true);
-                SellenorDBContext ctx = Database_.CreateContext(false);
+                SellenorDBContext ctx = Database_.CreateContext();
                 SellenorDBCollection<TC.ConfigData>    datasets;
                 ctx.LoadEntities(out datasets, selectCurrent());
                 // otherwise no backup since it cannot exist in DB.
@@ -559,7 +559,7 @@ namespace MelvoRa.Msx.ConfigData
 
                 // The current record is copied into a new entity, which then gets a backup id
                 // instead of the tenant id.
-                TC.ConfigData object_ = ctx.CopyToContext(curr_object, 7L, false);
+                TC.ConfigData object_ = Contexts.CopyToContext(ctx, curr_object, 7L, false);
                 object_.UniqueId = NewBackupIdentifier;
                 ctx.UpdateEntity(object_);
 
@@ -569,8 +569,8 @@ namespace MelvoRa.Msx.ConfigData
                     Database_ = null;
                 }
                 message = null;
-                Log.CSB.Debug($"ConfigData object '{curr_object.UniqueId}' ({curr_object.id}) " +
-                              $"backupped to '{object_.UniqueId}' ({object_.id}) in {w.Elapsed}");
+                Log.CSB.Debug($"ConfigData object '{curr_object.UniqueId}' ({curr_object.ObjectID}) " +
+                              $"backupped to '{object_.UniqueId}' ({object_.ObjectID}) in {w.Elapsed}");
                 return true;
             }
 
@@ -579,13 +579,13 @@ namespace MelvoRa.Msx.ConfigData
             {
                 p = p ?? new BackupParameters();
                 Database_ = Database_ ?? OpenDatabase(true);
-                SellenorDBContext ctx = Database_.CreateContext(false);
+                SellenorDBContext ctx = Database_.CreateContext();
                 SellenorDBSerializerXML.Options opts = new SellenorDBSerializerXML.Options
                 { DateAsLocal = false, ChangedOnly = false, CryptEngine = new SellenorDBCrypt() };
 
                 RemoveOldBackups(ctx, p.MaxBackups);
 
-                TC.ConfigData object_ = ctx.CreateInstance<TC.ConfigData>();
+                TC.ConfigData object_ = Contexts.CreateInstance<TC.ConfigData>(ctx);
                 object_.UniqueId = NewBackupIdentifier;
                 object_.XmlData =  SellenorDBSerializerXML.SerializeToString(ctxToBackup, opts);
                 ctx.UpdateEntity(object_);
@@ -635,7 +635,7 @@ namespace MelvoRa.Msx.ConfigData
             public override bool HasChanged(bool keep_lock)
             {
                 Database_   = Database_ ?? OpenDatabase(true);
-                SellenorDBContext ctx      = Database_.CreateContext(false);
+                SellenorDBContext ctx      = Database_.CreateContext();
                 TC.ConfigData object_ = GetConfigurationObject(ctx);
                 if( ! keep_lock )
                 {
@@ -659,7 +659,7 @@ namespace MelvoRa.Msx.ConfigData
             public override bool Exists(bool keep_lock)
             {
                 Database_   = Database_ ?? OpenDatabase(true);
-                SellenorDBContext ctx      = Database_.CreateContext(false);
+                SellenorDBContext ctx      = Database_.CreateContext();
                 TC.ConfigData object_ = GetConfigurationObject(ctx);
                 if( ! keep_lock )
                 {
@@ -686,7 +686,7 @@ namespace MelvoRa.Msx.ConfigData
                 get {
                     // Without an open database this opens a new one each time and keeps no
                     // reference to it, so it is never closed here.
-                    SellenorDBContext ctx      = (Database_ ?? OpenDatabase(false)).CreateContext(false);
+                    SellenorDBContext ctx      = (Database_ ?? OpenDatabase(false)).CreateContext();
                     return GetConfigurationObject(ctx);
                 }
             }
@@ -727,11 +727,11 @@ namespace MelvoRa.Msx.ConfigData
             }
             private SellenorDBSelector SelectBackups()
             {
-                SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
                 selector.AddNode(SellenorDBSort.S(SellenorDBEntity.MemberSchema.LastModDate, true));
                 // Backups are records whose id is the tenant id followed by "+", matched with a
                 // LIKE pattern.
-                selector.AddNode(SellenorDBFilter.F(TC.ConfigData.MemberSchema.UniqueId, ConfigId + "+%", SellenorDBFilter.Compare.like));
+                selector.AddNode(SellenorDBFilter.F(TC.ConfigData.MemberSchema.UniqueId, ConfigId + "+%", SellenorDBFilter.Compare.LIKE));
                 return selector;
             }
 

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Reflection;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ClerkClasses;
 using MelvoRa.Gemini.ToolConfiguration;
-using TC = MelvoRa.Gemini.TenantClasses;
 
 namespace MelvoRa.Msx.ConfigData
 {
@@ -635,7 +633,7 @@ namespace MelvoRa.Msx.ConfigData
             get
             {
                 var selector = new SellenorDBSelector(true);
-                selector.AddNode(SellenorDBFilter.F(TC.ConfigTag.MemberSchema.KeyID, TC.Root.ConfigTagKey.MsxConfigTagMasterInfoKEY));
+                selector.AddNode(SellenorDBFilter.F(TC.ConfigTag.MemberSchema.KeyID, TC.Root.ConfigTagKey.MasterConfigId));
                 return selector;
             }
         }
@@ -648,8 +646,8 @@ namespace MelvoRa.Msx.ConfigData
 
             if (coll.Count == 0)
             {
-                masterConfigTag = ctx.CreateInstance<TC.ConfigTag>();
-                masterConfigTag.KeyID = (long) TC.Root.ConfigTagKey.MsxConfigTagMasterInfoKEY;
+                masterConfigTag = Contexts.CreateInstance<TC.ConfigTag>(ctx);
+                masterConfigTag.KeyID = (long) TC.Root.ConfigTagKey.MasterConfigId;
             }
             else
             {
@@ -996,7 +994,7 @@ namespace MelvoRa.Msx.ConfigData
                 var selector = new SellenorDBSelector(true);
                 // MasterID 0 marks tenant-created entities, so these are never collected for
                 // removal.
-                var whereMasterIdIsNoDefaultValue = SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.NotEqual);
+                var whereMasterIdIsNoDefaultValue = SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.NE);
                 selector.AddNode(whereMasterIdIsNoDefaultValue);
                 foreach (var loaded in ctx.CachedSchemata)
                 foreach (SellenorDBEntity e in ctx.LoadEntitiesBySchema(loaded, selector, true))

@@ -68,12 +68,12 @@ namespace MelvoRa.Msx.ConfigData
 
 			var filter = new SellenorDBFilter();
 			// Only fingerprints with a MasterID above zero are matched by this filter.
-			filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GreaterThan));
+			filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GT));
 			opt.MapByMasterId[TC.FingerPrint.ClassSchema] = filter;
 
 			// Each schema gets its own filter instance rather than sharing the fingerprint filter.
 			var filter2 = new SellenorDBFilter();
-			filter2.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GreaterThan));
+			filter2.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GT));
 			opt.MapByMasterId[TC.NotificationTPL.ClassSchema] = filter2;
 		}
 
@@ -81,7 +81,7 @@ namespace MelvoRa.Msx.ConfigData
 		{
 			// The two filter nodes both have to hold: MasterID equal to zero and IsTemplate false.
 			var filter = new SellenorDBFilter();
-			filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.Equal));
+			filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.EQ));
 			filter.AddFilterNode(SellenorDBFilter.F(TC.DBConnection.MemberSchema.IsTemplate, false));
 			opt.AlwaysExisting[TC.DBConnection.ClassSchema] = filter;
 			opt.AlwaysExisting[TC.GlobalSummary.ClassSchema] = null;

@@ -1,5 +1,5 @@
 using MelvoRa.Cymerel;
-using MelvoRa.Cymerel.Net;
+using System.Net;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Gemini.ToolConfiguration;
@@ -163,7 +163,7 @@ namespace MelvoRa.Msx.ConfigData {
 			// The FQDN path ignores config completely, including the Debug.Server override and
 			// test mode.
 			if (getFQDN)
-				server = Dns.GetServerName(true);
+				server = Dns.GetHostEntry(Dns.GetHostName()).HostName;
 			else {
 				// Order of precedence: Debug.Server, then "Test" when TestMode is on, then
 				// Environment.MachineName. A null config falls straight through to the machine
@@ -187,7 +187,7 @@ namespace MelvoRa.Msx.ConfigData {
 
 			// Name matching uses the false flag passed to the filter. If several servers match,
 			// the first one loaded is returned.
-			sel.AddNode(SellenorDBFilter.F(TC.ToolServer.MemberSchema.Name, server, SellenorDBFilter.Compare.Equal, false));
+			sel.AddNode(SellenorDBFilter.F(TC.ToolServer.MemberSchema.Name, server, SellenorDBFilter.Compare.EQ, false));
 			ctx.LoadEntities<TC.ToolServer>(out servers, sel);
 			if (servers.Count == 0)
 				throw new InvalidConfigurationException("Server " + server + " not found in configuration!");

@@ -19,10 +19,10 @@ namespace MelvoRa.Msx.ConfigData
 		public static SellenorDBCollection<TC.ConfigTag> GetConfigTags(SellenorDBContext ctx, TC.Root.ConfigTagKey configTagKey, string datastr1 = null)
 		{
 			SellenorDBSelector sel_cfg_tg = new SellenorDBSelector(true);
-			sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.KeyID, Convert.ToInt32(configTagKey), SellenorDBFilter.Compare.Equal);
+			sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.KeyID, Convert.ToInt32(configTagKey), SellenorDBFilter.Compare.EQ);
 			// An empty datastr1 means no DataStr1 filter, so every tag with the key is matched.
 			if (!string.IsNullOrEmpty(datastr1))
-				sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.DataStr1, datastr1, SellenorDBFilter.Compare.Equal, false);
+				sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.DataStr1, datastr1, SellenorDBFilter.Compare.EQ, false);
 
 			return ctx.LoadEntities<TC.ConfigTag>(sel_cfg_tg);
 		}
@@ -61,7 +61,7 @@ namespace MelvoRa.Msx.ConfigData
 		public static void SaveConfigTag(SellenorDBContext ctx, TC.Root.ConfigTagKey configTagKey, string data1, string data2 = null, long? lng1 = null, long? lng2 = null)
 		{
 			SellenorDBSelector sel_cfg_tg = new SellenorDBSelector(true);
-			sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.KeyID, Convert.ToInt32(configTagKey), SellenorDBFilter.Compare.Equal);
+			sel_cfg_tg.Filter.AddFilterNode(TC.ConfigTag.MemberSchema.KeyID, Convert.ToInt32(configTagKey), SellenorDBFilter.Compare.EQ);
 			SellenorDBCollection<TC.ConfigTag> cfg_vers = ctx.LoadEntities<TC.ConfigTag>(sel_cfg_tg);
 
 			if (cfg_vers.Count != 1)

@@ -32,10 +32,10 @@ namespace MelvoRa.Msx.ConfigData
 			switch (type)
 			{
 				// Für MariaDB ist bislang nur der Zugriff über die ODBC vorgesehen
-				case TC.Root.DatabaseType.MariaDB:
+				case TC.Root.DatabaseType.MariaDb:
 					return new SellenorDBDatabaseDBOdbcConfigMariaDB { ConnectionString = connection_string, SqlFieldSerializer = sqlFieldSerializer };
 
-				case TC.Root.DatabaseType.MSSQL:
+				case TC.Root.DatabaseType.MsSqlServerOle:
 					// MSSQL is the only type that honours use_sqlclient: the SqlClient driver when
 					// true, the OLE DB one otherwise. SQLOdbc always goes through ODBC to SQL
 					// Server.
@@ -46,10 +46,10 @@ namespace MelvoRa.Msx.ConfigData
 
 
 				// Für Postgresql ist bislang nur der Zugriff über die ODBC vorgesehen
-				case TC.Root.DatabaseType.Postgresql:
+				case TC.Root.DatabaseType.PostgreSql:
 					return new SellenorDBDatabaseDBOdbcConfigPostgreSQL { ConnectionString = connection_string, SqlFieldSerializer = sqlFieldSerializer };
 
-				case TC.Root.DatabaseType.SQLOdbc:
+				case TC.Root.DatabaseType.MsSqlServerOdbc:
 					return new SellenorDBDatabaseDBOdbcConfigSQLServer { ConnectionString = connection_string, SqlFieldSerializer = sqlFieldSerializer };
 
 				default:

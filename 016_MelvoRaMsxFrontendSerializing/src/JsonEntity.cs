@@ -26,12 +26,26 @@ namespace MelvoRa.Gemini.Serializer.json
 				var classkey = (string)obj["classkey"];
 				if (!schemata.FindSchemaByClassKey(classkey, out SellenorRFLSchema schema))
 					throw new GeminiException("Unknown class key " + classkey);
-				var entity = (SellenorDBEntity)schema.CreateInstance();
-				foreach (var p in obj.Properties())
-					schema.SE(p.Name)?.SetData(entity, p.Value.Type == JTokenType.Null ? null : (string)p.Value, false);
-				result.Add(entity);
+				result.Add(CreateEntity(schema, obj));
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// A new entity of the schema with the values of one row.
+		/// </summary>
+		public static SellenorDBEntity CreateEntity(SellenorRFLSchema schema, string json)
+		{
+			using (var reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
+				return CreateEntity(schema, JObject.Load(reader));
+		}
+
+		private static SellenorDBEntity CreateEntity(SellenorRFLSchema schema, JObject obj)
+		{
+			var entity = (SellenorDBEntity)schema.CreateInstance();
+			foreach (var p in obj.Properties())
+				schema.SE(p.Name)?.SetData(entity, p.Value.Type == JTokenType.Null ? null : (string)p.Value, false);
+			return entity;
 		}
 	}
 }

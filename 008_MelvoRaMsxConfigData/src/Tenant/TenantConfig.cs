@@ -1,7 +1,6 @@
 namespace MelvoRa.Msx.ConfigData.Tenant {
 using MelvoRa.Gemini;
 
-	using TC = MelvoRa.Gemini.Serializer.XmlModel.TenantConfig;
 
 
 	/// <summary>

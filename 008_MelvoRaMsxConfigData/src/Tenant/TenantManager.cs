@@ -6,7 +6,6 @@ using MelvoRa.Cymerel.Logging;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Application;
 
-using TC = MelvoRa.Gemini.Serializer.XmlModel.TenantConfig;
 
 
 public class TenantManager
@@ -47,7 +46,7 @@ public class TenantManager
 			var section = $"{TENANT_IS_LOCAL_FILE_PREFIX}{tenant.ObjectID}";
 			// Reads the global ParamINI instance, not the ini argument passed in.
 			var localFile = Application.ParamINI.Instance.GetBool(TENANT_SECTION, section, TENANT_LOCAL_FILE_DEF);
-			var type = localFile ? ConfigINI.GeneralConfig.EConfigType.ConfigFile : ConfigINI.GeneralConfig.EConfigType.Database;
+			var type = localFile ? ConfigINI.GeneralConfig.EConfigType.File : ConfigINI.GeneralConfig.EConfigType.Database;
 			var configData = ConfigData.CreateForTenant(type, connection, tenantLogId, tenantIdentifier);
 			// The tenant is marked after loading, so IsTenantConfig later recognises this context.
 			var ctx = ConfigServices.LoadConfiguration(configData, SellenorDuration.FromSeconds(5), false);
@@ -64,7 +63,7 @@ public class TenantManager
 			{
 				tenantChangedProcessor.ProcessChangedTenant(v);
 			}
-			return TimerActionHandler.TimerResult.Reset;
+			return TimerActionHandler.TimerResult.Continue;
 		}
 
 		public void Reinit(ConfigINI ini, SellenorDBContext serverCtx)
@@ -134,7 +133,7 @@ public class TenantManager
 		{
 			try
 			{
-				return ctx.GetSingleInstance<TC.TenantProvisioned>();
+				return Contexts.GetSingleInstance<TC.TenantProvisioned>(ctx);
 			}
 			catch (GeminiException)
 			{
@@ -203,12 +202,12 @@ public class TenantManager
 		{
 			try {
 				// A missing tag or a value that fails validation both fall back to SINGLE.
-				var cfgtype = ConfigTagServices.ReadConfigTag(ctx, TC.TenantConfig.TenantCfgConfigType.Key).DataLng1;
+				var cfgtype = ConfigTagServices.ReadConfigTag(ctx, TC.Root.ConfigTagKey.ConfigType).DataLng1;
 				if (TC.Root.ValidateConfigType(cfgtype))
 					return (TC.Root.ConfigType)cfgtype;
 			}
 			catch (ConfigTagServices.ConfigTagNotFoundException) {}
-			return TC.Root.ConfigType.SINGLE;
+			return TC.Root.ConfigType.SingleTenant;
 		}
 
 		private static bool IsConfigType(SellenorDBContext ctx, TC.Root.ConfigType cfgtype)
@@ -217,19 +216,19 @@ public class TenantManager
 		}
 		public static bool IsSingleConfigType(SellenorDBContext ctx)
 		{
-			return IsConfigType(ctx, TC.Root.ConfigType.SINGLE);
+			return IsConfigType(ctx, TC.Root.ConfigType.SingleTenant);
 		}
 		public static bool IsTenantConfigType(SellenorDBContext ctx)
 		{
-			return IsConfigType(ctx, TC.Root.ConfigType.TENANT);
+			return IsConfigType(ctx, TC.Root.ConfigType.Tenant);
 		}
 		public static bool IsMasterConfigType(SellenorDBContext ctx)
 		{
-			return IsConfigType(ctx, TC.Root.ConfigType.MASTER);
+			return IsConfigType(ctx, TC.Root.ConfigType.Master);
 		}
 		public static bool IsServerConfigType(SellenorDBContext ctx)
 		{
-			return IsConfigType(ctx, TC.Root.ConfigType.SERVER);
+			return IsConfigType(ctx, TC.Root.ConfigType.Server);
 		}
 
 	}

@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Diagnostics;
 
-using TC = MelvoRa.Gemini.Serializer.XmlModel.TenantConfig;
 
 namespace MelvoRa.Msx.ConfigData.WebClient
 {

@@ -1,16 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
-using TC.Gemini.ToolConfiguration;
 using TNT;
-using TC.Root;
-using Tellavel.Framework;
-using MelvoRa.Gemini.AppData;
-using MelvoRa.Gemini.ClerkClasses;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.ToolConfiguration;
-using MelvoRa.Gemini.ToolConfiguration.DatabaseAdmin;
-using MelvoRa.Gemini.ToolConfiguration.DatabaseReviewer;
-using MelvoRa.Gemini.ToolConfiguration.DatabaseStatistics;
 using MelvoRa.Msx.ConfigData.WebClient;
 using System;
 using Version = MelvoRa.Msx.Application.Version;
@@ -239,7 +230,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
             {
                 if (!Enum.TryParse(_cfg.DatabaseAdmin.DatabaseType, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -296,7 +287,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
             {
                 if (!Enum.TryParse(_cfg.DatabaseReviewer.DatabaseType, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -343,7 +334,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
             {
                 if (!Enum.TryParse(_cfg.DatabaseStatistics.DatabaseType, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -390,7 +381,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
             {
                 if (!Enum.TryParse(_cfg.DatabaseUser.DatabaseType, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -436,7 +427,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
                 // same text there falls back to SqlServer.
                 if (!Enum.TryParse(_cfg.WebClientDB.DatabaseType, true, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -486,7 +477,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
                 // falls back to SqlServer.
                 if (!Enum.TryParse(_cfg.DistributedCache.DatabaseType, true, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;
@@ -535,7 +526,7 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
             {
                 if (!Enum.TryParse(_cfg.DatabaseConfig.DatabaseType, out DatabaseType res))
                 {
-                    res = DatabaseType.SqlServer;
+                    res = DatabaseType.MsSqlServerOle;
                 }
 
                 return res;

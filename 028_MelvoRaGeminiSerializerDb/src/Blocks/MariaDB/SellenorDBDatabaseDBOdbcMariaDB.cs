@@ -66,9 +66,9 @@ class SellenorDBDatabaseDBOdbcMariaDB(SellenorDBDatabaseDBOdbcConfigMariaDB cfg)
         
         selectString += sortBlock.Sort + " " + limitBlock.Limit + " " + limitBlock.Offset;
         
-        // The lock suffix is added only inside an open transaction with LockOnLoad set.
+        // The row lock (FOR UPDATE, as MariaDB writes it) is added only inside an open transaction with LockOnLoad set.
         if (IsTransaction && LockOnLoad)
-            selectString += " ROW EXCLUSIVE";
+            selectString += " FOR UPDATE";
         
         var command = new OdbcCommand
         {

@@ -98,11 +98,32 @@ namespace MelvoRa.Gemini.Serializer.json
             return _json;
         }
 
-        private string CreateRow(SellenorDBEntity entity)
+        /// <summary>
+        /// One entity as a single row.
+        /// </summary>
+        public static string SerializeSingleObject(SellenorDBEntity entity, Options opt = null)
+        {
+            return new SellenorDBSerializerJSON(opt).CreateRow(entity);
+        }
+
+        /// <summary>
+        /// One entity as a single row holding only the given elements.
+        /// </summary>
+        public static string SerializeSingleObject(SellenorDBEntity entity, List<SellenorRFLSchemaElement> elements)
+        {
+            return new SellenorDBSerializerJSON().CreateRow(entity, elements);
+        }
+
+        private string CreateRow(SellenorDBEntity entity, List<SellenorRFLSchemaElement> only = null)
         {
             var sb = new StringBuilder("{\"classkey\":").Append(Quote(entity.Schema.ClassKey.Value.ToUpperInvariant()));
             foreach (var element in Services.GetAttributesToSerialize(entity, _options.ChangedOnly))
             {
+                if (only != null && !only.Contains(element))
+                {
+                    continue;
+                }
+
                 // Same selection as the XML rows: no pure relations, persistent elements unless
                 // asked otherwise, no id of unsaved entities, master id only when asked.
                 if (element.IsOf(2L) || (_options.IgnoreNonPersistant && !element.IsPersistantProp()) ||

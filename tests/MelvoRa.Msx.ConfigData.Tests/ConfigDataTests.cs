@@ -1,0 +1,77 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using MelvoRa.Cymerel;
+using MelvoRa.Cymerel.Util;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.Db;
+using MelvoRa.Gemini.Serializer.xml;
+using MelvoRa.Gemini.ToolConfiguration;
+using MelvoRa.Msx.Application;
+using Xunit;
+
+namespace MelvoRa.Msx.ConfigData.Tests
+{
+    public class ConfigDataTests
+    {
+        static readonly SellenorDuration T = SellenorDuration.FromSeconds(5);
+
+        static SellenorDBContext NewConfig(string server)
+        {
+            var ctx = ConfigServices.CreateNew(null);
+            var s = Contexts.CreateInstance<TC.ToolServer>(ctx);
+            s.Name = server;
+            ctx.UpdateEntity(s);
+            return ctx;
+        }
+
+        static string ServerOf(SellenorDBContext ctx) => ctx.LoadEntities<TC.ToolServer>(new SellenorDBSelector(true)).Single().Name;
+
+        [Fact]
+        public void ConfigFileIsWrittenAndReadAsXml()
+        {
+            var cfg = new ConfigData(ConfigINI.GeneralConfig.EConfigType.File, "t", Path.GetTempFileName(), "test", false);
+            ConfigServices.SaveConfiguration(NewConfig("srv1"), cfg, T, false, true);
+            Assert.Equal("srv1", ServerOf(ConfigServices.LoadConfiguration(cfg, T, false)));
+        }
+
+        [Fact]
+        public void MergeTakesMasterObjectsAndKeepsTenantOwnOnes()
+        {
+            var tenant = NewConfig("own");
+            var old = Contexts.CreateInstance<TC.ToolServer>(tenant);
+            old.Name = "old";
+            old.MasterID = 99;
+            tenant.UpdateEntity(old);
+            string m = Path.GetTempFileName(), t = Path.GetTempFileName();
+            ConfigServices.SaveToFile(NewConfig("new"), m);
+            ConfigServices.SaveToFile(tenant, t, new SellenorDBSerializerXML.Options { IgnoreMasterId = false });
+
+            var res = new ConfigMerger("master", "v2", ConfigMergerOptionTemplates.MasterConfigMerge)
+                .Merge(ConfigServices.LoadCtxFromFile(m), ConfigServices.LoadCtxFromFile(t), new Report());
+
+            var names = res.Context.LoadEntities<TC.ToolServer>(new SellenorDBSelector(true)).Select(s => s.Name + s.MasterID);
+            Assert.Equal("new1,own0", string.Join(",", names.OrderBy(n => n)));
+            Assert.Equal("v2", ConfigMerger.GetMasterConfigIdentifier(res.Context));
+        }
+
+        // The connection strings are settings of the test assembly's App.config.
+        [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
+        public void ConfigIsWrittenAndReadThroughDatabase(string kind)
+        {
+            var cs = XDocument.Load(typeof(ConfigDataTests).Assembly.Location + ".config").Descendants("add")
+                .First(a => (string)a.Attribute("name") == kind).Attribute("connectionString").Value;
+            var type = kind == "MariaDB" ? TC.Root.DatabaseType.MariaDb : TC.Root.DatabaseType.PostgreSql;
+            var db = SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByType(type, cs, false));
+            var q = kind == "MariaDB" ? "`" : "\"";
+            db.Execute($"DROP TABLE IF EXISTS {q}ConfigData{q}");
+            db.Execute(kind == "MariaDB"
+                ? "CREATE TABLE ConfigData (ID BIGINT AUTO_INCREMENT PRIMARY KEY, MasterID BIGINT, LastModDate DATETIME(3), UniqueId VARCHAR(100), XmlData LONGTEXT)"
+                : "CREATE TABLE \"ConfigData\" (\"ID\" BIGSERIAL PRIMARY KEY, \"MasterID\" BIGINT, \"LastModDate\" TIMESTAMP, \"UniqueId\" VARCHAR(100), \"XmlData\" TEXT)");
+
+            var cfg = ConfigData.FromDatabase("t", new DatabaseConnection { ConnectionString = cs, Type = type });
+            ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, T, false);
+            Assert.Equal("srv2", ServerOf(ConfigServices.LoadConfiguration(cfg, T, false)));
+        }
+    }
+}
