@@ -45,7 +45,7 @@ namespace MelvoRa.Gemini
         /// <typeparam name="TEntity"></typeparam>
         /// <param name="context">The SellenorDBContext.</param>
         /// <returns></returns>
-        public static TEntity CreateInstance<TEntity>(SellenorDBContext context) where TEntity : SellenorDBEntity, new()
+        public static TEntity CreateInstance<TEntity>(this SellenorDBContext context) where TEntity : SellenorDBEntity, new()
         {
             // The new TEntity only supplies the schema. The returned entity is created by the
             // context, and the cast throws if the context yields another type.
@@ -59,7 +59,7 @@ namespace MelvoRa.Gemini
         /// <typeparam name="TEntity"></typeparam>
         /// <param name="context">The SellenorDBContext.</param>
         /// <returns></returns>
-        public static TEntity CreateTemporaryInstance<TEntity>(SellenorDBContext context) where TEntity : SellenorDBEntity, new()
+        public static TEntity CreateTemporaryInstance<TEntity>(this SellenorDBContext context) where TEntity : SellenorDBEntity, new()
         {
             // As in CreateInstance, the throwaway TEntity only supplies the schema for the context
             // call.
@@ -74,7 +74,7 @@ namespace MelvoRa.Gemini
         /// <param name="destination">The context to copy the entity to (not null)</param>
         /// <param name="item">The entity to copy (not null)</param>
         /// <returns></returns>
-        public static SellenorDBEntity CopyToContext(SellenorDBContext destination, SellenorDBEntity item)
+        public static SellenorDBEntity CopyToContext(this SellenorDBContext destination, SellenorDBEntity item)
         {
             // Defaults are exclude mask 7 and an UpdateEntity call afterwards. Every overload
             // without a mask uses 7.
@@ -89,7 +89,7 @@ namespace MelvoRa.Gemini
         /// <param name="item">The entity to copy (not null)</param>
         /// <param name="update">if set to <c>true</c> will call UpdateEntity on destination afterwards</param>
         /// <returns></returns>
-        public static SellenorDBEntity CopyToContext(SellenorDBContext destination, SellenorDBEntity item, long exclude, bool update)
+        public static SellenorDBEntity CopyToContext(this SellenorDBContext destination, SellenorDBEntity item, long exclude, bool update)
         {
             //create the instance and fill it with the data from the source
             SellenorDBEntity copyOfItem = destination.CreateInstanceBySchema(item.Schema);
@@ -116,7 +116,7 @@ namespace MelvoRa.Gemini
         /// <param name="destination">The context to copy the entity to (not null)</param>
         /// <param name="items">The entities to copy (not null)</param>
         /// <returns></returns>
-        public static SellenorDBEntityCollection CopyToContext(SellenorDBContext destination, SellenorDBEntityCollection items)
+        public static SellenorDBEntityCollection CopyToContext(this SellenorDBContext destination, SellenorDBEntityCollection items)
         {
             return CopyToContext(destination, items, 7, true);
         }
@@ -129,7 +129,7 @@ namespace MelvoRa.Gemini
         /// <param name="items">The entities to copy (not null)</param>
         /// <param name="update">if set to <c>true</c> will call UpdateEntity on destination afterwards</param>
         /// <returns></returns>
-        public static SellenorDBEntityCollection CopyToContext(SellenorDBContext destination, SellenorDBEntityCollection items, long exclude, bool update = true)
+        public static SellenorDBEntityCollection CopyToContext(this SellenorDBContext destination, SellenorDBEntityCollection items, long exclude, bool update = true)
         {
             SellenorDBEntityCollection result = new SellenorDBEntityCollection();
             // Select is lazy, so each copy is made as AddRange pulls it, in source order. If one
@@ -147,7 +147,7 @@ namespace MelvoRa.Gemini
         /// <param name="destination">The context to copy the entity to (not null)</param>
         /// <param name="item">The entity to copy (not null)</param>
         /// <returns></returns>
-        public static TEntity CopyToContext<TEntity>(SellenorDBContext destination, TEntity item)
+        public static TEntity CopyToContext<TEntity>(this SellenorDBContext destination, TEntity item)
             where TEntity : SellenorDBEntity, new()
         {
             return CopyToContext<TEntity>(destination, item, 7, true);
@@ -179,7 +179,7 @@ namespace MelvoRa.Gemini
         /// <param name="exclude">Optional. The properties to exclude.</param>
         /// <param name="update">if set to <c>true</c> will call UpdateEntity on destination afterwards</param>
         /// <returns></returns>
-        public static TEntity CopyToContext<TEntity>(SellenorDBContext destination, TEntity item, long exclude, bool update)
+        public static TEntity CopyToContext<TEntity>(this SellenorDBContext destination, TEntity item, long exclude, bool update)
             where TEntity : SellenorDBEntity, new()
         {
             // A null item yields null without touching destination.
@@ -206,7 +206,7 @@ namespace MelvoRa.Gemini
         /// <param name="destination">The context to copy the entity to (not null)</param>
         /// <param name="items">The entities to copy (not null)</param>
         /// <returns></returns>
-        public static SellenorDBCollection<TEntity> CopyToContext<TEntity>(SellenorDBContext destination, SellenorDBCollection<TEntity> items)
+        public static SellenorDBCollection<TEntity> CopyToContext<TEntity>(this SellenorDBContext destination, SellenorDBCollection<TEntity> items)
             where TEntity : SellenorDBEntity, new()
         {
             // Uses mask 7 and, through the private overload, always calls UpdateEntity.
@@ -222,7 +222,7 @@ namespace MelvoRa.Gemini
         /// <param name="items">The entities to copy (not null)</param>
         /// <param name="exclude">The properties to exclude</param>
         /// <returns></returns>
-        public static SellenorDBCollection<TEntity> CopyToContext<TEntity>(SellenorDBContext destination, SellenorDBCollection<TEntity> items, long exclude)
+        public static SellenorDBCollection<TEntity> CopyToContext<TEntity>(this SellenorDBContext destination, SellenorDBCollection<TEntity> items, long exclude)
             where TEntity : SellenorDBEntity, new()
         {
             SellenorDBCollection<TEntity> result = new SellenorDBCollection<TEntity>();
@@ -275,7 +275,7 @@ namespace MelvoRa.Gemini
         /// <param name="schemaElement">The schema element.</param>
         /// <param name="refId">The id of the referenced instance.</param>
         /// <returns></returns>
-        public static TEntity GetInstanceFrom<TEntity>(SellenorDBContext context, SellenorRFLSchemaElement schemaElement, long refId)
+        public static TEntity GetInstanceFrom<TEntity>(this SellenorDBContext context, SellenorRFLSchemaElement schemaElement, long refId)
             where TEntity : SellenorDBEntity, new()
         {
             TEntity rtn;
@@ -617,7 +617,7 @@ namespace MelvoRa.Gemini
         /// <returns>An instance of entity</returns>
         /// <exception cref="GeminiException">Could not find an instance of schema '" + schema.ClassName + "'</exception>
         ///   <exception cref="GeminiException">Found multiple instances of schema '" + schema.ClassName + "'</exception>
-        public static TEntity GetSingleInstance<TEntity>(SellenorDBContext context, SellenorDBSelector selector = null)
+        public static TEntity GetSingleInstance<TEntity>(this SellenorDBContext context, SellenorDBSelector selector = null)
             where TEntity : SellenorDBEntity, new()
         {
             // The two failure cases are told apart by entity: null means none found, and non-null
@@ -653,7 +653,7 @@ namespace MelvoRa.Gemini
         /// <param name="entity">Out: the single instance or null if no instance was found. </param>
         /// <param name="selector">Optional. The selector. If <c>null</c> the <see cref="SellenorDBSelector.EmptyDBSelector"/> is used.</param>
         /// <returns>True if exactly one instance was found and does not need recalculation. False if either multiple instances were found - then the first one is returned in "entity" out parameter - or no instance found, then null is returned in "entity" out parameter</returns>
-        public static bool TryGetSingleInstance<TEntity>(SellenorDBContext context, out TEntity entity, SellenorDBSelector selector = null)
+        public static bool TryGetSingleInstance<TEntity>(this SellenorDBContext context, out TEntity entity, SellenorDBSelector selector = null)
             where TEntity : SellenorDBEntity, new()
         {
             var schema = new TEntity().Schema;
@@ -670,7 +670,7 @@ namespace MelvoRa.Gemini
         /// <param name="entity">Out: the single instance or null if no instance was found. </param>
         /// <param name="selector">Optional. The selector. If <c>null</c> the <see cref="SellenorDBSelector.EmptyDBSelector"/> is used.</param>
         /// <returns>True if exactly one instance was found and does not need recalculation. False if either multiple instances were found - then the first one is returned in "entity" out parameter - or no instance found, then null is returned in "entity" out parameter</returns>
-        public static bool TryGetSingleInstance<TEntity>(SellenorDBContext context, SellenorRFLSchema schema, out TEntity entity, SellenorDBSelector selector = null)
+        public static bool TryGetSingleInstance<TEntity>(this SellenorDBContext context, SellenorRFLSchema schema, out TEntity entity, SellenorDBSelector selector = null)
             where TEntity : SellenorDBEntity, new()
         {
             // A null selector falls back to EmptyDBSelector.
