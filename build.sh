@@ -89,6 +89,11 @@ livedata_service() {
   echo "live-data service stopped"
 }
 
+admin() {
+  dotnet build 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj -nologo -v q -clp:ErrorsOnly
+  mono 021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe "$@"
+}
+
 not_built() {
   echo "$1 is not built yet." >&2
   exit 2
@@ -102,7 +107,7 @@ case "$cmd" in
   test) run_tests ;;
   databases) databases ;;
   web) not_built "The web back end (017)" ;;
-  admin) not_built "The admin console (021)" ;;
+  admin) admin "$@" ;;
   livedata) livedata "$@" ;;
   livedata-service) livedata_service ;;
   *) echo "usage: ./build.sh setup|build|test|web|admin <args>|livedata <args>|livedata-service" >&2; exit 2 ;;

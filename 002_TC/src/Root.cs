@@ -2600,9 +2600,6 @@ public class Root
         PPMd = 98,
     }
 
-    /// <summary>
-    /// The value 3 is not used in ConfigTagKey.
-    /// </summary>
     public enum ConfigTagKey
     {
 
@@ -2611,6 +2608,8 @@ public class Root
         Version = 1,
 
         Export = 2,
+
+        UTC = 3,
 
         ActionsConverted = 4,
 

@@ -7,15 +7,15 @@ namespace MelvoRa.Msx.Directory
 {
     /// <summary>
     /// Lookups that every directory source answers. p carries source-specific options, which
-    /// GetAdditionalParameters gives for a user.
+    /// GetAdditionalParameters gives for a user (none where it may be left out).
     /// </summary>
     public interface IAccessDirectory
     {
         #region Query methods
 
-        List<DirectoryUser> GetContacts(string prefix, bool mailEnabledOnly, IAdditionalParameters p);
-        List<DirectoryGroup> GetGroups(string prefix, bool mailEnabledOnly, IAdditionalParameters p);
-        List<DirectoryUser> GetUsers(string prefix, bool mailEnabledOnly, IAdditionalParameters p);
+        List<DirectoryUser> GetContacts(string prefix, bool mailEnabledOnly, IAdditionalParameters p = null);
+        List<DirectoryGroup> GetGroups(string prefix, bool mailEnabledOnly, IAdditionalParameters p = null);
+        List<DirectoryUser> GetUsers(string prefix, bool mailEnabledOnly, IAdditionalParameters p = null);
         /// <summary>
         /// Returns full User objects, unlike the DirectoryUser results of the other queries.
         /// </summary>
@@ -31,8 +31,8 @@ namespace MelvoRa.Msx.Directory
 
         #endregion
 
-        DirectoryUser GetUserByLogin(string login, IAdditionalParameters p);
-        DirectoryUser GetUserByIdentifier(string identifier, IAdditionalParameters p);
+        DirectoryUser GetUserByLogin(string login, IAdditionalParameters p = null);
+        DirectoryUser GetUserByIdentifier(string identifier, IAdditionalParameters p = null);
         Task<List<DirectoryUser>> GetUsersByIdentifiers(IEnumerable<string> identifiers, IAdditionalParameters p);
         /// <summary>
         /// The GetDirectory variants return the User and Group types, not DirectoryUser or
@@ -48,7 +48,7 @@ namespace MelvoRa.Msx.Directory
 
         DirectoryGroup GetGroupByName(string groupName, IAdditionalParameters p);
 
-        List<DirectoryGroup> GetGroupsByUserIdentifier(string identifier, IAdditionalParameters p);
+        List<DirectoryGroup> GetGroupsByUserIdentifier(string identifier, IAdditionalParameters p = null);
 
 
         List<string> GetEmailAddressesByUserIdentifier(string identifier, IAdditionalParameters p);

@@ -9,14 +9,14 @@ using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
-using MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
+using static MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
 using MelvoRa.Msx.Directory.Azure.Utils;
-using MelvoRa.Msx.Directory.Azure.Utils.DirectoryItems;
+using MelvoRa.Msx.Directory.Azure;
 using MelvoRa.Msx.Directory.Azure.Utils.Extensions;
-using MelvoRa.Msx.Directory.Azure.Utils.GraphServices;
-using MelvoRa.Msx.Directory.DirectoryItems;
+using MelvoRa.Msx.Directory.Azure.Utils.Extensions;
+using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Directory.TokenValidation;
-using MelvoRa.Msx.Directory.Users;
+using MelvoRa.Msx.Directory;
 using MethodTimer;
 using Microsoft.Graph;
 using Microsoft.IdentityModel.Protocols;
@@ -67,7 +67,7 @@ namespace MelvoRa.Msx.Directory.Azure
             _azureTenantId = p.AzureTenantId;
         }
 
-        public IAdditionalParameters GetAdditionalParameters(User u) => null;
+        public IAdditionalParameters GetAdditionalParameters(MelvoRa.Msx.Directory.User u) => null;
 
         public List<string> GetEmailAddressesByUserIdentifier(string identifier, IAdditionalParameters p)
         {
@@ -97,7 +97,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetEmailAddressesByUserIdentifier), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -130,7 +130,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetGroupByName), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -158,7 +158,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetContacts), new[] { typeof(string), typeof(bool), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -185,7 +185,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetContactsWithResolver), new[] { typeof(bool), typeof(IAdditionalParameters), typeof(GetTextResolverFunc) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -211,7 +211,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetGroups), new[] { typeof(string), typeof(bool), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -236,7 +236,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetGroupsWithResolver), new[] { typeof(bool), typeof(IAdditionalParameters), typeof(GetTextResolverFunc) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -283,7 +283,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetGroupsByUserIdentifier), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -306,25 +306,25 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUserByIdentifier), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
 
-        public User GetDirectoryUserByIdentifier(string identifier, IAdditionalParameters p)
+        public MelvoRa.Msx.Directory.User GetDirectoryUserByIdentifier(string identifier, IAdditionalParameters p)
         {
             var stopwatch = Stopwatch.GetTimestamp();
             try
             {
                 Microsoft.Graph.Models.User user = GetUserByIdentifierInternal(identifier);
 
-                return user != null ? new MelvoRa.Msx.Directory.User(user) : null;
+                return user != null ? new Azure.User(user) : null;
             }
             finally
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(
                     typeof(Directory).GetMethod(nameof(GetDirectoryUserByIdentifier),
                         new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
@@ -349,7 +349,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(
                     typeof(Directory).GetMethod(nameof(GetContactByIdentifier),
                         new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
@@ -364,13 +364,13 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var contact = GetContactByIdentifierInternal(identifier);
 
-                return contact != null ? new MelvoRa.Msx.Directory.User(contact) : null;
+                return contact != null ? new Azure.User(contact) : null;
             }
             finally
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(
                     typeof(Directory).GetMethod(nameof(GetDirectoryContactByIdentifier),
                         new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
@@ -395,7 +395,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetGroupByIdentifier), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
 
@@ -418,20 +418,20 @@ namespace MelvoRa.Msx.Directory.Azure
             return group;
         }
 
-        public Group GetDirectoryGroupByIdentifier(string identifier, IAdditionalParameters p)
+        public MelvoRa.Msx.Directory.Group GetDirectoryGroupByIdentifier(string identifier, IAdditionalParameters p)
         {
             var stopwatch = Stopwatch.GetTimestamp();
             try
             {
                 Microsoft.Graph.Models.Group group = GetGroupByIdentifierInternal(identifier);
 
-                return group != null ? new Group(group) : null;
+                return group != null ? new Azure.Group(group) : null;
             }
             finally
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(
                     typeof(Directory).GetMethod(nameof(GetDirectoryGroupByIdentifier),
                         new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
@@ -513,7 +513,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUsersInGroupByIdentifier), new[] { typeof(string), typeof(bool), typeof(bool), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -536,7 +536,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUserByLogin), new[] { typeof(string), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
 
@@ -563,13 +563,13 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUsers), new[] { typeof(string), typeof(bool), typeof(IAdditionalParameters) }), (long)elapsed.TotalMilliseconds);
             }
 
         }
 
-        public List<User> GetUsersForCache(IAdditionalParameters p, bool useUpnAsUsername) => new List<User>();
+        public List<MelvoRa.Msx.Directory.User> GetUsersForCache(IAdditionalParameters p, bool useUpnAsUsername) => new List<MelvoRa.Msx.Directory.User>();
 
         public List<UserWithResolver> GetUsersWithResolver(bool mailEnabledOnly, IAdditionalParameters p, bool loadPhotos, GetTextResolverFunc getParent = null)
         {
@@ -591,7 +591,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUsersWithResolver), new[] { typeof(bool), typeof(IAdditionalParameters), typeof(bool), typeof(GetTextResolverFunc) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -622,7 +622,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(GetUserThumbnails), new[] { typeof(List<UserWithResolver>) }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -673,7 +673,7 @@ namespace MelvoRa.Msx.Directory.Azure
             AsyncUtil.RunSync(()=>_graphServiceClient.Groups.GetAsync());
         }
 
-        public User ValidateUser(string username, string password, out string reason)
+        public MelvoRa.Msx.Directory.User ValidateUser(string username, string password, out string reason)
         {
             var stopwatch = Stopwatch.GetTimestamp();
             try
@@ -686,28 +686,28 @@ namespace MelvoRa.Msx.Directory.Azure
                 }
 
                 reason = null;
-                return new MelvoRa.Msx.Directory.User(user);
+                return new Azure.User(user);
             }
             finally
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(ValidateUser), new[] { typeof(string), typeof(string), typeof(string).MakeByRefType() }), (long)elapsed.TotalMilliseconds);
             }
         }
 
-        public ITextResolver GetTextResolverForUser(User u, ITextResolver parent = null) => TextResolver.Create(u, this, false, parent);
+        public ITextResolver GetTextResolverForUser(MelvoRa.Msx.Directory.User u, ITextResolver parent = null) => TextResolver.Create(u, this, false, parent);
 
-        public ITextResolver GetTextResolverForContact(User u, ITextResolver parent = null) => TextResolver.Create(u, this, true, parent);
+        public ITextResolver GetTextResolverForContact(MelvoRa.Msx.Directory.User u, ITextResolver parent = null) => TextResolver.Create(u, this, true, parent);
 
-        public ITextResolver GetTextResolverForGroup(Group g, ITextResolver parent = null) => TextResolverGroup.Create(g, this, parent);
+        public ITextResolver GetTextResolverForGroup(MelvoRa.Msx.Directory.Group g, ITextResolver parent = null) => TextResolverGroup.Create(g, this, parent);
 
         public Token ValidateToken(string token, out string reason)
         {
             string oid;
             SellenorDateTime validTo;
-            User user;
+            MelvoRa.Msx.Directory.User user;
 
             var stopwatch = Stopwatch.GetTimestamp();
             try
@@ -744,7 +744,7 @@ namespace MelvoRa.Msx.Directory.Azure
             {
                 var endStopwatch = Stopwatch.GetTimestamp();
                 var stopwatchDuration = endStopwatch - stopwatch;
-                var elapsed = new TimeSpan(MethodTimerHelper.TimestampToTicks * stopwatchDuration);
+                var elapsed = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * stopwatchDuration));
                 MethodTimeLogger.Log(typeof(Directory).GetMethod(nameof(ValidateToken), new[] { typeof(string), typeof(string).MakeByRefType() }), (long)elapsed.TotalMilliseconds);
             }
         }
@@ -888,7 +888,7 @@ namespace MelvoRa.Msx.Directory.Azure
             }
         }
 
-        private User GetUserByOid(string oid, out string reason)
+        private MelvoRa.Msx.Directory.User GetUserByOid(string oid, out string reason)
         {
             var user = GetUserByIdentifierInternal(oid);
             if (user == null)
@@ -898,7 +898,7 @@ namespace MelvoRa.Msx.Directory.Azure
             }
 
             reason = null;
-            return new MelvoRa.Msx.Directory.User(user);
+            return new Azure.User(user);
         }
 
         private static IEnumerable<SecurityKey> GetSigningKeys(ExchangeAppContext exchangeAppContext, string thumbprint)
@@ -918,7 +918,7 @@ namespace MelvoRa.Msx.Directory.Azure
             }
         }
 
-        public User TryGetUserByToken(string token, out string reason)
+        public MelvoRa.Msx.Directory.User TryGetUserByToken(string token, out string reason)
         {
             string oid;
             if (token.Contains("#"))
@@ -1022,7 +1022,7 @@ namespace MelvoRa.Msx.Directory.Azure
 
         private static SellenorDBContext NewContext(bool addProvider = false)
         {
-            SellenorDBContext context = Services.CreateMemoryContext();
+            SellenorDBContext context = MelvoRa.Gemini.ObjectAccess.Services.CreateMemoryContext();
             if (addProvider)
             {
                 context.IdManagerProvider = new Provider(context);

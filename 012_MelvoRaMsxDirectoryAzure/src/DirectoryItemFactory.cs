@@ -1,9 +1,8 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
 using MelvoRa.Msx.Directory.Azure.Utils.Extensions;
-using MelvoRa.Msx.Directory.Azure.Utils.Logging;
+using MelvoRa.Msx.Directory;
 using Microsoft.Graph.Models;
-using ObjAccess = MelvoRa.Gemini.ObjectAccess.Objects;
 
 namespace MelvoRa.Msx.Directory.Azure
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelvoRa.Cymerel.Resolver;
-using ObjAccess = MelvoRa.Gemini.ObjectAccess.Objects;
 
 namespace MelvoRa.Msx.Directory.Azure
 {

@@ -1,5 +1,5 @@
 using MelvoRa.Cymerel.Resolver;
-using Tellavel.CSB;
+using MelvoRa.Msx.Directory;
 using System.Collections.Generic;
 
 namespace MelvoRa.Msx.Directory.Azure

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Security.Principal;
 using MelvoRa.Cymerel.Resolver;
-using MelvoRa.Msx.Directory.Azure.Utils.Configuration;
+using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Directory.Azure.Utils.Extensions;
-using MelvoRa.Msx.Directory.Azure.Utils.Logging;
+using MelvoRa.Msx.Directory;
 
 namespace MelvoRa.Msx.Directory.Azure
 {

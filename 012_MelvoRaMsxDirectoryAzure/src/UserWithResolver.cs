@@ -1,7 +1,6 @@
 using System;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Msx.Directory;
-using ObjAccess = MelvoRa.Gemini.ObjectAccess.Objects;
 
 namespace MelvoRa.Msx.Directory.Azure
 {

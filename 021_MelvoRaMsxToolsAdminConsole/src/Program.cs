@@ -62,7 +62,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole
 			if (!cmdline.GetBoolParameter(Parameter.NOLOG))
 			{
 				Log.Initialize(new LogFactoryNative().CreateForConsoleLogging());
-				Log.EnableLogging(LogLevel.Write);
+				Log.EnableLogging(LogLevel.ALL);
 			}
 			#endregion
 

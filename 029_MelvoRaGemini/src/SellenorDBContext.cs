@@ -633,6 +633,8 @@ namespace MelvoRa.Gemini
 
             public bool allCached { get; set; }
 
+            public void Clear() { lock (_dict) { _dict.Clear(); } allCached = false; }
+
             public SchemaInstanceList GrantSchemaInstanceList(SellenorRFLSchema schema)
             {
                 var schemaBase = schema.Base;

@@ -131,14 +131,24 @@ namespace MelvoRa.Gemini
     /// <summary>
     /// Closes the wrapped database on Dispose.
     /// </summary>
-    public sealed class SellenorDBDatabaseAutoClose<T> : IDisposable where T : SellenorDBDatabase
+    public class SellenorDBDatabaseAutoClose<T> : IDisposable where T : SellenorDBDatabase
     {
         public SellenorDBDatabaseAutoClose(T db)
         {
             DB = db;
         }
 
-        public T DB { get; }
+        public T DB { get; private set; }
+
+        /// <summary>
+        /// Hands the database to the caller; Dispose then no longer closes it.
+        /// </summary>
+        public T Detach()
+        {
+            var db = DB;
+            DB = null;
+            return db;
+        }
 
         public void Dispose()
         {

@@ -7,7 +7,7 @@ using MelvoRa.Gemini;
 /// <summary>
 /// Analysis statistics per job: cost, count, name, type and a floating-point duration.
 /// </summary>
-public class RPQAnalyse : RPQBase
+public partial class RPQAnalyse : RPQBase
 {
 	#region property variables
 

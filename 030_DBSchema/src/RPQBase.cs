@@ -8,7 +8,7 @@ using MelvoRa.Gemini;
 /// <summary>
 /// Shared base for job-related reports: job count, name and type, the server name and a timestamp.
 /// </summary>
-public class RPQBase : RPQuery
+public partial class RPQBase : RPQuery
 {
 	#region property variables
 

@@ -9,5 +9,7 @@ namespace MelvoRa.Msx.Oem
         public static string RegistryBasePath { get { return @"SOFTWARE\MelvoRa\Msx"; } }
 
         public static ProductType ProductType { get { return ProductType.GROUP_MSX; } }
+
+        public static string ProductShortName { get { return "Msx"; } }
     }
 }

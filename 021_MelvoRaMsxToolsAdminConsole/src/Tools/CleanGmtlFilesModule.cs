@@ -7,7 +7,7 @@ using MelvoRa.Cymerel;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
+using static MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
 using MelvoRa.Mail.Msx.Remoting;
 using MelvoRa.Msx.Application;
 using MelvoRa.Msx.ConfigData;
@@ -43,7 +43,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
       _id = cmdLine.GetIntParameter("-id");
 
       _configIni = new ConfigINI(null);
-      var configData = new ConfigData(_configIni, $"DbHelper[{ConfigServices.GetServerName(_configIni, false)}]");
+      var configData = new ConfigData.ConfigData(_configIni, $"DbHelper[{ConfigServices.GetServerName(_configIni, false)}]");
       if (!configData.Load(out var configXml, false, SellenorDuration.FromSeconds(_configIni.DataCollector.LoadConfigTimeout), out var currentCatalog))
       {
         return -1;
@@ -61,14 +61,14 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
       var baseFolder = $"{_configIni.DataFolder}Quarantine\\{_fileSystemLocation.Path}\\";
 
       // Validate existence of folder.
-      if (!Directory.Exists(baseFolder))
+      if (!System.IO.Directory.Exists(baseFolder))
       {
         // Nothing to clean.
         return -1;
       }
 
       // Get files in quarantine.
-      var filesInQuarantine = Directory.GetFiles(baseFolder, "*.gmtl", SearchOption.AllDirectories);
+      var filesInQuarantine = System.IO.Directory.GetFiles(baseFolder, "*.gmtl", SearchOption.AllDirectories);
       // An empty quarantine returns -1, the same code as a missing folder, not 0.
       if (filesInQuarantine.Length == 0)
       {

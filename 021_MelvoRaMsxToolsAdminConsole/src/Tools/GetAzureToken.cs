@@ -77,13 +77,13 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
         var password = _commandLine.GetStringParameter(Parameter.Login.Password);
         // Result blocks until the token arrives; a failure surfaces as an AggregateException from
         // Run.
-        token = Services.GetTokenByUserAndPassword(user, password, clientId, authority,
+        token = Directory.Azure.Services.GetTokenByUserAndPassword(user, password, clientId, authority,
           resource, false).Result;
       }
       else
       {
         var clientSecret = _commandLine.GetStringParameter(Parameter.ClientSecret);
-        token = Services.GetTokenByClientIdAsync(clientId, clientSecret, authority, resource, false).Result;
+        token = Directory.Azure.Services.GetTokenByClientIdAsync(clientId, clientSecret, authority, resource, false).Result;
       }
 
       // Only the token is written, with no newline, so the output can be captured as is.

@@ -6,6 +6,7 @@ using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.ConfigData;
+using TC;
 
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 
-using TC = MelvoRa.Gemini.ToolConfiguration.ToolConfigEntities;
 
 #endregion imports
 
@@ -328,7 +328,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                     } );
             db.CryptEngine = new SellenorDBCrypt();
 
-            Gemini.ToolConfiguration.ToolConfigEntities.Root.RegisterSchema(
+            TC.Root.RegisterSchema(
                     db.SchemaSet );
 
             db.Open();
@@ -549,7 +549,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             if ( q.HasFlag( Quarantine.Admin ) ) {
                 Console.Out.WriteLine( "Updating web client ADMIN index database..." );
                 DatabaseConnection conn = GetAdminConnection( ctx );
-                SellenorDBDatabaseDB db = OpenDatabase( conn, Gemini.ToolConfiguration.ToolConfigEntities.Root.RegisterSchema );
+                SellenorDBDatabaseDB db = OpenDatabase( conn, TC.Root.RegisterSchema );
 
                 int result = UpdateDatabase<TC.QuarantineItemAdmin>(
                         db,
@@ -563,7 +563,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             if ( q.HasFlag( Quarantine.User ) ) {
                 Console.Out.WriteLine( "Updating web client USER index database..." );
                 DatabaseConnection conn = GetUserConnection( ctx );
-                SellenorDBDatabaseDB db = OpenDatabase( conn, Gemini.ToolConfiguration.ToolConfigEntities.Root.RegisterSchema );
+                SellenorDBDatabaseDB db = OpenDatabase( conn, TC.Root.RegisterSchema );
 
                 int result = UpdateDatabase<TC.QuarantineItemUser>(
                         db,
@@ -577,7 +577,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             if ( q.HasFlag( Quarantine.Review ) ) {
                 Console.Out.WriteLine( "Updating web client REVIEW index database..." );
                 DatabaseConnection conn = GetReviewConnection( ctx );
-                SellenorDBDatabaseDB db = OpenDatabase( conn, Gemini.ToolConfiguration.ToolConfigEntities.Root.RegisterSchema );
+                SellenorDBDatabaseDB db = OpenDatabase( conn, TC.Root.RegisterSchema );
 
                 int result = UpdateDatabase<TC.QuarantineItemReview>(
                         db,
@@ -647,7 +647,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             sel.AddNode(
                 SellenorDBFilter.F(
                     TC.ConfigTag.MemberSchema.DataLng1,
-                    Gemini.ToolConfiguration.ToolConfigEntities.Root.ConfigTagKey.UTC ) );
+                    TC.Root.ConfigTagKey.UTC ) );
 
             SellenorDBCollection<TC.ConfigTag> tags;
             ctx.LoadEntities( out tags, sel );
@@ -659,7 +659,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             }
 
             TC.ConfigTag tag = Contexts.CreateInstance<TC.ConfigTag>( ctx );
-            tag.DataLng1 = (int) Gemini.ToolConfiguration.ToolConfigEntities.Root.ConfigTagKey.UTC;
+            tag.DataLng1 = (int) TC.Root.ConfigTagKey.UTC;
             tag.DataStr1 = "UTC";
 
             Version v = Assembly.GetExecutingAssembly().GetName().Version;
@@ -696,7 +696,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                 SellenorDBFilter.F(
                     TC.DLPCollectConfig.MemberSchema.DisplayName,
                     name,
-                    SellenorDBFilter.Compare.EQUAL,
+                    SellenorDBFilter.Compare.EQ,
                     false ) );
 
             SellenorDBCollection<TC.DLPCollectConfig> ttDlpCfg;

@@ -48,7 +48,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 					return 20;
 				}
 			}
-			catch( Exception ex ) {
+			catch( System.Exception ex ) {
 				Console.Out.WriteLine( "*** " + ex.Message );
 				return 30;
 			}

@@ -27,7 +27,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 			CmdLine_.DefineStringParameter( Parameter.PWD_STR, "Password for SQL User", string.Empty );
 			CmdLine_.DefineStringParameter( Parameter.SCRIPT_DIR, "Path to sql scripts directory", string.Empty );
 			CmdLine_.DefineStringParameter( Parameter.SQL_CONN_STR, "SQL Connection String (optional)", string.Empty );
-			CmdLine_.DefineEnumParameter<Root.DatabaseType>( Parameter.DB_TYPE, "Type of Database", Root.DatabaseType.MSSQL );
+			CmdLine_.DefineEnumParameter<Root.DatabaseType>( Parameter.DB_TYPE, "Type of Database", Root.DatabaseType.MsSqlServerOle );
 			CmdLine_.Init( args );
 
 			return 0;
@@ -79,7 +79,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 			}
 
 			string scriptDir = CmdLine_.GetStringParameter( Parameter.SCRIPT_DIR );
-			if( string.IsNullOrEmpty( scriptDir ) || !Directory.Exists( scriptDir ) ) {
+			if( string.IsNullOrEmpty( scriptDir ) || !System.IO.Directory.Exists( scriptDir ) ) {
 				Console.Error.WriteLine( "!!!ERROR: Script Dir was not given or not found" );
 				Console.WriteLine( Environment.NewLine );
 				Console.WriteLine( CmdLine_.GetHelpDescription() );
@@ -89,7 +89,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 			var typeDB = CmdLine_.GetEnumParameter<Root.DatabaseType>( Parameter.DB_TYPE );
 			SellenorDBDatabaseDBConfig dbConfig = null;
 			switch( typeDB ) {
-				case Root.DatabaseType.MSSQL:
+				case Root.DatabaseType.MsSqlServerOle:
 
 					// For MSSQL without a connection string, the config is built from the four
 					// separate values checked above.
@@ -108,7 +108,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 						};
 					}
 					break;
-				case Root.DatabaseType.PostgreSQL:
+				case Root.DatabaseType.PostgreSql:
 					if( string.IsNullOrEmpty( connectionString ) ) {
 						// Doubled braces give literal braces in the interpolated string, so the
 						// driver name comes out as {PostgreSQL UNICODE}.
@@ -120,10 +120,20 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 							SqlFieldSerializer = new JsonSqlFieldSerializer() // support serialization of classes in fields
 						};
 					break;
-				case Root.DatabaseType.ORACLE:
-					// Oracle throws before any database is created.
+				case Root.DatabaseType.MariaDb:
+					if( string.IsNullOrEmpty( connectionString ) ) {
+						connectionString = $"Driver={{MariaDB Unicode}};Database={sqlDatabase};Server={sqlServer};Uid={sqlUsername};Pwd={sqlPassword}";
+					}
+					dbConfig = new SellenorDBDatabaseDBOdbcConfigMariaDB()
+						{
+							ConnectionString = connectionString,
+							SqlFieldSerializer = new JsonSqlFieldSerializer() // support serialization of classes in fields
+						};
+					break;
+				case Root.DatabaseType.SQLite:
+					// SQLite throws before any database is created.
 					throw new Exception( $"Unsupported SQL Type {typeDB}" );
-				case Root.DatabaseType.ODBC:
+				case Root.DatabaseType.MsSqlServerOdbc:
 					if( string.IsNullOrEmpty( connectionString ) ) {
 						// The ODBC type builds a SQL Server Native Client string when no
 						// connection string is given.
@@ -142,7 +152,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 
 			try {
 				var sqlParser = new SQLParser();
-				foreach( var scriptFile in Directory.GetFiles( scriptDir, "*.sql", SearchOption.TopDirectoryOnly ) ) {
+				foreach( var scriptFile in System.IO.Directory.GetFiles( scriptDir, "*.sql", SearchOption.TopDirectoryOnly ) ) {
 					// Scripts with "_Update_" in the name are skipped, so only creation scripts
 					// run; file order follows Directory.GetFiles.
 					if( scriptFile.Contains( "_Update_" ) ) {

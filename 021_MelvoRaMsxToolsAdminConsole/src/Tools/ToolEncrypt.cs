@@ -1,6 +1,6 @@
 using MelvoRa.Cymerel.Util;
 
-using Tellavel.Gemini.Framework;
+using MelvoRa.Gemini;
 
 using System;
 

@@ -3,11 +3,11 @@ using MelvoRa.Cymerel.Util;
 
 using DBSchema;
 
-using Tellavel.Gemini.Framework;
-using Tellavel.Gemini.Framework.Filters;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini;
 
 using SellenorDB = MelvoRa.Gemini;
-using SellenorCrypt = Tellavel.Gemini.Framework;
+using SellenorCrypt = MelvoRa.Gemini;
 
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigData.Data;
@@ -70,7 +70,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 			_ = dynamicConfig.WebClientDB.DatabaseType; // loading of properties needed for successful enumeration parsing anytime later (here parse will fail afterwards)
 			// An unknown or empty type falls back to MSSQL.
 			if( !Enum.TryParse<TC.Root.DatabaseType>( dynamicConfig.WebClientDB.DatabaseType, true, out var typeDB ) ) {
-				typeDB = TC.Root.DatabaseType.MSSQL;
+				typeDB = TC.Root.DatabaseType.MsSqlServerOle;
 			}
 
 			var dbSource = DatabaseServices.GetConfigByType(typeDB, dynamicConfig.WebClientDB.GetResolvedConnectionStringClearText(), false );

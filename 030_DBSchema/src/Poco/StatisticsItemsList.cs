@@ -10,7 +10,7 @@ namespace DBSchema.Poco
 	/// Entries is typed as RPQItem, not T, so the constructor accepts any RPQItem sequence; T only
 	/// constrains the subclass declaration.
 	/// </summary>
-	public abstract class StatisticsItemsList<T> where T: RPQItem
+	public abstract class StatisticsItemsList<T> where T: DBSchema.RPQItem
 	{
 		public string Time { get; set; } = SellenorDuration.Zero.ToString();
 		public List<RPQItem> Entries { get; } = new List<RPQItem>();

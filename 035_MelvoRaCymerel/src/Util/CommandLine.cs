@@ -29,7 +29,7 @@ namespace MelvoRa.Cymerel.Util
         public void DefineStringParameter(string name, string description, string defaultValue = "") => Define(name, description, defaultValue);
         public void DefineBoolParameter(string name, string description, bool defaultValue) => Define(name, description, defaultValue.ToString(), null, true);
         public void DefineIntParameter(string name, string description, int defaultValue) => Define(name, description, defaultValue.ToString());
-        public void DefineEnumParameter<T>(string name, string description, T defaultValue) where T : struct => Define(name, description, defaultValue.ToString(), Enum.GetNames(typeof(T)));
+        public void DefineEnumParameter<T>(string name, string description, T defaultValue) where T : struct => Define(name, description, defaultValue.ToString(), EnumParameterValueAttribute.GetNames(typeof(T)));
         public void DefineEnumParameter(string name, string description, string[] options, string defaultValue) => Define(name, description, defaultValue, options);
 
         /// <summary>
@@ -66,11 +66,11 @@ namespace MelvoRa.Cymerel.Util
         public T GetEnumParameter<T>(string name) where T : struct => GetEnumParameter<T>(name, out _);
 
         /// <summary>
-        /// A value naming no member of T gives the default, with valid false.
+        /// A value naming no member of T (by its EnumParameterValue name or its own) gives the default, with valid false.
         /// </summary>
         public T GetEnumParameter<T>(string name, out bool valid) where T : struct
         {
-            valid = Enum.TryParse(Get(name), true, out T value) && Enum.IsDefined(typeof(T), value);
+            valid = Enum.TryParse(EnumParameterValueAttribute.ToMember(typeof(T), Get(name)), true, out T value) && Enum.IsDefined(typeof(T), value);
             return valid ? value : (T)Enum.Parse(typeof(T), _parameters[name].Default);
         }
 

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace MelvoRa.Cymerel.Util
 {
-    public static class StringTools
+    public static partial class StringTools
     {
         /// <summary>
         /// A new string that no other call returns (32 hex digits).

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 namespace MelvoRa.Msx.Directory.Azure.Utils.Extensions
 {
     using Group = Microsoft.Graph.Models.Group;
+    using User = Microsoft.Graph.Models.User;
 
     /// <summary>
     /// Extension methods of <see cref="GraphServiceClient"/>.

@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace MelvoRa.Msx.Directory.Azure.Utils.Extensions
 {
+    using User = Microsoft.Graph.Models.User;
+
     /// <summary>
     /// Extension methods of <see cref="User"/>.
     /// </summary>

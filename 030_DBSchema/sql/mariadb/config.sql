@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS `ConfigData` (
+  `ID` BIGINT AUTO_INCREMENT PRIMARY KEY,
+  `MasterID` BIGINT,
+  `LastModDate` DATETIME,
+  `UniqueId` VARCHAR(100),
+  `XmlData` LONGTEXT
+);
+GO

@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS "ConfigData" (
+  "ID" BIGSERIAL PRIMARY KEY,
+  "MasterID" BIGINT,
+  "LastModDate" TIMESTAMP,
+  "UniqueId" VARCHAR(100),
+  "XmlData" TEXT
+);
+GO

@@ -1,0 +1,146 @@
+using System;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using MelvoRa.Gemini;
+using MelvoRa.Msx.ConfigData;
+using Xunit;
+
+// Each tool runs through Program's own -tool selection, in its own process (Program ends with Environment.Exit).
+public class AdminConsoleTests
+{
+    static readonly string Bin = Path.GetDirectoryName(typeof(AdminConsoleTests).Assembly.Location);
+    static readonly string Sql = Path.Combine(Bin, "../../../../../030_DBSchema/sql");
+
+    static (int Code, string Out) Run(params string[] args) => RunWithRegistry(null, args);
+
+    // registry: Mono's registry folder for the run (MONO_REGISTRY_PATH), which holds the server's settings.
+    static (int Code, string Out) RunWithRegistry(string registry, params string[] args)
+    {
+        var psi = new ProcessStartInfo("mono", string.Join(" ", new[] { Path.Combine(Bin, "MelvoRa.Msx.Tools.AdminConsole.exe") }.Concat(args).Select(a => "\"" + a + "\"")))
+        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        if (registry != null) psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+        var p = Process.Start(psi);
+        var err = p.StandardError.ReadToEndAsync();
+        var o = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        return (p.ExitCode, o + err.Result);
+    }
+
+    static string Cs(string kind, string db) => kind == "MariaDb"
+        ? $"Driver={{MariaDB Unicode}};Server=127.0.0.1;Port=3306;Database={db};Uid=root;Pwd="
+        : $"Driver={{PostgreSQL Unicode}};Server=127.0.0.1;Port=5432;Database={db};Uid=postgres;Pwd=";
+
+    static void Sql1(string cs, string sql)
+    {
+        using (var c = new OdbcConnection(cs)) { c.Open(); new OdbcCommand(sql, c).ExecuteNonQuery(); }
+    }
+
+    // A database of its own, with the shipped tables made by the CreateTable tool; dropped afterwards.
+    static void WithDatabase(string kind, Action<string, (int Code, string Out)> test)
+    {
+        string db = "t" + Guid.NewGuid().ToString("N").Substring(0, 12), admin = Cs(kind, kind == "MariaDb" ? "backend" : "postgres");
+        Sql1(admin, "CREATE DATABASE " + db);
+        try { test(Cs(kind, db), Run("-tool=CreateTable", "-dbtype=" + kind, "-sqlconnstr=" + Cs(kind, db), "-scriptdir=" + Path.Combine(Sql, kind.ToLower()))); }
+        finally { OdbcConnection.ReleaseObjectPool(); Sql1(admin, "DROP DATABASE " + db); }
+    }
+
+    static string NewConfigFile(string server, Action<SellenorDBContext> add = null)
+    {
+        var ctx = ConfigServices.CreateNew(null);
+        var s = Contexts.CreateInstance<TC.ToolServer>(ctx);
+        s.Name = server;
+        ctx.UpdateEntity(s);
+        add?.Invoke(ctx);
+        var f = Path.GetTempFileName();
+        ConfigServices.SaveToFile(ctx, f);
+        return f;
+    }
+
+    [Fact]
+    public void UnknownToolPrintsHelpAndExitsMinus10()
+    {
+        var r = Run("-tool=Nothing");
+        Assert.Equal(246, r.Code);
+        Assert.Contains("-tool=TestLogin1|TestLogin2|LocalToUtc", r.Out);
+    }
+
+    // A module failing in its initialization ends the program with the module's code.
+    [Fact]
+    public void GetAzureTokenWithoutClientIdExitsWithTheModulesCode()
+    {
+        var r = Run("-tool=GetAzureToken", "-ClientSecret=s");
+        Assert.Equal(20, r.Code);
+        Assert.Contains("Must provide client app identifier", r.Out);
+    }
+
+    [Fact]
+    public void EncryptPrintsTheEncryptedString()
+    {
+        var text = Run("-tool=Encrypt", "-encrypt=secret").Out.Trim();
+        Assert.NotEqual("secret", text);
+        Assert.True(new SellenorDBCrypt().Decrypt(ref text));
+        Assert.Equal("secret", text);
+    }
+
+    [Fact]
+    public void LocalToUtcMarksTheConfigurationAsUtc()
+    {
+        string cfg = NewConfigFile("s"), outFile = Path.GetTempFileName();
+        Assert.Equal(0, Run("-tool=LocalToUtc", "-what=ConfigFile", "-configfile=" + cfg, "-configoutfile=" + outFile).Code);
+        Assert.Single(ConfigServices.LoadCtxFromFile(outFile).LoadEntities<TC.ConfigTag>(new SellenorDBSelector(true)), t => t.DataLng1 == (long)TC.Root.ConfigTagKey.UTC);
+    }
+
+    [Fact]
+    public void MergeConfigWritesTheMasterObjectsIntoTheOutput()
+    {
+        string outFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        Assert.Equal(0, Run("-tool=MergeConfig", "-master=" + NewConfigFile("master"), "-slave=" + NewConfigFile("own"), "-out=" + outFile).Code);
+        var names = ConfigServices.LoadCtxFromFile(outFile).LoadEntities<TC.ToolServer>(new SellenorDBSelector(true)).Select(s => s.Name);
+        Assert.Equal("master,own", string.Join(",", names.OrderBy(n => n)));
+    }
+
+    [Theory, InlineData("MariaDb"), InlineData("PostgreSql")]
+    public void CreateTableRunsTheScriptsOfAFolder(string kind) => WithDatabase(kind, (cs, r) =>
+    {
+        Assert.Equal(0, r.Code);
+        Assert.DoesNotContain("!!!ERROR", r.Out);
+        using (var c = new OdbcConnection(cs))
+        {
+            c.Open();
+            Assert.Equal(Directory.GetFiles(Path.Combine(Sql, kind.ToLower())).Sum(f => File.ReadAllText(f).Split(new[] { "CREATE TABLE" }, 0).Length - 1),
+                Convert.ToInt32(new OdbcCommand("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = " + (kind == "MariaDb" ? "DATABASE()" : "'public'"), c).ExecuteScalar()));
+        }
+    });
+
+    [Fact]
+    public void UpdateUserDataReadsTheUserDataOfTheConfiguredDatabase() => WithDatabase("MariaDb", (cs, _) =>
+    {
+        var cfg = new MelvoRa.Msx.ConfigData.WebClient.Config2Xml();
+        cfg.WebClientDB.DatabaseType = "MariaDb";
+        cfg.WebClientDB.ConnectionString = cs.Replace("{", "{{").Replace("}", "}}");
+        var f = Path.GetTempFileName();
+        using (var s = File.Create(f)) MelvoRa.Msx.ConfigData.WebClient.Config2Xml.WriteToStream(cfg, s);
+        var r = Run("-tool=UpdateUserData", "-dyncfg=" + f);
+        Assert.Equal(0, r.Code);
+        Assert.Contains("No UserSpecificData entries to update", r.Out);
+    });
+
+    [Fact]
+    public void CleanGmtlFilesLooksUpTheLocationInTheServerConfiguration()
+    {
+        long id = 0;
+        var cfg = NewConfigFile("s", ctx => { var l = Contexts.CreateInstance<TC.FileSystemLocation>(ctx); l.Path = "loc"; ctx.UpdateEntity(l); id = l.ID; });
+        var reg = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(Path.Combine(reg, "LocalMachine/software/melvora/msx/general"));
+        File.WriteAllText(Path.Combine(reg, "LocalMachine/software/melvora/msx/general/values.xml"),
+            $"<values><value name=\"Config\" type=\"string\">{cfg}</value><value name=\"Data\" type=\"string\">{reg}/</value></values>");
+
+        // The location is found; its quarantine folder does not exist, so there is nothing to clean (-1).
+        var r = RunWithRegistry(reg, "-tool=CleanGmtlFiles", "-id=" + id);
+        Assert.Equal(255, r.Code);
+        Assert.DoesNotContain("Initialization failed", r.Out);
+        Assert.Contains("Initialization failed with -1", RunWithRegistry(reg, "-tool=CleanGmtlFiles", "-id=" + (id + 1)).Out);
+    }
+}
