@@ -1,4 +1,3 @@
-using WebClient.Security;
 using WebClient.SwaggerConfigurations;
 using Swashbuckle.Application;
 using System.Reflection;

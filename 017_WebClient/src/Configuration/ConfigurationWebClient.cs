@@ -5,34 +5,17 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using MelvoRa.Cymerel;
-using MelvoRa.Gemini.Application.Framework;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Poco.Framework.Exception;
-using MelvoRa.Gemini.Poco.Framework.Utility;
-using MelvoRa.Gemini.SpecialConfigurationClasses;
-using MelvoRa.Gemini.StatisticsClasses;
-using MelvoRa.Gemini.TenantClasses;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Application;
-using MelvoRa.Msx.Application.Shared;
 using MelvoRa.Msx.ConfigData.WebClient;
-using MelvoRa.Msx.ConfigData.WebClient.Config2Xml;
+using static MelvoRa.Msx.ConfigData.WebClient.Config2Xml;
 using MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations;
 using MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations;
 using MelvoRa.Msx.Frontend.Webclient.Logging;
 using MelvoRa.Msx.Frontend.Webclient.Roles;
 using MelvoRa.Msx.Frontend.Webclient.Update;
-using MelvoRa.Msx.Frontend.Webclient.Util.GlobalDatabase;
-using MelvoRa.Msx.Frontend.Webclient.Util.Security.SecurityContext;
-using MelvoRa.Msx.Frontend.WebClientServer.ContactNameResolving;
-using MelvoRa.Msx.Frontend.WebClientServer.ContactResolving;
-using MelvoRa.Msx.Frontend.WebClientServer.PolicyValidation;
-using MelvoRa.Msx.Frontend.WebClientServer.ServiceFactory;
-using MelvoRa.Msx.Frontend.WebClientServer.SimulationDetailsManager;
-using MelvoRa.Msx.Frontend.Webclient.RemotingClient;
 using Microsoft.Win32;
-using TC.Root;
-using MelvoRa.Msx.Frontend.BackendConnection;
+using static TC.Root;
 
 namespace WebClient.Configuration
 {

@@ -10,7 +10,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Options;
 
-using WebClient.Authentication;
 using WebClient.Configuration;
 
 namespace WebClient.DependencyInject

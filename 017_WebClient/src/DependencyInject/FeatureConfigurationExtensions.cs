@@ -326,6 +326,6 @@ internal static class FeatureConfigurationExtensions
         LoggerExtensions.LogDebug(logger, "Successfully read configuration version from file: {Location}", filePath);
         // The reference version is the value of the configuration-version tag in the template
         // file.
-        return HelperConfigDataTag.ReadConfigTagAsVersion(context, TC.Root.ConfigTagKey.TagKey_ConfigVersion);
+        return HelperConfigDataTag.ReadConfigTagAsVersion(context, TC.Root.ConfigTagKey.Version);
     }
 }

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Net;
 using System.Web.Http.Filters;
 using System.Web.Http.Results;
-using MelvoRa.Msx.Frontend.Business.Diagnostics;
 using WebClient.Diagnostics;
 using WebClient.Exceptions;
 

@@ -36,8 +36,7 @@ namespace WebClient.SwaggerConfigurations
     {
       // The scheme names passed to OAuth2 and ApiKey must equal OAUTH2_NAME and APIKEY_NAME, or
       // the per-operation security entries point at no declared scheme.
-      HttpConfigurationExtensions.EnableSwagger(
-       p.Config,
+      p.Config.EnableSwagger(
         c =>
         {
           c.SingleApiVersion("v1", p.Name);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -92,7 +93,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
 
             // return DTO
             ObjAccess.Poco.AccessRight accessRight = new ObjAccess.Poco.AccessRight();
-            accessRight.Fill(dtoDb);
+            accessRight.Fill(dtoDb, false);
             return Task.FromResult(accessRight);
         }
 
@@ -312,7 +313,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
                 {
                     // get access through schema element
                     schemaElement.GetData(accessRight, out ObjAccess.Root.Access access);
-                    retval = access == ObjAccess.Root.Access.ALLOW;
+                    retval = access == ObjAccess.Root.Access.Allowed;
                 }
             } finally
             {
@@ -395,7 +396,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             // Check access
             User? user = _currentUserService.GetCurrentUser();
             ObjAccess.Root.Access access = _accessService.GetAccessByPermissionSchema(user!, permSchema!, ObjAccess.PermissionConfiguration.MemberSchema.ViewAccess, out _);
-            if (ObjAccess.Root.Access.ALLOW != access)
+            if (ObjAccess.Root.Access.Allowed != access)
             {
                 throw new ExceptionForbidden($"Not allowed to see access rights for schema '{schema.ClassName}'");
             }
@@ -433,7 +434,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             User? user = _currentUserService.GetCurrentUser();
             // Check access
             ObjAccess.Root.Access access = _accessService.GetAccessByPermissionSchema(user!, permSchema!, se, out _);
-            if (ObjAccess.Root.Access.ALLOW != access)
+            if (ObjAccess.Root.Access.Allowed != access)
             {
                 throw new ExceptionForbidden($"Not allowed to change access rights of schema '{schema.ClassName}'");
             }
@@ -483,7 +484,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
                 ObjAccess.Permission? noEmailPermission = _permissionsService.GetNoEmailPermissions().Find(ent => ent.Schema == retval.Schema);
                 if (noEmailPermission != null)
                 {
-                    retval = PermissionServices.Combine(noEmailPermission, retval);
+                    retval = PermissionServices.Combine(new[] { noEmailPermission, retval }).First(p => p.Schema == retval.Schema);
                 }
             }
 
@@ -542,26 +543,26 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
                 // Determine current access
                 se!.GetData(before, out ObjAccess.Root.Access current);
 
-                if (ObjAccess.Root.Access.NONE != current)
+                if (ObjAccess.Root.Access.None != current)
                 {
                     // Current access has been determined so the user must not be able
-                    // to decrease the access (DENY/ALLOW/DENYINHERITED > NONE)
+                    // to decrease the access (Denied/Allowed > None)
 
                     // Determine new/changed desired access
                     se.GetData(after, out ObjAccess.Root.Access newAccess);
 
-                    // DENYINHERITED is similar to NONE, but - in contrast to NONE - it
+                    // Denied is similar to None, but - in contrast to None - it
                     // means that a deny rule "overflows" to all objects below.
                     // Exported mid-level objects would be affected.
-                    if (ObjAccess.Root.Access.DENYINHERITED == current)
+                    if (ObjAccess.Root.Access.Denied == current)
                     {
-                        if (ObjAccess.Root.Access.DENYINHERITED != newAccess)
+                        if (ObjAccess.Root.Access.Denied != newAccess)
                         {
                             throw new ExceptionForbidden($"Not allowed to expand access rights for Gemini ID '{before.GeminiIdentifier}' (DENIED)");
                         }
                     }
                     // Ensure an AccessRight cannot increase access to an object.
-                    else if (ObjAccess.Root.Access.NONE == newAccess)
+                    else if (ObjAccess.Root.Access.None == newAccess)
                     {
                         throw new ExceptionForbidden($"Not allowed to expand access rights for Gemini ID '{after.GeminiIdentifier}' (NONE)");
                     }

@@ -1,5 +1,4 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.StatisticsClasses;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
@@ -57,7 +56,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
         {
             // A model schema with no matching permission schema never grants anything.
             if (!_permissionsService.GetPermissionSchema(schema, out var permissionSchema))
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
 
             return GetAccessByPermissionSchema(user, permissionSchema, schemaElement, out _);
         }
@@ -94,7 +93,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             if (schemaElements == null)
             {
                 forbiddenRoleName = null;
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
             }
 
             // Check remaining schema elements against permission schema. They can't have Authorization data, therefore they're not part of the permission schema.
@@ -107,14 +106,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             if (!schemaElements.Any())
             {
                 forbiddenRoleName = null;
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
             }
 
             // Check EMailPermission for users without email address
             if (string.IsNullOrEmpty(user.Email))
             {
                 // A user with no email address is revoked only when every kept element holds a
-                // valid Revoke level in the no-email permission. If any element differs,
+                // valid Denied level in the no-email permission. If any element differs,
                 // evaluation goes on to the roles.
                 var permission = _permissionsService.GetNoEmailPermissions()
                     .Find(o => o.Schema == schema);
@@ -122,14 +121,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
                     && schemaElements.All(se =>
                     {
                         se.GetData(permission, out long level);
-                        if (Root.ValidateAccess(level) && level == (long)Root.Access.Revoke)
+                        if (Root.ValidateAccess(level) && level == (long)Root.Access.Denied)
                             return true;
                         return false;
                     }
                 ))
                 {
                     forbiddenRoleName = null;
-                    return Root.Access.Revoke;
+                    return Root.Access.Denied;
                 }
             }
 
@@ -151,23 +150,23 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
 
             // Loop roles
             var roles = _rolesManager.GetForUser(user);
-            // Grant from any role is kept unless a later role returns Revoke. The first Revoke
+            // Allowed from any role is kept unless a later role returns Denied. The first Denied
             // wins, records that role's display name and ends the loop. If no role grants, the
-            // result stays NoAccessAllowed.
+            // result stays None.
             foreach (var role in roles)
             {
                 // Check necessary permission
                 var eval = GetAccess(role, schema, schemaElements);
                 // Access forbidden breaks evaluation
-                if (eval == Root.Access.Revoke)
+                if (eval == Root.Access.Denied)
                 {
                     myaccess.ForbiddenRoleName = role.DisplayName;
-                    myaccess.MyAccess = Root.Access.Revoke;
+                    myaccess.MyAccess = Root.Access.Denied;
                     break;
                 }
 
-                if (eval == Root.Access.Grant)
-                    myaccess.MyAccess = Root.Access.Grant;
+                if (eval == Root.Access.Allowed)
+                    myaccess.MyAccess = Root.Access.Allowed;
                 else
                 {
                     // Check default permission
@@ -178,18 +177,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
                         var defaultperm = DefaultPermissions.GetPermissionFor(role, schema, filter);
                         var defaulteval = GetAccess(defaultperm, schemaElements);
                         // Access forbidden breaks evaluation
-                        if (defaulteval == Root.Access.Revoke)
+                        if (defaulteval == Root.Access.Denied)
                         {
                             myaccess.ForbiddenRoleName = role.DisplayName;
-                            myaccess.MyAccess = Root.Access.Revoke;
+                            myaccess.MyAccess = Root.Access.Denied;
                             break;
                         }
-                        if (defaulteval == Root.Access.Grant)
-                            myaccess.MyAccess = Root.Access.Grant;
+                        if (defaulteval == Root.Access.Allowed)
+                            myaccess.MyAccess = Root.Access.Allowed;
                     }
                 }
             }
-            // Revoke and NoAccessAllowed results are cached too, so the rest of the request sees
+            // Denied and None results are cached too, so the rest of the request sees
             // the same answer.
             _requestCache.StoreCacheItem(cacheId, myaccess);
 
@@ -197,7 +196,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             return myaccess.MyAccess;
         }
 
-        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.NoAccessAllowed"/> will be returned.</returns>
+        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.None"/> will be returned.</returns>
         [Time]
         public Root.Access GetAccess(Role role, SellenorRFLSchema schema, SellenorRFLSchemaElement schemaElement)
         {
@@ -208,7 +207,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
             var entities = role.DBContext.LoadEntitiesBySchema(schema, sel, false);
             // No permission found for role, SchemaElement or enhanced permission (default permission)
             if (entities.Count == 0)
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
 
             var permission = entities[0] as Permission;
             if (1 < entities.Count)
@@ -220,17 +219,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
         }
 
         /// <summary>
-        /// Any element that grants returns Grant at once. Otherwise the highest level seen by the
-        /// enum comparison is returned, starting from NoAccessAllowed for an empty list.
+        /// Any element that grants returns Allowed at once. Otherwise the highest level seen by the
+        /// enum comparison is returned, starting from None for an empty list.
         /// </summary>
         private Root.Access GetAccess(Role role, SellenorRFLSchema schema, IEnumerable<SellenorRFLSchemaElement> schemaElements)
         {
-            Root.Access evaluation = Root.Access.NoAccessAllowed;
+            Root.Access evaluation = Root.Access.None;
             foreach (var se in schemaElements)
             {
                 var tempeval = GetAccess(role, schema, se);
-                if (tempeval == Root.Access.Grant)
-                    return Root.Access.Grant;
+                if (tempeval == Root.Access.Allowed)
+                    return Root.Access.Allowed;
 
                 if (evaluation < tempeval)
                     evaluation = tempeval;
@@ -244,34 +243,34 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
         /// </summary>
         /// <param name="permission">the permission to be checked</param>
         /// <param name="schemaElement">The schema element containg the value of the current access right of the Permission.</param>
-        /// <returns>The current access right for the selected schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.NoAccessAllowed"/> value will be returned.</returns>
+        /// <returns>The current access right for the selected schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.None"/> value will be returned.</returns>
         [Time]
         public Root.Access GetAccess(Permission permission, SellenorRFLSchemaElement schemaElement)
         {
             if (permission == null)
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
 
             schemaElement.GetData(permission, out long access);
             // Stored values that are not valid access levels count as no access instead of being
             // cast to an undefined enum value.
             if (!Root.ValidateAccess(access))
-                return Root.Access.NoAccessAllowed;
+                return Root.Access.None;
 
             return (Root.Access)Enum.ToObject(typeof(Root.Access), access);
         }
 
         /// <summary>
-        /// Same rule as the role overload: Grant short-circuits, otherwise the maximum enum value
+        /// Same rule as the role overload: Allowed short-circuits, otherwise the maximum enum value
         /// wins.
         /// </summary>
         private Root.Access GetAccess(Permission permission, IEnumerable<SellenorRFLSchemaElement> schemaElements)
         {
-            Root.Access evaluation = Root.Access.NoAccessAllowed;
+            Root.Access evaluation = Root.Access.None;
             foreach (var se in schemaElements)
             {
                 var tempeval = GetAccess(permission, se);
-                if (tempeval == Root.Access.Grant)
-                    return Root.Access.Grant;
+                if (tempeval == Root.Access.Allowed)
+                    return Root.Access.Allowed;
 
                 if (evaluation < tempeval)
                     evaluation = tempeval;

@@ -12,13 +12,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
     {
         /// <summary>Gets the access level for the selected model schema (program-internal schema).
         /// The considered <see cref="Role"/>-Object will be taken from the given <paramref name="user"/> object.</summary>
-        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.NoAccessAllowed"/> will be returned.</returns>
+        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.None"/> will be returned.</returns>
         Root.Access GetAccessByModelSchema(User user, SellenorRFLSchema schema, SellenorRFLSchemaElement schemaElement);
 
 
         /// <summary>Gets the access level for the selected permission schema.
         /// The considered <see cref="Role"/>-Object will be taken from the given <paramref name="user"/> object.</summary>
-        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.NoAccessAllowed"/> will be returned.</returns>
+        /// <returns>The maximum possible access level. If no database entries are available <see cref="Root.Access.None"/> will be returned.</returns>
         Root.Access GetAccessByPermissionSchema(User user, SellenorRFLSchema schema, SellenorRFLSchemaElement schemaElement, out string forbiddenRoleName);
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
         /// <param name="role">Role containg the Permissions with the model schema element.</param>
         /// <param name="schema">Schema of the model with the model schema element.</param>
         /// <param name="schemaElement">The schema element containg the value of the current access right.</param>
-        /// <returns>The current access right for the selected model schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.NoAccessAllowed"/> value will be returned.</returns>
+        /// <returns>The current access right for the selected model schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.None"/> value will be returned.</returns>
         Root.Access GetAccess(Role role, SellenorRFLSchema schema, SellenorRFLSchemaElement schemaElement);
 
         /// <summary>Gets the maxim access rights from permission for the selected schema element.
@@ -42,7 +42,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AccessRights
         /// </summary>
         /// <param name="permission">the permission to be checked</param>
         /// <param name="schemaElement">The schema element containg the value of the current access right of the Permission.</param>
-        /// <returns>The current access right for the selected schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.NoAccessAllowed"/> value will be returned.</returns>
+        /// <returns>The current access right for the selected schema element. If Permission.Access is null or Permission is null the <see cref="Root.Access.None"/> value will be returned.</returns>
         Root.Access GetAccess(Permission permission, SellenorRFLSchemaElement schemaElement);
     }
 }

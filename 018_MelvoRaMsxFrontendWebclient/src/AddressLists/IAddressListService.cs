@@ -1,18 +1,10 @@
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Adapter;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses.Poco.Adapter;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses.Poco.Adapter;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Authentication.Extensions;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.ObjectAccessDataLoading;
-using MelvoRa.Msx.Frontend.Webclient.ObjectAccessDataLoading.Configuration;
-using MelvoRa.Msx.Frontend.Webclient.TenantData.DataManagers;
 using Microsoft.Extensions.Logging;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using TC.BusinessLogic.Poco.Adapter;
 using TC.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.AddressLists

@@ -48,7 +48,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
 
             // SetToken does not use the encryptor, so calling it first is harmless; Token is only
             // read later.
-            SetToken(user, ObjAccess.Root.TokenType.MasterConfig, webClientConfiguration);
+            SetToken(user, ObjAccess.Root.TokenType.Master, webClientConfiguration);
 
             this._sessionDataEncyptor = sessionDataEncyptor;
         }

@@ -1,19 +1,13 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Adapter;
-using MelvoRa.Msx.Frontend.ModelClasses;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses.Poco.Adapter;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Authentication.Extensions;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using MelvoRa.Msx.Frontend.Webclient.DataAccess;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using System.Collections.Generic;
 using System.Net.Http;
 using TNT.Poco;
-using TNT.Poco.Adapter;
 using MelvoRaRole = ObjAccess.Poco.Role;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration

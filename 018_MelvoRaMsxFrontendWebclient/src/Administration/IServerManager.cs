@@ -1,34 +1,15 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Adapter;
-using MelvoRa.Msx.Application.Applicator;
-using MelvoRa.Msx.Application.Enumerator;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.ConfigData.Locking;
 using MelvoRa.Msx.ConfigUpdate;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses.Poco.Adapter;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Authentication.Extensions;
-using MelvoRa.Msx.Frontend.Webclient.ConfigurationDownload;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using MelvoRa.Msx.Frontend.Webclient.DataAccess;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.ProvisioningService;
 using MelvoRa.Msx.Frontend.Webclient.Roles;
-using MelvoRa.Msx.Frontend.Webclient.Security;
-using MelvoRa.Msx.Frontend.Webclient.Spotfire;
-using MelvoRa.Msx.Frontend.Webclient.Spotfire.Models;
-using MelvoRa.Msx.Frontend.Webclient.TenantData.DataManagers;
-using MelvoRa.Msx.Frontend.Webclient.Validations;
-using MelvoRa.Msx.RemotingClient;
 using System.Collections.Generic;
 using System.Net.Http;
-using TNT.Poco.Adapter;
-using TNT.Poco.Adapter.Extender;
-using TSP.Adapter;
-using TSP.Poco;
 using MelvoRaRole = ObjAccess.Poco.Role;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration

@@ -8,6 +8,7 @@ using TNT.Poco;
 using ObjAccess.Poco;
 using MelvoRa.Gemini.Poco;
 using TC.Poco;
+using DirectoryConnection = TNT.Poco.DirectoryConnection;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration
 {
@@ -25,7 +26,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
         /// <param name="paging">Gets paged list when given</param>
         /// <param name="useConsentedIfNecessary">Use consented tenant info if tenantids cannot be read from directory</param>
         /// <returns>List of tenants</returns>
-        SellenorList<TNT.Poco.Tenant> GetAll(TenantPagingOptions paging = null, bool useConsentedIfNecessary = false, ViewMode viewMode = ViewMode.Default);
+        SellenorList<TNT.Poco.Tenant> GetAll(TenantPagingOptions paging = null, bool useConsentedIfNecessary = false, ViewMode viewMode = ViewMode.Detailed);
         /// <summary>
         /// Gets the tenant by the internal id
         /// </summary>

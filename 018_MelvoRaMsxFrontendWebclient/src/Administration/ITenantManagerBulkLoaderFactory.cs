@@ -17,7 +17,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
         /// <summary>
         /// A null list means no id filter; viewMode is passed on as in ITenantManager.GetAll.
         /// </summary>
-        BulkLoaderDatabase CreateForTenants(List<long> tenantIds = null, ViewMode viewMode = ViewMode.Default);
+        BulkLoaderDatabase CreateForTenants(List<long> tenantIds = null, ViewMode viewMode = ViewMode.Detailed);
         /// <summary>
         /// A null list means no server id filter.
         /// </summary>

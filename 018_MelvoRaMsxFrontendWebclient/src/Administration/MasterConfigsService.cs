@@ -30,7 +30,7 @@ using FluentValidation;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using ObjAccess.Poco;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TC;
 using TNT.Poco;
 
@@ -294,14 +294,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                     // A null request is handled as a request with no filters, so all roles are
                     // loaded.
                     request = request ?? new RequestDirRoles();
-                    SellenorDBSelector rifLoadSelector = new SellenorDBSelector(SellenorDBFilter.Binding.And);
+                    SellenorDBSelector rifLoadSelector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 
                     // The prefix is matched case-insensitively as "prefix*", for example "Adm"
                     // matches "Admin" and "admins".
                     if (request.Prefix != null)
                     {
                         rifLoadSelector.AddNode(SellenorDBFilter.F(ObjAccess.Role.MemberSchema.DisplayName, request.Prefix + "*",
-                            SellenorDBFilter.Compare.LikeCaseInsensitive));
+                            SellenorDBFilter.Compare.LIKE, false));
                     }
 
                     if (request.IgnoreTemplates != null)
@@ -320,7 +320,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                     // context of the loaded master config's Identifier, and the context is
                     // disposed once they are loaded.
                     using (ISecurityContext securityContext = _securityContextManager.GetSecurityContextReadOnly(mc.Identifier,
-                               TokenType.TenantConfig))
+                               TokenType.Master))
                     {
                         securityContext.LoadRoles(out roles, rifLoadSelector);
                     }
@@ -373,8 +373,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                 });
             // tr is set in AfterReferencedObjects; the reset happens after the lock is cleared,
             // and tr is used as both the identifier and the change-log token.
-            _tenantMaintenanceServices.ResetSecurityContext(tr.Identifier, TokenType.TenantConfig);
-            _changeLogService.AddGeneralChange(ChangeType.ResetSecurityContext, "Security context was reset",
+            _tenantMaintenanceServices.ResetSecurityContext(tr.Identifier, TokenType.Master);
+            _changeLogService.AddGeneralChange(ChangeType.Reset, "Security context was reset",
                 tr.Identifier, tr);
         }
 
@@ -387,8 +387,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                 // change-log entry happen for this one master config only.
                 parameters.BeforePocoCreation = mc =>
                 {
-                    _tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.TenantConfig);
-                    _changeLogService.AddGeneralChange(ChangeType.UpdateSecurityContext,
+                    _tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.Master);
+                    _changeLogService.AddGeneralChange(ChangeType.Update,
                         "Security context was updated",
                         mc.Identifier, new TokenRepresentationByMasterConfig(mc));
                 };
@@ -404,8 +404,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                 // its own change-log entry.
                 parameters.BeforePocoCreation = mc =>
                 {
-                    _tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.TenantConfig);
-                    _changeLogService.AddGeneralChange(ChangeType.UpdateSecurityContext,
+                    _tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.Master);
+                    _changeLogService.AddGeneralChange(ChangeType.Update,
                         "Security context was updated",
                         mc.Identifier, new TokenRepresentationByMasterConfig(mc));
                 };
@@ -522,7 +522,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             // sci is set in AfterReferencedObjects; the user is granted only after the lock has
             // been saved.
             _tenantMaintenanceServices.GrantUser(sci, currentUser);
-            _changeLogService.AddGeneralChange(ChangeType.LockConfiguration, "Configuration was locked");
+            _changeLogService.AddGeneralChange(ChangeType.Lock, "Configuration was locked");
         }
 
         public void UnlockConfiguration()
@@ -553,7 +553,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                         }
                     };
                 });
-            _changeLogService.AddGeneralChange(ChangeType.UnlockConfiguration, "Configuration was unlocked");
+            _changeLogService.AddGeneralChange(ChangeType.Unlock, "Configuration was unlocked");
         }
 
         public HttpResponseMessage DownloadConfiguration()
@@ -562,7 +562,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             MasterConfigInfo mci =
                 new MasterConfigInfo(GetMasterConfigByConfigIdentifier(currentUser.TenantId), _webClientConfiguration);
             HttpResponseMessage retVal = _tenantMaintenanceServices.DownloadConfiguration(mci);
-            _changeLogService.AddGeneralChange(ChangeType.DownloadConfiguration, "Configuration was downloaded");
+            _changeLogService.AddGeneralChange(ChangeType.Download, "Configuration was downloaded");
             return retVal;
         }
 
@@ -595,7 +595,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             // The changed data from the request is stored when the request supplies it; otherwise
             // the full uploaded string is stored.
             _tenantMaintenanceServices.UploadConfiguration(mci,  req.GetChangedData(contextTnt) ?? configAsString );
-            _changeLogService.AddGeneralChange(ChangeType.UploadMasterConfiguration, "Configuration was uploaded");
+            _changeLogService.AddGeneralChange(ChangeType.Upload, "Configuration was uploaded");
         }
 
         public HttpResponseMessage ApplyConfig(IReadOnlyCollection<long> tenantIds, long id, string redirectUri, bool verbose = false, int waittime_s = -1)
@@ -623,7 +623,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
                     if (tenantIds.Count > 0)
                     {
                         SellenorDBSelector gdbsTenants =
-                            new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                            new SellenorDBSelector(SellenorDBFilter.Binding.OR);
                         gdbsTenants.AddNodes(tenantIds.Select(tid => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, tid)));
                         parameters.Bulk.Add(TNT.Tenant.ClassSchema, gdbsTenants);
                     }
@@ -651,7 +651,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             List<TNT.MasterConfig> masterConfigs = new List<TNT.MasterConfig>();
 
             SellenorDBSelector gdbsMasterConfigs =
-                new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+                new SellenorDBSelector(SellenorDBFilter.Binding.OR);
             // Ids are combined with OR. An empty id list gives an empty selector, and what it
             // matches depends on GetFiltered.
             gdbsMasterConfigs.AddNodes(masterConfigIds.Select(id => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id)));
@@ -706,7 +706,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             foreach (TNT.Tenant tenant in masterConfiguration.Tenants)
             {
                 // Only enabled tenants are checked; disabled tenants are never merged.
-                if (tenant.State == (int) TNT.Root.STATETenant.Enabled)
+                if (tenant.State == (int) TNT.Root.TenantState.Provisioned)
                 {
                     // A new report is created for each tenant, so the error details show only the
                     // failing tenant's merge output.
@@ -736,7 +736,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
         {
             SellenorDBSelector selector = new SellenorDBSelector(true);
             selector.AddNode(SellenorDBFilter.F(TNT.Config.MemberSchema.Identifier, identifier,
-                SellenorDBFilter.Compare.EqualCaseInsensitive));
+                SellenorDBFilter.Compare.EQ, false));
             return selector;
         }
 
@@ -814,7 +814,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             // for the new identifier.
             using (ISecurityContext sc =
                    _securityContextManager.GetSecurityContextKeepLock(masterConfig.Identifier,
-                       TokenType.TenantConfig))
+                       TokenType.Master))
             {
                 sc.Load();
             }

@@ -3,19 +3,10 @@ using Microsoft.Extensions.Options;
 using System.Net.Http;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ClerkClasses;
 using MelvoRa.Gemini.Dependencies;
-using MelvoRa.Gemini.Enumerators;
-using MelvoRa.Gemini.Exceptions;
-using MelvoRa.Gemini.ModelClasses.Exceptions;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Serializer.xml;
-using MelvoRa.Gemini.TenantClasses;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.Frontend.Poco.ClerkClasses;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
@@ -54,7 +45,6 @@ using Server = TNT.Server;
 using ServerConfig = TNT.ServerConfig;
 using ServerDeploymentState = TNT.ServerDeploymentState;
 using SmtpConnection = TNT.SmtpConnection;
-using Tenant = TNT.Tenant;
 using TenantProvisioned = TC.TenantProvisioned;
 using TokenType = ObjAccess.Root.TokenType;
 using ToolDomain = TC.ToolDomain;
@@ -137,7 +127,7 @@ public class ServerManager : IServerManager
 
         // Tenant is added with a null selector, so the bulk loader fetches tenants without a
         // filter.
-        _bulkLoaderDatabase.Add(Tenant.ClassSchema,null);
+        _bulkLoaderDatabase.Add(TNT.Tenant.ClassSchema,null);
     }
 
     private BulkLoaderDatabase CreateBulkLoader(long serverId)
@@ -157,24 +147,22 @@ public class ServerManager : IServerManager
                 return null;
             }
 
-            SellenorDBSelector filter = new(SellenorDBFilter.Binding.Or);
+            SellenorDBSelector filter = new(SellenorDBFilter.Binding.OR);
 
             filter.AddNodes(serverIds.Select(id => se.CreateFilter(id)));
 
             return filter;
         }
 
-        var retVal = new BulkLoaderDatabase
-        {
-            { ServerDeploymentState.ClassSchema, CreatePagingSelectorForSE(ServerDeploymentState.MemberSchema.Server) },
-            { Tenant.ClassSchema, null },
-            { ServerConfig.ClassSchema, null },
-            { DatabaseConnectionTenant.ClassSchema, null },
-            { DirectoryConnectionAD.ClassSchema, null },
-            { DirectoryConnectionAzure.ClassSchema, null },
-            { DirectoryConnectionLDIF.ClassSchema, null },
-            { SmtpConnection.ClassSchema, null }
-        };
+        var retVal = new BulkLoaderDatabase();
+        retVal.Add(ServerDeploymentState.ClassSchema, CreatePagingSelectorForSE(ServerDeploymentState.MemberSchema.Server));
+        retVal.Add(TNT.Tenant.ClassSchema, null);
+        retVal.Add(ServerConfig.ClassSchema, null);
+        retVal.Add(DatabaseConnectionTenant.ClassSchema, null);
+        retVal.Add(DirectoryConnectionAD.ClassSchema, null);
+        retVal.Add(DirectoryConnectionAzure.ClassSchema, null);
+        retVal.Add(DirectoryConnectionLDIF.ClassSchema, null);
+        retVal.Add(SmtpConnection.ClassSchema, null);
 
         return retVal;
     }
@@ -187,7 +175,7 @@ public class ServerManager : IServerManager
         try
         {
             string? config = _tenantMaintenanceServices.GetConfiguration(serverConfigInfo);
-            rmClient.PutConfiguration(config);
+            rmClient.PutConfiguration(config, true);
         }
         catch (Exception e)
         {
@@ -227,14 +215,14 @@ public class ServerManager : IServerManager
         using var configData = _tenantMaintenanceServices.GetConfigurationAccess(serverConfigInfo, false);
 
         SellenorDBContext provisionedTenantsContext = SellenorDBDatabase.CreateMemoryContext();
-        SellenorDBContext collectorConfigContext = ConfigServices.LoadConfiguration(configData);
+        SellenorDBContext collectorConfigContext = ConfigServices.LoadConfiguration(configData, SellenorDuration.Zero, false);
 
         // Every tenant currently assigned to the server adds a NotEqual node, all joined with And,
         // so only TenantProvisioned entries for tenants not assigned to this server are loaded.
         // With no assigned tenants the selector has no nodes.
         IEnumerable<SellenorDBFilterNode> filterNodes = s.TenantStates.Select(
-            ts => TenantProvisioned.MemberSchema.Identifier.F(ts.Tenant.Identifier, Compare.NotEqual));
-        SellenorDBSelector providedTenantsSelector = new(SellenorDBFilter.Binding.And);
+            ts => TenantProvisioned.MemberSchema.Identifier.F(ts.Tenant.Identifier, Compare.NE));
+        SellenorDBSelector providedTenantsSelector = new(SellenorDBFilter.Binding.AND);
         providedTenantsSelector.AddNodes(filterNodes);
         collectorConfigContext.LoadEntities(out SellenorDBCollection<TenantProvisioned> tps, providedTenantsSelector);
 
@@ -380,7 +368,7 @@ public class ServerManager : IServerManager
     {
         lock (ServerConfigLock.Lock_ServerModification)
         {
-            IList<Tenant>? deployedTenants = null;
+            IList<TNT.Tenant>? deployedTenants = null;
 
             Poco.Server retVal = _serversService.UpdateSingle(id, tnt,
                 parameters =>
@@ -391,14 +379,14 @@ public class ServerManager : IServerManager
                     parameters.AfterLoad = e =>
                     {
                         deployedTenants =
-                            e.TenantStates.Where(st => st.State == (long)Root.TenantState.Deployed)
+                            e.TenantStates.Where(st => st.State == (long)Root.DeploymentState.Deployed)
                                 .Select(st => st.Tenant).ToList();
                     };
                     parameters.AfterEntityExport = e => { CheckValidity(e, false); };
                     parameters.AfterReferencedObjects = e =>
                     {
                         CheckReferences(e);
-                        IEnumerable<Tenant?> tenantsAfterChange = e.TenantStates.Select(st => st.Tenant);
+                        IEnumerable<TNT.Tenant?> tenantsAfterChange = e.TenantStates.Select(st => st.Tenant);
                         // Any tenant deployed before the update that is no longer assigned to the
                         // server rejects the whole update. Deployed tenants must be undeployed
                         // before they can be removed from the server.
@@ -504,7 +492,7 @@ public class ServerManager : IServerManager
 
         // The IDs are joined with Or, alongside the display-name sort node. An empty list leaves
         // the selector with no ID nodes.
-        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         selector.AddNodes(SortByDisplayName.Sorter);
         selector.AddNodes(serverIds.Select(id => SellenorDBEntity.MemberSchema.ID.F(id)));
 
@@ -589,7 +577,7 @@ public class ServerManager : IServerManager
         }
 
         var gatheredCfgs = new List<Server>();
-        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         selector.AddNodes(serverIds.Select(id => SellenorDBEntity.MemberSchema.ID.F(id)));
         _serversService.GetFiltered(selector,
             parameters =>
@@ -671,7 +659,7 @@ public class ServerManager : IServerManager
                             ID = state.ObjectID,
                             IgnoreMissingLastModDate = true,
                             LastDeployment = now.DateTime,
-                            State = (long)Root.TenantState.Deployed,
+                            State = (long)Root.DeploymentState.Deployed,
                             FailReason = string.Empty
                         };
                         srv.TenantStates.Add(tsPoco);
@@ -717,7 +705,7 @@ public class ServerManager : IServerManager
         }
 
         var gatheredCfgs = new List<Server>();
-        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+        var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         selector.AddNodes(serverIds.Select(id => SellenorDBEntity.MemberSchema.ID.F(id)));
         _serversService.GetFiltered(selector,
             parameters =>
@@ -751,7 +739,7 @@ public class ServerManager : IServerManager
     public List<Poco.Server.ReferenceObject> GetOtherServers(long id)
     {
         var filter = new SellenorDBSelector();
-        filter.AddNode(SellenorDBEntity.MemberSchema.ID.F(id, Compare.NotEqual));
+        filter.AddNode(SellenorDBEntity.MemberSchema.ID.F(id, Compare.NE));
         // Lists the other provisioned servers that the caller may deploy to, used as possible move
         // targets.
         filter.AddNode(Server.MemberSchema.State.F(Root.ServerState.Provisioned));
@@ -775,7 +763,7 @@ public class ServerManager : IServerManager
         }
 
         var servers = new List<Server>();
-        SellenorDBSelector gdbs = new(SellenorDBFilter.Binding.Or);
+        SellenorDBSelector gdbs = new(SellenorDBFilter.Binding.OR);
         gdbs.AddNode(SellenorDBEntity.MemberSchema.ID.CreateFilter(fromId));
         gdbs.AddNode(SellenorDBEntity.MemberSchema.ID.CreateFilter(toId));
         _serversService.GetFiltered(gdbs,
@@ -869,10 +857,10 @@ public class ServerManager : IServerManager
             {
                 // A null request is treated as an empty one, so no filter nodes are added.
                 request ??= new RequestDirRoles();
-                SellenorDBSelector filter = new(SellenorDBFilter.Binding.And);
+                SellenorDBSelector filter = new(SellenorDBFilter.Binding.AND);
                 if (request.Prefix != null)
                 {
-                    filter.AddNode(ObjAccess.Role.MemberSchema.DisplayName.F(request.Prefix + "*", Compare.Like));
+                    filter.AddNode(ObjAccess.Role.MemberSchema.DisplayName.F(request.Prefix + "*", Compare.LIKE));
                 }
 
                 // The filter is added only when IgnoreTemplates is true. False and null both
@@ -929,7 +917,7 @@ public class ServerManager : IServerManager
             server.DisplayName + " Config", server.Config!.Identifier!, null);
         // The template is written when no configuration exists yet, or when reset is requested.
         // Otherwise the stored configuration is updated in place.
-        if (!configData.Exists() || reset)
+        if (!configData.Exists(false) || reset)
         {
             string templateLocation = _webClientConfiguration.MultiTenantConfiguration.TemplateLocationConfiguration.ServerConfig;
             // A missing template is a server error, because provisioning cannot continue without
@@ -966,7 +954,7 @@ public class ServerManager : IServerManager
         }
         else
         {
-            SellenorDBContext configDataInMemory = ConfigServices.LoadConfiguration(configData);
+            SellenorDBContext configDataInMemory = ConfigServices.LoadConfiguration(configData, SellenorDuration.Zero, false);
 
             ToolServer ts = configDataInMemory.GetSingleInstance<ToolServer>();
             UpdateServerData(configDataInMemory, server, ts);
@@ -976,7 +964,7 @@ public class ServerManager : IServerManager
             if (configDataInMemory.HasChangedEntities())
             {
                 configDataInMemory.UpdateChangedEntities();
-                ConfigServices.SaveConfiguration(configDataInMemory, configData);
+                ConfigServices.SaveConfiguration(configDataInMemory, configData, SellenorDuration.Zero, false);
             }
         }
     }
@@ -995,7 +983,7 @@ public class ServerManager : IServerManager
 
         // The ID manager is set before any entities are added, so the new entities get IDs from
         // the configuration's ID scheme.
-        ctx.IdManagerProvider = new ToolConfiguration.SellenorDBIdManagerClassID.Provider(ctx);
+        ctx.IdManagerProvider = new MelvoRa.Gemini.ToolConfiguration.SellenorDBIdManagerClassID.Provider(ctx);
         ctx.CacheAllSchemata();
 
         AddServerData(ctx, s);
@@ -1007,7 +995,7 @@ public class ServerManager : IServerManager
 
     private void AddServerData(SellenorDBContext ctx, Server s)
     {
-        var ts = ctx.DeserializeFromPoco<TC.Poco.ToolServer, ToolServer>(s.TemplatePoco);
+        var ts = MelvoRa.Gemini.Poco.Services.DeserializeFromPoco<TC.Poco.ToolServer, ToolServer>(ctx, s.TemplatePoco);
         UpdateServerData(ctx, s, ts);
     }
 
@@ -1042,12 +1030,12 @@ public class ServerManager : IServerManager
             // are kept. The entity's ID and its references stay as they are.
             using var _ = new SellenorDBEntity.KeepValueIfUnchanged(dbToUpdate);
             SellenorReflection.CopyData(dbToUpdate, newOrUpdatedDatabaseConnection,
-                newOrUpdatedDatabaseConnection.ChangedElements, (long)SchemaFlag.ReadWrite);
+                newOrUpdatedDatabaseConnection.ChangedElements);
         }
         else
         {
             DBConnection newDatabaseConnection =
-                ctx.CopyToContext(newOrUpdatedDatabaseConnection, (long)SchemaFlag.ReadWrite);
+                ctx.CopyToContext(newOrUpdatedDatabaseConnection);
             // The fixed ID lets later updates find this connection again.
             SellenorDBEntity.MemberSchema.ID.SetData(newDatabaseConnection, ServerDatabaseId);
             ctx.UpdateEntity(newDatabaseConnection);
@@ -1163,12 +1151,12 @@ public class ServerManager : IServerManager
                 // The address is used when one is set; otherwise the server name is used.
                 RemotingClient cc = _remotingClientFactory.CreateRemotingClient(
                     string.IsNullOrWhiteSpace(server.Address) ? server.ServerName : server.Address, null, false);
-                if (!cc.PutLicense(data.Data))
+                if (!cc.PutLicense(data.Data, null, true))
                 {
                     throw new ExceptionBadRequest("License upload failed");
                 }
 
-                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.LicenseUploaded, "License was uploaded",
+                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Upload, "License was uploaded",
                     server.Config!.Identifier, new TokenRepresentationByServer(server));
             };
             parameters.Bulk = _bulkLoaderDatabase;
@@ -1197,7 +1185,7 @@ public class ServerManager : IServerManager
             throw new ExceptionServerError("Could not load license from server '" + retVal.DisplayName + "'.");
         }
 
-        SellenorDBContext licenseDataContext = licenseData.CreateContextFromXml(DBSchema.Root.RegisterSchema);
+        SellenorDBContext licenseDataContext = RemotingContextHelper.CreateContextFromXml(licenseData, DBSchema.Root.RegisterSchema);
         DBSchema.LicenseData? license = licenseDataContext.GetSingleInstance<DBSchema.LicenseData>();
         // An empty main licence is treated the same as a missing one.
         if (license is null || license.MainLicense.Length < 1)
@@ -1224,12 +1212,12 @@ public class ServerManager : IServerManager
                 RemotingClient cc = _remotingClientFactory.CreateRemotingClient(
                     string.IsNullOrWhiteSpace(server.Address) ? server.ServerName : server.Address, null, false);
                 // The special licence goes in the second argument, with null in the first.
-                if (!cc.PutLicense(null, data.Data))
+                if (!cc.PutLicense(null, data.Data, true))
                 {
                     throw new ExceptionBadRequest("Special license upload failed");
                 }
 
-                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.LicenseUploaded,
+                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Upload,
                     "Special license was uploaded",
                     server.Config!.Identifier, new TokenRepresentationByServer(server));
             };
@@ -1264,7 +1252,7 @@ public class ServerManager : IServerManager
         // The reset runs only after the update has succeeded, using the token captured in the
         // callback.
         _tenantMaintenanceServices.ResetSecurityContext(tr.Identifier, TokenType.Server);
-        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.TokenSecurityContextReset,
+        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Reset,
             "Security context was reset", tr.Identifier, tr);
     }
 
@@ -1280,7 +1268,7 @@ public class ServerManager : IServerManager
                     s =>
                     {
                         _tenantMaintenanceServices.UpdateSecurityContext(s.Config!.Identifier, TokenType.Server);
-                        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.TokenSecurityContextUpdated,
+                        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Update,
                             "Security context was updated", s.Config.Identifier, new TokenRepresentationByServer(s));
                     };
                 parameters.Bulk = _bulkLoaderDatabase;
@@ -1298,7 +1286,7 @@ public class ServerManager : IServerManager
             {
                 _tenantMaintenanceServices.UpdateSecurityContext(
                     s.Config!.Identifier, TokenType.Server);
-                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.TokenSecurityContextUpdated,
+                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Update,
                     "Security context was updated", s.Config.Identifier, new TokenRepresentationByServer(s));
             };
             parameters.Bulk = _bulkLoaderDatabase;
@@ -1310,7 +1298,7 @@ public class ServerManager : IServerManager
         get
         {
             var retVal = new SellenorDBSelector();
-            retVal.AddNode(Tenant.MemberSchema.State.F(Root.TenantState.Provisioned));
+            retVal.AddNode(TNT.Tenant.MemberSchema.State.F(Root.TenantState.Provisioned));
             return retVal;
         }
     }
@@ -1375,8 +1363,8 @@ public class ServerManager : IServerManager
         {
             ToolServer tcs = ctx.CreateInstance<ToolServer>();
             tcs.WorkerThreads = 3;
-            tcs.LoggingLevel = (long)TC.Root.LogLevel.Informational;
-            s.TemplatePoco = tcs.SerializeToPoco<TC.Poco.ToolServer, ToolServer>();
+            tcs.LoggingLevel = (long)TC.Root.LogLevel.Minimal;
+            s.TemplatePoco = MelvoRa.Gemini.Poco.Services.SerializeToPoco<TC.Poco.ToolServer, ToolServer>(tcs);
             return;
         }
 
@@ -1388,7 +1376,7 @@ public class ServerManager : IServerManager
         foreach (ServerDeploymentState state in s.TenantStates)
         {
             // Every tenant state other than Undeployed blocks the server.
-            if ((Root.TenantState)state.State != Root.TenantState.Undeployed)
+            if ((Root.DeploymentState)state.State != Root.DeploymentState.Undeployed)
             {
                 throw new ExceptionPreconditionFailed("Server " + s.DisplayName + " still has tenant '" +
                                                       state.Tenant.DisplayName + "' deployed to it");

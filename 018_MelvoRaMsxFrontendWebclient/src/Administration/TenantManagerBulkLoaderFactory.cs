@@ -42,7 +42,7 @@ public class TenantManagerBulkLoaderFactory : ITenantManagerBulkLoaderFactory
   /// TNT.ServerDeploymentState, TNT.DirectoryConnection(AD|Azure|LDIF), TNT.LdifExportConfig, TNT.LdifCustomProperty,
   /// TNT.LdifRegexReplaceAction, TNT.MasterConfig, TNT.ServerConfig, TNT.UserRequestSettings
   /// </summary>
-  public BulkLoaderDatabase CreateForTenants(List<long>? tenantIds = null, ViewMode viewMode = ViewMode.Default)
+  public BulkLoaderDatabase CreateForTenants(List<long>? tenantIds = null, ViewMode viewMode = ViewMode.Detailed)
   {
     var bulkLoaderDatabase = new BulkLoaderDatabase();
     bulkLoaderDatabase.Add(TNT.Server.ClassSchema);
@@ -108,7 +108,7 @@ public class TenantManagerBulkLoaderFactory : ITenantManagerBulkLoaderFactory
     }
 
     // The filters are joined with Or, so ids 3 and 7 match entries whose member equals 3 or 7.
-    var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+    var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
     selector.AddNodes(ids.Select(id => se.CreateFilter(id)));
     return selector;
   }

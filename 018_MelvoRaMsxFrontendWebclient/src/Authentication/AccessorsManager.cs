@@ -5,13 +5,15 @@ using System.Reflection;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
-using MelvoRa.Gemini.Root;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
+using ObjAccess;
+using static ObjAccess.Root;
 
 using Microsoft.Extensions.Logging;
+using MethodTimeLogger = MelvoRa.Msx.Frontend.Webclient.Diagnostics.MethodTimeLogger;
 
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
@@ -132,7 +134,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 				{
 					// Items are matched by database ID here, joined with Or, so one item is loaded
 					// per id that still exists in the user's security context.
-					var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+					var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
 					foreach (var accessorId in accessorIds)
 					{
 						selector.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.ID, accessorId));
@@ -234,7 +236,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
 				accesors.Add(groups);
 
-				return GetAccessorsByDirectoryItems(accesors, tenantId, TokenType.TenantReadOnlyToken);
+				return GetAccessorsByDirectoryItems(accesors, tenantId, TokenType.Tenant);
 			}
 			finally
 			{
@@ -274,7 +276,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
 				accesors.Add(groups);
 
-				return GetAccessorsByDirectoryItems(accesors, configId, TokenType.MasterConfigReadOnlyToken);
+				return GetAccessorsByDirectoryItems(accesors, configId, TokenType.Config);
 			}
 			finally
 			{
@@ -313,7 +315,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
 				accesors.Add(groups);
 
-				return GetAccessorsByDirectoryItems(accesors, configId, TokenType.ServerToken);
+				return GetAccessorsByDirectoryItems(accesors, configId, TokenType.Server);
 			}
 			finally
 			{
@@ -341,7 +343,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 			}
 
 			// build filter with all accs given by the groups and the user
-			var filter = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+			var filter = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
 			foreach (var acc in accs)
 			{
 				filter.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.DirectoryIdentifier, acc.DirectoryIdentifier));

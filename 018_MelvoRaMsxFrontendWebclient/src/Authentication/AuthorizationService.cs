@@ -13,7 +13,7 @@ using MethodTimer;
 using TNT;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication;
 
@@ -188,7 +188,7 @@ public class AuthorizationService : IAuthorizationService
 
         IAccessDirectory directory = _accessDirectoryFactory.GetDirectory(initParams);
 
-        ObjAccess.DirectoryUser directoryUser = directory.GetUserByLogin(scriptingUser.UserIdRepresenting, additionalParameters: null);
+        ObjAccess.DirectoryUser directoryUser = directory.GetUserByLogin(scriptingUser.UserIdRepresenting, p: null);
         if (directoryUser == null)
         {
             reason = $"User '{scriptingUser.UserIdRepresenting}' assigned to scripting user '{username}' was not found";
@@ -200,7 +200,7 @@ public class AuthorizationService : IAuthorizationService
             return null;
         }
 
-        Msx.Directory.User dtUser = directory.GetDirectoryUserByIdentifier(directoryUser.DirectoryIdentifier,additionalParameters: null);
+        Msx.Directory.User dtUser = directory.GetDirectoryUserByIdentifier(directoryUser.DirectoryIdentifier,p: null);
         if (dtUser == null)
         {
             // this sometimes should happen since 'GetUserByLogin' uses user settings and GetUserByIdentifier does NOT

@@ -1,6 +1,6 @@
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -38,7 +38,7 @@ public class CurrentTenantService : ICurrentTenantService
     public MasterConfig GetCurrentMasterConfig()
     {
         User user = _currentUserService.GetCurrentUser();
-        if (user.TokenType != TokenType.MasterConfig)
+        if (user.TokenType != TokenType.Config)
         {
             throw new ExceptionServerError("Current token is not a master config token (type: " + user.TokenType + ")");
         }

@@ -3,7 +3,7 @@ using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MethodTimer;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication;
 

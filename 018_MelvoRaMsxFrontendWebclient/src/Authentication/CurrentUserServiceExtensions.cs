@@ -1,4 +1,4 @@
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication;
 
@@ -20,7 +20,7 @@ public static class CurrentUserServiceExtensions
         => currentUserService.IsToken(TokenType.Master);
 
     public static bool IsConfig(this ICurrentUserService currentUserService)
-        => currentUserService.IsToken(TokenType.MasterConfig);
+        => currentUserService.IsToken(TokenType.Config);
 
     public static bool IsServer(this ICurrentUserService currentUserService)
         => currentUserService.IsToken(TokenType.Server);

@@ -1,6 +1,4 @@
 using MelvoRa.Gemini;
-using MelvoRa.Msx.Frontend.ObjAccess;
-using MelvoRa.Msx.Frontend.Webclient.Services;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
 using System;
@@ -32,7 +30,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
         #region IDataTransferOnReset Members
 
-        public void ReadFromSource(SecurityContext secctx, bool isXml)
+        public void ReadFromSource(ObjAccess.SecurityContext secctx, bool isXml)
         {
             var ctx = SecurityContextHelper.CreateContextFromData(secctx, _allAccessPassword);
             ReadFromSource(ctx, isXml);
@@ -47,7 +45,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 ctx.LoadEntities(out SellenorDBCollection<ClassIDs> classIDs, sel);
                 if (classIDs.Count == 0)
                 {
-                    var classID = Poco.Services.CreateEntity<ClassIDs>(ctx);
+                    var classID = MelvoRa.Gemini.ObjectAccess.Services.CreateEntity<ClassIDs>(ctx);
                     classID.KeyLetter = cid.Key;
                     ctx.UpdateEntity(classID);
                     // The new counter joins the collection so the loop below sets its MaxID like

@@ -371,7 +371,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 // Always all permissions
                 { (long)Role.GLOBAL_ADMIN, new Permission
                     {
-                        RevertTo = Access.Allow
+                        RevertTo = Access.Allowed
                     }
                 },
 
@@ -523,7 +523,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         {
             // Only the permissions the role does not yet have are copied in; existing values are
             // never changed here.
-            var missingPermissions = role.Permissions.GetMissing();
+            var missingPermissions = PermissionServices.GetMissing(role.Permissions);
             foreach (var permission in filter.Filter(missingPermissions))
             {
                 // The copy made in the context is the one attached to the role; the permission
@@ -592,7 +592,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                             {
                                 // GetAccessSchemaElements is called on the schema of the entry,
                                 // which equals p.Schema here because of the match above.
-                                var elementsToChange = changeSchema.Schema.GetAccessSchemaElements()
+                                var elementsToChange = AccessServices.GetAccessSchemaElements(changeSchema.Schema)
                                         .Except(changeSchema.InvertedSettings);
 
                                 foreach (var element in elementsToChange)
@@ -625,7 +625,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                         }
                         else if (resetNone)
                         {
-                            foreach (var element in p.Schema.GetAccessSchemaElements())
+                            foreach (var element in AccessServices.GetAccessSchemaElements(p.Schema))
                             {
                                 element.SetData(p, f.Filter(p.Schema, element, role.RevertTo));
                             }
@@ -655,7 +655,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                             using (new KeepValueIfUnchanged(existingPermission))
                             {
                                 SellenorReflection.CopyData(existingPermission, p, existingPermission.Schema.PropertyElements,
-                                    SellenorRFLSchema.ExportOption.Blobs | SellenorRFLSchema.ExportOption.Values | SellenorRFLSchema.ExportOption.Lists);
+                                    (long)SellenorReflection.ECopyDataOptions.SetValues);
                             }
                         }
                     }
@@ -709,7 +709,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             /// <summary>
             /// Only a getter, so every default role grants allow on the elements it changes.
             /// </summary>
-            public ObjAccess.Root.Access ChangeTo { get; } = Access.Allow;
+            public ObjAccess.Root.Access ChangeTo { get; } = Access.Allowed;
         }
     }
 }

@@ -4,21 +4,18 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.ModelClasses;
-using MelvoRa.Msx.ObjectAccess.DelegationClasses;
-using MelvoRa.Msx.ObjectAccess.GeminiClasses.Permissionlists;
-using MelvoRa.Msx.Poco.ObjectAccessClasses.Delegation;
-using MelvoRa.Msx.Poco.ObjectAccessClasses.Permission;
 using MethodTimer;
 using Microsoft.Extensions.Logging;
-using ObjAccess = MelvoRa.Msx.ObjectAccess.GeminiClasses;
+using ObjAccess;
+using Exception = System.Exception;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using MethodTimeLogger = MelvoRa.Msx.Frontend.Webclient.Diagnostics.MethodTimeLogger;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {
@@ -118,7 +115,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
         /// <summary>
         /// Throws ExceptionForbidden unless the user owns every permission schema the delegation
-        /// type depends on, and holds Type1 access on each member the delegation sets to Type1.
+        /// type depends on, and holds Allowed access on each member the delegation sets to Allowed.
         /// </summary>
         public void CheckOwnedPermissions<TGeminiDelegationType>(TGeminiDelegationType delegationType, User user)
             where TGeminiDelegationType : Delegation, new()
@@ -142,12 +139,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 }
 
                 dependency.SE.GetData(delegationType, out Root.Access access);
-                // Only members granted at Type1 are compared, so a delegation that grants nothing
+                // Only members granted at Allowed are compared, so a delegation that grants nothing
                 // passes once the permission record exists.
-                if (access == Root.Access.Type1)
+                if (access == Root.Access.Allowed)
                 {
                     dependency.OtherSE.GetData(p, out Root.Access otherAccess);
-                    if (otherAccess != Root.Access.Type1)
+                    if (otherAccess != Root.Access.Allowed)
                     {
                         throw new ExceptionForbidden(
                             $"Not allowed to delegate permission {dependency.OtherSE.ColumnName} of schema {dependency.OtherSchema.ClassName}, if not owned. Delegated permissions must not be higher than your own permission.");
@@ -259,7 +256,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         }
 
         /// <summary>
-        /// True only if the user, or the current user when null, holds Type1 access on the
+        /// True only if the user, or the current user when null, holds Allowed access on the
         /// permission member that the given delegation member depends on.
         /// </summary>
         private bool OwnsPermission<TGeminiDelegationType>(
@@ -279,7 +276,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             dependency.OtherSE.GetData(permission, out Root.Access access);
 
-            return access == Root.Access.Type1;
+            return access == Root.Access.Allowed;
         }
 
         /// <summary>

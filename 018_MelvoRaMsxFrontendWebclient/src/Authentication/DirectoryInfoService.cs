@@ -32,7 +32,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         /// <summary>
         /// Gets the directory information ex.
         /// </summary>
-        public Task<DirectoryInfoEx> GetDirectoryInfoEx(CancellationToken cancellationToken)
+        public Task<Frontend.Serializing.DirectoryInfoEx> GetDirectoryInfoEx(CancellationToken cancellationToken)
         {
             var directoryInfo = new DirectoryInfoEx();
 
@@ -49,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         /// </summary>
         public Task<Frontend.Serializing.DirectoryInfo> GetDirectoryInfo(string username = null, CancellationToken cancellationToken = default)
         {
-            var directoryInfo = new Frontend.Serializing.DirectoryInfo();
+            var directoryInfo = new DirectoryInfo();
 
             // In multi-tenant mode the directory depends on which tenant the username belongs to.
             if (_webClientConfiguration.MultiTenant)
@@ -60,7 +60,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 // master directory.
                 var directoryInitParameters = tenant == null ?
                      _directoryInitParametersFactory.ForMaster() :
-                     _directoryInitParametersFactory.ByTenantId(tenant.Identifier);
+                     _directoryInitParametersFactory.ByTenantId(tenant.Identifier, ObjAccess.Root.TokenType.Tenant);
                 _directoryInfoFillerService.FillDirectoryInfo(directoryInitParameters, directoryInfo);
 
                 return Task.FromResult((MelvoRa.Msx.Frontend.Serializing.DirectoryInfo)directoryInfo);
@@ -80,7 +80,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         /// </summary>
         public Task<Frontend.Serializing.DirectoryInfo> GetDirectoryInfo(CancellationToken cancellationToken = default)
         {
-            var directoryInfo = new Frontend.Serializing.DirectoryInfo();
+            var directoryInfo = new DirectoryInfo();
 
             // Without a username no tenant can be chosen, so a placeholder entry is returned
             // instead of a real directory.

@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Security.Principal;
 using System.Text;
 using System.Text.Json;
+using MethodTimeLogger = MelvoRa.Msx.Frontend.Webclient.Diagnostics.MethodTimeLogger;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {
@@ -41,7 +42,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
         public bool Enabled { get; }
 
-        public bool TryGetUser(WindowsIdentity windowsIdentity, out User user)
+        public bool TryGetUser(WindowsIdentity windowsIdentity, out Directory.User user)
         {
             var stopwatch = Stopwatch.GetTimestamp();
 
@@ -77,7 +78,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
                 // Entries are stored as UTF-8 JSON bytes by AddUser, so both sides must keep the
                 // same encoding.
-                user = JsonSerializer.Deserialize<User>(jsonString);
+                user = JsonSerializer.Deserialize<Directory.User>(jsonString);
 
                 return true;
             }
@@ -91,11 +92,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
                 // The parameter type list must match the signature exactly, including the by-ref
                 // out parameter, or GetMethod finds nothing.
-                MethodTimeLogger.Log(typeof(DistributedActiveDirectorySingleSignOnCache).GetMethod(nameof(TryGetUser), new System.Type[] { typeof(WindowsIdentity), typeof(User).MakeByRefType() }), (long)stopwatchElapsedDuration.TotalMilliseconds);
+                MethodTimeLogger.Log(typeof(DistributedActiveDirectorySingleSignOnCache).GetMethod(nameof(TryGetUser), new System.Type[] { typeof(WindowsIdentity), typeof(Directory.User).MakeByRefType() }), (long)stopwatchElapsedDuration.TotalMilliseconds);
             }
         }
 
-        public User AddUser(User user)
+        public Directory.User AddUser(Directory.User user)
         {
             var stopwatch = Stopwatch.GetTimestamp();
 
@@ -127,11 +128,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 var elapsedTicks = end - stopwatch;
                 var stopwatchElapsedDuration = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
 
-                MethodTimeLogger.Log(typeof(DistributedActiveDirectorySingleSignOnCache).GetMethod(nameof(AddUser), new System.Type[] { typeof(User) }), (long)stopwatchElapsedDuration.TotalMilliseconds);
+                MethodTimeLogger.Log(typeof(DistributedActiveDirectorySingleSignOnCache).GetMethod(nameof(AddUser), new System.Type[] { typeof(Directory.User) }), (long)stopwatchElapsedDuration.TotalMilliseconds);
             }
         }
 
-        private string CreateUserCacheKey(User user)
+        private string CreateUserCacheKey(Directory.User user)
         {
             // AccountForestUniqueId wins when set; UniqueId is the fallback for empty or
             // whitespace values.

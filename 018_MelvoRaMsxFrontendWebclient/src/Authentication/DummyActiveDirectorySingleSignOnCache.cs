@@ -14,14 +14,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
         public bool Enabled => false;
 
-        public bool TryGetUser(System.Security.Principal.WindowsIdentity windowsIdentity, out User user)
+        public bool TryGetUser(System.Security.Principal.WindowsIdentity windowsIdentity, out Directory.User user)
         {
             user = null;
 
             return false;
         }
 
-        public User AddUser(User user)
+        public Directory.User AddUser(Directory.User user)
         {
             // Returned as is, matching the disabled path of the distributed cache.
             return user;

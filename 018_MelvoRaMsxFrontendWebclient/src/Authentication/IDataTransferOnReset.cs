@@ -17,7 +17,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         /// Only required when transfering from Database1 (pre version 26) as ID's will change
         /// </summary>
         /// <param name="secctx"></param>
-        void ReadFromSource(SecurityContext secctx, bool isXml);
+        void ReadFromSource(ObjAccess.SecurityContext secctx, bool isXml);
         /// <summary>
         /// Writes the data read earlier, so a ReadFromSource call has to come first.
         /// </summary>

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
-using DirectoryInfo = MelvoRa.Msx.Frontend.Serializing.DirectoryInfo;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {
@@ -14,11 +13,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
         /// <summary>
         /// Variant for an explicitly named user.
         /// </summary>
-        Task<DirectoryInfo> GetDirectoryInfo(string username, CancellationToken cancellationToken = default);
+        Task<Serializing.DirectoryInfo> GetDirectoryInfo(string username, CancellationToken cancellationToken = default);
         /// <summary>
         /// Variant for the current user.
         /// </summary>
-        Task<DirectoryInfo> GetDirectoryInfo(CancellationToken cancellationToken = default);
+        Task<Serializing.DirectoryInfo> GetDirectoryInfo(CancellationToken cancellationToken = default);
         /// <summary>
         /// Extended directory information.
         /// </summary>

@@ -1,5 +1,5 @@
 using MelvoRa.Gemini;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {

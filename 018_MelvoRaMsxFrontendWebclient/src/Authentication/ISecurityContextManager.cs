@@ -1,6 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.Authentication.Impersonation;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {

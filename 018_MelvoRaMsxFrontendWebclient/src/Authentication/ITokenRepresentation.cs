@@ -1,4 +1,4 @@
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {

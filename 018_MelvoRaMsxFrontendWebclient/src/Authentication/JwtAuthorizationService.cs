@@ -63,7 +63,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             {
                 // The lock is held while loading, adding tenant groups and users, and saving, so
                 // concurrent logins do not lose changes.
-                using (var securityContext = _securityContextManager.GetSecurityContextKeepLock(tenant.Identifier))
+                using (var securityContext = _securityContextManager.GetSecurityContextKeepLock(tenant.Identifier, ObjAccess.Root.TokenType.Tenant))
                 {
                     securityContext.Load();
                     securityContext.AddTenantGroupsAndUsers();

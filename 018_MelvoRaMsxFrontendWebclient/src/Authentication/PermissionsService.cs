@@ -8,6 +8,7 @@ using ObjAccess;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
+using Services = MelvoRa.Gemini.ObjectAccess.Services;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
@@ -144,36 +145,36 @@ public class PermissionsService : IPermissionsService
         if (!_configuration.MultiTenant && _configuration.RoleConfiguration.CheckQuarantineAccessViaRemoting)
         {
             var adminQuarProperties = PermissionServices.NoPermission(Perm_AdminQuarantine.ClassSchema);
-            PermissionServices.ResetAll(adminQuarProperties, Root.Access.GivePermission);
+            PermissionServices.ResetAll(adminQuarProperties, Root.Access.Allowed);
             permissions.Add(adminQuarProperties);
 
             var adminQuarReview = PermissionServices.NoPermission(Perm_ReviewQuarantine.ClassSchema);
-            PermissionServices.ResetAll(adminQuarReview, Root.Access.GivePermission);
+            PermissionServices.ResetAll(adminQuarReview, Root.Access.Allowed);
             permissions.Add(adminQuarReview);
         }
         else
         {
             var adminQuarProperties = PermissionServices.NoPermission(Perm_AdminQuarantine.ClassSchema);
-            PermissionQuarantine.MemberSchema.Request.SetData(adminQuarProperties, Root.Access.GivePermission);
+            PermissionQuarantine.MemberSchema.Request.SetData(adminQuarProperties, Root.Access.Allowed);
             permissions.Add(adminQuarProperties);
 
             var adminQuarReview = PermissionServices.NoPermission(Perm_ReviewQuarantine.ClassSchema);
-            PermissionQuarantine.MemberSchema.Request.SetData(adminQuarReview, Root.Access.GivePermission);
+            PermissionQuarantine.MemberSchema.Request.SetData(adminQuarReview, Root.Access.Allowed);
             permissions.Add(adminQuarReview);
         }
 
         var userLists = PermissionServices.NoPermission(Perm_UserLists.ClassSchema);
         // User lists are fully granted, while the user quarantine below grants only Request.
-        PermissionServices.ResetAll(userLists, Root.Access.GivePermission);
+        PermissionServices.ResetAll(userLists, Root.Access.Allowed);
         permissions.Add(userLists);
 
         var userQuar = PermissionServices.NoPermission(Perm_UserQuarantine.ClassSchema);
-        PermissionQuarantine.MemberSchema.Request.SetData(userQuar, Root.Access.GivePermission);
+        PermissionQuarantine.MemberSchema.Request.SetData(userQuar, Root.Access.Allowed);
         permissions.Add(userQuar);
 
         //2022-08-17: Change/Change Password
         var passwordMgmt = PermissionServices.NoPermission(Perm_PasswordManagement.ClassSchema);
-        Perm_PasswordManagement.MemberSchema.ManuallySet.SetData(passwordMgmt, Root.Access.GivePermission);
+        Perm_PasswordManagement.MemberSchema.ManuallySet.SetData(passwordMgmt, Root.Access.Allowed);
         permissions.Add(passwordMgmt);
 
         return permissions;

@@ -1,15 +1,17 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
-using MelvoRa.Msx.Frontend.Serializing.SecurityContext;
 using MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using MelvoRa.Msx.Frontend.Webclient.DatabaseConnection;
+using MelvoRa.Msx.Frontend.Webclient.DatabaseConnections;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
-using MelvoRa.Msx.Roles;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
+using static ObjAccess.Root;
+using Root = ObjAccess.Root;
+using Services = MelvoRa.Gemini.ObjectAccess.Services;
+using DirectoryServices = MelvoRa.Msx.Directory.DirectoryServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,16 +74,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
    KeepLock = keepLock;
    TenantId = tenantId;
    TokenType = tokenType;
-   // Only System and PasswordManager sign-ins may honour the configured reset option in
+   // Only Single and Master sign-ins may honour the configured reset option in
    // LoadInternal; every other token type loads the existing store even when a reset is requested.
-   _resetAllowedByTokenType = TokenType == TokenType.System || TokenType == TokenType.PasswordManager;
+   _resetAllowedByTokenType = TokenType == TokenType.Single || TokenType == TokenType.Master;
 
    // Zero means the first Dispose call does the real cleanup. Each AddReference call makes one
    // more Dispose call a no-op.
    AdditionalReferences = 0;
   }
 
-  public SecurityContext Init(ToolConfiguration.DatabaseConnection databaseConnection, bool cacheLoads)
+  public SecurityContext Init(Gemini.ToolConfiguration.DatabaseConnection databaseConnection, bool cacheLoads = false)
   {
    Database = CreateSerializer(_logger, databaseConnection, KeepLock, TenantId, TokenType, _allAccessPassword, cacheLoads);
    return this;
@@ -98,7 +100,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
    if (fixedIds)
    {
     SellenorDBEntity.MemberSchema.ID.SetData(entity, permissionId);
-    entity.DBContext.RegisterEntity(entity);
+    entity.DBContext.RegisterEntity(entity, false);
    }
    else
    {
@@ -309,7 +311,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
   private ITenantPermissionFilter CreateTenantPermissionFilter()
   {
-   if (TokenType == TokenType.SaaS)
+   if (TokenType == TokenType.Tenant)
    {
     var tenant = _tenantReaderService.GetTenant(TenantId, false);
     return _tenantPermissionFilterFactory.CreateForTenant(tenant);
@@ -319,7 +321,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
   /// <summary>
   /// Which groups and users receive the seeded roles depends on how the current user signed in.
-  /// System and PasswordManager use the configured group names. SaaS uses the tenant's
+  /// Single and Master use the configured group names. Tenant uses the tenant's
   /// administrators. Every other token type uses only the current user.
   /// </summary>
   private void InitializeNewContext(SellenorDBContext context, bool fixedIds)
@@ -333,13 +335,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
    switch (TokenType)
    {
-    case TokenType.System:
-    case TokenType.PasswordManager:
+    case TokenType.Single:
+    case TokenType.Master:
      userGroups = CreateGroupObjects(_roleConfiguration.AccessRoleGroups, context, seenGroups);
      adminGroups = CreateGroupObjects(_roleConfiguration.AdminRoleGroups, context, seenGroups);
      reviewerGroups = CreateGroupObjects(_roleConfiguration.ReviewRoleGroups, context, seenGroups);
      break;
-    case TokenType.SaaS:
+    case TokenType.Tenant:
      CreateGroupObjectsForTenant(context, out adminGroups, out adminUsers);
      break;
     default:
@@ -360,11 +362,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
   private void ImportAdminGroupsToNewContext(SellenorDBContext context, ITenantPermissionFilter filter, SellenorDBCollection<DirectoryGroup> adminGroups, SellenorDBCollection<DirectoryUser> adminUsers, bool fixedIds)
   {
-   // The quarantine admin role is seeded only for SaaS and System. Role-Admin below is seeded for
+   // The quarantine admin role is seeded only for Tenant and Single. Role-Admin below is seeded for
    // every token type.
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
-    var roleAdminQuarantine = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleAdminQuarantine = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleAdminQuarantine.DisplayName = "Admin Quarantine";
     roleAdminQuarantine.ReadOnly = true;
     Register(fixedIds, roleAdminQuarantine, DefaultPermissions.Role.ADMIN_QUARANTINE);
@@ -375,7 +377,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     _logger.LogDebug("Added role '{AdminQuarantineDisplayName}'", roleAdminQuarantine.DisplayName);
    }
 
-   var roleAdmin = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+   var roleAdmin = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
    roleAdmin.DisplayName = "Role-Admin";
    roleAdmin.ReadOnly = true;
    Register(fixedIds, roleAdmin, DefaultPermissions.Role.ROLE_ADMIN);
@@ -384,9 +386,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
    roleAdmin.Users = adminUsers;
    _logger.LogDebug("Added role '{AdminRoleDisplayName}'", roleAdmin.DisplayName);
 
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
-    var adminPwdMgmt = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var adminPwdMgmt = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     adminPwdMgmt.DisplayName = "Password-Manager";
     adminPwdMgmt.ReadOnly = true;
     Register(fixedIds, adminPwdMgmt, DefaultPermissions.Role.PASSWORD_MANAGEMENT);
@@ -396,9 +398,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     _logger.LogDebug("Added role '{AdminPwdMgmtDisplayName}'", adminPwdMgmt.DisplayName);
    }
 
-   if (TokenType is TokenType.SaaS or TokenType.Cockpit or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Config or TokenType.Single)
    {
-    var adminTrailer = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var adminTrailer = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     adminTrailer.DisplayName = "Trailer-Admin";
     adminTrailer.ReadOnly = true;
     Register(fixedIds, adminTrailer, DefaultPermissions.Role.TRAILER_MANAGEMENT);
@@ -408,9 +410,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     _logger.LogDebug("Added role '{AdminTrailerDisplayName}'", adminTrailer.DisplayName);
    }
 
-   if (TokenType is TokenType.SaaS or TokenType.PasswordManager or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Master or TokenType.Single)
    {
-    var adminCockpit = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var adminCockpit = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     adminCockpit.DisplayName = "Cockpit";
     adminCockpit.ReadOnly = true;
     Register(fixedIds, adminCockpit, DefaultPermissions.Role.COCKPIT);
@@ -423,9 +425,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
   private void ImportReviewGroupsToNewContext(SellenorDBContext context, ITenantPermissionFilter filter, SellenorDBCollection<DirectoryGroup> reviewerGroups, bool fixedIds)
   {
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
-    var roleReviewer = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleReviewer = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleReviewer.DisplayName = "Reviewer Quarantine";
     roleReviewer.ReadOnly = true;
     Register(fixedIds, roleReviewer, DefaultPermissions.Role.REVIEWER_QUARANTINE);
@@ -434,9 +436,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     _logger.LogDebug("Added role '{ReviewerDisplayName}'", roleReviewer.DisplayName);
    }
 
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
-    var roleDlp = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleDlp = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleDlp.DisplayName = "DLP";
     roleDlp.ReadOnly = true;
     Register(fixedIds, roleDlp, DefaultPermissions.Role.DLP);
@@ -448,9 +450,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
   private void ImportAccessGroupsToNewContext(SellenorDBContext context, ITenantPermissionFilter filter, SellenorDBCollection<DirectoryGroup> userGroups, bool fixedIds)
   {
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
-    var roleUser = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleUser = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleUser.DisplayName = "User Quarantine";
     roleUser.ReadOnly = true;
     Register(fixedIds, roleUser, DefaultPermissions.Role.USER_QUARANTINE);
@@ -466,16 +468,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
   /// </summary>
   private void ImportUnassignedRolesToNewContext(SellenorDBContext context, ITenantPermissionFilter filter, bool fixedIds)
   {
-   if (TokenType is TokenType.SaaS or TokenType.Cockpit or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Config or TokenType.Single)
    {
-    var roleEditor = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleEditor = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleEditor.DisplayName = "Trailer-Editor";
     roleEditor.ReadOnly = true;
     Register(fixedIds, roleEditor, DefaultPermissions.Role.TRAILER_EDITOR);
     DefaultPermissions.AddDefaultPermissions(context, roleEditor, filter);
     _logger.LogDebug("Added role '{TrailerEditorDisplayName}'", roleEditor.DisplayName);
 
-    var roleViewer = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    var roleViewer = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     roleViewer.DisplayName = "Trailer-Viewer";
     roleViewer.ReadOnly = true;
     Register(fixedIds, roleViewer, DefaultPermissions.Role.TRAILER_VIEWER);
@@ -500,7 +502,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
      continue;
     }
     var directory = DirectoryServices.GetDirectory(_directoryInitParametersFactory.CreateInstance());
-    var group = directory.GetGroupByName(groupName);
+    var group = directory.GetGroupByName(groupName, null);
     // A configured group missing from the directory is skipped with a warning. The role is still
     // created, just without that group.
     if (group == null)
@@ -540,20 +542,20 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
   /// </summary>
   private void AddTenantAdmins(SellenorDBContext ctx, Tenant tenant, ICollection<DirectoryGroup> adminGroups, ICollection<DirectoryUser> adminUsers)
   {
-   var initParams = _directoryInitParametersFactory.ByTenantId(TenantId, TokenType.SaaS);
+   var initParams = _directoryInitParametersFactory.ByTenantId(TenantId, TokenType.Tenant);
    var dir = DirectoryServices.GetDirectory(initParams);
    // Extra directory parameters come from the current user, when there is one. The same parameters
    // are used for the group, user and email lookups.
    var parameters = _currentUserService.HasCurrentUser() ? dir.GetAdditionalParameters(_currentUserService.GetCurrentUser()) : null;
-   var groups = dir.GetGroups(null, includeTransitiveMembers: true, parameters);
-   var users = dir.GetUsers(null, includeTransitiveMembers: true, parameters);
+   var groups = dir.GetGroups(null, mailEnabledOnly: true, parameters);
+   var users = dir.GetUsers(null, mailEnabledOnly: true, parameters);
 
    foreach (var admin in tenant.Administrators)
    {
     var selector = new SellenorDBSelector(true);
     selector.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.MainEmailAddress, admin, SellenorDBFilter.Compare.EQ));
     Database?.PrepareSelector(selector);
-    ctx.LoadEntities(out SellenorDBCollection<DirectoryItem> items, selector: selector);
+    ctx.LoadEntities(out SellenorDBCollection<DirectoryItem> items, selector);
     // An address already stored as a directory item is not added again. The existing item keeps
     // whatever roles it has, and duplicates are only logged.
     if (items.Count == 0)
@@ -590,9 +592,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
    }
 
    var user = _currentUserService.GetCurrentUser();
-   // Only Impersonation, Cockpit and PasswordManager sign-ins yield a user object. For other token
+   // Only Server, Config and Master sign-ins yield a user object. For other token
    // types the seeded roles stay without a user.
-   if (user.TokenType != TokenType.Impersonation && user.TokenType != TokenType.Cockpit && user.TokenType != TokenType.PasswordManager)
+   if (user.TokenType != TokenType.Server && user.TokenType != TokenType.Config && user.TokenType != TokenType.Master)
    {
     return new SellenorDBCollection<DirectoryUser>();
    }
@@ -626,7 +628,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
    // Each role below is created only when its id is missing. This makes repeated automatic updates
    // idempotent.
-   if (TokenType is TokenType.SaaS or TokenType.Cockpit or TokenType.Impersonation or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Config or TokenType.Server or TokenType.Single)
    {
     // -11 is expected to match DefaultPermissions.Role.CONFIGURATION_ADMIN, which Register uses as
     // the id. If the two differ, a duplicate role is created on every update. The same applies to
@@ -634,7 +636,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     LoadRoleById(context, out var role, -11L);
     if (role == null)
     {
-     role = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+     role = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
      role.DisplayName = "Configuration Admin";
      role.ReadOnly = true;
      Register(fixedIds, role, DefaultPermissions.Role.CONFIGURATION_ADMIN);
@@ -648,7 +650,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
    LoadRoleById(context, out var globalAdminRole, -12L);
    if (globalAdminRole == null)
    {
-    globalAdminRole = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+    globalAdminRole = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
     globalAdminRole.DisplayName = "Global Admin";
     globalAdminRole.ReadOnly = true;
     Register(fixedIds, globalAdminRole, DefaultPermissions.Role.GLOBAL_ADMIN);
@@ -658,12 +660,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     _logger.LogDebug("Added role '{GlobalAdminConfigurationDisplayName}'", globalAdminRole.DisplayName);
    }
 
-   if (TokenType is TokenType.SaaS or TokenType.System)
+   if (TokenType is TokenType.Tenant or TokenType.Single)
    {
     LoadRoleById(context, out var role, -13L);
     if (role == null)
     {
-     role = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+     role = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
      role.DisplayName = "Clerk Admin";
      role.ReadOnly = true;
      Register(fixedIds, role, DefaultPermissions.Role.CLERK_ADMIN);
@@ -677,7 +679,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     LoadRoleById(context, out var userRole, -14L);
     if (userRole == null)
     {
-     userRole = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+     userRole = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
      userRole.DisplayName = "Clerk User";
      userRole.ReadOnly = true;
      Register(fixedIds, userRole, DefaultPermissions.Role.CLERK_USER);
@@ -686,12 +688,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
     }
    }
 
-   if (TokenType == TokenType.PasswordManager)
+   if (TokenType == TokenType.Master)
    {
     LoadRoleById(context, out var impersonatorRole, -15L);
     if (impersonatorRole == null)
     {
-     impersonatorRole = context.CreateEntityBySchema<Role>(Role.ClassSchema.ClassName);
+     impersonatorRole = Services.CreateEntityBySchema<Role>(context, Role.ClassSchema.ClassName);
      impersonatorRole.DisplayName = "Impersonator";
      impersonatorRole.ReadOnly = true;
      Register(fixedIds, impersonatorRole, DefaultPermissions.Role.IMPERSONATOR);
@@ -880,7 +882,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
    existing[g.DirectoryIdentifier] = g;
    var directory = DirectoryServices.GetDirectory(_directoryInitParametersFactory.CreateInstance());
-   var groupByIdentifier = directory.GetGroupByIdentifier(g.DirectoryIdentifier);
+   var groupByIdentifier = directory.GetGroupByIdentifier(g.DirectoryIdentifier, null);
    if (groupByIdentifier == null)
    {
     _logger.LogWarning("Group with OID '{GroupDirectoryIdentifier}' was no longer found in directory. Would remove group object with GeminiID '{GroupGeminiID}'.", g.DirectoryIdentifier, g.GeminiID);

@@ -8,7 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
@@ -49,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             return new SecurityContext(logger, _webClientConfiguration.RoleConfiguration, _webClientConfiguration.DirectoryConfiguration, directoryInitParametersFactory, currentUserService,
                 tenantReaderService, tenantPermissionFilterFactory, currentRequestCache, resetSecurityContextOptionReader,
-                keepLock, SecurityContextHelper.SingleTenantId, TokenType.SingleTenant, _webClientConfiguration.ReadOnly,
+                keepLock, SecurityContextHelper.SingleTenantId, TokenType.Single, _webClientConfiguration.ReadOnly,
                 _webClientConfiguration.RemotingConfiguration.AllAccessPassword)
                 .Init(databaseConnection);
         }
@@ -96,7 +96,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             return new SecurityContext(logger, _webClientConfiguration.RoleConfiguration, _webClientConfiguration.DirectoryConfiguration, directoryInitParametersFactory, currentUserService,
                 tenantReaderService, tenantPermissionFilterFactory, currentRequestCache, resetSecurityContextOptionReader, 
-                keepLock, tenantId, TokenType.TenantUser, _webClientConfiguration.ReadOnly,
+                keepLock, tenantId, TokenType.Tenant, _webClientConfiguration.ReadOnly,
                 _webClientConfiguration.RemotingConfiguration.AllAccessPassword)
                 .Init(databaseConnection, cacheLoads);
         }
@@ -118,7 +118,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             return new SecurityContext(logger, _webClientConfiguration.RoleConfiguration, _webClientConfiguration.DirectoryConfiguration, directoryInitParametersFactory, currentUserService,
                 tenantReaderService, tenantPermissionFilterFactory, currentRequestCache, resetSecurityContextOptionReader, 
-                keepLock, tenantId, TokenType.ConfigUser, _webClientConfiguration.ReadOnly, 
+                keepLock, tenantId, TokenType.Config, _webClientConfiguration.ReadOnly, 
                 _webClientConfiguration.RemotingConfiguration.AllAccessPassword)
                 .Init(databaseConnection);
         }
@@ -137,7 +137,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             return new SecurityContext(logger, _webClientConfiguration.RoleConfiguration, _webClientConfiguration.DirectoryConfiguration, directoryInitParametersFactory, currentUserService,
                 tenantReaderService, tenantPermissionFilterFactory, currentRequestCache, resetSecurityContextOptionReader, 
-                keepLock, tenantId, TokenType.ServerUser, _webClientConfiguration.ReadOnly, 
+                keepLock, tenantId, TokenType.Server, _webClientConfiguration.ReadOnly, 
                 _webClientConfiguration.RemotingConfiguration.AllAccessPassword)
                 .Init(databaseConnection);
         }

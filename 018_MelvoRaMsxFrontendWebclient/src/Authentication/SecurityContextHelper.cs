@@ -1,8 +1,8 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
+using static MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
 using MelvoRa.Gemini.Serializer.xml;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 {

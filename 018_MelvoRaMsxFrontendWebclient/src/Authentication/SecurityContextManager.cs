@@ -1,5 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
+using static MelvoRa.Gemini.ObjectAccess.SellenorDBIdManagerClassID;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
@@ -7,7 +7,7 @@ using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -69,11 +69,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             var res = type switch
             {
-                TokenType.ConfigUser => _securityContextFactory.CreateForConfig(false, tenantId),
-                TokenType.ServerUser => _securityContextFactory.CreateForServer(false, tenantId),
-                TokenType.SingleTenant => _securityContextFactory.CreateForSingleTenant(false),
+                TokenType.Config => _securityContextFactory.CreateForConfig(false, tenantId),
+                TokenType.Server => _securityContextFactory.CreateForServer(false, tenantId),
+                TokenType.Single => _securityContextFactory.CreateForSingleTenant(false),
                 TokenType.Master => _securityContextFactory.CreateForMaster(false),
-                TokenType.TenantUser => _securityContextFactory.CreateForTenant(false, tenantId, true),
+                TokenType.Tenant => _securityContextFactory.CreateForTenant(false, tenantId, true),
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
             };
             res.Load();
@@ -98,11 +98,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
             var res = type switch
             {
-                TokenType.ConfigUser => _securityContextFactory.CreateForConfig(true, tenantId),
-                TokenType.ServerUser => _securityContextFactory.CreateForServer(true, tenantId),
-                TokenType.SingleTenant => _securityContextFactory.CreateForSingleTenant(true),
+                TokenType.Config => _securityContextFactory.CreateForConfig(true, tenantId),
+                TokenType.Server => _securityContextFactory.CreateForServer(true, tenantId),
+                TokenType.Single => _securityContextFactory.CreateForSingleTenant(true),
                 TokenType.Master => _securityContextFactory.CreateForMaster(true),
-                TokenType.TenantUser => _securityContextFactory.CreateForTenant(true, tenantId, false),
+                TokenType.Tenant => _securityContextFactory.CreateForTenant(true, tenantId, false),
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
             };
 

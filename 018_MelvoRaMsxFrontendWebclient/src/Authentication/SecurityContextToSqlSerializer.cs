@@ -4,7 +4,7 @@ using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.ConfigUpdate.WebClient;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Microsoft.Extensions.Logging;
 using MelvoRa.Gemini.Serializer.Db;
 using System.Data;
@@ -78,9 +78,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             try
             {
                 db = OpenDatabaseNoCache();
-                var ctx = db.CreateContext(_cacheLoads);
+                var ctx = SellenorDBContext.Create(db, _cacheLoads);
                 _prov?.InitializeNewContext(dataTransferOnReset, ctx, false);
-                ctx.UpdateChangedEntities(save: true);
+                ctx.UpdateChangedEntities(resetToUnchanged: true);
             }
             catch (Exception)
             {
@@ -92,7 +92,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
 
         internal SellenorDBContext GetContextToCopyTo()
         {
-            return OpenDatabase().CreateContext(_cacheLoads);
+            return SellenorDBContext.Create(OpenDatabase(), _cacheLoads);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             try
             {
                 db = OpenDatabaseNoCache();
-                ctx = db.CreateContext(_cacheLoads);
+                ctx = SellenorDBContext.Create(db, _cacheLoads);
                 // A single role is enough to decide the context exists.
                 var sel = new SellenorDBSelector(true) { Limit = 1 };
                 var roles = default(SellenorDBCollection<Role>);
@@ -134,7 +134,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             try
             {
                 db = OpenDatabase();
-                var context = db.CreateContext(_cacheLoads);
+                var context = SellenorDBContext.Create(db, _cacheLoads);
                 foreach (var schema in UpdateConstants.TableSchemasOac)
                 {
                     context.LoadEntitiesBySchema(schema);
@@ -178,14 +178,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             {
                 CreateNewContext(dataTransferOnReset);
             }
-            return OpenDatabase().CreateContext(_cacheLoads);
+            return SellenorDBContext.Create(OpenDatabase(), _cacheLoads);
         }
 
         public void Save(SellenorDBContext ctx)
         {
             // Requires Load to have opened the database first; Save commits the shared transaction
             // without closing it.
-            ctx.UpdateChangedEntities(save: false);
+            ctx.UpdateChangedEntities(resetToUnchanged: false);
             _openDb.Commit();
         }
 

@@ -46,8 +46,8 @@ public sealed class SecurityContextToXmlColumnSerializer : ISecurityContextSeria
     {
         var ctx = OpenDatabase().CreateContext();
         var sel = new SellenorDBSelector(true);
-        sel.AddNode(SellenorDBFilter.F(SecurityContext.MemberSchema.UniqueId, _tenantId));
-        ctx.LoadEntities(out SellenorDBCollection<SecurityContext> data, sel);
+        sel.AddNode(SellenorDBFilter.F(ObjAccess.SecurityContext.MemberSchema.UniqueId, _tenantId));
+        ctx.LoadEntities(out SellenorDBCollection<ObjAccess.SecurityContext> data, sel);
         return data.Count != 0;
     }
 
@@ -64,8 +64,8 @@ public sealed class SecurityContextToXmlColumnSerializer : ISecurityContextSeria
     {
         var groupContext = OpenDatabase().CreateContext();
         var sel = new SellenorDBSelector(true);
-        sel.AddNode(SellenorDBFilter.F(SecurityContext.MemberSchema.UniqueId, _tenantId));
-        groupContext.LoadEntities(out SellenorDBCollection<SecurityContext> data, sel);
+        sel.AddNode(SellenorDBFilter.F(ObjAccess.SecurityContext.MemberSchema.UniqueId, _tenantId));
+        groupContext.LoadEntities(out SellenorDBCollection<ObjAccess.SecurityContext> data, sel);
         if (data.Count == 0)
         {
             return;
@@ -96,8 +96,8 @@ public sealed class SecurityContextToXmlColumnSerializer : ISecurityContextSeria
     {
         var ctx = OpenDatabase().CreateContext();
         var sel = new SellenorDBSelector(true);
-        sel.AddNode(SellenorDBFilter.F(SecurityContext.MemberSchema.UniqueId, _tenantId));
-        ctx.LoadEntities(out SellenorDBCollection<SecurityContext> data, sel);
+        sel.AddNode(SellenorDBFilter.F(ObjAccess.SecurityContext.MemberSchema.UniqueId, _tenantId));
+        ctx.LoadEntities(out SellenorDBCollection<ObjAccess.SecurityContext> data, sel);
         if (data.Count == 0)
         {
             _logger.LogInformation("Creating new security context.");
@@ -167,13 +167,13 @@ public sealed class SecurityContextToXmlColumnSerializer : ISecurityContextSeria
     {
         var ctx = OpenDatabase().CreateContext();
         var filter = new SellenorDBSelector(true);
-        filter.AddNode(SellenorDBFilter.F(SecurityContext.MemberSchema.UniqueId, _tenantId));
-        ctx.LoadEntities(out SellenorDBCollection<SecurityContext> data, filter);
-        SecurityContext d;
+        filter.AddNode(SellenorDBFilter.F(ObjAccess.SecurityContext.MemberSchema.UniqueId, _tenantId));
+        ctx.LoadEntities(out SellenorDBCollection<ObjAccess.SecurityContext> data, filter);
+        ObjAccess.SecurityContext d;
         if (data.Count == 0)
         {
             // First save for a tenant inserts the row.
-            d = ctx.CreateInstance<SecurityContext>();
+            d = ctx.CreateInstance<ObjAccess.SecurityContext>();
             d.UniqueId = _tenantId;
         }
         else

@@ -104,7 +104,7 @@ public class UserManager : IUserManager
             var roles = _rolesManagerInternal.GetRolesForAccessors(accessors);
             newSessionData.SetAccessorIds(accessors);
             newSessionData.SetRoleIds(roles);
-            if (new[] { TokenType.Tenant, TokenType.Master, TokenType.Anonymous }.Contains(user.TokenType))
+            if (new[] { TokenType.Tenant, TokenType.Master, TokenType.Single }.Contains(user.TokenType))
             {
                 // For these token types QuarantineIds is always null; other types keep it unset as
                 // well.

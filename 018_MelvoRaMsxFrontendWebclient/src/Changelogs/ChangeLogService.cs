@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Msx.ConfigData;
@@ -128,7 +127,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
                 changeLogEntry.UserIdentifier = delegatedBy ?? currentUser.UniqueId;
                 changeLogEntry.ModificationDate = now;
                 changeLogEntry.ContentType = clob.ContentType;
-                changeLogEntry.ChangedObjectData = clob.AsString(password);
+                changeLogEntry.ChangedObjectData = clob.AsString(password, ChangeLogServices.DATE_AS_LOCAL);
                 try
                 {
                     // Copy entry to context of this changelog for being able to write to database
@@ -256,7 +255,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             // applies in every read method.
             if (!_webClientConfiguration.ShowAccessRightChanges)
             {
-                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.AccessRightChange, SellenorDBFilter.Compare.NOT_EQU));
+                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.NestedJson_Access, SellenorDBFilter.Compare.NE));
             }
 
             // Here 0 means the configured maximum. A negative limit leaves the selector without a
@@ -275,8 +274,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             selector.AddNode(F(ChangeLog.MemberSchema.GeminiIdentifier, classnamePattern, SellenorDBFilter.Compare.LIKE, false));
 
             var bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
-            bracket.AddNode(F(ChangeLog.MemberSchema.Action, ChangeType.Updated));
-            bracket.AddNode(F(ChangeLog.MemberSchema.Action, ChangeType.Deleted));
+            bracket.AddNode(F(ChangeLog.MemberSchema.Action, ChangeType.Update));
+            bracket.AddNode(F(ChangeLog.MemberSchema.Action, ChangeType.Delete));
             selector.AddNode(bracket);
 
             selector.AddNode(F(ChangeLog.MemberSchema.TenantIdentifier, token.Identifier));
@@ -313,17 +312,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             var view = _accessService.GetAccessByPermissionSchema(_currentUserService.GetCurrentUser(), permissionSchema, PermissionViewable.MemberSchema.View, out _);
             var seeAll = _accessService.GetAccessByPermissionSchema(_currentUserService.GetCurrentUser(), permissionSchema, PermissionConfiguration.MemberSchema.SeeAll, out _);
 
-            if (view == Root.Access.Deny && seeOrphaned == Root.Access.Deny && seeAll == Root.Access.Deny)
+            if (view == Root.Access.Denied && seeOrphaned == Root.Access.Denied && seeAll == Root.Access.Denied)
                 return new SellenorDBCollection<ChangeLog>();
             // SeeOrphaned takes precedence over the other two rights.
-            if (seeOrphaned == Root.Access.Allow)
+            if (seeOrphaned == Root.Access.Allowed)
             {
                 var accessRight = new SellenorDBCollection<ChangeLog>();
                 accessRight.Add(changelogs.Distinct().ToList());
                 return accessRight;
             }
             // With only View, each entry is checked against its own Gemini identifier.
-            if (seeOrphaned == Root.Access.Deny && seeAll == Root.Access.Deny && view == Root.Access.Allow)
+            if (seeOrphaned == Root.Access.Denied && seeAll == Root.Access.Denied && view == Root.Access.Allowed)
             {
                 foreach (var log in changelogs)
                 {
@@ -333,11 +332,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             }
             // With only SeeAll, entries whose action is Updated are removed and Deleted entries
             // remain.
-            if (view == Root.Access.Deny && seeAll == Root.Access.Allow && seeOrphaned == Root.Access.Deny)
+            if (view == Root.Access.Denied && seeAll == Root.Access.Allowed && seeOrphaned == Root.Access.Denied)
             {
                 foreach (var log in changelogs)
                 {
-                    if (log.Action == (long)ChangeType.Updated)
+                    if (log.Action == (long)ChangeType.Update)
                         changelogs.Remove(log);
                 }
             }
@@ -379,7 +378,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
 
             if (!_webClientConfiguration.ShowAccessRightChanges)
             {
-                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.AccessRightChange, SellenorDBFilter.Compare.NOT_EQU));
+                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.NestedJson_Access, SellenorDBFilter.Compare.NE));
             }
 
             // Only a positive limit is applied. 0 or a negative value loads all matching entries.
@@ -417,7 +416,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
                 var context = dbmExt.DB.CreateContext();
                 foreach (var geminiIds in mapping)
                 {
-                    var selector = new SellenorDBSelector(SellenorDBFilter.Binding.NONE);
+                    var selector = new SellenorDBSelector(SellenorDBFilter.Binding.None);
                     selector.AddNode(S(SellenorDBEntity.MemberSchema.ID, true));
                     selector.AddNode(F(ChangeLog.MemberSchema.GeminiIdentifier, geminiIds.Key));
                     selector.AddNode(F(ChangeLog.MemberSchema.TenantIdentifier, token.Identifier));
@@ -457,7 +456,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             var bracket = new SellenorDBFilter(SellenorDBFilter.Binding.OR);
             if (!_webClientConfiguration.ShowAccessRightChanges)
             {
-                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.AccessRightChange, SellenorDBFilter.Compare.NOT_EQU));
+                selector.AddNode(F(ChangeLog.MemberSchema.ContentType, ChangeLogContentType.NestedJson_Access, SellenorDBFilter.Compare.NE));
             }
 
             // A negative limit is clamped to 0 before it is set.
@@ -467,10 +466,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             // Only entries written by this user, with a permission-string action, are selected.
             selector.AddNode(F(ChangeLog.MemberSchema.UserIdentifier, currentUser.UniqueId));
 
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.PermissionStringUpdated));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.PermissionStringInserted));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.PermissionStringDeleted));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.PermissionStringCreated));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Update));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Create));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Delete));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Create));
 
             selector.AddNode(bracket.Filter);
 
@@ -488,7 +487,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         }
 
         [Time]
-        public Task<SellenorDBCollection<ChangeLog>> GetChangeLogForQuarantineAsync(QuarantineType quarantineType, long limit, User? activeIdentifier = null, DirectionOption direction = DirectionOption.Incoming)
+        public Task<SellenorDBCollection<ChangeLog>> GetChangeLogForQuarantineAsync(QuarantineType quarantineType, long limit, User? activeIdentifier = null, DirectionOption direction = DirectionOption.Inbox)
         {
             if(quarantineType == null)
             {
@@ -589,16 +588,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
                             // option, accept either.
                             switch (direction)
                             {
-                                case DirectionOption.Incoming:
-                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.In) && 
+                                case DirectionOption.Inbox:
+                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.InboundFlag) && 
                                            AnyRecipientsContainingUserIdentifier($"{jItem?.SelectToken("Recipients") ?? string.Empty}", userIdentifier);
-                                case DirectionOption.Outgoing:
-                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.Out) && 
+                                case DirectionOption.Outbox:
+                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.OutboundFlag) && 
                                            SenderInAnyUserIdentifier(userIdentifier, $"{jItem?.SelectToken("Sender") ?? string.Empty}");
-                                case DirectionOption.Both:
+                                case DirectionOption.All:
                                 default:
-                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.In) && AnyRecipientsContainingUserIdentifier($"{jItem?.SelectToken("Recipients") ?? string.Empty}", userIdentifier) || 
-                                           FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.Out) && SenderInAnyUserIdentifier(userIdentifier, $"{jItem?.SelectToken("Sender") ?? string.Empty}");
+                                    return FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.InboundFlag) && AnyRecipientsContainingUserIdentifier($"{jItem?.SelectToken("Recipients") ?? string.Empty}", userIdentifier) || 
+                                           FilterByDirection($"{jItem?.SelectToken("Direction") ?? string.Empty}", QuarantineViewDirection.OutboundFlag) && SenderInAnyUserIdentifier(userIdentifier, $"{jItem?.SelectToken("Sender") ?? string.Empty}");
                             }
                         }
                     
@@ -680,7 +679,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
                     permissionSchema = Perm_AdminQuarantine.ClassSchema;
                 }
 
-                if (_accessService.GetAccessByPermissionSchema(currentUser, permissionSchema, PermissionViewable.MemberSchema.View, out var displayName) == Root.Access.Allow)
+                if (_accessService.GetAccessByPermissionSchema(currentUser, permissionSchema, PermissionViewable.MemberSchema.View, out var displayName) == Root.Access.Allowed)
                 {
                     return Task.FromResult(changeLogByClassName.ToSellenorDBCollection());
                 }
@@ -694,13 +693,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             }
         }
 
-        public void AddDeleteQuarantineItem(QuarantineItem quarantineItem, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming) 
+        public void AddDeleteQuarantineItem(QuarantineItem quarantineItem, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox) 
         {
             var changelog = new DeleteQuarantineChangeLogEntry(new DeleteQuarantineChangeLogData(quarantineItem, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddDeleteQuarantineItems(IEnumerable<QuarantineItem> quarantineItems, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming) 
+        public void AddDeleteQuarantineItems(IEnumerable<QuarantineItem> quarantineItems, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox) 
         {
             var changelog = quarantineItems.Select(q => new DeleteQuarantineChangeLogEntry(new DeleteQuarantineChangeLogData(q, direction), quarantineType));
             AddChangeLogs(changelog);
@@ -754,61 +753,61 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             AddChangeLogs(changelog, delegatedBy: delegatedBy);
         }
 
-        public void AddResendQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ResendQuarantineChangeLogEntry(new ResendQuarantineChangeLogData(quarantineItem, injectionTarget, recipients, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddResendQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ResendQuarantineChangeLogEntry(new ResendQuarantineChangeLogData(x, injectionTarget, recipients, direction), quarantineType));
             AddChangeLogs(changelog);
         }
 
-        public void AddResendToMeQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToMeQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ResendToMeQuarantineChangeLogEntry(new ResendToMeQuarantineChangeLogData(quarantineItem, injectionTarget, recipients, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddResendToMeQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToMeQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ResendToMeQuarantineChangeLogEntry(new ResendToMeQuarantineChangeLogData(x, injectionTarget, recipients, direction), quarantineType));
             AddChangeLogs(changelog);
         }
 
-        public void AddResendToMeWithInjectionTargetQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToMeWithInjectionTargetQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ResendToMeWithInjectionTargetQuarantineChangeLogEntry(new ResendToMeWithInjectionTargetQuarantineChangeLogData(quarantineItem, injectionTarget, recipients, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddResendToMeWithInjectionTargetQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToMeWithInjectionTargetQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ResendToMeWithInjectionTargetQuarantineChangeLogEntry(new ResendToMeWithInjectionTargetQuarantineChangeLogData(x, injectionTarget, recipients, direction), quarantineType));
             AddChangeLogs(changelog);
         }
 
-        public void AddResendToOwnerQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToOwnerQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ResendToOwnerQuarantineChangeLogEntry(new ResendToOwnerQuarantineChangeLogData(quarantineItem, injectionTarget, recipients, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddResendToOwnerQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendToOwnerQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ResendToOwnerQuarantineChangeLogEntry(new ResendToOwnerQuarantineChangeLogData(x, injectionTarget, recipients, direction), quarantineType));
             AddChangeLogs(changelog);
         }
 
-        public void AddReleaseQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddReleaseQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ReleasedQuarantineChangeLogEntry(new ReleasedQuarantineChangeLogData(quarantineItem, injectionTarget, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddReleaseQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddReleaseQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ReleasedQuarantineChangeLogEntry(new ReleasedQuarantineChangeLogData(x, injectionTarget, direction), quarantineType));
             AddChangeLogs(changelog);
@@ -820,43 +819,43 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             AddChangeLogs(changelog);
         }
 
-        public void AddBlockQuarantineItem(QuarantineItem quarantineItem, string comment, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddBlockQuarantineItem(QuarantineItem quarantineItem, string comment, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new BlockedQuarantineChangeLogEntry(new BlockedQuarantineChangeLogData(quarantineItem, comment, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddCopyQuarantineItem(QuarantineItem quarantineItem, string target, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddCopyQuarantineItem(QuarantineItem quarantineItem, string target, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new CopyQuarantineChangeLogEntry(new CopyQuarantineChangeLogData(quarantineItem, target, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddLabel(QuarantineItem quarantineItem, string label, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddLabel(QuarantineItem quarantineItem, string label, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new SetLabelChangeLogEntry(new SetLabelChangeLogData(quarantineItem, label, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddReleaseWithSubjectQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddReleaseWithSubjectQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ReleasedWithSubjectQuarantineChangeLogEntry(new ReleasedWithSubjectQuarantineChangeLogData(quarantineItem, injectionTarget, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddReleaseWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddReleaseWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ReleasedWithSubjectQuarantineChangeLogEntry(new ReleasedWithSubjectQuarantineChangeLogData(x, injectionTarget, direction), quarantineType));
             AddChangeLogs(changelog);
         }
 
-        public void AddResendWithSubjectQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendWithSubjectQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = new ResendWithSubjectQuarantineChangeLogEntry(new ResendWithSubjectQuarantineChangeLogData(quarantineItem, injectionTarget, direction), quarantineType);
             AddChangeLog(changelog);
         }
 
-        public void AddResendWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Incoming)
+        public void AddResendWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems, InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             var changelog = quarantineItems.Select(x => new ResendWithSubjectQuarantineChangeLogEntry(new ResendWithSubjectQuarantineChangeLogData(x, injectionTarget, direction), quarantineType));
             AddChangeLogs(changelog);
@@ -926,7 +925,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
 
         /// <summary>
         /// An empty direction value counts as a match. Otherwise the value must equal the enum's
-        /// integer as text, either for the wanted direction or for InAndOut.
+        /// integer as text, either for the wanted direction or for inbound and outbound together.
         /// </summary>
         private static bool FilterByDirection(string directionValue, QuarantineViewDirection direction)
         {
@@ -934,7 +933,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             {
                 return true;
             }
-            if (directionValue.Equals(Convert.ToString((int)direction)) || directionValue.Equals(Convert.ToString((int)QuarantineViewDirection.InAndOut)))
+            if (directionValue.Equals(Convert.ToString((int)direction)) || directionValue.Equals(Convert.ToString((int)(QuarantineViewDirection.InboundFlag | QuarantineViewDirection.OutboundFlag))))
             {
                 return true;
             }
@@ -994,7 +993,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             {
                 if(_webClientConfiguration.MultiTenant)
                 {
-                    return _currentUserService.GetCurrentUser().TokenType == TokenType.Cluster;
+                    return _currentUserService.GetCurrentUser().TokenType == TokenType.Tenant;
                 }
 
                 return !_webClientConfiguration.RoleConfiguration.CheckQuarantineAccessViaRemoting;
@@ -1010,7 +1009,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         /// </summary>
         private SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> OpenDatabase(ITokenRepresentation token)
         {
-            var db = SellenorDBDatabaseDBServices.CreateDB(_databaseConfiguration.Value.GetDatabaseConnectionStringChangeLog(token).GetConfigByConnection());
+            var db = SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByConnection(_databaseConfiguration.Value.GetDatabaseConnectionStringChangeLog(token)));
             db.DisplayName = "ChangeLog";
             Root.RegisterSchema(db.SchemaSet);
             db.Open();
@@ -1027,13 +1026,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         {
             switch (token.Type)
             {
-                case TokenType.User:
-                case TokenType.Admin:
-                case TokenType.HelpDesk:
+                case TokenType.Single:
+                case TokenType.Master:
+                case TokenType.Config:
                     return _webClientConfiguration.RemotingConfiguration.AllAccessPassword;
-                case TokenType.MSCloudSettings:
+                case TokenType.Server:
                     return _webClientConfiguration.RemotingConfiguration.AllAccessPassword;
-                case TokenType.Cluster:
+                case TokenType.Tenant:
                 {
                     return _tenantService.GetTenant(token.Identifier, false).AllAccessPassword;
                 }

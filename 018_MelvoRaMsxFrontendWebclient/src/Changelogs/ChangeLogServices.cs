@@ -1,9 +1,7 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.ConfigData.Gemini;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Tenancy.Situations;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
 {

@@ -22,7 +22,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         public ITokenRepresentation           Token       { get; set; }
         public long                           Action      { get; }
         public string                         GeminiID    { get; }
-        public long                    ContentType => ObjAccess.Root.ContentType.TEXT;
+        public long                    ContentType => (long)ObjAccess.Root.ChangeLogContentType.PureText;
 
 
         public string AsString(SellenorDBICrypt cryptEngine, bool dateAsLocal) => _text;

@@ -65,18 +65,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         /// <param name="mapping">old => new mapping</param>
         void ResetGeminiIds(IDictionary<string, string> mapping, ITokenRepresentation token = null);
         /// <summary>
-        /// Logs the deletion of one quarantine item; the direction stays NotSet unless the caller
+        /// Logs the deletion of one quarantine item; the direction stays Inbox unless the caller
         /// passes one.
         /// </summary>
         void AddDeleteQuarantineItem(QuarantineItem quarantineItem, QuarantineType quarantineType,
-            DirectionOption direction = DirectionOption.NotSet);
+            DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Batch form of AddDeleteQuarantineItem; all items share one quarantine type and
         /// direction.
         /// </summary>
         void AddDeleteQuarantineItems(IEnumerable<QuarantineItem> quarantineItems, QuarantineType quarantineType,
-            DirectionOption direction = DirectionOption.NotSet);
+            DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs adding one address to the whitelist, optionally on behalf of a delegator.
@@ -111,57 +111,57 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         /// </summary>
         void AddResendQuarantineItem(QuarantineItem quarantineItem,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Batch form of AddResendQuarantineItem; recipients and target are shared by all items.
         /// </summary>
         void AddResendQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs a resend of one item to the acting user.
         /// </summary>
         void AddResendToMeQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget,
-            IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         void AddResendToMeQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Variant of resend-to-me that also records the injection target.
         /// </summary>
         void AddResendToMeWithInjectionTargetQuarantineItem(QuarantineItem quarantineItem,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         void AddResendToMeWithInjectionTargetQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs a resend of one item to its owner.
         /// </summary>
         void AddResendToOwnerQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget,
-            IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            IEnumerable<string> recipients, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         void AddResendToOwnerQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
             InjectionTarget injectionTarget, IEnumerable<string> recipients,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
-        /// default value (NotSet) used when no direction -> releases to mailbox 
+        /// default value (Inbox) used when no direction -> releases to mailbox 
         /// </summary>
         void AddReleaseQuarantineItem(QuarantineItem quarantineItem, InjectionTarget injectionTarget,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
-        /// default value (NotSet) used when no direction -> releases to mailbox 
+        /// default value (Inbox) used when no direction -> releases to mailbox 
         /// </summary>
         void AddReleaseQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
-            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs a release of the items to the mailbox; no injection target or direction is taken.
@@ -173,44 +173,44 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         /// Logs blocking one item together with the user's comment.
         /// </summary>
         void AddBlockQuarantineItem(QuarantineItem quarantineItem, string comment,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs copying one item to the named target.
         /// </summary>
         void AddCopyQuarantineItem(QuarantineItem quarantineItem, string target,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs attaching a label to one item.
         /// </summary>
         void AddLabel(QuarantineItem quarantineItem, string label,
-            QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs a release where the subject is part of the action.
         /// </summary>
         void AddReleaseWithSubjectQuarantineItem(QuarantineItem quarantineItem,
-            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         void AddReleaseWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
-            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Logs a resend where the subject is part of the action.
         /// </summary>
         void AddResendWithSubjectQuarantineItem(QuarantineItem quarantineItem, 
-            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         void AddResendWithSubjectQuarantineItems(IReadOnlyCollection<QuarantineItem> quarantineItems,
-            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.NotSet);
+            InjectionTarget injectionTarget, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Loads at most limit quarantine log entries, optionally narrowed to one user and
         /// direction.
         /// </summary>
         System.Threading.Tasks.Task<SellenorDBCollection<ChangeLog>> GetChangeLogForQuarantineAsync(
-            QuarantineType quarantineType, long limit, User activeIdentifier = null, DirectionOption direction = DirectionOption.NotSet);
+            QuarantineType quarantineType, long limit, User activeIdentifier = null, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Loads the log entries for one quarantine item, selected by its item key.

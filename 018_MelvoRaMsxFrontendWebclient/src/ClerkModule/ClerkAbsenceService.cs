@@ -8,6 +8,8 @@ using MelvoRa.Gemini;
 using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Directory;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -151,8 +153,8 @@ public class ClerkAbsenceService : IClerkAbsenceService
         NotificationRecipient clerkRec = GetCurrentClerkNotificationRecipient();
         if(clerkRec != null)
         {
-            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Absentee, clerkRec.ObjectID, Compare.NotEqual));
-            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Deputy, clerkRec.ObjectID, Compare.NotEqual));
+            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Absentee, clerkRec.ObjectID, Compare.NE));
+            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Deputy, clerkRec.ObjectID, Compare.NE));
         }
 
         selector.AddNodes(_sortByPriority.Sorter);
@@ -203,8 +205,8 @@ public class ClerkAbsenceService : IClerkAbsenceService
         NotificationRecipient clerkRec = GetCurrentClerkNotificationRecipient();
         if(clerkRec != null)
         {
-            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Absentee, clerkRec.ObjectID, Compare.NotEqual));
-            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Deputy, clerkRec.ObjectID, Compare.NotEqual));
+            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Absentee, clerkRec.ObjectID, Compare.NE));
+            selector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Deputy, clerkRec.ObjectID, Compare.NE));
         }
 
         selector.AddNodes(_sortByPriority.Sorter);
@@ -228,7 +230,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
                 }
 
                 // WebClient User might set the HideClerkOptionAlways of each absence with tenancy
-                if(_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Tenancy)
+                if(_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Tenant)
                 {
                     Tenant tenant = _currentTenantService.GetTenant();
                     ((Poco.Absence)poco).HideClerkOptionAlways = tenant.ConfigLimits?.HideClerkOptionAlways;
@@ -272,7 +274,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
         }
 
         // WebClient User might set the HideClerkOptionAlways of each absence with tenancy
-        if(creator.TokenType == ObjAccess.Root.TokenType.Tenancy)
+        if(creator.TokenType == ObjAccess.Root.TokenType.Tenant)
         {
             Tenant tenant = _currentTenantService.GetTenant();
             resultPoco.HideClerkOptionAlways = tenant.ConfigLimits?.HideClerkOptionAlways;
@@ -486,7 +488,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
                     FillMissingValues(absence);
                     User currentUser = _currentUserService.GetCurrentUser();
                     // Users allowed to see all absences bypass the delegation check
-                    if(absence.Absentee.DirectoryIdentifier != currentUser.UniqueId && ObjAccess.Root.Access.Unrestricted !=
+                    if(absence.Absentee.DirectoryIdentifier != currentUser.UniqueId && ObjAccess.Root.Access.Allowed !=
                         _accessService.GetAccessByPermissionSchema(currentUser, Perm_Clerk_Absence.ClassSchema, PermissionConfiguration.MemberSchema.SeeAll, out _))
                     {
                         CheckDelegation(absence.DBContext, currentUser, GetUser(absence.Absentee.DirectoryIdentifier),
@@ -567,7 +569,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
                 if(absence.EffectivePolicy != null)
                 {
                     var singlePoco = new Poco.PolicyAbsence();
-                    singlePoco.Fill(absence.EffectivePolicy);
+                    singlePoco.Fill(absence.EffectivePolicy, false);
                     ((Poco.Absence4Order)poco).Policy = singlePoco;
                 }
             };
@@ -580,13 +582,13 @@ public class ClerkAbsenceService : IClerkAbsenceService
 
         var failed = new List<long>();
         var sel = new SellenorDBSelector(true);
-        sel.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, olderThanDate, Compare.LessThan));
+        sel.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, olderThanDate, Compare.LT));
 
         User creator = _currentUserService.GetCurrentUser();
         // Despite its name, canAccess is true when the user does NOT have Unrestricted SeeAll
         // access. It means "delegation must be checked". When it is false, every delegation check
         // below is skipped.
-        bool canAccess = ObjAccess.Root.Access.Unrestricted != 
+        bool canAccess = ObjAccess.Root.Access.Allowed != 
             _accessService.GetAccessByPermissionSchema(creator, Perm_Clerk_Absence.ClassSchema, PermissionConfiguration.MemberSchema.SeeAll, out _);
 
         // We need all Absences
@@ -663,7 +665,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
             if(abs.ID.HasValue && pols.TryGetValue(abs.ID.Value, out PolicyAbsence pol))
             {
                 var newPol = new Poco.PolicyAbsence();
-                newPol.Fill(pol);
+                newPol.Fill(pol, false);
                 abs.Policy = newPol;
                 if(failed.Contains(abs.ID.Value))
                 {
@@ -687,7 +689,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
     public DeleteMultipleResult DeleteExpired(DateTime olderThanDate)
     {
         var sel = new SellenorDBSelector(true);
-        sel.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, olderThanDate, Compare.LessThan));
+        sel.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, olderThanDate, Compare.LT));
         // Expired means the end date is strictly before olderThanDate. The actual deletion goes
         // through DeleteMulti, with its access and priority handling.
         IEnumerable<long> ids = _clerkAbsenceService.GetFiltered(sel).Entities.Where(a => a.ID.HasValue)
@@ -911,7 +913,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
 
         // WebClient User might set the HideClerkOptionAlways of each absence with tenancy
         bool? hideClerkOptionAlways = null;
-        if(_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Tenancy)
+        if(_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Tenant)
         {
             Tenant tenant = _currentTenantService.GetTenant();
             hideClerkOptionAlways = tenant.ConfigLimits?.HideClerkOptionAlways;
@@ -1076,7 +1078,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
 
         // OR binding makes an item match any of the accessor identifiers.
         var sel = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
-        sel.AddNodes(accessors.Select(di => new SellenorDBFilter.SellenorDBFilterNode(Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier, di.DirectoryIdentifier, Compare.Equal, false)));
+        sel.AddNodes(accessors.Select(di => new SellenorDBFilter.SellenorDBFilterNode(Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier, di.DirectoryIdentifier, Compare.EQ, false)));
         ctx = ctx ?? _transactionFactory.CreateReadonlyContextClerk();
         ctx.LoadEntities(out SellenorDBCollection<Clerk.DirectoryItem> delegates, sel);
         foreach(Clerk.DirectoryItem d in delegates)
@@ -1160,7 +1162,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
             }
 
             // Users allowed to see all absences bypass the delegation check
-            if(ObjAccess.Root.Access.Unrestricted !=
+            if(ObjAccess.Root.Access.Allowed !=
                 _accessService.GetAccessByPermissionSchema(u, Perm_Clerk_Absence.ClassSchema, PermissionConfiguration.MemberSchema.SeeAll, out _))
             {
                 CheckDelegation(e.DBContext, u, absenteeAsUser, action, additionalCheckSe);
@@ -1233,7 +1235,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
         var sel = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         foreach(ObjAccess.DirectoryItem di in accessors)
         {
-            sel.AddNode(SellenorDBFilter.F(Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier, di.DirectoryIdentifier, Compare.Equal, false));
+            sel.AddNode(SellenorDBFilter.F(Clerk.DirectoryItem.MemberSchema.DirectoryIdentifier, di.DirectoryIdentifier, Compare.EQ, false));
         }
 
         ctx.LoadEntities(out SellenorDBCollection<Clerk.DirectoryItem> delegates, sel, true);
@@ -1305,31 +1307,31 @@ public class ClerkAbsenceService : IClerkAbsenceService
             throw new ExceptionBadRequest("Not allowed to change absentee");
         }
 
-        if(abs.NotifySender != (long)Absence.NotifyMode.Nobody && abs.SenderNotification == null)
+        if(abs.NotifySender != (long)Clerk.Root.SenderNotificationMode.None && abs.SenderNotification == null)
         {
             throw new ExceptionBadRequest("Sender notification must be set, if sender is to be notified");
         }
 
         // Check if one-time AND set to notifyMode==Self 
-        if((abs is AbsenceOneTime) && (abs.NotifySender == (long)Absence.NotifyMode.Self) &&
+        if((abs is AbsenceOneTime) && (abs.NotifySender == (long)Clerk.Root.SenderNotificationMode.BothWithExtraExternalNot) &&
             abs.SenderNotificationExternal == null)
         {
             throw new ExceptionBadRequest("External sender notification must be set, if external sender is to be notified separately");
         }
 
-        if(abs is AbsenceOneTime oneTime && abs.NotifySender == (long)Absence.NotifyMode.Nobody && oneTime.NotifyRetroactiveSender)
+        if(abs is AbsenceOneTime oneTime && abs.NotifySender == (long)Clerk.Root.SenderNotificationMode.None && oneTime.NotifyRetroactiveSender)
         {
             throw new ExceptionBadRequest(
                 "Cannot notify sender retroactively, because sender notification is disabled");
         }
 
-        if(abs is AbsenceOneTime absenceOneTime && abs.ForwardToDeputy == (long)Absence.ForwardMode.Nobody && absenceOneTime.ForwardRetroactiveDeputy)
+        if(abs is AbsenceOneTime absenceOneTime && abs.ForwardToDeputy == (long)Clerk.Root.ForwardMode.None && absenceOneTime.ForwardRetroactiveDeputy)
         {
             throw new ExceptionBadRequest(
                 "Cannot forward to deputy retroactively, because forwarding is disabled");
         }
 
-        if(abs.ForwardToDeputy != (long)Absence.ForwardMode.Nobody && abs.Deputy == null)
+        if(abs.ForwardToDeputy != (long)Clerk.Root.ForwardMode.None && abs.Deputy == null)
         {
             throw new ExceptionBadRequest("Deputy must be set, if forwarding is requested");
         }
@@ -1353,7 +1355,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
             // Unrestricted level.
             if(retroabs.NotifyRetroactiveSender || retroabs.ForwardRetroactiveDeputy)
             {
-                if(ObjAccess.Root.Access.Unrestricted !=
+                if(ObjAccess.Root.Access.Allowed !=
                     _accessService.GetAccessByPermissionSchema(currentUser, Perm_Clerk_Absence.ClassSchema,
                         Perm_Clerk_Absence.MemberSchema.SetRetroactive, out _))
                 {
@@ -1372,7 +1374,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
         foreach(Rule r in abs.Rules)
         {
             i++;
-            if(r.Mode != (long)Rule.RecipientMode.Nobody && r.Recipient == null)
+            if(r.Mode != (long)Clerk.Root.WorkingMode.NoForward && r.Recipient == null)
             {
                 throw new ExceptionBadRequest($"Recipient must be set in exception #{i}, because forwarding in selected");
             }
@@ -1432,7 +1434,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
             rec.Telephone = user.Telephone;
             if(alternative)
             {
-                rec.AdditionalEmailAddresses = new SellenorWStringArray(dir.GetEmailAddressesByUserIdentifier(rec.DirectoryIdentifier));
+                rec.AdditionalEmailAddresses = new SellenorWStringArray(dir.GetEmailAddressesByUserIdentifier(rec.DirectoryIdentifier, null));
             }
 
             // A recipient with no main address and no additional address cannot be notified, so it
@@ -1460,7 +1462,7 @@ public class ClerkAbsenceService : IClerkAbsenceService
         
         var sel = new SellenorDBSelector(true);
         sel.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Priority, absence.Priority,
-            Compare.GreaterEqual));
+            Compare.GE));
         ctx.LoadEntities(out SellenorDBCollection<Absence> absences, sel);
         foreach(Absence prioAbs in absences)
         {

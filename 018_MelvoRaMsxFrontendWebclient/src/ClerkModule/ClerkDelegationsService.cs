@@ -2,13 +2,14 @@ using Clerk;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Directory;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
-using MelvoRa.Msx.Frontend.Webclient.Interfaces.Models;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -205,7 +206,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
             return accessService.GetAccessByPermissionSchema(currentUser,
                 ObjAccess.Perm_Clerk_Delegation.ClassSchema,
                 ObjAccess.Perm_Clerk_Delegation.MemberSchema.SeeForOthers,
-                out _) == ObjAccess.Root.Access.Visible;
+                out _) == ObjAccess.Root.Access.Allowed;
         }
 
         /// <summary>

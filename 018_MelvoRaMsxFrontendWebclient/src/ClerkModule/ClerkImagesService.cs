@@ -197,9 +197,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			{
 				// Only the decoded container format counts, not the file name or declared type;
 				// any other format GDI+ can read is rejected.
-				if (ImageFormat.Jpeg.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Root.NotificationImageFormat.JPG);
-				else if (ImageFormat.Gif.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Root.NotificationImageFormat.GIF);
-				else if (ImageFormat.Png.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Root.NotificationImageFormat.PNG);
+				if (ImageFormat.Jpeg.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Clerk.Root.NotificationImageFormat.JPG);
+				else if (ImageFormat.Gif.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Clerk.Root.NotificationImageFormat.GIF);
+				else if (ImageFormat.Png.Equals(byteImg.RawFormat)) img.ImageFormat = Convert.ToUInt32(Clerk.Root.NotificationImageFormat.PNG);
 				else throw new ExceptionPreconditionFailed("Image must be GIF, JPEG or PNG format.");
 
 				img.Height = byteImg.Height;

@@ -119,7 +119,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			policy.Template = absence;
 
 			PolicyAbsence pocoRes = new PolicyAbsence();
-			pocoRes.Fill(policy, addAccessRights: true);
+			pocoRes.Fill(policy, false);
 			return Task.FromResult(pocoRes);
 		}
 		public Task<PolicyAbsence> GetTemplatePeriodicAsync(CancellationToken cancellationToken = default)
@@ -136,7 +136,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			policy.Template = absence;
 
 			PolicyAbsence pocoRes = new PolicyAbsence();
-			pocoRes.Fill(policy, addAccessRights: true);
+			pocoRes.Fill(policy, false);
 			return Task.FromResult(pocoRes);
 		}
 		public Task<PolicyAbsence> CreateOneTimeAsync(PolicyAbsence policy, CancellationToken cancellationToken = default)
@@ -213,7 +213,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 		{
 			SellenorDBSelector selector = new SellenorDBSelector { Limit = 1 };
 			selector.AddNode(SellenorDBFilter.F(Clerk.PolicyItem.MemberSchema.IsEffective, false));
-			selector.AddNode(SellenorDBSort.S(Clerk.PolicyItem.MemberSchema.Order, bAscending: false));
+			selector.AddNode(SellenorDBSort.S(Clerk.PolicyItem.MemberSchema.Order, upwards: false));
 			dbContext.LoadEntities(out SellenorDBCollection<Clerk.PolicyAbsence> policies, selector);
 
 			// With no non-effective policies stored yet, numbering starts at 1.
@@ -326,11 +326,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			// Filters are OR-bound: a row loads if it is not effective or if its ID differs from
 			// any given policy's ID. The result feeds a dictionary keyed by Order, so two loaded
 			// rows with the same Order make ToDictionary throw.
-			var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+			var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
 			selector.AddNode(SellenorDBFilter.F(Clerk.PolicyItem.MemberSchema.IsEffective, false));
 			foreach (var policy in given)
 			{
-				selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, policy.ID, SellenorDBFilter.Compare.NotEqual));
+				selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, policy.ID, SellenorDBFilter.Compare.NE));
 			}
 
 			dbContext.LoadEntities(out SellenorDBCollection<Clerk.PolicyAbsence> existingPolicies, selector);
@@ -354,7 +354,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			IEnumerable<SellenorRFLSchemaElement> permissionElements = policyAbsence.Schema.PropertyElements.Where(se => se.IsEnumeration && se.EnumerationType == nameof(Root.PolicyPermission));
 			foreach (var permissionElement in permissionElements)
 			{
-				permissionElement.SetData(policyAbsence, Root.PolicyPermission.All);
+				permissionElement.SetData(policyAbsence, Root.PolicyPermission.Changeable);
 			}
 		}
 		/// <summary>
@@ -464,10 +464,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 			}
 
 			// add change for absence with deleted rule(s)
-			clob.AddDeletedSingle(templateSchemaElement);
-			IChangeCollector childClob = clob.CreateSingleChild(templateSchemaElement);
+			clob.AddDeletedSingle(templateSchemaElement, false);
+			IChangeCollector childClob = clob.CreateSingleChild(templateSchemaElement, false);
 			childClob.SetEntity(absence);
-			childClob.AddDeletedMulti(Absence.MemberSchema.Rules);
+			childClob.AddDeletedMulti(Absence.MemberSchema.Rules, false);
 			// nested absence rule and limit entities are no longer contained in changed object; no need to add child changes: default is to delete them
 			// child of rule is date reference of to-time which either is not loaded or not deleted (cascading delete is disabled)
 		}

@@ -1,4 +1,5 @@
 using Clerk;
+using Poco = Clerk.Poco;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;
@@ -74,8 +75,8 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
       parameters.AfterEntityExport = delegate (DeputyNotificationTpl e)
       {
         // An entity flagged IsTemplate is rejected whenever the SetTemplate permission resolves to
-        // anything other than no_access. The same check runs on update after load.
-        if (e.IsTemplate && ObjAccess.Root.Access.no_access != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
+        // anything other than None (no access). The same check runs on update after load.
+        if (e.IsTemplate && ObjAccess.Root.Access.None != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
         {
           throw new ExceptionBadRequest("Not allowed to create deputy notification template templates [Perm_Clerk_DeputyNotificationTpl:SetTemplate]");
         }
@@ -95,7 +96,7 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
       // the existing record is a template, not the submitted one.
       parameters.AfterLoad = delegate (DeputyNotificationTpl notificationTpl)
       {
-        if (notificationTpl.IsTemplate && ObjAccess.Root.Access.no_access != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
+        if (notificationTpl.IsTemplate && ObjAccess.Root.Access.None != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
         {
           throw new ExceptionBadRequest("Not allowed to change deputy notification template templates [Perm_Clerk_DeputyNotificationTpl:SetTemplate]");
         }
@@ -146,7 +147,7 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
   private static SellenorDBSelector CreateSortByDisplayNameSelector()
   {
     // Results are sorted ascending by DisplayName.
-    SellenorDBSelector sellenorDBSelector = new SellenorDBSelector(mandatory: true);
+    SellenorDBSelector sellenorDBSelector = new SellenorDBSelector(true);
     sellenorDBSelector.AddNode(SellenorDBSort.S(NotificationTpl.MemberSchema.DisplayName, true));
     return sellenorDBSelector;
   }
@@ -169,7 +170,7 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
     // are not checked.
     if (tpl.Type == 0L && string.IsNullOrWhiteSpace(tpl.AttachmentName))
     {
-      throw new ExceptionPreconditionFailed(string.Format("Must set {0}, if type is set to {1} ({2})", DeputyNotificationTpl.MemberSchema.AttachmentName.Name, Root.ForwardType.rftERROR, 0L));
+      throw new ExceptionPreconditionFailed(string.Format("Must set {0}, if type is set to {1} ({2})", DeputyNotificationTpl.MemberSchema.AttachmentName.Name, Root.ForwardType.Attachment, 0L));
     }
   }
 

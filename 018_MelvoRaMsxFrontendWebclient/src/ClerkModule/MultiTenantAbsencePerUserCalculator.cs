@@ -25,15 +25,15 @@ public class MultiTenantAbsencePerUserCalculator : IAbsencePerUserCalculator
     User user = _currentUserService.GetCurrentUser();
     switch (user.TokenType)
     {
-      case ObjAccess.Root.TokenType.ttTenantAdmin:
+      case ObjAccess.Root.TokenType.Tenant:
         var tenant = _tenantService.GetTenant(user.TenantId, true, false);
         // A tenant without ConfigLimits yields 0.
         return tenant.ConfigLimits?.MaxClerkAbsencesPerUser ?? 0L;
-      case ObjAccess.Root.TokenType.ttNone:
-      case ObjAccess.Root.TokenType.ttExtern:
-      case ObjAccess.Root.TokenType.ttAppServerInternal:
-      case ObjAccess.Root.TokenType.ttSystemAdmin:
-        throw new ExceptionBadTokenType(user.TokenType, ObjAccess.Root.TokenType.ttTenantAdmin);
+      case ObjAccess.Root.TokenType.Single:
+      case ObjAccess.Root.TokenType.Master:
+      case ObjAccess.Root.TokenType.Config:
+      case ObjAccess.Root.TokenType.Server:
+        throw new ExceptionBadTokenType(user.TokenType, ObjAccess.Root.TokenType.Tenant);
       default:
         throw new ExceptionNotImplemented("Token type '" + user.TokenType.ToString() + "' is not implemented");
     }

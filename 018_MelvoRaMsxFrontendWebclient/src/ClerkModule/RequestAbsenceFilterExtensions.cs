@@ -1,4 +1,5 @@
 using Clerk;
+using Poco = Clerk.Poco;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
@@ -20,7 +21,7 @@ internal static class RequestAbsenceFilterExtensions
     SellenorDBSelector sellenorDBSelector = new SellenorDBSelector();
     if (self.Priority.HasValue)
     {
-      sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Priority, self.Priority.Value, SellenorDBFilter.Compare.cmp_equal));
+      sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Priority, self.Priority.Value, SellenorDBFilter.Compare.EQ));
     }
     if (self.StartDate != null)
     {
@@ -28,27 +29,27 @@ internal static class RequestAbsenceFilterExtensions
       {
         // Both date bounds are exclusive. For example, After = 1 May matches only start dates
         // strictly later than 1 May.
-        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.StartDate, new SellenorDateTime(self.StartDate.After.Value), SellenorDBFilter.Compare.cmp_greater));
+        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.StartDate, new SellenorDateTime(self.StartDate.After.Value), SellenorDBFilter.Compare.GT));
       }
       if (self.StartDate.Before.HasValue)
       {
-        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.StartDate, new SellenorDateTime(self.StartDate.Before.Value), SellenorDBFilter.Compare.cmp_less));
+        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.StartDate, new SellenorDateTime(self.StartDate.Before.Value), SellenorDBFilter.Compare.LT));
       }
     }
     if (self.EndDate != null)
     {
       if (self.EndDate.After.HasValue)
       {
-        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, new SellenorDateTime(self.EndDate.After.Value), SellenorDBFilter.Compare.cmp_greater));
+        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, new SellenorDateTime(self.EndDate.After.Value), SellenorDBFilter.Compare.GT));
       }
       if (self.EndDate.Before.HasValue)
       {
-        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, new SellenorDateTime(self.EndDate.Before.Value), SellenorDBFilter.Compare.cmp_less));
+        sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.EndDate, new SellenorDateTime(self.EndDate.Before.Value), SellenorDBFilter.Compare.LT));
       }
     }
     if (self.Active.HasValue)
     {
-      sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.cmp_equal));
+      sellenorDBSelector.AddNode(SellenorDBFilter.F(Absence.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.EQ));
     }
     if (sellenorDBSelector.Empty)
     {

@@ -1,4 +1,5 @@
 using Clerk;
+using Poco = Clerk.Poco;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Poco.Framework.Extensions;

@@ -2,12 +2,10 @@ using Clerk;
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Diag;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.RFLSerializer;
-using MelvoRa.Gemini.RFLSerializer.Json;
-using MelvoRa.Gemini.RFLSerializer.Xml;
 using MelvoRa.Msx.Directory;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -21,7 +19,7 @@ using MelvoRa.Msx.Frontend.Webclient.ImageProcessing;
 using MelvoRa.Msx.Frontend.Webclient.Timezones;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -251,7 +249,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
                 return;
             }
 
-            if (Access.All == _accessService.GetAccessByPermissionSchema(currentUser, Perm_Clerk_Absence.ClassSchema, Perm_Clerk_Absence.MemberSchema.SeeAll, out _))
+            if (Access.Allowed == _accessService.GetAccessByPermissionSchema(currentUser, Perm_Clerk_Absence.ClassSchema, Perm_Clerk_Absence.MemberSchema.SeeAll, out _))
             {
                 return;
             }
@@ -267,7 +265,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
         {
             if(!forOneTimeAbsence.HasValue || forOneTimeAbsence.Value)
             {
-                var pol = _clerkAbsenceService.GetPolicyForUser<PolicyAbsenceOneTime>(absentee, AbsenceOneTime.ClassSchema);
+                var pol = _clerkAbsenceService.GetPolicyForUser<PolicyAbsenceOneTime>(absentee, AbsenceOneTime.ClassSchema, null);
                 if(pol is not null)
                 {
                     return new DateTimeFormatsFromPolicy(pol);
@@ -275,7 +273,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
             }
             if(!forOneTimeAbsence.HasValue || !forOneTimeAbsence.Value)
             {
-                var pol = _clerkAbsenceService.GetPolicyForUser<PolicyAbsencePeriodic>(absentee, AbsencePeriodic.ClassSchema);
+                var pol = _clerkAbsenceService.GetPolicyForUser<PolicyAbsencePeriodic>(absentee, AbsencePeriodic.ClassSchema, null);
                 if(pol is not null)
                 {
                     return new DateTimeFormatsFromPolicy(pol);

@@ -3,9 +3,7 @@ using Clerk.Poco;
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Diag;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.RFLSerializer;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
@@ -14,7 +12,7 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -78,7 +76,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
                     SenderNotificationTpl catt = tplSellenor;
                     // Only users with full SetTemplate permission may create an entry that is
                     // flagged as a template.
-                    if (catt.IsTemplate && Access.All != _accessService.GetAccessByPermissionSchema(currentUser,
+                    if (catt.IsTemplate && Access.Allowed != _accessService.GetAccessByPermissionSchema(currentUser,
                         Perm_Clerk_SenderNotificationTpl.ClassSchema,
                         Perm_Clerk_SenderNotificationTpl.MemberSchema.SetTemplate, out string _))
                     {
@@ -103,7 +101,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
                 parameters.AfterLoad = tplSellenor =>
                 {
                     SenderNotificationTpl catt = tplSellenor;
-                    if (catt.IsTemplate && Access.All != _accessService.GetAccessByPermissionSchema(currentUser,
+                    if (catt.IsTemplate && Access.Allowed != _accessService.GetAccessByPermissionSchema(currentUser,
                         Perm_Clerk_SenderNotificationTpl.ClassSchema,
                         Perm_Clerk_SenderNotificationTpl.MemberSchema.SetTemplate, out string _))
                     {

@@ -3,10 +3,10 @@ using Clerk.Poco;
 using MelvoRa.Cymerel;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Diag;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.RFLSerializer;
 using MelvoRa.Msx.Directory;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -15,7 +15,7 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Microsoft.Extensions.Options;
 
 namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
@@ -53,8 +53,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
             // implemented.
             return currentUser.TokenType switch
             {
-                TokenType.Singletenant => _webClientConfiguration.ClerkConfiguration.MaxAbsencesPerUser,
-                TokenType.MultitenantAdmin or TokenType.Multitenant or TokenType.Ipc or TokenType.Dooh => throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Singletenant),
+                TokenType.Single => _webClientConfiguration.ClerkConfiguration.MaxAbsencesPerUser,
+                TokenType.Master or TokenType.Tenant or TokenType.Config or TokenType.Server => throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Single),
                 _ => throw new ExceptionNotImplemented($"Token type '{currentUser.TokenType}' is not implemented"),
             };
         }

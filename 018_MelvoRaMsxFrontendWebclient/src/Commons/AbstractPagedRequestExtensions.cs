@@ -17,7 +17,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
                 return SellenorListTotal<TSource>.Empty;
 
             if (paging == null)
-                return source.ToSellenorListTotal();
+                return source.ToSellenorListTotal(0, int.MaxValue);
 
             // Sorting is skipped for a blank sort column. The sort ignores case and culture,
             // comparing the string that getSortString builds for each entity and column.

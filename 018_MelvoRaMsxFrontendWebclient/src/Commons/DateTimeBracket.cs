@@ -13,7 +13,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
     public class DateTimeBracket : Bracket
     {
         private DateTimeBracket()
-            : base(Binding.ItDoesntMatter)
+            : base(Binding.AND)
         {            
         }
 
@@ -23,13 +23,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
             // After is inclusive and Before is exclusive, giving a half-open span. With neither
             // set, the bracket stays empty.
             if (dateFilter.After.HasValue)
-                ret.AddNode(F(fieldName, new SellenorDateTime(dateFilter.After.Value, false), Compare.GreaterEqual));
+                ret.AddNode(F(fieldName, new SellenorDateTime(dateFilter.After.Value, false), Compare.GE));
             if (dateFilter.Before.HasValue)
-                ret.AddNode(F(fieldName, new SellenorDateTime(dateFilter.Before.Value, false), Compare.Lesser));
+                ret.AddNode(F(fieldName, new SellenorDateTime(dateFilter.Before.Value, false), Compare.LT));
             return ret;
         }
 
-        public static DateTimeBracket CreateDateTimeBracket(SellenorRFLSchemaElement fieldName, object dateTime, Compare compare = Compare.Equal, bool checkDateSet = false)
+        public static DateTimeBracket CreateDateTimeBracket(SellenorRFLSchemaElement fieldName, object dateTime, Compare compare = Compare.EQ, bool checkDateSet = false)
         {
             var ret = new DateTimeBracket();
             // A field that is not a SellenorDateTime gets an empty bracket, with no node added.
@@ -40,8 +40,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
             // placeholder before the real comparison is applied.
             if (checkDateSet)
             {
-                ret.AddNode(F(fieldName, new SellenorDateTime(DateTime.MinValue, false), Compare.NotEqual));
-                ret.AddNode(F(fieldName, new SellenorDateTime(DateTime.MaxValue, false), Compare.NotEqual));
+                ret.AddNode(F(fieldName, new SellenorDateTime(DateTime.MinValue, false), Compare.NE));
+                ret.AddNode(F(fieldName, new SellenorDateTime(DateTime.MaxValue, false), Compare.NE));
             }
               
             ret.AddNode(F(fieldName, dateTime, compare));

@@ -1,6 +1,5 @@
 using System.Text;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Exception.ListOfResults;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Gemini.ToolConfiguration;
 using TC;

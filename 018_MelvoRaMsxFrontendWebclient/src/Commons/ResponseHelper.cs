@@ -73,7 +73,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
         public static string CreateHealthCheckRequestLink(string licenseData)
         {
             // Null license data is read as empty, so both fields fall back to empty strings.
-            var ini = INIMemory.FromString(licenseData ?? string.Empty);
+            var ini = INIFile.FromMemory(licenseData ?? string.Empty);
             string serialNo = ini.GetString("General", "SerialNo", string.Empty);
             string customer = ini.GetString("General", "Customer", string.Empty);
 

@@ -1,6 +1,6 @@
 using System;
 using MelvoRa.Cymerel.Resolver;
-using MelvoRa.Cymerel.Resolver.TextResolverServices;
+using static MelvoRa.Cymerel.Resolver.TextResolverServices;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using Microsoft.Extensions.DependencyInjection;

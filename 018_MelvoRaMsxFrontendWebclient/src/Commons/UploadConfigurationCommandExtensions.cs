@@ -1,6 +1,6 @@
 using MelvoRa.Msx.Frontend.Webclient.Administration.SingleTenant.Configuration;
 using System.Text;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Commons
 {
@@ -21,7 +21,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
             string filecontent = Encoding.UTF8.GetString(req.Data);
             // The same decoded text is both parsed into the context and returned, so the caller
             // gets exactly what was parsed.
-            return (filecontent.GetConfigContext(type), filecontent);
+            return (RequestWithByteArrayExtensions.GetConfigContext(filecontent, type), filecontent);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using TC;
 using TC.Poco;
+using Services = TC.Poco.Services;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Conditions
 {
@@ -65,7 +66,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Conditions
             var dbCondition = Services.CreateEntityBySchema<TC.ConditionBase>(schema);
             var condition = new TC.Poco.ConditionBase();
 
-            condition.Fill(dbCondition, fillSchemaInfo: true);
+            condition.Fill(dbCondition, false);
 
             return Task.FromResult(condition);
         }

@@ -5,7 +5,7 @@ using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using TNT;
 
@@ -38,8 +38,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 
                 UpdatableConfigs ret = new(Application.Version.GetProductVersionAsString());
 
-                masterContext.LoadEntities<Server>(out var servers);
-                foreach (Server server in servers)
+                masterContext.LoadEntities<TNT.Server>(out var servers);
+                foreach (TNT.Server server in servers)
                 {
                     System.Version version = null;
                     string error = null;
@@ -114,7 +114,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
                         version = GetVersion(tenantContext);
 
                         // Master configs use the WebClient connection, as servers do.
-                        needsUpdate = NeedsUpdate(version, () => needsUpdateCallback?.Invoke(TokenType.MasterConfig, masterConfig.Identifier, _webClientConfiguration.CurrentValue.DatabaseConfiguration.DatabaseConnectionStringWebClientDB, _webClientConfiguration.CurrentValue.RemotingConfiguration.AllAccessPassword) == true);
+                        needsUpdate = NeedsUpdate(version, () => needsUpdateCallback?.Invoke(TokenType.Config, masterConfig.Identifier, _webClientConfiguration.CurrentValue.DatabaseConfiguration.DatabaseConnectionStringWebClientDB, _webClientConfiguration.CurrentValue.RemotingConfiguration.AllAccessPassword) == true);
                     }
                     catch (Exception e)
                     {
@@ -154,7 +154,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 
         public UpdateHandler CreateUpdateHandler()
         {
-            return new UpdateHandler(forceUtf8: false)
+            return new UpdateHandler()
             {
                 AllowUpdateMT = true //WebClient normaly is only used with MT configs ; therefore it's ok, even if it's important that updates are controlled
             };
@@ -162,7 +162,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 
         public System.Version GetVersion(SellenorDBContext context)
         {
-            return Services.ReadSchemaVersion(context);
+            return MelvoRa.Msx.ConfigUpdate.Services.ReadSchemaVersion(context);
         }
 
         /// <summary>

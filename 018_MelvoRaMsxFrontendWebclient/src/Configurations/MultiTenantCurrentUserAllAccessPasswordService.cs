@@ -2,7 +2,7 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 {
@@ -34,21 +34,21 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
             switch (user.TokenType)
             {
                 // Superadmin can do everything and runs in the master-tenant, it uses the configured passwort
-                case TokenType.Superadmin:
+                case TokenType.Master:
                     return _remotingConfiguration.CurrentValue.AllAccessPassword;
                 // If it is a normal user, he uses his tenant
-                case TokenType.Login:
+                case TokenType.Tenant:
                     // The tenant's password, not the configured one, so a login user only reaches
                     // its own tenant.
                     var tenant = _tenantService.GetTenant(user.TenantId, false, false);
                     return tenant.AllAccessPassword;
                 // No one else than these two are allowed for this interface (Serviceapi interfaces does not use this class)
-                case TokenType.ApiService:
-                case TokenType.ApiUser:
-                case TokenType.WebhookTrigger:
+                case TokenType.Single:
+                case TokenType.Config:
+                case TokenType.Server:
                     // The expected types are passed as a flag combination so the exception can
                     // name both allowed kinds.
-                    throw new ExceptionBadTokenType(user.TokenType, TokenType.Superadmin | TokenType.Login);
+                    throw new ExceptionBadTokenType(user.TokenType, TokenType.Master | TokenType.Tenant);
                 default:
                     throw new ExceptionNotImplemented("Token type '" + user.TokenType.ToString() + "' is not implemented");
             }

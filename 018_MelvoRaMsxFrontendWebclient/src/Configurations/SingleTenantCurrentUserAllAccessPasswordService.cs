@@ -1,7 +1,7 @@
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 {
@@ -25,15 +25,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
 
             switch (user.TokenType)
             {
-                case TokenType.ApiService:
+                case TokenType.Single:
                     return _remotingConfiguration.CurrentValue.AllAccessPassword;
-                case TokenType.Superadmin:
-                case TokenType.Login:
-                case TokenType.ApiUser:
-                case TokenType.WebhookTrigger:
+                case TokenType.Master:
+                case TokenType.Tenant:
+                case TokenType.Config:
+                case TokenType.Server:
                     // Interactive and other tokens are rejected so only the service API uses the
                     // global password.
-                    throw new ExceptionBadTokenType(user.TokenType, TokenType.ApiService);
+                    throw new ExceptionBadTokenType(user.TokenType, TokenType.Single);
                 default:
                     throw new ExceptionNotImplemented("Token type '" + user.TokenType.ToString() + "' is not implemented");
             }

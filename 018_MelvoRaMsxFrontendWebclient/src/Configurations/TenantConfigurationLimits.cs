@@ -67,7 +67,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations
             selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0));
             // Only location types ordered after the quarantine value are counted, which the
             // message calls excluding BADMAIL.
-            selector.AddNode(SellenorDBFilter.F(TC.LocationBase.MemberSchema.LocType, TC.Root.LocationType.quarantine, SellenorDBFilter.Compare.CmpGT));
+            selector.AddNode(SellenorDBFilter.F(TC.LocationBase.MemberSchema.LocType, TC.Root.LocationType.Quarantine, SellenorDBFilter.Compare.GT));
             context.LoadEntities(out SellenorDBCollection<TC.LocationBase> foundEntities, selector);
 
             if (foundEntities.Count > limits.MaxQuarantines)

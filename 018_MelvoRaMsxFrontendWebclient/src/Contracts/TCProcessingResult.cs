@@ -60,7 +60,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Contracts
             {
                 StatusCode = (HttpStatusCode)statusCode,
                 ReasonPhrase = StatusDescription(processingResult),
-                Content = new StringContent(processingResult.AsJsonString(), Encoding.UTF8, "application/json")
+                Content = new StringContent(JsonHelper.AsJsonString(processingResult), Encoding.UTF8, "application/json")
             };
         }
 

@@ -1,17 +1,17 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Contexts;
+using static MelvoRa.Gemini.Contexts;
 using MelvoRa.Gemini.ObjectAccess;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Services;
+using static MelvoRa.Gemini.Poco.Services;
 using MelvoRa.Gemini.Serializer.json;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.Lib;
+using static MelvoRa.Gemini.Poco.PocoEntity;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -174,7 +174,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                     context.LoadCachedOnly = true;
                 }
 
-                LoadEntityById(context, id, out var entity);
+                LoadEntityById(context, id, out TGeminiType entity);
 
                 return UpdateInstance(transaction, entity, poco, updateParameters);
             }
@@ -220,7 +220,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
 
             int n = 0;
             // Create selector to fetch entites for update in one roundtrip
-            SellenorDBSelector selector = new SellenorDBSelector(Binding.Or);
+            SellenorDBSelector selector = new SellenorDBSelector(Binding.OR);
             var ids = new List<long>();
 
             foreach (TPocoType poco in pocos)
@@ -304,7 +304,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
 
                     // The change log object is created before the export, so it can capture the
                     // entity as it was before the poco's values are applied.
-                    var changeLogObject = new ChangeLogObject(tGeminiType, ChangeType.changed);
+                    var changeLogObject = new ChangeLogObject(tGeminiType, ChangeType.Update);
 
                     poco.ChangeLogData = changeLogObject;
                     effectiveParameters.AfterLoad?.Invoke(tGeminiType);
@@ -406,7 +406,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
 
             var idSet = new HashSet<long>(ids);
 
-            SellenorDBSelector selector = new SellenorDBSelector(Binding.Or);
+            SellenorDBSelector selector = new SellenorDBSelector(Binding.OR);
 
             foreach (long id in ids)
             {
@@ -480,7 +480,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                         }
                     }
 
-                    ChangeLogObject changeLog = new ChangeLogObject(entity, ChangeType.deleted);
+                    ChangeLogObject changeLog = new ChangeLogObject(entity, ChangeType.Delete);
                     changeLogEntries.Add(changeLog);
                     deleteParameters.NotifyBeforeDelete?.Invoke(changeLog, entity);
                 }
@@ -536,7 +536,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                     context.LoadCachedOnly = true;
                 }
 
-                LoadEntityById(context, id, out var entity);
+                LoadEntityById(context, id, out TGeminiType entity);
 
                 // Master-held objects cannot be deleted locally, whatever the access rights are.
                 if (entity.MasterID != 0)
@@ -562,7 +562,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                     }
                 }
 
-                var changeLog = new ChangeLogObject(entity, ChangeType.deleted);
+                var changeLog = new ChangeLogObject(entity, ChangeType.Delete);
                 deleteParameters.NotifyBeforeDelete?.Invoke(changeLog, entity);
 
                 // Start receives the entity here, while the multi path starts without an argument.
@@ -743,7 +743,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             {
                 // View access starts from no access and grants only the View member.
                 var access = AccessRightServices.NoAccess(entity.Schema);
-                AccessRightViewable.MemberSchema.View.SetData(access, Access.Viewable);
+                AccessRightViewable.MemberSchema.View.SetData(access, Access.Allowed);
                 return access;
             });
         }
@@ -761,7 +761,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             // before the access entry is attached.
             if (cUser == null)
             {
-                cUser = context.CreateEntityBySchema<DirectoryUser>(DirectoryUser.ClassSchema.ClassName);
+                cUser = MelvoRa.Gemini.ObjectAccess.Services.CreateEntityBySchema<DirectoryUser>(context, DirectoryUser.ClassSchema.ClassName);
                 cUser.DisplayName = user.DisplayName;
                 cUser.DirectoryIdentifier = user.UniqueId;
                 context.UpdateEntity(cUser);
@@ -780,7 +780,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
         {
             // Users are matched by directory identifier; when several match, the first is used and
             // a warning is logged.
-            SellenorDBSelector selector = new SellenorDBSelector(Binding.NextToSelected);
+            SellenorDBSelector selector = new SellenorDBSelector(Binding.AND);
             selector.AddNode(F(DirectoryItem.MemberSchema.DirectoryIdentifier, user.UniqueId));
 
             context.LoadEntities(out SellenorDBCollection<DirectoryUser> collection, selector);
@@ -818,9 +818,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                 {
                     SellenorDBSelector selector1D = new SellenorDBSelector(true);
                     string geminiId = schema.CreateGeminiId(id);
-                    // BeginsWith matches every access entry whose identifier starts with the
+                    // The trailing wildcard matches every access entry whose identifier starts with the
                     // object's identifier, so entries keyed below this object are removed as well.
-                    selector1D.AddNode(F(AccessRight.MemberSchema.GeminiIdentifier, geminiId, Compare.BeginsWith));
+                    selector1D.AddNode(F(AccessRight.MemberSchema.GeminiIdentifier, geminiId + "*", Compare.LIKE));
                     ctx.LoadAccessRights(out SellenorDBCollection<AccessRight> rights, selector1D);
                     // All matches are gathered first and deleted in one pass, followed by a single
                     // save for the whole set of IDs.

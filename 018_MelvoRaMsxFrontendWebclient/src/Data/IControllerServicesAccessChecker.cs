@@ -1,9 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Gemini.Security;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Webclient.Security;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Data
 {

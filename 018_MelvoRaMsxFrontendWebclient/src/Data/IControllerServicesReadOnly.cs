@@ -1,7 +1,6 @@
 using System;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Data
 {

@@ -48,6 +48,21 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
     string TenantWithoutStates { get; }
   }
 
+  /// <summary>
+  /// Dependency manager for object-access entities; it has no special dependency sets.
+  /// </summary>
+  public interface IObjAccessDependencyManager
+  {
+    IObjectDependency NoDependencies<T>() where T : ObjAccess.SellenorDBEntityObjAccess, new();
+    IObjectDependency ForSchema<T>() where T : ObjAccess.SellenorDBEntityObjAccess, new();
+    void RemoveWithDependencies<T>(T e, bool keep_self = false) where T : ObjAccess.SellenorDBEntityObjAccess, new();
+    T CopyToContextWithDependencies<T>(SellenorDBContext ctx, T e) where T : ObjAccess.SellenorDBEntityObjAccess, new();
+    void CopyDependenciesTo<T>(T tgt, T src) where T : ObjAccess.SellenorDBEntityObjAccess, new();
+    IObjectDependency ForSchema(string schemaname);
+    IObjectDependency ForSchema(SellenorRFLSchema schema);
+    void RemoveReferences<T>(T entity) where T : ObjAccess.SellenorDBEntityObjAccess, new();
+  }
+
   public interface IToolConfigurationDependencyManager : IDependencyManager<TC.SellenorDBEntityTC, MelvoRa.Gemini.ToolConfiguration.IObjectDependency>
   {
     string TrailerImagesOnly { get;  }

@@ -12,7 +12,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
 		/// BulkLoad and Start come before Execute.
 		/// </summary>
 		void BulkLoad(IBulkLoader bulkLoader);
-		void Start(SellenorDBEntity entity);
+		void Start(SellenorDBEntity entity = null);
 		bool Backup();
 		SellenorDBEntity Execute();
 		DeleteMultipleResult DeleteMulti(SellenorDBEntityCollection entitiesToDelete);

@@ -17,7 +17,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
     /// When keepLock is true, the lock is kept.
     /// </summary>
     ITransaction CreateTransactionTC(ReferenceResolving referenceResolving, bool keepLock);
-		SellenorDBContext CreateReadonlyContextTC(ReferenceResolving referenceResolving);
+		SellenorDBContext CreateReadonlyContextTC(ReferenceResolving referenceResolving = null);
 		/// <summary>
 		/// Each of the TC readonly contexts below is scoped to the master config, server or tenant
 		/// passed in.

@@ -68,18 +68,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             // current server config. Any other token type is rejected.
             switch (currentUserService.GetCurrentTokenType())
             {
-                case ObjAccess.Root.TokenType.TokenToolConfiguration:
+                case ObjAccess.Root.TokenType.Tenant:
                     _logger.LogDebug("Create transaction for ToolConfiguration for tenant.");
                     return CreateTransactionTCForTenant(tenantService.GetTenant(), keepLock);
-                case ObjAccess.Root.TokenType.TokenToolConfigEdit:
+                case ObjAccess.Root.TokenType.Config:
                     _logger.LogDebug("Create transaction for ToolConfiguration for master config.");
                     return CreateTransactionTcForMasterConfig(tenantService.GetCurrentMasterConfig(), keepLock);
-                case ObjAccess.Root.TokenType.TokenToolConfigEditServer:
+                case ObjAccess.Root.TokenType.Server:
                     _logger.LogDebug("Create transaction for ToolConfiguration for server config.");
                     return CreateTransactionTcForServerConfig(tenantService.GetCurrentServer(), keepLock);
                 default:
                     throw new ExceptionBadTokenType(currentUserService.GetCurrentTokenType(),
-                        ObjAccess.Root.TokenType.TokenApplicationUser);
+                        ObjAccess.Root.TokenType.Tenant | ObjAccess.Root.TokenType.Config | ObjAccess.Root.TokenType.Server);
             }
         }
 

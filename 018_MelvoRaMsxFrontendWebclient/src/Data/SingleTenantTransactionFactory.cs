@@ -4,25 +4,11 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Clerk;
-using MelvoRa.Gemini.Filter;
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Gemini.ModelClasses.ColCharacteristics;
 using MelvoRa.Gemini.ObjectAccess;
 using MelvoRa.Gemini.Tenant;
-using MelvoRa.Mail.ConfigUpdate;
-using MelvoRa.Mail.Directory;
-using MelvoRa.Mail.Directory.Msx.OU;
-using MelvoRa.Mail.Directory.Msx.User;
-using MelvoRa.Mail.Msx.Authentication;
 using MelvoRa.Mail.Msx.Remoting;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.Frontend.Gemini.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Gemini.TenantClasses;
-using MelvoRa.Msx.Frontend.Poco.ClerkClasses;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using TNT;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
@@ -31,7 +17,7 @@ using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Logging;
 using MelvoRa.Msx.Frontend.Webclient.Processing;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
-using TenantConfig = MelvoRa.Msx.Frontend.Gemini.TenantClasses.Config;
+using TenantConfig = TNT.Config;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Data
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Msx.Config.BusinessLogic;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using Microsoft.Extensions.Options;
@@ -32,7 +31,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
         /// <summary>
         /// Special graph that only follows the image references of a trailer document.
         /// </summary>
-        public string TrailerImagesOnly => ObjectDependenciesBase.CreateSpecialDependencyName(TrailerDocument.ClassSchema, "Images only");
+        public string TrailerImagesOnly => ObjectDependenciesBase.CreateSpecialDependencyName(TC.TrailerDocument.ClassSchema, "Images only");
         public string TrailerIncludeImages => ObjectDependenciesBase.CreateSpecialDependencyName(JobTrailer.ClassSchema, "Include images");
         /// <summary>
         /// Special graph under which a location's copy-to action and the jobs it reaches are
@@ -125,7 +124,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                         {
                             ReferencesToProcess =
                             {
-                                new Reference(TrailerDocument.MemberSchema.Images),
+                                new Reference(TC.TrailerDocument.MemberSchema.Images),
                             },
                         },
                     [dependencyManager.TrailerIncludeImages] = dependencyTrailerIncludeImages,
@@ -154,7 +153,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                         {
                             // Takes every member of the action sequence whose related schema is a
                             // job type, so jobs it points at are followed as references.
-                            ReferencesToProcess = ActionSequence
+                            ReferencesToProcess = TC.ActionSequence
                                 .ClassSchema
                                 .SchemaElements
                                 .Where(se => se.RelatedSchema != null)
@@ -181,7 +180,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                 {
                     ReferencesToProcess =
                     {
-                        new Reference(TrailerDocument.MemberSchema.Images),
+                        new Reference(TC.TrailerDocument.MemberSchema.Images),
                     },
                 });
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Processing;

@@ -43,7 +43,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             RegisterSchemata(database.SchemaSet);
             database.Open();
 
-            return database.CreateContext(false);
+            return database.CreateContext();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Data
 {

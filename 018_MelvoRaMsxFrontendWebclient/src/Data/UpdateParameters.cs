@@ -1,6 +1,5 @@
 using System;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Gemini.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Data

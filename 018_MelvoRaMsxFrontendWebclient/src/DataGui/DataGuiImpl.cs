@@ -144,7 +144,7 @@ public class DataGuiImpl : IDataGui
             {
                 // The stored object is loaded first so that only the fields the client sent change
                 // on it.
-                var entity = configProcessor.GetEntityByID(schema, id);
+                var entity = configProcessor.GetEntityByID(schema, id, null);
                 if(entity is null) {
                     throw new ExceptionNotFound($"Entity with ID {id} of schema '{schema.ClassName}' was not found");
                 }
@@ -286,7 +286,7 @@ public class DataGuiImpl : IDataGui
         // usable afterwards.
         using (var processor = _processorsFactory.GetConfigProcessor(user.Username))
         {
-            var list = processor.GetEntities(schemaByName, sel);
+            var list = processor.GetEntities(schemaByName, sel, null);
             return list;
         }
     }

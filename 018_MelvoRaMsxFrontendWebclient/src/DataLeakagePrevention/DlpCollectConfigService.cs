@@ -9,6 +9,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using TC;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using TC.Poco;

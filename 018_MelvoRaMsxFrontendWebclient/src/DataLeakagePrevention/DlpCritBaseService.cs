@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Logging;

@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.StatisticsClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -162,10 +162,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     // The configuration is matched through its display name, not its Gemini ID.
                     // Data rows store the display name, so renaming a configuration detaches it
                     // from rows already collected.
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
                     // Sender "*" rows are left out of the results, in the same way as in the user
                     // lists.
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NOT_EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
 
                     // A null UserIds means all senders. An empty list adds an OR bracket with no
                     // children, and its effect depends on how the selector renders an empty
@@ -175,7 +175,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
@@ -183,10 +183,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     // Both bounds are strict: rows equal to MinValue or MaxValue are excluded. The
                     // bound is applied to filter.SE, so PrepareFilter must have set SE first.
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
 
                     SellenorDBCollection<DBSchema.DLPBaseline> collection;
@@ -231,29 +231,29 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 {
                     SellenorDBSelector gRFL_SELECTOR = new SellenorDBSelector();
                     gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPBaselineAttaView.MemberSchema.CreationDate));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NOT_EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
 
                     if (filter.UserIds != null)
                     {
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
 
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
                     // The category is matched against the CategoryID column using the name given
                     // in the filter. It is only applied to the attachment view.
                     if (filter.CategoryName != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQUAL));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQ));
 
                     SellenorDBCollection<DBSchema.DLPBaselineAttaView> collection;
                     db.DB.CreateContext().LoadEntities(out collection, gRFL_SELECTOR);
@@ -516,28 +516,28 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     SellenorDBSelector gRFL_SELECTOR = new SellenorDBSelector();
                     // Newest periods come first. A period belongs to the range by its end: From <
                     // CollectEnd <= To, so a period that ends exactly at From is excluded.
-                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.CollectEnd, descending: true));
+                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.CollectEnd, upwards: false));
                     // From and To are local times after PrepareFilter. Comparing them with stored
                     // values assumes CollectEnd is also stored in local time.
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GREATER));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LESSEQUAL));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GT));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LE));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
 
                     if (filter.UserIds != null)
                     {
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
 
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
                     SellenorDBCollection<DBSchema.DLPCollect> collection;
                     db.DB.CreateContext().LoadEntities(out collection, gRFL_SELECTOR);
@@ -580,31 +580,31 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 using (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> db = OpenDatabase(cfg))
                 {
                     SellenorDBSelector gRFL_SELECTOR = new SellenorDBSelector();
-                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, descending: true));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GREATER));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LESSEQUAL));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, upwards: false));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GT));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LE));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
 
                     if (filter.UserIds != null)
                     {
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
 
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
                     // Category filtering uses the DLPCollectAtta member element against the
                     // attachment view, so it relies on the view having the same column.
                     if (filter.CategoryName != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQUAL));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQ));
 
                     SellenorDBCollection<DBSchema.DLPCollectAttaView> collection;
                     db.DB.CreateContext().LoadEntities(out collection, gRFL_SELECTOR);
@@ -842,26 +842,26 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     SellenorDBSelector gRFL_SELECTOR = new SellenorDBSelector();
                     // Live rows are matched by their Date: From < Date <= To, with the newest
                     // first.
-                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPLive.MemberSchema.Date, descending: true));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GREATER));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LESSEQUAL));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPLive.MemberSchema.Date, upwards: false));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GT));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LE));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
 
                     if (filter.UserIds != null)
                     {
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
 
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
                     SellenorDBCollection<DBSchema.DLPLive> collection;
                     db.DB.CreateContext().LoadEntities(out collection, gRFL_SELECTOR);
@@ -904,31 +904,31 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 using (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> db = OpenDatabase(cfg))
                 {
                     SellenorDBSelector gRFL_SELECTOR = new SellenorDBSelector();
-                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPLiveAttaView.MemberSchema.Date, descending: true));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GREATER));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LESSEQUAL));
-                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQUAL));
+                    gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPLiveAttaView.MemberSchema.Date, upwards: false));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GT));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LE));
+                    gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.CollectConfigID, cfg.DisplayName, SellenorDBFilter.Compare.EQ));
 
                     if (filter.UserIds != null)
                     {
                         SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string senderfilter in filter.UserIds)
                         {
-                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQUAL));
+                            bracket.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Sender, senderfilter, SellenorDBFilter.Compare.EQ));
                         }
                         gRFL_SELECTOR.AddNode(bracket);
                     }
 
                     if (filter.MinValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GREATER));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GT));
 
                     if (filter.MaxValue != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LESS));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LT));
 
                     // Category filtering uses the DLPLiveAtta member element against the
                     // attachment view, so it relies on the view having the same column.
                     if (filter.CategoryName != null)
-                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQUAL));
+                        gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAtta.MemberSchema.CategoryID, filter.CategoryName, SellenorDBFilter.Compare.EQ));
 
                     SellenorDBCollection<DBSchema.DLPLiveAttaView> collection;
                     db.DB.CreateContext().LoadEntities(out collection, gRFL_SELECTOR);
@@ -1236,11 +1236,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 // The sort and filter nodes always use DLPCollect member elements, even when the
                 // iterated schema is DLPLive or DLPBaseline. This relies on Sender and
                 // CollectConfigID mapping to the same columns in all three tables.
-                gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.Sender, descending: true));
+                gRFL_SELECTOR.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.Sender, upwards: false));
                 gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectConfigID, cfg.DisplayName));
                 // Rows whose sender is "*" are excluded. The baseline queries skip the same value,
                 // so it is not treated as a real user.
-                gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NOT_EQUAL));
+                gRFL_SELECTOR.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
 
                 // A prefix that is null, empty or whitespace adds no filter, so all senders are
                 // returned. Otherwise the prefix gets a trailing "%" for a LIKE starts-with match.

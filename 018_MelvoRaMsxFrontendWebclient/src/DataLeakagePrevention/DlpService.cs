@@ -4,7 +4,6 @@ using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Files;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
@@ -16,7 +15,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using TC;
-using TC.Poco.FingerPrintCategory;
+using static TC.Poco.FingerPrintCategory;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
 {
@@ -165,12 +164,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     // Renaming a configuration therefore detaches its existing statistics.
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.CollectConfigID, cfg.DisplayName));
                     // Rows whose sender is "*" are excluded.
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NotEqual));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
                     // A null list means all senders. An empty list adds an empty OR bracket, and
                     // what that selects is decided by the database layer.
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPBaseline.MemberSchema.Sender, u));
@@ -181,11 +180,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     if (filter.MinValue.HasValue)
                     {
                         // SE must already be set by PrepareFilter. Both bounds are inclusive.
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
 
                     SellenorDBContext ctx = db.DB.CreateContext();
@@ -212,10 +211,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     SellenorDBSelector sel = new SellenorDBSelector(false);
                     sel.AddNode(SellenorDBSort.S(DBSchema.DLPBaselineAttaView.MemberSchema.CreationDate));
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.CollectConfigID, cfg.DisplayName));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NotEqual));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPBaselineAttaView.MemberSchema.Sender, u));
@@ -225,11 +224,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     }
                     if (filter.MinValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
                     // The category filter is compared with the CategoryID column. This is the only
                     // filter added beyond the non-attachment overload.
@@ -405,13 +404,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     SellenorDBSelector sel = new SellenorDBSelector(false);
                     // Rows come newest first, selected on CollectEnd from From (inclusive) up to
                     // To (exclusive).
-                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.CollectEnd, descending: true));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GreaterEqual));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.Smaller));
+                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.CollectEnd, upwards: false));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GE));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LT));
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectConfigID, cfg.DisplayName));
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, u));
@@ -421,11 +420,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     }
                     if (filter.MinValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
 
                     SellenorDBContext ctx = db.DB.CreateContext();
@@ -451,13 +450,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 using (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> db = OpenDatabase(cfg))
                 {
                     SellenorDBSelector sel = new SellenorDBSelector(false);
-                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, descending: true));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GreaterEqual));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.Smaller));
+                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, upwards: false));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.From.Value, SellenorDBFilter.Compare.GE));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectEnd, filter.To.Value, SellenorDBFilter.Compare.LT));
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.CollectConfigID, cfg.DisplayName));
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPCollectAttaView.MemberSchema.Sender, u));
@@ -467,11 +466,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     }
                     if (filter.MinValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
                     if (filter.CategoryName != null)
                     {
@@ -606,13 +605,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     SellenorDBSelector sel = new SellenorDBSelector(false);
                     // Live rows are selected on Date, from From (inclusive) up to To (exclusive),
                     // newest first.
-                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPLive.MemberSchema.Date, descending: true));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GreaterEqual));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.Smaller));
+                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPLive.MemberSchema.Date, upwards: false));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GE));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LT));
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.CollectConfigID, cfg.DisplayName));
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPLive.MemberSchema.Sender, u));
@@ -622,11 +621,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     }
                     if (filter.MinValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
 
                     SellenorDBContext ctx = db.DB.CreateContext();
@@ -652,13 +651,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                 using (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> db = OpenDatabase(cfg))
                 {
                     SellenorDBSelector sel = new SellenorDBSelector(false);
-                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPLiveAttaView.MemberSchema.Date, descending: true));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GreaterEqual));
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.Smaller));
+                    sel.AddNode(SellenorDBSort.S(DBSchema.DLPLiveAttaView.MemberSchema.Date, upwards: false));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.From.Value, SellenorDBFilter.Compare.GE));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Date, filter.To.Value, SellenorDBFilter.Compare.LT));
                     sel.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.CollectConfigID, cfg.DisplayName));
                     if (filter.UserIds != null)
                     {
-                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                        var brac = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                         foreach (string u in filter.UserIds)
                         {
                             brac.AddNode(SellenorDBFilter.F(DBSchema.DLPLiveAttaView.MemberSchema.Sender, u));
@@ -668,11 +667,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
                     }
                     if (filter.MinValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GreaterEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MinValue.Value, SellenorDBFilter.Compare.GE));
                     }
                     if (filter.MaxValue.HasValue)
                     {
-                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.SmallerEqual));
+                        sel.AddNode(SellenorDBFilter.F(filter.SE, filter.MaxValue.Value, SellenorDBFilter.Compare.LE));
                     }
                     if (filter.CategoryName != null)
                     {
@@ -847,17 +846,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             {
                 DLPCollectConfig cfg = GetLastKnownConfig(dlpConfigId);
 
-                var sel = new SellenorDBSelector(SellenorDBFilter.Binding.And);
+                var sel = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
                 // The sort and filter columns are taken from the DLPCollect member schema, even
                 // when another schema is iterated.
-                sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.Sender, descending: true));
+                sel.AddNode(SellenorDBSort.S(DBSchema.DLPCollect.MemberSchema.Sender, upwards: false));
                 sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.CollectConfigID, cfg.DisplayName));
-                sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NotEqual));
+                sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, "*", SellenorDBFilter.Compare.NE));
                 if (!string.IsNullOrWhiteSpace(prefix))
                 {
                     // The prefix is passed into the LIKE pattern unchanged, so any '%' or '_' in
                     // it also acts as a wildcard.
-                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, prefix + "%", SellenorDBFilter.Compare.Like));
+                    sel.AddNode(SellenorDBFilter.F(DBSchema.DLPCollect.MemberSchema.Sender, prefix + "%", SellenorDBFilter.Compare.LIKE));
                 }
 
                 using (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> db = OpenDatabase(cfg))

@@ -1,13 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ClerkClasses;
-using MelvoRa.Gemini.GeminiAO;
-using MelvoRa.Gemini.ModelClasses;
-using MelvoRa.Gemini.ModelClasses.DataContract;
-using MelvoRa.Gemini.TenantClasses.DlpModels;
-using MelvoRa.Msx.Frontend.PocoExtended;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
-using MelvoRa.Msx.Frontend.Webclient.Models.DataLeakagePrevention;
-using MelvoRa.Msx.Frontend.Webclient.Models.DLPModels;
 using System.Collections.Generic;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention

@@ -155,14 +155,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.DatabaseConnections
             CancellationToken cancellationToken = default)
         {
             return Task.FromResult(
-                GetDatabaseConnectionTemplateInternal(TC.Root.DatabaseType.MsSqlOle));
+                GetDatabaseConnectionTemplateInternal(TC.Root.DatabaseType.MsSqlServerOle));
         }
 
         public Task<DBConnection> GetDatabaseConnectionTemplatePostgreSqlAsync(
             CancellationToken cancellationToken = default)
         {
             return Task.FromResult(
-                GetDatabaseConnectionTemplateInternal(TC.Root.DatabaseType.Postgres));
+                GetDatabaseConnectionTemplateInternal(TC.Root.DatabaseType.PostgreSql));
         }
 
         public Task TestDatabaseConnectionAsync(DBConnection poco, CancellationToken cancellationToken = default)

@@ -1,8 +1,6 @@
 using System;
 using Autofac;
 using MelvoRa.Cymerel.Util;
-using MelvoRa.Msx.Frontend.Proxy.ConfigProxy;
-using MelvoRa.Msx.Frontend.Proxy.Param.Details;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
@@ -10,15 +8,9 @@ using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.License;
-using MelvoRa.Msx.Frontend.Webclient.Localization;
-using MelvoRa.Msx.Frontend.Webclient.Security;
-using MelvoRa.Msx.Frontend.Webclient.SettingsServices;
 using MelvoRa.Msx.Frontend.Webclient.SupportCollector;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
-using MelvoRa.Msx.RemotingClient;
-using Group.Csb;
 using Microsoft.Extensions.Options;
 using ObjAccess;
 
@@ -40,7 +32,7 @@ public class CompleteSupportCollectorTask : TaskRunner
     /// <param name="tasksService">TasksService which is used to interact with</param>
     /// <param name="runAsUser">The user identity under which the task runs</param>
     public CompleteSupportCollectorTask(string redirectUri, bool verbose, int waitTime, ITasksService tasksService, User? runAsUser) : base(
-        new Parameters("Run complete support collector", DBSchema.Root.TaskType.CompleteSupportCollector, redirectUri, runAsUser)
+        new Parameters("Run complete support collector", DBSchema.Root.TaskType.TNT_SupportCollector, redirectUri, runAsUser)
         {
             Verbose = verbose,
             WaitTimeSeconds = waitTime,

@@ -1,7 +1,5 @@
 using MelvoRa.Msx.Directory;
 
-using TNT = MelvoRa.Gemini.TenantClasses.Tenant;
-using ObjAccess = MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Directories
 {
@@ -27,7 +25,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Directories
         /// A null tenant selects the master directory; otherwise the tenant's own directory is
         /// resolved by its identifier.
         /// </summary>
-        public static void FillDirectoryInfo(this IDirectoryInfo info, TNT tenant, IDirectoryInitParametersFactory directoryInitParametersFactory) =>
+        public static void FillDirectoryInfo(this IDirectoryInfo info, TNT.Tenant tenant, IDirectoryInitParametersFactory directoryInitParametersFactory) =>
             DirectoryServices.FillDirectoryInfo(tenant == null ? directoryInitParametersFactory.ForMaster() : directoryInitParametersFactory.ByTenantId(tenant.Identifier, ObjAccess.Root.TokenType.Tenant), info);
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Directories
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 #nullable enable
 
 namespace MelvoRa.Msx.Frontend.Webclient.Directories;

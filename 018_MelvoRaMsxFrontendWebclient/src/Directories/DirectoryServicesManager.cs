@@ -1,15 +1,14 @@
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Configuration;
 using ObjAccess;
 using ObjAccess.Poco;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
-using MelvoRa.Msx.Frontend.Poco.Directories;
 using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
+using DirectoryItem = ObjAccess.Poco.DirectoryItem;
 
 #nullable enable
 
@@ -54,9 +53,8 @@ public class DirectoryServicesManager : IDirectoryServicesManager
         // limited for the current user.
         var directoryParameters = GetAdditionalParameters();
         // The lookup runs synchronously; the cancellation token is not observed.
-        return Task.FromResult(GetSearchDirectory()
-            .GetContacts(prefix, mailEnabledOnly, directoryParameters)
-            .Import<DirectoryItem, DirectoryUser>(
+        return Task.FromResult(PocoEntity.Import<DirectoryItem, DirectoryUser>(GetSearchDirectory()
+            .GetContacts(prefix, mailEnabledOnly, directoryParameters),
                 true));
     }
 
@@ -65,10 +63,9 @@ public class DirectoryServicesManager : IDirectoryServicesManager
     {
         var directoryParameters = GetAdditionalParameters();
         // Dynamic groups are dropped unless includeDynamic is set.
-        return Task.FromResult(GetSearchDirectory()
+        return Task.FromResult(PocoEntity.Import<DirectoryItem, DirectoryGroup>(GetSearchDirectory()
             .GetGroups(prefix, mailEnabledOnly, directoryParameters)
-            .Where(dg => (includeDynamic || !dg.IsDynamic))
-            .Import<DirectoryItem, DirectoryGroup>(
+            .Where(dg => (includeDynamic || !dg.IsDynamic)),
                 true));
     }
 
@@ -80,7 +77,7 @@ public class DirectoryServicesManager : IDirectoryServicesManager
         var user = _currentUserService.GetCurrentUser();
 
         // Addresses are looked up by the current user's UniqueId.
-        return Task.FromResult(dir.GetEmailAddressesByUserIdentifier(user.UniqueId, directoryParameters));
+        return Task.FromResult<IEnumerable<string>>(dir.GetEmailAddressesByUserIdentifier(user.UniqueId, directoryParameters));
     }
 
     /// <inheritdoc />
@@ -88,16 +85,15 @@ public class DirectoryServicesManager : IDirectoryServicesManager
     {
         var directoryParameters = GetAdditionalParameters();
         var directoryUser = await GetSearchDirectory().GetUsersInGroupByIdentifier(identifier, mailEnabledOnly, includeContacts, directoryParameters);
-        return directoryUser.Import<DirectoryItem, DirectoryUser>(true);
+        return PocoEntity.Import<DirectoryItem, DirectoryUser>(directoryUser, true);
     }
 
     /// <inheritdoc />
     public Task<SellenorList<DirectoryItem>> GetUsers(string prefix, bool mailEnabledOnly, CancellationToken cancellationToken = default)
     {
         var directoryParameters = GetAdditionalParameters();
-        return Task.FromResult(GetSearchDirectory()
-            .GetUsers(prefix, mailEnabledOnly, directoryParameters)
-            .Import<DirectoryItem, DirectoryUser>(
+        return Task.FromResult(PocoEntity.Import<DirectoryItem, DirectoryUser>(GetSearchDirectory()
+            .GetUsers(prefix, mailEnabledOnly, directoryParameters),
                 true));
     }
 }

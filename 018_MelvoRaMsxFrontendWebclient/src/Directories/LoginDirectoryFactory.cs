@@ -1,6 +1,5 @@
 using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Configuration;
 using TNT;
 
 #nullable enable

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.ServiceModel;
-using MelvoRa.Msx.Frontend.Proxy.ConfigProxy;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
@@ -10,7 +9,7 @@ using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 #nullable enable
 
@@ -76,9 +75,9 @@ public class MultiTenantDirectoryInitParametersFactory : IDirectoryInitParameter
                 // this is not caches, because singleton instance is different from instance per request. and logout needs to remove cached instance.
                 var user = _currentUserService.GetCurrentUser();
                 // HasFlag on the combined mask is true when the token type's bits lie inside
-                // Dynamic, Master or Public, so those users share the global configuration
+                // Config, Master or Server, so those users share the global configuration
                 // instance.
-                if ((TokenType.Dynamic | TokenType.Master | TokenType.Public).HasFlag(user.TokenType))
+                if ((TokenType.Config | TokenType.Master | TokenType.Server).HasFlag(user.TokenType))
                 {
                     return CreateFromDynConfigLocked(_directoryConfiguration);
                 }
@@ -92,7 +91,7 @@ public class MultiTenantDirectoryInitParametersFactory : IDirectoryInitParameter
                 }
 
                 // tenant specific
-                var connectionTenant = _serviceProvider.GetRequiredService<ITenantReaderService>().GetTenant(user.TenantId);  // this is cached by asp.net cache
+                var connectionTenant = _serviceProvider.GetRequiredService<ITenantReaderService>().GetTenant(user.TenantId, true);  // this is cached by asp.net cache
                 // Unlike ByTenantId, this stores the result even when AllowCaching is false.
                 var dirTenant = CreateForTenantInternal(connectionTenant);
                 _requestCache.StoreCacheItem(cacheIdLocked, dirTenant);
@@ -156,12 +155,12 @@ public class MultiTenantDirectoryInitParametersFactory : IDirectoryInitParameter
                 switch (tokenType)
                 {
                     case TokenType.Master:
-                    case TokenType.Dynamic:
-                    case TokenType.Public:
+                    case TokenType.Config:
+                    case TokenType.Server:
                         diTenant = CreateFromDynConfigLocked(_directoryConfiguration);
                         break;
                     case TokenType.Tenant:
-                        var tenantConfig = _serviceProvider.GetRequiredService<ITenantReaderService>().GetTenant(tenantId);  // this is cached by asp.net cache
+                        var tenantConfig = _serviceProvider.GetRequiredService<ITenantReaderService>().GetTenant(tenantId, false);  // this is cached by asp.net cache
                         diTenant = CreateForTenantInternal(tenantConfig);
                         break;
                     default:

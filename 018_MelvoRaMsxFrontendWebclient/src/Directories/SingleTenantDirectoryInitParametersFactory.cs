@@ -54,8 +54,8 @@ public class SingleTenantDirectoryInitParametersFactory : IDirectoryInitParamete
 
     private static DirectoryInitParameters CreateFromDynConfigLocked(DirectoryConfiguration directoryConfiguration)
     {
-        // The single instance has no tenant id and an Unknown token type.
-        _dynamicConfigInstance ??= new DirectoryInitParametersDynConf(directoryConfiguration, null, ObjAccess.Root.TokenType.Unknown);
+        // The single instance has no tenant id and the Single token type.
+        _dynamicConfigInstance ??= new DirectoryInitParametersDynConf(directoryConfiguration, null, ObjAccess.Root.TokenType.Single);
         return _dynamicConfigInstance;
     }
 }

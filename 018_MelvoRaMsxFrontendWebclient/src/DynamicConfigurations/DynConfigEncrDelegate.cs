@@ -263,7 +263,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeAdmin, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeAdmin, true),
                                      Type = Parent.DatabaseTypeAdmin
                                  };
                 return result;
@@ -300,7 +300,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeReviewer, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeReviewer, true),
                                      Type = Parent.DatabaseTypeReviewer
                                  };
                 return result;
@@ -337,7 +337,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeUser, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeUser, true),
                                      Type = Parent.DatabaseTypeUser
                                  };
                 return result;
@@ -374,7 +374,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeStatistics, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeStatistics, true),
                                      Type = Parent.DatabaseTypeStatistics
                                  };
                 return result;
@@ -411,7 +411,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) ((IDynConfig)Parent).DistributedCacheDatabaseType, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) ((IDynConfig)Parent).DistributedCacheDatabaseType, true),
                                      Type = ((IDynConfig)Parent).DistributedCacheDatabaseType
                                  };
                 return result;
@@ -448,7 +448,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = true,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeWebClientDB, true),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeWebClientDB, true),
                                      Type = Parent.DatabaseTypeWebClientDB
                                  };
                 return result;
@@ -517,7 +517,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DynamicConfigurations
                 var result = new ToolConfig.DatabaseConnection
                                  {
                                      UseSqlClient = false,
-                                     ConnectionString = Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeConfig, false),
+                                     ConnectionString = MelvoRa.Gemini.Tenant.Services.AdaptForDatabaseType(str, (long) Parent.DatabaseTypeConfig, false),
                                      Type = Parent.DatabaseTypeConfig
                                  };
                 return result;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Web;
+using Services = MelvoRa.Gemini.Poco.Services;
 using MelvoRa.Mail.Msx.Remoting;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
 using Microsoft.Extensions.Caching.Memory;

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;
@@ -24,14 +27,14 @@ internal static class CryptChannelMapFilterExtensions
         if (!string.IsNullOrWhiteSpace(self.DisplayName))
             sellenorDbSelector.AddNode(
                 SellenorDBFilter.F(TC.CryptChannelMap.MemberSchema.DisplayName, "*" + self.DisplayName + "*",
-                    SellenorDBFilter.Compare.LIKE_));
+                    SellenorDBFilter.Compare.LIKE));
         if (!string.IsNullOrWhiteSpace(self.KeyId))
             sellenorDbSelector.AddNode(
-                SellenorDBFilter.F(TC.CryptChannelMap.MemberSchema.KeyID, "*" + self.KeyId + "*", SellenorDBFilter.Compare.LIKE_));
+                SellenorDBFilter.F(TC.CryptChannelMap.MemberSchema.KeyID, "*" + self.KeyId + "*", SellenorDBFilter.Compare.LIKE));
         if (!string.IsNullOrWhiteSpace(self.Pattern))
             sellenorDbSelector.AddNode(
                 SellenorDBFilter.F(TC.CryptChannelMap.MemberSchema.Pattern, "*" + self.Pattern + "*",
-                    SellenorDBFilter.Compare.LIKE_));
+                    SellenorDBFilter.Compare.LIKE));
         // The date criterion becomes a span selector on the entity's last modification date
         // instead of an exact match.
         if (self.LastModDate is not null)

@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ToolConfiguration;
@@ -177,7 +182,7 @@ public class CryptEngineService : ICryptEngineService
         temporaryPgp.PGPProcessedSlama = context.CreateTemporaryInstance<TC.FPSlama>();
 
         var pgp = new EPCrypt();
-        pgp.Fill(temporaryPgp);
+        pgp.Fill(temporaryPgp, false);
 
         // The lists are set to empty so that a new template has empty lists rather than null ones.
         pgp.CertKeySlama.FingerprintsPos = new List<FingerPrint>();

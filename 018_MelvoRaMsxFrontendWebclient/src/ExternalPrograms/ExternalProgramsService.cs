@@ -12,6 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TC;
 using TC.Poco;
+using Services = TC.Poco.Services;
 using ExternalProgram = TC.Poco.ExternalProgram;
 using EPAntivirus = TC.Poco.EPAntivirus;
 
@@ -173,7 +174,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
                 null,
                 schema) as TC.ExternalProgram;
             var engine = new ExternalProgram();
-            engine.Fill(templateEngine);
+            engine.Fill(templateEngine, false);
             // Every template starts with a 90 timeout, overriding whatever the created entity
             // carried.
             engine.TimeOut = 90;
@@ -353,7 +354,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
 
         private static void NotifyDependentObjects(IChangeCollector clob, TC.ExternalProgram ep)
         {
-            clob.AddDeletedMulti(TC.ExternalProgram.MemberSchema.ReturnCodeMaps);
+            clob.AddDeletedMulti(TC.ExternalProgram.MemberSchema.ReturnCodeMaps, false);
         }
     }
 }

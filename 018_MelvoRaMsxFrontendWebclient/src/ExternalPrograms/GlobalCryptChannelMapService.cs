@@ -10,6 +10,7 @@ using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using TC.Poco;
+using Services = TC.Poco.Services;
 
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms {
 
@@ -114,7 +115,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms {
             // and is never stored.
             var entity = Services.CreateEntity<TC.CryptChannelMap>();
             var poco = new CryptChannelMap();
-            poco.Fill(entity);
+            poco.Fill(entity, false);
             poco.Protect(_dataProtector);
 
             return Task.FromResult(poco);

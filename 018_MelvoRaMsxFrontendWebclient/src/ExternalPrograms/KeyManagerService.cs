@@ -7,17 +7,14 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.ObjectAccess;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ToolConfiguration;
-using MelvoRa.Gemini.TenantClasses;
+using ObjAccess;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms;
-using MelvoRa.Msx.Frontend.Webclient.Tenant;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.TenantClasses;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using ObjAccess = MelvoRa.Gemini.ObjectAccess;
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
 {
     /// <summary>
@@ -203,7 +200,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
 
             //TC.PGPExeOptions
             TC.PGPExeOptions pgpExeOptions = null;
-            var pgpFilter = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+            var pgpFilter = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
             // Id -3 is matched either as the entity itself or as its master, so a tenant copy of
             // that PGP options entry is also found.
             pgpFilter.AddNode(TC.PGPExeOptions.MemberSchema.ID.CreateFilter(-3));
@@ -334,7 +331,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
         {
             // DisplayName must be unique among key manager engines; the entity with objectId is
             // excluded from the comparison.
-            epKeyManager.DBContext.CheckForExistingEntity(new SellenorDBField(TC.EPKMS.MemberSchema.DisplayName, epKeyManager.DisplayName), objectId: objectId);
+            epKeyManager.DBContext.CheckForExistingEntity(new SellenorDBField(TC.EPKMS.MemberSchema.DisplayName, epKeyManager.DisplayName), excludeObjectid: objectId);
         }
 
         /// <summary>
@@ -364,7 +361,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
 
             // MasterConfig tokens edit the shared master entry, so tenant-specific values are
             // reset after the multi-tenant preparation.
-            if (tokenType == ObjAccess.Root.TokenType.MasterConfig)
+            if (tokenType == ObjAccess.Root.TokenType.Master)
             {
                 epKeyManager.ResetForMasterConfig();
             }

@@ -3,10 +3,8 @@ using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms;
-using MelvoRa.Msx.Frontend.Webclient.Tenant;
+using ObjAccess;
 using Microsoft.Extensions.Logging;
-using TC = MelvoRa.TenantClasses;
-using ObjAccess = MelvoRa.Gemini.ObjectAccess;
 
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
 {

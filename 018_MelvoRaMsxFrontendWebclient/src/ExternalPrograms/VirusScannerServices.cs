@@ -118,7 +118,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
             return Task.FromResult(_virusScannerServices.DeleteMulti(ids, parameter =>
             {
                 parameter.BeforeDelete = BeforeDeleteHandler;
-                parameter.AccessRight = Delete;
+                parameter.AccessRight = ObjAccess.AccessRightRemovable.MemberSchema.Delete;
             }));
         }
 
@@ -127,7 +127,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
             _virusScannerServices.DeleteSingle(id, parameter =>
             {
                 parameter.BeforeDelete = BeforeDeleteHandler;
-                parameter.AccessRight = Delete;
+                parameter.AccessRight = ObjAccess.AccessRightRemovable.MemberSchema.Delete;
             });
             return Task.CompletedTask;
         }
@@ -227,11 +227,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms
         }
 
         /// <summary>
-        /// Fails if master entity and token is tenant simple.
+        /// Fails if master entity and token is tenant.
         /// </summary>
         private static void ThrowIfTenantAndMasterEntity(TokenType tokenType, EPAntivirus e)
         {
-            if (tokenType == TenantSimple && e.IsMasterEntity())
+            if (tokenType == ObjAccess.Root.TokenType.Tenant && e.IsMasterEntity())
             {
                 throw new ExceptionBadRequest("Cannot change virus scanner given in master configuration.");
             }

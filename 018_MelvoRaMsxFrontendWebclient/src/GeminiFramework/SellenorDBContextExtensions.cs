@@ -35,7 +35,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.GeminiFramework {
             // When updating, the object's own ID is excluded so it does not count as a conflict
             // with itself.
             if (excludeObjectid is not null)
-                existingSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, excludeObjectid.Value, SellenorDBFilter.Compare.N_EQ));
+                existingSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, excludeObjectid.Value, SellenorDBFilter.Compare.NE));
             // Without an exact schema the search uses the schema that owns the field. Passing one
             // narrows the search, for example to one derived class that shares an inherited field.
             var alreadyExistingGlobalRule = exactSchema == null

@@ -7,6 +7,7 @@ using FluentValidation;
 using System.Threading;
 using System.Threading.Tasks;
 using TC.Poco;
+using OBDALIA.Poco;
 using ObjAccess;
 
 namespace MelvoRa.Msx.Frontend.Webclient.GlobalRules {

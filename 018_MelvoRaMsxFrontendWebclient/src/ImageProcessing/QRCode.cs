@@ -67,11 +67,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.ImageProcessing {
         /// </summary>
         private static ImageFormat Convert4Imaging(TC.Root.TrailerImageFormat imageFormat) {
             switch (imageFormat) {
-            case TC.Root.TrailerImageFormat.Gif:
+            case TC.Root.TrailerImageFormat.GIF:
                 return ImageFormat.Gif;
-            case TC.Root.TrailerImageFormat.Jpg:
+            case TC.Root.TrailerImageFormat.JPG:
                 return ImageFormat.Jpeg;
-            case TC.Root.TrailerImageFormat.Png:
+            case TC.Root.TrailerImageFormat.PNG:
                 return ImageFormat.Png;
             default:
                 throw new InvalidFormatException(imageFormat.ToString());

@@ -2,7 +2,6 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using Tellavel.Gemini.Framework;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -37,7 +36,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 
                 // Only admin tokens see chains, and only the two master chains (before and after
                 // transport).
-                if (_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Admin)
+                if (_currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Master)
                 {
                     selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassKey, ChainMasterTrsprtBef.ClassSchema.ClassKey));
                     selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassKey, ChainMasterTrsprtAft.ClassSchema.ClassKey));

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using TC.Poco;
-using TC.Poco.ChainBase;
+using static TC.Poco.ChainBase;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using TC.Poco;
-using TC.Poco.ChainBase;
+using static TC.Poco.ChainBase;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 {

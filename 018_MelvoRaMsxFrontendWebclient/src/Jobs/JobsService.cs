@@ -72,6 +72,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 
     public class JobsService : IJobsStatisticsService
     {
+        /// <summary>
+        /// IDs of the stored chains that hold the transport jobs and the job templates.
+        /// </summary>
+        private enum JobChain : long
+        {
+            Transport = -2,
+            Config = -8
+        }
+
         private readonly WebClientConfiguration _webClientConfiguration;
         private readonly ICurrentUserService _currentUserService;
         private readonly IControllerServices<Poco.JobBase4Reorder, JobBase> _jobBase4ReorderService;
@@ -268,9 +277,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                     // Access is granted only to templates in the config chain, matched by
                     // reference ID, chain ID or master ID, with the class name compared
                     // case-insensitively; everything else is denied.
-                    parameters.AlwaysAllowAccess = e => (e.Chain_RefID == (long)Root.JobChain.Config ||
-                                                         e.Chain?.ID == (long)Root.JobChain.Config ||
-                                                         e.Chain?.MasterID == (long)Root.JobChain.Config) &&
+                    parameters.AlwaysAllowAccess = e => (e.Chain_RefID == (long)JobChain.Config ||
+                                                         e.Chain?.ID == (long)JobChain.Config ||
+                                                         e.Chain?.MasterID == (long)JobChain.Config) &&
                                                         string.Equals(e.Schema.ClassName, schemaname,
                                                         StringComparison.InvariantCultureIgnoreCase);
                     parameters.AlwaysDenyAccess = e => true;
@@ -551,24 +560,24 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                     // The param is matched against the enum names case-insensitively. Recipient,
                     // sender and both get a special address list, the admin recipient gets none,
                     // and anything else is rejected.
-                    if (EqualsIgnoreCase(param, Root.NotificationRecipient.Recipient))
+                    if (EqualsIgnoreCase(param, Root.NotificationRecipient.MailRecipients))
                     {
                         specialAddressList = SetOutputRecipientList(readOnlyContext, outputContext, actionNotification,
-                            Root.NotificationRecipient.Recipient, Root.SpecialAddressList.Recipients);
+                            Root.NotificationRecipient.MailRecipients, Root.SpecialAddressList.MailRecipients);
                     }
-                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.Sender))
+                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.MailSender))
                     {
                         specialAddressList = SetOutputRecipientList(readOnlyContext, outputContext, actionNotification,
-                            Root.NotificationRecipient.Sender, Root.SpecialAddressList.Sender);
+                            Root.NotificationRecipient.MailSender, Root.SpecialAddressList.MailSender);
                     }
-                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.SenderAndRecipient))
+                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.Others))
                     {
                         specialAddressList = SetOutputRecipientList(readOnlyContext, outputContext, actionNotification,
-                            Root.NotificationRecipient.SenderAndRecipient, Root.SpecialAddressList.SenderAndRecipients);
+                            Root.NotificationRecipient.Others, Root.SpecialAddressList.All);
                     }
-                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.MspxAdmin))
+                    else if (EqualsIgnoreCase(param, Root.NotificationRecipient.Administrator))
                     {
-                        actionNotification.RecipientsType = (long)Root.NotificationRecipient.MspxAdmin;
+                        actionNotification.RecipientsType = (long)Root.NotificationRecipient.Administrator;
                     }
                     else
                     {
@@ -646,7 +655,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                 throw new ExceptionBadRequest($"Unknown notification type '{notificationType}'");
             }
 
-            if (notificationType == (long)Root.TemplateType.ActionNotification)
+            if (notificationType == (long)Root.TemplateType.JobType)
             {
                 if (jobType == null || !Root.ValidateJobTypes((long)jobType))
                 {
@@ -683,9 +692,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
         {
             return action is ActionCopyToLocation ||
                    action is ActionSubjectExtension ||
-                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.Recipient ||
-                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.Sender ||
-                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.SenderAndRecipient;
+                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.MailRecipients ||
+                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.MailSender ||
+                   (action as ActionNotification)?.RecipientsType == (long)Root.NotificationRecipient.Others;
         }
 
         private static bool IsUniqueAction(ActionBase action)
@@ -738,7 +747,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             // already points at its new chain and the gap must be closed in the old one.
             sel.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.Chain, chain.ObjectID));
             sel.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.IsTemplate, false));
-            sel.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.Priority, job.Priority, SellenorDBFilter.Compare.GreaterThan));
+            sel.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.Priority, job.Priority, SellenorDBFilter.Compare.GT));
 
             SellenorDBCollection<JobBase> coll;
             // With cachedOnly set, the load is restricted to entities already in the context, so
@@ -762,7 +771,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             bulk.Dependencies.AddRange(_schemataManager.JobSchemata
                 .Select(schema => _dependencyManager.ForSchema(schema.ClassName)));
 
-            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.ANY);
+            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
             selector.AddNodes(
                 ids.Select(id => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id))
             );
@@ -831,12 +840,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                                 $"#{actionCopyToLocation.ObjectID})");
                         }
 
-                        if (actionCopyToLocation.SubjectExtensionType != (long)Root.SubjExtType.None &&
+                        if (actionCopyToLocation.SubjectExtensionType != (long)Root.ExtensionType.None &&
                             string.IsNullOrWhiteSpace(actionCopyToLocation.SubjectExtension))
                         {
                             throw new ExceptionBadRequest(
                                 $"[{se.ColumnName}] Must set {nameof(ActionCopyToLocation.SubjectExtension)} when " +
-                                $"{nameof(ActionCopyToLocation.SubjectExtensionType)} is {nameof(Root.SubjExtType.None)} in " +
+                                $"{nameof(ActionCopyToLocation.SubjectExtensionType)} is {nameof(Root.ExtensionType.None)} in " +
                                 $"{nameof(ActionCopyToLocation)} (" +
                                 $"#{actionCopyToLocation.ObjectID})");
                         }
@@ -876,7 +885,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                                 $"(#{actionCopyToMailbox.ObjectID})");
                         }
 
-                        if (actionCopyToMailbox.SubjectExtensionType != (long)Root.SubjExtType.None &&
+                        if (actionCopyToMailbox.SubjectExtensionType != (long)Root.ExtensionType.None &&
                             string.IsNullOrEmpty(actionCopyToMailbox.SubjectExtension))
                         {
                             throw new ExceptionBadRequest(
@@ -907,13 +916,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 
                         // Unless the value is the mail-message-files option, delete is allowed
                         // only in the listed detection job types.
-                        if (actionDelete.What != (long)Root.DeleteAction.MailMsgFiles &&
+                        if (actionDelete.What != (long)Root.Delete.Mail &&
                             !(job is JobWDChecker || job is JobWDFP || job is JobWDFPSize || job is JobWDMailSize ||
                               job is JobWDPdfProtect || job is JobWDUrlScan || job is JobWDVirus || job is JobWDVirusFP ||
                               job is JobWDVirusAdvanced || job is JobWDVirusSandbox))
                         {
                             throw new ExceptionBadRequest(
-                                $"[{se.ColumnName}] Must use value {(long)Root.DeleteAction.MailMsgFiles} " +
+                                $"[{se.ColumnName}] Must use value {(long)Root.Delete.Mail} " +
                                 $"in {nameof(ActionDelete)} (#{actionDelete.ObjectID})");
                         }
 
@@ -951,19 +960,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                     case ActionNotification actionNotification:
                         switch (actionNotification.RecipientsType)
                         {
-                            case (long)Root.NotificationRecipient.Recipient:
+                            case (long)Root.NotificationRecipient.MailRecipients:
                                 CheckNotificationActionValidity(se, actionNotification,
-                                    Root.NotificationRecipient.Recipient, Root.SpecialAddressList.Recipients);
+                                    Root.NotificationRecipient.MailRecipients, Root.SpecialAddressList.MailRecipients);
                                 break;
-                            case (long)Root.NotificationRecipient.Sender:
-                                CheckNotificationActionValidity(se, actionNotification, Root.NotificationRecipient.Sender,
-                                    Root.SpecialAddressList.Sender);
+                            case (long)Root.NotificationRecipient.MailSender:
+                                CheckNotificationActionValidity(se, actionNotification, Root.NotificationRecipient.MailSender,
+                                    Root.SpecialAddressList.MailSender);
                                 break;
-                            case (long)Root.NotificationRecipient.SenderAndRecipient:
+                            case (long)Root.NotificationRecipient.Others:
                                 CheckNotificationActionValidity(se, actionNotification,
-                                    Root.NotificationRecipient.SenderAndRecipient, Root.SpecialAddressList.SenderAndRecipients);
+                                    Root.NotificationRecipient.Others, Root.SpecialAddressList.All);
                                 break;
-                            case (long)Root.NotificationRecipient.MspxAdmin:
+                            case (long)Root.NotificationRecipient.Administrator:
                                 if (actionNotification.RecipientList == null)
                                 {
                                     throw new ExceptionBadRequest(
@@ -1064,7 +1073,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                     case ActionStopProcessing _:
                         break;
                     case ActionSubjectExtension actionSubjectExtension when (actionSubjectExtension != null):
-                        if (actionSubjectExtension.SubjectExtensionType == (long)Root.SubjExtType.None)
+                        if (actionSubjectExtension.SubjectExtensionType == (long)Root.ExtensionType.None)
                         {
                             throw new ExceptionBadRequest(
                                 $"[{se.ColumnName}] Must set subject extension type to either 'Prepend' or 'Append' ('UserDefined') in " +
@@ -1131,30 +1140,30 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 
 
         /// <summary>
-        /// Adjusts the job instead of rejecting it. An attachment trailer with pattern search
+        /// Adjusts the job instead of rejecting it. A variable-position trailer with pattern search
         /// forces append-on-error, and the checked subject extension type is always reset to None.
         /// </summary>
         private static void CheckPropertiesTrailer(JobTrailer jobtr)
         {
-            if (jobtr.TextPosition == (long)Root.TrailerTextPosition.Attachment && jobtr.FindPatterns &&
+            if (jobtr.TextPosition == (long)Root.TrailerPosition.Variable && jobtr.FindPatterns &&
                 !jobtr.AppendTrailersOnError)
             {
                 jobtr.AppendTrailersOnError = true;
             }
 
-            if (jobtr.SubjExtCheckedType != (long)Root.SubjExtCheckedType.None)
+            if (jobtr.SubjExtCheckedType != (long)Root.ExtensionType.None)
             {
-                jobtr.SubjExtCheckedType = (long)Root.SubjExtCheckedType.None;
+                jobtr.SubjExtCheckedType = (long)Root.ExtensionType.None;
             }
         }
 
         /// <summary>
-        /// Tenant job limits are checked only for demo tokens; other token types are not limited
+        /// Tenant job limits are checked only for tenant tokens; other token types are not limited
         /// here.
         /// </summary>
         public void CheckLimits(SellenorDBContext context)
         {
-            if (_currentUserService.GetCurrentUser().TokenType == ObjAccess.Root.TokenType.Demo)
+            if (_currentUserService.GetCurrentUser().TokenType == ObjAccess.Root.TokenType.Tenant)
             {
                 TenantConfigurationLimits.CheckJobsForCurrentTenant(context, _currentUserService, _tenantService);
             }
@@ -1166,7 +1175,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
         /// </summary>
         public void CheckForExistingEntity(JobBase job, long? objectid)
         {
-            SellenorDBFilter f = new SellenorDBFilter(SellenorDBFilter.Binding.ALL);
+            SellenorDBFilter f = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
 
             f.AddFilterNode(SellenorDBFilter.F(JobBase.MemberSchema.IsTemplate, false));
 
@@ -1193,11 +1202,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
         {
             ctx.SchemaSet.FindSchemaByClassName(schemaname, out SellenorRFLSchema schema);
             var foundTemplates = ctx.LoadEntitiesBySchema(schema,
-                GetAllJobTemplatesSelector())
+                GetAllJobTemplatesSelector(), true)
                 .Select(e => (JobBase)e)
-                .Where(e => (e.Chain_RefID == (long)Root.JobChain.Config ||
-                             e.Chain?.ID == (long)Root.JobChain.Config ||
-                             e.Chain?.MasterID == (long)Root.JobChain.Config) &&
+                .Where(e => (e.Chain_RefID == (long)JobChain.Config ||
+                             e.Chain?.ID == (long)JobChain.Config ||
+                             e.Chain?.MasterID == (long)JobChain.Config) &&
                             Entities.IsOfSchema(e, schema))
                 .ToList();
             if (!foundTemplates.Any())
@@ -1226,7 +1235,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             SellenorDBSelector sel = SelectHighestPriority();
             // Only entities whose ID is at least the given entity's ObjectID are considered here,
             // so the result depends on ID ordering as well as on the chain filter.
-            sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, entity.ObjectID, SellenorDBFilter.Compare.GreaterEqual));
+            sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, entity.ObjectID, SellenorDBFilter.Compare.GE));
             // With a null chain the search spans all chains, so the result is one above the
             // highest priority over every non-template job.
             if (chain != null)
@@ -1253,7 +1262,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             sel.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.IsTemplate, false));
             sel.AddNode(
                 SellenorDBFilter.F(JobBase.MemberSchema.Priority, -1,
-                    SellenorDBFilter.Compare.GreaterEqual));
+                    SellenorDBFilter.Compare.GE));
             sel.AddNode(SellenorDBSort.S(JobBase.MemberSchema.Priority, false)); //Sorting in descending order
             return sel;
         }
@@ -1274,7 +1283,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             else
             {
                 job.DBContext.LoadEntityByID<ChainTransport>(out ChainTransport chainTransport,
-                    (long)Root.JobChain.Transport);
+                    (long)JobChain.Transport);
                 job.Chain = chainTransport;
             }
         }
@@ -1370,7 +1379,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             selector.AddNode(SellenorDBFilter.F(JobBase.MemberSchema.IsTemplate, false));
             selector.AddNode(
                 SellenorDBFilter.F(JobBase.MemberSchema.Priority, -1,
-                    SellenorDBFilter.Compare.GreaterEqual));
+                    SellenorDBFilter.Compare.GE));
             return selector;
         }
 

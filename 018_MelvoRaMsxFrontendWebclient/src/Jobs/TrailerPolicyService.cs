@@ -10,11 +10,17 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Options;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TC;
 using TC.Poco;
 using JobBase = TC.JobBase;
 using ChainBase = TC.ChainBase;
+using ToolServer = TC.ToolServer;
+using AddressListNamed = TC.AddressListNamed;
+using TrailerDocument = TC.TrailerDocument;
+using TrailerAtta = TC.TrailerAtta;
+using NotificationTPL = TC.NotificationTPL;
+using LocationBase = TC.LocationBase;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs;
 
@@ -110,7 +116,7 @@ public class TrailerPolicyService : ITrailerPolicyService
 
     public Task<TrailerPolicy> CreateAsync(TrailerPolicy job, CancellationToken cancellationToken = default)
     {
-        if (_currentUserService.GetCurrentTokenType() == TokenType.MasterScheduler)
+        if (_currentUserService.GetCurrentTokenType() == TokenType.Master)
         {
             job.ResetForMasterConfig();
         }
@@ -121,7 +127,7 @@ public class TrailerPolicyService : ITrailerPolicyService
             parameters.CheckIfCreationPossible = true;
             parameters.AfterEntityExport = jobTrailer =>
             {
-                _jobsService.CheckForExistingEntity(jobTrailer);
+                _jobsService.CheckForExistingEntity(jobTrailer, null);
 
                 _jobsService.FillPredefinedValues(jobTrailer);
                 _jobsService.ResetChain(jobTrailer, _currentUserService);
@@ -143,7 +149,7 @@ public class TrailerPolicyService : ITrailerPolicyService
 
     public Task<TrailerPolicy> UpdateAsync(long id, TrailerPolicy job, CancellationToken cancellationToken = default)
     {
-        if (_currentUserService.GetCurrentTokenType() == TokenType.MasterScheduler)
+        if (_currentUserService.GetCurrentTokenType() == TokenType.Master)
         {
             job.ResetForMasterConfig();
         }
@@ -341,7 +347,7 @@ public class TrailerPolicyService : ITrailerPolicyService
             }
         };
 
-        var jobSelector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+        var jobSelector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         jobSelector.AddNodes(ids.Select(id => SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id)));
         bulkLoader.Add(JobTrailer.ClassSchema, jobSelector, _dependencyManager.ForSchema<JobTrailer>());
         bulkLoader.Add(JobBase.ClassSchema, _jobsService.SelectAllNonTemplateJobs());
@@ -353,8 +359,8 @@ public class TrailerPolicyService : ITrailerPolicyService
     {
         get
         {
-            var chainTypeSelector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
-            if (_currentUserService.GetCurrentTokenType() == TokenType.MasterScheduler)
+            var chainTypeSelector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
+            if (_currentUserService.GetCurrentTokenType() == TokenType.Master)
             {
                 chainTypeSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassKey, ChainMasterTrsprtBef.ClassSchema.ClassKey));
                 chainTypeSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassKey, ChainMasterTrsprtAft.ClassSchema.ClassKey));
@@ -371,7 +377,7 @@ public class TrailerPolicyService : ITrailerPolicyService
     private void CheckChain(JobTrailer job)
     {
         // only specific chains are allowed
-        if (_currentUserService.GetCurrentTokenType() == TokenType.MasterScheduler
+        if (_currentUserService.GetCurrentTokenType() == TokenType.Master
             && job.Chain.Schema != ChainMasterTrsprtBef.ClassSchema
             && job.Chain.Schema != ChainMasterTrsprtAft.ClassSchema)
         {
@@ -434,13 +440,13 @@ public class TrailerPolicyService : ITrailerPolicyService
         var currentUserType = _currentUserService.GetCurrentTokenType();
         return currentUserType switch
         {
-            TokenType.External when job.Chain.ClassKey == ChainTransport.ClassSchema.ClassKey => false,
-            TokenType.MasterScheduler
+            TokenType.Tenant when job.Chain.ClassKey == ChainTransport.ClassSchema.ClassKey => false,
+            TokenType.Master
                 when job.Chain.ClassKey == ChainMasterTrsprtBef.ClassSchema.ClassKey ||
                      job.Chain.ClassKey == ChainMasterTrsprtAft.ClassSchema.ClassKey => false,
-            TokenType.External => true,
-            TokenType.MasterScheduler => true,
-            TokenType.Internal => false,
+            TokenType.Tenant => true,
+            TokenType.Master => true,
+            TokenType.Single => false,
             _ => throw new ExceptionServerError($"Invalid token type '{currentUserType.ToString()}'")
         };
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelvoRa.Msx.Frontend.Serializing;
-using TC.Licensing;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Licensing
 {

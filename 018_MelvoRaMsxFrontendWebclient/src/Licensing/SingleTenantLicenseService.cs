@@ -66,7 +66,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
             // The remoting call and context creation are blocking, so they run on a thread pool
             // thread.
             var data = await Task.Run(() => Contexts.GetSingleInstance<DBSchema.LicenseData>
-                  (RemotingContextHelper.CreateContextFromXml(remotingClient.GetLicense(), callback: DBSchema.Root.RegisterSchema), null));
+                  (RemotingContextHelper.CreateContextFromXml(remotingClient.GetLicense(), register: DBSchema.Root.RegisterSchema), null));
 
             _logger.LogDebug("Readed license data from server '{BridgeHead}'.", _remotingConfiguration.BridgeHead);
 

@@ -36,7 +36,7 @@ public class UserLicenseDatabase : IUserLicenseDatabase
       return null;
     }
 
-    databaseConfiguration = connection.GetConfigByConnection();
+    databaseConfiguration = DatabaseServices.GetConfigByConnection(connection);
     var db = SellenorDBDatabaseDBServices.CreateDB(databaseConfiguration);
     // The schema is registered before Open so the license tables can be mapped; the caller owns
     // and must dispose the returned database.

@@ -359,7 +359,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
             // The writer is flushed before the buffer is copied. Otherwise buffered rows could be
             // missing from the returned bytes.
             await csvWriter.FlushAsync();
-            return ResponseHelper.RespondBinaryData(memoryStream.ToArray(), "peruserlicenses.csv", _mimeTypeResolver, Serializing.ContentDisposition.Cd_Attachment);
+            return ResponseHelper.RespondBinaryData(memoryStream.ToArray(), "peruserlicenses.csv", _mimeTypeResolver, Serializing.ContentDisposition.Attachment);
 
         }
 
@@ -463,7 +463,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                 var licenseBracket = SellenorDBFilter.OR;
                 licenseBracket.AddNodes(req.LicenseNames.Select(l => SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.LicenseName,
                                                                                    l,
-                                                                                   SellenorDBFilter.Compare.Equal,
+                                                                                   SellenorDBFilter.Compare.EQ,
                                                                                    false)));
                 selector.AddNode(licenseBracket);
             }
@@ -474,7 +474,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                 var emailLike = $"{cfg.EscapeSqlParameter(req.EmailStartWith)}%";
                 selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.MainUserEmail,
                                                emailLike,
-                                               SellenorDBFilter.Compare.Like));
+                                               SellenorDBFilter.Compare.LIKE));
             }
             // Status takes precedence. When it is set, UseValidityTimeframe and InvalidBefore are
             // ignored.
@@ -499,7 +499,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                         var start = req.ValidFrom.HasValue ? new SellenorDateTime(req.ValidFrom.Value) : SellenorDateTime.Now;
                         var validFromOr = SellenorDBFilter.OR;
                         validFromOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom, SellenorDateTime.InvalidDateTime));
-                        validFromOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom, start, SellenorDBFilter.Compare.LessOrEqual));
+                        validFromOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom, start, SellenorDBFilter.Compare.LE));
                         selector.AddNode(validFromOr);
 
                         var end = req.ValidUntil.HasValue
@@ -508,7 +508,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                         var validUntilOr = SellenorDBFilter.OR;
                         validUntilOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil, SellenorDateTime.InvalidDateTime));
                         var warningStart = end + _configurationWebClient.UserLicenseWarning;
-                        validUntilOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil, warningStart, SellenorDBFilter.Compare.GreaterOrEqual));
+                        validUntilOr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil, warningStart, SellenorDBFilter.Compare.GE));
                         selector.AddNode(validUntilOr);
 
                         break;
@@ -521,17 +521,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                     case 1:
                     {
                         selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
-                                                       SellenorDateTime.InvalidDateTime, SellenorDBFilter.Compare.NotEqual));
+                                                       SellenorDateTime.InvalidDateTime, SellenorDBFilter.Compare.NE));
 
                         var until = req.ValidUntil.HasValue ? new SellenorDateTime(req.ValidUntil.Value) : SellenorDateTime.Now.Date;
 
                         var overWarning = until + _configurationWebClient.UserLicenseWarning + SellenorDuration.FromDays(1);
                         selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil, overWarning,
-                                                       SellenorDBFilter.Compare.Less));
+                                                       SellenorDBFilter.Compare.LT));
                         selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil, until,
-                                                       SellenorDBFilter.Compare.Greater));
+                                                       SellenorDBFilter.Compare.GT));
                         selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom, until,
-                                                       SellenorDBFilter.Compare.LessOrEqual));
+                                                       SellenorDBFilter.Compare.LE));
                         break;
                     }
 
@@ -549,19 +549,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                             // end of validity set and already passed
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
                                                             SellenorDateTime.InvalidDateTime,
-                                                            SellenorDBFilter.Compare.NotEqual));
+                                                            SellenorDBFilter.Compare.NE));
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
-                                                            SellenorDateTime.Now.Date, SellenorDBFilter.Compare.Less));
+                                                            SellenorDateTime.Now.Date, SellenorDBFilter.Compare.LT));
                             orExpr.AddNode(statusAnd);
 
                             // begin of validity not yet reached
                             statusAnd = SellenorDBFilter.AND;
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom,
                                                             SellenorDateTime.InvalidDateTime,
-                                                            SellenorDBFilter.Compare.NotEqual));
+                                                            SellenorDBFilter.Compare.NE));
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom,
                                                             SellenorDateTime.Now.Date + SellenorDuration.FromDays(1),
-                                                            SellenorDBFilter.Compare.Greater));
+                                                            SellenorDBFilter.Compare.GT));
                             orExpr.AddNode(statusAnd);
                         }
 
@@ -571,9 +571,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                             var statusAnd = SellenorDBFilter.AND;
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
                                                             SellenorDateTime.InvalidDateTime,
-                                                            SellenorDBFilter.Compare.NotEqual));
+                                                            SellenorDBFilter.Compare.NE));
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
-                                                            req.ValidFrom.Value, SellenorDBFilter.Compare.Less));
+                                                            req.ValidFrom.Value, SellenorDBFilter.Compare.LT));
                             orExpr.AddNode(statusAnd);
                         }
 
@@ -583,9 +583,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                             var statusAnd = SellenorDBFilter.AND;
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom,
                                                             SellenorDateTime.InvalidDateTime,
-                                                            SellenorDBFilter.Compare.NotEqual));
+                                                            SellenorDBFilter.Compare.NE));
                             statusAnd.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom,
-                                                            req.ValidUntil.Value, SellenorDBFilter.Compare.GreaterOrEqual));
+                                                            req.ValidUntil.Value, SellenorDBFilter.Compare.GE));
                             orExpr.AddNode(statusAnd);
                         }
                         selector.AddNode(orExpr);
@@ -608,7 +608,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                                                    SellenorDateTime.InvalidDateTime));
                     fromExpr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
                                                    req.ValidFrom.Value,
-                                                   SellenorDBFilter.Compare.GreaterOrEqual));
+                                                   SellenorDBFilter.Compare.GE));
                     selector.AddNode(fromExpr);
                 }
                 if (req.ValidUntil.HasValue)
@@ -618,7 +618,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                                                     SellenorDateTime.InvalidDateTime));
                     untilExpr.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidFrom,
                                                     req.ValidUntil.Value,
-                                                    SellenorDBFilter.Compare.LessOrEqual));
+                                                    SellenorDBFilter.Compare.LE));
                     selector.AddNode(untilExpr);
                 }
             }
@@ -626,10 +626,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
             {
                 selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
                                                SellenorDateTime.InvalidDateTime,
-                                               SellenorDBFilter.Compare.NotEqual));
+                                               SellenorDBFilter.Compare.NE));
                 selector.AddNode(SellenorDBFilter.F(DBSchema.PerUserLicense.MemberSchema.ValidUntil,
                                                req.InvalidBefore.Value,
-                                               SellenorDBFilter.Compare.Less));
+                                               SellenorDBFilter.Compare.LT));
             }
 
             return selector;
@@ -754,7 +754,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
             var licenseNamesBracket = SellenorDBFilter.OR;
             licenseNamesBracket.AddNodes(licenseNames.Select(s => SellenorDBFilter.F(
                                                          DBSchema.PerUserLicense.MemberSchema.LicenseName, s,
-                                                         SellenorDBFilter.Compare.Equal, false)));
+                                                         SellenorDBFilter.Compare.EQ, false)));
             selector.AddNode(licenseNamesBracket);
 
             if (users != null && users.Count > 0)
@@ -763,7 +763,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
                 usersBracket.AddNodes(users.Select(u => SellenorDBFilter.F(
                                                        DBSchema.PerUserLicense.MemberSchema.UserIdentifier,
                                                        u.DirectoryIdentifier,
-                                                       SellenorDBFilter.Compare.Equal, false)));
+                                                       SellenorDBFilter.Compare.EQ, false)));
                 selector.AddNode(usersBracket);
             }
 

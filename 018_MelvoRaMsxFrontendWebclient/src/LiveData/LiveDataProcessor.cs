@@ -1,5 +1,6 @@
 using MelvoRa.WebUI.Server.LiveDataProvider.Lib;
 using MelvoRa.WebUI.Server.LiveDataProvider.Lib.NamedPipe;
+using Client = MelvoRa.WebUI.Server.LiveDataProvider.Lib.NamedPipe.Client;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;

@@ -18,7 +18,7 @@ public static class LegacyLogger
         Log = MelvoRa.Cymerel.Logging.Log.Webservices;
         // Sets the level to Debug on the shared Webservices log, which affects every other user of
         // that log as well.
-        Log.LogLevel = Csb.Logging.LogLevel.Debug;
+        Log.LogLevel = MelvoRa.Cymerel.Logging.LogLevel.Debug;
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class MasterConfigInfo : IConfigInfo, ICheckForLock
     /// <summary>
     /// Gets the token type of this instance.
     /// </summary>
-    public Root.TokenType TokenType => Root.TokenType.MC;
+    public Root.TokenType TokenType => Root.TokenType.Config;
 
     /// <summary>
     /// Gets the identifier of the master configuration.

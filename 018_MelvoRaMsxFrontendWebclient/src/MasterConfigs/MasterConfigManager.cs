@@ -2,7 +2,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.MasterConfigs;
 
 using System.Collections.Generic;
 using System.Linq;
-using Csb.Util;
+using MelvoRa.Cymerel.Util;
 using ConfigData;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
@@ -47,13 +47,13 @@ public class MasterConfigManager : IMasterConfigManager
             return;
         }
 
-        using ITransaction transaction  = _transactionFactory.CreateTransactionTNT();
+        using ITransaction transaction  = _transactionFactory.CreateTransactionTNT(true);
         transaction.Start();
         SellenorDBContext ctxTnt = transaction.Context;
 
         // Load tenants to ensure correct context data
-        SellenorDBSelector sel = new( SellenorDBFilter.Binding.All );
-        // Binding.All combined with one ID filter per tenant; the tenants are reloaded in this
+        SellenorDBSelector sel = new( SellenorDBFilter.Binding.OR );
+        // Binding.OR combined with one ID filter per tenant; the tenants are reloaded in this
         // transaction's context, so the updates below apply to the context's own copies and not to
         // the objects passed in.
         sel.AddNodes( tenants.Select( t => SellenorDBFilter.F( SellenorDBEntity.MemberSchema.ID, t.ObjectID ) ) );

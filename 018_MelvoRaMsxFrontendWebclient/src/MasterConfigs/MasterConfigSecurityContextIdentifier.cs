@@ -20,5 +20,5 @@ public class MasterConfigSecurityContextIdentifier : ISecurityContextIdentifier
 
     public string Identifier => _masterConfiguration.Identifier;
 
-    public Root.TokenType IdentifierType => Root.TokenType.MC;
+    public Root.TokenType IdentifierType => Root.TokenType.Config;
 }

@@ -21,5 +21,5 @@ public class TokenRepresentationByMasterConfig : ITokenRepresentation
 
     public string Identifier { get; }
 
-    public Root.TokenType Type => Root.TokenType.MC;
+    public ObjAccess.Root.TokenType Type => ObjAccess.Root.TokenType.Config;
 }

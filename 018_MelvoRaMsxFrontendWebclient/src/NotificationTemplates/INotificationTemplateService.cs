@@ -5,7 +5,7 @@ using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.NotificationTemplates.TemplateVariables;
 using TC.Poco;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.NotificationTemplates
 {

@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.StatisticsClasses;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
@@ -14,6 +13,7 @@ using TC;
 using TC.Poco;
 using NotificationTPL = TC.NotificationTPL;
 using NotificationTPLPoco = TC.Poco.NotificationTPL;
+using Root = TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.NotificationTemplates
 {
@@ -63,8 +63,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.NotificationTemplates
         private BulkLoaderRemoting PreloadPossibleReferences()
         {
             BulkLoaderRemoting bulk = new BulkLoaderRemoting(Root.RegisterSchema);
-            bulk.Add(JobBase.ClassSchema, null);
-            bulk.Add(ActionBase.ClassSchema, null);
+            bulk.Add(TC.JobBase.ClassSchema, null);
+            bulk.Add(TC.ActionBase.ClassSchema, null);
             return bulk;
         }
 

@@ -56,11 +56,6 @@ public static class NotificationTemplateVariablesRepositoryExtensions
   /// </summary>
   public static async Task<IEnumerable<NotificationTemplateVariable>> GetByNotificationType(this INotificationTemplateVariablesRepository repository, NotificationTemplate notificationType)
   {
-    // HeadersAndFooters is rejected here even though the mapping below would give it General. The
-    // check comes before the first await, so no store call is made. Because the method is async,
-    // the ArgumentException is carried by the returned task and is not thrown at the call site.
-    if (notificationType == NotificationTemplate.HeadersAndFooters)
-      throw new ArgumentException($"Can not use {notificationType} ({(int)notificationType}) as {nameof(notificationType)}", nameof(notificationType));
     var result = new List<NotificationTemplateVariable>();
     foreach (var variablesType in NoficationVariablesToGetByTemplateType(notificationType))
     {
@@ -79,9 +74,6 @@ public static class NotificationTemplateVariablesRepositoryExtensions
     {
       // Location, Whitelist, Quarantine, QuarantineAction, PwdMgmt, DLP, Clerk and Admin do not
       // include the General group. The other listed kinds pair General with their own group.
-      case NotificationTemplate.Location:
-        yield return NotificationTemplateVariableType.VariablesLocationSummary;
-        break;
       case NotificationTemplate.Watchdog:
         yield return NotificationTemplateVariableType.General;
         yield return NotificationTemplateVariableType.VariablesWatchdog;
@@ -102,7 +94,7 @@ public static class NotificationTemplateVariablesRepositoryExtensions
         yield return NotificationTemplateVariableType.General;
         yield return NotificationTemplateVariableType.VariableBridge;
         break;
-      case NotificationTemplate.Whitelist:
+      case NotificationTemplate.Userlist:
         yield return NotificationTemplateVariableType.VariablesWhitelist;
         break;
       case NotificationTemplate.Archive:
@@ -133,7 +125,7 @@ public static class NotificationTemplateVariablesRepositoryExtensions
         yield return NotificationTemplateVariableType.Quarantine;
         yield return NotificationTemplateVariableType.QuarantineAction;
         break;
-      case NotificationTemplate.PwdMgmt:
+      case NotificationTemplate.PwdManagement:
         yield return NotificationTemplateVariableType.PwdMgmt;
         break;
       case NotificationTemplate.DLP:
@@ -142,9 +134,8 @@ public static class NotificationTemplateVariablesRepositoryExtensions
       case NotificationTemplate.Clerk:
         yield return NotificationTemplateVariableType.Clerk;
         break;
-      // General, HeadersAndFooters and Summary all share the General group only.
+      // General and Summary share the General group only.
       case NotificationTemplate.General:
-      case NotificationTemplate.HeadersAndFooters:
       case NotificationTemplate.Summary:
         yield return NotificationTemplateVariableType.General;
         break;
@@ -172,39 +163,39 @@ public static class NotificationTemplateVariablesRepositoryExtensions
         break;
       // The ThreatProtection variants share the same groups as their plain counterparts.
       case AdminNotificationTemplate.Badmail:
-      case AdminNotificationTemplate.ThreatProtectionBadmail:
+      case AdminNotificationTemplate.BadmailInternal:
         yield return NotificationTemplateVariableType.AdminBadmail;
         break;
       // The "AndFix" variants get the badmail variables plus the link variables.
-      case AdminNotificationTemplate.BadmailAndFix:
-      case AdminNotificationTemplate.ThreatProtectionBadmailAndFix:
+      case AdminNotificationTemplate.BadmailWithLinks:
+      case AdminNotificationTemplate.BadmailInternalWithLinks:
         yield return NotificationTemplateVariableType.AdminBadmail;
         yield return NotificationTemplateVariableType.AdminBadmailLinks;
         break;
-      case AdminNotificationTemplate.LicInvalid:
+      case AdminNotificationTemplate.LicenseInvalid:
         yield return NotificationTemplateVariableType.AdminLicenseInvalid;
         break;
-      case AdminNotificationTemplate.LicExpired:
+      case AdminNotificationTemplate.LicenseTimeExpired:
         yield return NotificationTemplateVariableType.AdminLicenseTimeExpired;
         break;
-      case AdminNotificationTemplate.LicToday:
+      case AdminNotificationTemplate.LicenseExpires:
         yield return NotificationTemplateVariableType.AdminLicenseExpiresToday;
         break;
-      case AdminNotificationTemplate.Lic:
+      case AdminNotificationTemplate.LicenseWillExpire:
         yield return NotificationTemplateVariableType.AdminLicenseWillExpire;
         break;
-      case AdminNotificationTemplate.JobOff:
-      case AdminNotificationTemplate.JobOffThreatProtection:
+      case AdminNotificationTemplate.JobDeactivate:
+      case AdminNotificationTemplate.JobDeactivateWithRestart:
         yield return NotificationTemplateVariableType.AdminJobDeactivate;
         break;
       case AdminNotificationTemplate.ScannerError:
         yield return NotificationTemplateVariableType.AdminScannerError;
         break;
-      case AdminNotificationTemplate.UpdateError:
-      case AdminNotificationTemplate.ScannerUpdateErrorElvPro:
+      case AdminNotificationTemplate.ScannerUpdateSingleError:
+      case AdminNotificationTemplate.ScannerUpdateMultiError:
         yield return NotificationTemplateVariableType.AdminScannerUpdateError;
         break;
-      case AdminNotificationTemplate.UpdateSuccess:
+      case AdminNotificationTemplate.ScannerUpdateSuccess:
         yield return NotificationTemplateVariableType.AdminScannerUpdateSuccess;
         break;
       // The critical and non-critical LocationFull kinds use the same group. The same holds for
@@ -217,29 +208,29 @@ public static class NotificationTemplateVariablesRepositoryExtensions
       case AdminNotificationTemplate.LocationFullWarnCritical:
         yield return NotificationTemplateVariableType.AdminLocationFullWarn;
         break;
-      case AdminNotificationTemplate.LocationFullDbError:
+      case AdminNotificationTemplate.LocationDBError:
         yield return NotificationTemplateVariableType.AdminLocationDbError;
         break;
-      case AdminNotificationTemplate.CertificateUnknown:
+      case AdminNotificationTemplate.CryptCertificateUnknown:
         yield return NotificationTemplateVariableType.AdminCryptCertificateUnknown;
         break;
-      case AdminNotificationTemplate.GlobalSummary:
+      case AdminNotificationTemplate.GlobalSummaryWarn:
         yield return NotificationTemplateVariableType.AdminGlobalSummaryWarn;
         break;
-      case AdminNotificationTemplate.UserRequest:
+      case AdminNotificationTemplate.UserRequestWarn:
         yield return NotificationTemplateVariableType.AdminUserRequestWarn;
         break;
-      case AdminNotificationTemplate.Reinject:
+      case AdminNotificationTemplate.ReinjectNotification:
         yield return NotificationTemplateVariableType.AdminReinjectNotification;
         break;
       case AdminNotificationTemplate.HealthCheckFailed:
         yield return NotificationTemplateVariableType.AdminHealthCheckFailed;
         break;
       // Listed so that this kind yields only Admin and does not reach the throwing default.
-      case AdminNotificationTemplate.UserBlacklisted:
+      case AdminNotificationTemplate.DeadWorker:
         // ignore this case as it is not a configured variable
         break;
-      case AdminNotificationTemplate.LocationAutoCleanup:
+      case AdminNotificationTemplate.Generic:
         // not used in database to get available variables
         break;
       // New admin kinds need a case here, or every lookup for them fails after the Admin fetch.
@@ -254,205 +245,204 @@ public static class NotificationTemplateVariablesRepositoryExtensions
     yield return NotificationTemplateVariableType.General;
     switch (jobType)
     {
-      case JobTypes.WatchdogCheckFingerprint:
+      case JobTypes.JobWDFP:
         yield return NotificationTemplateVariableType.WatchdogFingerprints;
         break;
-      case JobTypes.WatchdogCheckSize:
+      case JobTypes.JobWDMailSize:
         yield return NotificationTemplateVariableType.WatchdogSize;
         break;
-      case JobTypes.WatchdogCheckFP:
+      case JobTypes.JobWDFPSize:
         yield return NotificationTemplateVariableType.WatchdogFingerprintSize;
         break;
-      case JobTypes.WatchdogCheckVirus:
+      case JobTypes.JobWDVirus:
         yield return NotificationTemplateVariableType.WatchdogVirus;
         break;
-      case JobTypes.Trailer:
+      case JobTypes.JobTrailer:
         yield return NotificationTemplateVariableType.Trailer;
         break;
-      case JobTypes.WallCheckContent:
+      case JobTypes.JobCWContent:
         yield return NotificationTemplateVariableType.WallContent;
         break;
-      case JobTypes.WallCheckMail:
+      case JobTypes.JobCWAddress:
         yield return NotificationTemplateVariableType.WallMail;
         break;
-      case JobTypes.WallCheckRecipient:
+      case JobTypes.JobCWRecipient:
         yield return NotificationTemplateVariableType.WallRecipient;
         break;
       // Scan variants add IsScan after their base group. For example, WallCheckAdvancedActionScan
       // returns WallAdvancedAction plus IsScan.
-      case JobTypes.WallAdvancedAction:
+      case JobTypes.JobSimpleAction:
         yield return NotificationTemplateVariableType.WallAdvancedAction;
         yield return NotificationTemplateVariableType.IsScan;
         break;
-      case JobTypes.TMConvert:
+      case JobTypes.JobRichtextToMime:
         yield return NotificationTemplateVariableType.ConvertTM;
         break;
-      case JobTypes.WallSpam:
+      case JobTypes.JobSpam:
         yield return NotificationTemplateVariableType.WallSpam;
         break;
-      case JobTypes.CryptOut:
+      case JobTypes.JobCryptOutgoing:
         yield return NotificationTemplateVariableType.CryptOut;
         break;
-      case JobTypes.CryptIn:
+      case JobTypes.JobCryptIncoming:
         yield return NotificationTemplateVariableType.CryptIn;
         break;
-      case JobTypes.CryptImport:
+      case JobTypes.JobCryptImport:
         yield return NotificationTemplateVariableType.CryptImport;
         break;
-      case JobTypes.WallClass:
+      case JobTypes.JobCoRE:
         yield return NotificationTemplateVariableType.WallClass;
         break;
-      case JobTypes.WallXBlock:
+      case JobTypes.JobCWXBlock:
         yield return NotificationTemplateVariableType.WallXBlock;
         break;
-      case JobTypes.Bridge:
+      case JobTypes.JobBridgeGenericEP:
         yield return NotificationTemplateVariableType.BridgeGeneric;
         break;
-      case JobTypes.BridgeJournal:
+      case JobTypes.JobJournaling:
         yield return NotificationTemplateVariableType.BridgeJournal;
         break;
-      case JobTypes.BridgeArchive:
+      case JobTypes.JobArchive:
         yield return NotificationTemplateVariableType.BridgeArchive;
         break;
-      case JobTypes.BridgeRPost:
+      case JobTypes.JobRPost:
         yield return NotificationTemplateVariableType.BridgeRPost;
         break;
-      case JobTypes.CryptWebCrypt:
+      case JobTypes.JobWebCrypt:
         yield return NotificationTemplateVariableType.CryptWebCrypt;
         break;
-      case JobTypes.WatchdogProtection:
+      case JobTypes.JobWDChecker:
         yield return NotificationTemplateVariableType.WatchdogProtection;
         break;
-      case JobTypes.ConvertPDF:
+      case JobTypes.JobConvertToPDF:
         yield return NotificationTemplateVariableType.ConvertPDF;
         break;
-      case JobTypes.ConvertCMD:
+      case JobTypes.JobConvertCmdline:
         yield return NotificationTemplateVariableType.ConvertCMD;
         break;
-      case JobTypes.ConvertCompress:
+      case JobTypes.JobCompression:
         yield return NotificationTemplateVariableType.ConvertCompress;
         break;
-      case JobTypes.CryptPDFCrypt:
+      case JobTypes.JobPDFCrypt:
         yield return NotificationTemplateVariableType.CryptPDFCrypt;
         break;
-      case JobTypes.WallCredit:
+      case JobTypes.JobCWCreditCard:
         yield return NotificationTemplateVariableType.WallCredit;
         break;
-      case JobTypes.ConvertDecompress:
+      case JobTypes.JobDecompression:
         yield return NotificationTemplateVariableType.ConvertDecompress;
         break;
-      case JobTypes.PDFCryptPDFCrypt2:
+      case JobTypes.JobPdfCrypt2:
         yield return NotificationTemplateVariableType.PDFCryptPDFCrypt2;
         break;
-      case JobTypes.DLPReview:
+      case JobTypes.JobDLPReview:
         yield return NotificationTemplateVariableType.DLPReview;
         break;
-      case JobTypes.DLPCollect:
+      case JobTypes.JobDLPCollect:
         yield return NotificationTemplateVariableType.DLPCollect;
         break;
-      case JobTypes.DLPAnalyse:
+      case JobTypes.JobDLPAnalyse:
         yield return NotificationTemplateVariableType.DLPAnalyse;
         break;
-      case JobTypes.WatchdogUrlScan:
+      case JobTypes.JobWDUrlScan:
         yield return NotificationTemplateVariableType.WatchdogUrlScan;
         break;
-      case JobTypes.WatchdogCheckSandbox:
+      case JobTypes.JobWDVirusSandbox:
         yield return NotificationTemplateVariableType.WatchdogVirusSandbox;
         break;
-      case JobTypes.WatchdogCheckPDF:
+      case JobTypes.JobWDPdfProtect:
         yield return NotificationTemplateVariableType.WatchdogPDFClean;
         break;
-      case JobTypes.PDFCryptPDFSigEnc:
+      case JobTypes.JobPdfCryptSigEnc:
         yield return NotificationTemplateVariableType.PDFCryptPDFSigEnc;
         break;
-      case JobTypes.PDFCryptPDFVerify:
+      case JobTypes.JobPdfCryptVer:
         yield return NotificationTemplateVariableType.PDFCryptPDFVerify;
         break;
-      case JobTypes.ClerkJournal:
+      case JobTypes.JobCLJournal:
         yield return NotificationTemplateVariableType.ClerkJournal;
         break;
-      case JobTypes.ClerkAction:
+      case JobTypes.JobCLAction:
         yield return NotificationTemplateVariableType.ClerkAction;
         break;
-      case JobTypes.WatchdogCheckVirusAdvanced:
+      case JobTypes.JobWDVirusAdvanced:
         yield return NotificationTemplateVariableType.WatchdogVirusAdvanced;
         break;
       // This case reuses the WallContent group of WallCheckContent and adds IsScan.
-      case JobTypes.WallCheckScanContent:
+      case JobTypes.JobCWContentDBScan:
         yield return NotificationTemplateVariableType.WallContent;
         yield return NotificationTemplateVariableType.IsScan;
         break;
-      case JobTypes.WatchdogCheckFingerprintScan:
+      case JobTypes.JobWDFPDBScan:
         yield return NotificationTemplateVariableType.WatchdogFingerprints;
         yield return NotificationTemplateVariableType.IsScan;
         break;
-      case JobTypes.WallCheckAdvancedActionScan:
+      case JobTypes.JobSimpleActionDBScan:
         yield return NotificationTemplateVariableType.WallAdvancedAction;
         yield return NotificationTemplateVariableType.IsScan;
         break;
-      case JobTypes.WallCreditScan:
+      case JobTypes.JobCWCreditCardDBScan:
         yield return NotificationTemplateVariableType.WallCredit;
         yield return NotificationTemplateVariableType.IsScan;
         break;
       // WallCheckCleanup and WallRemoveCode share the WallClean group.
-      case JobTypes.WallCheckCleanup:
+      case JobTypes.JobCWClean:
         yield return NotificationTemplateVariableType.WallClean;
         break;
-      case JobTypes.WatchdogCheckVSAPI:
+      case JobTypes.JobWDVirusDBScan:
         yield return NotificationTemplateVariableType.WatchdogVSAPI;
         yield return NotificationTemplateVariableType.IsScan;
         break;
-      case JobTypes.WallCheckDKIMCreate:
+      case JobTypes.JobDkimCreate:
         yield return NotificationTemplateVariableType.WallDkimCreate;
         break;
-      case JobTypes.WallCheckDKIMValidate:
+      case JobTypes.JobDkimValidate:
         yield return NotificationTemplateVariableType.WallDkimValidate;
         break;
-      case JobTypes.WallRemoveCode:
+      case JobTypes.JobPostProcessDBScan:
         yield return NotificationTemplateVariableType.WallClean;
         break;
-      case JobTypes.CryptWebCryptSMTP:
+      case JobTypes.JobWebCryptSMTP:
         yield return NotificationTemplateVariableType.CryptWebCryptSMTP;
         break;
-      case JobTypes.ExtractVariable:
+      case JobTypes.JobExtractVariable:
         yield return NotificationTemplateVariableType.ExtractVariable;
         break;
-      case JobTypes.WatchdogCleanMacro:
+      case JobTypes.JobWDCleanMacro:
         yield return NotificationTemplateVariableType.WatchdogCleanMacro;
         break;
       // This case pairs the generic bridge variables with its own group, whereas plain Bridge
       // returns only BridgeGeneric.
-      case JobTypes.BridgeAzureBlob:
+      case JobTypes.JobBridgeAzureBlob:
         yield return NotificationTemplateVariableType.BridgeGeneric;
         yield return NotificationTemplateVariableType.BridgeAzureBlob;
         break;
       // These kinds are accepted but add nothing beyond General. Removing a case here would make
       // the kind throw instead of returning General.
-      case JobTypes.None:
-      case JobTypes.WatchdogCheckExtension:
-      case JobTypes.WatchdogCheckDelete:
-      case JobTypes.WallCheckSender:
-      case JobTypes.WallCheckSubject:
-      case JobTypes.WallCheckAttachment:
-      case JobTypes.WallCheckHeader:
-      case JobTypes.TMArchive:
-      case JobTypes.CryptSign:
-      case JobTypes.WallCheckLink:
-      case JobTypes.WallCheckAddress:
-      case JobTypes.BridgeFax:
-      case JobTypes.ConvertZip:
-        break;
-      case
-        JobTypes.SmtpSender: // ignore this case as want to support old numbers but should be ignored by chooser (because should never be used... at least for now :) )
-        break;
-      case JobTypes.RemoveBadmailLink: // same as above this case
-        break;
-      // These kinds return only General. Keeping them listed stops them from reaching the default.
-      case JobTypes.BridgeVaultCreate:
-      case JobTypes.BridgeVaultUpdate:
-      case JobTypes.BridgeVaultSyslog:
-        break; // Not used in notification templates, or provide any notifications so skip
-      case JobTypes.BridgeCOMM100API:
+      case JobTypes.JobEMH:
+      case JobTypes.JobTest:
+      case JobTypes.JobSafe:
+      case JobTypes.JobCWUrl:
+      case JobTypes.JobCWFlood:
+      case JobTypes.JobTestFunction:
+      case JobTypes.JobCheckServerProc:
+      case JobTypes.JobPostProcessing:
+      case JobTypes.JobAVAPI:
+      case JobTypes.JobTestIniString:
+      case JobTypes.JobDCC:
+      case JobTypes.JobUserRequest:
+      case JobTypes.JobQuarantineResend:
+      case JobTypes.JobRemoteProcess:
+      case JobTypes.JobSharePoint:
+      case JobTypes.JobIDGard:
+      case JobTypes.JobConnections:
+      case JobTypes.JobCryptProImport:
+      case JobTypes.JobConnectWorkflow:
+      case JobTypes.JobCopyToMailbox:
+      case JobTypes.JobHealthCheck:
+      case JobTypes.JobPreSkipMail:
+      case JobTypes.JobSpfValidate:
+      case JobTypes.JobDlpAi:
         break;
       // Any job type not listed above, including new enum values, throws here after General has
       // already been fetched.

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using TC.Poco;
+using OBDALIA.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers
 {

@@ -43,7 +43,7 @@ public class PasswordManagerProcessorFactory : IPasswordManagerProcessorFactory
         {
             _logger.LogDebug("SINGLE tenant installation -> get password manager from SINGLE configuration");
             tenantPwdMgrId = pwdMgrId;
-            return GetPasswordManagerProcessor(null!, transactionFactory.CreateReadonlyContextTC(), pwdMgrId);
+            return GetPasswordManagerProcessor(null!, transactionFactory.CreateReadonlyContextTC(null), pwdMgrId);
         }
 
         // multi tenant installation
@@ -51,7 +51,7 @@ public class PasswordManagerProcessorFactory : IPasswordManagerProcessorFactory
         // Multi tenant: the ID carries a tenant prefix that is split off; the remainder is
         // returned as tenantPwdMgrId.
         tenantService.SeparateTenantId(pwdMgrId, out string? tenantIdentifier, out tenantPwdMgrId);
-        TNT.Tenant? tenant = tenantService.GetTenant(tenantIdentifier!);
+        TNT.Tenant? tenant = tenantService.GetTenant(tenantIdentifier!, false);
         // Only tenants in state 1 are served; any other state is treated the same as a missing
         // tenant.
         if (tenant == null || tenant.State != 1)

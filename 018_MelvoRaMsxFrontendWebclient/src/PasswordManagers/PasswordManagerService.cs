@@ -13,10 +13,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers;
 
 public class PasswordManagerService : IPasswordManagerService
 {
-    private readonly IControllerServices<TC.Poco.PwdMgmt, TC.PwdMgmt> _pwdMgmtService;
+    private readonly IControllerServices<OBDALIA.Poco.PwdMgmt, TC.PwdMgmt> _pwdMgmtService;
     private readonly ITransactionFactory _transactionFactory;
 
-    public PasswordManagerService(IControllerServices<TC.Poco.PwdMgmt, TC.PwdMgmt> pwdMgmtService,
+    public PasswordManagerService(IControllerServices<OBDALIA.Poco.PwdMgmt, TC.PwdMgmt> pwdMgmtService,
                                   ITransactionFactory transactionFactory)
     {
         _pwdMgmtService = pwdMgmtService;
@@ -49,7 +49,7 @@ public class PasswordManagerService : IPasswordManagerService
     /// <summary>
     /// References are loaded only when asked for; view right is always required.
     /// </summary>
-    public Task<SellenorList<TC.Poco.PwdMgmt>> GetAllAsync(ReferenceHandling referenceHandling = ReferenceHandling.IncludeReferences, CancellationToken cancellationToken = new CancellationToken())
+    public Task<SellenorList<OBDALIA.Poco.PwdMgmt>> GetAllAsync(ReferenceHandling referenceHandling = ReferenceHandling.IncludeReferences, CancellationToken cancellationToken = new CancellationToken())
     {
         return Task.FromResult(_pwdMgmtService.GetAll(parameters =>
         {
@@ -62,7 +62,7 @@ public class PasswordManagerService : IPasswordManagerService
         }));
     }
 
-    public Task<TC.Poco.PwdMgmt> GetAsync(long id, CancellationToken cancellationToken = new CancellationToken())
+    public Task<OBDALIA.Poco.PwdMgmt> GetAsync(long id, CancellationToken cancellationToken = new CancellationToken())
     {
         return Task.FromResult(_pwdMgmtService.GetSingle(id, parameters =>
         {
@@ -75,16 +75,16 @@ public class PasswordManagerService : IPasswordManagerService
     /// The template gets a temporary empty complexity so clients receive a complete object to fill
     /// in.
     /// </summary>
-    public Task<TC.Poco.PwdMgmt> GetTemplateAsync(CancellationToken cancellationToken = new CancellationToken())
+    public Task<OBDALIA.Poco.PwdMgmt> GetTemplateAsync(CancellationToken cancellationToken = new CancellationToken())
     {
         TC.PwdMgmt template = TC.Poco.Services.CreateEntity<TC.PwdMgmt>();
         TC.PwdMgmtComplex emptyComplexity = template.DBContext.CreateTemporaryInstance<TC.PwdMgmtComplex>()!;
         template.Complexity = emptyComplexity;
 
-        return Task.FromResult(new TC.Poco.PwdMgmt(template, true));
+        return Task.FromResult(new OBDALIA.Poco.PwdMgmt(template, true));
     }
 
-    public Task<TC.Poco.PwdMgmt> CreateAsync(TC.Poco.PwdMgmt pm, CancellationToken cancellationToken = new CancellationToken())
+    public Task<OBDALIA.Poco.PwdMgmt> CreateAsync(OBDALIA.Poco.PwdMgmt pm, CancellationToken cancellationToken = new CancellationToken())
     {
         return Task.FromResult(_pwdMgmtService.CreateSingle(pm, parameters =>
         {
@@ -104,7 +104,7 @@ public class PasswordManagerService : IPasswordManagerService
         }));
     }
 
-    public Task<TC.Poco.PwdMgmt> UpdateAsync(long id, TC.Poco.PwdMgmt pm, CancellationToken cancellationToken = new CancellationToken())
+    public Task<OBDALIA.Poco.PwdMgmt> UpdateAsync(long id, OBDALIA.Poco.PwdMgmt pm, CancellationToken cancellationToken = new CancellationToken())
     {
         return Task.FromResult(_pwdMgmtService.UpdateSingle(id, pm, parameters =>
         {
@@ -150,7 +150,7 @@ public class PasswordManagerService : IPasswordManagerService
 
     public Task<IEnumerable<TC.Poco.DBConnection.ReferenceObject>> GetDbConnectionsAsync(CancellationToken cancellationToken = new CancellationToken())
     {
-        SellenorDBContext transient = _transactionFactory.CreateReadonlyContextTC();
+        SellenorDBContext transient = _transactionFactory.CreateReadonlyContextTC(null);
         SellenorDBSelector selector = new SellenorDBSelector(true);
         selector.AddNode(SellenorDBSort.S(TC.DBConnection.MemberSchema.DisplayName, true));
         transient.LoadEntities(out SellenorDBCollection<TC.DBConnection> dbConnections, selector);
@@ -163,7 +163,7 @@ public class PasswordManagerService : IPasswordManagerService
 
     public Task<IEnumerable<TC.Poco.NotificationTPL.ReferenceObject>> GetNotificationTemplatesAsync(CancellationToken cancellationToken = new CancellationToken())
     {
-        SellenorDBContext transient = _transactionFactory.CreateReadonlyContextTC();
+        SellenorDBContext transient = _transactionFactory.CreateReadonlyContextTC(null);
         SellenorDBSelector selector = new SellenorDBSelector(true);
         selector.AddNode(SellenorDBSort.S(TC.NotificationTPL.MemberSchema.DisplayName, true));
         // Only notification templates of type 17 are offered.

@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using TC;
 using MethodTimer;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers
 {

@@ -9,8 +9,6 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
-using TNT = MelvoRa.Gemini.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers;
 
@@ -59,10 +57,10 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         if(entry == null)
         {
             var data = new GenerationData(string.Empty, new[] { domain }, string.Empty, string.Empty);
-            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Recipient, false, string.Empty);
-            // The CreatedManually flag is what GetEntryByDomain filters on; without it the new
+            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerRecipient, false, string.Empty);
+            // The RecipientIsDomain flag is what GetEntryByDomain filters on; without it the new
             // entry would never be found again as a domain entry.
-            entry.Flags |= (long)TC.Root.PasswordEntryFlags.CreatedManually;
+            entry.Flags |= (long)TC.Root.PasswordEntryFlags.RecipientIsDomain;
             logEntry = CreateLogEntry("created");
         }
         else
@@ -99,8 +97,8 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
             throw new ExceptionNotFound($"Could password entry for domain '{domain}' already exists (id={entry.ID})");
         }
         var data = new GenerationData(string.Empty, new[] { domain }, string.Empty, string.Empty);
-        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Recipient, false, string.Empty);
-        entry.Flags |= (long)TC.Root.PasswordEntryFlags.CreatedManually;
+        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerRecipient, false, string.Empty);
+        entry.Flags |= (long)TC.Root.PasswordEntryFlags.RecipientIsDomain;
         string logEntry = CreateLogEntry("created");
         AddToHistory(entry, logEntry);
         SaveDBEntry(entry);
@@ -159,7 +157,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         if(entry == null)
         {
             var data = new GenerationData(string.Empty, new[] { recipient }, string.Empty, string.Empty);
-            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Recipient, false, smsRecipient);
+            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerRecipient, false, smsRecipient);
             logEntry = CreateLogEntry("created");
         }
         else
@@ -194,7 +192,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
             throw new ExceptionNotFound($"Could password entry for Recipient '{recipient}' already exists (id={entry.ID})");
         }
         var data = new GenerationData(string.Empty, new[] { recipient }, string.Empty, string.Empty);
-        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Recipient, false, smsRecipient);
+        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerRecipient, false, smsRecipient);
 
         // These values repeat what CreateDBEntry already set, refreshing the creation time just
         // before the save.
@@ -254,7 +252,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         if(entry == null)
         {
             var data = new GenerationData(sender, new[] { recipient }, string.Empty, string.Empty);
-            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Combined, false, smsRecipient);
+            entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerSenderRecipient, false, smsRecipient);
             logEntry = CreateLogEntry("created");
         }
         else
@@ -289,7 +287,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
             throw new ExceptionBadRequest($"Password entry for Sender/Recipient '{sender}'/'{recipient}' already exists (id={entry.ID})");
         }
         var data = new GenerationData(sender, new[] { recipient }, string.Empty, string.Empty);
-        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.Combined, false, smsRecipient);
+        entry = CreateDBEntry(context, data, password, TC.Root.PwdMgmtGenType.PerSenderRecipient, false, smsRecipient);
 
         entry.CreationDate = SellenorDateTime.UtcNow;
         entry.Password = password;
@@ -397,7 +395,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         // recorded on the entry a later lookup would pick. When that entry is the one just loaded,
         // it is stamped and logged a second time.
         var specificIdentifier = (TC.Root.PasswordEntryFlags)entry.Flags;
-        if(specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.Sender) && specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.Recipients))
+        if(specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.ConsiderSender) && specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.ConsiderRecipient))
         {
             // First() throws when the entry has no recipients; entries created here always have
             // exactly one.
@@ -409,7 +407,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
                 SaveDBEntry(sendEntry);
             }
         }
-        else if(specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.Recipients))
+        else if(specificIdentifier.HasFlag(TC.Root.PasswordEntryFlags.ConsiderRecipient))
         {
             var senderEntry = GetEntryByRecipient(context, entry.Recipients.First());
             if(senderEntry != null)
@@ -432,7 +430,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
     #region private
     private TC.PasswordEntry? GetEntryByDomain(SellenorDBContext context, string domain, bool obsolete = false)
     {
-        var select = new SellenorDBSelector(SellenorDBFilter.Binding.And)
+        var select = new SellenorDBSelector(SellenorDBFilter.Binding.AND)
         {
             Limit = 1
         };
@@ -441,11 +439,11 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         select.AddNode(SellenorDBSort.S(TC.PasswordEntry.MemberSchema.CreationDate, false));    // Latest first
         // With obsolete = true the comparison flips and the lookup returns retired entries instead
         // of active ones.
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NotEqual : SellenorDBFilter.Compare.Equal));    // Only non obsolete
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NE : SellenorDBFilter.Compare.EQ));    // Only non obsolete
         // Only manually created domain entries match here, which keeps domain passwords apart from
         // plain recipient entries that hold the same string in Recipients.
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.Recipients | TC.Root.PasswordEntryFlags.CreatedManually));
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, domain, SellenorDBFilter.Compare.Include, false));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.ConsiderRecipient | TC.Root.PasswordEntryFlags.RecipientIsDomain));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, domain, SellenorDBFilter.Compare.ISIN, false));
         select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.PwdMgrKey, PwdMgrIdentifier));   // Current pwd manager
         context.LoadEntities(out SellenorDBCollection<TC.PasswordEntry> col, select);
         if(col.Count == 0)
@@ -458,14 +456,14 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
     }
     private TC.PasswordEntry? GetEntryByRecipient(SellenorDBContext context, string recipient, bool obsolete = false)
     {
-        var select = new SellenorDBSelector(SellenorDBFilter.Binding.And)
+        var select = new SellenorDBSelector(SellenorDBFilter.Binding.AND)
         {
             Limit = 1
         };
         select.AddNode(SellenorDBSort.S(TC.PasswordEntry.MemberSchema.CreationDate, false));    // Latest first
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NotEqual : SellenorDBFilter.Compare.Equal));    // Only non obsolete
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.Recipients));
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, recipient, SellenorDBFilter.Compare.Include, false));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NE : SellenorDBFilter.Compare.EQ));    // Only non obsolete
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.ConsiderRecipient));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, recipient, SellenorDBFilter.Compare.ISIN, false));
         select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.PwdMgrKey, PwdMgrIdentifier));
         context.LoadEntities(out SellenorDBCollection<TC.PasswordEntry> col, select);
         if(col.Count == 0)
@@ -477,17 +475,17 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
     }
     private TC.PasswordEntry? GetEntryBySenderAndRecipient(SellenorDBContext context, string sender, string recipient, bool obsolete = false)
     {
-        var select = new SellenorDBSelector(SellenorDBFilter.Binding.And)
+        var select = new SellenorDBSelector(SellenorDBFilter.Binding.AND)
         {
             Limit = 1
         };
         select.AddNode(SellenorDBSort.S(TC.PasswordEntry.MemberSchema.CreationDate, false));    // Latest first
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NotEqual : SellenorDBFilter.Compare.Equal));    // Only non obsolete
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.Sender | TC.Root.PasswordEntryFlags.Recipients));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Obsolete, false, obsolete ? SellenorDBFilter.Compare.NE : SellenorDBFilter.Compare.EQ));    // Only non obsolete
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.ConsiderSender | TC.Root.PasswordEntryFlags.ConsiderRecipient));
         // The sender must match exactly, while the recipient only has to be contained in the
         // Recipients list.
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Sender, sender, SellenorDBFilter.Compare.Equal, false));
-        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, recipient, SellenorDBFilter.Compare.Include, false));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Sender, sender, SellenorDBFilter.Compare.EQ, false));
+        select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Recipients, recipient, SellenorDBFilter.Compare.ISIN, false));
         select.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.PwdMgrKey, PwdMgrIdentifier));
         context.LoadEntities(out SellenorDBCollection<TC.PasswordEntry> col, select);
         if(col.Count == 0)
@@ -536,7 +534,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
     }
     /// <summary>
     /// Only sets fields in memory; nothing is stored until SaveDBEntry runs. The generation type
-    /// decides the flags, and lookups match on those flags. Any type other than Combined or
+    /// decides the flags, and lookups match on those flags. Any type other than PerSenderRecipient or
     /// Recipient is stored as a hash entry carrying the mail id and subject.
     /// </summary>
     private TC.PasswordEntry CreateDBEntry(SellenorDBContext context, GenerationData data, string password, TC.Root.PwdMgmtGenType generationType, bool toUse, string smsRecipient)
@@ -549,22 +547,22 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
         result.PwdMgrKey = PwdMgrIdentifier;
         switch(generationType)
         {
-            case TC.Root.PwdMgmtGenType.Combined:
+            case TC.Root.PwdMgmtGenType.PerSenderRecipient:
             {
-                result.Flags = (long)(TC.Root.PasswordEntryFlags.Recipients | TC.Root.PasswordEntryFlags.Sender);
+                result.Flags = (long)(TC.Root.PasswordEntryFlags.ConsiderRecipient | TC.Root.PasswordEntryFlags.ConsiderSender);
                 break;
             }
-            case TC.Root.PwdMgmtGenType.Recipient:
+            case TC.Root.PwdMgmtGenType.PerRecipient:
             {
-                result.Flags = (long)TC.Root.PasswordEntryFlags.Recipients;
+                result.Flags = (long)TC.Root.PasswordEntryFlags.ConsiderRecipient;
                 break;
             }
-            case TC.Root.PwdMgmtGenType.Hash:
+            case TC.Root.PwdMgmtGenType.PerEmail:
             default:
             {
                 result.EMailIdentifier = data.MailId;
                 result.Subject = data.Subject;
-                result.Flags = (long)TC.Root.PasswordEntryFlags.Hash;
+                result.Flags = (long)TC.Root.PasswordEntryFlags.ConsiderEMailId;
                 break;
             }
         }
@@ -604,7 +602,7 @@ internal class PwdMgmtProcessorDatabase: IPwdMgmtProcessor
     /// </summary>
     private SellenorDBSelector LimitToPasswordManager(SellenorDBSelector selector)
     {
-        var newSelector = new SellenorDBSelector(SellenorDBFilter.Binding.And);
+        var newSelector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
         newSelector.AddNodes(selector.Sorter);
         newSelector.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.PwdMgrKey, PwdMgrIdentifier));
         newSelector.AddNode(selector.Filter.Filter);

@@ -7,12 +7,11 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
 using MelvoRa.Mail.Msx.Remoting;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using TC;
 using Microsoft.Extensions.Options;
 using System;
 using System.Diagnostics;
 using System.Reflection;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers
 {

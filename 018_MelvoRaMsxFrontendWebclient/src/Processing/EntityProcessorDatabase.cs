@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
         /// <summary>
         /// EntityProcessor Database c'tor
         /// </summary>
-        public EntityProcessorDatabase(string displayname, ToolConfiguration.DatabaseConnection connection, string tenantId, string postfix, RegistrationMethods registrationMethods, bool openTransaction = true)
+        public EntityProcessorDatabase(string displayname, MelvoRa.Gemini.ToolConfiguration.DatabaseConnection connection, string tenantId, string postfix, RegistrationMethods registrationMethods, bool openTransaction = true)
         {
             // The database is built from the connection before the backup config and schemas,
             // since schema registration and the transaction need it.
@@ -91,6 +91,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
         public SellenorDBEntityCollection GetEntities(SellenorRFLSchema schema, SellenorDBSelector selector, ReferenceResolving p)
         {
             return _context.LoadEntitiesBySchema(schema, selector, true);
+        }
+
+        public int LoadEntities<T>(out SellenorDBCollection<T> col, SellenorDBSelector selector, ReferenceResolving p) where T : SellenorDBEntity, new()
+        {
+            col = new SellenorDBCollection<T>(GetEntities(new T().Schema, selector, p));
+            return col.Count;
         }
 
         /// <summary>

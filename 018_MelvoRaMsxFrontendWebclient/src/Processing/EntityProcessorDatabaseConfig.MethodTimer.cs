@@ -1,4 +1,5 @@
 using MelvoRa.Gemini;
+using MelvoRa.Msx.Frontend.Webclient.Caching;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Diagnostics;
@@ -20,7 +21,7 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
     /// <summary>
     /// Applied to every load, save, backup and remove call on ConfigData.
     /// </summary>
-    public Csb.SellenorDuration Timeout { get; set; } = Csb.SellenorDuration.FromSeconds(5);
+    public Cymerel.SellenorDuration Timeout { get; set; } = Cymerel.SellenorDuration.FromSeconds(5);
 
     public EntityProcessorDatabaseConfig(ILogger<EntityProcessorDatabaseConfig> logger, ConfigData.ConfigData config, bool allowMissing, Caching.ConfigCacheKey configCacheKey, RegistrationMethods getProvider, Caching.ICurrentRequestCache requestCache) {
         this._logger = logger;
@@ -67,7 +68,7 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
     /// <inheritdoc Cref="IEntityProcessor.GetEntityByID(SellenorRFLSchema, long, Data.ReferenceResolving)"/>
     public virtual SellenorDBEntity? GetEntityByID(SellenorRFLSchema schema, long id, Data.ReferenceResolving p) {
         SellenorDBSelector sel = new(true);
-        _ = sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id));
+        sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id));
         // Filters on ObjectID again, so an entity with a different id is never returned even if
         // the selector matches more.
         return GetEntities(schema, sel, p).FirstOrDefault(e => id == e.ObjectID);
@@ -100,7 +101,7 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
             // Copies every member except read-only ones, and only changed values mark the entity
             // as modified.
             mirrorEntity.ChangeOnlyIfValueChanged = true;
-            SellenorDBEntity.CopyData(mirrorEntity, entity, SellenorReflection.MemberVisibility.ALL ^ SellenorReflection.MemberVisibility.READONLY);
+            SellenorDBEntity.CopyData(mirrorEntity, entity, NUM.PRP_EXCLUDE_DEFAULT);
         }
         ctx.UpdateEntity(mirrorEntity);
 
@@ -216,7 +217,7 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
     /// </summary>
     private void RegisterSchemata(SellenorRFLSchemaSet schemaset) {
         _registrationMethods.RegisterSchema.Invoke(schemaset);
-        _ = schemaset.RegisterSchema(SellenorDBEntity.ClassSchema);
+        schemaset.RegisterSchema(SellenorDBEntity.ClassSchema);
     }
 
     private static Gemini.SellenorDBICrypt ConfigurationCryptEngine { get; } = new Gemini.SellenorDBCrypt();

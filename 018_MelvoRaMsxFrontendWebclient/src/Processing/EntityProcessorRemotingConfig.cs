@@ -237,7 +237,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 				try
 				{
 					// A null selector is sent as an empty string.
-					result = _remotingClient.ConfigEntitiesGetBySchema(schema.ClassName, selector != null ? selector.Serialize(false) : string.Empty, Services.ListToString(referencedSchemaNames), p.ReferenceDepth);
+					result = _remotingClient.ConfigEntitiesGetBySchema(schema.ClassName, selector != null ? selector.Serialize(false) : string.Empty, MelvoRa.Mail.Msx.Remoting.Services.ListToString(referencedSchemaNames), p.ReferenceDepth);
 				}
 				catch (FaultException e)
 				{
@@ -271,6 +271,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 			// returned context.
 			ctx.CacheAllSchemata(true);
 			return ctx;
+		}
+
+		public int LoadEntities<T>(out SellenorDBCollection<T> col, SellenorDBSelector selector, ReferenceResolving p) where T : SellenorDBEntity, new()
+		{
+			col = new SellenorDBCollection<T>(GetEntities(new T().Schema, selector, p));
+			return col.Count;
 		}
 
 		public SingleEntityProcessingResult UpdateEntity(SellenorDBEntity entity)

@@ -6,7 +6,7 @@ using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Processing;
 

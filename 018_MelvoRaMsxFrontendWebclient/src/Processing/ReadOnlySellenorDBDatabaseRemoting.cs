@@ -1,6 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Processing;
 

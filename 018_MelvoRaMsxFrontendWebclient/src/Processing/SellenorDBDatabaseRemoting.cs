@@ -7,8 +7,7 @@ using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.RemotingClient.Toolbox.Serializing;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Processing;
 
@@ -253,7 +252,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 					_updatedEntities[CreateEntityIdentifier(entity)] = new UpdatedEntity
 					{
 						Entity = entity,
-						Changes = entity.ChangedElements
+						Changes = entity.ChangedElements.ToList()
 					};
 					AddReferences(entity);
 					break;
@@ -363,7 +362,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 				var elapsedTicks = currentTimestamp - stopwatch;
 				// Stopwatch timestamps are not TimeSpan ticks, so they are scaled before the time
 				// is logged.
-				var elapsed = new TimeSpan(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks);
+				var elapsed = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
 
 				MethodTimeLogger.Log(GetType().GetMethod(nameof(Execute), [typeof(SellenorDBContext)]), (long)elapsed.TotalMilliseconds);
 			}
@@ -384,7 +383,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 			{
 				var currentTimestamp = Stopwatch.GetTimestamp();
 				var elapsedTicks = currentTimestamp - stopwatch;
-				var elapsed = new TimeSpan(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks);
+				var elapsed = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
 				
 				MethodTimeLogger.Log(GetType().GetMethod(nameof(ExecuteMulti), []), (long)elapsed.TotalMilliseconds);
 			}
@@ -407,7 +406,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 				{
 					// check if the cross-referenced ID is in the list of
 					// created entries
-					entity.GetData(element, out long id);
+					element.GetData(entity, out long id);
 					if (_createdIds.Contains(id))
 					{
 						AddRelation(entity, element);

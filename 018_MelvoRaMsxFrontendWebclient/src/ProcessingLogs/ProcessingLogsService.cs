@@ -62,7 +62,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             var totalCount = dbAutoClose.DB.Count(ProcessingLog.ClassSchema, selector);
             if (totalCount == 0)
             {
-                return Task.FromResult(SellenorListTotal<DBSchema.Poco.ProcessingLog>.Empty);
+                return System.Threading.Tasks.Task.FromResult(SellenorListTotal<DBSchema.Poco.ProcessingLog>.Empty);
             }
             context.LoadEntities(out SellenorDBCollection<DBSchema.ProcessingLog> collection,
                 selector);
@@ -79,7 +79,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
                             poco.ServerName = null;
                         }
                     });
-            return Task.FromResult(new SellenorListTotal<DBSchema.Poco.ProcessingLog>(totalCount, processingLogs));
+            return System.Threading.Tasks.Task.FromResult(new SellenorListTotal<DBSchema.Poco.ProcessingLog>(totalCount, processingLogs));
         }
         private SellenorDBDatabaseAutoClose<SellenorDBDatabase> OpenDatabase()
         {
@@ -107,8 +107,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             }
             // Wraps the term in wildcards, so it matches anywhere in each column.
             var preparedGlobalFilter = PrepareForLike(filter.GlobalFilter);
-            var globalFilter = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
-            foreach (var node in GlobalFilterMembers.Select(x => SellenorDBFilter.F(x, preparedGlobalFilter, SellenorDBFilter.Compare.IsLike)))
+            var globalFilter = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
+            foreach (var node in GlobalFilterMembers.Select(x => SellenorDBFilter.F(x, preparedGlobalFilter, SellenorDBFilter.Compare.LIKE)))
             {
                 // Converts the wildcard pattern to the database syntax; every IsLike node here
                 // gets the same treatment.
@@ -134,23 +134,23 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             if (filter.StartTime != null)
             {
                 dbSelector.AddNode(SellenorDBFilter.F(ProcessingLog.MemberSchema.StartTime,
-                    filter.StartTime.Value, SellenorDBFilter.Compare.Ge));
+                    filter.StartTime.Value, SellenorDBFilter.Compare.GE));
             }
             if (filter.EndTime != null)
             {
                 // EndTime is checked against the end of processing, not the start, so a log must
                 // finish inside the range.
                 dbSelector.AddNode(SellenorDBFilter.F(ProcessingLog.MemberSchema.EndTime,
-                    filter.EndTime, SellenorDBFilter.Compare.Le));
+                    filter.EndTime, SellenorDBFilter.Compare.LE));
             }
             if (filter.Recipients != null && filter.Recipients.Any())
             {
                 // Any one of the given recipients is enough for a match.
-                var totalBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+                var totalBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
                 totalBracket.AddNodes(filter.Recipients
                     .Select(s =>
                     {
-                        SellenorDBFilter.SellenorDBFilterNode node = SellenorDBFilter.F(ProcessingLog.MemberSchema.Recipients, PrepareForLike(s), SellenorDBFilter.Compare.IsLike);
+                        SellenorDBFilter.SellenorDBFilterNode node = SellenorDBFilter.F(ProcessingLog.MemberSchema.Recipients, PrepareForLike(s), SellenorDBFilter.Compare.LIKE);
                         SellenorDBDatabaseDBServices.ReplaceSearchPattern(node);
                         return node;
                     }));
@@ -159,28 +159,28 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             if (!string.IsNullOrWhiteSpace(filter.Sender))
             {
                 var senderNode = SellenorDBFilter.F(ProcessingLog.MemberSchema.Sender,
-                    PrepareForLike(filter.Sender), SellenorDBFilter.Compare.IsLike);
+                    PrepareForLike(filter.Sender), SellenorDBFilter.Compare.LIKE);
                 SellenorDBDatabaseDBServices.ReplaceSearchPattern(senderNode);
                 dbSelector.AddNode(senderNode);
             }
             if (!string.IsNullOrWhiteSpace(filter.Subject))
             {
                 var subjectNode = SellenorDBFilter.F(ProcessingLog.MemberSchema.Subject,
-                    PrepareForLike(filter.Subject), SellenorDBFilter.Compare.IsLike);
+                    PrepareForLike(filter.Subject), SellenorDBFilter.Compare.LIKE);
                 SellenorDBDatabaseDBServices.ReplaceSearchPattern(subjectNode);
                 dbSelector.AddNode(subjectNode);
             }
             if (!string.IsNullOrWhiteSpace(filter.MessageId))
             {
                 var messageIdNode = SellenorDBFilter.F(ProcessingLog.MemberSchema.MessageId,
-                    PrepareForLike(filter.MessageId), SellenorDBFilter.Compare.IsLike);
+                    PrepareForLike(filter.MessageId), SellenorDBFilter.Compare.LIKE);
                 SellenorDBDatabaseDBServices.ReplaceSearchPattern(messageIdNode);
                 dbSelector.AddNode(messageIdNode);
             }
             if (!string.IsNullOrWhiteSpace(filter.ServerName))
             {
                 var serverNameNode = SellenorDBFilter.F(ProcessingLog.MemberSchema.ServerName,
-                    PrepareForLike(filter.ServerName), SellenorDBFilter.Compare.IsLike);
+                    PrepareForLike(filter.ServerName), SellenorDBFilter.Compare.LIKE);
                 SellenorDBDatabaseDBServices.ReplaceSearchPattern(serverNameNode);
                 dbSelector.AddNode(serverNameNode);
             }

@@ -23,7 +23,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines;
 
@@ -97,7 +97,7 @@ public class AdminQuarantineService : IAdminQuarantineService
     /// </summary>
     private bool IsDeleteAllowed(User user)
     {
-        return ObjAccess.Root.Access.allowed == _accessService.GetAccessByPermissionSchema(user, ObjAccess.Perm_AdminQuarantine.ClassSchema, ObjAccess.PermissionQuarantine.MemberSchema.Delete, out _);
+        return ObjAccess.Root.Access.Allowed == _accessService.GetAccessByPermissionSchema(user, ObjAccess.Perm_AdminQuarantine.ClassSchema, ObjAccess.PermissionQuarantine.MemberSchema.Delete, out _);
     }
 
     public byte[] GetAttachment(string itemId, string attachmentId)
@@ -225,7 +225,7 @@ public class AdminQuarantineService : IAdminQuarantineService
     }
 
     public IActionResult DeleteItems(RequestQuarByIds param,
-        DirectionOption direction = DirectionOption.QUARANTINE_IN_AND_OUT)
+        DirectionOption direction = DirectionOption.All)
     {
         var user = _currentUserService.GetCurrentUser();
         var items = GetQuarantineItems(user, param.ItemIds);
@@ -234,10 +234,10 @@ public class AdminQuarantineService : IAdminQuarantineService
         if (items.Count > 0)
         {
             _logger.LogDebug("{ItemsCount} item(s) found.", items.Count);
-            // The processor call always receives QUARANTINE_IN_AND_OUT. The caller's direction
+            // The processor call always receives All. The caller's direction
             // only reaches the change log below.
             var result = CreateActionProcessor(user.Username).DeleteItems(
-                items, ProcessingBehaviour.ProcessAsync, DirectionOption.QUARANTINE_IN_AND_OUT);
+                items, ProcessingBehaviour.ProcessAsync, DirectionOption.All);
             // The local store is updated only for the IDs the processor reports as successful, so
             // failed items stay listed.
             DeleteItems(user, result.SuccessIds);
@@ -401,7 +401,7 @@ public class AdminQuarantineService : IAdminQuarantineService
     }
 
     public IActionResult ReleaseItems(RequestQuarByIds param,
-        DirectionOption direction = DirectionOption.QUARANTINE_IN_AND_OUT, bool encrypt = false)
+        DirectionOption direction = DirectionOption.All, bool encrypt = false)
     {
         long numTicks = Stopwatch.GetTimestamp();
         try
@@ -479,7 +479,7 @@ public class AdminQuarantineService : IAdminQuarantineService
 
             _logger.LogDebug("{ItemsFoundCount} item(s) found.", items != null ? items.Count : 0);
             var proc = CreateActionProcessor(user.Username);
-            var result = new ActionResult();
+            var result = new ActionResult(null, null);
             // Items are sent in chunks of QuarantineProcessChunkSize to bound the size of each
             // remoting request. The per-chunk results are merged into one result.
             foreach (var itemChunk in items.Chunk(_webClientConfiguration.QuarantineProcessChunkSize))
@@ -532,7 +532,7 @@ public class AdminQuarantineService : IAdminQuarantineService
     }
 
     public IActionResult ReleaseItemsAdvanced(RequestQuarByIdsAdvanced param,
-        DirectionOption direction = DirectionOption.QUARANTINE_IN_AND_OUT)
+        DirectionOption direction = DirectionOption.All)
     {
         long numTicks = Stopwatch.GetTimestamp();
         try
@@ -603,7 +603,7 @@ public class AdminQuarantineService : IAdminQuarantineService
         // Outside multi-tenant mode every caller is treated as an admin. In multi-tenant mode only
         // an ADMIN token type is treated as one.
         var isMtAdmin = !_webClientConfiguration.MultiTenant ||
-                        _currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.ADMIN;
+                        _currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Master;
 
         var actionProcessor = _processorsFactory.CreateActionProcessor(username, isMtAdmin);
         return actionProcessor;
@@ -615,7 +615,7 @@ public class AdminQuarantineService : IAdminQuarantineService
         var userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
         // BOTH directions are searched, so an item is found whichever direction it was quarantined
         // in.
-        return _quarantineDatabase.GetItem(userIdentifier, server, locationKey, itemKey, DirectionOption.BOTH);
+        return _quarantineDatabase.GetItem(userIdentifier, server, locationKey, itemKey, DirectionOption.All);
     }
 
     public ICollection<QuarantineItem> GetQuarantineItems(User user, string[] ids)
@@ -626,7 +626,7 @@ public class AdminQuarantineService : IAdminQuarantineService
             var userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
             // Items that are missing or outside the user's scope are simply absent from the
             // result. A partial match still returns the items that were found.
-            var items = _quarantineDatabase.GetItems(userIdentifier, ids, DirectionOption.BOTH);
+            var items = _quarantineDatabase.GetItems(userIdentifier, ids, DirectionOption.All);
 
             return items;
         }
@@ -684,7 +684,7 @@ public class AdminQuarantineService : IAdminQuarantineService
             var itemsToBeReleased = new List<QuarantineItem>() { item };
             var result = ((IActionProcessorRemoting)proc).ReleaseItems(itemsToBeReleased,
                 injectTo, false, false, QuarantineType, ProcessingBehaviour.ProcessAsync,
-                DirectionOption.QUARANTINE_IN_AND_OUT);
+                DirectionOption.All);
             if (!result.Successful)
             {
                 throw new ExceptionServerError("Item was NOT released");
@@ -710,7 +710,7 @@ public class AdminQuarantineService : IAdminQuarantineService
         var processingBehaviour = _webClientConfiguration.RemotingConfiguration.UserRequestSync
             ? ProcessingBehaviour.ProcessSync
             : ProcessingBehaviour.ProcessAsync;
-        var result = proc.DeleteItems(itemsToBeReleased, processingBehaviour, DirectionOption.QUARANTINE_IN_AND_OUT);
+        var result = proc.DeleteItems(itemsToBeReleased, processingBehaviour, DirectionOption.All);
         if (!result.Successful)
         {
             throw new ExceptionServerError("Item was NOT deleted");
@@ -719,9 +719,9 @@ public class AdminQuarantineService : IAdminQuarantineService
         DeleteItems(user, result.SuccessIds);
 
         var successItems = result.SuccessIds.Select(i => i.QItem);
-        // The change log records this single delete under QUARANTINE_IN, whatever direction the
+        // The change log records this single delete under Inbox, whatever direction the
         // processor was given.
-        _changeLogService.AddDeleteQuarantineItems(successItems, QuarantineType, DirectionOption.QUARANTINE_IN);
+        _changeLogService.AddDeleteQuarantineItems(successItems, QuarantineType, DirectionOption.Inbox);
     }
 
     public void ReleaseItem(QuarantineItem item, bool extendSubject)
@@ -732,10 +732,10 @@ public class AdminQuarantineService : IAdminQuarantineService
         var processingBehaviour = _webClientConfiguration.RemotingConfiguration.UserRequestSync
             ? ProcessingBehaviour.ProcessSync
             : ProcessingBehaviour.ProcessAsync;
-        // This always targets QUARANTINE_IN, and extendSubject is passed in the position the bulk
+        // This always targets Inbox, and extendSubject is passed in the position the bulk
         // release uses for encrypt.
         var result = ((IActionProcessorRemoting)proc).ReleaseItems(itemsToBeReleased, -1, true, extendSubject, QuarantineType, processingBehaviour,
-            DirectionOption.QUARANTINE_IN);
+            DirectionOption.Inbox);
         if (!result.Successful)
         {
             throw new ExceptionServerError("Item was NOT released");
@@ -800,7 +800,7 @@ public class AdminQuarantineService : IAdminQuarantineService
     }
 
     private ActionResult ReleaseInternal(User user, ICollection<QuarantineItem> items, ReleaseOptions options,
-        DirectionOption direction = DirectionOption.QUARANTINE_IN_AND_OUT)
+        DirectionOption direction = DirectionOption.All)
     {
         long numTicks = Stopwatch.GetTimestamp();
         try
@@ -890,7 +890,7 @@ public class AdminQuarantineService : IAdminQuarantineService
         var userIdentifiert = _userIdentifierFactory.CreateUserIdentifier(user);
         // A missing item throws ExceptionNotFound here, so callers never receive null and their
         // "not found" log branch is never reached.
-        return _quarantineDatabase.GetItem(userIdentifiert, rowId, DirectionOption.BOTH) ?? throw new ExceptionNotFound("Could not find item for ID " + rowId);
+        return _quarantineDatabase.GetItem(userIdentifiert, rowId, DirectionOption.All) ?? throw new ExceptionNotFound("Could not find item for ID " + rowId);
     }
 
     private ICollection<Content> GetItems(User user, string[] ids)

@@ -20,9 +20,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         byte[] GetMailData(string itemId);
 
         /// <summary>
-        /// The direction defaults to Send.
+        /// The direction defaults to Outbox.
         /// </summary>
-        IActionResult DeleteItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Send);
+        IActionResult DeleteItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Outbox);
 
         IActionResult DeleteItemsByFilter(RequestQuarByFilter param);
 
@@ -39,9 +39,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         void PurgeQuarantine(string locationKey);
        
         /// <summary>
-        /// The item is released unencrypted unless encrypt is set; the direction defaults to Send.
+        /// The item is released unencrypted unless encrypt is set; the direction defaults to Outbox.
         /// </summary>
-        IActionResult ReleaseItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Send, bool encrypt = false);
+        IActionResult ReleaseItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Outbox, bool encrypt = false);
 
         IActionResult ReleaseItemsByFilter(RequestQuarByFilter param);
  
@@ -49,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
 
         IActionResult ResendItemsToMeByFilter(RequestQuarByFilter param);
 
-        IActionResult ReleaseItemsAdvanced( RequestQuarByIdsAdvanced param, DirectionOption direction = DirectionOption.Send);
+        IActionResult ReleaseItemsAdvanced( RequestQuarByIdsAdvanced param, DirectionOption direction = DirectionOption.Outbox);
 
         IActionResult ReleaseItemsAdvancedByFilter(RequestQuarByFilterAdvanced param);
 

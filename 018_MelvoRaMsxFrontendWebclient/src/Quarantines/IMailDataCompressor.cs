@@ -1,5 +1,4 @@
 using TC;
-using TC.RFC822;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
 {

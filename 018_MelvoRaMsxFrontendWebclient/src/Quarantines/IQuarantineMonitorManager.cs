@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TC.Poco;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines;
 

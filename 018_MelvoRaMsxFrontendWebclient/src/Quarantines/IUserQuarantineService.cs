@@ -16,12 +16,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         /// The processing behaviour chooses between running the delete synchronously and in the
         /// background; direction defaults to recipient side.
         /// </summary>
-        IActionResult DeleteItems(RequestQuarByIds param, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.To);
+        IActionResult DeleteItems(RequestQuarByIds param, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Overload for an explicit user; returns a count rather than an action result.
         /// </summary>
-        int DeleteItems(User user, ItemIdentifier.List items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.To);
+        int DeleteItems(User user, ItemIdentifier.List items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
 
         ContentItemList GetItemsByIds(RequestQuarByIds param);
 
@@ -48,9 +48,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         /// <summary>
         /// Unlike the reviewer overload, this one adds a direction, defaulting to To.
         /// </summary>
-        QuarantineItem GetQuarantineItem(string server, string locationKey, string itemKey, DirectionOption direction = DirectionOption.To);
+        QuarantineItem GetQuarantineItem(string server, string locationKey, string itemKey, DirectionOption direction = DirectionOption.Inbox);
 
-        ICollection<QuarantineItem> GetQuarantineItems(User user, string[] ids, DirectionOption direction = DirectionOption.To);
+        ICollection<QuarantineItem> GetQuarantineItems(User user, string[] ids, DirectionOption direction = DirectionOption.Inbox);
 
         QuarantineItem GetItem(User user, string rowId);
 

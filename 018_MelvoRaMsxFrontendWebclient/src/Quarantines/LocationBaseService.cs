@@ -82,9 +82,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
             location.DBContext.UpdateEntity(location);
             switch (locationType)
             {
-                case (long)TC.Root.LocationType.Park:
+                case (long)TC.Root.LocationType.Queue:
                     location.ParkOptions = location.DBContext.CreateTemporaryInstance<TC.ParkOptions>();
-                    location.LocType = (long)TC.Root.LocationType.Park;
+                    location.LocType = (long)TC.Root.LocationType.Queue;
                     break;
 
                 case (long)TC.Root.LocationType.Bridge:
@@ -92,8 +92,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     location.LocType = (long)TC.Root.LocationType.Bridge;
                     break;
 
-                case (long)TC.Root.LocationType.Treatment:
-                    location.LocType = (long)TC.Root.LocationType.Treatment;
+                case (long)TC.Root.LocationType.Mailprocessing:
+                    location.LocType = (long)TC.Root.LocationType.Mailprocessing;
                     break;
 
                 case (long)TC.Root.LocationType.Review:
@@ -101,8 +101,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     location.LocType = (long)TC.Root.LocationType.Review;
                     break;
 
-                case (long)TC.Root.LocationType.SmartHost:
-                    location.LocType = (long)TC.Root.LocationType.SmartHost;
+                case (long)TC.Root.LocationType.Badmail:
+                    location.LocType = (long)TC.Root.LocationType.Badmail;
                     break;
 
                 default:
@@ -115,7 +115,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
             return Task.FromResult(locationClient);
         }
 
-        public Task<TC.Poco.LocationBase> CreateAsync(TC.Poco.LocationBase4Create location, IEnumerable<long> allowedLocationTypes, CancellationToken cancellationToken = default)
+        public Task<TC.Poco.LocationBase> CreateAsync(OBDALIA.Poco.LocationBase4Create location, IEnumerable<long> allowedLocationTypes, CancellationToken cancellationToken = default)
         {
             // Tenant preparation runs before the schema-based create, so the create sees the
             // already prepared object.
@@ -147,7 +147,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     // users alike.
                     if (_webClientConfiguration.MultiTenant == true)
                     {
-                        if (_currentUserService.GetCurrentUser().TokenType == ObjAccess.Root.TokenType.tenant)
+                        if (_currentUserService.GetCurrentUser().TokenType == ObjAccess.Root.TokenType.Tenant)
                         {
                             if (e is TC.FileSystemLocation loc)
                             {
@@ -237,7 +237,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
 
         public async Task<IEnumerable<TC.Poco.NotificationTPL.ReferenceObject>> GetNotificationTemplatesUserlistAsync(CancellationToken cancellationToken = default)
         {
-            return await GetNotificationTemplatesByTypeAsync(TC.Root.TemplateType.PersonalReport);
+            return await GetNotificationTemplatesByTypeAsync(TC.Root.TemplateType.Userlist);
         }
 
         private Task<IEnumerable<TC.Poco.NotificationTPL.ReferenceObject>> GetNotificationTemplatesByTypeAsync(TC.Root.TemplateType type)
@@ -275,7 +275,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
             var addressList = TC.Poco.Services.CreateEntity<TC.AddressList>(ctx);
             addressList.DBContext.UpdateEntity(addressList);
             loc.AddressList = addressList;
-            poolContext.LoadEntityBySELong(out TC.AddressListSpecial plt, TC.AddressListSpecial.MemberSchema.SpecialType, (long)TC.Root.AddressList.NOTIFIEDLIST);
+            poolContext.LoadEntityBySELong(out TC.AddressListSpecial plt, TC.AddressListSpecial.MemberSchema.SpecialType, (long)TC.Root.SpecialAddressList.MailRecipients);
             // The special address list for notified recipients is loaded by its SpecialType and
             // copied into the memory context as the only child of the new address list.
             var loc_ControlRecipients = ctx.CopyToContext(plt, 0, true);
@@ -288,20 +288,20 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
             loc.SummaryEntry = string.Empty;
 
             // Userlist Whitelist
-            var whitelistSelector = new SellenorDBSelector(~SellenorDBFilter.Binding.UN_EQUAL);
-            whitelistSelector.AddNode(SellenorDBFilter.F(TC.Userlist.MemberSchema.ID, 1));
-            whitelistSelector.AddNode(SellenorDBFilter.F(TC.Userlist.MemberSchema.MasterID, 1));
+            var whitelistSelector = new SellenorDBSelector(~SellenorDBFilter.Binding.None);
+            whitelistSelector.AddNode(SellenorDBFilter.F(TC.UserlistSummary.MemberSchema.ID, 1));
+            whitelistSelector.AddNode(SellenorDBFilter.F(TC.UserlistSummary.MemberSchema.MasterID, 1));
             var ulWhitelist = poolContext.GetSingle<TC.UserlistSummary>(whitelistSelector);
             // The list and its Template are each copied into the memory context, so the template
             // object does not point back into the pool context.
-            loc.WhitelistSummary = ctx.CopyToContext(ulWhitelist, (int)TC.Root.UserlistMode.SerialPattern, true);
+            loc.WhitelistSummary = (TC.UserlistSummary)ctx.CopyToContext(ulWhitelist, 0, true);
             loc.WhitelistSummary.Template = ctx.CopyToContext(ulWhitelist.Template, 0, true);
 
-            var blacklistSelector = new SellenorDBSelector(~SellenorDBFilter.Binding.UN_EQUAL);
-            blacklistSelector.AddNode(SellenorDBFilter.F(TC.Userlist.MemberSchema.ID, 2));
-            blacklistSelector.AddNode(SellenorDBFilter.F(TC.Userlist.MemberSchema.MasterID, 2));
+            var blacklistSelector = new SellenorDBSelector(~SellenorDBFilter.Binding.None);
+            blacklistSelector.AddNode(SellenorDBFilter.F(TC.UserlistSummary.MemberSchema.ID, 2));
+            blacklistSelector.AddNode(SellenorDBFilter.F(TC.UserlistSummary.MemberSchema.MasterID, 2));
             var ulBlacklist = poolContext.GetSingle<TC.UserlistSummary>(blacklistSelector);
-            loc.BlacklistSummary = ctx.CopyToContext(ulBlacklist, (int)TC.Root.UserlistMode.SerialPattern, true);
+            loc.BlacklistSummary = (TC.UserlistSummary)ctx.CopyToContext(ulBlacklist, 0, true);
             loc.BlacklistSummary.Template = ctx.CopyToContext(ulBlacklist.Template, 0, true);
 
             var fulloption = new TC.Poco.LocationSummary();
@@ -344,13 +344,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
 
         /// <summary>
         /// Returns the same answer as CheckAllowedLocationTypes but returns false instead of
-        /// throwing, for use as a deny filter. Removed is always excluded, even when it appears in
+        /// throwing, for use as a deny filter. Unknown is always excluded, even when it appears in
         /// allowedLocationTypes.
         /// </summary>
         private bool IsAllowedLocationType(long locationType, IEnumerable<long> allowedLocationTypes)
         {
             // special case: removed for local internal locations
-            return TC.Root.ValidateLocationType(locationType) && locationType != (long)TC.Root.LocationType.Removed && allowedLocationTypes.Contains(locationType);
+            return TC.Root.ValidateLocationType(locationType) && locationType != (long)TC.Root.LocationType.Unknown && allowedLocationTypes.Contains(locationType);
         }
 
         private void CheckAllowedLocationTypes(long locationType, IEnumerable<long> allowedLocationTypes)
@@ -361,7 +361,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                 throw new ExceptionBadRequest($"Location type {locationType} is unknown.");
             var location = (TC.Root.LocationType)locationType;
             // special case: removed for local internal locations
-            if (location == TC.Root.LocationType.Removed || !allowedLocationTypes.Contains(locationType))
+            if (location == TC.Root.LocationType.Unknown || !allowedLocationTypes.Contains(locationType))
                 throw new ExceptionBadRequest($"Location type '{location}' ({locationType}) is not allowed.");
         }
 

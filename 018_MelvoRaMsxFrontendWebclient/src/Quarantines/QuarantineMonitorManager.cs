@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using ObjAccess;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
 {

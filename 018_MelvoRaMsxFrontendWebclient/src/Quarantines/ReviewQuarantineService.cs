@@ -13,9 +13,8 @@ using MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using MethodTimer;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
 using ActionResult = MelvoRa.Msx.Frontend.Serializing.ActionResult;
+using TC;
 using System.Linq;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines;
@@ -242,7 +241,7 @@ public class ReviewQuarantineService : IReviewQuarantineService
         var user = _currentUserService.GetCurrentUser();
         var userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
         // The lookup is limited to incoming items visible to the current user's identifier.
-        return _quarantineDatabase.GetItem(userIdentifier, server, locationKey, itemKey, DirectionOption.In);
+        return _quarantineDatabase.GetItem(userIdentifier, server, locationKey, itemKey, DirectionOption.Inbox);
     }
 
     public void ResendToLoggedInUser(QuarantineItem item, long injectTo)
@@ -377,16 +376,16 @@ public class ReviewQuarantineService : IReviewQuarantineService
         var userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
 
         // A missing item becomes a not-found exception, so callers of GetItem never receive null.
-        var item = _quarantineDatabase.GetItem(userIdentifier, rowId, DirectionOption.In)
+        var item = _quarantineDatabase.GetItem(userIdentifier, rowId, DirectionOption.Inbox)
                    ?? throw new ExceptionNotFound("Could not find item for ID " + rowId);
         return item;
     }
 
     private IActionProcessor CreateActionProcessor(string username)
     {
-        // Every processor from this service runs in block list mode, including read-only calls
+        // Every processor from this service runs with the access check, including read-only calls
         // such as details and attachments.
-        return _processorsFactory.CreateActionProcessor(username, blocklistMode: true);
+        return _processorsFactory.CreateActionProcessor(username, accessCheckNeeded: true);
     }
 
     [Time]
@@ -430,7 +429,7 @@ public class ReviewQuarantineService : IReviewQuarantineService
         var userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
         // Unknown IDs are left to the database lookup. An all-unknown request ends up in the
         // empty-result branch of the calling action.
-        return _quarantineDatabase.GetItems(userIdentifier, ids, DirectionOption.In);
+        return _quarantineDatabase.GetItems(userIdentifier, ids, DirectionOption.Inbox);
     }
 
     #endregion private

@@ -72,7 +72,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         private static SellenorDBCollection<TC.LocationBase> GetReviewerLocations(ITransactionFactory transactionFactory)
         {
             SellenorDBSelector selector = new(true);
-            selector.AddNode(SellenorDBFilter.F(TC.LocationBase.MemberSchema.LocType, TC.Root.LocationType.ReviewLocation));
+            selector.AddNode(SellenorDBFilter.F(TC.LocationBase.MemberSchema.LocType, TC.Root.LocationType.Review));
             // ReviewOptions are loaded with each location because the filter above reads
             // ReviewOptions.NoReleaseBySender.
             ReferenceResolving refRes = new() { ReferencedSchemataToAdd = { [TC.LocationBase.ClassSchema] = new [] { TC.ReviewOptions.ClassSchema } } };

@@ -7,6 +7,7 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines.AllowedLocationResolvers;
 using Microsoft.Extensions.Logging;
+using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines;
 

@@ -12,7 +12,6 @@ using MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using Microsoft.Extensions.Options;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MethodTimer;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using System.Reflection;
@@ -20,7 +19,6 @@ using System.Diagnostics;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines;
 
-using TC = MelvoRa.Msx.Frontend.Poco.ClerkClasses;
 
 using static QuarantineItemExtensions;
 
@@ -209,7 +207,7 @@ public class UserQuarantineService : IUserQuarantineService
     /// <inheritdoc/>
     public Serializing.IActionResult DeleteItems(Serializing.RequestQuarByIds param, 
                                                  ProcessingBehaviour processingBehaviour, 
-                                                 Serializing.DirectionOption direction = Serializing.DirectionOption.QUARANTINE)
+                                                 Serializing.DirectionOption direction = Serializing.DirectionOption.Inbox)
     {
         User user = _currentUserService.GetCurrentUser();
         // The lookup is limited to the given direction, so IDs from the other direction are not
@@ -233,7 +231,6 @@ public class UserQuarantineService : IUserQuarantineService
 
         return new Serializing.ActionResult(
             success: itemsList,
-            queued: null,
             failed: null
         );
     }
@@ -242,7 +239,7 @@ public class UserQuarantineService : IUserQuarantineService
     public int DeleteItems(User user, 
                            Serializing.ItemIdentifier.List items, 
                            ProcessingBehaviour processingBehaviour, 
-                           Serializing.DirectionOption direction = Serializing.DirectionOption.QUARANTINE)
+                           Serializing.DirectionOption direction = Serializing.DirectionOption.Inbox)
     {
 
         // When deletion is denied, 0 is returned without deleting or logging any change.
@@ -267,7 +264,7 @@ public class UserQuarantineService : IUserQuarantineService
         
         // With the data collector on, outbox items are also removed from the admin database for
         // all users, using the same successful IDs.
-        if(_webClientConfiguration.UseDataCollector &&  direction == Serializing.DirectionOption.OUTBOX)
+        if(_webClientConfiguration.UseDataCollector &&  direction == Serializing.DirectionOption.Outbox)
         {
             _adminQuarantineDatabase.DeleteItemsForAll(ui, successIds);
         }
@@ -302,7 +299,7 @@ public class UserQuarantineService : IUserQuarantineService
         long start = Stopwatch.GetTimestamp();
         try
         {
-            return ObjAccess.Root.Access.Allow == _accessService.GetAccessByPermissionSchema(
+            return ObjAccess.Root.Access.Allowed == _accessService.GetAccessByPermissionSchema(
                                                                     user,
                                                                     ObjAccess.Perm_UserQuarantine.ClassSchema,
                                                                     ObjAccess.Perm_UserQuarantine.MemberSchema.RequestWithInjectionTarget,
@@ -334,7 +331,7 @@ public class UserQuarantineService : IUserQuarantineService
         {
             User user = _currentUserService.GetCurrentUser();
             UserIdentifier userIdentifier = _userIdentifierFactory.CreateUserIdentifier(user);
-            var items = GetQuarantineItems(user, param.ItemIds, Serializing.DirectionOption.QUARANTINE);
+            var items = GetQuarantineItems(user, param.ItemIds, Serializing.DirectionOption.Inbox);
             // The request goes ahead if at least one found item lists one of the user's
             // identifiers among its recipients, compared case-insensitively. Otherwise every
             // requested ID fails.
@@ -353,12 +350,12 @@ public class UserQuarantineService : IUserQuarantineService
             var result = IsResendToMeWithInjectionTargetAllowed(user) && param.InjectionTarget.HasValue
                 ? processor.ResendToMeWithInjectionTarget(
                     items,
-                    userTo: user.Email,
+                    recipient: user.Email,
                     QuarantineType,
                     (int)param.InjectionTarget.Value)
                 : processor.ResendItemsToMe(
                     items,
-                    userTo: user.Email,
+                    recipient: user.Email,
                     QuarantineType,
                     ProcessingBehaviour.ProcessAsync,
                     -1,
@@ -394,7 +391,7 @@ public class UserQuarantineService : IUserQuarantineService
     }
 
     /// <inheritdoc/>
-    public TC.QuarantineItem GetQuarantineItem(string server, string locationKey, string itemKey, Serializing.DirectionOption direction = Serializing.DirectionOption.QUARANTINE)
+    public TC.QuarantineItem GetQuarantineItem(string server, string locationKey, string itemKey, Serializing.DirectionOption direction = Serializing.DirectionOption.Inbox)
     {
         long start = Stopwatch.GetTimestamp();
         try
@@ -416,7 +413,7 @@ public class UserQuarantineService : IUserQuarantineService
 
 
     /// <inheritdoc/>
-    public ICollection<TC.QuarantineItem> GetQuarantineItems(User user, string[] ids, Serializing.DirectionOption direction = Serializing.DirectionOption.QUARANTINE)
+    public ICollection<TC.QuarantineItem> GetQuarantineItems(User user, string[] ids, Serializing.DirectionOption direction = Serializing.DirectionOption.Inbox)
     {
         long start = Stopwatch.GetTimestamp();
         try
@@ -445,7 +442,7 @@ public class UserQuarantineService : IUserQuarantineService
             var ui = _userIdentifierFactory.CreateUserIdentifier(user);
             // BOTH searches quarantine and outbox. A missing item throws ExceptionNotFound instead
             // of returning null.
-            return _quarantineDatabase.GetItem(ui, rowId, Serializing.DirectionOption.BOTH) ?? throw new ExceptionNotFound("Could not find item for ID " + rowId);
+            return _quarantineDatabase.GetItem(ui, rowId, Serializing.DirectionOption.All) ?? throw new ExceptionNotFound("Could not find item for ID " + rowId);
         }
         finally
         {
@@ -555,7 +552,7 @@ public class UserQuarantineService : IUserQuarantineService
                 : ProcessingBehaviour.ProcessAsync;
 
             Serializing.ActionResult result = processor.ResendItemsToMe(items,
-                                                                        userTo: user.Email,
+                                                                        recipient: user.Email,
                                                                         QuarantineType,
                                                                         processingBehaviour,
                                                                         injectTo,
@@ -595,7 +592,7 @@ public class UserQuarantineService : IUserQuarantineService
             User user = _currentUserService.GetCurrentUser();
             UserIdentifier ui = _userIdentifierFactory.CreateUserIdentifier(user);
             // Release applies only to outbox items, so quarantine IDs given here are not found.
-            var items = _quarantineDatabase.GetItems(ui, param.ItemIds, Serializing.DirectionOption.OUTBOX);
+            var items = _quarantineDatabase.GetItems(ui, param.ItemIds, Serializing.DirectionOption.Outbox);
             // At least one found item must have one of the user's identifiers as its sender,
             // compared case-insensitively. Otherwise every requested ID fails.
             if (!ItemContainsSenderOfUserIdentifier(items, ui))
@@ -603,15 +600,15 @@ public class UserQuarantineService : IUserQuarantineService
                 return Serializing.ActionResult.Failed(param.ItemIds);
             }
 
-            // The item's own injection target is not used here; -1 is passed, and processing is
-            // always asynchronous.
+            // The item's own injection target is not used here; -1 is passed, the items are moved
+            // and processing is always asynchronous.
             var result = CreateActionProcessor(user.Username).ReleaseItems(items,
                                                                     injectTo: -1, 
-                                                                    processAsync: true, 
+                                                                    move: true, 
                                                                     extendSubject, 
                                                                     QuarantineType,
                                                                     ProcessingBehaviour.ProcessAsync,
-                                                                    Serializing.DirectionOption.OUTBOX);
+                                                                    Serializing.DirectionOption.Outbox);
             // Released items are removed from the data collector index. Failed ones stay listed.
             if (_webClientConfiguration.UseDataCollector)
             {
@@ -660,7 +657,7 @@ public class UserQuarantineService : IUserQuarantineService
                                                                        extendSubject,
                                                                        QuarantineType,
                                                                        processingBehaviour,
-                                                                       Serializing.DirectionOption.OUTBOX);
+                                                                       Serializing.DirectionOption.Outbox);
 
             // A failed release throws before any index entry is removed.
             if (!result.Successful)
@@ -734,7 +731,7 @@ public class UserQuarantineService : IUserQuarantineService
         User user = _currentUserService.GetCurrentUser();
         UserIdentifier ui = _userIdentifierFactory.CreateUserIdentifier(user);
         // Only outbox items whose sender matches the user can be released to a mailbox.
-        var items = _quarantineDatabase.GetItems(ui, param.ItemIds, Serializing.DirectionOption.OUTBOX);
+        var items = _quarantineDatabase.GetItems(ui, param.ItemIds, Serializing.DirectionOption.Outbox);
         if (!ItemContainsSenderOfUserIdentifier(items, ui))
         {
             return Serializing.ActionResult.Failed(param.ItemIds);
@@ -777,7 +774,7 @@ public class UserQuarantineService : IUserQuarantineService
             if (!_webClientConfiguration.UseDataCollector)
             {
                 // Any answer other than Allow counts as denied.
-                return ObjAccess.Root.Access.Allow != _accessService.GetAccessByPermissionSchema(
+                return ObjAccess.Root.Access.Allowed != _accessService.GetAccessByPermissionSchema(
                                                                     user,
                                                                     ObjAccess.Perm_UserQuarantine.ClassSchema,
                                                                     ObjAccess.Perm_UserQuarantine.MemberSchema.DeleteOutbox,
@@ -828,7 +825,7 @@ public class UserQuarantineService : IUserQuarantineService
         try
         {
             // Only quarantine-direction items are returned. Outbox IDs are left out.
-            return GetQuarantineItems(user, ids, Serializing.DirectionOption.QUARANTINE).ToContentList(QuarantineAccessViaRemoting, _currentUserService, _securityContextManager,_webClientConfiguration, _accessChecker);
+            return GetQuarantineItems(user, ids, Serializing.DirectionOption.Inbox).ToContentList(QuarantineAccessViaRemoting, _currentUserService, _securityContextManager,_webClientConfiguration, _accessChecker);
         }
         finally
         {
@@ -878,8 +875,8 @@ public class UserQuarantineService : IUserQuarantineService
                 throw new ExceptionBadRequest("Only email items can be released to mailbox");
             }
 
-            // The processor is always called with processAsync true for mailbox release.
-            Serializing.ActionResult result = processor.ReleaseToMailbox(items, forceInbox, processAsync: true, QuarantineType);
+            // The processor is always called with move true for mailbox release.
+            Serializing.ActionResult result = processor.ReleaseToMailbox(items, forceInbox, move: true, QuarantineType);
             if (!result.Successful)
             {
                 // A failed result throws, and the index is left untouched.

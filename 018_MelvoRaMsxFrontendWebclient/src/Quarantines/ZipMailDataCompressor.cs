@@ -1,6 +1,5 @@
 using MelvoRa.Gemini;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using TC;
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -88,7 +87,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     // Size is shown as a formatted byte count with two decimals; a non-numeric
                     // value makes Convert.ToInt64 throw.
                     string sizeValue = Services.GetRFLSchemaElementValueAsString(schemaElement, item);
-                    writer.Write($"{schemaElement.Name.ToUpper()} = {Csb.Util.StringTools.BytesToString(Convert.ToInt64(sizeValue), "0.00")}{Environment.NewLine}");
+                    writer.Write($"{schemaElement.Name.ToUpper()} = {MelvoRa.Cymerel.Util.StringTools.BytesToString(Convert.ToInt64(sizeValue), "0.00")}{Environment.NewLine}");
                     continue;
                 }
 

@@ -114,7 +114,7 @@ public class RemotingClientFactory : IRemotingClientFactory
       TimeoutSeconds = this._webClientConfiguration.RemotingConfiguration.RemotingTimeoutSeconds,
       UserAgent = userAgent,
       Url = string.Format("{0}://{1}:{2}/", (object) this._webClientConfiguration.RemotingConfiguration.Protocol, (object) resolvedServerName, (object) port),
-      Credentials = (ICredentials) new NetworkCredential(username, allAccessPassword)
+      Credentials = new NetworkCredential(username, allAccessPassword)
     };
   }
 
@@ -165,7 +165,7 @@ public class RemotingClientFactory : IRemotingClientFactory
   {
     using (ReadonlyContext readonlyContextTnt = transactionFactory.CreateReadonlyContextTNT())
     {
-      SellenorDBSelector sellenorDbSelector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+      SellenorDBSelector sellenorDbSelector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
       sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.DisplayName, (object) serverName, SellenorDBFilter.Compare.EQ));
       sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.ServerName, (object) serverName, SellenorDBFilter.Compare.EQ));
       SellenorDBCollection<TNT.Server> db;

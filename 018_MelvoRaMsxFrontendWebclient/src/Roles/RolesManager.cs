@@ -16,7 +16,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Roles
     using System.Collections.Generic;
     using System.Linq;
     using ObjAccess;
-    using ObjAccess.Root;
+    using static ObjAccess.Root;
+    using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+    using Services = MelvoRa.Gemini.ObjectAccess.Services;
 
     /// <summary>
     /// Reads, creates, updates and deletes roles for the current user, filling in missing
@@ -123,7 +125,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Roles
                 context = securityContext.Context;
                 
                 // NoIdOnObjectAccess creates the role without a database ID at this point.
-                geminiRole = context.CreateEntityBySchema<ObjAccess.Role>(ObjAccess.Role.ClassSchema.ClassName, securityContext.NoIdOnObjectAccess());
+                geminiRole = Services.CreateEntityBySchema<ObjAccess.Role>(context, ObjAccess.Role.ClassSchema.ClassName, securityContext.NoIdOnObjectAccess());
                 var changeLogObject = new ChangeLogObject(geminiRole, ChangeType.Create);
                 // The change log object is attached before export so that the field changes made
                 // during export are recorded on it.
@@ -368,13 +370,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Roles
             string prefix,
             bool ignoreTemplates)
         {
-            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.And);
+            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 
             if (!string.IsNullOrWhiteSpace(prefix))
             {
                 // The trailing asterisk makes this a prefix match, so "Adm" matches "Admin". A
                 // null, empty or whitespace prefix adds no filter and returns all roles.
-                selector.AddNode(SellenorDBFilter.F(ObjAccess.Role.MemberSchema.DisplayName, prefix + "*", SellenorDBFilter.Compare.Like, false));
+                selector.AddNode(SellenorDBFilter.F(ObjAccess.Role.MemberSchema.DisplayName, prefix + "*", SellenorDBFilter.Compare.LIKE, false));
             }
 
             if (ignoreTemplates)
@@ -405,7 +407,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Roles
 
         /// <summary>
         /// An item with no external tenant uses the current user's token type. An item in the
-        /// master tenant uses Target, and any other tenant uses User.
+        /// master tenant uses Master, and any other tenant uses Tenant.
         /// </summary>
         private TokenType GetTokenTypeForDirectoryItem(ObjAccess.DirectoryItem directoryItem, Authentication.User currentUser)
         {
@@ -415,8 +417,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Roles
             }
 
             return _tenantService.IsMasterTenantId(directoryItem.ExternalTenantIdentifier)
-                ? TokenType.Target
-                : TokenType.User;
+                ? TokenType.Master
+                : TokenType.Tenant;
         }
 
         /// <summary>

@@ -11,6 +11,8 @@ using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
 using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using MethodTimeLogger = MelvoRa.Msx.Frontend.Webclient.Diagnostics.MethodTimeLogger;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Roles;
 
@@ -152,7 +154,7 @@ public class RolesManagerInternal : IRolesManagerInternal
     // selector with no nodes would otherwise be sent to the store.
     if (accs.Count == 0)
       return (ICollection<DirectoryItem>) new SellenorDBCollection<DirectoryItem>();
-    SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+    SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
     foreach (DirectoryItem acc in (IEnumerable<DirectoryItem>) accs)
       selector.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.DirectoryIdentifier, (object) acc.DirectoryIdentifier));
     using (ISecurityContext securityContextReadOnly = this._securityContextManager.GetSecurityContextReadOnly(tenantId, tokenType))
@@ -224,7 +226,7 @@ public class RolesManagerInternal : IRolesManagerInternal
       {
         // The ids are ORed together, so an id that no longer exists is simply left out of the
         // result.
-        SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+        SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         foreach (long roleId in roleIds)
           selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, (object) roleId));
         using (ISecurityContext securityContextReadOnly = this._securityContextManager.GetSecurityContextReadOnly(user))

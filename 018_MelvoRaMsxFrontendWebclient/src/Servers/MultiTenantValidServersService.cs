@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ObjAccess.Root;
-using TC.Poco.ToolServer;
+using static ObjAccess.Root;
+using static TC.Poco.ToolServer;
 using servers = MelvoRa.Msx.Frontend.Serializing.Server;
 using TNT;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -43,7 +43,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers
             TokenType tokenType = currentUser.TokenType;
             switch (tokenType)
             {
-                case TokenType.Platform:
+                case TokenType.Master:
                     var allValidServers =
                         _serverServices.GetAll(parameters =>
                         {
@@ -66,8 +66,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers
                     return new servers.List(list);
 
                 //Currently not supported token types:
-                case TokenType.Instance: throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Platform | TokenType.Tenant);
-                case TokenType.Application: throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Platform | TokenType.Tenant);
+                case TokenType.Server: throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Master | TokenType.Tenant);
+                case TokenType.Config: throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Master | TokenType.Tenant);
 
                 // Any other token kind ends in a not-implemented error instead of an empty list.
                 default: throw new ExceptionNotImplemented("Token type '" + currentUser.TokenType.ToString() + "' is not implemented");

@@ -1,6 +1,6 @@
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Servers

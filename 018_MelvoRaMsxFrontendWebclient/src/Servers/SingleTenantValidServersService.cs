@@ -1,13 +1,12 @@
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Factories;
-using MelvoRa.Msx.Frontend.Serializing.Server;
+using static MelvoRa.Msx.Frontend.Serializing.Server;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Servers.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TC;
-using TC.Poco.ToolServer;
+using static TC.Poco.ToolServer;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Servers
 {

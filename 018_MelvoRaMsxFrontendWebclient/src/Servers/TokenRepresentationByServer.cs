@@ -1,8 +1,8 @@
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using TNT;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using DBSchema.Root;
+using static DBSchema.Root;
 
 
 namespace MelvoRa.Msx.Frontend.Webclient.Servers

@@ -181,7 +181,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
                 return null;
             }
 
-            if (!SellenorDateTime.TryParse(inDate, out var result))
+            if (!SellenorDateTime.TryParse(inDate, out var result, false))
             {
                 throw new ExceptionBadRequest($"Parameter value '{inDate}' is not a valid date!");
             }

@@ -76,7 +76,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
                 SellenorDBSelector selector = new SellenorDBSelector(true);
                 // Loads entities with ID greater than 0 only to prove the table is readable; the
                 // result is discarded.
-                selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.LARGER));
+                selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GT));
                 s.DB.CreateContext().LoadEntitiesBySchema(
                     schema, selector, false);
 

@@ -55,7 +55,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
         protected override SellenorDBFilter GetFilter()
         {
             SellenorDBFilter result = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
-            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.ActionType.DeleteMail);
+            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.Root.ActionType.DeleteMail);
             result.AddFilterNode(GetJobFilter());
             return result;
         }
@@ -73,7 +73,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
         protected override SellenorDBFilter GetFilter()
         {
             SellenorDBFilter result = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
-            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.ActionType.QuarantineMail);
+            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.Root.ActionType.CopyToLocation);
             result.AddFilterNode(GetJobFilter());
             return result;
         }

@@ -62,7 +62,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
 
             // Processing-time records are excluded; every other analysis type of the selected jobs
             // is counted.
-            retval.AddFilterNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.ProcessingTime, SellenorDBFilter.Compare.NOT_EQUALS);
+            retval.AddFilterNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.ProcessingTime, SellenorDBFilter.Compare.NE);
 
             retval.AddFilterNode(GetJobFilter());
 

@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
             retval.AddFilterNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.Archive);
             // Records without a job name are excluded, so every archive record counted belongs to
             // a named job.
-            retval.AddFilterNode(RPQBase.MemberSchema.JobName, null, SellenorDBFilter.Compare.NOT_EQUALS);
+            retval.AddFilterNode(RPQBase.MemberSchema.JobName, null, SellenorDBFilter.Compare.NE);
 
             return retval;
         }

@@ -19,9 +19,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
         protected override SellenorDBFilter GetFilter()
         {
             SellenorDBFilter result = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
-            // Matches only the DropBadMail action type; the server restriction is added by the
+            // Matches only the Badmail action type; the server restriction is added by the
             // base class.
-            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.ActionType.DropBadMail);
+            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.Root.ActionType.Badmail);
             return result;
         }
     }

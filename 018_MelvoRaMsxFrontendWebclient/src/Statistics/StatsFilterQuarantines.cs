@@ -19,9 +19,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
         protected override SellenorDBFilter GetFilter()
         {
             SellenorDBFilter result = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
-            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.ActionType.QuarantineMail);
+            result.AddFilterNode(RPQAction.MemberSchema.ActionType, (int)TC.Root.ActionType.CopyToLocation);
             // Excludes rows without a job name.
-            result.AddFilterNode(RPQBase.MemberSchema.JobName, null, SellenorDBFilter.Compare.UNEQUAL);
+            result.AddFilterNode(RPQBase.MemberSchema.JobName, null, SellenorDBFilter.Compare.NE);
             return result;
         }
     }

@@ -21,16 +21,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
             SellenorDBFilter result = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
             // Job types are ORed together, then ANDed with the scanner types below.
             var jobTypeFilter = SellenorDBFilter.OR;
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Inbound);
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Intern);
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Reprocess);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Inbound);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Intern);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Reprocess);
             result.AddFilterNode(jobTypeFilter);
 
             // Only these three scanner result types are counted.
             var analyseTypeFilter = SellenorDBFilter.OR;
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.NEC);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.Sophos);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.CareWin);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.NEC);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.Sophos);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.CareWin);
             result.AddFilterNode(analyseTypeFilter);
             return result;
         }

@@ -22,19 +22,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics
             // Job types are ORed together, then ANDed with the analyse types.
             var jobTypeFilter = SellenorDBFilter.OR;
 
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Inbound);
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Intern);
-            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)TC.JobType.Reprocess);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Inbound);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Intern);
+            jobTypeFilter.AddNode(RPQBase.MemberSchema.JobType, (int)RPQBase.JobTypeValue.Reprocess);
             result.AddFilterNode(jobTypeFilter);
 
             // Any of these six analyse types matches.
             var analyseTypeFilter = SellenorDBFilter.OR;
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.PatternCloud);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.BitDefender);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.GoogleCloud);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.VirusTotal);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.FireEyeWebUI);
-            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)TC.Root.StatisticsResults.FireEyeApi);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.PatternCloud);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.BitDefender);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.GoogleCloud);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.VirusTotal);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.FireEyeWebUI);
+            analyseTypeFilter.AddNode(RPQAnalyse.MemberSchema.AnalyseType, (int)RPQAnalyse.AnalyseTypeValue.FireEyeApi);
             result.AddFilterNode(analyseTypeFilter);
             return result;
         }

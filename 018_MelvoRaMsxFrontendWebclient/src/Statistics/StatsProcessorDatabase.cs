@@ -42,7 +42,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAction>("v170_QRY_ACTION", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSort.SellenorDBSortNode(RPQAction.MemberSchema.Time, naturalOrder: true)));
+            var y = GetReport<RPQAction>("v170_QRY_ACTION", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSort.SellenorDBSortNode(RPQAction.MemberSchema.Time, upwards: true)));
             return y;
         }
         finally
@@ -66,7 +66,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, naturalOrder: true)));
+            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
             return y;
         }
         finally
@@ -93,7 +93,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
             // The filter is built from the server. An explicit timeOffset replaces the offset the
             // constructor derived from the filter, and otherwise the same auto-detected offset is
             // used.
-            var parameters = new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQThroughput.MemberSchema.Moment, naturalOrder: true))
+            var parameters = new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQThroughput.MemberSchema.Moment, upwards: true))
             {
                 Scale = scale,
                 NameServer = server,
@@ -121,7 +121,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
         {
             // This overload uses scale 0 and no filter, so the result skips gap filling. Rows come
             // back by count, highest first.
-            var parameters = new ReportParameters(startDate, endDate, sort: new SellenorDBSortNode(RPQTop10Virus.MemberSchema.Count, naturalOrder: false))
+            var parameters = new ReportParameters(startDate, endDate, sort: new SellenorDBSortNode(RPQTop10Virus.MemberSchema.Count, upwards: false))
             {
                 NameServer = server,
             };
@@ -147,7 +147,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, naturalOrder: true)));
+            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
             return y;
         }
         finally
@@ -319,7 +319,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
     #region Helper Methods
 
     /// <summary>
-    /// Dates are treated as local time and formatted without seconds but with milliseconds. Other
+    /// Dates are treated as local time and formatted with seconds and milliseconds. Other
     /// values use ToString, and null stays null.
     /// </summary>
     private string? Stringify(object? o)
@@ -331,8 +331,8 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         if (o is DateTime d)
         {
-            var dtSrv = new SellenorDateTime(d, isLocal: true);
-            return dtSrv.AsString(showSeconds: false, showMSecs: true);
+            var dtSrv = new SellenorDateTime(d, asLocal: true);
+            return dtSrv.AsString(includeMilliseconds: true);
         }
 
         return o.ToString();
@@ -485,7 +485,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
     /// <summary>
     /// Job types in this list are never offered in job type or job name lists.
     /// </summary>
-    private static readonly List<long> JobsToSkip = [(long)TC.Root.JobTypes.Undefined, (long)TC.Root.JobTypes.Load, (long)TC.Root.JobTypes.GarbageCollection, (long)TC.Root.JobTypes.LoadProfile, (long)TC.Root.JobTypes.BEACMonitor, (long)TC.Root.JobTypes.BEACUpdate, (long)TC.Root.JobTypes.Timesync, (long)TC.Root.JobTypes.FileDeleter];
+    private static readonly List<long> JobsToSkip = [(long)RPQBase.JobTypeValue.Undefined, (long)RPQBase.JobTypeValue.Load, (long)RPQBase.JobTypeValue.GarbageCollection, (long)RPQBase.JobTypeValue.LoadProfile, (long)RPQBase.JobTypeValue.BEACMonitor, (long)RPQBase.JobTypeValue.BEACUpdate, (long)RPQBase.JobTypeValue.Timesync, (long)RPQBase.JobTypeValue.FileDeleter];
 
     private static bool SkipJobType(long jobtype)
     {
@@ -750,22 +750,22 @@ public class StatsProcessorDatabase : IStatisticsProcessor
             switch (scale)
             {
                 case RPQScale.None:
-                case RPQScale.Minute:
+                case RPQScale.Hourly:
                 default:
-                    // Minute, None and any unknown scale all truncate to the hour and step by one
+                    // Hourly, None and any unknown scale all truncate to the hour and step by one
                     // hour, so these scales produce hourly buckets.
                     curr = new SellenorDateTime(curr.Year, curr.Month, curr.Day, curr.Hour, 0, 0, 0, curr.IsLocalTime);
                     break;
-                case RPQScale.Day:
+                case RPQScale.Daily:
                     curr = new SellenorDateTime(curr.Year, curr.Month, curr.Day, 0, 0, 0, 0, curr.IsLocalTime);
                     break;
-                case RPQScale.Week:
+                case RPQScale.Weekly:
                     // Week and month bucket starts are built with the local flag false, unlike
                     // hour and day, which keep the flag of the shifted start.
                     curr = new SellenorDateTime(curr.Year, curr.Month, curr.Day, 0, 0, 0, 0, false);
                     curr.ResetToStartOfWeek();
                     break;
-                case RPQScale.Month:
+                case RPQScale.Monthly:
                     curr = new SellenorDateTime(curr.Year, curr.Month, 1, 0, 0, 0, 0, false);
                     break;
             }
@@ -780,17 +780,17 @@ public class StatsProcessorDatabase : IStatisticsProcessor
                 switch (scale)
                 {
                     case RPQScale.None:
-                    case RPQScale.Minute:
+                    case RPQScale.Hourly:
                     default:
                         curr += SellenorDuration.FromHours(1);
                         break;
-                    case RPQScale.Day:
+                    case RPQScale.Daily:
                         curr += SellenorDuration.FromDays(1);
                         break;
-                    case RPQScale.Week:
+                    case RPQScale.Weekly:
                         curr += SellenorDuration.FromDays(7);
                         break;
-                    case RPQScale.Month:
+                    case RPQScale.Monthly:
                         // From the first of a month, adding 31 days always lands in the next
                         // month, and the reset then returns to day 1. For example, Jan 1 + 31
                         // gives Feb 1, and Feb 1 + 31 gives Mar 4, which becomes Mar 1.

@@ -3,7 +3,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Text;
 using System.Threading.Tasks;
-using MelvoRa.Msx.Frontend.Webclient.SupportCollector.Contracts;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {

@@ -43,10 +43,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
         /// </summary>
         private IEnumerable<FileInfo> GetFiles(string path)
         {
-            return Directory.EnumerateFiles(path)
+            return System.IO.Directory.EnumerateFiles(path)
                 .Select(@file => new FileInfo(@file))
                 .Concat(
-                    Directory.EnumerateDirectories(path)
+                    System.IO.Directory.EnumerateDirectories(path)
                         .Where(p =>
                             !p.Equals(Path.Combine(_dataPath, "SupportCollector"),
                                 StringComparison.InvariantCultureIgnoreCase))

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Text;
 using MelvoRa.Gemini;
-using ObjAccess=MelvoRa.Gemini.ObjectAccessClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {

@@ -1,4 +1,4 @@
-using MelvoRa.Gemini.ObjectAccessClasses;
+using ObjAccess;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {

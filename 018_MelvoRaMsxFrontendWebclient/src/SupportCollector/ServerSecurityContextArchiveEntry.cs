@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using MelvoRa.Cymerel;
-using MelvoRa.Gemini.ObjectAccessClasses;
+using ObjAccess;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {

@@ -15,10 +15,6 @@ using MelvoRa.Msx.Frontend.Webclient.Licensing;
 using MelvoRa.Msx.Frontend.Webclient.Logging;
 using MelvoRa.Msx.Frontend.Webclient.Processing.Csv;
 using MelvoRa.Msx.Frontend.Webclient.Processing.Csv.Converters;
-using DBSchema = MelvoRa.Gemini.ClerkClasses.DBSchema.V2024.Root;
-using ObjAccess = MelvoRa.Gemini.ObjectAccessClasses.DBSchema.V2019.Root;
-using TC = MelvoRa.Gemini.TenantClasses.DBSchema.V2023.Root;
-using TNT = MelvoRa.Gemini.Root4;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {
@@ -75,9 +71,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
                 // servers or at different seconds do not collide.
                 var archiveName = GenerateArchiveName();
 
-                if (!Directory.Exists(_collectorServiceConfiguration.BaseOutputPath))
+                if (!System.IO.Directory.Exists(_collectorServiceConfiguration.BaseOutputPath))
                 {
-                    Directory.CreateDirectory(_collectorServiceConfiguration.BaseOutputPath);
+                    System.IO.Directory.CreateDirectory(_collectorServiceConfiguration.BaseOutputPath);
                 }
 
                 var archivePath = Path.Combine(_collectorServiceConfiguration.BaseOutputPath, archiveName);
@@ -198,7 +194,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
                         {
                             var csvConverter = new PerUserLicenseCsvEntryConverter(_licenseStringsService);
 
-                            using (var csv = new CsvWriter<DBSchema.PerUserLicense>(stream, converter:csvConverter))
+                            using (var csv = new CsvWriter<DBSchema.PerUserLicense>(stream, entryConverter:csvConverter))
                             {
                                 await csv.WriteHeaderAsync();
 
@@ -396,7 +392,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 
         private SellenorDBDatabaseAutoClose<SellenorDBDatabase> GetDatabaseForTenant(string tenantId)
         {
-            var configuration = _databaseConfigurationFactory.CreateByToken(ObjAccess.Root.TokenType.TenantId, tenantId);
+            var configuration = _databaseConfigurationFactory.CreateByToken(ObjAccess.Root.TokenType.Tenant, tenantId);
 
             return GetConfigDatabase(configuration);
         }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigUpdate.WebClient;
-using TC = MelvoRa.Gemini.TenantClasses.DBSchema.V2023.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigUpdate.WebClient;
-using ObjAccess = MelvoRa.Gemini.ObjectAccessClasses.DBSchema.V2019.Root;
 
 // ReSharper disable once InconsistentNaming
 namespace MelvoRa.Msx.Frontend.Webclient.SupportCollector

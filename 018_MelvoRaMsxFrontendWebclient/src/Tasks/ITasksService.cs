@@ -70,7 +70,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
         /// </summary>
         SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB> OpenDatabase(bool lockOnLoad);
 
-        TaskKeeper GetTaskKeeperByIdentifier(string identifier, bool lockOnLoad, SellenorDBFilter filter);
+        TaskKeeper GetTaskKeeperByIdentifier(string identifier, bool lockOnLoad = true, SellenorDBFilter filter = null);
 
         SellenorList<Task> GetTasksCreatedByUser(string userDisplayName, string userIdentifier, bool includeSeen, SellenorDBFilter filter = null);
 

@@ -1,7 +1,7 @@
 using MelvoRa.Cymerel;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using System.Collections.Generic;
-using DBSchema.Root;
+using static DBSchema.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 {

@@ -21,7 +21,7 @@ using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Logging;
-using DBSchema.Root;
+using static DBSchema.Root;
 using DBSchema.Extensions;
 using TaskEntity = DBSchema.Task;
 
@@ -126,7 +126,7 @@ public abstract class TaskRunner : ITaskRunner
                     try
                     {
                         // Keep TaskState in Process if it's still processing.
-                        taskKeeper.Task.State = (long)TaskState.Process;
+                        taskKeeper.Task.State = (long)TaskState.InProcess;
                         taskKeeper.Task.ProcessingHistory = report.AsString()
                                                                 + "\r\n"
                                                                 + "Still working at " + SellenorDateTime.Now.AsString(false, false) + "Z...";
@@ -197,7 +197,7 @@ public abstract class TaskRunner : ITaskRunner
                     taskKeeper.Task.RelatedObjects = new SellenorWStringArray(oldRelatedObjects.Except(relatedObjects).ToList());
 
                     // Keep TaskState in Process if it's still processing.
-                    taskKeeper.Task.State = (long)TaskState.Process;
+                    taskKeeper.Task.State = (long)TaskState.InProcess;
                     taskKeeper.Task.ProcessingHistory += $"{report}\r\nStill working at {SellenorDateTime.Now.AsString(false, false)}Z...";
 
                     // Update database.
@@ -272,23 +272,23 @@ public abstract class TaskRunner : ITaskRunner
         {
             switch (taskType)
             {
-                case TaskType.PolicyPush:
+                case TaskType.Clerk_ApplyPolicy:
                     return "apply-policy";
-                case TaskType.ClerkCfgCleanup:
+                case TaskType.Clerk_ConfigCleanup:
                     return "clerk-cfg-cleanup";
-                case TaskType.MasterConfigPush:
+                case TaskType.TNT_ApplyMasterConfig:
                     return "apply-master-cfg";
-                case TaskType.ServerPush:
+                case TaskType.TNT_DeployServer:
                     return "deploy-server";
-                case TaskType.ConfigUpdate:
+                case TaskType.TNT_UpdateConfig:
                     return "update-config";
-                case TaskType.LicenseImport:
+                case TaskType.License_ImportFromCsv:
                     return "license-import-from-csv";
-                case TaskType.PolicyPull:
+                case TaskType.TNT_DeployConfiguration:
                     return "deploy-config";
-                case TaskType.SupportCollector:
+                case TaskType.TNT_SupportCollector:
                     return "support-collector";
-                case TaskType.ReleaseQuarantineItems:
+                case TaskType.ReleaseQuarantine:
                     return "release-quarantine-items";
                 default:
                     throw new ExceptionNotImplemented($"Task type '{taskType}' is not implemented");
@@ -303,7 +303,7 @@ public abstract class TaskRunner : ITaskRunner
             {
                 lock (LockCheckExisting)
                 {
-                    using var db = _tasksService.OpenDatabase(writable: false);
+                    using var db = _tasksService.OpenDatabase(lockOnLoad: false);
                     {
                         var context = db.DB.CreateContext();
                         var selector = new SellenorDBSelector { Limit = 1 };
@@ -382,7 +382,7 @@ public abstract class TaskRunner : ITaskRunner
                         }
                         catch (AggregateException exc)
                         {
-                            var message = string.Join(" => ", exc.GetAllErrMessages(recursively: false));
+                            var message = string.Join(" => ", exc.GetAllErrMessages());
                             tasksService.SetFailed(TaskIdentifier, message, exc.StackTrace);
                             throw;
                         }
@@ -424,7 +424,7 @@ public abstract class TaskRunner : ITaskRunner
         {
             var filter = SellenorDBFilter.OR;
             filter.AddNode(SellenorDBFilter.F(TaskEntity.MemberSchema.State, TaskState.Created));
-            filter.AddNode(SellenorDBFilter.F(TaskEntity.MemberSchema.State, TaskState.Process));
+            filter.AddNode(SellenorDBFilter.F(TaskEntity.MemberSchema.State, TaskState.InProcess));
             selector.AddNode(filter);
         }
 
@@ -434,7 +434,7 @@ public abstract class TaskRunner : ITaskRunner
             foreach (var item in relatedObjects)
             {
                 filter.AddNode(
-                    SellenorDBFilter.F(TaskEntity.MemberSchema.RelatedObjects, item, SellenorDBFilter.Compare.Like)
+                    SellenorDBFilter.F(TaskEntity.MemberSchema.RelatedObjects, item, SellenorDBFilter.Compare.LIKE)
                 );
             }
             selector.AddNode(filter);

@@ -87,14 +87,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			using var task = GetTaskByIdentifierSync(identifier:identifier, filter: f);
 
 			var taskPoco = new DBSchema.Poco.Task();
-			taskPoco.Fill(task.Task);
+			taskPoco.Fill(task.Task, false);
 
 			return taskPoco;
 		}
 
 		public SellenorList<DBSchema.Poco.Task> GetRunning(bool includeSeen, TaskFilter taskFilter = null, SellenorDBFilter filter = null)
 		{
-			var tasks = GetTasksByStates(new[] { DBSchema.Root.TaskState.NotYetStarted, DBSchema.Root.TaskState.Running },
+			var tasks = GetTasksByStates(new[] { DBSchema.Root.TaskState.Created, DBSchema.Root.TaskState.InProcess },
 				includeSeen, filter, taskFilter);
 			return PocoEntity.Import<DBSchema.Poco.Task, DBSchema.Task>(tasks);
 		}
@@ -116,13 +116,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			OrderByCreationDateDesc(selector);
 
 			// Criteria: Select all tasks with state = Not yet started or running and which were not modified after "time"
-			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
-			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.NotYetStarted, SellenorDBFilter.Compare.Equal, false));
-			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.Running, SellenorDBFilter.Compare.Equal, false));
+			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
+			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.Created, SellenorDBFilter.Compare.EQ, false));
+			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.InProcess, SellenorDBFilter.Compare.EQ, false));
 			selector.AddNode(stateGroup);
 
 			// The comparison is strict, so a task modified exactly at the cutoff is kept.
-			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.LastModDate, time, SellenorDBFilter.Compare.Lower));
+			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.LastModDate, time, SellenorDBFilter.Compare.LT));
 
 			// Get and return the tasks
 			databaseAutoClose.DB.CreateContext().LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
@@ -143,13 +143,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var selector = CreateBasicSelector(true, filter);
 
 			// State clause
-			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
-			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.NotYetStarted, SellenorDBFilter.Compare.Equal, false));
-			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.Running, SellenorDBFilter.Compare.Equal, false));
+			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
+			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.Created, SellenorDBFilter.Compare.EQ, false));
+			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, DBSchema.Root.TaskState.InProcess, SellenorDBFilter.Compare.EQ, false));
 			selector.AddNode(stateGroup);
 
 			// Modification date clause, too
-			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.LastModDate, time, SellenorDBFilter.Compare.Lower));
+			selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.LastModDate, time, SellenorDBFilter.Compare.LT));
 
 			// Mark found tasks as deleted
 			using var databaseConnection = OpenDatabase(lockOnLoad: true);
@@ -204,7 +204,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var selector = CreateBasicSelector(true, filter);
 
 			// Base data filter
-			var group = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var group = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 			foreach (var id in ids)
 			{
 				group.AddNode(DBSchema.Task.MemberSchema.Identifier, id);
@@ -229,7 +229,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var context = databaseAutoClose.DB.CreateContext();
 
 			var selector = CreateBasicSelector(true, filter);
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.EQ, false));
 			context.LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
 
 			if (tasks.Count == 0)
@@ -260,7 +260,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 
 			// Return poco of task
 			var taskPoco = new DBSchema.Poco.Task();
-			taskPoco.Fill(foundTask);
+			taskPoco.Fill(foundTask, false);
 
 			return taskPoco;
 		}
@@ -274,7 +274,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var context = databaseAutoClose.DB.CreateContext();
 
 			var selector = CreateBasicSelector(true, filter);
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.EQ, false));
 			context.LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
 
 			if (tasks.Count == 0)
@@ -336,7 +336,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var taskPoco = new DBSchema.Poco.Task();
 			// foundTask was changed in place by the loop, so the returned poco shows the new state
 			// whenever the first task was cancelled.
-			taskPoco.Fill(foundTask);
+			taskPoco.Fill(foundTask, false);
 
 			return taskPoco;
 		}
@@ -352,7 +352,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			// No caller filter is applied here, but the permission and deleted filters still are.
 			// A task hidden from the current user is therefore not failed.
 			var selector = CreateBasicSelector(true, null);
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.EQ, false));
 			context.LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
 
 			if (tasks.Count == 0)
@@ -417,7 +417,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var context = databaseAutoClose.DB.CreateContext();
 
 			var selector = CreateBasicSelector(true, null);
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.EQ, false));
 			context.LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
 
 			if (tasks.Count == 0)
@@ -460,15 +460,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var selector = CreateBasicSelector(includeSeen, filter);
 
 			// Group of bracket clause
-			var tasksByDataBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var tasksByDataBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 
 			// This is a LIKE pattern on the serialized data. It matches only the exact key
 			// spelling with one space after the colon, and the identifier is inserted as given.
 			var userAffectedDataString = $"%\"AffectedUser\": \"{identifier}\"%";
-			tasksByDataBracket.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Data, userAffectedDataString, SellenorDBFilter.Compare.Like, false));
+			tasksByDataBracket.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Data, userAffectedDataString, SellenorDBFilter.Compare.LIKE, false));
 
 			var userAffectedDataStringFromIdentifier = $"%\"AffectedUserIdentifier\": \"{identifier}\"%";
-			tasksByDataBracket.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Data, userAffectedDataStringFromIdentifier, SellenorDBFilter.Compare.Like, false));
+			tasksByDataBracket.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Data, userAffectedDataStringFromIdentifier, SellenorDBFilter.Compare.LIKE, false));
 
 			selector.AddNode(tasksByDataBracket);
 
@@ -502,7 +502,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			// Select all potential task candidates
 			var selector = CreateBasicSelector(true, filter);
 
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Identifier, identifier, SellenorDBFilter.Compare.EQ, false));
 
 			context.LoadEntities(out SellenorDBCollection<DBSchema.Task> tasks, selector);
 			if (tasks.Count == 0)
@@ -538,7 +538,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			OrderByCreationDateDesc(selector);
 
 			// Group-of bracket clause
-			var tasksByUserBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var tasksByUserBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 
 			if (!string.IsNullOrWhiteSpace(userDisplayName))
 			{
@@ -566,7 +566,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var selector = new SellenorDBSelector(true);
 			// This selector does not come from CreateBasicSelector, so permission-based type
 			// exclusions do not limit what is purged.
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Deleted, false, SellenorDBFilter.Compare.NotEqual));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Deleted, false, SellenorDBFilter.Compare.NE));
 
 			return databaseAutoClose.DB.Delete(DBSchema.Task.ClassSchema, selector);
 		}
@@ -580,9 +580,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 				return;
 			}
 			
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.CreationDate, timeFrame.Start, SellenorDBFilter.Compare.GreaterEqual));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.CreationDate, timeFrame.Start, SellenorDBFilter.Compare.GE));
 			// The range is half-open: Start is included and End is excluded.
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.CreationDate, timeFrame.End, SellenorDBFilter.Compare.Lower));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.CreationDate, timeFrame.End, SellenorDBFilter.Compare.LT));
 		}
 
 		/// <summary>
@@ -599,11 +599,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			}
 
 			// Add basic nodes
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Deleted, false, SellenorDBFilter.Compare.Equal));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Deleted, false, SellenorDBFilter.Compare.EQ));
 
 			if (!includeSeen)
 			{
-				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Seen, false, SellenorDBFilter.Compare.Equal));
+				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Seen, false, SellenorDBFilter.Compare.EQ));
 			}
 
 			// This is a hack. For the time being this is the less cumbersome method than setting up such filters in front-end components.
@@ -616,19 +616,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 
 			if (!_permissionsService.IsAllowed(allUserPermissions, ObjAccess.Perm_Clerk_Policy.ClassSchema, ObjAccess.Perm_Clerk_Policy.MemberSchema.ApplyPolicy))
 			{
-				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.PolicyApply, SellenorDBFilter.Compare.NotEqual));
+				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.Clerk_ApplyPolicy, SellenorDBFilter.Compare.NE));
 			}
 
 			if (!_permissionsService.IsAllowed(allUserPermissions, ObjAccess.Perm_TNT_MasterConfig.ClassSchema, ObjAccess.Perm_TNT_MasterConfig.MemberSchema.Apply))
 			{
-				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.PolicyApply2, SellenorDBFilter.Compare.NotEqual));
+				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.TNT_ApplyMasterConfig, SellenorDBFilter.Compare.NE));
 			}
 
 			// Deploy tasks are hidden only when the user holds neither deploy permission.
 			if (!_permissionsService.IsAllowed(allUserPermissions, ObjAccess.Perm_TNT_Server.ClassSchema, ObjAccess.Perm_TNT_Server.MemberSchema.Deploy) &&
 				!_permissionsService.IsAllowed(allUserPermissions, ObjAccess.Perm_TNT_Tenant.ClassSchema, ObjAccess.Perm_TNT_Tenant.MemberSchema.Deploy))
 			{
-				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.Deploy, SellenorDBFilter.Compare.NotEqual));
+				selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, DBSchema.Root.TaskType.TNT_DeployServer, SellenorDBFilter.Compare.NE));
 			}
 
 			return selector;
@@ -648,7 +648,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			
 			// Base state filter
 			using var databaseAutoClose = OpenDatabase(lockOnLoad: true);
-			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, state, SellenorDBFilter.Compare.Equal, false));
+			selector.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, state, SellenorDBFilter.Compare.EQ, false));
 			
 			return ClearTasksBySelector(databaseAutoClose.DB, selector);
 		}
@@ -687,7 +687,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			var failedSelector = CreateSelectorForTaskCount(DBSchema.Root.TaskState.Failed, includeSeen, activePeriod);
 			var cancelledSelector = CreateSelectorForTaskCount(DBSchema.Root.TaskState.Cancelled, includeSeen, activePeriod);
 			var finishedSelector = CreateSelectorForTaskCount(DBSchema.Root.TaskState.Finished, includeSeen, activePeriod);
-			var runningSelector = CreateSelectorForTaskCount(DBSchema.Root.TaskState.Running, includeSeen, activePeriod);
+			var runningSelector = CreateSelectorForTaskCount(DBSchema.Root.TaskState.InProcess, includeSeen, activePeriod);
 
 			using var databaseAutoClose = OpenDatabase(lockOnLoad: false);
 			var totalFailed = databaseAutoClose.DB.Count(DBSchema.Task.ClassSchema, failedSelector);
@@ -704,7 +704,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			AddActivePeriodFilter(selector, activePeriod);
 
 			// Base state filter
-			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 			// The bracket holds one node, so it matches exactly this state.
 			stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, state));
 
@@ -738,11 +738,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 			}
 
 			// Base state filter
-			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var stateGroup = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 			foreach (var state in states)
 			{
 				// The states are ORed, then ANDed with the rest of the selector.
-				stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, state, SellenorDBFilter.Compare.Equal));
+				stateGroup.AddNode(SellenorDBFilter.F(DBSchema.Task.MemberSchema.State, state, SellenorDBFilter.Compare.EQ));
 			}
 			selector.AddNode(stateGroup);
 

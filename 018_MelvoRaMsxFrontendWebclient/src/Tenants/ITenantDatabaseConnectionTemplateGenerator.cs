@@ -1,5 +1,5 @@
 using TNT.Poco;
-using TNT.Root;
+using static TNT.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants;
 

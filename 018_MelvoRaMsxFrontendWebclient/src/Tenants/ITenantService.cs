@@ -3,7 +3,7 @@ using MelvoRa.Msx.Directory;
 using System.Collections.Generic;
 using TC;
 using TNT;
-using TNT.Root;
+using static TNT.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 {

@@ -1,6 +1,6 @@
 using MelvoRa.Cymerel;
+using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.Directory;
@@ -11,13 +11,13 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Update;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
+using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using ObjAccess;
 using ObjAccess.Poco;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,7 +135,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
         {
             using (var configAccess = ConfigData.ConfigData.CreateForTenant(configInfo.DatabaseConnection, configInfo.DisplayName, configInfo.Identifier))
             {
-                if (!configAccess.Exists(bReportError: false))
+                if (!configAccess.Exists(false))
                     throw new ExceptionNotFound($"Configuration of '{configInfo.DisplayName}' was not found.");
 
                 string configDataMaybe;
@@ -151,7 +151,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
         {
             using (var configAccess = ConfigData.ConfigData.CreateForTenant(configInfo.DatabaseConnection, configInfo.DisplayName, configInfo.Identifier))
             {
-                if (!configAccess.Exists(bReportError: false))
+                if (!configAccess.Exists(false))
                     throw new ExceptionNotFound($"Configuration of '{configInfo.DisplayName}' was not found.");
 
                 string configDataMaybe;
@@ -279,7 +279,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                             ? securityContextIdentifier.Identifier
                             : tenantIdOfGroup;
 
-                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Data);
+                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Tenant);
 
                         var users2 = GetDirectoryItemsByTenantId(context, forThisTenant, tenantId, indexWithGroup.Value,
                                         userId => dirTen.GetUserByIdentifier(userId));
@@ -299,10 +299,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                             ? securityContextIdentifier.Identifier
                             : tenantIdOfGroup;
 
-                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Data);
+                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Tenant);
 
                         var groups2 = GetDirectoryItemsByTenantId(context, forThisTenant, tenantId, indexWithGroup.Value,
-                                        userId => dirTen.GetGroupByIdentifier(userId));
+                                        userId => dirTen.GetGroupByIdentifier(userId, null));
 
                         groups.Add(groups2);
                     }
@@ -317,7 +317,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                 }
 
                 // Roles are saved without a backup here, while GrantDirectoryItems saves with one.
-                securityContext.Save(bBackup: false);
+                securityContext.Save(false);
                 return roles;
             }
         }
@@ -479,7 +479,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                             ? securityContextIdentifier.Identifier
                             : tenantIdOfGroup;
 
-                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Data);
+                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Tenant);
 
                         var groups = GetDirectoryItemsByTenantId(context, forThisTenant, tenantId, indexWithGroup.Value,
                             userId => dirTen.GetUserByIdentifier(userId));
@@ -496,14 +496,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                             ? securityContextIdentifier.Identifier
                             : tenantIdOfGroup;
 
-                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Data);
+                        var dirTen = GetDirectoryByTenantId(tenantId, TokenType.Tenant);
 
                         var groups = GetDirectoryItemsByTenantId(context, forThisTenant, tenantId, indexWithGroup.Value,
-                            userId => dirTen.GetGroupByIdentifier(userId));
+                            userId => dirTen.GetGroupByIdentifier(userId, null));
                     }
                 }
 
-                securityContext.Save(bBackup: true);
+                securityContext.Save(true);
             }
         }
 
@@ -574,7 +574,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                 securityContext.AutomaticCleanup();
                 securityContext.AutomaticUpdate();
 
-                securityContext.Save(bBackup: true);
+                securityContext.Save(true);
             }
         }
 
@@ -584,7 +584,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
         /// ExpiringDate or IsVersionLicensed was marked changed, so the caller knows whether to
         /// save the context.
         /// </summary>
-        public bool RevalidateLicenses(SellenorDBContext tntConfigurationCtx, Csb.Util.IReport report)
+        public bool RevalidateLicenses(SellenorDBContext tntConfigurationCtx, IReport report)
         {
             var somethingChanged = false;
 

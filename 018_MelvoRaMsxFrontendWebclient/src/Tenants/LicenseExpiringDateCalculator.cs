@@ -124,7 +124,7 @@ public sealed class LicenseExpiringDateCalculator
 		tnt.ExpiringDate = SellenorDateTime.InvalidDateTime;
 		if (tnt.CreationDate != SellenorDateTime.InvalidDateTime)
 		{
-			tnt.ExpiringDate = tnt.CreationDate.AddDays(30.0);
+			tnt.ExpiringDate = tnt.CreationDate.AddDays(30);
 		}
 	}
 

@@ -1,7 +1,7 @@
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants;

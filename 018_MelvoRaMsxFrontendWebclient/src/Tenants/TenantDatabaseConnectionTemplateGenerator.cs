@@ -1,6 +1,6 @@
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using TNT.Poco;
-using TNT.Root;
+using static TNT.Root;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants;
@@ -16,7 +16,7 @@ public class TenantDatabaseConnectionTemplateGenerator : ITenantDatabaseConnecti
 		tenantDatabaseConnection.DBType = (long)databaseType;
 		switch (databaseType)
 		{
-		case DatabaseType.SQLServer:
+		case DatabaseType.MsSqlServerOle:
 		{
 			// Encryption is optional, so the connection is not refused when the server does not
 			// offer it.
@@ -24,14 +24,14 @@ public class TenantDatabaseConnectionTemplateGenerator : ITenantDatabaseConnecti
 			tenantDatabaseConnection.ConnectionString = sqlServerOledbConnection;
 			break;
 		}
-		case DatabaseType.Postgres:
+		case DatabaseType.PostgreSql:
 		{
 			// sslmode=prefer tries SSL but allows a plain connection.
 			const string postgresOdbcConnection = "Driver={PostgreSQL UNICODE};Database=[ADODatabase];Server=[ADOServer];Uid=[ADOUser];Pwd=[ADOPwd];sslmode=prefer";
 			tenantDatabaseConnection.ConnectionString = postgresOdbcConnection;
 			break;
 		}
-		case DatabaseType.Access:
+		case DatabaseType.MsSqlServerOdbc:
 		{
 			// The Access case is given a SQL Server Native Client ODBC string.
 			const string accessConnectionString = "Driver={SQL Server Native Client 11.0};Database=[ADODatabase];Server=[ADOServer];Uid=[ADOUser];Pwd=[ADOPwd]";

@@ -15,8 +15,6 @@ using MelvoRa.Msx.Frontend.Webclient.Servers;
 using MethodTimer;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using TC = MsxModelClasses.Tenant.Classes;
-using TNT = MelvoRa.Msx.Frontend.Poco.TenantClasses.Classes;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 {
@@ -120,7 +118,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			try
 			{
 				_logger.LogInformation("Sending server configuration to server '{ServerName}'...", server.DisplayName);
-				SendConfigurationToServer(server, tenantProvisionedCtx, TC.Root.UpdateTenantType.Add);
+				SendConfigurationToServer(server, tenantProvisionedCtx, TC.Root.UpdateTenantType.Deploy);
 				_logger.LogInformation("Server configuration sent to server '{ServerName}'.", server.DisplayName);
 			}
 			catch (Exception e)
@@ -197,7 +195,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 			try
 			{
-				SendConfigurationToServer(server, tenantProvisionedCtx, TC.Root.UpdateTenantType.Remove);
+				SendConfigurationToServer(server, tenantProvisionedCtx, TC.Root.UpdateTenantType.Undeploy);
 			}
 			catch (Exception e)
 			{
@@ -224,7 +222,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 				SellenorDBSelector entriesToReplace = new SellenorDBSelector(true);
 				// Selects only entries whose server name is empty, i.e. entries left without a
 				// server, and assigns them to this server.
-				entriesToReplace.AddNode(SellenorDBFilter.F(TC.LocItem.MemberSchema.ServerName, string.Empty, SellenorDBFilter.Compare.Identical, false));
+				entriesToReplace.AddNode(SellenorDBFilter.F(TC.LocItem.MemberSchema.ServerName, string.Empty, SellenorDBFilter.Compare.EQ, false));
 
 
 				ReportDelegate itemReport = new ReportDelegate(report, "'" + t.DisplayName + "' ");
@@ -284,9 +282,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 				string pls = tenantToMove.ServerNames.Count == 1 ? string.Empty : "s";
 
-				SellenorDBSelector entriesToReplace = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
+				SellenorDBSelector entriesToReplace = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
 				// Matches entries on any of the removed server names.
-				entriesToReplace.AddNodes(tenantToMove.ServerNames.Select(str => SellenorDBFilter.F(TC.LocItem.MemberSchema.ServerName, str, SellenorDBFilter.Compare.Identical, false)));
+				entriesToReplace.AddNodes(tenantToMove.ServerNames.Select(str => SellenorDBFilter.F(TC.LocItem.MemberSchema.ServerName, str, SellenorDBFilter.Compare.EQ, false)));
 
 				ReportDelegate itemReport = new ReportDelegate(report, "'" + tenant.DisplayName + "' ");
 
@@ -363,7 +361,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			RemoveUnknownTenants(context);
 
 			SellenorDBSelector selector = new SellenorDBSelector(true);
-			selector.AddNode(SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, tenant.Identifier, SellenorDBFilter.Compare.Identical, false));
+			selector.AddNode(SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, tenant.Identifier, SellenorDBFilter.Compare.EQ, false));
 
 			context.LoadEntities(out SellenorDBCollection<TC.TenantProvisioned> existingTProvs, selector);
 
@@ -392,10 +390,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 		{
 			IList<TNT.Tenant> provisionedTenants = _tenantService.GetProvisionedTenants();
 
-			SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.And);
+			SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 			// With no provisioned tenants the selector has no conditions; which records it loads
 			// then depends on how an empty And selector behaves.
-			selector.AddNodes(provisionedTenants.Select(t => SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, t.Identifier, SellenorDBFilter.Compare.NotIdentical, false)));
+			selector.AddNodes(provisionedTenants.Select(t => SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, t.Identifier, SellenorDBFilter.Compare.NE, false)));
 
 			context.LoadEntities(out SellenorDBCollection<TC.TenantProvisioned> existingTProvs, selector);
 
@@ -443,7 +441,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 		/// </summary>
 		private int ReplaceServerNames(string tenantIdentifier, SellenorDBSelector entriesToReplace, string replaceName, IReport report)
 		{
-			SellenorDBDatabaseDB db = SellenorDBDatabaseDBServices.CreateDB(_tenantService.GetTenant(tenantIdentifier, false, false).Database.GetDatabaseConnection().GetConfigByConnection());
+			SellenorDBDatabaseDB db = SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByConnection(_tenantService.GetTenant(tenantIdentifier, false, false).Database.GetDatabaseConnection()));
 			db.DisplayName = "Tenant replace server names";
 
 			TC.Root.RegisterSchema(db.SchemaSet);
@@ -486,7 +484,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			_logger.LogDebug("Adding tenant '{TenantDisplayName}' to server '{ServerDisplayName}'...", tenant.DisplayName, server.DisplayName);
 			
 			SellenorDBSelector selector = new SellenorDBSelector(true);
-			selector.AddNode(SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, tenant.Identifier, SellenorDBFilter.Compare.Identical, false));
+			selector.AddNode(SellenorDBFilter.F(TC.TenantProvisioned.MemberSchema.Identifier, tenant.Identifier, SellenorDBFilter.Compare.EQ, false));
 
 			context.LoadEntities(out SellenorDBCollection<TC.TenantProvisioned> existingTProvs, selector);
 

@@ -1,5 +1,4 @@
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using TNT = MelvoRa.Msx.Frontend.Poco.TenantClasses.Classes;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 {

@@ -10,7 +10,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 	{
 		private readonly Dictionary<string, string> _tenantData;
 
-		private TenantMatchResult(bool match, MsxModelClasses.Tenant.Classes.TenantProvisioned tenantProvisioned = null)
+		private TenantMatchResult(bool match, TC.TenantProvisioned tenantProvisioned = null)
 		{
 			Match = match;
 			_tenantData = CreateTenantMatchData(tenantProvisioned);
@@ -23,7 +23,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 		/// </summary>
 		public IReadOnlyDictionary<string, string> TenantData => _tenantData;
 
-		public static TenantMatchResult CreateMismatchResult(MsxModelClasses.Tenant.Classes.TenantProvisioned tenantProvisioned)
+		public static TenantMatchResult CreateMismatchResult(TC.TenantProvisioned tenantProvisioned)
 		{
 			return new TenantMatchResult(false, tenantProvisioned);
 		}
@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 		}
 		
 		
-		private static Dictionary<string, string> CreateTenantMatchData(MsxModelClasses.Tenant.Classes.TenantProvisioned tenant)
+		private static Dictionary<string, string> CreateTenantMatchData(TC.TenantProvisioned tenant)
 		{
 			if (tenant == null)
 			{
@@ -43,8 +43,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 			return new Dictionary<string, string>
 			{
-				[MsxModelClasses.Tenant.Classes.TenantProvisioned.MemberSchema.Identifier.Name] = tenant.Identifier,
-				[MsxModelClasses.Tenant.Classes.TenantProvisioned.MemberSchema.DisplayName.Name] = tenant.DisplayName
+				[TC.TenantProvisioned.MemberSchema.Identifier.Name] = tenant.Identifier,
+				[TC.TenantProvisioned.MemberSchema.DisplayName.Name] = tenant.DisplayName
 			};
 		}
 	}

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TNT.Poco;
-using TNT.Root;
+using static TNT.Root;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.PocoEntity;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
+using static MelvoRa.Gemini.Poco.PocoEntity;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants
@@ -48,7 +47,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 					return tenant.DisplayName;
 				}
 
-				if (string.Equals(sortColumn, nameof(Tenant.ServerDeploymentsCount), StringComparison.OrdinalIgnoreCase) ||
+				if (string.Equals(sortColumn, "ServerDeploymentsCount", StringComparison.OrdinalIgnoreCase) ||
 					string.Equals(sortColumn, "ui_deployCount", StringComparison.OrdinalIgnoreCase))
 				{
 					// Counts are zero-padded to seven digits so text order matches numeric order,
@@ -112,8 +111,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 					case (long)TenantState.Provisioned:
 						values.Add(TenantState.Provisioned.ToString("G"));
 						break;
-					case (long)TenantState.WaitForProvisioning:
-						values.Add(TenantState.WaitForProvisioning.ToString("G"));
+					case (long)TenantState.Created:
+						values.Add(TenantState.Created.ToString("G"));
 						break;
 					case (long)TenantState.Revoked:
 						values.Add(TenantState.Revoked.ToString("G"));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.Extensions.Logging;
 using TNT;
-using TNT.Root;
+using static TNT.Root;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
@@ -43,7 +43,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 				{
 					// GreaterOrEqual relies on Revoked ranking at or above Provisioned in the
 					// state values.
-					selector.AddNode(SellenorDBFilter.F(Tenant.MemberSchema.State, TenantState.Provisioned, SellenorDBFilter.Compare.GreaterOrEqual));
+					selector.AddNode(SellenorDBFilter.F(Tenant.MemberSchema.State, TenantState.Provisioned, SellenorDBFilter.Compare.GE));
 				}
 
 				using var ctx = _transactionFactory.CreateReadonlyContextTNT();

@@ -1,5 +1,5 @@
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants

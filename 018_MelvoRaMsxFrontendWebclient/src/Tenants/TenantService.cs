@@ -1,7 +1,9 @@
 using MelvoRa.Gemini.Serializer.Db;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
+using Exception = System.Exception;
+using User = MelvoRa.Msx.Directory.User;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
 using System.IO;
@@ -138,7 +140,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 							if (string.IsNullOrWhiteSpace(loginTenant.DirectoryAzure.LastConsentedId)
 								|| !string.Equals(loginTenant.DirectoryAzure.LastConsentedId, _webClientConfiguration.DirectoryConfiguration.EntraIdConfiguration.ConsentAppId))
 							{	// app has changed
-								if (loginTenant.State == TNT.Tenant.StateId.Provisioned)
+								if (loginTenant.State == (long)TNT.Root.TenantState.Provisioned)
 								{
 									if (loginTenant.AppliedMasterConfig == null)
 										_logger.LogInformation("User '{Username}' found tenant '{TenantDisplayName}' w/o applied master configuration", username, loginTenant.DisplayName);
@@ -194,7 +196,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 			// A found tenant counts only when it is provisioned and has an applied master
 			// configuration. Otherwise the user gets null.
-			if (tenant.State == TNT.Tenant.StateId.Provisioned)
+			if (tenant.State == (long)TNT.Root.TenantState.Provisioned)
 			{
 				if (tenant.AppliedMasterConfig == null)
 					_logger.LogInformation("User '{Username}' found tenant '{TenantDisplayName}' w/o applied master configuration", username, tenant.DisplayName);
@@ -688,7 +690,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 		public TenantMatchResult CheckConfigContextForTenantMatch(SellenorDBContext context, string tenantId)
 		{
-			SellenorDBFilter.SellenorDBFilterNode matchingTenantIdFilter = TC.TenantProvisioned.MemberSchema.Identifier.CreateFilter(tenantId, SellenorDBFilter.Compare.Equal);
+			SellenorDBFilter.SellenorDBFilterNode matchingTenantIdFilter = TC.TenantProvisioned.MemberSchema.Identifier.CreateFilter(tenantId, SellenorDBFilter.Compare.EQ);
 			SellenorDBSelector selector = new(true);
 			selector.AddNode(matchingTenantIdFilter);
 
@@ -903,21 +905,21 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			using var databaseWrapper = (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB>)SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByConnection(databaseConnection));
 			databaseWrapper.DB.DisplayName = $"Tenant:{nameof(RemoveDataForIdentifiers)}";
 
-			SellenorDBSelector subSelectorConfig = new(SellenorDBFilter.Binding.None);
+			SellenorDBSelector subSelectorConfig = new(SellenorDBFilter.Binding.OR);
 			foreach (var identifier in idsList)
 			{
 				// The filters match with LIKE on "%id%", so any UniqueId that contains the
 				// identifier is deleted, not only exact matches.
-				subSelectorConfig.AddNode(SellenorDBFilter.F(TC.ConfigData.MemberSchema.UniqueId, $"%{identifier}%", SellenorDBFilter.Compare.Like, false));
+				subSelectorConfig.AddNode(SellenorDBFilter.F(TC.ConfigData.MemberSchema.UniqueId, $"%{identifier}%", SellenorDBFilter.Compare.LIKE, false));
 			}
 			databaseWrapper.DB.Delete(TC.ConfigData.ClassSchema, subSelectorConfig);
 
-			SellenorDBSelector subSelectorSecurityContext = new(SellenorDBFilter.Binding.None);
+			SellenorDBSelector subSelectorSecurityContext = new(SellenorDBFilter.Binding.OR);
 			foreach (var identifier in idsList)
 			{
-				subSelectorSecurityContext.AddNode(SellenorDBFilter.F(SecurityContext.MemberSchema.UniqueId, $"%{identifier}%", SellenorDBFilter.Compare.Like, false));
+				subSelectorSecurityContext.AddNode(SellenorDBFilter.F(ObjAccess.SecurityContext.MemberSchema.UniqueId, $"%{identifier}%", SellenorDBFilter.Compare.LIKE, false));
 			}
-			databaseWrapper.DB.Delete(SecurityContext.ClassSchema, subSelectorSecurityContext);
+			databaseWrapper.DB.Delete(ObjAccess.SecurityContext.ClassSchema, subSelectorSecurityContext);
 		}
 
 		private TC.DBConnection CreateDbConnection(SellenorDBContext context, TNT.Tenant tenant)
@@ -958,7 +960,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 		private static SellenorDBCollection<TC.ToolServer> CreateAssignedServers(SellenorDBContext context, TNT.Tenant tenant)
 		{
 			var result = new SellenorDBCollection<TC.ToolServer>();
-			foreach (var server in tenant.ServerStates.Where(st => st.State == TNT.ServerDeploymentState.StateId.Assigned).Select(st => st.Server))
+			foreach (var server in tenant.ServerStates.Where(st => st.State == (long)TNT.Root.DeploymentState.Deployed).Select(st => st.Server))
 			{
 				var toolServer = TC.Poco.Services.CreateEntity<TC.ToolServer>(context);
 				toolServer.Name = server.ServerName;

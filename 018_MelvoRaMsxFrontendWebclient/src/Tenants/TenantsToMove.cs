@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
-using MelvoRa.Msx.Frontend.Webclient.Tenants.DataAccess;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants;

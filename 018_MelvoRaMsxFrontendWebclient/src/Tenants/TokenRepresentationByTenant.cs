@@ -1,5 +1,5 @@
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TNT;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Tenants;
@@ -17,5 +17,5 @@ public class TokenRepresentationByTenant( string tenantId ) : ITokenRepresentati
     /// </summary>
     public string Identifier { get; } = string.IsNullOrWhiteSpace( tenantId ) ? "9A046980-2291-4A9A-A17F-CA5AF075FBDA" : tenantId;
 
-    public TokenType Type => TokenType.tenant;
+    public TokenType Type => TokenType.Tenant;
 }

@@ -4,6 +4,7 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using OBDALIA.Poco;
 using TC.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments

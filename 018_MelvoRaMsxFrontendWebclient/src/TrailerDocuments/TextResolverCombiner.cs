@@ -107,7 +107,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         /// </summary>
         private SellenorDBFilter CreateBasicFilter(User user, TC.TrailerDataSource ds)
         {
-            SellenorDBFilter basic = new SellenorDBFilter(SellenorDBFilter.Binding.ALL);
+            SellenorDBFilter basic = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
 
             // Find according to data source
             basic.AddFilterNode(SellenorDBFilter.F(TC.TrailerDataSourceEntry.MemberSchema.DataSourceKey,

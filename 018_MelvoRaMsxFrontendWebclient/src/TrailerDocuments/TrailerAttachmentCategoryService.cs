@@ -15,9 +15,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
     /// </summary>
     public class TrailerAttachmentCategoryService : ITrailerAttachmentCategoryService
     {
-        private readonly IControllerServices<TC.Poco.TrailerAttaCategory, TC.TrailerAttaCategory> _trailerAttaCategoryService;
+        private readonly IControllerServices<OBDALIA.Poco.TrailerAttaCategory, TC.TrailerAttaCategory> _trailerAttaCategoryService;
 
-        public TrailerAttachmentCategoryService(IControllerServices<TC.Poco.TrailerAttaCategory, TC.TrailerAttaCategory> trailerAttaCtegoryService)
+        public TrailerAttachmentCategoryService(IControllerServices<OBDALIA.Poco.TrailerAttaCategory, TC.TrailerAttaCategory> trailerAttaCtegoryService)
         {
             _trailerAttaCategoryService = trailerAttaCtegoryService;
         }
@@ -49,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         /// The work runs synchronously and is wrapped in a finished task; the cancellation token is
         /// never consulted.
         /// </summary>
-        public Task<SellenorList<TC.Poco.TrailerAttaCategory>> GetAllAsync(CancellationToken cancellationToken = default)
+        public Task<SellenorList<OBDALIA.Poco.TrailerAttaCategory>> GetAllAsync(CancellationToken cancellationToken = default)
         {
             return Task.FromResult(_trailerAttaCategoryService.GetAll(parameters =>
             {
@@ -58,7 +58,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
             }));
         }
 
-        public Task<TC.Poco.TrailerAttaCategory> GetAsync(long id, CancellationToken cancellationToken = default)
+        public Task<OBDALIA.Poco.TrailerAttaCategory> GetAsync(long id, CancellationToken cancellationToken = default)
         {
             return Task.FromResult(_trailerAttaCategoryService.GetSingle(id, parameters =>
             {
@@ -70,22 +70,21 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         /// <summary>
         /// Unlike update, no access right is set here.
         /// </summary>
-        public Task<TC.Poco.TrailerAttaCategory> CreateAsync(TC.Poco.TrailerAttaCategory trailerAttachemntCategory, CancellationToken cancellationToken = default)
+        public Task<OBDALIA.Poco.TrailerAttaCategory> CreateAsync(OBDALIA.Poco.TrailerAttaCategory trailerAttachemntCategory, CancellationToken cancellationToken = default)
         {
-            return Task.FromResult<TC.Poco.TrailerAttaCategory>(_trailerAttaCategoryService.CreateSingle(trailerAttachemntCategory, parameters =>
+            return Task.FromResult<OBDALIA.Poco.TrailerAttaCategory>(_trailerAttaCategoryService.CreateSingle(trailerAttachemntCategory, parameters =>
             {
                 parameters.ReferenceResolving = PreloadReferences;
                 parameters.AfterEntityExport = (trailerAttaCategory) =>
                 {
-                    // Looks for another category with the same display name after export; the
-                    // result is not used here.
-                    var pocoDisplayName = trailerAttaCategory.DBContext.CheckForExistingEntity(new SellenorDBField(TC.TrailerAttaCategory.MemberSchema.DisplayName
+                    // Looks for another category with the same display name after export.
+                    trailerAttaCategory.DBContext.CheckForExistingEntity(new SellenorDBField(TC.TrailerAttaCategory.MemberSchema.DisplayName
                         , trailerAttaCategory.DisplayName));
                 };
             }));
         }
 
-        public Task<TC.Poco.TrailerAttaCategory> UpdateAsync(long id, TC.Poco.TrailerAttaCategory trailerAttachemntCategory, CancellationToken cancellationToken = default)
+        public Task<OBDALIA.Poco.TrailerAttaCategory> UpdateAsync(long id, OBDALIA.Poco.TrailerAttaCategory trailerAttachemntCategory, CancellationToken cancellationToken = default)
         {
             return Task.FromResult(_trailerAttaCategoryService.UpdateSingle(id, trailerAttachemntCategory, parameters =>
             {
@@ -95,7 +94,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
                 {
                     // Passes the object's own ID so that the category being updated is not
                     // reported as a duplicate of itself.
-                    var pocoDisplayName = trailerAttaCategory.DBContext.CheckForExistingEntity(new SellenorDBField(TC.TrailerAttaCategory.MemberSchema.DisplayName
+                    trailerAttaCategory.DBContext.CheckForExistingEntity(new SellenorDBField(TC.TrailerAttaCategory.MemberSchema.DisplayName
                         , trailerAttaCategory.DisplayName), trailerAttaCategory.ObjectID);
                 };
             }));

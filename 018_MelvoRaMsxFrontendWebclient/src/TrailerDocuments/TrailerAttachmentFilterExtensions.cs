@@ -28,24 +28,24 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
 
             if (!string.IsNullOrEmpty(self.SchemaName))
             {
-                filterToSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassName, self.SchemaName, SellenorDBFilter.Compare.Contains));
+                filterToSelector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassName, self.SchemaName, SellenorDBFilter.Compare.LIKE));
             }
 
             if (!string.IsNullOrEmpty(self.AttachmentType))
             {
                 // Wrapping in asterisks turns a Like into a substring match, e.g. "pdf" becomes
                 // "*pdf*".
-                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.AttachmentType, $"*{self.AttachmentType}*", SellenorDBFilter.Compare.Like));
+                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.AttachmentType, $"*{self.AttachmentType}*", SellenorDBFilter.Compare.LIKE));
             }
 
             if (!string.IsNullOrEmpty(self.DisplayName))
             {
-                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.DisplayName, $"*{self.DisplayName}*", SellenorDBFilter.Compare.Like));
+                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.DisplayName, $"*{self.DisplayName}*", SellenorDBFilter.Compare.LIKE));
             }
 
             if (!string.IsNullOrEmpty(self.AttachmentName))
             {
-                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.AttachmentName, $"*{self.AttachmentName}*", SellenorDBFilter.Compare.Like));
+                filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.AttachmentName, $"*{self.AttachmentName}*", SellenorDBFilter.Compare.LIKE));
             }
 
             if (self.LastModDate != null)

@@ -158,7 +158,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
             if (trailerAttachment.NeedsResolving)
             {
                 ITextResolver resolver = _textResolverFactory.GetPersonalResolver();
-                TextResolverServices.ResolveRecursive(out string resolved, textData, resolver, _textResolverFactory.GetConfigurationVar());
+                TextResolverServices.ResolveRecursive(out string resolved, textData, resolver, _textResolverFactory.GetConfigurationVar(false));
                 textData = resolved;
             }
 

@@ -6,7 +6,6 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Serializing.Trailer;
-using MelvoRa.Msx.Frontend.Serializing.Validation;
 using Microsoft.Extensions.Options;
 using System.Threading;
 using System.Threading.Tasks;
@@ -70,7 +69,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
 
             TNT.Tenant tenant = _currentTenantService.GetTenant();
 
-            using ITransaction transaction = _transactionFactory.CreateTransaction<TNT.Tenant>();
+            using ITransaction transaction = _transactionFactory.CreateTransaction<TNT.Tenant>(null);
             SellenorDBContext context = transaction.Context;
 
             // The tenant is loaded again inside the transaction, because the current tenant object

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Serializing;
-using MelvoRa.Msx.Frontend.Serializing.Validation;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
 using TC;
-using TrailerDataSourcePoco = TC.Poco.TrailerDataSource;
+using TrailerDataSourcePoco = OBDALIA.Poco.TrailerDataSource;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
 {
@@ -25,12 +24,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
             {
                 // The value is wrapped in wildcards so it matches anywhere in the name. For
                 // example, "abc" becomes "*abc*".
-                sel.AddNode(SellenorDBFilter.F(TrailerDataSource.MemberSchema.DisplayName, "*" + self.DisplayName + "*", SellenorDBFilter.Compare.EW, false));
+                sel.AddNode(SellenorDBFilter.F(TrailerDataSource.MemberSchema.DisplayName, "*" + self.DisplayName + "*", SellenorDBFilter.Compare.LIKE, false));
             }
 
             if (!string.IsNullOrWhiteSpace(self.UniqueId))
             {
-                sel.AddNode(SellenorDBFilter.F(TrailerDataSource.MemberSchema.UniqueId, "*" + self.UniqueId + "*", SellenorDBFilter.Compare.EW, false));
+                sel.AddNode(SellenorDBFilter.F(TrailerDataSource.MemberSchema.UniqueId, "*" + self.UniqueId + "*", SellenorDBFilter.Compare.LIKE, false));
             }
 
             if (self.LastModDate != null)

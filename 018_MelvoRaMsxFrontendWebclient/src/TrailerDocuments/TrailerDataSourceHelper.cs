@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using MelvoRa.Cymerel.Resolver;
 using MelvoRa.Gemini;
+using OBDALIA.Poco;
 using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;

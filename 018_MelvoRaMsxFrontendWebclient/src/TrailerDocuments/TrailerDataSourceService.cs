@@ -17,6 +17,7 @@ using MelvoRa.Msx.Frontend.Serializing;
 
 using ObjAccess;
 using TC;
+using TrailerDataSourceEntry = TC.TrailerDataSourceEntry;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
 
@@ -35,14 +36,14 @@ public class TrailerDataSourceService :
 	private readonly Lazy<IDatabaseConfiguration> _databaseConfiguration;
 	private readonly IMimeTypeResolver _mimeTypeResolver;
 	private readonly IToolConfigurationDependencyManager _objectDependencies;
-	private readonly IControllerServices<TC.Poco.TrailerDataSource, TrailerDataSource> _trailerDataSourceService;
+	private readonly IControllerServices<OBDALIA.Poco.TrailerDataSource, TrailerDataSource> _trailerDataSourceService;
 	private readonly XlsxTrailerDataSourceExporter _xlsxExporter;
 
 	#endregion
 
 	#region Constructor
 
-	public TrailerDataSourceService(IMimeTypeResolver mimeTypeResolver, IToolConfigurationDependencyManager objectDependencies, IControllerServices<TC.Poco.TrailerDataSource, TrailerDataSource> trailerDataSourceService,
+	public TrailerDataSourceService(IMimeTypeResolver mimeTypeResolver, IToolConfigurationDependencyManager objectDependencies, IControllerServices<OBDALIA.Poco.TrailerDataSource, TrailerDataSource> trailerDataSourceService,
 		IAccessService accessService, Lazy<IDatabaseConfiguration> databaseConfiguration, ICurrentUserService currentUserService, XlsxTrailerDataSourceExporter xlsxExporter, CsvTrailerDataSourceExporter csvExporter
 	)
 	{
@@ -184,9 +185,9 @@ public class TrailerDataSourceService :
 		// without the see-for-others permission.
 		var selector = new SellenorDBSelector(true);
 		AddFilterByDataSourceKey(trailerDataSource, selector);
-		// Any access level other than Cont_SeeForOthers, including none, restricts entries to the
+		// Any access other than Allowed, including none, restricts entries to the
 		// current user's own identifiers.
-		if (AR_Perm_TrailerDataSource.Cont_SeeForOthers != _accessService.GetAccessByPermissionSchema(user, Perm_TrailerDataSource.ClassSchema, Perm_TrailerDataSource.MemberSchema.ContentSeeForOthers, out _))
+		if (ObjAccess.Root.Access.Allowed != _accessService.GetAccessByPermissionSchema(user, Perm_TrailerDataSource.ClassSchema, Perm_TrailerDataSource.MemberSchema.ContentSeeForOthers, out _))
 		{
 			AddFilterByUserIdentifiers(user, selector);
 		}

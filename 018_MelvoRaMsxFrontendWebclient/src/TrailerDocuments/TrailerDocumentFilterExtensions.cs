@@ -18,18 +18,18 @@ internal static class TrailerDocumentFilterExtensions
 	public static SellenorDBSelector ApplySelector(this TrailerDocumentFilter self, SellenorDBSelector selector = null)
 	{
 		// Nodes added here are combined with AND.
-		var finalSelector = new SellenorDBSelector(SellenorDBFilter.A);
+		var finalSelector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 		finalSelector.AddNodes(CreateFiltersForDocumentType(self));
 		if (!string.IsNullOrWhiteSpace(self.DisplayName))
 		{
 			// The value is wrapped in wildcards so the display name matches anywhere, e.g. "foot"
 			// becomes "*foot*".
-			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.DisplayName, "*" + self.DisplayName + "*", SellenorDBFilter.Compare.Contains));
+			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.DisplayName, "*" + self.DisplayName + "*", SellenorDBFilter.Compare.LIKE));
 		}
 
 		if (!string.IsNullOrWhiteSpace(self.BodyHtml))
 		{
-			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.BodyHtml, "*" + self.BodyHtml + "*", SellenorDBFilter.Compare.Contains));
+			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.BodyHtml, "*" + self.BodyHtml + "*", SellenorDBFilter.Compare.LIKE));
 		}
 
 		if (self.StartDate != null)
@@ -49,7 +49,7 @@ internal static class TrailerDocumentFilterExtensions
 
 		if (self.Active != null)
 		{
-			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.Equal));
+			finalSelector.AddNode(SellenorDBFilter.F(TrailerDocument.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.EQ));
 		}
 
 		// Without any criteria the caller's selector, or the empty selector, is returned
@@ -76,21 +76,21 @@ internal static class TrailerDocumentFilterExtensions
 		var filters = new List<SellenorDBFilter.SellenorDBFilterNode>();
 		switch (filter.DocumentType)
 		{
-			case DocumentType.All:
+			case DocumentType.AllDocuments:
 				break;
-			case DocumentType.MastersOnly:
+			case DocumentType.UserDocuments:
 				// Master documents carry a MasterID of 0.
-				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.Equal));
+				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.EQ, true));
 				break;
-			case DocumentType.OverRidesOnly:
+			case DocumentType.MasterDocumentsOverwritable:
 				// Non-master documents carry a negative MasterID; AllowOverride then splits them
 				// into overrides and normal documents.
-				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.LessThan));
-				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerDocument.MemberSchema.AllowOverride, true, SellenorDBFilter.Compare.Equal));
+				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.LT, true));
+				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerDocument.MemberSchema.AllowOverride, true, SellenorDBFilter.Compare.EQ, true));
 				break;
-			case DocumentType.NormalOnly:
-				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.LessThan));
-				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerDocument.MemberSchema.AllowOverride, false, SellenorDBFilter.Compare.Equal));
+			case DocumentType.MasterDocumentsNotOverwritable:
+				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.LT, true));
+				filters.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerDocument.MemberSchema.AllowOverride, false, SellenorDBFilter.Compare.EQ, true));
 				break;
 			default:
 				// Any value outside the four known document types is rejected rather than treated

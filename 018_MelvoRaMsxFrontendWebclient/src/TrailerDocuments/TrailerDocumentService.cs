@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using MelvoRa.Gemini;
+using OBDALIA.Poco;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -13,10 +14,12 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using ObjAccess;
-using ObjAccess.Classes;
 using TC;
 using TC.Poco;
 using TrailerDocument = TC.Poco.TrailerDocument;
+using TrailerDataSource = TC.TrailerDataSource;
+using Root = TC.Root;
+using TrailerDocumentOverride = OBDALIA.Poco.TrailerDocumentOverride;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
 {
@@ -407,7 +410,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         /// </summary>
         private bool IsChangeDisallowed()
         {
-            if (_configurationWebClient.MultiTenant && _currentUserService.GetCurrentTokenType() == Root.TokenType.Tenant)
+            if (_configurationWebClient.MultiTenant && _currentUserService.GetCurrentTokenType() == ObjAccess.Root.TokenType.Tenant)
             {
                 return _currentTenantService.GetTenant().ConfigLimits?.DisallowTrailerDocumentChangeOnUse ?? false;
             }

@@ -1,3 +1,9 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Drawing;
 using System.Drawing.Imaging;
 using MelvoRa.Cymerel.Resolver;
@@ -15,6 +21,7 @@ using ObjAccess;
 using Services = MelvoRa.Cymerel.Util.Services;
 using TC;
 using TrailerImage = TC.Poco.TrailerImage;
+using Root = TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
 
@@ -100,7 +107,7 @@ public class TrailerImageService : ITrailerImageService
       {
         // Placeholders are expanded recursively, so values that contain further placeholders are
         // resolved too.
-        TextResolverServices.ResolveRecursive(out string s, content, resolver, _textResolverFactory.GetConfigurationVar(log: false));
+        TextResolverServices.ResolveRecursive(out string s, content, resolver, _textResolverFactory.GetConfigurationVar(false));
         content = s;
       }
 
@@ -143,7 +150,7 @@ public class TrailerImageService : ITrailerImageService
       data: buffer,
       filename: trailerImage.AttachmentName,
       mimeTypeResolver: _mimeTypeResolver,
-      contentDisposition: ContentDisposition.inline
+      contentDisposition: ContentDisposition.Inline
     );
 
     return Task.FromResult(response);
@@ -411,7 +418,7 @@ public class TrailerImageService : ITrailerImageService
     {
       if (ImageFormat.Jpeg.Equals(image.RawFormat))
       {
-        trailerImage.ImageFormat = (long)Convert.ToUInt32(Root.TrailerImageFormat.JPEG);
+        trailerImage.ImageFormat = (long)Convert.ToUInt32(Root.TrailerImageFormat.JPG);
       }
       else if (ImageFormat.Gif.Equals(image.RawFormat))
       {

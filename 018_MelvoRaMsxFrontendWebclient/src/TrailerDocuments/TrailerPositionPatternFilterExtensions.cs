@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
-using MelvoRa.Msx.Poco.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,15 +21,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
                 self.CreateFiltersForDocumentType()
             );
             if (!String.IsNullOrWhiteSpace(self.DisplayName))
-                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.DisplayName, $"*{self.DisplayName}*", SellenorDBFilter.Compare.Contains));
+                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.DisplayName, $"*{self.DisplayName}*", SellenorDBFilter.Compare.LIKE));
             if (!String.IsNullOrWhiteSpace(self.Pattern))
-                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.Pattern, $"*{self.Pattern}*", SellenorDBFilter.Compare.Contains));
+                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.Pattern, $"*{self.Pattern}*", SellenorDBFilter.Compare.LIKE));
             if (self.LastModDate != null)
                 result.AddNode(DateTimeBracket.CreateDateTimeSpanSelector(SellenorDBEntity.MemberSchema.LastModDate, self.LastModDate));
             if (self.PatternType.HasValue)
-                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.PatternType, self.PatternType.Value, SellenorDBFilter.Compare.Equal));
+                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.PatternType, self.PatternType.Value, SellenorDBFilter.Compare.EQ));
             if (self.Active.HasValue)
-                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.Equal));
+                result.AddNode(SellenorDBFilter.F(TrailerPositionPattern.MemberSchema.Active, self.Active.Value, SellenorDBFilter.Compare.EQ));
             // When no filter field produced a node, the caller's selector is passed through
             // unchanged, or the shared empty selector if none was given.
             if (result.Empty)
@@ -51,18 +50,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
             // MasterID 0 marks a shared master entry; entries with a master split into overrides
             // (AllowOverride true) and tenant-specific copies (AllowOverride false).
             switch (filter.DocumentType) {
-                case DocumentType.All:
+                case DocumentType.AllDocuments:
                     break;
-                case DocumentType.GemshareMaster:
-                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.Equal));
+                case DocumentType.UserDocuments:
+                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.EQ, true));
                     break;
-                case DocumentType.GemshareOverride:
-                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GreaterThan));
-                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerPositionPattern.MemberSchema.AllowOverride, true, SellenorDBFilter.Compare.Equal));
+                case DocumentType.MasterDocumentsOverwritable:
+                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GT, true));
+                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerPositionPattern.MemberSchema.AllowOverride, true, SellenorDBFilter.Compare.EQ, true));
                     break;
-                case DocumentType.TenantSpecific:
-                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GreaterThan));
-                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerPositionPattern.MemberSchema.AllowOverride, false, SellenorDBFilter.Compare.Equal));
+                case DocumentType.MasterDocumentsNotOverwritable:
+                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.GT, true));
+                    result.Add(new SellenorDBFilter.SellenorDBFilterNode(TrailerPositionPattern.MemberSchema.AllowOverride, false, SellenorDBFilter.Compare.EQ, true));
                     break;
                 default:
                     // An unlisted document type throws rather than silently returning every row.

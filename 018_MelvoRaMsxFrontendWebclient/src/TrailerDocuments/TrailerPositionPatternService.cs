@@ -140,7 +140,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
 
         public Task<TrailerPositionPattern> GetTemplateAsync(CancellationToken cancellationToken = default)
         {
-            var template = Services.CreateEntity<TC.TrailerPositionPattern>(null);
+            var template = TC.Poco.Services.CreateEntity<TC.TrailerPositionPattern>(null);
             var poco = new TrailerPositionPattern();
             poco.Fill(template, true);
             return Task.FromResult(poco);

@@ -2,7 +2,7 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Microsoft.Extensions.Logging;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System.Collections.Generic;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Update
@@ -34,6 +34,6 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
         /// <param name="connection">connection string to sql db</param>
         /// <param name="allAccessPassword">password for using with all access user</param>
         /// <param name="checkOnly">if you want to check correct first</param>
-        bool TransferSecCtxFromXmlToSql(ILogger logger, TokenType tokenType, string tenantId, DatabaseConnection connection, string allAccessPassword, bool checkOnly);
+        bool TransferSecCtxFromXmlToSql(ILogger logger, TokenType tokenType, string tenantId, DatabaseConnection connection, string allAccessPassword, bool checkOnly = false);
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using MelvoRa.Msx.ConfigUpdate.WebClient;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Gemini;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;

@@ -279,7 +279,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
 
                     try
                     {
-                        targetDb.Start();
+                        targetDb.Start(null);
 
                         SellenorDBContext sourceDbContext = sourceDataManager.Context;
                         CopyAllSchemata(token, sourceDbContext, targetDb.Context, neededSchemata);
@@ -358,7 +358,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
             long start = Stopwatch.GetTimestamp();
             try
             {
-                if (tokenType != Root.TokenType.IdmToken)
+                if (tokenType != Root.TokenType.Tenant)
                     return false;
 
                 SellenorRFLSchema[] neededSchemata = UpdateConstants.TableSchemasOac;
@@ -396,7 +396,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
                     if (!sourceData.Exists())
                         return false;
 
-                    SellenorDBContext sourceDbContext = sourceData.Load();
+                    SellenorDBContext sourceDbContext = sourceData.Load(null);
 
                     SellenorDBContext targetDbContext = targetData.GetContextToCopyTo();
                     // A tenant-based token stands in here because this path has no
@@ -404,7 +404,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
                     CopyAllSchemata(new TokenRepresentationByTenant(tenantId), sourceDbContext, targetDbContext, neededSchemata);
                     targetDbContext.UpdateChangedEntities();
                     // The XML source is reset only after the SQL entities have been written.
-                    sourceData.Reset();
+                    sourceData.Reset(null);
 
                     return true;
                 }

@@ -54,7 +54,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
 
                 // The quarantine services are passed as Lazy, so they are only built if the
                 // command uses them.
-                case TC.Root.UserRequestType.Userlist:
+                case TC.Root.UserRequestType.Quarantine:
                     return new QuarantineCommand(requestBaseUri, parameters,
                         _serviceProvider.GetRequiredService<Lazy<IReviewQuarantineService>>(),
                         _serviceProvider.GetRequiredService<Lazy<IUserQuarantineService>>(),
@@ -69,24 +69,24 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                         );
 
                 // The allow and block cases differ only in the UserlistType passed on.
-                case TC.Root.UserRequestType.AllowlistPerUser:
+                case TC.Root.UserRequestType.Whitelist:
                     {
                         var userService = _serviceProvider.GetRequiredService<ICurrentUserService>();
                         var usersListProcs = _serviceProvider.GetRequiredService<IUserlistProcessorsFactory>();
                         var accessService = _serviceProvider.GetRequiredService<IAccessService>();
-                        return new UserlistCommand(TC.Root.UserlistType.AllowlistPerUser, parameters,
+                        return new UserlistCommand(TC.Root.UserlistType.Whitelist, parameters,
                             userService,
                             accessService,
                             usersListProcs
                             );
                     }
 
-                case TC.Root.UserRequestType.BlocklistPerUser:
+                case TC.Root.UserRequestType.Blacklist:
                     {
                         var userService = _serviceProvider.GetRequiredService<ICurrentUserService>();
                         var usersListProcs = _serviceProvider.GetRequiredService<IUserlistProcessorsFactory>();
                         var accessService = _serviceProvider.GetRequiredService<IAccessService>();
-                                                return new UserlistCommand(TC.Root.UserlistType.BlocklistPerUser, parameters,
+                                                return new UserlistCommand(TC.Root.UserlistType.Blacklist, parameters,
                             userService,
                             accessService,
                             usersListProcs

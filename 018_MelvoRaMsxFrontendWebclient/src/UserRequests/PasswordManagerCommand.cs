@@ -8,7 +8,7 @@ using MelvoRa.Msx.Frontend.Webclient.PasswordManagers;
 
 using Newtonsoft.Json;
 
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
 {
@@ -23,9 +23,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
         public PasswordManagerCommand(string[] parameters, ICurrentUserService currentUserService,
             IPasswordManagerProcessorFactory passwordManagerProcessorFactory) : base(parameters)
         {
-            if (Action != UserRequestAction.PasswordManager)
+            if (Action != UserRequestAction.SendPassword)
             {
-                throw new ExceptionBadRequest("Only valid action for password manager command is " + UserRequestAction.PasswordManager);
+                throw new ExceptionBadRequest("Only valid action for password manager command is " + UserRequestAction.SendPassword);
             }
 
             if (parameters.Length < 5)

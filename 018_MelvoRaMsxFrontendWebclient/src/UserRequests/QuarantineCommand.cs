@@ -84,8 +84,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 			// Each action has its own parameter layout; the first three entries are read by the
 			// base class, and the fixed positions below start at index 3.
 			switch (Action) {
-				case UserRequestAction.WAST:
-				case UserRequestAction.WASTA:
+				case UserRequestAction.ReleaseMail:
+				case UserRequestAction.ReleaseMailExtendSubject:
 					// Index 6 is the highest read here, so 7 entries are the minimum.
 					if (parameters.Length < 7) {
 						throw new ExceptionBadRequest("Need 7 parameters for " + Action + " request");
@@ -97,12 +97,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 					_locationKey = parameters[6];
 					// The A variants differ only in asking for an extended subject on release or
 					// resend.
-					_extendSubject = Action == UserRequestAction.WASTA;
+					_extendSubject = Action == UserRequestAction.ReleaseMailExtendSubject;
 					break;
-				case UserRequestAction.WUST:
-				case UserRequestAction.WDEL:
-				case UserRequestAction.WBWL:
-				case UserRequestAction.WUSTA:
+				case UserRequestAction.RequestMail:
+				case UserRequestAction.RemoveMail:
+				case UserRequestAction.BlockMail:
+				case UserRequestAction.RequestMailExtendSubject:
 					// These actions read up to index 7, yet 9 entries are required.
 					if (parameters.Length < 9) {
 						throw new ExceptionBadRequest("Need 9 parameters for " + Action + " request");
@@ -113,11 +113,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 					_itemKey = parameters[5];
 					_locationKey = parameters[6];
 					_email = parameters[7];
-					_extendSubject = Action == UserRequestAction.WUSTA;
+					_extendSubject = Action == UserRequestAction.RequestMailExtendSubject;
 					break;
 				// This action reads only server and location, so item key stays null and the item
 				// id becomes 0.
-				case UserRequestAction.WUSR:
+				case UserRequestAction.SendRecentlyAdded:
 					if (parameters.Length < 7) {
 						throw new ExceptionBadRequest("Need 7 parameters for " + Action + " request");
 					}
@@ -125,7 +125,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 					_server = parameters[3];
 					_locationKey = parameters[4];
 					break;
-				case UserRequestAction.WUSW:
+				case UserRequestAction.ReleaseMailToMailbox:
 					if (parameters.Length < 7) {
 						throw new ExceptionBadRequest("Need 7 parameters for " + Action + " request");
 					}
@@ -180,7 +180,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 					// Actions without an item key use item id 0.
 					itemId = GetItemId();
 					switch (currentUser.TokenType) {
-						case TokenType.Web:
+						case TokenType.Tenant:
 							// A web token must belong to the tenant named in the key; requests for
 							// the master or another tenant are refused.
 							if (tenant == null || currentUser.TenantId != tenant.Identifier) {
@@ -193,7 +193,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 							break;
 						// An app token is accepted only for the master and only with location id
 						// -1, so it never loads a location and always uses the non-reviewer paths.
-						case TokenType.App:
+						case TokenType.Master:
 							if (tenant != null) {
 								throw new ExceptionBadRequest("Request not for MASTER");
 							}
@@ -205,7 +205,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 							reviewQuarantineRead = false;
 							break;
 						default:
-							throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Web | TokenType.App);
+							throw new ExceptionBadTokenType(currentUser.TokenType, TokenType.Tenant | TokenType.Master);
 					}
 				}
 				else {
@@ -288,7 +288,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 				ResponseQuarantineRequest response = null;
 				var currentUser = _currentUserService.GetCurrentUser();
 				switch (Action) {
-					case UserRequestAction.WUSR:
+					case UserRequestAction.SendRecentlyAdded:
 						// The views are tried in a fixed order, reviewer, then admin, then user;
 						// the first one the user may view takes the request and the later ones are
 						// skipped.
@@ -332,8 +332,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 						}
 
 						break;
-					case UserRequestAction.WAST:
-					case UserRequestAction.WASTA:
+					case UserRequestAction.ReleaseMail:
+					case UserRequestAction.ReleaseMailExtendSubject:
 						QuarantineType userRedirect = null;
 						if (isReviewerQuarantine) {
 							userRedirect = QuarantineType.ReviewQuarantine;
@@ -386,7 +386,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 									_server,
 									locationId.ToString(),
 									itemId.ToString(),
-									DirectionOption.Outbound
+									DirectionOption.Outbox
 								);
 								responseIsNull = quarItem == null;
 								if (!responseIsNull.Value) {
@@ -469,7 +469,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 						}
 
 						break;
-					case UserRequestAction.WBWL:
+					case UserRequestAction.BlockMail:
 						// Blocking exists only for the reviewer quarantine, so any other location
 						// is a bad request rather than a permission error.
 						if (!isReviewerQuarantine) {
@@ -488,8 +488,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 						_reviewQuarantineService.Value.Block(blockedItem);
 						response = new ResponseQuarantineRequest("rev", Action, blockedItem, (Uri)null);
 						break;
-					case UserRequestAction.WUST:
-					case UserRequestAction.WUSTA:
+					case UserRequestAction.RequestMail:
+					case UserRequestAction.RequestMailExtendSubject:
 						// Resend picks the reviewer quarantine by location type, then the admin
 						// quarantine if allowed, and falls back to the user quarantine last.
 						if (isReviewerQuarantine) {
@@ -536,7 +536,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 								_server,
 								locationId.ToString(),
 								itemId.ToString(),
-								DirectionOption.Any
+								DirectionOption.All
 							);
 							if (requestedItem == null) {
 								throw new ExceptionNotFound(Action.ToString(), "Requested item was not found. Maybe it has been deleted already.");
@@ -552,7 +552,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 						}
 
 						break;
-					case UserRequestAction.WDEL:
+					case UserRequestAction.RemoveMail:
 						QuarantineType userDeleteRedirect = null;
 						// Deleting from the reviewer quarantine is always forbidden, whatever the
 						// permissions.
@@ -571,16 +571,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 								_server,
 								locationId.ToString(),
 								itemId.ToString(),
-								DirectionOption.Outbound
+								DirectionOption.Outbox
 							);
 							deleteResponseIsNull = quarItem == null;
 							if (!deleteResponseIsNull.Value) {
 								_userQuarantineService.Value.DeleteItems(
 									new RequestQuarByIds { Ids = new[] { quarItem.ID.ToString() } },
 									_webClientConfiguration.RemotingConfiguration.UserRequestSync
-										? ProcessingBehaviour.Sync
-										: ProcessingBehaviour.Async,
-									DirectionOption.Inbound
+										? ProcessingBehaviour.ProcessSync
+										: ProcessingBehaviour.ProcessAsync,
+									DirectionOption.Inbox
 								);
 								// ItemKey is cleared because the item no longer exists after
 								// deletion.
@@ -618,7 +618,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 						}
 
 						break;
-					case UserRequestAction.WUSW:
+					case UserRequestAction.ReleaseMailToMailbox:
 						QuarantineType userReleaseRedirect = null;
 						// Moving to the mailbox follows the same order as release: reviewer by
 						// location type, else user, then admin.
@@ -667,7 +667,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 									_server,
 									locationId.ToString(),
 									itemId.ToString(),
-									DirectionOption.Outbound
+									DirectionOption.Outbox
 								);
 								responseIsNull = quarItem == null;
 								if (!responseIsNull.Value) {
@@ -757,13 +757,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		}
 
 		/// <summary>
-		/// Every permission check grants only on Access.Yes; any other access value counts as
+		/// Every permission check grants only on Access.Allowed; any other access value counts as
 		/// denied.
 		/// </summary>
 		private bool HasReleasePermission(User currentUser, SellenorRFLSchema quarantinePermission) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Release) == Access.Yes;
+				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Release) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;
@@ -777,7 +777,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		private bool HasViewPermission(User currentUser, SellenorRFLSchema quarantinePermission) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, quarantinePermission, PermissionViewable.MemberSchema.View) == Access.Yes;
+				return GetAccess(currentUser, quarantinePermission, PermissionViewable.MemberSchema.View) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;
@@ -790,7 +790,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		private bool HasBlockPermission(User currentUser) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, Perm_ReviewQuarantine.ClassSchema, Perm_ReviewQuarantine.MemberSchema.Block) == Access.Yes;
+				return GetAccess(currentUser, Perm_ReviewQuarantine.ClassSchema, Perm_ReviewQuarantine.MemberSchema.Block) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;
@@ -803,7 +803,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		private bool HasRequestPermission(User currentUser, SellenorRFLSchema quarantinePermission) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Request) == Access.Yes;
+				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Request) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;
@@ -817,7 +817,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		private bool HasDeletePermission(User currentUser, SellenorRFLSchema quarantinePermission) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Delete) == Access.Yes;
+				return GetAccess(currentUser, quarantinePermission, PermissionQuarantine.MemberSchema.Delete) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;
@@ -831,7 +831,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 		private bool HasDeleteOutboxPermission(User currentUser) {
 			var stopwatchStart = Stopwatch.GetTimestamp();
 			try {
-				return GetAccess(currentUser, Perm_UserQuarantine.ClassSchema, Perm_UserQuarantine.MemberSchema.DeleteOutbox) == Access.Yes;
+				return GetAccess(currentUser, Perm_UserQuarantine.ClassSchema, Perm_UserQuarantine.MemberSchema.DeleteOutbox) == Access.Allowed;
 			} finally {
 				var stopwatchEnd = Stopwatch.GetTimestamp();
 				var stopwatchDelta = stopwatchEnd - stopwatchStart;

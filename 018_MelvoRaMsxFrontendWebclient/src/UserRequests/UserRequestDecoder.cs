@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using Tellavel.Gemini.Framework;
 using Microsoft.Extensions.Logging;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.ConfigData.WebClient;

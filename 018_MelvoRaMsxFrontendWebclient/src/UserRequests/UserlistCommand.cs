@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Http;
-using TenantClasses;
 using ObjAccess;
 using TC;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
@@ -38,8 +37,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
             switch (this.Action)
             {
 
-                case Root.UserRequestAction.AddToList:
-                case Root.UserRequestAction.RemoveFromList:
+                case Root.UserRequestAction.AddToUserlist:
+                case Root.UserRequestAction.RemoveFromUserlist:
                     // Add and remove need a sixth parameter, the address to process, taken from
                     // index 5.
                     if (parameters.Length < 6)
@@ -50,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                     this._addressToProcess = parameters[5];
                     break;
 
-                case Root.UserRequestAction.ShowList:
+                case Root.UserRequestAction.SendUserlist:
                     // ShowList needs six parameters although none past the base ones is read here.
                     if (parameters.Length < 6)
                     {
@@ -59,7 +58,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
 
                     break;
 
-                case Root.UserRequestAction.ShowListChunk:
+                case Root.UserRequestAction.ClearUserlist:
                     
                     // ShowListChunk accepts one parameter fewer than the other actions.
                     if (parameters.Length < 5)
@@ -92,7 +91,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
 
             switch (Action)
             {
-                case Root.UserRequestAction.AddToList:
+                case Root.UserRequestAction.AddToUserlist:
 
                     // Adding and removing need Edit permission on user lists; the unauthorized
                     // message is not used.
@@ -103,7 +102,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                     }
 
                     // Any type other than Black is treated as the white list.
-                    if (_userlistType == Root.UserlistType.Black)
+                    if (_userlistType == Root.UserlistType.Blacklist)
                     {
                         userListProcessor.AddToBlacklist(currentUser.Email, this._addressToProcess, null);
                     }
@@ -114,7 +113,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
 
                     break;
 
-                case Root.UserRequestAction.RemoveFromList:
+                case Root.UserRequestAction.RemoveFromUserlist:
 
                     Access accessRemove = this._accessService.GetAccessByPermissionSchema(currentUser, Perm_UserLists.ClassSchema, PermissionEditable.MemberSchema.Edit, out unauthorizedMessage);
                     if (accessRemove != Access.Allowed)
@@ -122,7 +121,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                         throw new ExceptionForbidden(this.Action.ToString(), "Not allowed to remove from user list");
                     }
 
-                    if (this._userlistType == Root.UserlistType.Black)
+                    if (this._userlistType == Root.UserlistType.Blacklist)
                     {
                         userListProcessor.RemoveFromBlacklist(currentUser.Email, this._addressToProcess, null);
                     }
@@ -133,7 +132,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                 
                     break;
 
-                case Root.UserRequestAction.ShowList:
+                case Root.UserRequestAction.SendUserlist:
                     // Showing needs only View permission; nothing is read from the list here, the
                     // reply only confirms the request.
                     Access accessShowList = this._accessService.GetAccessByPermissionSchema(currentUser,
@@ -146,7 +145,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests
                     }
                     break;
 
-                case Root.UserRequestAction.ShowListChunk:
+                case Root.UserRequestAction.ClearUserlist:
                     Access accessShowListChunk = this._accessService.GetAccessByPermissionSchema(currentUser,
                         Perm_UserLists.ClassSchema,
                         PermissionViewable.MemberSchema.View, out unauthorizedMessage);

@@ -26,25 +26,25 @@ namespace MelvoRa.Msx.Frontend.Webclient.Validation
 
         private static SellenorDBFilter.Bracket ExternalProgramTemplateBracket()
         {
-            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND_OR);
+            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
 
-            templateBracket.AddNode(TC.ExternalProgram.MemberSchema.IsTemplate == false);
+            templateBracket.AddNode(SellenorDBFilter.F(TC.ExternalProgram.MemberSchema.IsTemplate, false));
             return templateBracket;
         }
 
         private static SellenorDBFilter.Bracket JobBaseTemplateBracket()
         {
-            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND_OR);
+            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
 
-            templateBracket.AddNode(TC.JobBase.MemberSchema.IsTemplate == false);
+            templateBracket.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, false));
             return templateBracket;
         }
 
         private static SellenorDBFilter.Bracket WordListTemplateBracket()
         {
-            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND_OR);
+            var templateBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
 
-            templateBracket.AddNode(TC.WordList.MemberSchema.IsTemplate == false);
+            templateBracket.AddNode(SellenorDBFilter.F(TC.WordList.MemberSchema.IsTemplate, false));
             return templateBracket;
         }
 
@@ -66,10 +66,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Validation
             var idBracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
             // ID > 0 leaves out entities that are not yet stored; ID != entity.ID leaves out the
             // entity itself.
-            idBracket.AddNode(SellenorDBEntity.MemberSchema.ID != entity.ID);
-            idBracket.AddNode(SellenorDBEntity.MemberSchema.ID > 0);
+            idBracket.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, entity.ID, SellenorDBFilter.Compare.NE));
+            idBracket.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.GT));
             selector.AddNode(idBracket);
-            selector.AddNode(seName == name);
+            selector.AddNode(SellenorDBFilter.F(seName, name));
             if (additionalBracket is not null)
             {
                 selector.AddNode(additionalBracket);
@@ -83,7 +83,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Validation
             if ((similar.Count > 0) && exactSchema)
             {
                 var schemaFilter = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
-                schemaFilter.AddFilterNode(SellenorDBEntity.MemberSchema.ClassName == entity.ClassName);
+                schemaFilter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ClassName, entity.ClassName));
                 similar.Apply(schemaFilter);
             }
 

@@ -137,7 +137,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.WordLists
                 return;
             }
 
-            var @override = new TC.Poco.WordListOverride(isNew: entity.Override is null);
+            var @override = new TC.Poco.WordListOverride(isTransient: entity.Override is null);
             @override.Import(poco);
             poco.Override = @override;
         }

@@ -218,6 +218,16 @@ namespace TC.Poco
 			ImportReferenceHandling[TC.DLPCollectConfig.MemberSchema.DLPComputationServer] = null;
 			ImportReferenceHandling[TC.DLPCollectConfig.MemberSchema.Database] = null;
 		}
+
+		/// <summary>
+		/// Tenant users see neither the database connection nor the computation server; call it
+		/// before the entity is filled.
+		/// </summary>
+		public void PrepareForTenantView()
+		{
+			ImportReferenceHandling.Remove(TC.DLPCollectConfig.MemberSchema.DLPComputationServer);
+			ImportReferenceHandling.Remove(TC.DLPCollectConfig.MemberSchema.Database);
+		}
 		
 		/// <summary>
 		/// Fills the POCO object from a gemini object manually

@@ -1,5 +1,7 @@
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using DirectoryInfo = MelvoRa.Msx.Frontend.Serializing.DirectoryInfo;
+using DirectoryInfoEx = MelvoRa.Msx.Frontend.Serializing.DirectoryInfoEx;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using System;
 using System.Security;

@@ -11,7 +11,7 @@ namespace WebClient.Controllers.Admin
     /// <summary>
     /// Only user tokens reach this controller; the action adds a Perm_ServerAdmin:View check.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.User)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/serveradmin")]
     public class ServerAdmin4MasterAndTenantController : ApiController
     {

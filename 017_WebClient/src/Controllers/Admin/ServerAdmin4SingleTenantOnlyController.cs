@@ -7,6 +7,7 @@ using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Administration.SingleTenant;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
+using OBDALIA.Poco;
 using WebClient.Filters.Auth;
 
 namespace WebClient.Controllers.Admin

@@ -6,6 +6,7 @@ using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Administration.Tenant;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
+using OBDALIA.Poco;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

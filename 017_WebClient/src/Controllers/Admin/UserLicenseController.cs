@@ -1,4 +1,3 @@
-using MelvoRa.Gemini.Poco.ActionResult;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Licensing;
 using Swashbuckle.Swagger.Annotations;

@@ -1,5 +1,6 @@
 #region Using Directives
 
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.AddressLists;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Net;

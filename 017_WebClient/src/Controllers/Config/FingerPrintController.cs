@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -70,7 +71,7 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access fingerprints [Perm_FingerPrint:View]", Type = null)]
         public async Task<SellenorList<FingerPrint>> GetAll(int? categoryId, bool? uncategorizedOnly)
         {
-            SellenorList<FingerPrint> result = await _fingerPrintService.GetAllAsync(categoryId, uncategorizedOnly, ReferenceHandling.IncludeOnlyIds, CancellationToken.None);
+            SellenorList<FingerPrint> result = await _fingerPrintService.GetAllAsync(categoryId, uncategorizedOnly, ReferenceHandling.IgnoreReferences, CancellationToken.None);
             result?.Protect(_dataProtector);
             return result;
         }

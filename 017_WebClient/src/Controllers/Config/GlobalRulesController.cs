@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -12,6 +13,7 @@ using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GlobalRules;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
+using OBDALIA.Poco;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

@@ -1,7 +1,7 @@
 #region Using Directive
 
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.Framework.NewCultureInfo;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.ClerkModule;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
@@ -17,7 +17,6 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
-using GroupStateCode = Tellavel.Csb.GroupStateCode;
 
 #endregion
 

@@ -1,5 +1,6 @@
 namespace WebClient.Controllers.Config
 {
+    using MelvoRa.Msx.Frontend.Webclient.Contracts;
     using System;
     using System.Collections.Generic;
     using System.Net;
@@ -19,8 +20,8 @@ namespace WebClient.Controllers.Config
     using MelvoRa.Msx.Frontend.Webclient.Servers;
     using Swashbuckle.Swagger.Annotations;
     using TC.Poco;
+    using OBDALIA.Poco;
     using System.Web.Http;
-    using TC.Enums;
     using MelvoRa.Msx.Frontend.Webclient.Configurations;
     using MelvoRa.Msx.Frontend.Webclient.WordLists;
     using Filters;

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -6,12 +7,11 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using MelvoRa.Msx.Frontend.Webclient.Internal.Context;
 using MelvoRa.Msx.Frontend.Webclient.NotificationTemplates;
 using MelvoRa.Msx.Frontend.Webclient.NotificationTemplates.TemplateVariables;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
-using TC.Root;
+using static TC.Root;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

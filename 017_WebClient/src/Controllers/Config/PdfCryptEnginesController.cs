@@ -1,7 +1,7 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms;
-using MelvoRa.Msx.Frontend.Webclient.Internal.Context;
 using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ using System.Web.Http;
 using TC;
 using TC.Extensions;
 using TC.Poco;
+using ExternalProgram = TC.Poco.ExternalProgram;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -8,6 +9,7 @@ using MelvoRa.Msx.Frontend.Webclient.PdfCrypt;
 using Swashbuckle.Swagger.Annotations;
 using System.Web.Http;
 using TC.Poco;
+using OBDALIA.Poco;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -10,7 +11,8 @@ using Swashbuckle.Swagger.Annotations;
 using System.Web.Http;
 using TC.Extensions;
 using TC.Poco;
-using TC.Poco.NotifImageTxtGen;
+using OBDALIA.Poco;
+using static TC.Poco.NotifImageTxtGen;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

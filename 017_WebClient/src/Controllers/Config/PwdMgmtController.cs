@@ -1,13 +1,12 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using MelvoRa.Gemini.ModelClasses;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Quamevik.Frontend.Webclient.PasswordManagers;
-using MelvoRa.Quamevik.Frontend.Webclient.Data;
+using MelvoRa.Msx.Frontend.Webclient.PasswordManagers;
 using TC.Poco;
 using Swashbuckle.Swagger.Annotations;
 using WebClient.Filters;
@@ -68,7 +67,7 @@ namespace WebClient.Controllers.Config
         ///     Get a list of all password managers.
         /// </summary>
         /// <returns>
-        ///     <see cref="SellenorList{TC.Poco.PwdMgmt}"/> that represent the all password managers known in this
+        ///     <see cref="SellenorList{OBDALIA.Poco.PwdMgmt}"/> that represent the all password managers known in this
         ///     installation.
         /// </returns>
         [CacheConfigLoad]
@@ -80,7 +79,7 @@ namespace WebClient.Controllers.Config
 
         [SwaggerOperation(null, Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionView + "]")]
-        public async Task<SellenorList<TC.Poco.PwdMgmt>> GetAll()
+        public async Task<SellenorList<OBDALIA.Poco.PwdMgmt>> GetAll()
         {
             var result = await _passwordManagerService.GetAllAsync();
             // Protect runs on the loaded list just before it is returned, so every item leaves
@@ -91,13 +90,13 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Get the <see cref="TC.Poco.PwdMgmt"/> which have been identified by the specified identifier.
+        ///     Get the <see cref="OBDALIA.Poco.PwdMgmt"/> which have been identified by the specified identifier.
         /// </summary>
         /// <param name="id">
-        ///     Unique identifier of the <see cref="TC.Poco.PwdMgmt"/> which shall be returned.
+        ///     Unique identifier of the <see cref="OBDALIA.Poco.PwdMgmt"/> which shall be returned.
         /// </param>
         /// <returns>
-        ///     <see cref="TC.Poco.PwdMgmt"/> which has been identified by the specified identifier.
+        ///     <see cref="OBDALIA.Poco.PwdMgmt"/> which has been identified by the specified identifier.
         /// </returns>
         [CacheConfigLoad]
 
@@ -109,7 +108,7 @@ namespace WebClient.Controllers.Config
         [SwaggerOperation(null, Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionView + "]")]
         [SwaggerResponse(HttpStatusCode.NotFound, "Requested password manager was not found")]
-        public async Task<TC.Poco.PwdMgmt> GetSingle(long id)
+        public async Task<OBDALIA.Poco.PwdMgmt> GetSingle(long id)
         {
             // Protect must run before the item is returned, so that sensitive values never reach
             // the client in readable form.
@@ -119,10 +118,10 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Get a new <see cref="TC.Poco.PwdMgmt"/> template.
+        ///     Get a new <see cref="OBDALIA.Poco.PwdMgmt"/> template.
         /// </summary>
         /// <returns>
-        ///     Template for a new <see cref="TC.Poco.PwdMgmt"/>.
+        ///     Template for a new <see cref="OBDALIA.Poco.PwdMgmt"/>.
         /// </returns>
         [CacheConfigLoad]
 
@@ -133,7 +132,7 @@ namespace WebClient.Controllers.Config
 
         [SwaggerOperation(null, Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionView + "]")]
-        public async Task<TC.Poco.PwdMgmt> GetTemplate()
+        public async Task<OBDALIA.Poco.PwdMgmt> GetTemplate()
         {
             // The literal "template" segment is resolved ahead of the "{id}" route, which also
             // accepts GET on a single segment. Route ordering in attribute routing depends on that
@@ -144,13 +143,13 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Create a new <see cref="TC.Poco.PwdMgmt"/> object.
+        ///     Create a new <see cref="OBDALIA.Poco.PwdMgmt"/> object.
         /// </summary>
         /// <param name="pm">
-        ///     Definition of the <see cref="TC.Poco.PwdMgmt"/> object which shall be created.
+        ///     Definition of the <see cref="OBDALIA.Poco.PwdMgmt"/> object which shall be created.
         /// </param>
         /// <returns>
-        ///     Instance of the created <see cref="TC.Poco.PwdMgmt"/> object.
+        ///     Instance of the created <see cref="OBDALIA.Poco.PwdMgmt"/> object.
         /// </returns>
 
 
@@ -161,7 +160,7 @@ namespace WebClient.Controllers.Config
 
         [SwaggerOperation(null, Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionCreate + "]")]
-        public async Task<TC.Poco.PwdMgmt> CreateSingle([FromBody] TC.Poco.PwdMgmt pm)
+        public async Task<OBDALIA.Poco.PwdMgmt> CreateSingle([FromBody] OBDALIA.Poco.PwdMgmt pm)
         {
             // The body is handed to the service as received. Only the object the service returns
             // is protected, and that happens after the create has completed.
@@ -171,16 +170,16 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Update a <see cref="TC.Poco.PwdMgmt"/> identified by the specified identifier.
+        ///     Update a <see cref="OBDALIA.Poco.PwdMgmt"/> identified by the specified identifier.
         /// </summary>
         /// <param name="id">
-        ///     Unique identifier of the <see cref="TC.Poco.PwdMgmt"/> to update.
+        ///     Unique identifier of the <see cref="OBDALIA.Poco.PwdMgmt"/> to update.
         /// </param>
         /// <param name="pm">
-        ///     Definition of the <see cref="TC.Poco.PwdMgmt"/> which shall be updated.
+        ///     Definition of the <see cref="OBDALIA.Poco.PwdMgmt"/> which shall be updated.
         /// </param>
         /// <returns>
-        ///     Instance of the updated <see cref="TC.Poco.PwdMgmt"/>.
+        ///     Instance of the updated <see cref="OBDALIA.Poco.PwdMgmt"/>.
         /// </returns>
 
 
@@ -192,7 +191,7 @@ namespace WebClient.Controllers.Config
         [SwaggerOperation(null, Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionEdit + "]")]
         [SwaggerResponse(HttpStatusCode.NotFound, "Password manager to update was not found")]
-        public async Task<TC.Poco.PwdMgmt> UpdateSingle(long id, [FromBody] TC.Poco.PwdMgmt pm)
+        public async Task<OBDALIA.Poco.PwdMgmt> UpdateSingle(long id, [FromBody] OBDALIA.Poco.PwdMgmt pm)
         {
             // The identifier comes from the route and the values from the body. Both go to the
             // service unchanged, and only the returned object is protected before it is sent back.
@@ -202,10 +201,10 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Delete the specified list of <see cref="TC.Poco.PwdMgmt"/>.
+        ///     Delete the specified list of <see cref="OBDALIA.Poco.PwdMgmt"/>.
         /// </summary>
         /// <param name="ids">
-        ///     Unique identifiers of the <see cref="TC.Poco.PwdMgmt"/> which shall be deleted.
+        ///     Unique identifiers of the <see cref="OBDALIA.Poco.PwdMgmt"/> which shall be deleted.
         /// </param>
         /// <returns>
         ///     Object that represents the result of the request.
@@ -229,10 +228,10 @@ namespace WebClient.Controllers.Config
         }
 
         /// <summary>
-        ///     Delete the <see cref="TC.Poco.PwdMgmt"/> which has been identified by the specified identifier.
+        ///     Delete the <see cref="OBDALIA.Poco.PwdMgmt"/> which has been identified by the specified identifier.
         /// </summary>
         /// <param name="id">
-        ///     Unique identifier of the <see cref="TC.Poco.PwdMgmt"/> object which shall be deleted.
+        ///     Unique identifier of the <see cref="OBDALIA.Poco.PwdMgmt"/> object which shall be deleted.
         /// </param>
 
 

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines;
@@ -12,6 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Http;
 using TC.Poco;
+using OBDALIA.Poco;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

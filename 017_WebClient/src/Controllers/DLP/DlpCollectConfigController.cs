@@ -8,7 +8,7 @@ using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Servers;
 using Microsoft.Extensions.Options;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections.Generic;

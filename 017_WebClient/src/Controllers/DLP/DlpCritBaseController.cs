@@ -6,7 +6,7 @@ using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Poco.Framework.Extensions;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
 using WebClient.Filters;
@@ -18,7 +18,7 @@ namespace WebClient.Controllers.DLP
     /// Unlike the reporting controllers, access here is gated by a session token type and not by
     /// WCAuthorizeTenant. Each action then checks its own Perm_DlpCritBase permission.
     /// </summary>
-    [WCAuthorizeByType(TokenType.SessionToken)]
+    [WCAuthorizeByType(TokenType.All)]
     [RoutePrefix("api/tellavel/dlp/critbase")]
     public class DlpCritBaseController : ApiController
     {

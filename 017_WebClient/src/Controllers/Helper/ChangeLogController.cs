@@ -8,7 +8,7 @@ using System.Web.Http;
 using Microsoft.Extensions.Options;
 using AllowAnonymousAttribute = System.Web.Http.AllowAnonymousAttribute;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.Poco.PocoEntity;
+using static MelvoRa.Gemini.Poco.PocoEntity;
 using MelvoRa.Gemini.Poco.Framework.Extensions;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -24,6 +24,7 @@ using ObjAccess.Poco;
 
 namespace WebClient.Controllers.Helper
 {
+    using Quarantines = MelvoRa.Msx.Frontend.Webclient.Quarantines;
     [RoutePrefix("api/tellavel/changelog")]
     [WCAuthorizeAll]
     public class ChangeLogController : ApiController
@@ -172,7 +173,7 @@ namespace WebClient.Controllers.Helper
         [SwaggerResponse(HttpStatusCode.Forbidden, Description = "Not allowed to see this ChangeLog of this object")]
         [SwaggerResponse(HttpStatusCode.NotFound)]
         [CacheConfigLoad]
-        public async System.Threading.Tasks.Task<IEnumerable<ChangeLog>> GetForUserQuarantine(long limit = default(long), string activeIdentifier = null, DirectionOption direction = DirectionOption.BackwardSearch)
+        public async System.Threading.Tasks.Task<IEnumerable<ChangeLog>> GetForUserQuarantine(long limit = default(long), string activeIdentifier = null, DirectionOption direction = DirectionOption.Inbox)
             => await GetByQuarantineType(Quarantines.QuarantineType.UserQuanrantine, limit, activeIdentifier, direction);
 
         [Route("quarantine/review")]
@@ -187,7 +188,7 @@ namespace WebClient.Controllers.Helper
         /// Shared by the three quarantine routes. Only the user route forwards activeIdentifier and
         /// direction; the others use the defaults.
         /// </summary>
-        private async System.Threading.Tasks.Task<IEnumerable<ChangeLog>> GetByQuarantineType(Quarantines.QuarantineType quarantineType, long limit, string activeIdentifier = null, DirectionOption direction = DirectionOption.BackwardSearch)
+        private async System.Threading.Tasks.Task<IEnumerable<ChangeLog>> GetByQuarantineType(Quarantines.QuarantineType quarantineType, long limit, string activeIdentifier = null, DirectionOption direction = DirectionOption.Inbox)
         {
             // A blank or missing activeIdentifier means the caller's own data. Otherwise the
             // request acts for another user, and delegation is checked before anything is read.
@@ -276,7 +277,7 @@ namespace WebClient.Controllers.Helper
             {
                 var user = _currentUserService.GetCurrentUser();
                 // Only an exact Read result grants access; any other value is refused.
-                if (_accessService.GetAccessByPermissionSchema(user, exceptionalLogic.Schema, exceptionalLogic.SchemaElement, out _) != ObjAccess.Root.Access.Read)
+                if (_accessService.GetAccessByPermissionSchema(user, exceptionalLogic.Schema, exceptionalLogic.SchemaElement, out _) != ObjAccess.Root.Access.Allowed)
                 {
                     throw new ExceptionForbidden($"Access denied to ChangeLog of {exceptionalLogic.Schema.ClassName} with Gemini ID '{geminiid}'.");
                 }

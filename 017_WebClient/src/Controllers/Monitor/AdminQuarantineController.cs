@@ -5,7 +5,7 @@ using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
@@ -17,7 +17,7 @@ namespace WebClient.Controllers.Monitor
     /// operate on admin quarantine
     /// </summary>
     [RoutePrefix("api/tellavel/admindata.svc/quarantine")]
-    [WCAuthorizeByType(TokenType.SAML_JWT_TOKEN)]
+    [WCAuthorizeByType(TokenType.Master | TokenType.Tenant)]
     public class AdminQuarantineController : ApiController
     {
         /// <summary>
@@ -123,7 +123,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to get item details [Perm_AdminQuarantine:View]")]
-        [SwaggerResponse(NotFound, "Quarantine item was not found")]
+        [SwaggerResponse(System.Net.HttpStatusCode.NotFound, "Quarantine item was not found")]
         public ItemDetails GetDetails(string itemid)
         {
             return _adminQuarantineService.Value.GetDetails(itemid);
@@ -140,7 +140,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to get item attachment list [Perm_AdminQuarantine:View]")]
-        [SwaggerResponse(NotFound, "Quarantine item was not found")]
+        [SwaggerResponse(System.Net.HttpStatusCode.NotFound, "Quarantine item was not found")]
         public AttachmentList GetAttachmentList(string itemid)
         {
             return _adminQuarantineService.Value.GetAttachmentList(itemid);
@@ -159,7 +159,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to get item attachment [Perm_AdminQuarantine:DownloadAttachment]")]
-        [SwaggerResponse(NotFound, "Quarantine item or attachment was not found")]
+        [SwaggerResponse(System.Net.HttpStatusCode.NotFound, "Quarantine item or attachment was not found")]
         public HttpResponseMessage GetAttachment(string itemid, string attachmentid, string attachmentname)
         {
             // The attachment name is not passed to the service. It is used only afterwards, by the
@@ -187,7 +187,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to get item attachment [Perm_AdminQuarantine:PreviewAttachment]")]
-        [SwaggerResponse(NotFound, "Quarantine item or attachment was not found")]
+        [SwaggerResponse(System.Net.HttpStatusCode.NotFound, "Quarantine item or attachment was not found")]
         public HttpResponseMessage GetAttachmentPreview(string itemid, string attachmentid, string attachmentname)
         {
             var result = _adminQuarantineService.Value.GetAttachment(itemid, attachmentid);
@@ -210,7 +210,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to get item data [Perm_AdminQuarantine:DownloadMail]")]
-        [SwaggerResponse(NotFound, "item was not found")]
+        [SwaggerResponse(System.Net.HttpStatusCode.NotFound, "item was not found")]
         public HttpResponseMessage GetMailData(string itemid)
         {
             var zipFile = _adminQuarantineService.Value.GetMailData(itemid);
@@ -232,9 +232,9 @@ namespace WebClient.Controllers.Monitor
         [HttpPost]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to delete admin quarantine items [Perm_AdminQuarantine:Delete]")]
-        public IActionResult DeleteItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.OUTBOUND)
+        public IActionResult DeleteItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Outbox)
         {
-            // The direction defaults to OUTBOUND when the caller leaves it out. The docs give 0
+            // The direction defaults to Outbox when the caller leaves it out. The docs give 0
             // for outbound and 1 for inbound, so a caller who means inbound must send it
             // explicitly.
             return _adminQuarantineService.Value.DeleteItems(param, direction);
@@ -252,9 +252,9 @@ namespace WebClient.Controllers.Monitor
         [HttpPost]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to release admin quarantine items [Perm_AdminQuarantine:Release]")]
-        public IActionResult ReleaseItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.OUTBOUND, bool encrypt = false)
+        public IActionResult ReleaseItems(RequestQuarByIds param, DirectionOption direction = DirectionOption.Outbox, bool encrypt = false)
         {
-            // Encryption is off unless the caller sets it. The direction follows the same OUTBOUND
+            // Encryption is off unless the caller sets it. The direction follows the same Outbox
             // default as DeleteItems.
             return _adminQuarantineService.Value.ReleaseItems(param, direction, encrypt);
         }
@@ -319,7 +319,7 @@ namespace WebClient.Controllers.Monitor
         [HttpPost]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(Forbidden, "Not allowed to release admin quarantine items [Perm_AdminQuarantine:Release]")]
-        public IActionResult ReleaseItemsAdvanced(RequestQuarByIdsAdvanced param, DirectionOption direction = DirectionOption.OUTBOUND)
+        public IActionResult ReleaseItemsAdvanced(RequestQuarByIdsAdvanced param, DirectionOption direction = DirectionOption.Outbox)
         {
             // The by-ids advanced release takes a direction. The filter variant below does not,
             // and relies on whatever the advanced filter object carries.

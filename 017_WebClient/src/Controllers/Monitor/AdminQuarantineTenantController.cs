@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.ClassFactory;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
@@ -19,6 +18,9 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using TC;
 using TC.Poco;
+using AddressListBase = TC.Poco.AddressListBase;
+using QuarantineItem = TC.QuarantineItem;
+using LocationBase = TC.Poco.LocationBase;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 
@@ -310,7 +312,7 @@ namespace WebClient.Controllers.Monitor
                 _ = selector.AddNode(SellenorDBFilter.F(AddressListGlobal.MemberSchema.IsExtensible, true));
                 if (_webClientConfiguration.MultiTenant)
                 {
-                    _ = selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.Unequal));
+                    _ = selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.NE));
                 }
 
                 return selector;

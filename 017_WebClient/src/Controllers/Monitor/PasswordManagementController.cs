@@ -5,10 +5,8 @@ using System.Net;
 using System.Web.Http;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.StatisticsClasses;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Config.Helpers;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using Swashbuckle.Swagger.Annotations;
 using WebClient.Filters;
@@ -17,6 +15,7 @@ using Exceptions = MelvoRa.Msx.Frontend.Webclient.Exceptions;
 
 namespace WebClient.Controllers.Monitor
 {
+    using Exceptions = MelvoRa.Msx.Frontend.Webclient.Exceptions;
     /// <summary>
     /// Endpoints for password stores and their entries. Rights come from Perm_PasswordManagement:
     /// View to read and send, ManuallySet to create or change, and Invalidate to delete. A caller
@@ -62,7 +61,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to list password managers [" + PermissionClass + ":" + PermissionView + "]")]
-        public SellenorList<TC.Poco.PwdMgmt> GetManagers()
+        public SellenorList<OBDALIA.Poco.PwdMgmt> GetManagers()
         {
             // A null id loads every manager the caller may view.
             return GetPasswordManagers(null);
@@ -79,7 +78,7 @@ namespace WebClient.Controllers.Monitor
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to get password manager [" + PermissionClass + ":" + PermissionView + "]")]
-        public TC.Poco.PwdMgmt GetManagerById(string id)
+        public OBDALIA.Poco.PwdMgmt GetManagerById(string id)
         {
             // GetPasswordManagers parses id as a number, so a manager's non-numeric Identifier
             // cannot be looked up here.
@@ -108,7 +107,7 @@ namespace WebClient.Controllers.Monitor
             SellenorDBSelector sel = filter.GetSelector();
             // A non-empty e-mail identifier selects per-e-mail entries. The sender-and-recipient,
             // recipient and domain lists use the opposite test together with a flags match.
-            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, string.Empty, SellenorDBFilter.Compare.NotEQ));
+            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, string.Empty, SellenorDBFilter.Compare.NE));
 
             var currentUser = _currentUserService.GetCurrentUser();
             if (!_permissionsService.IsAllowed(currentUser, ObjAccess.Perm_PasswordManagement.ClassSchema, ObjAccess.Perm_PasswordManagement.MemberSchema.SeeForOthers))
@@ -141,7 +140,7 @@ namespace WebClient.Controllers.Monitor
             // SenderEntry | RecipientEntry exactly are listed, and an entry with just one of the
             // bits, or with an extra bit, is left out.
             sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, 
-                (long)(TC.Root.PasswordEntryFlags.SenderEntry | TC.Root.PasswordEntryFlags.RecipientEntry), 
+                (long)(TC.Root.PasswordEntryFlags.ConsiderSender | TC.Root.PasswordEntryFlags.ConsiderRecipient), 
                 SellenorDBFilter.Compare.EQ));
 
             var currentUser = _currentUserService.GetCurrentUser();
@@ -173,7 +172,7 @@ namespace WebClient.Controllers.Monitor
             sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, string.Empty, SellenorDBFilter.Compare.EQ));
             // Exact match again: an entry with RecipientEntry plus any other flag is not listed
             // here.
-            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, (long)TC.Root.PasswordEntryFlags.RecipientEntry, SellenorDBFilter.Compare.EQ));
+            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, (long)TC.Root.PasswordEntryFlags.ConsiderRecipient, SellenorDBFilter.Compare.EQ));
 
             var currentUser = _currentUserService.GetCurrentUser();
             if (!_permissionsService.IsAllowed(currentUser, ObjAccess.Perm_PasswordManagement.ClassSchema, ObjAccess.Perm_PasswordManagement.MemberSchema.SeeForOthers))
@@ -206,7 +205,7 @@ namespace WebClient.Controllers.Monitor
 
             SellenorDBSelector sel = filter.GetSelector();
             sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.EMailIdentifier, string.Empty, SellenorDBFilter.Compare.EQ));
-            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.RecipientDomainEntry, SellenorDBFilter.Compare.EQ));
+            sel.AddNode(SellenorDBFilter.F(TC.PasswordEntry.MemberSchema.Flags, TC.Root.PasswordEntryFlags.RecipientIsDomain, SellenorDBFilter.Compare.EQ));
 
             if (!_permissionsService.IsAllowed(currentUser, ObjAccess.Perm_PasswordManagement.ClassSchema, ObjAccess.Perm_PasswordManagement.MemberSchema.SeeForOthers))
             {
@@ -629,7 +628,7 @@ namespace WebClient.Controllers.Monitor
         /// A blank id loads every manager. Otherwise the id must parse as Int64, or Convert.ToInt64
         /// throws a FormatException. An unknown id yields an empty list, never null.
         /// </summary>
-        private SellenorList<TC.Poco.PwdMgmt> GetPasswordManagers(string id)
+        private SellenorList<OBDALIA.Poco.PwdMgmt> GetPasswordManagers(string id)
         {
             var context = _transactionFactory.CreateReadonlyContextTC();
             SellenorDBCollection<TC.PwdMgmt> coll = null;
@@ -646,7 +645,7 @@ namespace WebClient.Controllers.Monitor
                     coll = new SellenorDBCollection<TC.PwdMgmt> {man};
                 }
             }
-            var list = new List<TC.Poco.PwdMgmt>();
+            var list = new List<OBDALIA.Poco.PwdMgmt>();
             if (coll != null)
             {
                 foreach (TC.PwdMgmt man in coll)
@@ -659,7 +658,7 @@ namespace WebClient.Controllers.Monitor
                         // An empty Identifier falls back to the numeric ID, so every returned
                         // manager carries a non-empty identifier.
                         man.Identifier = CreatePwdMgrIdentifier(man);
-                        var poco = new TC.Poco.PwdMgmt(man, false);
+                        var poco = new OBDALIA.Poco.PwdMgmt(man, false);
                         poco.SetAccess(ar);
                         poco?.Protect(_dataProtector);
                         list.Add(poco);
@@ -667,7 +666,7 @@ namespace WebClient.Controllers.Monitor
                 }
             }
 
-            return new SellenorList<TC.Poco.PwdMgmt>(list);
+            return new SellenorList<OBDALIA.Poco.PwdMgmt>(list);
         }
 
         /// <summary>

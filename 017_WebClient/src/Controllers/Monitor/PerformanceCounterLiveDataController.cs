@@ -13,7 +13,7 @@ namespace WebClient.Controllers.Monitor
     /// Serves performance counter data. The class attribute admits only user tokens, and each
     /// action also needs Perm_LiveData:View.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.User)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/livedata")]
     public class PerformanceCounterLiveDataController : ApiController
     {

@@ -17,7 +17,7 @@ namespace WebClient.Controllers.Monitor
     /// Lists of latest, biggest and slowest processed emails per server. Needs a user token plus
     /// Perm_LiveData:View.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.User)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/livedata")]
     public class ProcessedEmailsLiveDataController : ApiController
     {

@@ -14,7 +14,7 @@ namespace WebClient.Controllers.Monitor
     /// <summary>
     /// Unlike the live data controllers, this one checks Perm_ServerAdmin:ViewProcessingHistory.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.User)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/processinglogs")]
     public class ProcessingLogsController : ApiController
     {

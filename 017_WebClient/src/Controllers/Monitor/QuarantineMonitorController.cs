@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines;
 using Swashbuckle.Swagger.Annotations;
-using TC.Poco.LocationBase;
+using static TC.Poco.LocationBase;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 

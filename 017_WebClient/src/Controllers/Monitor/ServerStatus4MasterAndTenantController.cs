@@ -14,7 +14,7 @@ namespace WebClient.Controllers.Monitor
     /// authorization instead of WCAuthorizeMaster. Routes here must not collide with that
     /// controller's.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.User)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/serverstatus")]
     public class ServerStatus4MasterAndTenantController : ApiController
     {

@@ -12,7 +12,7 @@ namespace WebClient.Controllers.Monitor
     /// Only web-client tokens reach these actions, and each action also requires
     /// Perm_Statistics:View through its own authorize attribute.
     /// </summary>
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.WebClient)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     [RoutePrefix("api/tellavel/reporting.svc/stats/adv")]
     public class StatisticsAdvancedController : ApiController
     {

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using MelvoRa.Msx.Frontend.Serializing;
+using DBSchema;
 using DBSchema.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Statistics;
 using Swashbuckle.Swagger.Annotations;
@@ -17,7 +18,7 @@ namespace WebClient.Controllers.Monitor
     /// statistics permission class.
     /// </summary>
     [RoutePrefix("api/gbs/reporting.svc/stats")]
-    [WCAuthorizeByType(ObjAccess.Root.TokenType.ClientToken)]
+    [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
     public class StatisticsBasicController : ApiController
     {
         /// <summary>

@@ -9,7 +9,7 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Jobs;
 using MelvoRa.Msx.Frontend.Webclient.Statistics;
 using MelvoRa.Msx.Frontend.Webclient.Servers;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
@@ -19,7 +19,7 @@ namespace WebClient.Controllers.Monitor
     /// <summary>
     /// This controller collects several helper functions for queries about job statistics.
     /// </summary>
-    [WCAuthorizeByType(TokenType.OtrsWebclient)] // or token type web client, but nothing else
+    [WCAuthorizeByType(TokenType.Server)]
     [RoutePrefix("api/tellavel/reporting.svc/stats")]
     public class StatisticsHelperController : ApiController
     {

@@ -17,12 +17,13 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using Microsoft.Extensions.Logging;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
 using TC.Poco;
+using OBDALIA.Poco;
 using System.Net.Http;
 
 namespace WebClient.Controllers.Monitor
@@ -142,7 +143,7 @@ namespace WebClient.Controllers.Monitor
         /// Gets the location information of the queried server
         /// </summary>
         [CacheConfigLoad]
-        [WCAuthorizeByType(TokenType.OtrsWebclient)] // or token type web client, but nothing else
+        [WCAuthorizeByType(TokenType.Server)]
         [WCActionAuthorize("GetQuarantineStatus", PermissionClass, Permission = PermissionView)]
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access quarantine status [Perm_LiveData:View]")]
@@ -161,7 +162,7 @@ namespace WebClient.Controllers.Monitor
         /// Gets the location information of the queried servers
         /// </summary>
         [CacheConfigLoad]
-        [WCAuthorizeByType(TokenType.OtrsWebclient)] // or token type web client, but nothing else
+        [WCAuthorizeByType(TokenType.Server)]
         [WCActionAuthorize("GetQuarantinesStatus", PermissionClass, Permission = PermissionView)]
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access quarantine status [Perm_LiveData:View]")]
@@ -186,7 +187,7 @@ namespace WebClient.Controllers.Monitor
         /// Gets the location information of the queried server
         /// </summary>
         [CacheConfigLoad]
-        [WCAuthorizeByType(TokenType.OtrsWebclient)] // or token type web client, but nothing else
+        [WCAuthorizeByType(TokenType.Server)]
         [WCActionAuthorize("GetQuarantineStatusData", PermissionClass, Permission = PermissionView)]
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access quarantine status data [Perm_LiveData:View]")]
@@ -305,9 +306,9 @@ namespace WebClient.Controllers.Monitor
         {
             var list = new List<LocLocation>();
             SellenorDBContext ctxFromEngine = GetQuarantineStatusAsCtx(servername, username);
-            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.Or);
-            selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Dynamic, SellenorDBFilter.Compare.NotEqual)); // call to backlog api fails for dynamic locations -> filter dynamic locations
-            selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Unknown, SellenorDBFilter.Compare.NotEqual)); // call to backlog api fails for unknown locations -> filter them
+            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
+            selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Dynamic, SellenorDBFilter.Compare.NE)); // call to backlog api fails for dynamic locations -> filter dynamic locations
+            selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Unknown, SellenorDBFilter.Compare.NE)); // call to backlog api fails for unknown locations -> filter them
 
             foreach (SellenorDBEntity item in ctxFromEngine.LoadEntitiesBySchema(TC.LocLocation.ClassSchema, selector))
             {

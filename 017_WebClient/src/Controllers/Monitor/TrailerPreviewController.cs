@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web.Http;
 using Autofac;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.ObjectAccessClasses;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;

@@ -14,7 +14,7 @@ using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections.Generic;
@@ -140,7 +140,7 @@ namespace WebClient.Controllers.Monitor
 							var status = LicenseStatus.GetStatus(perUserLicense, now, _webClientConfiguration.UserLicenseWarning);
 							switch (status)
 							{
-								case LicenseStatus.Status.Ok:
+								case LicenseStatus.Status.Good:
 									// The counters are nullable and start unset; a status no row
 									// reaches stays null rather than 0.
 									licenseStatus.GoodLicenses = licenseStatus.GoodLicenses.GetValueOrDefault() + 1;
@@ -243,7 +243,7 @@ namespace WebClient.Controllers.Monitor
 				// read it remotely and tenant callers read the tenant's stored config.
 				switch (user.TokenType)
 				{
-					case TokenType.ApplicationServer:
+					case TokenType.Single:
 						{
 							var licenseData = Contexts.GetSingleInstance<DBSchema.LicenseData>(RemotingContextHelper.CreateContextFromXml(
 									_remotingClientFactory
@@ -298,9 +298,9 @@ namespace WebClient.Controllers.Monitor
 							// as the main license, passed on as UTF-8 bytes.
 							return new Dictionary<long, License> { { MainLicenseNumber, new License(System.Text.Encoding.UTF8.GetBytes(data)) } };
 						}
-					case TokenType.FrontendFrd:
-					case TokenType.FrontendSapAd:
-					case TokenType.FrontendMysql:
+					case TokenType.Master:
+					case TokenType.Config:
+					case TokenType.Server:
 						// Frontend tokens are rejected with a message saying that a tenant token
 						// is expected.
 						throw new ExceptionBadTokenType(user.TokenType, TokenType.Tenant);

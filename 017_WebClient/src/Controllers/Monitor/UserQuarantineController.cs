@@ -87,7 +87,7 @@ namespace WebClient.Controllers.Monitor
         public IActionResult DeleteItems(RequestQuarByIds param)
         {
             // No direction is passed here, so the service's default direction applies.
-            return _userQuarantineService.Value.DeleteItems(param, ProcessingBehaviour.ExecuteTasks);
+            return _userQuarantineService.Value.DeleteItems(param, ProcessingBehaviour.ProcessAsync);
         }
 
         [WCActionAuthorize("DeleteOutboxItems", PermissionClass, Permission = PermissionDeleteOutbox)]
@@ -99,7 +99,7 @@ namespace WebClient.Controllers.Monitor
         {
             // Restricting the direction to Out is the only difference from DeleteItems, and it is
             // why this route is guarded by the separate DeleteOutbox permission.
-            return _userQuarantineService.Value.DeleteItems(param, ProcessingBehaviour.ExecuteTasks, DirectionOption.Out);
+            return _userQuarantineService.Value.DeleteItems(param, ProcessingBehaviour.ProcessAsync, DirectionOption.Outbox);
         }
 
         [CacheConfigLoad]
@@ -157,7 +157,7 @@ namespace WebClient.Controllers.Monitor
         {
             // The service call is the same as for download. Only the content disposition differs,
             // so the client is asked to show the attachment inline rather than save it.
-            return ResponseHelper.RespondBinaryData(_userQuarantineService.Value.GetAttachment(itemid, attachmentid), attachmentname, _mimeTypeResolver, ContentDisposition.Preview);
+            return ResponseHelper.RespondBinaryData(_userQuarantineService.Value.GetAttachment(itemid, attachmentid), attachmentname, _mimeTypeResolver, ContentDisposition.Inline);
         }
 
         [WCActionAuthorize("ResendToMe", PermissionClass, Permission = PermissionRequest)]

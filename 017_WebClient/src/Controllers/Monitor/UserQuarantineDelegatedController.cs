@@ -7,14 +7,12 @@ using System.Web.Http;
 using System.Web.Http.Description;
 
 using MelvoRa.Cymerel;
-using Tellavel.Util.Logging;
 
 using Microsoft.Extensions.Logging;
 
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 
-using MelvoRa.Gemini.TenantClasses;
 
 using ObjAccess;
 using static ObjAccess.DelegationUser;
@@ -31,9 +29,7 @@ using MethodTimer;
 using Swashbuckle.Swagger.Annotations;
 
 using WebClient.Filters;
-using WebClient.Filters.Attributes;
 using WebClient.Filters.Auth;
-using WebClient.Utilities;
 using WebClient.Diagnostics;
 
 namespace WebClient.Controllers.Monitor
@@ -221,7 +217,7 @@ namespace WebClient.Controllers.Monitor
             User delegatingUser = GetDelegatingUser(identifier, "delete items", MemberSchema.DeleteForDelegateQuarantine);
             // Items are looked up in both directions; IDs that do not belong to the delegating
             // user are not returned, so the delete cannot reach them.
-            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.Both);
+            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.All);
 
             // When none of the requested IDs resolve, nothing is deleted and every requested ID is
             // reported as failed with status 400.
@@ -235,7 +231,7 @@ namespace WebClient.Controllers.Monitor
             var il = new ItemIdentifier.List(qItems);
             // Deletion runs Strict for the resolved items only; the returned count can be lower
             // than il when some items fail.
-            int deleted = _userQuarantineService.Value.DeleteItems(delegatingUser, il, ActionProcessors.ProcessingBehaviour.Strict, DirectionOption.None);
+            int deleted = _userQuarantineService.Value.DeleteItems(delegatingUser, il, ActionProcessors.ProcessingBehaviour.ProcessSync, DirectionOption.Inbox);
 
             string msg = $"{deleted} items deleted from user quarantine index database.";
             // Status 200 is sent even when deleted is smaller than the number of items found, and
@@ -365,7 +361,7 @@ namespace WebClient.Controllers.Monitor
         {
             // Needs RequestQuarantine. Items go to the current user's mailbox, not to the owner's.
             User delegatingUser = GetDelegatingUser(identifier, "resend to me", MemberSchema.RequestQuarantine);
-            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.Both);
+            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.All);
             if (qItems == null || qItems.Count == 0)
             {
                 // With no matching items the endpoint returns null, so no status text is set and
@@ -379,7 +375,7 @@ namespace WebClient.Controllers.Monitor
             // The processor runs under the current user's name because that user is the recipient
             // of the resend.
             var aProc = _userQuarantineService.Value.CreateActionProcessor(currentUser.Username);
-            ActionResult result = aProc.ResendItemsToMe(qItems, currentUser.Email, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.Strict);
+            ActionResult result = aProc.ResendItemsToMe(qItems, currentUser.Email, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.ProcessSync);
 
             // Only successfully resent items are marked as updated in the delegating user's index,
             // since the items belong to that user.
@@ -423,7 +419,7 @@ namespace WebClient.Controllers.Monitor
 
             // Only Forward-direction items are looked up, so items from the other direction are
             // silently skipped and do not count as found.
-            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.Forward);
+            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.Outbox);
             if (qItems == null || qItems.Count == 0)
             {
                 return null;
@@ -435,7 +431,7 @@ namespace WebClient.Controllers.Monitor
             var aProc = _userQuarantineService.Value.CreateActionProcessor(currentUser.Username);
             // Passes -1 and true through to ReleaseItems; encrypt decides whether the release
             // token in the URL is encrypted.
-            ActionResult result = aProc.ReleaseItems(qItems, -1, true, encrypt, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.Strict, DirectionOption.Forward);
+            ActionResult result = aProc.ReleaseItems(qItems, -1, true, encrypt, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.ProcessSync, DirectionOption.Outbox);
             // As with resend, only successful IDs are stamped with the current time.
             _userQuarantineService.Value.UpdateItems(delegatingUser, result.SuccessIds, SellenorDateTime.Now);
             _responseStatusHelper.SendErrorCode(result.StatusCode, result.StatusDescription);
@@ -467,7 +463,7 @@ namespace WebClient.Controllers.Monitor
             // Resending to the owner is gated by ReleaseToDelegateQuarantine, the same right as
             // release.
             User delegatingUser = GetDelegatingUser(identifier, "resend to owner", MemberSchema.ReleaseToDelegateQuarantine);
-            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.Both);
+            var qItems = _userQuarantineService.Value.GetQuarantineItems(delegatingUser, param.ItemIds, DirectionOption.All);
             if (qItems == null || qItems.Count == 0)
             {
                 return null;
@@ -479,7 +475,7 @@ namespace WebClient.Controllers.Monitor
             var aProc = _userQuarantineService.Value.CreateActionProcessor(currentUser.Username);
             // The target address is the delegating user's email, while the processor still acts
             // under the current user's name.
-            ActionResult result = aProc.ResendItemsToOwner(qItems, delegatingUser.Email, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.Strict);
+            ActionResult result = aProc.ResendItemsToOwner(qItems, delegatingUser.Email, QuarantineType.UserQuanrantine, ActionProcessors.ProcessingBehaviour.ProcessSync);
 
             _userQuarantineService.Value.UpdateItems(delegatingUser, result.SuccessIds, SellenorDateTime.Now);
 

@@ -11,14 +11,12 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.UserRequests;
 
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 using Swashbuckle.Swagger.Annotations;
 
 using WebClient.Filters;
-using WebClient.Filters.Attributes;
 using WebClient.Filters.Auth;
-using WebClient.Utilities;
 
 namespace WebClient.Controllers.Monitor
 {
@@ -30,7 +28,7 @@ namespace WebClient.Controllers.Monitor
         /// Flags combination; HasFlag below accepts a token type only when all of its bits are
         /// contained in this set.
         /// </summary>
-        private const TokenType AllowedTokenTypes = TokenType.Authentication | TokenType.Authorization;
+        private const TokenType AllowedTokenTypes = TokenType.Tenant;
         private const string SwaggerDisplayName = "User request";
 
         private readonly ICurrentUserService _currentUserService;

@@ -57,12 +57,12 @@ namespace WebClient.Controllers.Monitor
         {
             switch (senderType)
             {
-                case SenderType.MessageSender:
+                case SenderType.Mail:
                     // Duplicate senders across the chosen items collapse to one entry, so three
                     // mails from the same address yield a single address. The joined string is the
                     // semicolon-separated form that the processor's add and remove calls take.
                     return string.Join(";", items.Select(i => i.Sender).ToHashSet());
-                case SenderType.EnvelopeSender:
+                case SenderType.Smtp:
                     return string.Join(";", items.Select(i => i.MailSender).ToHashSet());
                 case SenderType.Both:
                     // Both merges the header sender and the envelope sender into one set. A mail
@@ -132,7 +132,7 @@ namespace WebClient.Controllers.Monitor
             var user = _currentUserService.GetCurrentUser();
             // Only inbound quarantine items are looked up. Ids the user cannot see, or that belong
             // to outbound mail, are not returned here, so they cannot put senders on the list.
-            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbound);
+            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbox);
             // An empty or null lookup means none of the ids matched an inbound item for this user.
             // The call returns false and leaves the list untouched rather than sending an empty
             // sender string on.
@@ -164,7 +164,7 @@ namespace WebClient.Controllers.Monitor
         public bool RemoveSenderFromWhitelist([FromBody] RequestQuarByIds param, [FromUri(Name = "sender_type")] SenderType senderType)
         {
             var user = _currentUserService.GetCurrentUser();
-            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbound);
+            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbox);
             if (items == null || items.Count == 0)
             {
                 return false;
@@ -268,7 +268,7 @@ namespace WebClient.Controllers.Monitor
         {
             var user = _currentUserService.GetCurrentUser();
             // Only inbound items owned by the user are used, the same rule as for the whitelist.
-            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbound);
+            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbox);
             // If no items are found, the call returns false and the blacklist is not touched.
             if (items == null || items.Count == 0)
             {
@@ -299,7 +299,7 @@ namespace WebClient.Controllers.Monitor
         {
             var user = _currentUserService.GetCurrentUser();
             // Only inbound items owned by the user are used, the same rule as for the whitelist.
-            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbound);
+            var items = _userQuarantineService.Value.GetQuarantineItems(user, param.ItemIds, DirectionOption.Inbox);
             if (items == null || items.Count == 0)
             {
                 return false;

@@ -11,6 +11,7 @@ using WebClient.Filters.Auth;
 using ObjAccess;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Directory;

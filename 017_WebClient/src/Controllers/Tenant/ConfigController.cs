@@ -21,7 +21,8 @@ using MelvoRa.Msx.Frontend.Webclient.MasterConfigs;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using ObjAccess;
 using ObjAccess.Poco;
-using ObjAccess.Root;
+using DirectoryItem = ObjAccess.Poco.DirectoryItem;
+using static ObjAccess.Root;
 using TNT.Poco;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
@@ -175,7 +176,7 @@ namespace WebClient.Controllers.Tenant
             // access.
             _tenantMaintenanceServices.GrantUser(sci, currentUser);
 
-            _changeLogService.AddGeneralChange( ChangeType.LockedConfig, "Configuration was locked");
+            _changeLogService.AddGeneralChange( ChangeType.Lock, "Configuration was locked");
         }
 
         /// <summary>
@@ -215,7 +216,7 @@ namespace WebClient.Controllers.Tenant
                 }
             );
 
-            _changeLogService.AddGeneralChange( ChangeType.UnlockedConfig, "Configuration was unlocked");
+            _changeLogService.AddGeneralChange( ChangeType.Unlock, "Configuration was unlocked");
         }
 
         /// <summary>
@@ -235,7 +236,7 @@ namespace WebClient.Controllers.Tenant
             var tenant = _tenantService.GetTenant(_currentUserService.GetCurrentUser().TenantId);
             var response = _tenantMaintenanceServices.DownloadConfiguration(new TenantConfigInfo(tenant));
             // The download is logged only after DownloadConfiguration returns without throwing.
-            _changeLogService.AddGeneralChange(ChangeType.DownloadedConfig, "Configuration was downloaded");
+            _changeLogService.AddGeneralChange(ChangeType.Download, "Configuration was downloaded");
             return response;
         }
 
@@ -455,7 +456,7 @@ namespace WebClient.Controllers.Tenant
         {
             if (matchResult.Match)
             {
-                _changeLogService.AddGeneralChange(ChangeType.UploadedConfig, "Configuration was uploaded");
+                _changeLogService.AddGeneralChange(ChangeType.Upload, "Configuration was uploaded");
                 return;
             }
 
@@ -464,7 +465,7 @@ namespace WebClient.Controllers.Tenant
             string identifier = matchResult.TenantData[TC.TenantProvisioned.MemberSchema.Identifier.Name];
             string displayName = matchResult.TenantData[TC.TenantProvisioned.MemberSchema.DisplayName.Name];
             string msg = "Foreign configuration that belongs to tenant '" + displayName + "' (" + identifier + ") was uploaded";
-            _changeLogService.AddGeneralChange(ChangeType.UploadedConfig, msg);
+            _changeLogService.AddGeneralChange(ChangeType.Upload, msg);
         }
         #endregion Private
     }

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -7,7 +8,6 @@ using WebClient.Filters.Auth;
 using WebClient.Filters;
 using Swashbuckle.Swagger.Annotations;
 using ObjAccess.Poco;
-using MelvoRa.Msx.Frontend.ModelClassesPoco;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Administration;
 using MelvoRa.Msx.Frontend.Webclient.Data;

@@ -4,7 +4,6 @@ using System.Web.Http;
 using WebClient.Filters.Auth;
 using WebClient.Filters;
 using Swashbuckle.Swagger.Annotations;
-using MelvoRa.Msx.Frontend.ModelClassesPoco;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Administration;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;

@@ -177,7 +177,7 @@ namespace WebClient.Controllers.Tenant
             _tenantMaintenanceServices.GrantUser(sci, currentUser);
 
             // Logged last, so a failed check or update leaves no "locked" entry in the change log.
-            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.LockConfig, "Configuration was locked");
+            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Lock, "Configuration was locked");
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace WebClient.Controllers.Tenant
 
 
             // Written only after the update succeeded.
-            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.UnlockConfig, "Configuration was unlocked");
+            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Unlock, "Configuration was unlocked");
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace WebClient.Controllers.Tenant
             // The response is built by the maintenance service and passed through unchanged. The
             // download is logged before it is returned to the client.
             var downloadReq = _tenantMaintenanceServices.DownloadConfiguration(serverConfigInfo);
-            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.DownloadConfig, "Configuration was downloaded");
+            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Download, "Configuration was downloaded");
 
             return downloadReq;
         }
@@ -268,7 +268,7 @@ namespace WebClient.Controllers.Tenant
         {
             var currentUser = _currentUserService.GetCurrentUser();
             var server = GetServerByConfigIdentifier(currentUser.TenantId);
-            (var context, var configData) = req.GetConfigContext(TC.Root.ConfigType.Msxdat);
+            (var context, var configData) = req.GetConfigContext(TC.Root.ConfigType.Server);
             // ThrowOnFailures makes any failing rule abort the request here, so invalid data never
             // reaches UploadConfiguration. Rules outside rule sets run together with the
             // server-config rule sets.
@@ -284,7 +284,7 @@ namespace WebClient.Controllers.Tenant
             // as received are used.
             _tenantMaintenanceServices.UploadConfiguration(serverConfigInfo, req.GetChangedData(context) ?? configData);
             // The log entry is added only after the upload call returned without throwing.
-            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.UploadConfig, "Configuration was uploaded");
+            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Upload, "Configuration was uploaded");
         }
         #endregion public methods
 
@@ -300,7 +300,7 @@ namespace WebClient.Controllers.Tenant
 
             // Selector filtered on Identifier equal to the given value, compared exactly.
             GRPCF.SellenorDBSelector selector = new(true);
-            selector.AddNode(GRPCF.SellenorDBFilter.F(TNT.Config.MemberSchema.Identifier, identifier, GRPCF.SellenorDBFilter.Compare.EqualTo));
+            selector.AddNode(GRPCF.SellenorDBFilter.F(TNT.Config.MemberSchema.Identifier, identifier, GRPCF.SellenorDBFilter.Compare.EQ));
 
             // The tenant id of the current user doubles as the config identifier.
             // GetSingleInstance expects exactly one matching config. The returned Server is used

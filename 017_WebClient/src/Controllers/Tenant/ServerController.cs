@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -10,6 +11,7 @@ using Swashbuckle.Swagger.Annotations;
 using WebClient.Filters.Auth;
 using WebClient.Filters;
 using TNT.Poco;
+using Server = TNT.Poco.Server;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using ObjAccess.Poco;
 using MelvoRa.Msx.Frontend.Serializing;

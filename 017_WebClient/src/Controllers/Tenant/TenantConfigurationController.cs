@@ -6,7 +6,6 @@ using System.Text;
 using System.Web.Http;
 using MelvoRa.Cymerel;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.TenantClasses;
 using MelvoRa.Msx.ConfigData;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient;
@@ -291,7 +290,7 @@ namespace WebClient.Controllers.Tenant
 
                 // The export is logged only after a successful load, so failed downloads leave no
                 // change-log entry.
-                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Exported, "LDIF was downloaded");
+                _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Download, "LDIF was downloaded");
 
                 // The stored text is encoded as UTF-8 bytes and sent as an attachment named
                 // "directory.ldf".

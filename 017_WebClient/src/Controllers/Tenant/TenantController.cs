@@ -1,6 +1,6 @@
 namespace WebClient.Controllers.Tenant
 {
-    using ClientHost.Controllers;
+    using MelvoRa.Msx.Frontend.Webclient.Contracts;
     using MelvoRa.Gemini.Poco;
     using MelvoRa.Msx.Frontend.Serializing;
     using MelvoRa.Msx.Frontend.Webclient.Administration;
@@ -14,6 +14,7 @@ namespace WebClient.Controllers.Tenant
     using System.Net.Http;
     using System.Web.Http;
     using TNT.Poco;
+    using Server = TNT.Poco.Server;
     using WebClient.Filters;
     using WebClient.Filters.Auth;
 
@@ -74,7 +75,7 @@ namespace WebClient.Controllers.Tenant
         [HttpGet]
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access tenants [" + PermissionClass + ":" + PermissionView + "]")]
-        public SellenorList<Tenant> GetAll([FromUri(Name = "paging")] TenantPagingOptions paging = null, bool useConsentedIfNecessary = false, [FromUri(Name = "view_mode")] ViewMode viewMode = ViewMode.Normal)
+        public SellenorList<Tenant> GetAll([FromUri(Name = "paging")] TenantPagingOptions paging = null, bool useConsentedIfNecessary = false, [FromUri(Name = "view_mode")] ViewMode viewMode = ViewMode.Detailed)
         {
             // paging may be null when the query string has no paging values. The manager receives
             // it unchanged.
@@ -483,7 +484,7 @@ namespace WebClient.Controllers.Tenant
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to download license of tenant [" + PermissionClass + ":" + PermissionLicenseView + "]")]
         [SwaggerResponse(HttpStatusCode.NotFound, "Tenant to download license of was not found")]
         [SwaggerResponse(HttpStatusCode.NotFound, "License of tenant was not found")]
-        public HttpResponseMessage DownloadLicense(long id) => _tenantManager.DownloadLicense(id).RespondBinaryData("license.lic", _mimeTypeResolver);
+        public HttpResponseMessage DownloadLicense(long id) => ResponseHelper.RespondBinaryData(_tenantManager.DownloadLicense(id), "license.lic", _mimeTypeResolver);
 
         [WCActionAuthorize(nameof(UploadLicense), PermissionClass, Permission = PermissionLicenseEdit)]
         [Route("{id:long}/license")]
@@ -500,7 +501,7 @@ namespace WebClient.Controllers.Tenant
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to download LDIF of tenant [" + PermissionClass + ":" + PermissionEdit + "]")]
         [SwaggerResponse(HttpStatusCode.NotFound, "Tenant to download LDIF of was not found")]
         [SwaggerResponse(HttpStatusCode.NotFound, "LDIF of tenant was not found")]
-        public HttpResponseMessage DownloadLdif(long id) => _tenantManager.DownloadLdif(id).RespondBinaryData("directory.ldf", _mimeTypeResolver);
+        public HttpResponseMessage DownloadLdif(long id) => ResponseHelper.RespondBinaryData(_tenantManager.DownloadLdif(id), "directory.ldf", _mimeTypeResolver);
 
         [WCActionAuthorize(nameof(UploadLdif), PermissionClass, Permission = PermissionEdit)]
         [Route("{id:long}/ldif")]

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using DBSchema.Poco;
-using DBSchema.Root;
+using static DBSchema.Root;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
+using TaskFilter = MelvoRa.Msx.Frontend.Webclient.Tasks.TaskFilter;
 using System.Linq;
 using System.Web.Http;
 using WebClient.Filters;

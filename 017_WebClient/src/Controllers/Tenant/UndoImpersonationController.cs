@@ -6,13 +6,13 @@ using Swashbuckle.Swagger.Annotations;
 using System.Web.Http;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace WebClient.Controllers.Tenant
 {
   #region Authorization
   // Only reachable with an impersonation-tenant token, which is the token issued by impersonating.
-  [WCAuthorizeByType(TokenType.ImpersonationTenant)]
+  [WCAuthorizeByType(TokenType.Tenant)]
   [RoutePrefix("api/tellavel/tenant/impersonation")]
   #endregion
   public class UndoImpersonationController : ApiController
@@ -49,14 +49,14 @@ namespace WebClient.Controllers.Tenant
         throw new ExceptionForbidden(string.Format("User with OwnerType '{0}' ({1}) not allowed to undo impersonation.", user.OwnerType, (long)user.OwnerType));
       }
 
-      // For a TenantAdmin token, an undo entry with a master token representation is recorded
+      // For a Tenant token, an undo entry with a master token representation is recorded
       // before the general entry below.
-      if (user.TokenType == TokenType.TenantAdmin)
+      if (user.TokenType == TokenType.Tenant)
       {
         _changeLogService.AddUserImpersionationUndo(user, new TokenRepresentationByMaster());
       }
 
-      // This entry is written for every allowed caller, including TenantAdmin.
+      // This entry is written for every allowed caller, including Tenant.
       _changeLogService.AddUserImpersionationUndo(user, null);
     }
   }

@@ -1,6 +1,5 @@
 using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
-using MelvoRa.Msx.Frontend.Business.ConfigEssentials;
 using WebClient.Diagnostics;
 
 namespace WebClient.Filters.Auth

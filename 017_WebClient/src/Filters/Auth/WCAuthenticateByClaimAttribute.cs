@@ -5,10 +5,6 @@ using System.Web.Http.Filters;
 using System.Web.Http.Results;
 using System.Security;
 using System.Security.Claims;
-using MelvoRa.Gemini.ObjectAccessClasses;
-using MelvoRa.Msx.ConfigUpdate.Core.Resources;
-using MelvoRa.Msx.Frontend.Webclient.Messages;
-using WebClient.Controllers.Common;
 using WebClient.Diagnostics;
 
 namespace WebClient.Filters.Auth

@@ -5,10 +5,10 @@ namespace WebClient.Filters.Auth
   public class WCAuthorizeConfigAttribute : WCAuthorizeByTypeAttribute
   {
     /// <summary>
-    /// Accepts Tenant or MasterConfigOnly tokens.
+    /// Accepts Tenant or Config tokens.
     /// </summary>
     public WCAuthorizeConfigAttribute()
-      : base(Root.TokenType.Tenant | Root.TokenType.MasterConfigOnly)
+      : base(Root.TokenType.Tenant | Root.TokenType.Config)
     {
     } 
   }

@@ -8,10 +8,10 @@ namespace WebClient.Filters.Auth
   public class WCAuthorizeMasterConfigOnlyAttribute : WCAuthorizeTokenTypeOnlyAttribute
   {
     /// <summary>
-    /// Restricts to MasterConfigOnly tokens only.
+    /// Restricts to Config tokens only.
     /// </summary>
     public WCAuthorizeMasterConfigOnlyAttribute()
-      : base(Root.TokenType.MasterConfigOnly)
+      : base(Root.TokenType.Config)
     {
     }
   }

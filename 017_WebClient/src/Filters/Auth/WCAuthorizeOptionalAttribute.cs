@@ -6,7 +6,6 @@ using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
-using WebClient.Authorization;
 using WebClient.Diagnostics;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
 

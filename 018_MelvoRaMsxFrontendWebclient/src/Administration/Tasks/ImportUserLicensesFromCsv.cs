@@ -21,6 +21,7 @@ using MelvoRa.Msx.Frontend.Webclient.Timezones;
 using Newtonsoft.Json;
 using DBSchema;
 using ObjAccess;
+using PerUserLicense = DBSchema.PerUserLicense;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
 {
@@ -42,7 +43,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       int waittime,
       ITasksService tasksService,
       User runAsUser) 
-      : base(new Parameters("ImportUserLicensesFromCsv", Root.TaskType.UserLicenseImport, redirectUri, runAsUser.CloneForTask())
+      : base(new Parameters("ImportUserLicensesFromCsv", DBSchema.Root.TaskType.License_ImportFromCsv, redirectUri, runAsUser.CloneForTask())
         {
           Verbose = verbose,
           WaitTimeSeconds = waittime
@@ -340,14 +341,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       if (dbConfig == null)
         throw new ArgumentNullException(nameof(dbConfig));
 
-      ToolConfiguration.DatabaseConnection databaseConnection = dbConfig.GetDatabaseConnectionStringLicensing();
+      MelvoRa.Gemini.ToolConfiguration.DatabaseConnection databaseConnection = dbConfig.GetDatabaseConnectionStringLicensing();
       if (databaseConnection == null)
         return null;
 
       SellenorDBDatabaseDB SellenorDBDatabase =
         SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByConnection(databaseConnection));
       SellenorDBDatabase.DisplayName = "User license im-/export";
-      Root.RegisterSchema(SellenorDBDatabase.SchemaSet);
+      DBSchema.Root.RegisterSchema(SellenorDBDatabase.SchemaSet);
       SellenorDBDatabase.Open();
       return SellenorDBDatabase;
     }

@@ -14,17 +14,17 @@ using MelvoRa.Msx.Frontend.Webclient.Changelogs;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
-using TC.Root;
+using static TC.Root;
 using MelvoRa.Msx.Frontend.Webclient.MasterConfigs;
 using MelvoRa.Msx.Frontend.Webclient.Servers;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using Autofac;
 using MelvoRa.Gemini.Dependencies;
 using MelvoRa.Msx.Application;
-using MelvoRa.Msx.Application.ConfigINI;
+using static MelvoRa.Msx.Application.ConfigINI;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
 {
@@ -35,7 +35,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
 
     public UpdateConfigurationsTask(UpdatableConfigs configs, string redirectUri, bool verbose, int waitTime, bool dryrun, 
                                     ITasksService tasksService, User runAsUser)
-      : base(new Parameters("Update configurations", DBSchema.Root.TaskType.System, redirectUri, runAsUser)
+      : base(new Parameters("Update configurations", DBSchema.Root.TaskType.TNT_UpdateConfig, redirectUri, runAsUser)
              {
                  Verbose           = verbose, 
                  WaitTimeSeconds   = waitTime, 
@@ -126,14 +126,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
 
               // With a dry run the first argument is false, so the update runs without being
               // persisted while still producing a report.
-              handler.DoUpdateFromTo(!_dryRun, Application.Version.AsString(version), tgtVersionString);
+              handler.DoUpdateFromTo(!_dryRun, Application.Version.AsString(version), tgtVersionString, false);
               
               new ReportDelegate( report, " * ").Add(handler.GetUpdateReport());
               
               TNT.UpdatedConfigurationSuccess success = CreateReportObjectForSuccess( localContext, config );
               tntUpdatedConfigs.Add(success );
               
-              changeLogService.AddGeneralChange(ChangeType.Other, "Configuration was updated from version " + config.PreviousVersion,
+              changeLogService.AddGeneralChange(ChangeType.Update, "Configuration was updated from version " + config.PreviousVersion,
                                                 null, config.Representation, null);
             }
 
@@ -167,8 +167,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       report.Add($"{alltenants.Count} tenant(s) loaded.");
       alltenants.Entities.ForEach(t =>
       {
-        tenantMaintenanceServices.UpdateSecurityContext(t.Identifier, TokenType.Configuration);
-        changeLogService.AddGeneralChange(ChangeType.Other, "Security context was updated", t.Identifier, new TokenRepresentationByTenant(t.Identifier), null);
+        tenantMaintenanceServices.UpdateSecurityContext(t.Identifier, TokenType.Tenant);
+        changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", t.Identifier, new TokenRepresentationByTenant(t.Identifier), null);
         report.Add($"Updating security context for tenant '{t.DisplayName}' ({t.Identifier}) done.");
         UpdateTaskData(report, tasksService);
       });
@@ -192,7 +192,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       allServers.Entities.ForEach(s =>
       {
         tenantMaintenanceServices.UpdateSecurityContext(s.Config.Identifier, TokenType.Server);
-        changeLogService.AddGeneralChange(ChangeType.Other, "Security context was updated", s.Config.Identifier, new TokenRepresentationByServer(s.Config.Identifier), null);
+        changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", s.Config.Identifier, new TokenRepresentationByServer(s.Config.Identifier), null);
         report.Add($"Updating security context for server '{s.DisplayName}' ({s.Config.Identifier}) done.");
         UpdateTaskData(report, tasksService);
       });
@@ -204,8 +204,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       report.Add($"{allMasterConfigs.Count} master config(s) loaded.");
       allMasterConfigs.Entities.ForEach(mc =>
       {
-        tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.MasterConfig);
-        changeLogService.AddGeneralChange(ChangeType.Other, "Security context was updated", mc.Identifier, new TokenRepresentationByMasterConfig(mc.Identifier), null);
+        tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.Master);
+        changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", mc.Identifier, new TokenRepresentationByMasterConfig(mc.Identifier), null);
         report.Add($"Updating security context for configuration '{mc.DisplayName}' ({mc.Identifier}) done.");
         UpdateTaskData(report, tasksService);
       });
@@ -340,7 +340,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
           // keeper is still in the list for cleanup.
           Configurations.Add(locked);
 
-          locked.Context     = ConfigServices.LoadConfiguration(keeper);
+          locked.Context     = ConfigServices.LoadConfiguration(keeper, SellenorDuration.Zero, false);
           
           rep.AddVerbose($"Loaded configuration for server '{sRef.DisplayName}' (not locked)");
         }
@@ -389,7 +389,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
                        };
           Configurations.Add(locked);
 
-          locked.Context = ConfigServices.LoadConfiguration(keeper);
+          locked.Context = ConfigServices.LoadConfiguration(keeper, SellenorDuration.Zero, false);
 
           rep.AddVerbose($"Loaded master configuration '{mc.DisplayName}' (not locked)");
         }
@@ -447,7 +447,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
         {
           string reffile;
           
-          var type = Services.ReadConfigType(Context);
+          var type = MelvoRa.Msx.ConfigUpdate.Services.ReadConfigType(Context);
           switch (type)
           {
               case ConfigType.Master:
@@ -470,7 +470,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
           // location.
           string name = Path.GetFileName(reffile);
           
-          return new ConfigData.ConfigData(GeneralConfig.EConfigType.External, name, reffile, Username);
+          return new ConfigData.ConfigData(GeneralConfig.EConfigType.File, name, reffile, Username, false);
         }
       }
     }

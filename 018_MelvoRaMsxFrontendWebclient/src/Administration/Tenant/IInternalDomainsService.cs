@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using TC.Poco;
+using OBDALIA.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tenant
 {

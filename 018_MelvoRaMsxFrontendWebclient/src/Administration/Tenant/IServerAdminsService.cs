@@ -2,7 +2,7 @@ using MelvoRa.Gemini.Poco;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using TC.Poco;
+using OBDALIA.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tenant
 {

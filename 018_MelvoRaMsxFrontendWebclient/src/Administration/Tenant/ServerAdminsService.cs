@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using TC.Poco;
+using OBDALIA.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tenant;
 

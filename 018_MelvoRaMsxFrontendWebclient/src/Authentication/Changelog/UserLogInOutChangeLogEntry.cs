@@ -33,11 +33,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Changelog
             {
                 if (this.IsLogin)
                 {
-                    return (long)ObjAccess.Change.LogAction.UserLogIn;
+                    return (long)ObjAccess.Root.ChangeType.UserLogin;
                 }
                 else
                 {
-                    return (long)ObjAccess.Change.LogAction.UserLogOut;
+                    return (long)ObjAccess.Root.ChangeType.UserLogout;
                 }
             }
         }
@@ -48,7 +48,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Changelog
         {
             get
             {
-                return (long)ObjAccess.Change.LogContentType.User;
+                return (long)ObjAccess.Root.ChangeLogContentType.NestedJson;
             }
         }
 

@@ -5,11 +5,10 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using Microsoft.Extensions.Options;
 using MediatR;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System.Threading;
 using System.Threading.Tasks;
 using TNT;
-using MelvoRa.Gemini.Serializer.Db.Xml;
 using static MelvoRa.Gemini.SellenorDBFilter;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Commands
@@ -54,7 +53,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Commands
         {
             var user = await _authorizationService.GetCurrentUser();
 
-            var tenant = _tenantService.GetTenant(user.TenantId);
+            var tenant = _tenantService.GetTenant(user.TenantId, true);
             // An unknown tenant, or one without DirectoryAzure.UseConsent equal to true, goes
             // straight to a plain login.
             switch (tenant)
@@ -67,14 +66,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Commands
                         UseConsent: true
                     }
                 }:
-                    return await _authorizationService.Login();
+                    return await _authorizationService.Login(false);
             }
 
             // After consent the tenant's groups and users are added under a locked security
             // context before login.
             if (request.ConsentGiven)
             {
-                using (var securityContext = _securityContextManager.GetSecurityContextKeepLock(tenant.Identifier, TokenType.BackEnd))
+                using (var securityContext = _securityContextManager.GetSecurityContextKeepLock(tenant.Identifier, TokenType.Tenant))
                 {
                     securityContext.Load();
                     securityContext.AddTenantGroupsAndUsers();
@@ -84,7 +83,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Commands
 
             // Login runs after the groups and users are added, so a consenting user is already
             // part of the tenant.
-            user = await _authorizationService.Login();
+            user = await _authorizationService.Login(false);
 
             if (!request.ConsentGiven)
             {
@@ -93,7 +92,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Commands
 
             // A fresh tenant copy is loaded in a new transaction to record which consent app was
             // accepted.
-            using (var transaction = _transactionFactory.CreateTransaction<Tenant>())
+            using (var transaction = _transactionFactory.CreateTransaction<Tenant>(null))
             {
                 transaction.Start();
                 var sellenorDbContext = transaction.Context;

@@ -139,8 +139,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Impersonation
 
         private static bool Deny(TNT.Tenant tenant)
         {
-            // Denied when the tenant is inactive or has no applied master config.
-            return tenant.State == (long)TenantStates.TenantState.Inactive || tenant.AppliedMasterConfig == null;
+            // Denied when the tenant is revoked or has no applied master config.
+            return tenant.State == (long)TNT.Root.TenantState.Revoked || tenant.AppliedMasterConfig == null;
         }
     }
 }

@@ -1,7 +1,7 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System.Collections.Generic;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters

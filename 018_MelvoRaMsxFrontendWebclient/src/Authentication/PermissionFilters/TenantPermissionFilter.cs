@@ -47,7 +47,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters
     {
       if (FilterItems.Find(fi => fi.Schema == schema && fi.SE == schemaElement) != null)
       {
-        return Root.Access.Forbidden;
+        return Root.Access.Denied;
       }
 
       return acc;
@@ -119,7 +119,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.PermissionFilters
           }
         }
 
-        element.SE.SetData(permission, Root.Access.Forbidden);
+        element.SE.SetData(permission, Root.Access.Denied);
       }
     }
 

@@ -99,7 +99,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             sel.AddNode(SellenorDBFilter.F(DBSchema.LoggedInUser.MemberSchema.AuthKey, key));
             using var db = OpenDatabase();
             var context = db.DB.CreateContext();
-            context.LoadEntities(out var users, sel);
+            context.LoadEntities(out SellenorDBCollection<DBSchema.LoggedInUser> users, sel);
             if (users.Count == 0)
             {
                 return null;
@@ -116,7 +116,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             var user = Convert(userDb);
             // Reading a session refreshes LastSeen, which keeps an active user clear of the
             // Cleanup cutoff.
-            userDb.LastSeen = Csb.SellenorDateTime.Now;
+            userDb.LastSeen = Cymerel.SellenorDateTime.Now;
             context.UpdateEntity(userDb);
             return user;
         }
@@ -130,7 +130,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             sel.AddNode(SellenorDBFilter.F(DBSchema.LoggedInUser.MemberSchema.AuthKey, user.AuthKey));
             using var db = OpenDatabase();
             var context = db.DB.CreateContext();
-            context.LoadEntities(out var users, sel);
+            context.LoadEntities(out SellenorDBCollection<DBSchema.LoggedInUser> users, sel);
             if (users.Count == 0)
             {
                 throw new ExceptionUnauthorized(StatusDomain, "User '" + user.DisplayName + "' was not found in database '" + _displayName + "'!");
@@ -144,7 +144,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
 
             Import(userDb, user);
 
-            userDb.LastSeen = Csb.SellenorDateTime.Now;
+            userDb.LastSeen = Cymerel.SellenorDateTime.Now;
             context.UpdateEntity(userDb);
         }
 
@@ -194,7 +194,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             }
 
             // Reading the settings also touches their LastSeen and writes the row back.
-            data.LastSeen = Csb.SellenorDateTime.Now;
+            data.LastSeen = Cymerel.SellenorDateTime.Now;
 
             data.DBContext.UpdateEntity(data);
 
@@ -208,7 +208,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             // by the user's UniqueId.
             var d = GetSpecificDataForUser(user, true);
             d.Userdata = data;
-            d.LastSeen = Csb.SellenorDateTime.Now;
+            d.LastSeen = Cymerel.SellenorDateTime.Now;
             d.DBContext.UpdateEntity(d);
         }
 
@@ -238,15 +238,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
 
         private void Import(DBSchema.LoggedInUser u, User user)
         {
-            u.AllowedLocations = new Csb.SellenorWStringArray(user.AllowedLocations);
-            u.AllowedUserLocations = new Csb.SellenorWStringArray(user.AllowedUserLocations);
-            u.AltEmail = new Csb.SellenorWStringArray(user.AltEmail);
+            u.AllowedLocations = new Cymerel.SellenorWStringArray(user.AllowedLocations);
+            u.AllowedUserLocations = new Cymerel.SellenorWStringArray(user.AllowedUserLocations);
+            u.AltEmail = new Cymerel.SellenorWStringArray(user.AltEmail);
             u.AuthKey = user.AuthKey;
             u.DisplayName = user.DisplayName;
             // A null Email is stored as an empty string. The other fields are copied as they are.
             u.Email = user.Email ?? string.Empty;
             // LastSeen comes from the caller's value, not from now.
-            u.LastSeen = new Csb.SellenorDateTime(user.LastSeen, true);
+            u.LastSeen = new Cymerel.SellenorDateTime(user.LastSeen, true);
             u.Username = user.Username;
             u.UniqueId = user.UniqueId;
         }
@@ -258,9 +258,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
         /// </summary>
         private long Cleanup()
         {
-            var earliest = Csb.SellenorDateTime.Now - new Csb.SellenorDuration(_expirationTime);
+            var earliest = Cymerel.SellenorDateTime.Now - new Cymerel.SellenorDuration(_expirationTime);
             var sel = new SellenorDBSelector(true);
-            sel.AddNode(SellenorDBFilter.F(DBSchema.LoggedInUser.MemberSchema.LastSeen, earliest, SellenorDBFilter.Compare.Less));
+            sel.AddNode(SellenorDBFilter.F(DBSchema.LoggedInUser.MemberSchema.LastSeen, earliest, SellenorDBFilter.Compare.LT));
             using var db = OpenDatabase();
             return db.DB.Delete(DBSchema.LoggedInUser.ClassSchema, sel);
         }
@@ -288,11 +288,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence
             // The Username column is matched against UniqueId, which is the same value written
             // when the record is created.
             sel.AddNode(
-                SellenorDBFilter.F(DBSchema.UserSpecificData.MemberSchema.Username, user.UniqueId, SellenorDBFilter.Compare.Equal, false));
+                SellenorDBFilter.F(DBSchema.UserSpecificData.MemberSchema.Username, user.UniqueId, SellenorDBFilter.Compare.EQ, false));
 
             using var db = OpenDatabase();
             var context = db.DB.CreateContext();
-            context.LoadEntities(out var userdatas, sel);
+            context.LoadEntities(out SellenorDBCollection<DBSchema.UserSpecificData> userdatas, sel);
             if (userdatas.Count == 0)
             {
                 if (!create)

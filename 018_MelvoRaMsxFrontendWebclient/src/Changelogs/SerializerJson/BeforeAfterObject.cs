@@ -14,13 +14,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
         {
             Before = new JsonObject
                      {
-                         {GeminiJson.JsonString.Name.CLASSKEY, eo.Object.ClassKeyValue},
+                         {GeminiJson.JsonString.Name.CLASSKEY, eo.Object.ClassKey.Value},
                          {GeminiJson.JsonString.Name.CLASSNAME, eo.Object.ClassName},
                          {GeminiJson.JsonString.Name.GEMINIID, eo.GeminiID}
                      };
             After = new JsonObject
                     {
-                        {GeminiJson.JsonString.Name.CLASSKEY, eo.Object.ClassKeyValue},
+                        {GeminiJson.JsonString.Name.CLASSKEY, eo.Object.ClassKey.Value},
                         {GeminiJson.JsonString.Name.CLASSNAME, eo.Object.ClassName},
                         {GeminiJson.JsonString.Name.GEMINIID, eo.GeminiID}
                     };

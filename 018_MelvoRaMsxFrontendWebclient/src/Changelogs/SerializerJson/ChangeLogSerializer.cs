@@ -57,7 +57,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
             {
                 if (clob.Entity?.Object == null) return false;
 
-                if (clob.Entity.Action == ObjAccess.Root.ChangeType.DELETE)
+                if (clob.Entity.Action == (long)ObjAccess.Root.ChangeType.Delete)
                 {
                     return true;
  
@@ -144,13 +144,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
                 JsonObject entityObject;
                 switch (clob.Entity.Action)
                 {
-                    case ObjAccess.Root.ChangeType.INSERT:
+                    case (long)ObjAccess.Root.ChangeType.Create:
                         // After object required
                         entityObject = new JsonObject {{"after", CreateFullObject(clob)}};
 
                         break;
 
-                    case ObjAccess.Root.ChangeType.UPDATE:
+                    case (long)ObjAccess.Root.ChangeType.Update:
                         // Before and After objects required
                         var objBeforeAfter = CreateChangedObject(clob);
                         entityObject = new JsonObject
@@ -161,7 +161,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
 
                         break;
 
-                    case ObjAccess.Root.ChangeType.DELETE:
+                    case (long)ObjAccess.Root.ChangeType.Delete:
                         // Before object required
                         entityObject = new JsonObject {{"before", CreateFullObject(clob)}};
 
@@ -205,7 +205,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
             var beforeAfterObj = new BeforeAfterObject(clob.Entity);
             foreach (var chg in clob.Entity.Changes)
             {
-                if (!chg.SE.Is(ObjAccess.Root.SchemaAttribute.BINARY)
+                if (chg.SE.Type != typeof(byte[])
                  && !chg.SE.IsRelationSE
                  && !IgnoredAttributes.Contains(chg.SE))
                 {
@@ -329,11 +329,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
         /// </summary>
         private JsonObject CreateReference(SellenorDBEntity e)
         {
-            var se = e.Schema.SE(nameof(SellenorDBEntity.DisplayName));
+            var se = e.Schema.SE(JsonObject.DisplayName);
             return new JsonObject
                    {
                        {nameof(SellenorDBEntity.ObjectID), e.ObjectID},
-                       {nameof(SellenorDBEntity.DisplayName), se?.GetData(e) ?? e.GeminiID},
+                       {JsonObject.DisplayName, se?.GetData(e) ?? e.GeminiID},
                        {GeminiJson.JsonString.Name.GEMINIID, e.GeminiID}
                    };
         }
@@ -347,19 +347,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
         {
             var retval = new JsonObject
                          {
-                             {GeminiJson.JsonString.Name.CLASSKEY, clob.Entity.Object.ClassKeyValue},
+                             {GeminiJson.JsonString.Name.CLASSKEY, clob.Entity.Object.ClassKey.Value},
                              {GeminiJson.JsonString.Name.CLASSNAME, clob.Entity.Object.ClassName},
                              {GeminiJson.JsonString.Name.GEMINIID, clob.Entity.GeminiID}
                          };
-            if (clob.Entity.Object.Schema.SchemaElementsByName.ContainsKey(nameof(SellenorDBEntity.DisplayName)))
+            if (clob.Entity.Object.Schema.SchemaElementsByName.ContainsKey(JsonObject.DisplayName))
             {
-                var se = clob.Entity.Object.Schema.SE(nameof(SellenorDBEntity.DisplayName));
+                var se = clob.Entity.Object.Schema.SE(JsonObject.DisplayName);
                 retval[GeminiJson.JsonString.Name.DISPLAYNAME] = se.GetData(clob.Entity.Object);
             }
 
             foreach (var se in clob.Entity.Object.Schema.PropertyElements)
             {
-                if (!se.Is(ObjAccess.Root.SchemaAttribute.BINARY) && !IgnoredAttributes.Contains(se))
+                if (se.Type != typeof(byte[]) && !IgnoredAttributes.Contains(se))
                 {
                     if (se == SellenorDBEntity.MemberSchema.ID)
                     {
@@ -378,7 +378,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
             foreach (var se in clob.RelatedSingleEntitiesBefore.Keys)
             {
                 var isReference = clob.RelatedSingleEntitiesBefore[se].IsReference;
-                var clogObject  = clob.Entity.Action == ObjAccess.Root.ChangeType.INSERT
+                var clogObject  = clob.Entity.Action == (long)ObjAccess.Root.ChangeType.Create
                                       ? clob.RelatedSingleEntitiesAfter[se]
                                       : clob.RelatedSingleEntitiesBefore[se].Change;
                 if (clogObject?.Entity?.Object != null)
@@ -391,7 +391,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs.SerializerJson
             foreach (var se in clob.RelatedMultiEntitiesBefore.Keys)
             {
                 var isReference = clob.RelatedMultiEntitiesBefore[se].IsReference;
-                var clogList = clob.Entity.Action == ObjAccess.Root.ChangeType.INSERT
+                var clogList = clob.Entity.Action == (long)ObjAccess.Root.ChangeType.Create
                                    ? clob.RelatedMultiEntitiesAfter[se]
                                    : clob.RelatedMultiEntitiesBefore[se].Changes;
 

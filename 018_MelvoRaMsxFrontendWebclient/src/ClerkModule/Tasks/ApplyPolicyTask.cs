@@ -8,6 +8,8 @@ using MelvoRa.Cymerel.Util;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Directory;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
+using ExceptionNotImplemented = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotImplemented;
 using MelvoRa.Msx.Frontend.Webclient.ClerkModule;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
@@ -30,7 +32,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
     {
         /// <inheritdoc />
         public ApplyPolicyTask(string redirectUri, bool verbose, int waitTime, ITasksService tasksService, Authentication.User runAsUser)
-            : base(new Parameters("Apply Clerk policy", DBSchema.Root.TaskType.policy, redirectUri, runAsUser) { Verbose = verbose, WaitTimeSeconds = waitTime }, tasksService)
+            : base(new Parameters("Apply Clerk policy", DBSchema.Root.TaskType.Clerk_ApplyPolicy, redirectUri, runAsUser) { Verbose = verbose, WaitTimeSeconds = waitTime }, tasksService)
         { }
 
         /// <summary>
@@ -119,7 +121,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                     {
                         Report absenceReport = new Report(true, string.Empty);
                         absenceReport.Add($"Processing absence '{absence.DisplayName}'...");
-                        ChangeLogObject chg = new ChangeLogObject(absence, ObjAccess.Root.ChangeType.modify);
+                        ChangeLogObject chg = new ChangeLogObject(absence, ObjAccess.Root.ChangeType.Edit);
                         bool changed;
                         bool policyApplied;
                         switch (absence)
@@ -259,7 +261,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 // recorded only after the updates have been committed.
                 transaction.Execute();
                 changeLogService.AddChangeLogs(changeLogEntries);
-                report.Add($"Finished. Seen {countUsers} user(s), {countAbsences} absence(s). Time taken :{runTime.Elapsed.AsString(true, true)}");
+                report.Add($"Finished. Seen {countUsers} user(s), {countAbsences} absence(s). Time taken :{MelvoRa.Cymerel.SellenorDuration.AsString(runTime.Elapsed, true, true)}");
             }
             // Runs after the transaction is disposed; the result is the indented JSON list of
             // applied policies.
@@ -294,7 +296,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                     WriteChangeToReport("SenderNotification", abs.SenderNotification, tpl.SenderNotification, rep);
                     // Each relation's "before" value is recorded before assignment so the change
                     // log keeps the old reference.
-                    clob.SetBeforeRelationSingle(Absence.MemberSchema.SenderNotification);
+                    clob.SetBeforeRelationSingle(Absence.MemberSchema.SenderNotification, true);
                     abs.SenderNotification = tpl.SenderNotification;
                     changed = true;
                 }
@@ -313,7 +315,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 if (abs.DeputyNotification != tpl.DeputyNotification)
                 {
                     WriteChangeToReport("DeputyNotification", abs.DeputyNotification, tpl.DeputyNotification, rep);
-                    clob.SetBeforeRelationSingle(Absence.MemberSchema.DeputyNotification);
+                    clob.SetBeforeRelationSingle(Absence.MemberSchema.DeputyNotification, true);
                     abs.DeputyNotification = tpl.DeputyNotification;
                     changed = true;
                 }
@@ -323,7 +325,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 if (abs.Deputy != tpl.Deputy)
                 {
                     WriteChangeToReport("Deputy", abs.Deputy, tpl.Deputy, rep);
-                    clob.SetBeforeRelationSingle(Absence.MemberSchema.Deputy);
+                    clob.SetBeforeRelationSingle(Absence.MemberSchema.Deputy, true);
                     abs.Deputy = tpl.Deputy;
                     changed = true;
                 }
@@ -377,7 +379,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 if (abs.SenderNotificationExternal != tpl.SenderNotificationExternal)
                 {
                     WriteChangeToReport("SenderNotificationExternal", abs.SenderNotificationExternal, tpl.SenderNotificationExternal, rep);
-                    clob.SetBeforeRelationSingle(Absence.MemberSchema.SenderNotificationExternal);
+                    clob.SetBeforeRelationSingle(Absence.MemberSchema.SenderNotificationExternal, true);
                     abs.SenderNotificationExternal = tpl.SenderNotificationExternal;
                     changed = true;
                 }
@@ -413,23 +415,23 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
             // The copy is validated against the policy passed separately, not against the policy
             // currently attached to the absence.
             copy.EffectivePolicy = null;
-            ctx.CopyToContext(abs.SenderNotification, entity: true);
-            ctx.CopyToContext(abs.DeputyNotification, entity: true);
-            ctx.CopyToContext(abs.Absentee, entity: true);
-            ctx.CopyToContext(abs.Deputy, entity: true);
+            ctx.CopyToContext(abs.SenderNotification);
+            ctx.CopyToContext(abs.DeputyNotification);
+            ctx.CopyToContext(abs.Absentee);
+            ctx.CopyToContext(abs.Deputy);
             ctx.CopyToContext(abs.VIPs);
             foreach (var rule in abs.Rules)
             {
-                ctx.CopyToContext(rule, entity: true);
-                ctx.CopyToContext(rule.Recipient, entity: true);
+                ctx.CopyToContext(rule);
+                ctx.CopyToContext(rule.Recipient);
             }
-            ctx.CopyToContext(abs.SenderNotificationExternal, entity: true);
+            ctx.CopyToContext(abs.SenderNotificationExternal);
             // Only one-time absences carry the retroactive notifications, so they are copied only
             // for that subtype.
             if (abs is AbsenceOneTime oneTime)
             {
-                ctx.CopyToContext(oneTime.SenderNotificationRetro, entity: true);
-                ctx.CopyToContext(oneTime.SenderNotificationRetroExternal, entity: true);
+                ctx.CopyToContext(oneTime.SenderNotificationRetro);
+                ctx.CopyToContext(oneTime.SenderNotificationRetroExternal);
             }
             return copy;
         }
@@ -491,7 +493,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 if (abs.SenderNotificationRetro != tpl.SenderNotificationRetro)
                 {
                     WriteChangeToReport("SenderNotificationRetro", abs.SenderNotificationRetro, tpl.SenderNotificationRetro, rep);
-                    clob.SetBeforeRelationSingle(AbsenceOneTime.MemberSchema.SenderNotificationRetro);
+                    clob.SetBeforeRelationSingle(AbsenceOneTime.MemberSchema.SenderNotificationRetro, true);
                     abs.SenderNotificationRetro = tpl.SenderNotificationRetro;
                     changed = true;
                 }
@@ -501,7 +503,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 if (abs.SenderNotificationRetroExternal != tpl.SenderNotificationRetroExternal)
                 {
                     WriteChangeToReport("SenderNotificationRetroExternal", abs.SenderNotificationRetroExternal, tpl.SenderNotificationRetroExternal, rep);
-                    clob.SetBeforeRelationSingle(AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal);
+                    clob.SetBeforeRelationSingle(AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal, true);
                     abs.SenderNotificationRetroExternal = tpl.SenderNotificationRetroExternal;
                     changed = true;
                 }
@@ -571,7 +573,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
         private bool CanApplyPolicy(Absence abs, PolicyAbsence pol, Absence tpl, IReport rep, IClerkAbsenceService clerkAbsenceService)
         {
             Report writeReport = new Report(false, string.Empty);
-            ChangeLogObject chg = new ChangeLogObject(abs, ObjAccess.Root.ChangeType.modify);
+            ChangeLogObject chg = new ChangeLogObject(abs, ObjAccess.Root.ChangeType.Edit);
 
             // Working on copies keeps the live absence and its change log untouched if validation
             // rejects the result.

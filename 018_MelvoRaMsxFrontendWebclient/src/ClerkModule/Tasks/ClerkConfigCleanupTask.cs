@@ -11,6 +11,7 @@ using MelvoRa.Msx.Frontend.Webclient.Changelogs;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
+using User = MelvoRa.Msx.Frontend.Webclient.Authentication.User;
 
 namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
 {
@@ -27,7 +28,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
         /// changes entities.
         /// </summary>
         public ClerkConfigCleanupTask(string redirectUri, bool verbose, int waitTime, ITasksService tasksService, User runAsUser, bool createBackup = true) : base(
-            new Parameters("Run Clerk Config Cleanup Task", DBSchema.Root.TaskType.ClerkConfigCleanupTask, redirectUri, runAsUser)
+            new Parameters("Run Clerk Config Cleanup Task", DBSchema.Root.TaskType.Clerk_ConfigCleanup, redirectUri, runAsUser)
             {
                 Verbose = verbose,
                 WaitTimeSeconds = waitTime
@@ -44,7 +45,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
 
             // Every change below is applied through this transaction; nothing is written until
             // Execute runs at the end.
-            using (var transaction = transactionFactory.CreateTransactionClerk())
+            using (var transaction = transactionFactory.CreateTransactionClerk(false))
             {
                 transaction.Start();
                 var context = transaction.Context;
@@ -130,7 +131,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
         /// </summary>
         private static void NotificationRecipientGroup(IAccessDirectory dir, NotificationRecipientGroup group, NotificationRecipientProgressLogger progressLogger)
         {
-            var directoryGroup = dir.GetGroupByIdentifier(group.DirectoryIdentifier);
+            var directoryGroup = dir.GetGroupByIdentifier(group.DirectoryIdentifier, null);
             if (directoryGroup == null)
             {
                 progressLogger.LogGroupNotFound(group);
@@ -171,7 +172,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks
                 // absences as absentee.
                 if (user.AbsencesAbsentee.Count != 0)
                 {
-                    user.AdditionalEmailAddresses = new SellenorWStringArray(dir.GetEmailAddressesByUserIdentifier(user.DirectoryIdentifier));
+                    user.AdditionalEmailAddresses = new SellenorWStringArray(dir.GetEmailAddressesByUserIdentifier(user.DirectoryIdentifier, null));
                 }
             }
 

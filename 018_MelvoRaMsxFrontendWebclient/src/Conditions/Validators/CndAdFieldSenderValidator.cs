@@ -1,5 +1,4 @@
 using FluentValidation;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators;
 

@@ -1,4 +1,3 @@
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 using FluentValidation;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators

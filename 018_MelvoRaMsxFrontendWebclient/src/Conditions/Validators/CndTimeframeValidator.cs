@@ -1,4 +1,3 @@
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 using FluentValidation;
 using MelvoRa.Cymerel.Timer;
 

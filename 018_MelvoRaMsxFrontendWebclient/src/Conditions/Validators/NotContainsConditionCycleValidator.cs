@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FluentValidation;
 using FluentValidation.Validators;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
 {

@@ -3,9 +3,8 @@ using Autofac;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.Storage;
 
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
@@ -29,24 +28,24 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
             // The first argument is the token type held, the second the type this connection would
             // need. User, Reviewer, Userlist, ObjAccess, Clerk and Licensing ask for User, while
             // Admin and Statistics ask for Admin.
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
         public override DatabaseConnection GetDatabaseConnectionStringAdmin()
         {
 
             // Admin access is reported as needing an Admin token, unlike the user-level
             // connections.
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Admin);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Master);
         }
         public override DatabaseConnection GetDatabaseConnectionStringReviewer()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
         public override DatabaseConnection GetDatabaseConnectionStringStatistics()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Admin);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Master);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringTasks()
@@ -76,25 +75,25 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
         public override DatabaseConnection GetDatabaseConnectionStringUserlist()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringObjAccess()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringClerk()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringLicensing()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Config, ObjAccess.Root.TokenType.Tenant);
         }
     }
 
@@ -183,7 +182,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
         {
             // A master token is always rejected for user-level connections, and the required type
             // is reported as User.
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringAdmin()
@@ -195,7 +194,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
 
         public override DatabaseConnection GetDatabaseConnectionStringReviewer()
         {
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringStatistics()
@@ -225,22 +224,22 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
 
         public override DatabaseConnection GetDatabaseConnectionStringUserlist()
         {
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringObjAccess()
         {
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringClerk()
         {
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringLicensing()
         {
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Master, ObjAccess.Root.TokenType.Tenant);
         }
     }
 
@@ -251,7 +250,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
     /// </summary>
     public class TokenTypeServerDatabaseConfiguration : AbstractDatabaseConfiguration
     {
-        private const TokenType TokenType = ObjAccess.Root.TokenType.Service;
+        private const TokenType TokenType = ObjAccess.Root.TokenType.Server;
         public TokenTypeServerDatabaseConfiguration(
             ICurrentUserService currentUserService,
             WebClientConfiguration configurationWebClient,
@@ -261,22 +260,22 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
         public override DatabaseConnection GetDatabaseConnectionStringUser()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
         public override DatabaseConnection GetDatabaseConnectionStringAdmin()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.Admin);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Master);
         }
         public override DatabaseConnection GetDatabaseConnectionStringReviewer()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
         public override DatabaseConnection GetDatabaseConnectionStringStatistics()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.Admin);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Master);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringTasks()
@@ -303,25 +302,25 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases
         public override DatabaseConnection GetDatabaseConnectionStringUserlist()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringObjAccess()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringClerk()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
 
         public override DatabaseConnection GetDatabaseConnectionStringLicensing()
         {
 
-            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Service, ObjAccess.Root.TokenType.User);
+            throw new ExceptionBadTokenType(ObjAccess.Root.TokenType.Server, ObjAccess.Root.TokenType.Tenant);
         }
     }
 }

@@ -2,7 +2,7 @@ using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TC;
 using DatabaseConnection = MelvoRa.Gemini.ToolConfiguration.DatabaseConnection;
 

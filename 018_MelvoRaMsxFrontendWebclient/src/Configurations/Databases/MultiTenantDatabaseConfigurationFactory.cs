@@ -3,7 +3,7 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases;
 
@@ -37,12 +37,12 @@ public class MultiTenantDatabaseConfigurationFactory : IDatabaseConfigurationFac
         // Without a user, for example during startup or an anonymous request, the master
         // configuration is used.
         var currentTokenType = !currentUserService.HasCurrentUser()
-            ? TokenType.MasterUser
+            ? TokenType.Master
             : currentUserService.GetCurrentUser().GetTokenType();
 
         switch (currentTokenType)
         {
-            case TokenType.MasterUser:
+            case TokenType.Master:
                 _logger.LogDebug("Get master database configuration.");
                 return new TokenTypeMasterDatabaseConfiguration(currentUserService, _webClientConfiguration, configurationReader);
             case TokenType.Tenant:
@@ -70,7 +70,7 @@ public class MultiTenantDatabaseConfigurationFactory : IDatabaseConfigurationFac
 
         switch (tokenType)
         {
-            case TokenType.MasterUser:
+            case TokenType.Master:
                 _logger.LogDebug("Get master database configuration.");
                 var readerForMaster = _serviceProvider.GetRequiredService<MultiTenantDatabaseConfigurationReader>();
                 return new TokenTypeMasterDatabaseConfiguration(currentUserService, _webClientConfiguration, readerForMaster);

@@ -3,7 +3,7 @@ using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases;
 

@@ -4,8 +4,6 @@ using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
 using FluentValidation;
 using Microsoft.Extensions.Options;
 using System.Linq;
-using FctTenantCfg = MelvoRa.Msx.Frontend.Webclient.Configurations.FunctionalTenantCfg;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Validation
 {
@@ -94,7 +92,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Validation
 				.WithName("NotificationTPL");
 
 			RuleForEachEntity<TC.PwdMgmt>()
-				.SetValidator(new PasswordManagers.Validators.PasswordManagerValidator())
+				.SetValidator(new MelvoRa.Quamevik.Frontend.Webclient.PasswordManagers.Validators.PasswordManagerValidator())
 				.WithName("PwdMgmt");
 
 			RuleForEachEntity<TC.WordList>()

@@ -1,5 +1,4 @@
 using System;
-using MelvoRa.Msx.Frontend.Webclient.Infrastructures;
 using FluentValidation;
 using Microsoft.Extensions.Options;
 using TC;
@@ -87,7 +86,7 @@ internal class ToolDomainValidator : AbstractValidator<ToolDomain>
 		{
 			RuleFor(x => x.SyncConfig.MasterServer)
 				.NotNull()
-				.When(x => x.SyncConfig.Mode != (long)ToolDomain.Mode.None)
+				.When(x => x.SyncConfig.Mode != (long)TC.Root.SynchronizationMode.None)
 				.WithMessage(x =>
 					$"[{x.ID}] '{nameof(ToolDomain.SyncConfig.MasterServer)}' cannot be null when '{nameof(ToolDomain.SyncConfig.Mode)}' is not 'None'");
 		});

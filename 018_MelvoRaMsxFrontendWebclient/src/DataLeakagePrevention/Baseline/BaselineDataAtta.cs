@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using DBSchema;
+using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
-using TC.Poco.DataLeakagePrevention;
-using DlpUser = TC.Poco.DataLeakagePrevention.User;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Baseline;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DBSchema;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
-using TC.Poco.DataLeakagePrevention;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Baseline;
 

@@ -104,8 +104,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 				_day2Collect[day] = src;
 				// The first row is rewritten to span the whole day so later readers use
 				// CollectBegin as the day key; this changes the caller's object.
-				src.CollectBegin = new SellenorDateTime(day, isUtcDateTime: false);
-				src.CollectEnd = new SellenorDateTime(day + AlmostADay, isUtcDateTime: false);
+				src.CollectBegin = new SellenorDateTime(day, asLocal: true);
+				src.CollectEnd = new SellenorDateTime(day + AlmostADay, asLocal: true);
 
 				AddToTgt(src, src);
 			}
@@ -144,8 +144,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 			if (!_day2Collect.ContainsKey(day))
 			{
 				_day2Collect[day] = src;
-				src.CollectBegin = new SellenorDateTime(day, isUtcDateTime: false);
-				src.CollectEnd = new SellenorDateTime(day + AlmostADay, isUtcDateTime: false);
+				src.CollectBegin = new SellenorDateTime(day, asLocal: true);
+				src.CollectEnd = new SellenorDateTime(day + AlmostADay, asLocal: true);
 
 				AddToTgt(src, src);
 			}
@@ -207,7 +207,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 			foreach (var usrEntry in _data)
 			{
 				string userId = usrEntry.Key;
-				DlpDateBasedData.Accumulation accUser;
+				DlpDateBasedValue.Accumulation accUser;
 
 				if (tmpData.ContainsKey(userId))
 				{
@@ -219,11 +219,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 					// empty days can be filled.
 					if (_filter.HaveValuesForWholeTimeframe)
 					{
-						accUser = new DlpDateBasedData.Accumulation(_filter.From.Value, _filter.To.Value);
+						accUser = new DlpDateBasedValue.Accumulation(_filter.From.Value, _filter.To.Value);
 					}
 					else
 					{
-						accUser = new DlpDateBasedData.Accumulation();
+						accUser = new DlpDateBasedValue.Accumulation();
 					}
 
 					tmpData[userId] = accUser;
@@ -292,7 +292,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 			foreach (var usrEntry in _data)
 			{
 				string userId = usrEntry.Key;
-				DlpDateBasedData.AccumulationList accUsr;
+				DlpDateBasedValue.AccumulationList accUsr;
 
 				if (tmpData.ContainsKey(userId))
 				{
@@ -300,7 +300,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 				}
 				else
 				{
-					accUsr = new DlpDateBasedData.AccumulationList(); 
+					accUsr = new DlpDateBasedValue.AccumulationList(); 
 					tmpData[userId] = accUsr;
 				}
 
@@ -314,7 +314,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 						continue;
 					}
 
-					DlpDateBasedData.Accumulation accCat;
+					DlpDateBasedValue.Accumulation accCat;
 					if (accUsr.ContainsKey(collect.CategoryID))
 					{
 						accCat = accUsr[collect.CategoryID];
@@ -323,11 +323,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 					{
 						if (_filter.HaveValuesForWholeTimeframe)
 						{
-							accCat = new DlpDateBasedData.Accumulation(_filter.From.Value, _filter.To.Value);
+							accCat = new DlpDateBasedValue.Accumulation(_filter.From.Value, _filter.To.Value);
 						}
 						else
 						{
-							accCat = new DlpDateBasedData.Accumulation();
+							accCat = new DlpDateBasedValue.Accumulation();
 						}
 
 						accUsr[collect.CategoryID] = accCat;

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using DBSchema;
+using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Filters;
-using DlpUser = TC.Poco.DataLeakagePrevention.User;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect;
 

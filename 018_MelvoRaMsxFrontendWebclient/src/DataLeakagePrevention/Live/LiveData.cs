@@ -178,7 +178,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 			foreach (var usrEntry in _data)
 			{
 				string userId = usrEntry.Key;
-				DlpDateBasedData.Accumulation accUser;
+				DlpDateBasedValue.Accumulation accUser;
 
 				if (tmpData.ContainsKey(userId))
 				{
@@ -191,11 +191,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 					// with data appear.
 					if (_filter.HaveValuesForWholeTimeframe)
 					{
-						accUser = new DlpDateBasedData.Accumulation(_filter.From.Value, _filter.To.Value);
+						accUser = new DlpDateBasedValue.Accumulation(_filter.From.Value, _filter.To.Value);
 					}
 					else
 					{
-						accUser = new DlpDateBasedData.Accumulation();
+						accUser = new DlpDateBasedValue.Accumulation();
 					}
 
 					tmpData[userId] = accUser;
@@ -265,7 +265,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 			foreach (var usrEntry in _data)
 			{
 				string userId = usrEntry.Key;
-				DlpDateBasedData.AccumulationList accUsr;
+				DlpDateBasedValue.AccumulationList accUsr;
 
 				if (tmpData.ContainsKey(userId))
 				{
@@ -273,7 +273,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 				}
 				else
 				{
-					accUsr = new DlpDateBasedData.AccumulationList();
+					accUsr = new DlpDateBasedValue.AccumulationList();
 					tmpData[userId] = accUsr;
 				}
 
@@ -287,7 +287,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 						continue;
 					}
 
-					DlpDateBasedData.Accumulation accCat;
+					DlpDateBasedValue.Accumulation accCat;
 					if (accUsr.ContainsKey(live.CategoryID))
 					{
 						accCat = accUsr[live.CategoryID];
@@ -296,11 +296,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 					{
 						if (_filter.HaveValuesForWholeTimeframe)
 						{
-							accCat = new DlpDateBasedData.Accumulation(_filter.From.Value, _filter.To.Value);
+							accCat = new DlpDateBasedValue.Accumulation(_filter.From.Value, _filter.To.Value);
 						}
 						else
 						{
-							accCat = new DlpDateBasedData.Accumulation();
+							accCat = new DlpDateBasedValue.Accumulation();
 						}
 
 						accUsr[live.CategoryID] = accCat;

@@ -1,4 +1,4 @@
-using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.TC;
+using TC;
 using FluentValidation;
 
 namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Validator

@@ -38,11 +38,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Directories.Commands
         /// </summary>
         public Task<IEnumerable<Role.ReferenceObject>> Handle(GetRolesCommand request, CancellationToken cancellationToken)
         {
-            var selector = new SellenorDBSelector(Binding.Default);
+            var selector = new SellenorDBSelector(Binding.AND);
             
             // A prefix becomes a Like pattern on the display name, for example "Adm" matches
             // "Adm*"; a null prefix adds no condition, so all roles are returned.
-            if (request.Prefix != null) selector.AddNode(F(ObjAccess.Role.MemberSchema.DisplayName, request.Prefix + "*", Compare.Like));
+            if (request.Prefix != null) selector.AddNode(F(ObjAccess.Role.MemberSchema.DisplayName, request.Prefix + "*", Compare.LIKE));
 
             // Only an explicit true adds the ReadOnly false condition; null and false both keep
             // every role.

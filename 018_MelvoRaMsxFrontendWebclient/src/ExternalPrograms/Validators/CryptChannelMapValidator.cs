@@ -19,11 +19,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators
 
             RuleFor(x => x.KeyID)
                 .NotEmpty()
-                .WithMessage(x => $"[{x.id}] '{nameof(CryptChannelMap.KeyID)}' cannot be empty");
+                .WithMessage(x => $"[{x.ID}] '{nameof(CryptChannelMap.KeyID)}' cannot be empty");
 
             RuleFor(x => x.Pattern)
                 .NotEmpty()
-                .WithMessage(x => $"[{x.id}] '{nameof(CryptChannelMap.Pattern)}' cannot be empty");
+                .WithMessage(x => $"[{x.ID}] '{nameof(CryptChannelMap.Pattern)}' cannot be empty");
         }
     }
 } // global::MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators

@@ -1,9 +1,9 @@
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
 
 using Frontend.Webclient.Configurations;
+using FluentValidation;
 using Microsoft.Extensions.Options;
-using Ptos = Poco.TenantClasses;
-using TC = Poco.TenantClasses;
+using Ptos = TC;
 
 /// <summary>
 /// validates an external PGP entity class

@@ -1,9 +1,9 @@
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
 
 using Frontend.Webclient.Configurations;
+using FluentValidation;
 using Microsoft.Extensions.Options;
-using Ptos = Poco.TenantClasses;
-using TC = Poco.TenantClasses;
+using Ptos = TC;
 
 /// <summary>
 /// Checks the daemon settings only for enabled master records, like the other external program

@@ -1,10 +1,10 @@
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using FluentValidation;
 using Microsoft.Extensions.Options;
 
 namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
 
-using Ptos = Poco.TenantClasses;
-using TC = Poco.TenantClasses;
+using Ptos = TC;
 
 /// <summary>
 /// validates external S/MIME entity class

@@ -24,7 +24,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators
 
                 // ApplyConditionTo.CurrentValidator limits the condition to NotNull; a custom
                 // proxy setting with sandbox off is not checked.
-                RuleFor(x => x.CloudProxy).NotNull().When(x => x.UseSandbox && x.CloudProxySetting == TC.Root.EPProxySettings.PS_CUSTOM,
+                RuleFor(x => x.CloudProxy).NotNull().When(x => x.UseSandbox && x.CloudProxySetting == (long)TC.Root.ProxySettings.Custom,
                         ApplyConditionTo.CurrentValidator)
                     .WithMessage(x =>
                         $"[{x.ID}] '{nameof(TC.SandboxCloudCfg.CloudProxy)}' cannot be null when '{nameof(TC.SandboxCloudCfg.UseSandbox)}' is set and '{nameof(TC.SandboxCloudCfg.CloudProxySetting)}' is set to Custom");

@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Options;
 using FluentValidation;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

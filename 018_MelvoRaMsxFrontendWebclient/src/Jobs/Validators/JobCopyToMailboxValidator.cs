@@ -1,8 +1,7 @@
 using Microsoft.Extensions.Options;
 using FluentValidation;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
-using CC = MelvoRa.Msx.Frontend.Poco.ClerkClasses;
+using CC = Clerk.Poco;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

@@ -4,7 +4,6 @@ using Microsoft.Extensions.Options;
 using FluentValidation;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

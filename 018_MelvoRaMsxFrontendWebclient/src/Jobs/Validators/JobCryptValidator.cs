@@ -3,7 +3,6 @@ using FluentValidation;
 using FluentValidation.Validators;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

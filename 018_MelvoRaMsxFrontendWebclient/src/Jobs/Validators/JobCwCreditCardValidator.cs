@@ -1,6 +1,5 @@
 using FluentValidation;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.Msx.Frontend.ModelClassesPoco.Jobs.UserDefined.ContinuousWorkers;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

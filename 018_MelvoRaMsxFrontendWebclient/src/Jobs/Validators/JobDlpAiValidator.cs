@@ -1,6 +1,5 @@
 using FluentValidation;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.Msx.Frontend.ModelClassesPoco.Jobs.UserDefined.Dlp;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {
@@ -27,7 +26,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 				.Must(x => x.Confidence >= x.Probable).WithMessage("Confidence must be greater than or equal to Probable.");
 
 			// A password is needed only for Encrypt; other methods may leave it empty.
-			When(x => x.Method == TC.JobDlpAi.eAiMethod.Encrypt, () =>
+			When(x => x.Method == (long)TC.Root.DataProtectionMethod.Encrypt, () =>
 			{
 				RuleFor(x => x.Guardrail.Password).NotEmpty().WithMessage("Password of engine must not be empty when using method Encrypt");
 			});

@@ -4,7 +4,6 @@ using MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Validator;
 using MelvoRa.Msx.Frontend.Webclient.Fingerprints.Validators;
 using FluentValidation;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.Msx.Frontend.PocoClasses.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

@@ -1,4 +1,4 @@
-using MelvoRa.Msx.Frontend.PocoClasses.TenantClasses;
+using TC;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;
 using Microsoft.Extensions.Options;

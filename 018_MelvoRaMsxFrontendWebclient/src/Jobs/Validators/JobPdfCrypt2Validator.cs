@@ -5,7 +5,6 @@ using MelvoRa.Msx.Frontend.Webclient.Fingerprints.Validators;
 using FluentValidation;
 using Microsoft.Extensions.Options;
 using System;
-using TC = MelvoRa.Msx.Frontend.PocoClasses.TenantClasses;
 
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators

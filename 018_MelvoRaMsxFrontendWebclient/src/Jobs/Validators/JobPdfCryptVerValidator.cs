@@ -1,4 +1,3 @@
-using TC = MelvoRa.Msx.Frontend.PocoClasses.TenantClasses;
 using FluentValidation;
 using MelvoRa.Msx.Frontend.Webclient.Actions.Validators;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms.Validators;

@@ -2,7 +2,6 @@ using MelvoRa.Msx.Frontend.Webclient.Actions.Validators;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using FluentValidation;
 using Microsoft.Extensions.Options;
-using TC = MelvoRa.Msx.Frontend.PocoClasses.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
 {

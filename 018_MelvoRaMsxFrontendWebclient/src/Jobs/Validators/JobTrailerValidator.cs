@@ -25,17 +25,17 @@ public class JobTrailerValidator : AbstractJobValidator<TC.JobTrailer>
         // or FindPlaceholder has to be true.
         RuleFor(x => x.FindPatterns).Must(x => x)
             .When(x => !x.FindPlaceholder)
-            .When(x => x.TextPosition == TC.Def.TrailerPosition_Variable)
+            .When(x => x.TextPosition == (long)TC.Root.TrailerPosition.Variable)
             .WithMessage(
-                $"Must set FindPatterns when FindPlaceholder is unset and using TextPosition={TC.Def.TrailerPosition_Variable} (Variable).");
+                $"Must set FindPatterns when FindPlaceholder is unset and using TextPosition={(long)TC.Root.TrailerPosition.Variable} (Variable).");
 
         // Mirrors the rule above, so when both flags are false each property reports its own
         // error.
         RuleFor(x => x.FindPlaceholder).Must(x => x)
             .When(x => !x.FindPatterns)
-            .When(x => x.TextPosition == TC.Def.TrailerPosition_Variable)
+            .When(x => x.TextPosition == (long)TC.Root.TrailerPosition.Variable)
             .WithMessage(
-                $"Must set FindPlaceholder when FindPatterns is unset when using TextPosition={TC.Def.TrailerPosition_Variable} (Variable).");
+                $"Must set FindPlaceholder when FindPatterns is unset when using TextPosition={(long)TC.Root.TrailerPosition.Variable} (Variable).");
 
         RuleFor(x => x.PlaceholderReplace).Must(TC.Root.ValidateTrailerPlaceholderRepl).WithMessage(trailer =>
             $"Invalid value {trailer.PlaceholderReplace} for PlaceholderReplace.");

@@ -32,7 +32,7 @@ public class ApplyMasterConfigTask : TaskRunner
     private readonly IReadOnlyCollection<long> _tenantIds;
 
     public ApplyMasterConfigTask( IReadOnlyCollection<MasterConfig> masterConfigurations, string redirectUri, IReadOnlyCollection<long>? tenantIds, bool verbose, int waitTime, ITasksService tasksService, Authentication.User? runAsUser )
-        : base( new Parameters( "Apply master configurations", DBSchema.Root.TaskType.APPLY_MC, redirectUri, runAsUser )
+        : base( new Parameters( "Apply master configurations", DBSchema.Root.TaskType.TNT_ApplyMasterConfig, redirectUri, runAsUser )
                 { Verbose = verbose, WaitTimeSeconds = waitTime, InitialRelatedObjects = CreateInitialRelatedObjects( masterConfigurations, tenantIds ) },
                 tasksService )
     {
@@ -134,7 +134,7 @@ public class ApplyMasterConfigTask : TaskRunner
 
                     // Get the context of the tenant
                     // ReSharper disable once UseAwaitUsing
-                    using ( ITransaction tenantTransaction = transactionFactory.CreateTransactionTCForTenant( tenant ) )
+                    using ( ITransaction tenantTransaction = transactionFactory.CreateTransactionTCForTenant( tenant, true ) )
                     {
                         tenantTransaction.Start();
 
@@ -208,7 +208,7 @@ public class ApplyMasterConfigTask : TaskRunner
                 ++tenantUpdatesCount;
 
                 repTenant.Add( "Tenant '" + tenant.DisplayName + "' done." );
-                changeLogService.AddGeneralChange( Root.ChangeType.ChangeConfiguration,
+                changeLogService.AddGeneralChange( ObjAccess.Root.ChangeType.Apply,
                                                    "Master configuration '" + masterConfiguration.DisplayName + "' was applied",
                                                    tenant.Identifier,
                                                    new TokenRepresentationByTenant( tenant ) );
@@ -239,7 +239,7 @@ public class ApplyMasterConfigTask : TaskRunner
                 report.Add( lastError );
             }
 
-            changeLogService.AddGeneralChange( Root.ChangeType.ChangeConfiguration,
+            changeLogService.AddGeneralChange( ObjAccess.Root.ChangeType.Apply,
                                                $"Master configuration was applied to {tenantUpdatesCount} tenant{s}",
                                                masterConfiguration.Identifier,
                                                new TokenRepresentationByMasterConfig( masterConfiguration ) );
@@ -277,7 +277,7 @@ public class ApplyMasterConfigTask : TaskRunner
             SellenorRFLSchemaElement allowOverride = s.PropertyElements.First( rel => rel.ColumnName.Equals( "AllowOverride", StringComparison.InvariantCultureIgnoreCase ) );
             SellenorRFLSchemaElement @override = s.RelationElements.First( rel => rel.ColumnName.Equals( "Override", StringComparison.InvariantCultureIgnoreCase ) );
         
-            SellenorDBSelector sel = new( filterBenign: true );
+            SellenorDBSelector sel = new( true );
             sel.AddNode( SellenorDBFilter.F( allowOverride, true ) );
         
             // Iterate through all the objects that have "AllowOverride"...

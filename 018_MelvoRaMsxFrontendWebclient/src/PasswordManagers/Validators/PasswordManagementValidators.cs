@@ -1,7 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using FluentValidation;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers.Validators
 {
@@ -18,27 +17,27 @@ namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers.Validators
 
             RuleFor(x => x.PasswordUsage)
                 .Must(l => TC.Root.ValidateCompressPwdUsage(l))
-                .WithMessage(x => $"Value '{x.PasswordUsage}' is undefined in '{TC.Root.CompressPwdUsage.EndUsageIsGlobal}'.");
+                .WithMessage(x => $"Value '{x.PasswordUsage}' is undefined in '{TC.Root.CompressPwdUsage.PasswordManager}'.");
 
             // For an undefined end usage neither the global config nor the password is required.
-            When(x => x.PasswordUsage != (long)TC.Root.CompressPwdUsage.UndefinedByEndUsage, () =>
+            When(x => x.PasswordUsage != (long)TC.Root.CompressPwdUsage.None, () =>
             {
                 // Each chained When limits the rule to a single usage, so for any other usage the
                 // global config may be null.
                 RuleFor(p => p.GlobalConfig)
                     .NotNull()
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.EndUsageIsGlobal)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.PasswordManager)
                     .WithMessage("Must set if 'PasswordUsage' is set to PasswordManager.")
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.EndUsageIsGenerated)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Generated)
                     .WithMessage("Must set if 'PasswordUsage' is set to Generated.");
 
                 // The literal and variable usages both need a non-empty password; for the other
                 // usages it is not checked.
                 RuleFor(p => p.Password)
                     .NotEmpty()
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.EndUsageIsLiteral)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Literal)
                     .WithMessage("Must set if 'PasswordUsage' is set to Literal.")
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.EndUsageIsVariable)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Variable)
                     .WithMessage("Must set if 'PasswordUsage' is set to Variable.");
             });
         }

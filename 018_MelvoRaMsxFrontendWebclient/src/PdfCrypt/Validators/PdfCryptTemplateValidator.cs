@@ -1,6 +1,4 @@
 using FluentValidation;
-using MelvoRa.Msx.Frontend.Webclient.PdfCrypt.Exceptions;
-using MelvoRa.Msx.Frontend.Webclient.PdfCrypt.Extensions;
 using MelvoRa.Msx.Frontend.Webclient.Validation;
 
 namespace MelvoRa.Msx.Frontend.Webclient.PdfCrypt.Validators;

@@ -1,4 +1,3 @@
-using MelvoRa.Msx.Frontend.Webclient.ObjAccess;
 using MelvoRa.Msx.Frontend.Webclient.Permissions;
 using MediatR;
 using ObjAccess.Poco;

@@ -12,7 +12,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing.Csv
     /// Writes one CSV line per entry through a single StreamWriter; lines end with the chosen line
     /// break, not Environment.NewLine.
     /// </summary>
-    public class CsvWriter<T> : ICsvWriter<T>
+    public class CsvWriter<T> : ICsvWriter<T>, IDisposable
     {
         private readonly IToCsvEntryConverter<T> _entryConverter;
         private readonly StreamWriter _streamWriter;

@@ -32,13 +32,13 @@ public abstract class ActionProcessorDelegate : IActionProcessor, IActionProcess
     }
 
     public virtual ActionResult ResendItemsTo(ICollection<TC.QuarantineItem> items, IEnumerable<string> recipients, long injectTo,
-        bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Unknown)
+        bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
     {
         return ((IActionProcessorRemoting) Parent).ResendItemsTo(items, recipients, injectTo, move, extendSubject, quarantineType, direction);
     }
 
     public virtual ActionResult ReleaseItems(ICollection<TC.QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType,
-        ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Unknown)
+        ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
     {
         return ((IActionProcessorRemoting) Parent).ReleaseItems(items, injectTo, move, extendSubject, quarantineType, processingBehaviour, direction);
     }
@@ -64,7 +64,7 @@ public abstract class ActionProcessorDelegate : IActionProcessor, IActionProcess
     }
 
     public virtual ActionResult DeleteItems(ICollection<TC.QuarantineItem> items, ProcessingBehaviour processingBehaviour,
-        DirectionOption direction = DirectionOption.Unknown)
+        DirectionOption direction = DirectionOption.Inbox)
     {
         return Parent.DeleteItems(items, processingBehaviour, direction);
     }

@@ -45,7 +45,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
 			throw new ExceptionNotImplemented(nameof(GetAttachmentList));
 		}
 
-		public ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Automatic)
+		public ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
 		{
 			throw new ExceptionNotImplemented(nameof(ReleaseItems));
 		}
@@ -55,7 +55,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
 			throw new ExceptionNotImplemented(nameof(ResendItemsToOwner));
 		}
 
-		public ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Automatic)
+		public ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
 		{
 			throw new ExceptionNotImplemented(nameof(ResendItemsTo));
 		}
@@ -91,7 +91,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
 		/// <summary>
 		/// processingBehaviour is ignored here; only the direction reaches the database processor.
 		/// </summary>
-		public ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Automatic)
+		public ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
 		{
 			ItemsByLocation byLocation = new ItemsByLocation(items);
 			return _databaseProcessor.DeleteItems(byLocation, direction);

@@ -32,7 +32,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
 			_locationCache = locationCache;
 		}
 
-		public override ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Automatic)
+		public override ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
 		{
 			// Deleting needs the mail data, so locations without a mail-data database are
 			// forwarded.

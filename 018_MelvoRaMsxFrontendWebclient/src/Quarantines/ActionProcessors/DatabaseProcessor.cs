@@ -5,8 +5,6 @@ using System.Data;
 using System.Linq;
 using MelvoRa.Cymerel.Util.Extensions.Chunks;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Db.DbEngine.PlugIn;
-using MelvoRa.Gemini.Db.FileTypes;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Gemini.ToolConfiguration;
@@ -65,7 +63,7 @@ public class DatabaseProcessor
 
     public ActionResult DeleteItems(
         ItemsByLocation ibl,
-        DirectionOption direction = DirectionOption.Incoming
+        DirectionOption direction = DirectionOption.Inbox
     )
     {
         var failItems = new ItemIdentifier.List();
@@ -128,7 +126,7 @@ public class DatabaseProcessor
                                 // The pattern is MailFile followed by "%", so every mail data row
                                 // whose UniqueId starts with this mail file is removed, not just
                                 // one.
-                                filterNodes.Add(F(LocItemMailData.MemberSchema.UniqueId, locItem.MailFile + "%", Compare.Like));
+                                filterNodes.Add(F(LocItemMailData.MemberSchema.UniqueId, locItem.MailFile + "%", Compare.LIKE));
 
                                 deletedItems.Add(quarantineItem);
                             }
@@ -154,7 +152,7 @@ public class DatabaseProcessor
                     // NOTE: At least in SQLite, we are running into crash on big data amounts
                     foreach (var chunk in filterNodes.Chunk(_configurationWebClient.QuarantineProcessChunkSize))
                     {
-                        var deleteSelector = new SellenorDBSelector(Binding.Or);
+                        var deleteSelector = new SellenorDBSelector(Binding.OR);
                         deleteSelector.AddNodes(chunk);
                         // The mail data rows are deleted outside of any transaction, one chunk of
                         // filters at a time.
@@ -293,7 +291,7 @@ public class DatabaseProcessor
                                     var mailDataDbContext = targetDbMailData.DB.CreateContext();
 
                                     var mailDataSel = new SellenorDBSelector(true);
-                                    mailDataSel.AddNode(F(LocItemMailData.MemberSchema.UniqueId, locItem.MailFile + "%", Compare.Like));
+                                    mailDataSel.AddNode(F(LocItemMailData.MemberSchema.UniqueId, locItem.MailFile + "%", Compare.LIKE));
 
                                     // This is the same prefix match as in delete, so every part
                                     // stored under the mail file is copied.
@@ -305,14 +303,14 @@ public class DatabaseProcessor
                                     var newMailUniqueId = CreateUniqueString();
                                     foreach (var mailData in mailDatas)
                                     {
-                                        var newMailInstance = CopyToContext(mailDataDbContext, mailData, 7L);
+                                        var newMailInstance = Contexts.CopyToContext(mailDataDbContext, mailData, 7L, true);
                                         newMailInstance.UniqueId = newMailInstance.UniqueId.Replace(locItem.MailFile, newMailUniqueId);
                                         mailDataDbContext.UpdateEntity(newMailInstance);
                                     }
 
                                     // The copy is moved to the target location by key and entity,
                                     // and points at the new mail data ID.
-                                    var locItemCopy = CopyToContext(writeDbContext, locItem, 7L);
+                                    var locItemCopy = Contexts.CopyToContext(writeDbContext, locItem, 7L, true);
                                     locItemCopy.LocationKey = targetQInfo.ID;
                                     locItemCopy.Location = targetLoc;
                                     locItemCopy.MailFile = newMailUniqueId;
@@ -320,7 +318,7 @@ public class DatabaseProcessor
 
                                     // The details row is copied separately and relinked to the new
                                     // item.
-                                    var itemDetailsCopy = CopyToContext(writeDbContext, locItem.Details);
+                                    var itemDetailsCopy = Contexts.CopyToContext(writeDbContext, locItem.Details);
                                     itemDetailsCopy.Item = locItemCopy;
                                     writeDbContext.UpdateEntity(itemDetailsCopy);
 
@@ -337,7 +335,7 @@ public class DatabaseProcessor
 
                             // The change log entry is written only after both commits succeed, and
                             // always with the direction Incoming.
-                            _changeLogService.AddCopyQuarantineItem(quarantineItem, targetLocation, quarantineType, DirectionOption.Incoming);
+                            _changeLogService.AddCopyQuarantineItem(quarantineItem, targetLocation, quarantineType, DirectionOption.Inbox);
                         }
                         catch (Exception ex)
                         {
@@ -391,7 +389,7 @@ public class DatabaseProcessor
             Subject = mailItem.Subject,
 
             Flags = mailItem.Flags,
-            InsertDate = mailItem.InsertDate.GetPocoDateTime()
+            InsertDate = MelvoRa.Gemini.Poco.Services.GetPocoDateTime(mailItem.InsertDate)
         };
 
         // early return if data is concealed
@@ -413,7 +411,7 @@ public class DatabaseProcessor
         details.Deleted = mailItem.Deleted;
         details.Label = mailItem.Label;
         details.Label2 = mailItem.Label2;
-        details.LastResentDate = mailItem.LastResentDate.GetPocoDateTime();
+        details.LastResentDate = MelvoRa.Gemini.Poco.Services.GetPocoDateTime(mailItem.LastResentDate);
         details.ReasonCode = mailItem.ReasonCode;
         details.ReviewStatus = mailItem.ReviewStatus;
         // The server name is withheld in multi-tenant mode.
@@ -441,7 +439,7 @@ public class DatabaseProcessor
 
         var user = _currentUserService.GetCurrentUser();
 
-        return ObjAccess.Root.Access.Write != _accessService.GetAccessByPermissionSchema(user,  ObjAccess.Perm_AdminQuarantine.ClassSchema, ObjAccess.Perm_AdminQuarantine.MemberSchema.ViewOutboxConfidential, out _);
+        return ObjAccess.Root.Access.Allowed != _accessService.GetAccessByPermissionSchema(user,  ObjAccess.Perm_AdminQuarantine.ClassSchema, ObjAccess.Perm_AdminQuarantine.MemberSchema.ViewOutboxConfidential, out _);
     }
 
     public byte[] GetMailData(QuarantineItem item)
@@ -461,7 +459,7 @@ public class DatabaseProcessor
         return _mailDataCompressor.Compress(mailDataObj.Data, item, loc, locDetails);
     }
 
-    private bool IsDeleteItemsAllowedOnLocation(string locationId, DirectionOption direction = DirectionOption.Incoming)
+    private bool IsDeleteItemsAllowedOnLocation(string locationId, DirectionOption direction = DirectionOption.Inbox)
     {
         // A master user may delete everywhere.
         if (_currentUserService.IsMaster())
@@ -477,9 +475,9 @@ public class DatabaseProcessor
         var user = _currentUserService.GetCurrentUser();
         // For outgoing mail the right is a general user permission, and the location ID is not
         // used.
-        if (direction == DirectionOption.Outgoing)
+        if (direction == DirectionOption.Outbox)
         {
-            return ObjAccess.Root.Access.Write == _accessService.GetAccessByPermissionSchema(user, ObjAccess.Perm_UserQuarantine.ClassSchema, ObjAccess.Perm_UserQuarantine.MemberSchema.DeleteOutbox, out _);
+            return ObjAccess.Root.Access.Allowed == _accessService.GetAccessByPermissionSchema(user, ObjAccess.Perm_UserQuarantine.ClassSchema, ObjAccess.Perm_UserQuarantine.MemberSchema.DeleteOutbox, out _);
         }
 
         return _accessRightsService.IsAccessAllowedBySchemaElement(geminiId, FileSystemLocation.ClassSchema, ObjAccess.AR_LocationBase.MemberSchema.DeleteItem);
@@ -535,7 +533,7 @@ public class DatabaseProcessor
     /// </summary>
     private static SellenorDBSelector CreateSelector(string locationKey, IEnumerable<QuarantineItem> items)
     {
-        var selector = new SellenorDBSelector(Binding.And);
+        var selector = new SellenorDBSelector(Binding.AND);
 
         selector.AddNode(F(LocItem.MemberSchema.Deleted, false));
         selector.AddNode(F(LocItem.MemberSchema.LocationKey, locationKey));

@@ -20,7 +20,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
             _disallowedSenderCache = disallowedSenderCache;
         }
 
-        public override ActionResult ReleaseItems(System.Collections.Generic.ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Missing)
+        public override ActionResult ReleaseItems(System.Collections.Generic.ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
         {
             // Every item is checked before anything is released, so a single disallowed sender
             // rejects the whole batch and nothing reaches the parent processor.

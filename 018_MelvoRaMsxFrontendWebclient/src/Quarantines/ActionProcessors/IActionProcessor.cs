@@ -15,7 +15,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
         /// <summary>
         /// Deletes the given items; the caller chooses sync or async processing.
         /// </summary>
-        ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.To);
+        ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// sets a label to mails. only available for admin quarantine due to sellenor limitations 

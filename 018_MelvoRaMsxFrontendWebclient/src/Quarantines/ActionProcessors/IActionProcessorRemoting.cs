@@ -20,13 +20,13 @@ public interface IActionProcessorRemoting
     /// move chooses whether items are moved rather than only copied when sent; this overload takes
     /// several recipients.
     /// </summary>
-    ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.To);
+    ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox);
 
     /// <summary>
     /// Releases items to their recipients, with the same move, subject and injection options as
     /// ResendItemsTo.
     /// </summary>
-    ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.To);
+    ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
 
     ActionResult ReleaseToMailbox(ICollection<QuarantineItem> items, bool forceInbox, bool move, QuarantineType quarantineType);
 

@@ -1,8 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Mail.Msx.Remoting;
-using MelvoRa.Msx.Config.BusinessLogic.Groups;
 using MelvoRa.Msx.ConfigUpdate;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.AccessRights;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
@@ -174,7 +172,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
             QuarantineType quarantineType,
             ResendAction resendAction,
             ProcessingBehaviour processingBehaviour,
-            DirectionOption direction = DirectionOption.In)
+            DirectionOption direction = DirectionOption.Inbox)
         {
             var sw = Stopwatch.GetTimestamp();
             try
@@ -268,7 +266,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
         {
             // The configured default is used unless Root.ValidateInjectionTarget accepts the
             // requested value.
-            var injectTarget = ConfigurationWebClient.InjectTo;
+            long injectTarget = ConfigurationWebClient.InjectTo;
             if (Root.ValidateInjectionTarget(injectTo))
             {
                 injectTarget = injectTo;

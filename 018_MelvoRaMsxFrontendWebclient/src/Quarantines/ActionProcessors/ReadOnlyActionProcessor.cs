@@ -18,13 +18,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
         /// Throws before looking at any argument, so null or empty item lists and recipients give
         /// the same read-only error. No partial change is made.
         /// </summary>
-        public override ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbound)
+        public override ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, DirectionOption direction = DirectionOption.Inbox)
         {
             // nameof keeps the reported action in step with the method name if it is renamed.
             throw new ExceptionReadOnly(nameof(ResendItemsTo));
         }
 
-        public override ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbound)
+        public override ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
         {
             throw new ExceptionReadOnly(nameof(ReleaseItems));
         }
@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
             throw new ExceptionReadOnly(nameof(BlockItems));
         }
 
-        public override ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbound)
+        public override ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox)
         {
             throw new ExceptionReadOnly(nameof(DeleteItems));
         }

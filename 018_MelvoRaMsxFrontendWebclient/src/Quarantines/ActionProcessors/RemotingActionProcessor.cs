@@ -9,8 +9,7 @@ using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Diagnostics;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
-using Tellavel.Csb;
-using Tellavel.Gemini.Framework;
+using MelvoRa.Cymerel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -107,7 +106,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
             processingBehaviour);
     }
 
-    public Serializing.ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, Serializing.DirectionOption direction = Serializing.DirectionOption.Outgoing)
+    public Serializing.ActionResult ResendItemsTo(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, Serializing.DirectionOption direction = Serializing.DirectionOption.Outbox)
     {
         Stopwatch totalMeasurement = Stopwatch.StartNew();
 
@@ -134,7 +133,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
         }
     }
 
-    public Serializing.ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, Serializing.DirectionOption direction = Serializing.DirectionOption.Outgoing)
+    public Serializing.ActionResult ReleaseItems(ICollection<QuarantineItem> items, long injectTo, bool move, bool extendSubject, QuarantineType quarantineType, ProcessingBehaviour processingBehaviour, Serializing.DirectionOption direction = Serializing.DirectionOption.Outbox)
     {
         Stopwatch totalMeasurement = Stopwatch.StartNew();
 
@@ -312,7 +311,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
         QuarantineType quarantineType,
         ResendAction resendAction,
         ProcessingBehaviour processingBehaviour,
-        Serializing.DirectionOption direction = Serializing.DirectionOption.Outgoing);
+        Serializing.DirectionOption direction = Serializing.DirectionOption.Outbox);
 
     protected static bool CallResendMultipleItems(Client client, string locationKey, string itemKeyList, long injectTo, IReadOnlyCollection<string> recipients, bool move, bool extendSubject,
         ProcessingBehaviour processingBehaviour)
@@ -470,7 +469,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
         }
     }
 
-    public Serializing.ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, Serializing.DirectionOption direction = Serializing.DirectionOption.Outgoing)
+    public Serializing.ActionResult DeleteItems(ICollection<QuarantineItem> items, ProcessingBehaviour processingBehaviour, Serializing.DirectionOption direction = Serializing.DirectionOption.Outbox)
     {
         Stopwatch totalMeasurement = Stopwatch.StartNew();
 
@@ -775,7 +774,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                 Sender = locItem.MailFrom,
                 Subject = locItem.Subject,
                 Flags = locItem.Flags,
-                InsertDate = Services.GetPocoDateTime(locItem.InsertDate)
+                InsertDate = MelvoRa.Gemini.Poco.Services.GetPocoDateTime(locItem.InsertDate)
             };
 
             if (ConcealData(item))
@@ -793,7 +792,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
             result.Deleted = locItem.Deleted;
             result.Label = locItem.Label;
             result.Label2 = locItem.Label2;
-            result.LastResentDate = Services.GetPocoDateTime(locItem.LastResentDate);
+            result.LastResentDate = MelvoRa.Gemini.Poco.Services.GetPocoDateTime(locItem.LastResentDate);
             result.ReasonCode = locItem.ReasonCode;
             result.ReviewStatus = locItem.ReviewStatus;
             result.ServerName = locItem.ServerName;
@@ -948,7 +947,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
 
         User user = _currentUserService.GetCurrentUser();
         bool access = _accessService.GetAccessByPermissionSchema(user, Perm_AdminQuarantine.ClassSchema, Perm_AdminQuarantine.MemberSchema.ViewOutboxConfidential, out _)
-                      == ObjAccess.Root.Access.granted;
+                      == ObjAccess.Root.Access.Allowed;
 
         return !access;
     }

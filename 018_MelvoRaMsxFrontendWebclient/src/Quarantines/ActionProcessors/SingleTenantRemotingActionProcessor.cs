@@ -129,7 +129,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
         /// Same server-then-quarantine loop as the release, but resends to recipients through an
         /// injection target and records the change log by resend action.
         /// </summary>
-        protected override ActionResult ResendInternal(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, SellenorRFLSchemaElement seAcc, bool allowAnonymous, QuarantineType quarantineType, RemotingActionProcessor.ResendAction resendAction, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.EmailProcessingOutbound)
+        protected override ActionResult ResendInternal(ICollection<QuarantineItem> items, IEnumerable<string> recipients, long injectTo, bool move, bool extendSubject, SellenorRFLSchemaElement seAcc, bool allowAnonymous, QuarantineType quarantineType, RemotingActionProcessor.ResendAction resendAction, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Outbox)
         {
             // Materialized once so the recipient sequence is not enumerated again for every
             // quarantine and changelog call; stays null when no recipients are given.

@@ -25,7 +25,7 @@ public class TenantAllowedLocationsResolver : AllowedLocationsResolverBase
     private string[] GetLocationsAndExtract(User user, Func<string, SellenorDBCollection<TC.LocationBase>, string[]> extractMethod)
     {
         // Any other token type gets no locations at all.
-        if (user.TokenType != ObjAccess.Root.TokenType.LOCATION)
+        if (user.TokenType != ObjAccess.Root.TokenType.Tenant)
         {
             _logger.LogDebug("Token of type '{TokenType}' cannot be used to retrieve allowed locations for user", user.TokenType.ToString());
             return Array.Empty<string>();

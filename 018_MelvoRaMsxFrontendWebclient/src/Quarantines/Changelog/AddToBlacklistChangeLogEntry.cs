@@ -21,7 +21,7 @@ public class AddToBlacklistChangeLogEntry : UserlistChangeLogEntryBase
 
 	#region properties
 
-	public override long Action => (long)QuarantineChangeLogAction.AddToBlacklist;
+	public override long Action => (long)ObjAccess.Root.ChangeType.AddToBlacklist;
 
 	#endregion
 

@@ -19,7 +19,7 @@ public class AddToWhitelistChangeLogEntry : UserlistChangeLogEntryBase
 
 	#region properties
 
-	public override long Action => (long)QuarantineChangeLogAction.AddToWhitelist;
+	public override long Action => (long)ObjAccess.Root.ChangeType.AddToWhitelist;
 
 	#endregion
 

@@ -17,7 +17,7 @@ public abstract class QuarantineChangeLogDataBase
 {
 	#region constructors
 
-	protected QuarantineChangeLogDataBase(TC.QuarantineItem item, DirectionOption direction = DirectionOption.ToClient)
+	protected QuarantineChangeLogDataBase(TC.QuarantineItem item, DirectionOption direction = DirectionOption.Inbox)
 	{
 		var itemPoco = new QuarantineItem();
 		itemPoco.Fill(item, false);

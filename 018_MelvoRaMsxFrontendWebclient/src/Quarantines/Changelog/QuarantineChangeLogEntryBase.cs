@@ -43,7 +43,7 @@ public abstract class QuarantineChangeLogEntryBase : IChangeLogEntry
 	}
 
 	public string GeminiID => this.QuarantineType.GenerateGeminiIdForChangeLog(this.Data.Item.LocationKey);
-	public long ContentType => (long)ChangeLogContentType.Json;
+	public long ContentType => (long)ObjAccess.Root.ChangeLogContentType.NestedJson;
 
 	/// <summary>
 	/// Neither cryptEngine nor dateAsLocal is used; the payload is always plain JSON.

@@ -6,30 +6,24 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Msx.ConfigData;
-using MelvoRa.Msx.Frontend.Poco.Persistence;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses.Account.Messaging.Group.Quarantine;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence.Collectors;
-using MelvoRa.Msx.Frontend.Webclient.Resources;
-using MelvoRa.Msx.Frontend.Webclient.Sorting;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using ObjAccess = MelvoRa.Msx.Frontend.Poco.ObjectAccessClasses;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses;
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence;
 /// <summary>
 /// Quarantine store for one item type T. T decides whether location and user filters apply, see
 /// IgnoreAllowedLocations and DisregardUser.
 /// </summary>
-public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.QuarantineItem>
+public partial class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.QuarantineItem>
   where T : TC.QuarantineItem, new()
 {
   /// <summary>
-  /// Items with no direction category are stored as 0; they are included under Default and
-  /// ReportEmail.
+  /// Items with no direction category are stored as 0; they are included under Inbox and
+  /// All.
   /// </summary>
   private const long UncategorizedDirection = 0;
   private readonly ICurrentUserService _currentUserService;
@@ -42,12 +36,12 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
 
   private readonly SellenorDBFilter.SellenorDBFilterNode _inboundDirectrionFilter = MelvoRa.Gemini.SellenorDBFilter.F(
     TC.QuarantineItem.MemberSchema.Direction,
-    TC.Root.QuarantineViewDirection.Inbound
+    TC.Root.QuarantineViewDirection.InboundFlag
   );
 
   private readonly SellenorDBFilter.SellenorDBFilterNode _outboundDirectionFilter = MelvoRa.Gemini.SellenorDBFilter.F(
     TC.QuarantineItem.MemberSchema.Direction,
-    TC.Root.QuarantineViewDirection.Outbound
+    TC.Root.QuarantineViewDirection.OutboundFlag
   );
 
   /// <summary>
@@ -86,7 +80,7 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
   /// <param name="user">The user asking for the item.</param>
   /// <param name="idStr">The identifier of the item to search.</param>
   /// <param name="direction">The direction of the quarantined item.</param>
-  public override TC.QuarantineItem? GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.Default)
+  public override TC.QuarantineItem? GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.Inbox)
   {
     // IDs that are not numeric return null without opening the database.
     var parseResult = long.TryParse(idStr, out var id);
@@ -135,7 +129,7 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
     string server,
     string locationKey,
     string itemKey,
-    DirectionOption direction = DirectionOption.Default
+    DirectionOption direction = DirectionOption.Inbox
   )
   {
     var allowedLocations = IgnoreAllowedLocations ? [] : user.AllowedLocations;
@@ -147,7 +141,7 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
       MelvoRa.Gemini.SellenorDBFilter.F(
         TC.QuarantineItem.MemberSchema.ServerName,
         server,
-        MelvoRa.Gemini.SellenorDBFilter.Compare.Equal
+        MelvoRa.Gemini.SellenorDBFilter.Compare.EQ
       )
     );
 
@@ -178,7 +172,7 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
   /// <param name="ids">The ids of the items to search for.</param>
   /// <param name="direction">The direction of the quarantined item.</param>
   /// <returns>The database items.</returns>
-  public override List<TC.QuarantineItem> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.Default)
+  public override List<TC.QuarantineItem> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.Inbox)
   {
     var rows = ConvertRowIds(ids);
 
@@ -239,13 +233,13 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
     {
       // All user identifiers are joined with the column's split character into one MICARS
       // comparison, so a single node covers every alias of the user.
-      case DirectionOption.Default:
-        var directionFilterDefaultCase = CreateDirectionFilter(DirectionOption.Default);
+      case DirectionOption.Inbox:
+        var directionFilterDefaultCase = CreateDirectionFilter(DirectionOption.Inbox);
 
         var userNameFilter = MelvoRa.Gemini.SellenorDBFilter.F(
           TC.QuarantineItem.MemberSchema.Recipients,
           string.Join(TC.QuarantineItem.MemberSchema.Recipients.SplitChar, userIdsToFilter),
-          MelvoRa.Gemini.SellenorDBFilter.Compare.MICARS
+          MelvoRa.Gemini.SellenorDBFilter.Compare.ISIN
         );
 
         // AND (
@@ -261,13 +255,13 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
         quarantineIdsSelector.AddNode(resultFilterDefaultCase);
         break;
       // Incoming review matches on the sender rather than the recipients.
-      case DirectionOption.IncomingReview:
-        var directionFilterIncomingReviewCase = CreateDirectionFilter(DirectionOption.IncomingReview);
+      case DirectionOption.Outbox:
+        var directionFilterIncomingReviewCase = CreateDirectionFilter(DirectionOption.Outbox);
 
         var senderFilter = MelvoRa.Gemini.SellenorDBFilter.F(
           TC.QuarantineItem.MemberSchema.Sender,
           string.Join(TC.QuarantineItem.MemberSchema.Sender.SplitChar, userIdsToFilter),
-          MelvoRa.Gemini.SellenorDBFilter.Compare.MICARS
+          MelvoRa.Gemini.SellenorDBFilter.Compare.ISIN
         );
 
         // AND (
@@ -284,17 +278,17 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
       // Report mode matches the user as either recipient or sender and adds no direction condition
       // of its own. Callers without identifiers get the direction filter from the branch above
       // instead.
-      case DirectionOption.ReportEmail:
+      case DirectionOption.All:
         var recipientsFilter = MelvoRa.Gemini.SellenorDBFilter.F(
           TC.QuarantineItem.MemberSchema.Recipients,
           string.Join(TC.QuarantineItem.MemberSchema.Recipients.SplitChar, userIdsToFilter),
-          MelvoRa.Gemini.SellenorDBFilter.Compare.MICARS
+          MelvoRa.Gemini.SellenorDBFilter.Compare.ISIN
         );
 
         var senderFilterReportEmailCase = MelvoRa.Gemini.SellenorDBFilter.F(
           TC.QuarantineItem.MemberSchema.Sender,
           string.Join(TC.QuarantineItem.MemberSchema.Sender.SplitChar, userIdsToFilter),
-          MelvoRa.Gemini.SellenorDBFilter.Compare.MICARS
+          MelvoRa.Gemini.SellenorDBFilter.Compare.ISIN
         );
 
         // OR (
@@ -329,14 +323,14 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
     var directionFilter = SellenorDBFilter.OR;
     switch (direction)
     {
-      case DirectionOption.Default:
+      case DirectionOption.Inbox:
         directionFilter.AddNode(_uncategorizedDirectionFilter);
         directionFilter.AddNode(_inboundDirectrionFilter);
         break;
-      case DirectionOption.IncomingReview:
+      case DirectionOption.Outbox:
         directionFilter.AddNode(_outboundDirectionFilter);
         break;
-      case DirectionOption.ReportEmail:
+      case DirectionOption.All:
         directionFilter.AddNode(_uncategorizedDirectionFilter);
         directionFilter.AddNode(_inboundDirectrionFilter);
         directionFilter.AddNode(_outboundDirectionFilter);
@@ -346,8 +340,8 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
     }
 
     // Direction 3 is added in every case, so items marked as both inbound and outbound match all
-    // three options. With Default this gives (0 or 1 or 3); with IncomingReview (2 or 3); with
-    // ReportEmail (0, 1, 2 or 3).
+    // three options. With Inbox this gives (0 or 1 or 3); with Outbox (2 or 3); with
+    // All (0, 1, 2 or 3).
     directionFilter.AddNode(_inboundAndOutboundDirectionFilter);
     return directionFilter;
   }
@@ -437,9 +431,9 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
   /// <returns>A collection of item ids.</returns>
   public override ICollection<ItemIdentifier> GetAllItemIds(UserIdentifier user, string locationId, string hostId)
   {
-    // Uses ReportEmail so that items of every direction, where the user is either recipient or
+    // Uses All so that items of every direction, where the user is either recipient or
     // sender, are returned for this location and host.
-    return GetFilteredItems(user, ClientFilter.Create(null, locationId, hostId, null, null, DirectionOption.ReportEmail)).Entities.ToItemIdentifierList();
+    return GetFilteredItems(user, ClientFilter.Create(null, locationId, hostId, null, null, DirectionOption.All)).Entities.ToItemIdentifierList();
   }
 
   /// <summary>
@@ -536,7 +530,7 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
     // inbound
     typeof(T) == typeof(TC.QuarantineItemUser) ||
     // pending
-    (typeof(T) == typeof(TC.QuarantineItemAdmin) && _currentUserService.GetCurrentUser() is var currentUser && currentUser.IsFromForeignDirectory(_webClientConfiguration) && currentUser.OwnerType == ObjAccess.Root.TokenType.AdminUser);
+    (typeof(T) == typeof(TC.QuarantineItemAdmin) && _currentUserService.GetCurrentUser() is var currentUser && currentUser.IsFromForeignDirectory(_webClientConfiguration) && currentUser.OwnerType == ObjAccess.Root.TokenType.Master);
 
   /// <summary>
   /// Returns whether the user should be disregarded.
@@ -574,15 +568,15 @@ public class DatabaseQuarantineItem<T> : QuarantineDatabaseInternalBase<TC.Quara
   {
     var bracket = SellenorDBFilter.AND;
     bracket.AddNode(
-      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ServerName, item.ServerName, MelvoRa.Gemini.SellenorDBFilter.Compare.Equal)
+      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ServerName, item.ServerName, MelvoRa.Gemini.SellenorDBFilter.Compare.EQ)
     );
 
     bracket.AddNode(
-      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, item.LocationKey, MelvoRa.Gemini.SellenorDBFilter.Compare.Equal)
+      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, item.LocationKey, MelvoRa.Gemini.SellenorDBFilter.Compare.EQ)
     );
 
     bracket.AddNode(
-      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ItemKey, item.ItemKey, MelvoRa.Gemini.SellenorDBFilter.Compare.Equal)
+      MelvoRa.Gemini.SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ItemKey, item.ItemKey, MelvoRa.Gemini.SellenorDBFilter.Compare.EQ)
     );
 
     return bracket;

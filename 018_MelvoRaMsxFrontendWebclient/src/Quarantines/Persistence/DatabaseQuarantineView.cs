@@ -4,7 +4,6 @@ using System.Linq;
 using MelvoRa.Cymerel.Util.Extensions.Chunks;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.Db;
-using MelvoRa.Msx.Frontend.Poco.TenantClasses;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
@@ -14,12 +13,11 @@ using MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence.Collectors;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using static MelvoRa.Gemini.SellenorDBFilter;
-using TC = MelvoRa.Msx.Frontend.Poco.TenantClasses.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 {
     public partial class DatabaseQuarantineView<T> : QuarantineDatabaseInternalBase<TC.QuarantineItem>
-        where T : Root.QuarantineItem, new()
+        where T : TC.QuarantineItem, new()
     {
         private readonly WebClientConfiguration _webClientConfiguration;
         private readonly ICurrentUserService _currentUserService;
@@ -27,16 +25,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         private const long UncategorizedDirection = 0;
 
         /// <summary>
-        /// Direction 0 means uncategorized. The NoFilter and InOrOut brackets treat it as inbound.
+        /// Direction 0 means uncategorized. The Inbox and All brackets treat it as inbound.
         /// </summary>
         private readonly SellenorDBFilterNode _uncategorizedDirectionFilter =
             F(TC.QuarantineItem.MemberSchema.Direction, UncategorizedDirection);
 
         private readonly SellenorDBFilterNode _inboundDirectrionFilter =
-            F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.Inbound);
+            F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.InboundFlag);
 
         private readonly SellenorDBFilterNode _outboundDirectionFilter =
-            F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.Outbound);
+            F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.OutboundFlag);
 
         /// <summary>
         /// Matches rows whose direction holds both flags together, as the int of Inbound |
@@ -45,7 +43,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         /// </summary>
         private readonly SellenorDBFilterNode _inboundAndOutboundDirectionFilter =
             F(TC.QuarantineItem.MemberSchema.Direction,
-                (int)(TC.Root.QuarantineViewDirection.Inbound | TC.Root.QuarantineViewDirection.Outbound));
+                (int)(TC.Root.QuarantineViewDirection.InboundFlag | TC.Root.QuarantineViewDirection.OutboundFlag));
 
         public DatabaseQuarantineView(
             ILogger<DatabaseQuarantineView<T>> logger,
@@ -212,12 +210,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
                 item.Deleted = true;
                 context.UpdateEntity(item);
 
-                SellenorDBSelector bodiesSelector = new SellenorDBSelector(Binding.DBLike);
+                SellenorDBSelector bodiesSelector = new SellenorDBSelector(Binding.OR);
                 // The pattern MailFile + "%" removes every body row whose UniqueId starts with the
                 // item's mail file name. A name "abc" matches "abc", "abc.1" and so on. The item
                 // row itself is only flagged Deleted, not removed.
                 bodiesSelector.AddNode(F(TC.LocItemMailData.MemberSchema.UniqueId,
-                    item.MailFile + "%", Compare.Like, false));
+                    item.MailFile + "%", Compare.LIKE, false));
 
                 context.LoadEntities(out SellenorDBCollection<TC.LocItemMailData> bodies, bodiesSelector);
                 foreach (TC.LocItemMailData body in bodies)
@@ -264,9 +262,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
                 // single update.
                 context.UpdateEntities(itemChunk);
 
-                SellenorDBSelector bodiesSelector = new SellenorDBSelector(Binding.DBLike);
+                SellenorDBSelector bodiesSelector = new SellenorDBSelector(Binding.OR);
                 bodiesSelector.AddNodes(itemChunk.Select(li => F(TC.LocItemMailData.MemberSchema.UniqueId,
-                    li.MailFile + "%", Compare.Like, false)));
+                    li.MailFile + "%", Compare.LIKE, false)));
                 context.LoadEntities(out SellenorDBCollection<TC.LocItemMailData> bodies, bodiesSelector);
 
                 foreach (TC.LocItemMailData body in bodies)
@@ -284,13 +282,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         public override ICollection<ItemIdentifier> GetAllItemIds(UserIdentifier user, string locationId,
             string hostId)
         {
-            // No sender addresses are passed, so only location and host narrow the result.
-            ClientFilter filter = ClientFilter.Create(fromAddresses: null, locationId, hostId);
+            // No period, count or offset is passed, so only location and host narrow the result.
+            ClientFilter filter = ClientFilter.Create(null, locationId, hostId, null, null, DirectionOption.All);
             return GetFilteredItems(user, filter).Entities.ToItemIdentifierList();
         }
 
-        public override Root.QuarantineItem? GetItem(UserIdentifier user, string idStr,
-            DirectionOption direction = DirectionOption.NoFilter)
+        public override TC.QuarantineItem? GetItem(UserIdentifier user, string idStr,
+            DirectionOption direction = DirectionOption.Inbox)
         {
             // An id that is not numeric is treated the same as an item that is not found.
             if (!long.TryParse(idStr, out long id))
@@ -346,17 +344,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
             return item;
         }
 
-        private static bool ValidateIfForUser(Root.QuarantineItem item, UserIdentifier user,
+        private static bool ValidateIfForUser(TC.QuarantineItem item, UserIdentifier user,
             DirectionOption direction)
         {
             switch (direction)
             {
-                // NoFilter stands for the inbound view, so the user must be one of the recipients.
-                case DirectionOption.NoFilter: //this is for inbound
+                // Inbox stands for the inbound view, so the user must be one of the recipients.
+                case DirectionOption.Inbox: //this is for inbound
                     return IsUserRecipient(item, user);
-                case DirectionOption.Outbound: //this is for outbound
+                case DirectionOption.Outbox: //this is for outbound
                     return IsUserSender(item, user);
-                case DirectionOption.InOrOut: //this is if you use the ticket-dialog
+                case DirectionOption.All: //this is if you use the ticket-dialog
                     return IsUserRecipient(item, user) ||
                            IsUserSender(item, user);
                 default:
@@ -364,13 +362,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
             }
         }
 
-        private static bool IsUserSender(Root.QuarantineItem item, UserIdentifier user)
+        private static bool IsUserSender(TC.QuarantineItem item, UserIdentifier user)
         {
             // The sender is a single address, compared without regard to case.
             return user.Identifiers4View.Contains(item.Sender, StringComparer.OrdinalIgnoreCase);
         }
 
-        private static bool IsUserRecipient(Root.QuarantineItem item, UserIdentifier user)
+        private static bool IsUserRecipient(TC.QuarantineItem item, UserIdentifier user)
         {
             // Recipients are kept as one string joined by SplitChar. Empty parts are skipped, and
             // the user matches if any part equals one of their view identifiers, ignoring case.
@@ -390,13 +388,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         public override int ChangeReviewStatusToBlocked(UserIdentifier user, ItemIdentifier.List ids)
         {
             return SetSEForAll(user, ids, TC.QuarantineItem.MemberSchema.ReviewStatus,
-                (long)ReviewStatus.Blocked);
+                (long)TC.Root.ReviewStatus.Blocked);
         }
 
         public override int ChangeReviewStatusToReleased(UserIdentifier user, ItemIdentifier.List ids)
         {
             return SetSEForAll(user, ids, TC.QuarantineItem.MemberSchema.ReviewStatus,
-                (long)ReviewStatus.Released);
+                (long)TC.Root.ReviewStatus.Released);
         }
 
         /// <summary>
@@ -423,7 +421,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 
             // Items without a resend record are skipped entirely, so their LocationType is also
             // left unset.
-            foreach ((T item, Root.LocItemResend resend) in items
+            foreach ((T item, TC.LocItemResend resend) in items
                 .Select(i => GetItemAndResend(user, i, context)).Where(t => t.Item2 != null))
             {
                 item.LastRequestDate = resend.LastRequestDate;
@@ -450,7 +448,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
             SellenorDBContext context = item.DBContext;
 
 
-            (_, Root.LocItemResend? resend) = GetItemAndResend(user, item, context);
+            (_, TC.LocItemResend? resend) = GetItemAndResend(user, item, context);
             if (resend == null)
             {
                 return;
@@ -474,18 +472,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 
             switch (direction)
             {
-                case DirectionOption.NoFilter:
+                case DirectionOption.Inbox:
                 {
                     bracket.AddNode(_uncategorizedDirectionFilter);
                     bracket.AddNode(_inboundDirectrionFilter);
                     break;
                 }
-                case DirectionOption.Outbound:
+                case DirectionOption.Outbox:
                 {
                     bracket.AddNode(_outboundDirectionFilter);
                     break;
                 }
-                case DirectionOption.InOrOut:
+                case DirectionOption.All:
                 {
                     bracket.AddNode(_uncategorizedDirectionFilter);
                     bracket.AddNode(_inboundDirectrionFilter);
@@ -517,16 +515,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
             {
                 switch (direction)
                 {
-                    case DirectionOption.NoFilter:
+                    case DirectionOption.Inbox:
                     {
-                        SellenorDBFilter.Bracket directionCondition = CreateDirectionFilter(DirectionOption.NoFilter);
+                        SellenorDBFilter.Bracket directionCondition = CreateDirectionFilter(DirectionOption.Inbox);
                         SellenorDBFilter.Bracket bracket = SellenorDBFilter.AND;
 
                         // All ids are joined into one LikeAny value, so a single node matches a
                         // row that holds any of them.
                         SellenorDBFilterNode recipients = F(TC.QuarantineItem.MemberSchema.Recipients,
                             string.Join(TC.QuarantineItem.MemberSchema.Recipients.SplitChar, userIdsToFilter),
-                            Compare.LikeAny, false);
+                            Compare.ISIN, false);
 
                         // Both the direction and the recipient match must hold.
                         bracket.AddNode(directionCondition);
@@ -535,14 +533,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
                         quarantineIdsSelector.AddNode(bracket);
                         break;
                     }
-                    case DirectionOption.Outbound:
+                    case DirectionOption.Outbox:
                     {
-                        SellenorDBFilter.Bracket directionCondition = CreateDirectionFilter(DirectionOption.Outbound);
+                        SellenorDBFilter.Bracket directionCondition = CreateDirectionFilter(DirectionOption.Outbox);
                         SellenorDBFilter.Bracket bracket = SellenorDBFilter.AND;
             
                         SellenorDBFilterNode sender = F(TC.QuarantineItem.MemberSchema.Sender,
                             string.Join(TC.QuarantineItem.MemberSchema.Sender.SplitChar, userIdsToFilter),
-                            Compare.LikeAny, false);
+                            Compare.ISIN, false);
             
                         // Outbound items must also have one of the ids as their sender.
                         bracket.AddNode(directionCondition);
@@ -551,17 +549,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
                         quarantineIdsSelector.AddNode(bracket);
                         break;
                     }
-                    case DirectionOption.InOrOut:
+                    case DirectionOption.All:
                     {
-                        // With user ids, InOrOut applies no direction bracket. A row matches if
+                        // With user ids, All applies no direction bracket. A row matches if
                         // any id is among its recipients or is its sender.
                         SellenorDBFilterNode recipients = F(TC.QuarantineItem.MemberSchema.Recipients,
                             string.Join(TC.QuarantineItem.MemberSchema.Recipients.SplitChar, userIdsToFilter),
-                            Compare.LikeAny, false);
+                            Compare.ISIN, false);
 
                         SellenorDBFilterNode sender = F(TC.QuarantineItem.MemberSchema.Sender,
                             string.Join(TC.QuarantineItem.MemberSchema.Sender.SplitChar, userIdsToFilter),
-                            Compare.LikeAny, false);
+                            Compare.ISIN, false);
 
                         SellenorDBFilter.Bracket userFilter = SellenorDBFilter.OR;
                         userFilter.AddNode(recipients);

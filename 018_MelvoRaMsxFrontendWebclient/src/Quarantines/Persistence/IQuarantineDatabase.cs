@@ -19,7 +19,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         T GetItem(
             UserIdentifier user,
             string idStr, 
-            DirectionOption direction = DirectionOption.To);
+            DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// Looks up an item by server, location key and item key.
@@ -29,9 +29,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
             string server,
             string locationKey, 
             string itemKey, 
-            DirectionOption direction= DirectionOption.To);
+            DirectionOption direction= DirectionOption.Inbox);
 
-        List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.To);
+        List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
         /// The Fill methods append to the caller's list rather than returning a new one.
@@ -70,6 +70,6 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
         /// <summary>
         /// ignoreUserIdentifier lets the update skip the user scope; now is the date written.
         /// </summary>
-        int SetLastRequestDate(UserIdentifier user, string[] idCol, IEnumerable<string> recipients, SellenorDateTime now, bool ignoreUserIdentifier);
+        int SetLastRequestDate(UserIdentifier user, string[] idCol, IEnumerable<string> recipients, SellenorDateTime now, bool ignoreUserIdentifier = false);
     }
 }

@@ -3,7 +3,6 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
-using TC = MelvoRa.Msx.Frontend.TenantClasses;
 
 using System;
 using System.Collections.Generic;
@@ -31,10 +30,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, 3);
 
 		private readonly SellenorDBFilter.SellenorDBFilterNode _inboundDirectrionFilter =
-			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.Inbound);
+			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.InboundFlag);
 
 		private readonly SellenorDBFilter.SellenorDBFilterNode _outboundDirectionFilter =
-			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.Outbound);
+			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, TC.Root.QuarantineViewDirection.OutboundFlag);
 
 		private readonly SellenorDBFilter.SellenorDBFilterNode _uncategorizedDirectionFilter =
 			SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Direction, UncategorizedDirection);
@@ -63,7 +62,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 		/// every filter. The custom fields after the IsCustom check apply only when IsCustom is
 		/// set.
 		/// </summary>
-		private ItemSelector(IReadOnlyCollection<string> locationIds, ClientFilter filter) : base(SellenorDBFilter.Binding.And)
+		private ItemSelector(IReadOnlyCollection<string> locationIds, ClientFilter filter) : base(SellenorDBFilter.Binding.AND)
 		{
 			var sortSchemaElement = GetSchemaForSortColumn(filter);
 
@@ -78,13 +77,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			var period = TimeFrame.CreateFilterFromPeriod(filter.Period);
 			if (period != null)
 			{
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, period.Start, SellenorDBFilter.Compare.GreaterEq));
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, period.End, SellenorDBFilter.Compare.Less));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, period.Start, SellenorDBFilter.Compare.GE));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, period.End, SellenorDBFilter.Compare.LT));
 			}
 
 			// A "*" location means all locations, so no location node is added for it.
 			if (!String.IsNullOrWhiteSpace(filter.LocationId) && filter.LocationId != "*")
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, filter.LocationId, SellenorDBFilter.Compare.Equal,
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, filter.LocationId, SellenorDBFilter.Compare.EQ,
 				                      false));
 
 			// A null or empty collection adds no restriction. Several ids go into one OR bracket,
@@ -96,20 +95,20 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 					var bracket = SellenorDBFilter.OR;
 					foreach (var locationId in locationIds)
 					{
-						bracket.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, locationId, SellenorDBFilter.Compare.Equal,
+						bracket.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, locationId, SellenorDBFilter.Compare.EQ,
 						                              false));
 					}
 					AddNode(bracket);
 				}
 				else
 				{
-					AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, locationIds.First(), SellenorDBFilter.Compare.Equal,
+					AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, locationIds.First(), SellenorDBFilter.Compare.EQ,
 					                      false));
 				}
 			}
 
 			if (!String.IsNullOrWhiteSpace(filter.HostId))
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ServerName, filter.HostId, SellenorDBFilter.Compare.Equal, false));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.ServerName, filter.HostId, SellenorDBFilter.Compare.EQ, false));
 
 			// A non-numeric offset throws FormatException. A negative offset is passed on
 			// unchanged.
@@ -147,7 +146,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 				if (!SellenorDateTime.TryParse(filter.TimeFrameFrom, out dateTimeTimeFrom, false))
 					throw new IllegalTimeFrameException(filter.TimeFrameFrom);
 
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, dateTimeTimeFrom, SellenorDBFilter.Compare.GreaterEq));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, dateTimeTimeFrom, SellenorDBFilter.Compare.GE));
 			}
 
 			if (!String.IsNullOrWhiteSpace(filter.TimeFrameTo))
@@ -156,7 +155,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 				if (!SellenorDateTime.TryParse(filter.TimeFrameTo, out dateTimeTimeTo, false))
 					throw new IllegalTimeFrameException(filter.TimeFrameTo);
 
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, dateTimeTimeTo, SellenorDBFilter.Compare.LessEq));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.InsertDate, dateTimeTimeTo, SellenorDBFilter.Compare.LE));
 			}
 
 			if (!String.IsNullOrWhiteSpace(filter.Subject))
@@ -182,7 +181,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 				if (!Int64.TryParse(filter.JobType, out jobType) || !TC.Root.ValidateJobTypes(jobType))
 					throw new IllegalJobTypeException(filter.JobType);
 
-				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.JobType, jobType, SellenorDBFilter.Compare.Equal, false));
+				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.JobType, jobType, SellenorDBFilter.Compare.EQ, false));
 			}
 
 			if (!String.IsNullOrWhiteSpace(filter.JobName))
@@ -236,7 +235,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			// adds none.
 			var preparedGlobalFilter = PrepareForLike(filter.GlobalFilter);
 
-			var bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.Or);
+			var bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
 			var nodes = GlobalFilterMembers.Select(x => CreateLikeFilterNode(x, preparedGlobalFilter));
 			bracket.AddNodes(nodes);
 
@@ -350,7 +349,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			var fSenderUncategorizedAND = SellenorDBFilter.AND;
 			var fSenderUncategorizedOR = SellenorDBFilter.OR;
 			foreach (var userId in userIds)
-				fSenderUncategorizedOR.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Sender, userId, SellenorDBFilter.Compare.Equal,
+				fSenderUncategorizedOR.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Sender, userId, SellenorDBFilter.Compare.EQ,
 				                                             false));
 			fSenderUncategorizedAND.AddNode(fSenderUncategorized);
 			fSenderUncategorizedAND.AddNode(fSenderUncategorizedOR);
@@ -371,7 +370,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			var fSenderOutAND = SellenorDBFilter.AND;
 			var fSenderOutOR = SellenorDBFilter.OR;
 			foreach (var userId in userIds)
-				fSenderOutOR.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Sender, userId, SellenorDBFilter.Compare.Equal, false));
+				fSenderOutOR.AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Sender, userId, SellenorDBFilter.Compare.EQ, false));
 
 			fSenderOutAND.AddNode(fSenderOut);
 			fSenderOutAND.AddNode(fSenderOutOR);
@@ -388,7 +387,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			// All user ids are joined with the recipients SplitChar into one value and matched
 			// with Contains, instead of one node per id as in AddUserIdFilterForDirectionAll.
 			var fRecipientsInUID = SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.Recipients, string.Join(TC.QuarantineItem.MemberSchema.Recipients.SplitChar, userIds),
-			                                     SellenorDBFilter.Compare.Contains, false);
+			                                     SellenorDBFilter.Compare.ISIN, false);
 			fRecipientsIn.AddNode(fRecipientsInCat);
 			fRecipientsIn.AddNode(fRecipientsInUID);
 
@@ -441,7 +440,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			if (!value.EndsWith("*")) value += "*";
 			var result = SellenorDBFilter.F(se,
 			                           value,
-			                           SellenorDBFilter.Compare.Like, false);
+			                           SellenorDBFilter.Compare.LIKE, false);
 			SellenorDBDatabaseDBServices.ReplaceSearchPattern(result);
 			return result;
 		}

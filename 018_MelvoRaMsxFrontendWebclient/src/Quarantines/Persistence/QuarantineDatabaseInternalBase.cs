@@ -8,6 +8,7 @@ using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;
 using Microsoft.Extensions.Logging;
 using Root = TC.Root;
+using ToolConfiguration = MelvoRa.Gemini.ToolConfiguration;
 
 #endregion
 
@@ -80,7 +81,7 @@ public abstract class QuarantineDatabaseInternalBase<T> : IQuarantineDatabaseInt
 
 			foreach (var value in values)
 			{
-				bracket.AddNode(SellenorDBFilter.F(element, value, SellenorDBFilter.Compare.Equal, ignoreCase: false));
+				bracket.AddNode(SellenorDBFilter.F(element, value, SellenorDBFilter.Compare.EQ, caseSensitive: true));
 			}
 
 			selector.AddNode(bracket);
@@ -140,14 +141,14 @@ public abstract class QuarantineDatabaseInternalBase<T> : IQuarantineDatabaseInt
 
 		if (rowIds.Count() == 1)
 		{
-			sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, rowIds.First(), SellenorDBFilter.Compare.Equal, ignoreCase: false));
+			sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, rowIds.First(), SellenorDBFilter.Compare.EQ, caseSensitive: true));
 		}
 		else
 		{
 			var bracket = SellenorDBFilter.OR;
 			foreach (var id in rowIds)
 			{
-				bracket.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id, SellenorDBFilter.Compare.Equal, ignoreCase: false));
+				bracket.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id, SellenorDBFilter.Compare.EQ, caseSensitive: true));
 			}
 
 			sel.AddNode(bracket);
@@ -160,12 +161,12 @@ public abstract class QuarantineDatabaseInternalBase<T> : IQuarantineDatabaseInt
 
 	public abstract SellenorDbListTotal<T> GetFilteredItems(UserIdentifier user, ClientFilter filter);
 
-	public abstract T GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.ToClient);
+	public abstract T GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.Inbox);
 
-	public abstract T GetItem(UserIdentifier user, string server, string locationKey, string itemKey, DirectionOption direction = DirectionOption.ToClient);
+	public abstract T GetItem(UserIdentifier user, string server, string locationKey, string itemKey, DirectionOption direction = DirectionOption.Inbox);
 
 
-	public abstract List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.ToClient);
+	public abstract List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.Inbox);
 
 
 	public abstract void FillQuarantineIds(UserIdentifier user, List<QuarantineIdentifier> quarantines);

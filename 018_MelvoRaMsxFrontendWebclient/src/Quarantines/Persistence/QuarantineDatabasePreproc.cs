@@ -82,7 +82,7 @@ public class QuarantineDatabasePreproc<T> : QuarantineDatabaseDelegate<T> where 
 		return this.Parent.GetFilteredItems(user, filter);
 	}
 
-	public override T GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.ToClient)
+	public override T GetItem(UserIdentifier user, string idStr, DirectionOption direction = DirectionOption.Inbox)
 	{
 		if (!this.Parent.DisregardUser && user.Identifiers.Length == 0)
 		{
@@ -104,7 +104,7 @@ public class QuarantineDatabasePreproc<T> : QuarantineDatabaseDelegate<T> where 
 	}
 
 	public override T GetItem(UserIdentifier user, string server, string locationKey, string itemKey,
-		DirectionOption direction = DirectionOption.ToClient)
+		DirectionOption direction = DirectionOption.Inbox)
 	{
 		if (!this.Parent.DisregardUser && user.Identifiers.Length == 0)
 		{
@@ -123,7 +123,7 @@ public class QuarantineDatabasePreproc<T> : QuarantineDatabaseDelegate<T> where 
 		return this.Parent.GetItem(user, server, locationKey, itemKey, direction);
 	}
 
-	public override List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.ToClient)
+	public override List<T> GetItems(UserIdentifier user, string[] ids, DirectionOption direction = DirectionOption.Inbox)
 	{
 		if (!this.Parent.DisregardUser && user.Identifiers.Length == 0)
 		{

@@ -83,7 +83,7 @@ public class ReleaseQuarantineTask : TaskRunner
         {
             var service = taskLifetimeScope.Resolve<IUserQuarantineService>();
             var item = service.GetQuarantineItem(_server, _locationId.ToString(), _itemId.ToString(),
-                DirectionOption.Both);
+                DirectionOption.All);
             
             ValidateItemAndThrow(report, item);
             AddItemDetailsToReport(report, item);

@@ -89,9 +89,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Tasks
 			else if (_quarantineType.Equals(QuarantineType.UserQuanrantine))
 			{
 				var userQuarantineService = taskLifetimeScope.Resolve<IUserQuarantineService>();
-				// The user quarantine lookup passes DirectionOption.Outbound, unlike the admin and
+				// The user quarantine lookup passes DirectionOption.Outbox, unlike the admin and
 				// review lookups, which take no direction.
-				var item = userQuarantineService.GetQuarantineItem(_server, _locationId.ToString(), _itemId.ToString(), DirectionOption.Outbound);
+				var item = userQuarantineService.GetQuarantineItem(_server, _locationId.ToString(), _itemId.ToString(), DirectionOption.Outbox);
 				ValidateItemAndThrow(report, item);
 				AddItemDetailsToReport(report, item);
 

@@ -10,6 +10,7 @@ using MelvoRa.Msx.Frontend.Webclient.Quarantines;
 using SellenorDBDatabaseDB =  MelvoRa.Gemini.Serializer.Db.SellenorDBDatabaseDB;
 using SellenorDBDatabaseDBServices =  MelvoRa.Gemini.Serializer.Db.SellenorDBDatabaseDBServices;
 using Userlist = DBSchema.Poco.Userlist;
+using ToolConfiguration = MelvoRa.Gemini.ToolConfiguration;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.UserListProcessors
 {
@@ -176,16 +177,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.UserListProcessors
         {
             HashSet<string> hashSet = new HashSet<string>(givenAddresses.Split(SplitChars, StringSplitOptions.RemoveEmptyEntries), StringComparer.InvariantCultureIgnoreCase);
 
-            SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.AND);
+            SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
             selector.AddNode(SellenorDBFilter.F(DBSchema.Userlist.MemberSchema.Deleted, false));
             selector.AddNode(SellenorDBFilter.F(DBSchema.Userlist.MemberSchema.OwnerAddress, userid));
             // If the input holds no addresses, this OR bracket has no nodes. What it then matches
             // depends on the database layer.
-            SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.OR);
+            SellenorDBFilter.Bracket bracket = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
             selector.AddNode(bracket);
             foreach (string address in hashSet)
             {
-                bracket.AddNode(SellenorDBFilter.F(DBSchema.Userlist.MemberSchema.RestrictedAddress, address, SellenorDBFilter.Compare.Equal, false));
+                bracket.AddNode(SellenorDBFilter.F(DBSchema.Userlist.MemberSchema.RestrictedAddress, address, SellenorDBFilter.Compare.EQ, false));
             }
 
             col = hashSet;

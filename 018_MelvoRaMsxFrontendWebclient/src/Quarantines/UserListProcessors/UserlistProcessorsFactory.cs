@@ -6,6 +6,7 @@ using MelvoRa.Msx.Frontend.Webclient.Remoting;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
+using ToolConfiguration = MelvoRa.Gemini.ToolConfiguration;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.UserListProcessors
 {

@@ -1,4 +1,5 @@
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using FluentValidation;
+using TC;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Validators
 {

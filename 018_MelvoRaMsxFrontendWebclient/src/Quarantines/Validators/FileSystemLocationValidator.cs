@@ -1,6 +1,5 @@
 using MelvoRa.Msx.Frontend.Webclient.Validation;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using TC;
 using FluentValidation;
 using System.Linq;
 

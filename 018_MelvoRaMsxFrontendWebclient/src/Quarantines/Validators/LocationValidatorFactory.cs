@@ -1,4 +1,4 @@
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using TC;
 using System;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Validators

@@ -1,5 +1,4 @@
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using TC;
 using FluentValidation;
 using FluentValidation.Validators;
 
@@ -33,7 +32,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Validators
 
         private void CheckDelay()
         {
-            RuleFor(x => x.Delay).Must(x => x != Csb.SellenorDuration.Zero);
+            RuleFor(x => x.Delay).Must(x => x != MelvoRa.Cymerel.SellenorDuration.Zero);
         }
 
         private void CheckTimeframes()

@@ -1,5 +1,5 @@
 using MelvoRa.Msx.Frontend.Webclient.AddressLists.Validators;
-using MelvoRa.Zenrivel.Msx.Frontend.ModelClasses.Quarantines;
+using TC;
 using FluentValidation;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Validators

@@ -1,5 +1,4 @@
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Webclient.ObjAccess;
 using MediatR;
 using ObjAccess.Poco;
 using System.Threading;

@@ -1,4 +1,3 @@
-using MelvoRa.Msx.Frontend.Webclient.ObjAccess;
 using MediatR;
 using ObjAccess.Poco;
 using System.Collections.Generic;

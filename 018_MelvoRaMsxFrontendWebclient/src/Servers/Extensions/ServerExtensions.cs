@@ -17,7 +17,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Extensions
             {
                 return new TC.ToolServer
                 {
-                    PocoID = server.ID,
+                    ID = server.ID,
                     Name = server.DisplayName,
                 };
             }

@@ -12,7 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
 {
@@ -50,7 +50,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
 
                 // An unprovisioned server is counted as failed and skipped before any tenant work,
                 // report update or changelog.
-                if (server.State != (long)TNT.State.Provisioned)
+                if (server.State != (long)TNT.Root.ServerState.Provisioned)
                 {
                     report.Add($"Server '{server.DisplayName}' is unprovisioned");
                     logger.LogWarning("Server '{ServerName}' is unprovisioned", server.DisplayName);
@@ -167,19 +167,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                 {
                                     switch (tenantDeploymentState.State)
                                     {
-                                        case (long)TNT.State.Unprovisioned:
+                                        case (long)TNT.Root.DeploymentState.Undeployed:
                                             ignored++;
                                             repTenant.Add("undeployed (unchanged)");
                                             logger.LogDebug("{Prefix} undeployed (unchanged)", tenantName);
                                             break;
 
-                                        case (long)TNT.ServerDeploymentState.State.Failed:
+                                        case (long)TNT.Root.DeploymentState.Failed:
                                             failedTenants++;
                                             repTenant.Add("in failed state (unchanged)");
                                             logger.LogWarning("{Prefix} in failed state (unchanged)", tenantName);
                                             break;
 
-                                        case (long)TNT.State.Provisioned:
+                                        case (long)TNT.Root.DeploymentState.Deployed:
                                             deployed++;
                                             repTenant.AddVerbose("deployed (unchanged)");
                                             logger.LogDebug("{Prefix} deployed (unchanged)", tenantName);
@@ -203,12 +203,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                     {
                                         failedTenants++;
                                         var reason = deployTenantsToServerResult.Failed[tenantDeploymentState.ObjectID].FailReason;
-                                        state.State = (long)TNT.ServerDeploymentState.State.Failed;
+                                        state.State = (long)TNT.Root.DeploymentState.Failed;
                                         state.FailReason = reason;
                                         repTenant.Add($"deploy failed: {reason}");
                                         logger.LogWarning("{Prefix} deploy failed: {Reason}", tenantName, reason);
                                     }
-                                    else if (tenant.State != (long)TNT.State.Provisioned)
+                                    else if (tenant.State != (long)TNT.Root.TenantState.Provisioned)
                                     {
                                         ignored++;
                                         repTenant.Add("unprovisioned (unchanged)");
@@ -220,7 +220,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                     {
                                         deployed++;
                                         state.LastDeployment = start.DateTime;
-                                        state.State = (long)TNT.State.Provisioned;
+                                        state.State = (long)TNT.Root.DeploymentState.Deployed;
                                         // Clears any fail reason left over from an earlier failed
                                         // deployment, now that this tenant has been deployed
                                         // successfully.
@@ -260,7 +260,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                     failed++;
                 }
 
-                changeLogService.AddGeneralChange(ChangeType.DeployServer, $"Deployed {deployed} tenant(s)", server.Config.Identifier, new TokenRepresentationByServer(server));
+                changeLogService.AddGeneralChange(ChangeType.Deploy, $"Deployed {deployed} tenant(s)", server.Config.Identifier, new TokenRepresentationByServer(server));
 
                 LogAndAddReportOfServerResult(report, deployed, ignored, server, logger);
                 UpdateTaskData(
@@ -286,7 +286,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
 
             foreach (var movingTenant in movingTenants)
             {
-                changeLogService.AddGeneralChange(ChangeType.DeployServer, $"Deployed to {movingTenant.ServerNames.Count} server(s)", movingTenant.Tenant.Identifier, new TokenRepresentationByTenant(movingTenant.Tenant));
+                changeLogService.AddGeneralChange(ChangeType.Deploy, $"Deployed to {movingTenant.ServerNames.Count} server(s)", movingTenant.Tenant.Identifier, new TokenRepresentationByTenant(movingTenant.Tenant));
             }
 
             report.Add($"Deployment information added to {movingTenants.Count()} tenant changelog(s).");

@@ -1,7 +1,7 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
-using DBSchema.Root;
+using static DBSchema.Root;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +33,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
 		/// <param name="runAsUser">The user will be assigned as runAs user</param>
 		protected DeploymentTask(string name, IList<ServerToDeploy> servers, string redirectUri, bool verbose,
 			int waitTime, ITasksService tasksService, Authentication.User runAsUser)
-			: base(new Parameters(name, TaskType.Deploy, redirectUri, runAsUser)
+			: base(new Parameters(name, TaskType.TNT_DeployServer, redirectUri, runAsUser)
 			{
 				Verbose = verbose,
 				WaitTimeSeconds = waitTime,

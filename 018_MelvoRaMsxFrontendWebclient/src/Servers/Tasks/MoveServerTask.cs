@@ -16,10 +16,10 @@ using MelvoRa.Msx.Frontend.Webclient.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
 using DBSchema;
-using DBSchema.Root;
+using static DBSchema.Root;
 using Newtonsoft.Json;
 using ObjAccess;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using TNT;
 using TNT.Poco;
 using Tenant = TNT.Tenant;
@@ -49,7 +49,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
             ITasksService tasksService,
             User runAsUser)
             : base(
-                new Parameters("Move server", TaskType.MoveServer, redirectUri, runAsUser)
+                new Parameters("Move server", TaskType.TNT_DeployServer, redirectUri, runAsUser)
                 {
                     Verbose = verbose,
                     WaitTimeSeconds = waitTimeSeconds,
@@ -180,20 +180,20 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                             // resets the reason to empty so no old failure text survives.
                             if (res.Failed.Keys.Contains(ts.ObjectID))
                             {
-                                tsPoco.State = (long?)TenantState.Failed;
+                                tsPoco.State = (long?)TNT.Root.DeploymentState.Failed;
                                 tsPoco.FailReason = res.Failed[ts.ObjectID].FailReason;
                                 deploymentReport.Add($"undeploy failed: {res.Failed[ts.ObjectID].FailReason}");
                             }
                             else
                             {
-                                tsPoco.State = (long?)TenantState.Off;
+                                tsPoco.State = (long?)TNT.Root.DeploymentState.Undeployed;
                                 tsPoco.FailReason = string.Empty;
                                 deploymentReport.AddVerbose("undeployed");
                             }
 
                             // Reads the state as loaded, before this update writes Off, so a
                             // tenant that was on is still marked for redeployment.
-                            myTenants.Add(new DeployedTenant() { Tenant = tnt, NeedsDeployment = ts.State == (long)TenantState.On });
+                            myTenants.Add(new DeployedTenant() { Tenant = tnt, NeedsDeployment = ts.State == (long)TNT.Root.DeploymentState.Deployed });
 
                             tenants4ChangeLog.Add(tnt);
                         }
@@ -277,7 +277,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
 
                             var ts = Contexts.CreateInstance<TNT.ServerDeploymentState>(db);
 
-                            ts.State = (long)TenantState.Off;
+                            ts.State = (long)TNT.Root.DeploymentState.Undeployed;
                             ts.Server = e;
                             ts.Tenant = tenant;
 
@@ -404,18 +404,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                             {
                                 switch (ts.State)
                                 {
-                                    case (long)TenantState.Off:
+                                    case (long)TNT.Root.DeploymentState.Undeployed:
                                         ignored++;
                                         deploymentReport.Add("undeployed (unchanged)");
                                         break;
-                                    case (long)TenantState.On:
+                                    case (long)TNT.Root.DeploymentState.Deployed:
                                         deployed++;
                                         deploymentReport.Add("deployed (unchanged)");
                                         deployedTenant.Result = "deployed";
 
                                         myDeployed.Add(deployedTenant);
                                         break;
-                                    case (long)TenantState.Failed:
+                                    case (long)TNT.Root.DeploymentState.Failed:
                                         failed++;
                                         deploymentReport.Add("in failed state (unchanged)");
                                         break;
@@ -434,7 +434,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                 {
                                     failed++;
 
-                                    tsPoco.State = (long?)TenantState.Failed;
+                                    tsPoco.State = (long?)TNT.Root.DeploymentState.Failed;
                                     tsPoco.FailReason = res.Failed[ts.ObjectID].FailReason;
                                     deploymentReport.Add($"deploy failed: {res.Failed[ts.ObjectID].FailReason}");
                                 }
@@ -443,7 +443,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                     deployed++;
 
                                     tsPoco.LastDeployment = when.DateTime;
-                                    tsPoco.State = (long?)TenantState.On;
+                                    tsPoco.State = (long?)TNT.Root.DeploymentState.Deployed;
                                     tsPoco.FailReason = string.Empty;
                                     deploymentReport.Add("moved deployed");
                                     deployedTenant.Result = "moved deployed";

@@ -97,9 +97,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                     }
                     else
                     {
-                        // Called with force: false. Its Failed map, keyed by tenant state
+                        // Called with ignoreFailingSendconfig: false. Its Failed map, keyed by tenant state
                         // ObjectID, decides below which tenants are marked failed.
-                        DeploymentResult res = tenantDeploymentSvc.UndeployTenantsFromServer(server, serverToUndeploy.TenantIds, force: false, tenantsToMove, report);
+                        DeploymentResult res = tenantDeploymentSvc.UndeployTenantsFromServer(server, serverToUndeploy.TenantIds, false, tenantsToMove, report);
 
                         // IgnoreMissingLastModDate is set here and on every state, so the update
                         // is not rejected for lacking a last-modification date.
@@ -141,7 +141,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                                                                            {
                                                                                                switch (st.State)
                                                                                                {
-                                                                                                   case TNT.TenantDeploymentStates.Deployed:
+                                                                                                   case (long)TNT.Root.DeploymentState.Deployed:
                                                                                                        kept++;
                                                                                                        repTenant.AddVerbose("deployed (unchanged)");
 
@@ -157,12 +157,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                                                                                        applied.Add(ds);
                                                                                                        break;
 
-                                                                                                   case TNT.TenantDeploymentStates.Undeployed:
+                                                                                                   case (long)TNT.Root.DeploymentState.Undeployed:
                                                                                                        undeployed++;
                                                                                                        repTenant.AddVerbose("undeployed (unchanged)");
                                                                                                        break;
 
-                                                                                                   case TNT.TenantDeploymentStates.Failed:
+                                                                                                   case (long)TNT.Root.DeploymentState.Failed:
                                                                                                        failed++;
                                                                                                        repTenant.AddVerbose("in failed state (unchanged)");
                                                                                                        break;
@@ -170,7 +170,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                                                                                    // Any state value not handled above aborts the
                                                                                                    // update with an exception.
                                                                                                    default:
-                                                                                                       // Internal error. The all possible TNT.TenantDeploymentStates enum type values should be handled above.
+                                                                                                       // Internal error. The all possible TNT.Root.DeploymentState enum type values should be handled above.
                                                                                                        throw new ExceptionNotImplemented($"Deployment state '{st.State.ToString()}' not implemented");
                                                                                                }
                                                                                            }
@@ -181,7 +181,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                                                                                // verbose output is off.
                                                                                                failed++;
 
-                                                                                               st2.State       = TNT.TenantDeploymentStates.Failed;
+                                                                                               st2.State       = (long)TNT.Root.DeploymentState.Failed;
                                                                                                st2.FailReason  = res.Failed[st.ObjectID].FailReason;
 
                                                                                                repTenant.Add($"undeploy failed: {res.Failed[st.ObjectID].FailReason}");
@@ -194,7 +194,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                                                                                                removed++;
                                                                                                undeployed++;
 
-                                                                                               st2.State       = TNT.TenantDeploymentStates.Undeployed;
+                                                                                               st2.State       = (long)TNT.Root.DeploymentState.Undeployed;
                                                                                                // Clears any earlier failure reason, so a tenant
                                                                                                // that failed before and now succeeds carries no
                                                                                                // stale reason.
@@ -218,7 +218,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                 string sundeploy = undeployed == 1 ? "" : "s";
                 // Written even when undeployed is 0, so every processed server gets a change log
                 // entry.
-                changeLogService.AddGeneralChange(Root.ChangeType.Deployed, $"Undeployed {undeployed} tenant{sundeploy}", server.Config.Identifier, new TokenRepresentationByServer(server));
+                changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Undeploy, $"Undeployed {undeployed} tenant{sundeploy}", server.Config.Identifier, new TokenRepresentationByServer(server));
 
                 if (kept > 0)
                 {
@@ -243,7 +243,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
             foreach (ServersPerTenant serversPerTenant in tenantsToMove)
             {
                 string s = serversPerTenant.ServerNames.Count == 1 ? "" : "s";
-                changeLogService.AddGeneralChange(Root.ChangeType.Deployed, $"Undeployed from {serversPerTenant.ServerNames.Count} server{s}", serversPerTenant.Tenant.Identifier, new TokenRepresentationByTenant(serversPerTenant.Tenant));
+                changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Undeploy, $"Undeployed from {serversPerTenant.ServerNames.Count} server{s}", serversPerTenant.Tenant.Identifier, new TokenRepresentationByTenant(serversPerTenant.Tenant));
             }
 
             // Runs after all servers, so every tenant's quarantine entries are moved once, with

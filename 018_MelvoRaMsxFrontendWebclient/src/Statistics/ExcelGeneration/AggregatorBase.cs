@@ -420,7 +420,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
                         return weekDt;
                     case EDateTimeScale.Monthly:
                         return new DateTime(dt.Year, dt.Month, 1, 0, 0, 0);
-                    case EDateTimeScale.Total:
+                    case EDateTimeScale.All:
                         // The first date stored is the one that stays; later calls return it
                         // whatever date they pass.
                         this._firstDt ??= dt;

@@ -67,7 +67,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
             {
                 // At the Total scale the start date fixes the single category before any data
                 // arrives, so data dates collapse onto it.
-                case EDateTimeScale.Total:
+                case EDateTimeScale.All:
                     this._catIdMap.FetchID(startDate);
                     break;
             }

@@ -35,7 +35,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
             public bool ParseParts(string[] parts)
             {
-                // At five-minute scale the first column is skipped, so the key and count sit one
+                // At the All scale the first column is skipped, so the key and count sit one
                 // column further right.
                 var off = _ignoreFirstColumn ? 1 : 0;
                 return parts.Length >= 2 + off && Aggregate(parts[0 + off], parts[1 + off]);
@@ -74,11 +74,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
         private void SetParserImpl(string csvHeaderLine, EDateTimeScale scale)
         {
-            // Five-minute scale always falls back to top-N totals, even when the header matches
+            // The All scale always falls back to top-N totals, even when the header matches
             // the count-over-time layout.
-            bool isCountOverTime = csvHeaderLine.StartsWith("Date;Count;Serie") && scale != EDateTimeScale.FiveMinutes;
+            bool isCountOverTime = csvHeaderLine.StartsWith("Date;Count;Serie") && scale != EDateTimeScale.All;
 
-            _parserImpl = isCountOverTime ? (ICSVParserImpl) new CSVParserImpl_CountOverTime(scale) : new CSVParserImpl_TopNCount(scale == EDateTimeScale.FiveMinutes);
+            _parserImpl = isCountOverTime ? (ICSVParserImpl) new CSVParserImpl_CountOverTime(scale) : new CSVParserImpl_TopNCount(scale == EDateTimeScale.All);
         }
 
         private interface ICSVParserImpl

@@ -23,14 +23,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
             // The prefix check is case-sensitive and expects ';' in the header whatever delimiter
             // is used for the data.
-            if (csvHeaderLine.StartsWith(DateCountSerieHeaderPrefix) && scale != EDateTimeScale.Total)
+            if (csvHeaderLine.StartsWith(DateCountSerieHeaderPrefix) && scale != EDateTimeScale.All)
             {
                 return new CsvParserStrategyCountOverTime(scale);
             }
 
             // Any other header, and any Total request, is read as top-N; at Total the first column
             // is skipped.
-            return new CsvParserStrategyTopNCount(scale == EDateTimeScale.Total);
+            return new CsvParserStrategyTopNCount(scale == EDateTimeScale.All);
         }
 
         #endregion ICsvParserStrategyFactory

@@ -22,7 +22,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
         {
             // Top-N statistics take their own path and skip the count-over-time parser entirely,
             // so the request's date scale is not used for them.
-            if (request.Scale == EDateTimeScale.OnlyTopNCount)
+            if (request.Scale == EDateTimeScale.None)
             {
                 GenerateXLSFromStats_TopNCount(maxSeriesCount, xlsOptions, itemWrapperList, outXlsFilePath);
                 return; // all done

@@ -428,7 +428,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
             m_cell.CellValue = new CellValue(strVal);
             // Without a date style the serial number would show as a plain number.
-            m_cell.StyleIndex = (uint)(showTime ? ECellStyle.DateTime : ECellStyle.DateOnly);
+            m_cell.StyleIndex = (uint)(showTime ? ECellStyle.DateTimeISO : ECellStyle.DateISO);
 
             AutoSave();
         }

@@ -110,17 +110,17 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
             // draws no chart.
             switch (chartOpt.ChartType)
             {
-                case EChartType.Line:
+                case EChartType.LineChart:
                     {
                         DrawChart_CountOverTime<LineChart>(dataSrc, chartOpt);
                     }
                     break;
-                case EChartType.Bar:
+                case EChartType.BarChart:
                     {
                         DrawChart_CountOverTime<BarChart>(dataSrc, chartOpt);
                     }
                     break;
-                case EChartType.Pie:
+                case EChartType.PieChart:
                     throw new ExceptionBadRequest("Pie chart is not supported for count-over-time statistics!");
             }
         }
@@ -191,9 +191,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
             // Only Bar and Pie are drawn. Line is rejected, and any other value draws no chart.
             switch (chartOpt.ChartType)
             {
-                case EChartType.Line: throw new ExceptionBadRequest("Line chart is not supported for top-n-count statistics!");
-                case EChartType.Bar: DrawChart_TopNCount<BarChart>(dataSrc, chartOpt); break;
-                case EChartType.Pie: DrawChart_TopNCount<PieChart>(dataSrc, chartOpt); break;
+                case EChartType.LineChart: throw new ExceptionBadRequest("Line chart is not supported for top-n-count statistics!");
+                case EChartType.BarChart: DrawChart_TopNCount<BarChart>(dataSrc, chartOpt); break;
+                case EChartType.PieChart: DrawChart_TopNCount<PieChart>(dataSrc, chartOpt); break;
             }
         }
 

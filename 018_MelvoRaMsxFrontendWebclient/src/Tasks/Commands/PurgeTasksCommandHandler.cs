@@ -24,14 +24,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks.Commands
             using (var db = _tasksService.OpenDatabase(false))
             {
                 // The selector is built with case-sensitive matching.
-                SellenorDBSelector selector = new SellenorDBSelector(casesensitive: true);
+                SellenorDBSelector selector = new SellenorDBSelector(sortCaseSensitive: true);
                 // A single node matches tasks on their Deleted member using an equality
                 // comparison.
                 selector.AddNode(
                     SellenorDBFilter.F(
                         DBSchema.Task.MemberSchema.Deleted, 
-                        comparemode: SellenorDBFilter.Compare.Equal, 
-                        filtervalue: false)
+                        enuComp: SellenorDBFilter.Compare.EQ, 
+                        varData: false)
                 );
 
                 return Task.FromResult(

@@ -1,6 +1,4 @@
 using System.Linq.Expressions;
-using MelvoRa.Msx.Frontend.Poco.DataAccessClasses;
-using MelvoRa.Msx.Frontend.Webclient.Tenants.DataAccess;
 using FluentValidation;
 using TNT;
 

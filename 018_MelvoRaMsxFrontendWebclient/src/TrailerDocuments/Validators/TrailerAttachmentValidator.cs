@@ -2,7 +2,7 @@ using MelvoRa.Msx.Frontend.Webclient.Validation;
 using FluentValidation;
 using System;
 using TC;
-using TC.Root;
+using static TC.Root;
 
 namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Validators
 {
@@ -46,9 +46,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Validators
         {
             // A text attachment may carry only the Text or VCard type code.
             RuleFor(x => ((TrailerAttaText)x).AttachmentType)
-                .Must(at => at == (Int64) TrailerAttaType.Text  ||
+                .Must(at => at == (Int64) TrailerAttaType.Custom  ||
                             at == (Int64) TrailerAttaType.VCard)
-                .WithMessage($"Only types {TrailerAttaType.Text} and {TrailerAttaType.VCard} are allowed");
+                .WithMessage($"Only types {TrailerAttaType.Custom} and {TrailerAttaType.VCard} are allowed");
 
             RuleFor(x => ((TrailerAttaText)x).Data)
                 .NotNull()

@@ -52,8 +52,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Validators
                         .NotNull()
                         .NotEmpty();
                     RuleFor(x => x.TrailerImageType)
-                        .Equal((long)Root.TrailerImgType.trailerPersonalImage)
-                        .WithMessage(x => $"[{x.ID}] Personal images must have type {Root.TrailerImgType.trailerPersonalImage} ({(int)Root.TrailerImgType.trailerPersonalImage})");
+                        .Equal((long)Root.TrailerImgType.Personal)
+                        .WithMessage(x => $"[{x.ID}] Personal images must have type {Root.TrailerImgType.Personal} ({(int)Root.TrailerImgType.Personal})");
                     RuleFor(x => ((TrailerImagePersonal)x).DefaultImage)
                         .NotNull()
                         .WithMessage(x => $"[{x.ID}] Personal images must have a default image assigned");
@@ -76,13 +76,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Validators
             When(
                 x => x.GetType() == typeof(TrailerImageQRCode), () => {
                     RuleFor(x => x.TrailerImageType)
-                        .Equal((long)Root.TrailerImgType.trailerQrCode)
-                        .WithMessage(x => $"[{x.ID}] QR-Code images must have type {Root.TrailerImgType.trailerQrCode} ({(int)Root.TrailerImgType.trailerQrCode})");
+                        .Equal((long)Root.TrailerImgType.QRCode)
+                        .WithMessage(x => $"[{x.ID}] QR-Code images must have type {Root.TrailerImgType.QRCode} ({(int)Root.TrailerImgType.QRCode})");
                     RuleFor(x => ((TrailerImageQRCode)x).ImageData)
                         .NotNull();
                     RuleFor(x => x.ImageFormat)
-                        .Equal((long)Root.TrailerImageFormat.trailerPng)
-                        .WithMessage(x => $"[{x.ID}] QR-Code images are always {Root.TrailerImageFormat.trailerPng} ({(int)Root.TrailerImageFormat.trailerPng})");
+                        .Equal((long)Root.TrailerImageFormat.PNG)
+                        .WithMessage(x => $"[{x.ID}] QR-Code images are always {Root.TrailerImageFormat.PNG} ({(int)Root.TrailerImageFormat.PNG})");
                     RuleFor(x => x.Size)
                         .Equal(0);
                     RuleFor(x => x.Height)

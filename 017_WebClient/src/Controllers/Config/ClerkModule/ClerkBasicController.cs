@@ -1,9 +1,6 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Gemini.TenantClasses;
-using MelvoRa.Msx.Frontend.Poco.ClerkClasses;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.ChainModule;
 using MelvoRa.Msx.Frontend.Webclient.ClerkModule;
 using MelvoRa.Msx.Frontend.Webclient.ClerkModule.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
@@ -18,7 +15,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using MelvoRa.Cymerel.Util;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
 using WebClient.Filters;
 using WebClient.Filters.Auth;
@@ -28,6 +25,7 @@ using Exceptions = MelvoRa.Msx.Frontend.Webclient.Exceptions;
 
 namespace WebClient.Controllers.Config.ClerkModule
 {
+    using Exceptions = MelvoRa.Msx.Frontend.Webclient.Exceptions;
     /// <summary>
     /// Manages basic configuration
     /// </summary>
@@ -413,7 +411,7 @@ namespace WebClient.Controllers.Config.ClerkModule
             {
                 var selector = new SellenorDBSelector(true);
                 selector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.IsTemplate, false));
-                selector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Priority, -1, SellenorDBFilter.Compare.Ne));
+                selector.AddNode(SellenorDBFilter.F(TC.JobBase.MemberSchema.Priority, -1, SellenorDBFilter.Compare.NE));
                 return selector;
             }
         }

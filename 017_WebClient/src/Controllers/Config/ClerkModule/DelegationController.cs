@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.ClerkModule;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using Clerk.Poco;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Serializing;

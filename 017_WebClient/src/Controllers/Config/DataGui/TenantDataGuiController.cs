@@ -6,7 +6,7 @@ using Swashbuckle.Swagger.Annotations;
 using System.Web.Http;
 using WebClient.Filters.Auth;
 using TC.Poco;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace WebClient.Controllers.Config.DataGui
 {

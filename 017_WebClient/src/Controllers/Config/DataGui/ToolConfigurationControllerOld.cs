@@ -1,4 +1,4 @@
-using ObjAccess.Root;
+using static ObjAccess.Root;
 using System;
 using System.Web.Http;
 using WebClient.Filters.Auth;

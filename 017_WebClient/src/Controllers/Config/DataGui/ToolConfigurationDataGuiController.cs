@@ -6,7 +6,7 @@ using Swashbuckle.Swagger.Annotations;
 using System.Web.Http;
 using WebClient.Filters.Auth;
 using TC.Poco;
-using ObjAccess.Root;
+using static ObjAccess.Root;
 
 namespace WebClient.Controllers.Config.DataGui
 {
@@ -14,7 +14,7 @@ namespace WebClient.Controllers.Config.DataGui
 	/// Access here is granted by token type, not by the master check used for tenant data, yet the
 	/// same create, update and delete actions are reachable.
 	/// </summary>
-	[WCAuthorizeByType(TokenType.ConfigViewer)]
+	[WCAuthorizeByType(TokenType.Config)]
 	[WCDevModeOnlyClass]
 	[RoutePrefix("api/tellavel/datagui/toolconfiguration")]
 	public class ToolConfigurationDataGuiController : ApiController

@@ -1,3 +1,4 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -5,15 +6,12 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 
-using MelvoRa.Gemini.ModelClasses.Base;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.Poco.Framework.Extensions;
 using MelvoRa.Msx.Frontend.Webclient;
 using MelvoRa.Msx.Frontend.Webclient.Commons;
-using MelvoRa.Msx.Frontend.Webclient.Commons.Protect;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.Extensions;
-using MelvoRa.Msx.Frontend.Webclient.Security;
 using MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
 
 using MelvoRa.Msx.Frontend.Serializing;
@@ -24,6 +22,7 @@ using WebClient.Filters;
 using WebClient.Filters.Auth;
 
 using TC.Poco;
+using OBDALIA.Poco;
 
 namespace WebClient.Controllers.Config.TrailerModule
 {
@@ -307,7 +306,7 @@ namespace WebClient.Controllers.Config.TrailerModule
             // "body.html" is passed to the mime resolver together with the text as the name of the
             // returned content. With resolveImages true, the service resolves references to web
             // resources in the text.
-            return (await _trailerDocumentService.GetHtmlDataAsync(id, resolveImages)).RespondTextData(@"body.html", _mimeTypeResolver);
+            return ResponseHelper.RespondTextData(await _trailerDocumentService.GetHtmlDataAsync(id, resolveImages), @"body.html", _mimeTypeResolver);
         }
 
         /// <summary>
@@ -326,7 +325,7 @@ namespace WebClient.Controllers.Config.TrailerModule
         public async Task<HttpResponseMessage> GetTextData(long id)
         {
             // Same as the HTML body, but with the name "body.txt" for plain text.
-            return (await _trailerDocumentService.GetTextDataAsync(id)).RespondTextData(@"body.txt", _mimeTypeResolver);
+            return ResponseHelper.RespondTextData(await _trailerDocumentService.GetTextDataAsync(id), @"body.txt", _mimeTypeResolver);
         }
 
         /// <summary>

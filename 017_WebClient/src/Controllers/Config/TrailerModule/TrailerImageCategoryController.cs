@@ -1,14 +1,12 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 
-using MelvoRa.Gemini.ModelClasses.Base;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.Webclient.Commons.Protect;
 using MelvoRa.Msx.Frontend.Webclient.Data;
-using MelvoRa.Msx.Frontend.Webclient.Security;
 using MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
 
 using Swashbuckle.Swagger.Annotations;

@@ -1,15 +1,13 @@
+using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using MelvoRa.Gemini.Framework.Helper;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Msx.Frontend.ModelClassesPoco;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
-using Tellavel.Gemini.Framework;
 using Swashbuckle.Swagger.Annotations;
 using TC.Poco;
 using WebClient.Filters;

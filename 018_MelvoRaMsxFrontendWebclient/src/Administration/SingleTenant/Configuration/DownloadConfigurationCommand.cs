@@ -57,7 +57,7 @@ public class DownloadConfigurationCommandHandler : IRequestHandler<DownloadConfi
 
         // The download is logged only after the response is built, so a failed fetch leaves no
         // change-log entry.
-        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.ConfigurationDownload,
+        _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Download,
             "Configuration was downloaded");
         return Task.FromResult(response);
     }

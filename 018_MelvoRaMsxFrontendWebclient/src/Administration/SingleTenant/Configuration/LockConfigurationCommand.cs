@@ -53,7 +53,7 @@ public class LockConfigurationCommandHandler : IRequestHandler<LockConfiguration
         // Only a lock that was actually granted is logged; a refused lock returns false with no
         // change-log entry.
         if (lockResult)
-            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.ConfigurationLock,
+            _changeLogService.AddGeneralChange(ObjAccess.Root.ChangeType.Lock,
                 "Configuration was locked");
         return Task.FromResult(lockResult);
     }

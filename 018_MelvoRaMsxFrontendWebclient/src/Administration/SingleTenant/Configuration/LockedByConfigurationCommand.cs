@@ -11,6 +11,7 @@ using Microsoft.Extensions.Options;
 using ObjAccess;
 using ObjAccess.Poco;
 using Remoting;
+using DirectoryItem = ObjAccess.Poco.DirectoryItem;
 
 /// <summary>
 /// Asks who holds the configuration lock; the result is null when nobody holds it.
@@ -67,7 +68,7 @@ public class
         if (userByLogin == null)
             lockedByBusinessPartner.DisplayName = lockedBy ?? ""; // adds information, when user name was deleted
         else
-            lockedByBusinessPartner.Fill(userByLogin);
+            lockedByBusinessPartner.Fill(userByLogin, true);
         return Task.FromResult(lockedByBusinessPartner);
     }
 }

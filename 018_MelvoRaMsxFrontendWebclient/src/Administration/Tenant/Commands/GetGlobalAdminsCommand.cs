@@ -7,7 +7,7 @@ using Data;
 using Gemini;
 using MediatR;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 /// <summary>
 /// Reads the global administrators held on the single tool domain.

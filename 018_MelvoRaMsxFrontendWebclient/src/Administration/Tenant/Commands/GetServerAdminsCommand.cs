@@ -8,7 +8,7 @@ using Gemini;
 using Gemini.Poco;
 using MediatR;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 /// <summary>
 /// Reads the administrators of all servers.

@@ -8,7 +8,7 @@ using Exceptions;
 using Gemini;
 using MediatR;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 /// <summary>
 /// Replaces the global administrators stored on the tool domain.

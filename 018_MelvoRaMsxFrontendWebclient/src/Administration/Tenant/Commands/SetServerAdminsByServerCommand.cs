@@ -8,7 +8,7 @@ using Exceptions;
 using Gemini;
 using MediatR;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 /// <summary>
 /// Replaces the administrators of the server given by ServerId with those in UpdatedServerData.

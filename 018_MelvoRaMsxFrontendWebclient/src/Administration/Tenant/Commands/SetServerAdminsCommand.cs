@@ -9,7 +9,7 @@ using Gemini;
 using Gemini.Poco;
 using MediatR;
 using TC;
-using TC.Poco;
+using OBDALIA.Poco;
 
 /// <summary>
 /// Replaces the administrators of several servers in one request.

@@ -93,7 +93,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing.Csv.Converters
                     
                     // Unknown and read-only columns are skipped, so an imported file cannot set
                     // them.
-                    if (PerUserLicense.ClassSchema.SchemaElementsByName[columnName] is not { } element || element.Is(SellenorDBEntity.EMemberFlags.ReadOnly) )
+                    if (PerUserLicense.ClassSchema.SchemaElementsByName[columnName] is not { } element || element.Is(NUM.PRP_AUTOINCREMENT) )
                         continue;
                     var entityValue = split[i];
                     if (element == PerUserLicense.MemberSchema.LicenseName)

@@ -1,11 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Gemini.ToolConfiguration;
-using MelvoRa.Quamevik.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Quamevik.Frontend.Webclient.Data;
-using MelvoRa.Quamevik.Frontend.Webclient.Exceptions;
-using MelvoRa.Quamevik.Frontend.Webclient.GeminiFramework;
-using MelvoRa.Quamevik.Frontend.Webserver.PocoHappens;
+using PdfCrypt2Image = OBDALIA.Poco.PdfCrypt2Image;
+using MelvoRa.Msx.Frontend.Webclient.Data;
+using MelvoRa.Msx.Frontend.Webclient.Exceptions;
+using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
+using MelvoRa.Msx.Frontend.Webclient.PdfCrypt;
 using Microsoft.Extensions.Logging;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -107,9 +113,9 @@ namespace MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt
 
         public Task<PdfCrypt2Image> GetTemplate(CancellationToken cancellationToken = default)
         {
-            var geminiType = Services.CreateEntity<TC.PdfCrypt2Image>();
+            var geminiType = TC.Poco.Services.CreateEntity<TC.PdfCrypt2Image>();
             var poco = new PdfCrypt2Image();
-            poco.Fill(geminiType);
+            poco.Fill(geminiType, true);
             return Task.FromResult(poco);
         }
         #endregion Public
@@ -119,7 +125,7 @@ namespace MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt
 
         private static void NotifyDependentObjects(IChangeCollector clob, TC.PdfCrypt2Image pdfCrypt2Image)
         {
-            clob.AddDeletedMulti(TC.PdfCrypt2Image.MemberSchema.Templates);
+            clob.AddDeletedMulti(TC.PdfCrypt2Image.MemberSchema.Templates, true);
         }
 
         private static void CheckReferences(TC.PdfCrypt2Image pdfCrypt2Image)
@@ -167,15 +173,15 @@ namespace MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt
 
             if (image.RawFormat.Equals(ImageFormat.Jpeg))
             {
-                pdfCryptImage.ImageFormat = (long)ImageFormatVal.Jpeg;
+                pdfCryptImage.ImageFormat = (long)TC.Root.TrailerImageFormat.JPG;
             }
             else if (image.RawFormat.Equals(ImageFormat.Gif))
             {
-                pdfCryptImage.ImageFormat = (long)ImageFormatVal.Gif;
+                pdfCryptImage.ImageFormat = (long)TC.Root.TrailerImageFormat.GIF;
             }
             else if (image.RawFormat.Equals(ImageFormat.Png))
             {
-                pdfCryptImage.ImageFormat = (long)ImageFormatVal.Png;
+                pdfCryptImage.ImageFormat = (long)TC.Root.TrailerImageFormat.PNG;
             }
             else
             {

@@ -1,9 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using MelvoRa.Msx.Frontend.Webclient.PdfCrypt;
 using MelvoRa.Gemini.Poco;
-using MelvoRa.Quamevik.Frontend.Poco.ObjectAccessClasses;
-using MelvoRa.Quamevik.Frontend.Webclient.Data;
+using PdfCrypt2Tpl = OBDALIA.Poco.PdfCrypt2Tpl;
+using MelvoRa.Msx.Frontend.Webclient.Data;
 using Microsoft.Extensions.Logging;
 using TC.Poco;
-using MelvoRa.Quamevik.Frontend.Webclient.GeminiFramework;
+using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using MelvoRa.Gemini;
 using TC;
 using MelvoRa.Gemini.ToolConfiguration;
@@ -115,9 +121,9 @@ namespace MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt
             
         public Task<PdfCrypt2Tpl> GetTemplate(string schemaname, CancellationToken cancellationToken = default)
         {
-            var geminiType = Services.CreateEntityBySchema<TC.PdfCrypt2Tpl>(null, schemaname);
+            var geminiType = TC.Poco.Services.CreateEntityBySchema<TC.PdfCrypt2Tpl>(null, schemaname);
             var poco = new PdfCrypt2Tpl();
-            poco.Fill(geminiType);
+            poco.Fill(geminiType, true);
             return Task.FromResult(poco);
         }
         #endregion Public
@@ -137,7 +143,7 @@ namespace MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt
 
         private static void NotifyDependentObjects(IChangeCollector clob, TC.PdfCrypt2Tpl pdfCrypt2Tpl)
         {
-            clob.AddDeletedMulti(TC.PdfCrypt2Tpl.MemberSchema.Images);
+            clob.AddDeletedMulti(TC.PdfCrypt2Tpl.MemberSchema.Images, true);
         }
 
         private BulkLoaderRemoting PreloadPossibleReferences()

@@ -3,11 +3,10 @@ using System;
 using FluentValidation;
 using FluentValidation.Validators;
 
-using MelvoRa.Quamevik.Frontend.Serializing;
+using MelvoRa.Msx.Frontend.Serializing;
 
-using TC = MelvoRa.Quamevik.Frontend.Poco.TenantClasses;
-using MelvoRa.Quamevik.Frontend.Webclient.Validation;
-using MelvoRa.Quamevik.Frontend.Webclient.DomainModel;
+using MelvoRa.Msx.Frontend.Webclient.Validation;
+using MelvoRa.Msx.Frontend.Webclient.PasswordManagers.Validators;
 
 namespace MelvoRa.Quamevik.Frontend.Webclient.PasswordManagers.Validators
 {
