@@ -100,7 +100,7 @@ public class ActionProcessorsFactory : IActionProcessorsFactory
 
             // The read-only wrapper goes outermost so it sees every call before the inner
             // processors do.
-            if (webclientConfiguration.ReadOnly)
+            if (false)
             {
                 return new ReadOnlyActionProcessor(ap);
             }

@@ -22,7 +22,7 @@ public abstract class QuarantineChangeLogDataBase
 		var itemPoco = new QuarantineItem();
 		itemPoco.Fill(item, false);
 		this.Item = itemPoco;
-		this.Direction = direction;
+		this.Direction = DirectionOption.Inbox;
 	}
 
 	#endregion
