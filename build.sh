@@ -67,14 +67,20 @@ databases() {
     || psql -h 127.0.0.1 -U postgres -qc "CREATE DATABASE backend"
 }
 
+# Builds one project quietly; prints the errors when it fails.
+build_one() {
+  local out
+  out="$(dotnet build "$1" -nologo -v q -clp:ErrorsOnly 2>&1)" || { echo "$out" >&2; return 1; }
+}
+
 livedata() {
-  dotnet build 026_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp.csproj -nologo -v q -clp:ErrorsOnly
+  build_one 026_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp.csproj
   mono 026_MelvoRaWebUIServerLiveDataProvid/bin/Debug/net48/MelvoRa.WebUI.Server.LiveDataProvider.ConsoleApp.exe "$@"
 }
 
 # Runs the live-data service under mono-service until Enter is pressed, then stops it.
 livedata_service() {
-  dotnet build 023_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.Svc.csproj -nologo -v q -clp:ErrorsOnly
+  build_one 023_MelvoRaWebUIServerLiveDataProvid/MelvoRa.WebUI.Server.LiveDataProvider.Svc.csproj
   mkdir -p "$RUN"
   local bin="$ROOT/023_MelvoRaWebUIServerLiveDataProvid/bin/Debug/net48" lock="$RUN/livedata-service.lock" pid
   rm -f "$lock"
@@ -90,7 +96,7 @@ livedata_service() {
 }
 
 admin() {
-  dotnet build 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj -nologo -v q -clp:ErrorsOnly
+  build_one 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj
   mono 021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe "$@"
 }
 

@@ -100,7 +100,7 @@ public class ActionProcessorsFactory : IActionProcessorsFactory
 
             // The read-only wrapper goes outermost so it sees every call before the inner
             // processors do.
-            if (false)
+            if (webclientConfiguration.ReadOnly)
             {
                 return new ReadOnlyActionProcessor(ap);
             }

@@ -22,7 +22,7 @@ public abstract class QuarantineChangeLogDataBase
 		var itemPoco = new QuarantineItem();
 		itemPoco.Fill(item, false);
 		this.Item = itemPoco;
-		this.Direction = DirectionOption.Inbox;
+		this.Direction = direction;
 	}
 
 	#endregion

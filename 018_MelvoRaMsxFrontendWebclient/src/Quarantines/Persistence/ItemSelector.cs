@@ -82,7 +82,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 			}
 
 			// A "*" location means all locations, so no location node is added for it.
-			if (!String.IsNullOrWhiteSpace(filter.LocationId))
+			if (!String.IsNullOrWhiteSpace(filter.LocationId) && filter.LocationId != "*")
 				AddNode(SellenorDBFilter.F(TC.QuarantineItem.MemberSchema.LocationKey, filter.LocationId, SellenorDBFilter.Compare.EQ,
 				                      false));
 
@@ -118,7 +118,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.Persistence
 				if (!Int64.TryParse(filter.Offset, out offset))
 					throw new FormatException("'" + filter.Offset + "' is not a valid number!");
 
-				//BREAK
+				Offset = offset;
 			}
 
 			// always default the current limit
