@@ -100,6 +100,52 @@ admin() {
   mono 021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe "$@"
 }
 
+# Lays out the web back end (017) in .run/site (Global.asax, Web.config, App_Data, bin/) and serves it with
+# fastcgi-mono-server4 behind nginx at http://127.0.0.1:8080/, next to the databases and the mail-server
+# stand-in, until Ctrl+C.
+web() {
+  build_one 017_WebClient/WebClient.csproj
+  build_one stubs/MailServer/MailServer.csproj
+  databases
+  local site="$RUN/site" ngx="$RUN/nginx" pids=()
+  rm -rf "$site" && mkdir -p "$site/bin" "$ngx"
+  cp 017_WebClient/Global.asax 017_WebClient/Web.config "$site/"
+  cp -r 017_WebClient/App_Data "$site/"
+  cp 017_WebClient/bin/Debug/net48/*.dll "$site/bin/"
+  cat >"$ngx/nginx.conf" <<NGINX
+worker_processes 1;
+daemon off;
+pid $ngx/nginx.pid;
+error_log $ngx/error.log;
+events { worker_connections 64; }
+http {
+  access_log $ngx/access.log;
+  client_body_temp_path $ngx/body; fastcgi_temp_path $ngx/fcgi; proxy_temp_path $ngx/proxy;
+  uwsgi_temp_path $ngx/uwsgi; scgi_temp_path $ngx/scgi;
+  server {
+    listen 127.0.0.1:8080;
+    root $site;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:9099;
+    }
+  }
+}
+NGINX
+  trap 'kill "${pids[@]}" 2>/dev/null; wait' EXIT
+  trap 'exit 0' INT TERM
+  mono stubs/MailServer/bin/Debug/net48/MailServer.exe http://127.0.0.1:8091/ >"$RUN/mailserver.log" 2>&1 &
+  pids+=($!)
+  (cd "$site" && exec fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9099 >"$RUN/fastcgi.log" 2>&1) &
+  pids+=($!)
+  nginx -e "$ngx/error.log" -c "$ngx/nginx.conf" &
+  pids+=($!)
+  echo "web back end at http://127.0.0.1:8080/ (logs in .run/); Ctrl+C stops it"
+  wait
+}
+
 not_built() {
   echo "$1 is not built yet." >&2
   exit 2
@@ -112,7 +158,7 @@ case "$cmd" in
   build) build ;;
   test) run_tests ;;
   databases) databases ;;
-  web) not_built "The web back end (017)" ;;
+  web) web ;;
   admin) admin "$@" ;;
   livedata) livedata "$@" ;;
   livedata-service) livedata_service ;;

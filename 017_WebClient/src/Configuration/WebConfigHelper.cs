@@ -1,4 +1,3 @@
-using System;
 using System.Configuration;
 using System.IO;
 using System.Web.Hosting;
@@ -12,11 +11,12 @@ namespace WebClient.Configuration
   public static class WebConfigHelper
   {
     /// <summary>
-    /// The folder the site runs from (the folder of Web.config).
+    /// The folder the site runs from (the folder of Web.config); outside a web host the folder of
+    /// this assembly.
     /// </summary>
     public static string GetInstallPath()
     {
-      return HostingEnvironment.ApplicationPhysicalPath ?? AppDomain.CurrentDomain.BaseDirectory;
+      return HostingEnvironment.ApplicationPhysicalPath ?? Path.GetDirectoryName(typeof(WebConfigHelper).Assembly.Location);
     }
 
     /// <summary>

@@ -250,7 +250,7 @@ namespace WebClient.DependencyInject
                 var actionProcessorsFactory = sp.GetRequiredService<IActionProcessorsFactory>();
                 // Only the admin service receives the controller services for tool-server
                 // statistics and the remoting client factory.
-                var databaseControllerServices = sp.GetRequiredService<IControllerServices<TC.Poco.ToolServer4Statistics, TC.ToolServer>>();
+                var databaseControllerServices = sp.GetRequiredService<IControllerServices<OBDALIA.Poco.ToolServer4Statistics, TC.ToolServer>>();
                 var transactionFactory = sp.GetRequiredService<ITransactionFactory>();
                 var remotingClientFactory = sp.GetRequiredService<IRemotingClientFactory>();
                 var changeLogService = sp.GetRequiredService<IChangeLogService>();

@@ -1,6 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using MelvoRa.Msx.Frontend.Webclient.PdfCrypt;
+using MelvoRa.Quamevik.Frontend.Webclient.PdfCrypt;
 
 namespace WebClient.DependencyInject
 {

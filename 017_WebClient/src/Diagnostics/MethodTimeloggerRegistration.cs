@@ -34,7 +34,7 @@ internal static class MethodTimeloggerRegistration {
 		typeof(MelvoRa.Msx.Directory.MethodTimeLogger),
 		typeof(MelvoRa.Msx.Directory.AD.MethodTimeLogger),
 		typeof(MelvoRa.Msx.Directory.Azure.MethodTimeLogger),
-		typeof(MelvoRa.Msx.Directory.LDIF.MethodTimeLogger),
+		typeof(MelvoRa.Quamevik.Directory.LDIF.MethodTimeLogger),
 		typeof(MelvoRa.Msx.Frontend.Webclient.Diagnostics.MethodTimeLogger),
 	];
 }

@@ -12,5 +12,16 @@ namespace WebClient.Filters
   /// </summary>
   internal class WCFaultExceptionFilterAttribute : ExceptionFilterAttribute
   {
+    /// <summary>
+    /// A web exception of the logic answers with its own status and error body; any other
+    /// exception is converted into a 500 with the same body.
+    /// </summary>
+    public override void OnException(HttpActionExecutedContext actionExecutedContext)
+    {
+      var exception = actionExecutedContext.Exception;
+      actionExecutedContext.Response = exception is MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionWeb exceptionWeb
+        ? new ExceptionWebWrapper(exceptionWeb).Response
+        : new ExceptionConverted(exception).Response;
+    }
   }
 }

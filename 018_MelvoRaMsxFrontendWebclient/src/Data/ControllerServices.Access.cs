@@ -115,6 +115,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                 MelvoRa.Gemini.Poco.Services.ExportToGeminiObject(poco, entity, new MelvoRa.Gemini.Poco.Services.ExportParameters
                 {
                     AfterExport = e => p.AfterEntityExport?.Invoke(e as TGeminiType),
+                    BeforeReferencedObjects = e => p.BeforeReferencedObjects?.Invoke(e as TGeminiType),
                     AfterReferencedObjects = e => p.AfterReferencedObjects?.Invoke(e as TGeminiType)
                 });
                 transaction.Execute();
@@ -148,6 +149,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             MelvoRa.Gemini.Poco.Services.ExportToGeminiObject(poco, entity, new MelvoRa.Gemini.Poco.Services.ExportParameters
             {
                 AfterExport = e => p.AfterEntityExport?.Invoke(e as TGeminiType),
+                BeforeReferencedObjects = e => p.BeforeReferencedObjects?.Invoke(e as TGeminiType),
                 AfterReferencedObjects = e => p.AfterReferencedObjects?.Invoke(e as TGeminiType)
             });
             entity.ChangeOnlyIfValueChanged = false;

@@ -345,6 +345,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                             {
                                 effectiveParameters.AfterEntityExport?.Invoke(e as TGeminiType);
                             },
+                            BeforeReferencedObjects = e => effectiveParameters.BeforeReferencedObjects?.Invoke(e as TGeminiType),
                             AfterReferencedObjects = e => effectiveParameters.AfterReferencedObjects?.Invoke(e as TGeminiType)
                         });
                     tGeminiType.ChangeOnlyIfValueChanged = false;

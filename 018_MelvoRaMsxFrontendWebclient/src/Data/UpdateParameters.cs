@@ -14,6 +14,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
         public Action<SellenorDBContext> BeforeLoad { get; set; }
         public Action<TGeminiType> AfterLoad { get; set; }
         public Action<TGeminiType> AfterEntityExport { get; set; }
+        public Action<TGeminiType> BeforeReferencedObjects { get; set; }
         public Action<TGeminiType> AfterReferencedObjects { get; set; }
         public Action<TGeminiType> BeforePocoCreation { get; set; }
         public Action<TGeminiType, PocoEntity> AfterPocoCreation { get; set; }

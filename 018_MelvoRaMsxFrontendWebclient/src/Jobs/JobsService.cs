@@ -643,6 +643,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             return string.Equals(str, enumValue.ToString(), StringComparison.InvariantCultureIgnoreCase);
         }
 
+        public Task<IEnumerable<Poco.LocationBase.ReferenceObject>> GetAvailableLocationsAsync()
+        {
+            return Task.FromResult(_locationBaseServices.GetAll().Entities.Select(e => new Poco.LocationBase.ReferenceObject(e)));
+        }
+
         /// <summary>
         /// The notification type must be known. For action notifications a valid job type is also
         /// required, and it narrows the result when it is given.

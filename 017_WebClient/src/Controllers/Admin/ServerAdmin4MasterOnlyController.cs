@@ -68,7 +68,7 @@ namespace WebClient.Controllers.Admin
         {
             // Only collects and returns the configurations; nothing is sent to other instances
             // from this endpoint.
-            return _configUpdateService.CollectConfigs();
+            return _configUpdateService.CollectConfigs(null);
         }
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace WebClient.Controllers.Admin
             var currentUser = _currentUserService.GetCurrentUser();
 
             // Collect all updatable configurations
-            var updatableConfigs = _configUpdateService.CollectConfigs();
+            var updatableConfigs = _configUpdateService.CollectConfigs(null);
 
             // Asynchronously perform the transmission to the update manager
             string baseUri = Request.GetBaseUri();

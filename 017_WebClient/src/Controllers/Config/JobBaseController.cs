@@ -565,7 +565,7 @@ namespace WebClient.Controllers.Config
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         public async Task<IEnumerable<FingerPrint.ReferenceObject>> GetFingerprints()
         {
-            return (await _fingerPrintService.GetAllAsync()).AsReferenceObjects();
+            return (await _fingerPrintService.GetAllAsync(null, null)).AsReferenceObjects();
         }
 
         /// <summary>

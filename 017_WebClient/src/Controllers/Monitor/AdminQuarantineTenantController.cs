@@ -90,7 +90,7 @@ namespace WebClient.Controllers.Monitor
         {
             // Only admin quarantine locations are requested, so other quarantine types never
             // appear in this list.
-            return await _quarantineMonitorManager.GetAvailableQuarantines(new[] { Root.LocationType.AdminQuarantine });
+            return await _quarantineMonitorManager.GetAvailableQuarantines(new[] { TC.Root.LocationType.Quarantine });
         }
 
         /// <summary>
@@ -309,10 +309,10 @@ namespace WebClient.Controllers.Monitor
             get
             {
                 var selector = new SellenorDBSelector(true);
-                _ = selector.AddNode(SellenorDBFilter.F(AddressListGlobal.MemberSchema.IsExtensible, true));
+                selector.AddNode(SellenorDBFilter.F(AddressListGlobal.MemberSchema.IsExtensible, true));
                 if (_webClientConfiguration.MultiTenant)
                 {
-                    _ = selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.NE));
+                    selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.MasterID, 0, SellenorDBFilter.Compare.NE));
                 }
 
                 return selector;

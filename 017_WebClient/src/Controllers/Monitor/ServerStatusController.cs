@@ -92,7 +92,7 @@ namespace WebClient.Controllers.Monitor
             // Fetches a fresh status context from the remote server on every request.
             var ctx = GetServerStatusCtx(server);
             var serializer = new SellenorDBSerializerJSON(null);
-            Services.Serialize(serializer, ctx);
+            MelvoRa.Gemini.Serializer.Services.Serialize(serializer, ctx);
 
             // Returned as a string, so the client receives the serialized context as text to
             // parse, not as a typed object.

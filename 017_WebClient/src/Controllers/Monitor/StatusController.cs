@@ -231,7 +231,7 @@ namespace WebClient.Controllers.Monitor
                 throw new HttpResponseException(HttpStatusCode.Forbidden);
             }
 
-            IRemotingClient remotingClient = _remotingClientFactory.CreateRemotingClient(serverName);
+            MelvoRa.Mail.Msx.Remoting.Client remotingClient = _remotingClientFactory.CreateRemotingClient(serverName);
             remotingClient.PurgeLocation(locationKey);
         }
 
@@ -241,7 +241,7 @@ namespace WebClient.Controllers.Monitor
         /// <returns>A database object containing status information</returns>
         private SellenorDBContext GetQuarantineStatusAsCtx(string servername, string username)
         {
-            IRemotingClient remotingClient = _remotingClientFactory.CreateRemotingClient(servername, username);
+            MelvoRa.Mail.Msx.Remoting.Client remotingClient = _remotingClientFactory.CreateRemotingClient(servername, username);
             string queryResult = remotingClient.GetLocationList();
             // The all-access password is needed to decrypt the protected fields of the status data returned by the engine.
             string allAccessPassword = _allAccessPasswordService.GetAllAccessPassword();
@@ -310,10 +310,10 @@ namespace WebClient.Controllers.Monitor
             selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Dynamic, SellenorDBFilter.Compare.NE)); // call to backlog api fails for dynamic locations -> filter dynamic locations
             selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Unknown, SellenorDBFilter.Compare.NE)); // call to backlog api fails for unknown locations -> filter them
 
-            foreach (SellenorDBEntity item in ctxFromEngine.LoadEntitiesBySchema(TC.LocLocation.ClassSchema, selector))
+            foreach (SellenorDBEntity item in ctxFromEngine.LoadEntitiesBySchema(TC.LocLocation.ClassSchema, selector, false))
             {
                 var tmp = new LocLocation();
-                tmp.Fill(item, deep: true);
+                tmp.Fill(item, false);
                 tmp?.Protect(_dataProtector);
                 list.Add(tmp);
             }

@@ -214,7 +214,7 @@ namespace WebClient.Controllers.Monitor
                 {
                     if (showAttachments)
                     {
-                        var a = new Attachment(attachment.Name, attachment.ContentType, attachment.Data);
+                        var a = new MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Preview.Attachment(attachment.Name, attachment.ContentType, attachment.Data);
                         response.AddAttachment(a);
                     }
                 }

@@ -108,7 +108,7 @@ namespace WebClient.Controllers.Monitor
 				[SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access user licensing status [" + PermissionClass + ":View]")]
 				public IEnumerable<LicenseStatus> GetStatus()
 				{
-					using (var db = _userLicenseDatabase.OpenDatabase(_databaseConfiguration.Value))
+					using (var db = (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB>)_userLicenseDatabase.OpenDatabase(_databaseConfiguration.Value))
 					{
 						// With no user-license database, the endpoint returns an empty list
 						// instead of an error.

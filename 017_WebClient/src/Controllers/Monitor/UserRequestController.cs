@@ -62,7 +62,7 @@ namespace WebClient.Controllers.Monitor
         {
             // The link is decoded before any login check, because only the decoded request says
             // whether login is needed; the base URI is taken from the incoming request.
-            DecryptedData decodedData = _userRequestDecoder.DecodeRequest(version: ver, requestId: id, this.Request.GetBaseUri());
+            DecryptedData decodedData = _userRequestDecoder.DecodeRequest(ver, id, this.Request.GetBaseUri());
             if (decodedData.NeedsAuthentication())
             {
                 // The route is marked optional-auth, so anonymous callers reach this point; only

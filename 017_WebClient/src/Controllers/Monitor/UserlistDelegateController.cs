@@ -418,10 +418,10 @@ namespace WebClient.Controllers.Monitor
                                                                         Perm_UserLists.MemberSchema.SeeForOthers,
                                                                         out memberAccess);
 
-            // Only ScopedById counts as admin access here. Any other class access falls through to
+            // Only Allowed counts as admin access here. Any other class access falls through to
             // the self and delegation checks, and the member access from the out parameter is not
             // consulted.
-            if (classAccess == Root.Access.ScopedById)
+            if (classAccess == ObjAccess.Root.Access.Allowed)
             {
                 // Administrator permission automatically grant
                 // access for any user

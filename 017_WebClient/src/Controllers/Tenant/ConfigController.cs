@@ -110,7 +110,7 @@ namespace WebClient.Controllers.Tenant
             // A null return means no one holds the lock.
             if (directoryUser == null) return null;
             DirectoryItem item = new DirectoryItem();
-            item.Fill(directoryUser);
+            item.Fill(directoryUser, true);
             // The directory item is protected before it leaves the service, so clients never see
             // it unprotected.
             item.Protect(_dataProtector);
@@ -138,7 +138,7 @@ namespace WebClient.Controllers.Tenant
                 LockedConfigBy = currentUser.LockIdentifier,
                 IgnoreMissingLastModDate = true,
             };
-            var tenant = _tenantService.GetTenant(currentUser.TenantId);
+            var tenant = _tenantService.GetTenant(currentUser.TenantId, true);
 
             TenantSecurityContextIdentifier sci = null;
 
@@ -195,7 +195,7 @@ namespace WebClient.Controllers.Tenant
                 LockedConfigBy = string.Empty,
                 IgnoreMissingLastModDate = true,
             };
-            var tenant = _tenantService.GetTenant(_currentUserService.GetCurrentUser().TenantId);
+            var tenant = _tenantService.GetTenant(_currentUserService.GetCurrentUser().TenantId, true);
 
             _tenantForLockingService.UpdateSingle(tenant.ObjectID, tenantForLocking,
                 parameters =>
@@ -233,7 +233,7 @@ namespace WebClient.Controllers.Tenant
         [SwaggerResponse(HttpStatusCode.PreconditionFailed, "Configuration is locked by someone else")]
         public HttpResponseMessage DownloadConfiguration()
         {
-            var tenant = _tenantService.GetTenant(_currentUserService.GetCurrentUser().TenantId);
+            var tenant = _tenantService.GetTenant(_currentUserService.GetCurrentUser().TenantId, true);
             var response = _tenantMaintenanceServices.DownloadConfiguration(new TenantConfigInfo(tenant));
             // The download is logged only after DownloadConfiguration returns without throwing.
             _changeLogService.AddGeneralChange(ChangeType.Download, "Configuration was downloaded");
@@ -261,7 +261,7 @@ namespace WebClient.Controllers.Tenant
             }
 
             var currentUser = _currentUserService.GetCurrentUser();
-            var tenant = _tenantService.GetTenant(currentUser.TenantId);
+            var tenant = _tenantService.GetTenant(currentUser.TenantId, true);
 
             (SellenorDBContext context, string uploadedHash) = req.GetConfigContext(TC.Root.ConfigType.Tenant);
             // The match result is kept even when validateTenantId is false, because the change log
@@ -297,8 +297,8 @@ namespace WebClient.Controllers.Tenant
                 var masterConfigContext = _masterConfigManager.GetMasterConfigContext(masterConfig);
 
                 // Check and run update
-                var configVersion = Services.ReadSchemaVersion(context);
-                var masterConfigVersion = Services.ReadSchemaVersion(masterConfigContext);
+                var configVersion = MelvoRa.Msx.ConfigUpdate.Services.ReadSchemaVersion(context);
+                var masterConfigVersion = MelvoRa.Msx.ConfigUpdate.Services.ReadSchemaVersion(masterConfigContext);
 
                 // A tenant configuration newer than its master cannot be merged, because the
                 // update handler only moves a configuration forward, never back. Example: tenant
@@ -326,7 +326,7 @@ namespace WebClient.Controllers.Tenant
                     // must finish inside it.
                     using (var referenceConfig = GetReferenceConfig())
                     {
-                        configUpdateHandler.InitByConfigs(context, referenceConfig);
+                        configUpdateHandler.InitByConfigs(context, referenceConfig, null);
                         int check = configUpdateHandler.PerformUpdateCheck();
                         // A check result of -9000 skips the update without an error; any other
                         // non-zero value aborts the upload and 0 runs the update.
@@ -417,7 +417,7 @@ namespace WebClient.Controllers.Tenant
             string fileName = IO.Path.GetFileName(filePath);
             // The reference configuration is always read from the tenant template file configured
             // in TemplateLocationConfiguration.
-            return new ConfigData(MelvoRa.Msx.Application.ConfigINI.GeneralConfig.EConfigType.File, fileName, filePath, user.DisplayName);
+            return new ConfigData(MelvoRa.Msx.Application.ConfigINI.GeneralConfig.EConfigType.File, fileName, filePath, user.DisplayName, false);
         }
 
         #region Private

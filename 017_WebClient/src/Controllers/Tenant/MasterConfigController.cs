@@ -67,7 +67,12 @@ namespace WebClient.Controllers.Tenant
         [HttpGet]
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access master configs [" + PermissionClass + ":" + PermissionView + "]")]
-        public SellenorList<MasterConfig> GetAll() => _masterConfigsService.GetAll().Protect(_dataProtector);
+        public SellenorList<MasterConfig> GetAll()
+        {
+            var list = _masterConfigsService.GetAll();
+            list.Protect(_dataProtector);
+            return list;
+        }
 
         [CacheConfigLoad]
         [WCActionAuthorize(nameof(GetSingle), PermissionClass, Permission = PermissionView)]

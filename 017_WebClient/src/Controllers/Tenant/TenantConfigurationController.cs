@@ -276,7 +276,7 @@ namespace WebClient.Controllers.Tenant
             {
                 // A missing entry becomes a 404, while an entry that exists but fails to load
                 // becomes a server error below.
-                if (!data.Exists())
+                if (!data.Exists(false))
                 {
                     throw new ExceptionNotFound($"LDIF of tenant '{tenant.DisplayName}' was not found.");
                 }
@@ -305,7 +305,7 @@ namespace WebClient.Controllers.Tenant
         /// </summary>
         internal static ConfigData GetConfigurationAccess(TNT.Tenant tenant,ITenantMaintenanceServices tenantMaintenanceServices)
         {            
-            return tenantMaintenanceServices.GetConfigurationAccess(new TenantConfigInfo(tenant));
+            return tenantMaintenanceServices.GetConfigurationAccess(new TenantConfigInfo(tenant), false);
         }
     }
 }

@@ -138,7 +138,7 @@ namespace WebClient.Controllers.Config.ClerkModule
                 }
             };
 
-            var transaction = _transactionFactory.CreateTransactionTC(References);
+            var transaction = _transactionFactory.CreateTransactionTC(References, false);
 
             SellenorDBCollection<TC.JobClerkJournal> journals;
             SellenorDBCollection<TC.JobClerkAction> actions;
@@ -171,7 +171,7 @@ namespace WebClient.Controllers.Config.ClerkModule
                         var logItem = new ChangeLogObject(journal, ChangeType.Update);
                         pocoRetroactive.ChangeLogData = logItem;
                         journal.ChangeOnlyIfValueChanged = true;
-                        Services.ExportToGeminiObject(pocoRetroactive, journal);
+                        MelvoRa.Gemini.Poco.Services.ExportToGeminiObject(pocoRetroactive, journal);
                         logItems.Add(logItem);
                     }
                 }
@@ -191,7 +191,7 @@ namespace WebClient.Controllers.Config.ClerkModule
                             var logItem = new ChangeLogObject(action, ChangeType.Update);
                             poco.ChangeLogData = logItem;
                             action.ChangeOnlyIfValueChanged = true;
-                            Services.ExportToGeminiObject(poco, action);
+                            MelvoRa.Gemini.Poco.Services.ExportToGeminiObject(poco, action);
                             logItems.Add(logItem);
                         }
                     }
@@ -233,7 +233,7 @@ namespace WebClient.Controllers.Config.ClerkModule
             }
 
             var currentTenant = _currentTenantService.GetTenant();
-            using (var transaction = _transactionFactory.CreateTransaction<TNT.Tenant>())
+            using (var transaction = _transactionFactory.CreateTransaction<TNT.Tenant>(null))
             {
                 var context = transaction.Context;
 
@@ -278,7 +278,7 @@ namespace WebClient.Controllers.Config.ClerkModule
             _jobClerkJournalService.CreateSingle(poco, parameters =>
             {
                 parameters.ReferenceResolving = References;
-                parameters.GetTemplate = ctx => _jobsService.GetTemplate(ctx, ref orig);
+                parameters.GetTemplate = ctx => _jobsService.GetTemplate(ctx, out orig);
                 parameters.AfterEntityExport = e =>
                 {
                     e.DisplayName = e.DisplayName + " (" + StringTools.CreateUniqueString().Substring(0, 10) + ")";
@@ -304,7 +304,7 @@ namespace WebClient.Controllers.Config.ClerkModule
             _jobClerkActionService.CreateSingle(poco, parameters =>
             {
                 parameters.ReferenceResolving = References;
-                parameters.GetTemplate = ctx => _jobsService.GetTemplate(ctx, ref orig);
+                parameters.GetTemplate = ctx => _jobsService.GetTemplate(ctx, out orig);
                 parameters.AfterEntityExport = e =>
                 {
                     e.DisplayName = e.DisplayName + " (" + StringTools.CreateUniqueString().Substring(0, 10) + ")";

@@ -137,7 +137,7 @@ namespace WebClient.Controllers.Config.TrailerModule
         public async Task<TrailerDocument> GetSingle(long id, OverrideOption? @override = null)
         {
             // The override option is optional and is forwarded as null when the query omits it.
-            var result = await _trailerDocumentService.GetAsync(id, @override: @override);
+            var result = await _trailerDocumentService.GetAsync(id, @override);
 
             // Protect is applied before returning, as in every other action that returns model
             // data.
