@@ -40,6 +40,8 @@ namespace WebClient
     /// </summary>
     public static IContainer BuildContainer()
     {
+      // TC's classes are searched in the access-right and permission schemas without their namespace.
+      MelvoRa.Gemini.ObjectAccess.Services.ModelBaseToSearchWithoutNamespace = TC.SellenorDBEntityTC.ClassSchema;
       var logic = typeof(MelvoRa.Msx.Frontend.Webclient.Data.DeleteMultipleResult).Assembly;
       var web = typeof(WebApiApplication).Assembly;
 
