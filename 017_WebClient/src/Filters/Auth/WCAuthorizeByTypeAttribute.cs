@@ -1,3 +1,5 @@
+using System.Web.Http.Controllers;
+using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using ObjAccess;
 
 namespace WebClient.Filters.Auth
@@ -20,6 +22,17 @@ namespace WebClient.Filters.Auth
     public WCAuthorizeByTypeAttribute(Root.TokenType tokenType)
     {
       _types = tokenType;
+    }
+
+    /// <summary>
+    /// 403 unless the token type is among the flags.
+    /// </summary>
+    protected override void CheckTokenType(HttpActionContext actionContext, Root.TokenType tokenType)
+    {
+      if (!_types.HasFlag(tokenType))
+      {
+        throw new ExceptionBadTokenType(AuthAttributeHelper.GetDomain(actionContext), tokenType, _types);
+      }
     }
   }
 

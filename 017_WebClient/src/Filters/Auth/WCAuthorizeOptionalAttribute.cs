@@ -2,8 +2,10 @@ using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Net;
+using System.Net.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
+using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using Microsoft.Extensions.Logging;
 using ObjAccess;
 using WebClient.Diagnostics;
@@ -16,6 +18,28 @@ namespace WebClient.Filters.Auth
   /// </summary>
   public class WCAuthorizeOptionalAttribute : AuthorizationFilterAttribute
   {
+    /// <summary>
+    /// Without a token the request goes through anonymously; a sent token must hold a valid
+    /// session, whose user then becomes the current user.
+    /// </summary>
+    public override void OnAuthorization(HttpActionContext actionContext)
+    {
+      if (!actionContext.Request.Headers.Contains("Authorization"))
+      {
+        return;
+      }
+
+      Stopwatch timing = Stopwatch.StartNew();
+      var logger = (ILogger)actionContext.Request.GetDependencyScope().GetService(typeof(ILogger<WCAuthorizeOptionalAttribute>));
+      if (WCAuthorizeAllAttribute.GetUser(actionContext) == null)
+      {
+        LogTiming(timing, logger, "invalid token");
+        throw new ExceptionUnauthorized(AuthAttributeHelper.GetDomain(actionContext), "User was not logged in.");
+      }
+
+      LogTiming(timing, logger, null);
+    }
+
     /// <summary>
     /// Log a time measurement
     /// </summary>

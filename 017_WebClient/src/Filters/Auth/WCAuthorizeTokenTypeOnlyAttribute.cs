@@ -1,3 +1,5 @@
+using System.Web.Http.Controllers;
+using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using ObjAccess;
 
 namespace WebClient.Filters.Auth
@@ -18,5 +20,16 @@ namespace WebClient.Filters.Auth
     }
 
     private readonly Root.TokenType _tokenType;
+
+    /// <summary>
+    /// 403 unless the token is of exactly this type.
+    /// </summary>
+    protected override void CheckTokenType(HttpActionContext actionContext, Root.TokenType tokenType)
+    {
+      if (tokenType != _tokenType)
+      {
+        throw new ExceptionBadTokenType(AuthAttributeHelper.GetDomain(actionContext), tokenType, _tokenType);
+      }
+    }
   }
 }
