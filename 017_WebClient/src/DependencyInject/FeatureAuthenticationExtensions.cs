@@ -66,6 +66,19 @@ namespace WebClient.DependencyInject
             });
 
             services.TryAddTransient<IUserManager, UserManager>();
+
+            // Sessions are kept in the web client database (multi-tenant: in the tenant's database for
+            // tenant users); a read-only web client only reads them.
+            services.TryAddTransient<MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence.IUserPersistance>(sp =>
+            {
+                var configuration = sp.GetRequiredService<IOptionsMonitor<WebClientConfiguration>>().CurrentValue;
+                var logger = sp.GetRequiredService<Microsoft.Extensions.Logging.ILoggerFactory>().CreateLogger("UserPersistance");
+                var encryptor = sp.GetRequiredService<ISessionDataEncyptor>();
+                MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence.IUserPersistance persistance = configuration.MultiTenant
+                    ? new MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence.UserPersistDatabaseGeminiMT(logger, encryptor, "Sessions", new System.Lazy<IDatabaseConfiguration>(() => sp.GetRequiredService<IDatabaseConfiguration>()), configuration)
+                    : new MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence.UserPersistDatabaseGemini(logger, encryptor, "Sessions", configuration.DatabaseConfiguration.DatabaseConnectionStringWebClientDB, configuration.ExpirationTime);
+                return configuration.ReadOnly ? new MelvoRa.Msx.Frontend.Webclient.Authentication.Persistence.UserPersistReadOnly(persistance) : persistance;
+            });
             services.TryAddTransient<IWindowsAuthorizationService, WindowsAuthorizationService>();
 
             return services;
