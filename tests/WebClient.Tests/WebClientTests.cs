@@ -14,7 +14,7 @@ namespace WebClient.Tests
     /// </summary>
     public class WebClientTests
     {
-        private static readonly HttpClient Client = CreateClient();
+        internal static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
         {
@@ -36,14 +36,6 @@ namespace WebClient.Tests
         }
 
         private static HttpResponseMessage Get(string path) => Client.GetAsync(path).Result;
-
-        [Fact]
-        public void General_ListsTheTimeZonesOfThisMachine()
-        {
-            var response = Get("api/tellavel/general/timezones");
-            Assert.True(response.StatusCode == HttpStatusCode.OK, response.Content.ReadAsStringAsync().Result);
-            Assert.Contains("\"Id\":\"Europe/Berlin\"", response.Content.ReadAsStringAsync().Result);
-        }
 
         [Fact]
         public void Licences_RefuseACallerWhoIsNotSignedIn()
