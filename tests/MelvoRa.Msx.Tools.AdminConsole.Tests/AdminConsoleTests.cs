@@ -11,16 +11,20 @@ using Xunit;
 public class AdminConsoleTests
 {
     static readonly string Bin = Path.GetDirectoryName(typeof(AdminConsoleTests).Assembly.Location);
+    // the admin console's own folder, where its build lays out the AD directory (MelvoRa.Msx.Directory.AD.dll)
+    static readonly string Console = Path.Combine(Bin, "../../../../../021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48");
     static readonly string Sql = Path.Combine(Bin, "../../../../../030_DBSchema/sql");
 
-    static (int Code, string Out) Run(params string[] args) => RunWithRegistry(null, args);
+    static (int Code, string Out) Run(params string[] args) => RunWithEnvironment(null, null, args);
 
     // registry: Mono's registry folder for the run (MONO_REGISTRY_PATH), which holds the server's settings.
-    static (int Code, string Out) RunWithRegistry(string registry, params string[] args)
+    static (int Code, string Out) RunWithRegistry(string registry, params string[] args) => RunWithEnvironment("MONO_REGISTRY_PATH", registry, args);
+
+    static (int Code, string Out) RunWithEnvironment(string name, string value, params string[] args)
     {
         var psi = new ProcessStartInfo("mono", string.Join(" ", new[] { Path.Combine(Bin, "MelvoRa.Msx.Tools.AdminConsole.exe") }.Concat(args).Select(a => "\"" + a + "\"")))
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        if (registry != null) psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+        if (name != null) psi.EnvironmentVariables[name] = value;
         var p = Process.Start(psi);
         var err = p.StandardError.ReadToEndAsync();
         var o = p.StandardOutput.ReadToEnd();
@@ -73,6 +77,41 @@ public class AdminConsoleTests
         var r = Run("-tool=GetAzureToken", "-ClientSecret=s");
         Assert.Equal(20, r.Code);
         Assert.Contains("Must provide client app identifier", r.Out);
+    }
+
+    // TestLogin1 signs in against the Active Directory stand-in (stubs/ActiveDirectory) on 127.0.0.1, serving a file the test writes.
+    [Fact]
+    public void TestLogin1AuthenticatesAgainstADAndListsTheGroups()
+    {
+        var ldif = Path.GetTempFileName();
+        File.WriteAllText(ldif, "dn: DC=t,DC=local\nobjectClass: domain\n\ndn: CN=Staff,DC=t,DC=local\nobjectClass: group\nobjectSid: S-1-5-21-1-2-3-1201\nmember: CN=Ann,DC=t,DC=local\n\n" +
+            "dn: CN=Ann,DC=t,DC=local\nobjectClass: user\nsAMAccountName: ann\nuserPrincipalName: ann@t.local\nobjectSid: S-1-5-21-1-2-3-1104\nuserPassword: Pa55!\n");
+        var r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + Console, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=Pa55!");
+        Assert.Equal(0, r.Code);
+        Assert.Contains("1 group(s) found in default LDAP namespace: Staff", r.Out);
+        r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + Console, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=wrong");
+        Assert.Equal(10, r.Code);
+        Assert.Contains("Could not validate credentials", r.Out);
+    }
+
+    // TestLogin2 and GetAzureToken sign in at the Azure stand-in (stubs/AzureDirectory), reached through the process proxy.
+    [Fact]
+    public void TestLogin2AndGetAzureTokenSignInAtAzure()
+    {
+        using (var server = new AzureDirectory.AzureDirectoryServer())
+        {
+            server.Attach();
+            server.AddApp("app-id", "app-secret");
+            server.AddUser("u1", "anna@example.org", "Anna", "anna@example.org", "Pa55!");
+            server.AddGroup("g1", "Staff", "staff@example.org", "u1");
+            var r = RunWithEnvironment("https_proxy", server.ProxyAddress, "-tool=TestLogin2", "-AzureTenantId=tenant-1", "-AzureClientId=app-id",
+                "-AzureClientSecretKey=app-secret", "-LoginUser=anna@example.org", "-LoginPassword=Pa55!");
+            Assert.True(r.Code == 0, r.Out);
+            Assert.Contains("1 group(s) found in default LDAP namespace: Staff", r.Out);
+            r = RunWithEnvironment("https_proxy", server.ProxyAddress, "-tool=GetAzureToken", "-ClientId=app-id", "-ClientSecret=app-secret",
+                "-Authority=https://login.microsoftonline.com/tenant-1", "-Resource=https://graph.microsoft.com");
+            Assert.True(r.Code == 0, r.Out);
+        }
     }
 
     [Fact]
