@@ -111,7 +111,7 @@ web() {
   rm -rf "$site" && mkdir -p "$site/bin" "$ngx"
   cp 017_WebClient/Global.asax 017_WebClient/Web.config "$site/"
   cp -r 017_WebClient/App_Data "$site/"
-  cp 017_WebClient/bin/Debug/net48/*.dll "$site/bin/"
+  cp 017_WebClient/bin/Debug/net48/*.dll 017_WebClient/bin/Debug/net48/*.ldf "$site/bin/"
   cat >"$ngx/nginx.conf" <<NGINX
 worker_processes 1;
 daemon off;

@@ -42,7 +42,7 @@ namespace WebClient.Tests
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
         }
 
-        private static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
+        internal static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             if (token != null)
@@ -51,14 +51,14 @@ namespace WebClient.Tests
         }
 
         /// <summary>The body of a call under a token of the given type and tenant, which must answer the given status.</summary>
-        private static string SignedIn(string path, string json = null, TokenType type = TokenType.Tenant, HttpStatusCode status = HttpStatusCode.OK, string tenant = null)
+        internal static string SignedIn(string path, string json = null, TokenType type = TokenType.Tenant, HttpStatusCode status = HttpStatusCode.OK, string tenant = null)
         {
             _ = SignedInClient;
             string token = Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = type, TenantId = tenant });
             return Body(Send(json == null ? HttpMethod.Get : HttpMethod.Post, path, json, token), status);
         }
 
-        private static string Body(HttpResponseMessage response, HttpStatusCode status)
+        internal static string Body(HttpResponseMessage response, HttpStatusCode status)
         {
             string body = response.Content.ReadAsStringAsync().Result;
             Assert.True(response.StatusCode == status, (int)response.StatusCode + " " + body);

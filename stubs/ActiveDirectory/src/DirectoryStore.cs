@@ -40,7 +40,7 @@ namespace System.DirectoryServices
       {
         var file = Environment.GetEnvironmentVariable("ACTIVE_DIRECTORY_LDIF");
         if (string.IsNullOrEmpty(file))
-          file = Path.Combine(Path.GetDirectoryName(typeof(DirectoryStore).Assembly.Location), "ActiveDirectory.ldf");
+          file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(DirectoryStore).Assembly.CodeBase).LocalPath), "ActiveDirectory.ldf"); // not the shadow copy
         var stamp = File.Exists(file) ? File.GetLastWriteTimeUtc(file) : DateTime.MinValue;
         var store = _current;
         if (store == null || store._file != file || store._stamp != stamp)
