@@ -97,7 +97,19 @@ livedata_service() {
 
 admin() {
   build_one 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj
-  mono 021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe "$@"
+  local exe=021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe
+  case " $* " in
+    *" -tool=TestLogin2 "*|*" -tool=GetAzureToken "*)
+      # Azure sign-in and Graph: the stand-in (stubs/AzureDirectory) serves directory.txt, reached through the process proxy
+      build_one stubs/AzureDirectory/AzureDirectory.csproj
+      local proxy rc
+      coproc AZURE { mono stubs/AzureDirectory/bin/Debug/net48/AzureDirectory.exe stubs/AzureDirectory/directory.txt; }
+      read -r proxy <&"${AZURE[0]}"
+      https_proxy="$proxy" mono "$exe" "$@"; rc=$?
+      eval "exec ${AZURE[1]}>&-"; wait "$AZURE_PID"
+      return $rc ;;
+  esac
+  mono "$exe" "$@"
 }
 
 # Lays out the web back end (017) in .run/site (Global.asax, Web.config, App_Data, bin/) and serves it with
