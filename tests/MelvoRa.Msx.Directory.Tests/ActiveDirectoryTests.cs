@@ -9,7 +9,7 @@ namespace MelvoRa.Msx.Directory.Tests
     // The AD directory searches the Active Directory stand-in (stubs/ActiveDirectory) on 127.0.0.1, which serves activedirectory.ldf.
     public class ActiveDirectoryTests
     {
-        private static IAccessDirectory Directory(string server)
+        internal static IAccessDirectory Directory(string server)
         {
             Environment.SetEnvironmentVariable("ACTIVE_DIRECTORY_LDIF", Path.Combine(Path.GetDirectoryName(typeof(ActiveDirectoryTests).Assembly.Location), "../../../activedirectory.ldf"));
             return (IAccessDirectory)new AD.MefDirectory().Init(new Settings { ADServers = new List<string> { server } });
