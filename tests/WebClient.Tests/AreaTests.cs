@@ -28,7 +28,7 @@ namespace WebClient.Tests
         }
 
         private static readonly HttpClient SignedInClient = CreateSignedInClient();
-        private static IContainer Container;
+        internal static IContainer Container;
 
         private static HttpClient CreateSignedInClient()
         {

@@ -1,0 +1,93 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using Autofac;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.xml;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using Microsoft.Extensions.Options;
+using Xunit;
+using TokenType = ObjAccess.Root.TokenType;
+
+namespace WebClient.Tests
+{
+    /// <summary>The mail-server stand-in on the web client's remoting address, with a status document in its data folder.</summary>
+    public sealed class MailServerStandIn : IDisposable
+    {
+        private readonly Process _process;
+
+        public MailServerStandIn()
+        {
+            string bin = Path.GetDirectoryName(typeof(MailServerStandIn).Assembly.Location);
+            string data = Path.Combine(bin, "MailServerData");
+            Directory.CreateDirectory(data);
+            File.WriteAllText(Path.Combine(data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
+            _process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            // "listening on ...", or nothing when a stand-in already holds the port (then that one answers)
+            _process.StandardOutput.ReadLine();
+            // the test host reads no Web.config: the site's SSlMode=false (the stand-in answers plain http)
+            _ = AreaTests.SignedIn("api/tellavel/general/timezones");
+            AreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+        }
+
+        public void Dispose()
+        {
+            if (!_process.HasExited)
+                _process.Kill();
+        }
+    }
+
+    public class ServerAreaTests : IClassFixture<MailServerStandIn>
+    {
+        /// <summary>A configuration document holding one entity of type T.</summary>
+        internal static string Document<T>(Action<T> fill) where T : SellenorDBEntity, new()
+        {
+            var db = SellenorDBDatabaseMemory.Create();
+            TC.Root.RegisterSchema(db.SchemaSet);
+            var ctx = db.CreateContext();
+            var entity = ctx.CreateInstance<T>();
+            fill(entity);
+            ctx.UpdateEntity(entity);
+            return SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options());
+        }
+
+        private static string Call(HttpMethod method, string path, TokenType type, string json = null, HttpStatusCode status = HttpStatusCode.OK)
+        {
+            string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = type });
+            var response = AreaTests.Send(method, path, json, token);
+            return response.Content == null ? "" : AreaTests.Body(response, status);
+        }
+
+        [Fact]
+        public void ServerAdmin_DebugLogStateAndLevelSetOnTheMailServerAreReadBack()
+        {
+            Call(HttpMethod.Put, "api/tellavel/serveradmin/debuglog?state=true&server=127.0.0.1", TokenType.Master, "{}");
+            Call(HttpMethod.Put, "api/tellavel/serveradmin/debuglog/domain/3/5?server=127.0.0.1", TokenType.Master, "{}");
+            Assert.Equal("true", Call(HttpMethod.Get, "api/tellavel/serveradmin/debuglog?server=127.0.0.1", TokenType.Master));
+            Assert.Equal("5", Call(HttpMethod.Get, "api/tellavel/serveradmin/debuglog/domain/3?server=127.0.0.1", TokenType.Master));
+        }
+
+        [Fact]
+        public void ServerStatus_StatusDataIsTheMailServersStatusDocument() =>
+            Assert.Contains("\"DisplayName\":\"mx-status-area\"", Call(HttpMethod.Get, "api/tellavel/serverstatus/statusdata?server=127.0.0.1", TokenType.Master));
+
+        [Fact]
+        public void MasterConfig_AnUnknownIdIsNotFound() =>
+            Assert.Contains("Single instance of MasterConfig not found", Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/987654321", TokenType.Master, status: HttpStatusCode.NotFound));
+
+        [Fact]
+        public void Configuration_AnUploadedConfigurationIsDownloadedUnderTheLock()
+        {
+            string config = Document<TC.ToolServer>(s => s.Name = "srv-area-upload");
+            Assert.Equal("true", Call(HttpMethod.Post, "api/tellavel/configuration/lock", TokenType.Single));
+            Call(HttpMethod.Put, "api/tellavel/configuration/upload", TokenType.Single, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(config)) + "\"}");
+            Assert.Contains("srv-area-upload", Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single));
+            Assert.Equal("true", Call(HttpMethod.Post, "api/tellavel/configuration/unlock", TokenType.Single));
+        }
+    }
+}
