@@ -16,29 +16,29 @@ using TokenType = ObjAccess.Root.TokenType;
 
 namespace WebClient.Tests
 {
-    /// <summary>The mail-server stand-in on the web client's remoting address, with a status document in its data folder.</summary>
-    public sealed class MailServerStandIn : IDisposable
+    /// <summary>
+    /// The mail-server stand-in on the web client's remoting address, with a status document in its data folder:
+    /// one process for all test classes, stopped when the tests end.
+    /// </summary>
+    public sealed class MailServerStandIn
     {
-        private readonly Process _process;
+        private static readonly Lazy<Process> Shared = new Lazy<Process>(Start);
 
-        public MailServerStandIn()
+        public MailServerStandIn() => _ = Shared.Value;
+
+        private static Process Start()
         {
             string bin = Path.GetDirectoryName(typeof(MailServerStandIn).Assembly.Location);
             string data = Path.Combine(bin, "MailServerData");
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
-            _process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            // "listening on ...", or nothing when a stand-in already holds the port (then that one answers)
-            _process.StandardOutput.ReadLine();
+            var process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (!process.HasExited) process.Kill(); };
+            process.StandardOutput.ReadLine(); // "listening on ..."
             // the test host reads no Web.config: the site's SSlMode=false (the stand-in answers plain http)
             _ = AreaTests.SignedIn("api/tellavel/general/timezones");
             AreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
-        }
-
-        public void Dispose()
-        {
-            if (!_process.HasExited)
-                _process.Kill();
+            return process;
         }
     }
 
