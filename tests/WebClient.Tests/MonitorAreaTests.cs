@@ -1,0 +1,69 @@
+using System;
+using System.Data.Odbc;
+using System.Net;
+using Xunit;
+using TokenType = ObjAccess.Root.TokenType;
+
+namespace WebClient.Tests
+{
+    /// <summary>
+    /// The monitor areas (quarantines, statistics, processing logs, live data, change log) through the start's
+    /// configuration; rows they read are put into the statistics and web client database (MariaDB `backend`).
+    /// </summary>
+    public class MonitorAreaTests
+    {
+        private static void Sql(string sql, params object[] values)
+        {
+            using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
+            using (var command = new OdbcCommand(sql, connection))
+            {
+                foreach (object value in values)
+                    command.Parameters.AddWithValue("p" + command.Parameters.Count, value);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void ProcessingLogs_FindTheLogOfASender()
+        {
+            string sender = "monitor-" + Guid.NewGuid().ToString("N") + "@example.org";
+            Sql("INSERT INTO ProcessingLog (StartTime, EndTime, LastModDate, Sender, Recipients, Subject, MessageId, ServerName) VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                DateTime.UtcNow, DateTime.UtcNow, DateTime.UtcNow, sender, "anna@example.org", "Monitor report", "<m1@example.org>", "mon1");
+            try
+            {
+                string body = AreaTests.SignedIn("api/tellavel/processinglogs?Sender=" + Uri.EscapeDataString(sender));
+                Assert.Contains("\"TotalCount\":1", body);
+                Assert.Contains("\"Subject\":\"Monitor report\"", body);
+            }
+            finally { Sql("DELETE FROM ProcessingLog WHERE Sender = ?", sender); }
+        }
+
+        [Fact]
+        public void StatisticsHelper_ListTheServersOfTheStatistics()
+        {
+            string server = "mon-" + Guid.NewGuid().ToString("N");
+            Sql("INSERT INTO RPSSummary (NameServer, SummaryStart, SummaryEnd, MailsIn, MailsOut) VALUES (?, ?, ?, ?, ?)", server, DateTime.UtcNow.AddHours(-1), DateTime.UtcNow, 3L, 4L);
+            try { Assert.Contains(server, AreaTests.SignedIn("api/tellavel/reporting.svc/stats/servers", type: TokenType.Server)); }
+            finally { Sql("DELETE FROM RPSSummary WHERE NameServer = ?", server); }
+        }
+
+        [Fact]
+        public void StatisticsBasic_RefuseAScaleThatIsNoNumber() => Assert.Contains("Parameter value 'day' is not a valid integer",
+            AreaTests.SignedIn("api/gbs/reporting.svc/stats/badmail?startDate=2024-01-01&endDate=2024-01-31&scale=day", status: HttpStatusCode.BadRequest));
+
+        [Fact]
+        public void StatisticsAdvanced_RefuseAnUnknownScale() => Assert.Contains("A scale of 99 is invalid",
+            AreaTests.SignedIn("api/tellavel/reporting.svc/stats/adv/restrictions", "{\"StartDate\":\"2024-01-01T00:00:00Z\",\"EndDate\":\"2024-01-31T00:00:00Z\",\"Scale\":99,\"Filter\":{\"JobNames\":[]}}", status: HttpStatusCode.BadRequest));
+
+        [Fact]
+        public void ChangeLog_ListTheConfigChangesOfTheInstallation()
+        {
+            string user = "monitor-" + Guid.NewGuid().ToString("N");
+            Sql("INSERT INTO ChangeLog (Action, ContentType, GeminiIdentifier, ModificationDate, LastModDate, TenantIdentifier, UserDisplayName, UserIdentifier, ChangedObjectData) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                1L, 0L, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", DateTime.UtcNow, DateTime.UtcNow, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", user, user + "@example.org", "");
+            try { Assert.Contains(user, AreaTests.SignedIn("api/tellavel/changelog/config", type: TokenType.Master)); }
+            finally { Sql("DELETE FROM ChangeLog WHERE UserDisplayName = ?", user); }
+        }
+    }
+}
