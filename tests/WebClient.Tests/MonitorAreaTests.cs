@@ -1,6 +1,11 @@
 using System;
 using System.Data.Odbc;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
+using System.Net.Http;
+using Autofac;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Xunit;
 using TokenType = ObjAccess.Root.TokenType;
 
@@ -55,6 +60,18 @@ namespace WebClient.Tests
         [Fact]
         public void StatisticsAdvanced_RefuseAnUnknownScale() => Assert.Contains("A scale of 99 is invalid",
             AreaTests.SignedIn("api/tellavel/reporting.svc/stats/adv/restrictions", "{\"StartDate\":\"2024-01-01T00:00:00Z\",\"EndDate\":\"2024-01-31T00:00:00Z\",\"Scale\":99,\"Filter\":{\"JobNames\":[]}}", status: HttpStatusCode.BadRequest));
+
+        [Fact]
+        public void ExcelExport_PutsTheCsvRowsIntoAWorkbook()
+        {
+            string token = WebApiApplication.BuildContainer().Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Server });
+            var response = AreaTests.Send(HttpMethod.Post, "api/tellavel/reporting.svc/stats/csv2xls",
+                "{\"CSVContent\":\"Count;Serie\\n40;mon1\\n7;mon2\\n2;mon1\",\"XLSOptions\":{\"ChartOptions\":{\"Type\":1}}}", token);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            using (var workbook = new ZipArchive(new MemoryStream(response.Content.ReadAsByteArrayAsync().Result)))
+            using (var sheet = new StreamReader(workbook.GetEntry("xl/worksheets/sheet1.xml").Open()))
+                Assert.Contains("<x:v>42</x:v>", sheet.ReadToEnd()); // 40 + 2 for mon1
+        }
 
         [Fact]
         public void ChangeLog_ListTheConfigChangesOfTheInstallation()
