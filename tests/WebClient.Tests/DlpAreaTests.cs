@@ -1,0 +1,94 @@
+using System;
+using System.Data.Odbc;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using Autofac;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Options;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using Xunit;
+
+namespace WebClient.Tests
+{
+    /// <summary>
+    /// DLP reports, DLP settings, user lists, user requests, password management and licences through the start's configuration.
+    /// </summary>
+    public class DlpAreaTests
+    {
+        private const string Db = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
+        private const string ConfigName = "DlpAreaTests";
+        private static readonly string ConfigId = SeedDlpConfig();
+
+        /// <summary>The mail server holds the DLP collect configuration; its stand-in keeps none, so the configuration the
+        /// reports look up is put where the metric service keeps the last one it read. Its data rows go into the statistics tables.</summary>
+        private static string SeedDlpConfig()
+        {
+            var container = Container();
+            var context = MelvoRa.Msx.Frontend.Webclient.Remoting.RemotingContextHelper.CreateContextFromXml("<Root><Tables/></Root>");
+            var database = (TC.DBConnection)context.CreateTemporaryInstanceBySchema(TC.DBConnection.ClassSchema);
+            database.DisplayName = "backend";
+            database.DBType = (long)TC.Root.DatabaseType.MariaDb;
+            database.ADOString = Db;
+            var cfg = (TC.DLPCollectConfig)context.CreateTemporaryInstanceBySchema(TC.DLPCollectConfig.ClassSchema);
+            cfg.DisplayName = ConfigName;
+            cfg.EnableCollectMailSize = true;
+            cfg.Database = database;
+            container.Resolve<IMemoryCache>().Set("TELLAVEL#DlpMetricService#DlpCollectConfig#" + ConfigName, cfg, TimeSpan.FromHours(1));
+            Sql("DELETE FROM DLPBaseline WHERE CollectConfigID = ?", ConfigName);
+            Sql("DELETE FROM DLPCollect WHERE CollectConfigID = ?", ConfigName);
+            Sql("DELETE FROM DLPLive WHERE CollectConfigID = ?", ConfigName);
+            foreach (var (sender, mails) in new[] { ("anna@example.org", 4L), ("bert@example.org", 9L) })
+            {
+                // the collector writes every figure; the ones a test does not look at are 0
+                Row("DLPBaseline", "AttachmentCountMax AttachmentCountMean AttachmentCountMin AttachmentCountPerDay BodySizeMax BodySizeMean BodySizeMin BodySizePerDay MailSizeMax MailSizeMean MailSizeMin MailSizePerDay RecipientCountMax RecipientCountMean RecipientCountMin RecipientCountPerDay",
+                    "MailsPerDay, CreationDate, Sender", mails, new DateTime(2024, 3, 1), sender);
+                Row("DLPCollect", "AttachmentCount AttachmentCountMax AttachmentCountMin BodySize BodySizeMax BodySizeMin MailSize MailSizeMax MailSizeMin RecipientCount RecipientCountMax RecipientCountMin",
+                    "MailCount, CollectBegin, CollectEnd, Sender", mails, new DateTime(2024, 3, 4), new DateTime(2024, 3, 5), sender);
+                Row("DLPLive", "CurAttachmentCount CurBodySizeSum CurMailSizeSum CurRecipientCount", "CurMailCount, Date, Sender", mails, new DateTime(2024, 3, 5, 10, 0, 0), sender);
+            }
+            return ConfigName;
+        }
+
+        /// <summary>The container of the signed-in host; the remoting protocol as Web.config sets it (SSlMode false), which
+        /// the test runner's own configuration file does not carry.</summary>
+        internal static IContainer Container()
+        {
+            _ = AreaTests.SignedIn("api/tellavel/general/timezones");
+            var container = (IContainer)typeof(AreaTests).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+            return container;
+        }
+
+        private static void Row(string table, string zeros, string columns, params object[] values) =>
+            Sql($"INSERT INTO {table} ({zeros.Replace(' ', ',')}, CollectConfigID, {columns}) VALUES ({string.Join(",", zeros.Split(' ').Select(_ => "0"))}, ?{string.Concat(values.Select(_ => ", ?"))})",
+                new object[] { ConfigName }.Concat(values).ToArray());
+
+        private static void Sql(string sql, params object[] values)
+        {
+            using (var connection = new OdbcConnection(Db))
+            using (var command = new OdbcCommand(sql, connection))
+            {
+                foreach (var value in values)
+                    command.Parameters.AddWithValue("p" + command.Parameters.Count, value);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void DlpBaseline_RanksTheSendersByAMetric() => Assert.Contains("{\"Value\":9,\"Identifier\":\"bert@example.org\"",
+            AreaTests.SignedIn($"api/tellavel/dlp/baseline/{ConfigId}/0-DLPBaseline-MailsPerDay/users", "{}"));
+
+        [Fact]
+        public void DlpCollect_RanksTheSendersOfATimeframe() => Assert.Contains("{\"Value\":9,\"Identifier\":\"bert@example.org\"",
+            AreaTests.SignedIn($"api/tellavel/dlp/collect/{ConfigId}/0-DLPCollect-MailCount/topn", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
+
+        [Fact]
+        public void DlpLive_RanksTheSendersOfATimeframe() => Assert.Contains("{\"Value\":9,\"Identifier\":\"bert@example.org\"",
+            AreaTests.SignedIn($"api/tellavel/dlp/live/{ConfigId}/0-DLPLive-CurMailCount/topn", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
+
+        [Fact]
+        public void DlpCommon_NamesNoCategoriesOfAConfigurationWithoutThem() => Assert.Equal("[]", AreaTests.SignedIn($"api/tellavel/dlp/{ConfigId}/metrics/categories"));
+    }
+}
