@@ -34,6 +34,9 @@ namespace WebClient.Tests
             cfg.DisplayName = ConfigName;
             cfg.EnableCollectMailSize = true;
             cfg.Database = database;
+            var category = (TC.FingerPrintCategory)context.CreateTemporaryInstanceBySchema(TC.FingerPrintCategory.ClassSchema);
+            category.DisplayName = "Contracts";
+            cfg.AttaCategoriesAdd(new MelvoRa.Gemini.SellenorDBCollection<TC.FingerPrintCategory> { category });
             container.Resolve<IMemoryCache>().Set("TELLAVEL#DlpMetricService#DlpCollectConfig#" + ConfigName, cfg, TimeSpan.FromHours(1));
             Sql("DELETE FROM DLPBaseline WHERE CollectConfigID = ?", ConfigName);
             Sql("DELETE FROM DLPCollect WHERE CollectConfigID = ?", ConfigName);
@@ -89,6 +92,6 @@ namespace WebClient.Tests
             AreaTests.SignedIn($"api/tellavel/dlp/live/{ConfigId}/0-DLPLive-CurMailCount/topn", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
 
         [Fact]
-        public void DlpCommon_NamesNoCategoriesOfAConfigurationWithoutThem() => Assert.Equal("[]", AreaTests.SignedIn($"api/tellavel/dlp/{ConfigId}/metrics/categories"));
+        public void DlpCommon_NamesTheAttachmentCategoriesOfAConfiguration() => Assert.Contains("\"DisplayName\":\"Contracts\"", AreaTests.SignedIn($"api/tellavel/dlp/{ConfigId}/metrics/categories"));
     }
 }
