@@ -14,8 +14,22 @@ namespace WebClient.Tests
     /// <summary>
     /// DLP reports, DLP settings, user lists, user requests, password management and licences through the start's configuration.
     /// </summary>
-    public class DlpAreaTests
+    public class DlpAreaTests : IClassFixture<DlpAreaTests.MailServerStandIn>
     {
+        /// <summary>The mail-server stand-in where App_Data/WebClient.config.xml points, unless one serves there already.</summary>
+        public sealed class MailServerStandIn : IDisposable
+        {
+            private readonly IDisposable _host;
+
+            public MailServerStandIn()
+            {
+                try { new System.Net.Sockets.TcpClient("127.0.0.1", 8091).Dispose(); }
+                catch (System.Net.Sockets.SocketException) { _host = MailServer.MailServerService.Start("http://127.0.0.1:8091/"); }
+            }
+
+            public void Dispose() => _host?.Dispose();
+        }
+
         private const string Db = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
         private const string ConfigName = "DlpAreaTests";
         private static readonly string ConfigId = SeedDlpConfig();
@@ -93,5 +107,24 @@ namespace WebClient.Tests
 
         [Fact]
         public void DlpCommon_NamesTheAttachmentCategoriesOfAConfiguration() => Assert.Contains("\"DisplayName\":\"Contracts\"", AreaTests.SignedIn($"api/tellavel/dlp/{ConfigId}/metrics/categories"));
+
+        [Fact]
+        public void DlpCollectConfig_DoesNotFindAnUnknownConfiguration() => Assert.Contains("Single instance of DLPCollectConfig not found",
+            AreaTests.SignedIn("api/tellavel/dlp/collect/424242", status: HttpStatusCode.NotFound));
+
+        [Fact]
+        public void DlpCritBase_DoesNotFindAnUnknownCriterion() => Assert.Contains("Single instance of DLPCritBase not found",
+            AreaTests.SignedIn("api/tellavel/dlp/critbase/424242", status: HttpStatusCode.NotFound));
+
+        /// <summary>A link as the mail server writes it (type whitelist, action add), encrypted with the key the decoder shares with it.</summary>
+        [Fact]
+        public void UserRequests_ReadTheActionOfADecryptedLink()
+        {
+            var key = (byte[])typeof(MelvoRa.Msx.Frontend.Webclient.UserRequests.UserRequestDecoder).GetField("Pwd", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            string request = "1&3&anna@example.org";
+            new MelvoRa.Gemini.SellenorDBCryptPassword(key).Encrypt(ref request);
+            Assert.Contains("Need 6 parameters for AddToUserlist request",
+                AreaTests.SignedIn("api/tellavel/userrequest?ver=4&id=" + Uri.EscapeDataString(request.Replace("+", "_")), status: HttpStatusCode.BadRequest));
+        }
     }
 }
