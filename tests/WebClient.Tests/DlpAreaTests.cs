@@ -126,5 +126,9 @@ namespace WebClient.Tests
             Assert.Contains("Need 6 parameters for AddToUserlist request",
                 AreaTests.SignedIn("api/tellavel/userrequest?ver=4&id=" + Uri.EscapeDataString(request.Replace("+", "_")), status: HttpStatusCode.BadRequest));
         }
+
+        [Fact]
+        public void PasswordManagement_RefusesABlankIdentifier() => Assert.Contains("Invalid identifier ''!",
+            AreaTests.SignedIn("api/tellavel/admindata.svc/pwdmgmt/get_by_id?pwdMgrId=1&emailIdentifier=", status: HttpStatusCode.BadRequest));
     }
 }
