@@ -13,7 +13,7 @@ namespace WebClient.Filters
   internal class WCFaultExceptionFilterAttribute : ExceptionFilterAttribute
   {
     /// <summary>
-    /// A web exception of the logic answers with its own status and error body; any other
+    /// A web exception of the logic, or a TC response exception, answers with its own status and error body; any other
     /// exception is converted into a 500 with the same body.
     /// </summary>
     public override void OnException(HttpActionExecutedContext actionExecutedContext)
@@ -21,6 +21,8 @@ namespace WebClient.Filters
       var exception = actionExecutedContext.Exception;
       actionExecutedContext.Response = exception is MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionWeb exceptionWeb
         ? new ExceptionWebWrapper(exceptionWeb).Response
+        : exception is TC.Poco.ResponseException responseException
+        ? new ExceptionWebWrapper(responseException.StatusCode, CalledControllerHelper.CalledControllerAction, responseException.ReasonPhrase).Response
         : new ExceptionConverted(exception).Response;
     }
   }
