@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.Configuration.Internal;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -24,6 +27,7 @@ namespace WebClient.Tests
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             foreach (string file in Directory.GetFiles(source))
                 File.Copy(file, Path.Combine(bin, "App_Data", Path.GetFileName(file)), true);
+            SiteSettings.Use(Path.Combine(source, "..", "Web.config"));
 
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
@@ -33,6 +37,23 @@ namespace WebClient.Tests
             config.DependencyResolver = new AutofacWebApiDependencyResolver(WebApiApplication.BuildContainer());
             config.EnsureInitialized();
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
+        }
+
+        /// <summary>The appSettings of the site's Web.config, which the runner's process (no app domain of its own) does not read.</summary>
+        private class SiteSettings : IInternalConfigSystem
+        {
+            private IInternalConfigSystem _runner;
+            private System.Configuration.Configuration _site;
+            public object GetSection(string key) => key == "appSettings" ? _site.AppSettings : _runner.GetSection(key);
+            public void RefreshConfig(string sectionName) => _runner.RefreshConfig(sectionName);
+            public bool SupportsUserConfig => _runner.SupportsUserConfig;
+
+            internal static void Use(string webConfig)
+            {
+                _ = System.Web.Hosting.HostingEnvironment.ApplicationPhysicalPath; // System.Web installs its own configuration system first
+                var settings = new SiteSettings { _site = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = webConfig }, ConfigurationUserLevel.None) };
+                settings._runner = (IInternalConfigSystem)typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { settings });
+            }
         }
 
         private static HttpResponseMessage Get(string path) => Client.GetAsync(path).Result;
