@@ -22,6 +22,7 @@ build() {
 run_tests() {
   build
   databases
+  create_tables
   mkdir -p "$RUN"
   local passed=0 failed=0 rc=0
   for proj in tests/*/*.csproj; do
@@ -67,6 +68,16 @@ databases() {
     || psql -h 127.0.0.1 -U postgres -qc "CREATE DATABASE backend"
 }
 
+# Creates the tables of every script in 030_DBSchema/sql/mariadb in MariaDB's database "backend" with the
+# admin console's CreateTable tool (021 must be built); prints the tool's output when a script fails.
+create_tables() {
+  local out
+  out="$(mono 021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48/MelvoRa.Msx.Tools.AdminConsole.exe -tool=CreateTable -dbtype=MariaDb \
+    "-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=" \
+    -scriptdir=030_DBSchema/sql/mariadb 2>&1)"
+  if grep -q '!!!ERROR' <<<"$out"; then echo "$out" >&2; return 1; fi
+}
+
 # Builds one project quietly; prints the errors when it fails.
 build_one() {
   local out
@@ -106,7 +117,9 @@ admin() {
 web() {
   build_one 017_WebClient/WebClient.csproj
   build_one stubs/MailServer/MailServer.csproj
+  build_one 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj
   databases
+  create_tables
   local site="$RUN/site" ngx="$RUN/nginx" pids=()
   rm -rf "$site" && mkdir -p "$site/bin" "$ngx"
   cp 017_WebClient/Global.asax 017_WebClient/Web.config "$site/"

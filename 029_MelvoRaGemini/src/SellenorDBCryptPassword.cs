@@ -6,8 +6,9 @@ using System.Text;
 namespace MelvoRa.Gemini
 {
     /// <summary>
-    /// Password based field encryption: AES with a key hashed from the password and a random IV
-    /// written before the cipher text; the result is Base64.
+    /// Password based field encryption: AES with a key hashed from the password and an IV taken from
+    /// the text's keyed hash, written before the cipher text; the result is Base64. Equal texts give
+    /// equal cipher texts, so encrypted columns can be searched with encrypted filter values.
     /// </summary>
     public class SellenorDBCryptPassword : SellenorDBICrypt
     {
@@ -37,12 +38,17 @@ namespace MelvoRa.Gemini
                 using (var aes = Aes.Create())
                 using (var ms = new MemoryStream())
                 {
+                    var plain = Encoding.UTF8.GetBytes(data);
                     aes.Key = _key;
-                    aes.GenerateIV();
+                    using (var hmac = new HMACSHA256(_key))
+                    {
+                        var iv = new byte[aes.BlockSize / 8];
+                        Array.Copy(hmac.ComputeHash(plain), iv, iv.Length);
+                        aes.IV = iv;
+                    }
                     ms.Write(aes.IV, 0, aes.IV.Length);
                     using (var cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
                     {
-                        var plain = Encoding.UTF8.GetBytes(data);
                         cs.Write(plain, 0, plain.Length);
                     }
 

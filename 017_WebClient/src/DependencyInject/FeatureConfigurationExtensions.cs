@@ -279,6 +279,12 @@ internal static class FeatureConfigurationExtensions
 
         // Transient, so every resolution creates a new factory and calls Create again.
         services.AddTransient(sp => sp.GetRequiredService<IDatabaseConfigurationFactory>().Create());
+        // One reader: its loaded connections belong to the instance, its "initialized" flag to the class.
+        services.AddSingleton(sp => new SingleTenantDatabaseConfigurationReader(
+            sp.GetRequiredService<ILogger<SingleTenantDatabaseConfigurationReader>>(),
+            sp.GetRequiredService<IOptionsMonitor<WebClientConfiguration>>(),
+            sp.GetRequiredService<MelvoRa.Msx.Frontend.Webclient.Processing.IConfigProcessorsFactory>(),
+            ConfigurationWebClient.UseDatabasesFromBridgeHead));
         return services;
     }
 

@@ -127,11 +127,15 @@ CREATE TABLE IF NOT EXISTS `DirectoryGroup` (
 );
 GO
 CREATE TABLE IF NOT EXISTS `DirectoryItem` (
+  `SchemaHierarchy` LONGTEXT,
   `ID` BIGINT AUTO_INCREMENT PRIMARY KEY,
   `MasterID` BIGINT,
   `LastModDate` DATETIME,
+  `Details` LONGTEXT,
   `DirectoryIdentifier` LONGTEXT,
-  `DisplayName` LONGTEXT
+  `DisplayName` LONGTEXT,
+  `ExternalTenantIdentifier` LONGTEXT,
+  `MainEmailAddress` LONGTEXT
 );
 GO
 CREATE TABLE IF NOT EXISTS `DirectoryUser` (

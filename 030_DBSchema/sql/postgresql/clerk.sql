@@ -127,11 +127,15 @@ CREATE TABLE IF NOT EXISTS "DirectoryGroup" (
 );
 GO
 CREATE TABLE IF NOT EXISTS "DirectoryItem" (
+  "SchemaHierarchy" TEXT,
   "ID" BIGSERIAL PRIMARY KEY,
   "MasterID" BIGINT,
   "LastModDate" TIMESTAMP,
+  "Details" TEXT,
   "DirectoryIdentifier" TEXT,
-  "DisplayName" TEXT
+  "DisplayName" TEXT,
+  "ExternalTenantIdentifier" TEXT,
+  "MainEmailAddress" TEXT
 );
 GO
 CREATE TABLE IF NOT EXISTS "DirectoryUser" (

@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Http;
+using Autofac;
+using Autofac.Integration.WebApi;
+using MelvoRa.Msx.Frontend.Webclient.Caching;
+using Xunit;
+
+namespace WebClient.Tests
+{
+    /// <summary>
+    /// Sign-in, session, roles, rights, directory and tenant administration, signed in as the AD stand-in's user anna.
+    /// </summary>
+    public class AccessAreaTests
+    {
+        /// <summary>The web host's per-request items (HttpContext.Items), which this in-memory server has not: they hold the user while it signs in.</summary>
+        private class RequestItems : ICurrentRequestCache
+        {
+            private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
+            public bool LoadCacheItem<T>(string name, out T item) where T : class { item = _items.TryGetValue(name, out object o) ? o as T : null; return _items.ContainsKey(name); }
+            public void StoreCacheItem<T>(string name, T item) => _items[name] = item;
+        }
+
+        private static readonly HttpClient Client = CreateClient();
+
+        private static HttpClient CreateClient()
+        {
+            _ = WebClientTests.Client; // copies App_Data
+            var config = new HttpConfiguration();
+            WebApiConfig.Register(config);
+            foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())
+                config.Filters.Remove(filter.Instance);
+            config.DependencyResolver = new AutofacWebApiDependencyResolver(WebApiApplication.BuildContainer()
+                .BeginLifetimeScope(b => b.RegisterType<RequestItems>().As<ICurrentRequestCache>().InstancePerLifetimeScope()));
+            return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
+        }
+
+        static AccessAreaTests()
+        {
+            // The directory is loaded by MEF from <folder of WebClient.dll>/bin as MelvoRa.Msx.Directory.AD.dll (TC.dll holds part 011).
+            string bin = Path.GetDirectoryName(typeof(WebApiApplication).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(bin, "bin"));
+            File.Copy(Path.Combine(bin, "TC.dll"), Path.Combine(bin, "bin", "MelvoRa.Msx.Directory.AD.dll"), true);
+        }
+
+        private static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
+        {
+            var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
+            if (token != null)
+                request.Headers.TryAddWithoutValidation("Authorization", token);
+            return Client.SendAsync(request).Result;
+        }
+
+        private static string Login(string password, HttpStatusCode status = HttpStatusCode.OK) =>
+            AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/auth.svc/login", "{\"username\":\"anna\",\"password\":\"" + password + "\"}"), status);
+
+        /// <summary>The session token of a new sign-in of anna.</summary>
+        private static string Token() => Newtonsoft.Json.Linq.JObject.Parse(Login("Secure123!"))["token"].ToString();
+
+        [Fact]
+        public void SignIn_GivesTheUserForTheRightPasswordOnly()
+        {
+            Assert.Contains("Anna", Login("Secure123!"));
+            Assert.Contains("could not be validated", Login("wrong", HttpStatusCode.Unauthorized));
+        }
+
+        [Fact]
+        public void Session_IsKeptAliveUntilLogout()
+        {
+            string token = Token();
+            Assert.Equal("true", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/keepalive", token: token), HttpStatusCode.OK));
+            Assert.Contains("User 'anna' has been logged out", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/logout", token: token), HttpStatusCode.OK));
+            Assert.Contains("was not found", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/keepalive", token: token), HttpStatusCode.Unauthorized));
+        }
+    }
+}
