@@ -4,7 +4,7 @@ namespace MelvoRa.Gemini
     {
         /// <summary>
         /// Loads from the database, or from the cache when there is no database, loading is
-        /// restricted to the cache, or the schema's entities are all cached.
+        /// restricted to the cache, or the schema's entities are all cached. A null selector selects all.
         /// </summary>
         public SellenorDBEntityCollection LoadEntities(SellenorRFLSchema schema, SellenorDBSelector select, bool withDerived)
         {
@@ -17,13 +17,13 @@ namespace MelvoRa.Gemini
             var result = new SellenorDBEntityCollection();
             foreach (var entity in instances.Values)
             {
-                if ((withDerived ? entity.Schema.IsRFLType(schema) : entity.Schema == schema) && select.Match(entity))
+                if ((withDerived ? entity.Schema.IsRFLType(schema) : entity.Schema == schema) && (select == null || select.Match(entity)))
                 {
                     result.Add(entity);
                 }
             }
 
-            select.Sort(result);
+            select?.Sort(result);
             return result;
         }
     }

@@ -77,5 +77,13 @@ namespace WebClient.Tests
             Assert.Contains("User 'anna' has been logged out", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/logout", token: token), HttpStatusCode.OK));
             Assert.Contains("was not found", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/keepalive", token: token), HttpStatusCode.Unauthorized));
         }
+    
+        [Fact]
+        public void Roles_CreateARoleAndListIt()
+        {
+            string token = Token(), name = "Access area role " + Guid.NewGuid();
+            Assert.Contains("\"DisplayName\":\"" + name + "\"", AreaTests.Body(Send(HttpMethod.Post, "api/gbs/role", "{\"DisplayName\":\"" + name + "\"}", token), HttpStatusCode.OK));
+            Assert.Contains("\"DisplayName\":\"" + name + "\"", AreaTests.Body(Send(HttpMethod.Get, "api/gbs/role", token: token), HttpStatusCode.OK));
+        }
     }
 }
