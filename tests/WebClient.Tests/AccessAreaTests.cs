@@ -85,5 +85,17 @@ namespace WebClient.Tests
             Assert.Contains("\"DisplayName\":\"" + name + "\"", AreaTests.Body(Send(HttpMethod.Post, "api/gbs/role", "{\"DisplayName\":\"" + name + "\"}", token), HttpStatusCode.OK));
             Assert.Contains("\"DisplayName\":\"" + name + "\"", AreaTests.Body(Send(HttpMethod.Get, "api/gbs/role", token: token), HttpStatusCode.OK));
         }
+
+        [Fact]
+        public void AccessRights_GiveTheDefaultRightOfASchema() =>
+            Assert.Contains("\"_SchemaName\":\"AR_WordList\"", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/accessright/default/WordList", token: Token()), HttpStatusCode.OK));
+
+        [Fact]
+        public void Permissions_OfAnotherUserComeFromTheRolesOfHisGroups() =>
+            Assert.Contains("\"_SchemaName\":\"Perm_Role\"", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/permission/login?login=bert", token: Token()), HttpStatusCode.OK));
+
+        [Fact]
+        public void Directory_FindsUsersByPrefix() =>
+            Assert.Contains("Anna Admin", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/directory/users", "{\"Prefix\":\"an\"}", Token()), HttpStatusCode.OK));
     }
 }
