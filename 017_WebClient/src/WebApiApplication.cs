@@ -80,7 +80,8 @@ namespace WebClient
       builder.RegisterValidators(logic, web);
       builder.Populate(services);
       builder.RegisterApiControllers(web);
-      return builder.Build();
+      // Background tasks (TaskRunner) begin their scopes in this container.
+      return MelvoRa.Msx.Frontend.Webclient.Tasks.ContainerProvider.Container = builder.Build();
     }
 
     /// <summary>

@@ -59,6 +59,11 @@ internal static class DBServices
                 value = str;
             }
         }
+        else if (valueType == typeof(short) && se.Type == typeof(bool))
+        {
+            // MariaDB's BOOLEAN is a TINYINT, which its ODBC driver reads as Int16.
+            value = (short) value != 0;
+        }
         else if (valueType == typeof(DBNull))
         {
             // DBNull becomes an empty default only for these types; any other type is passed to

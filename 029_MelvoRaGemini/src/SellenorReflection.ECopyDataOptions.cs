@@ -5,13 +5,14 @@ namespace MelvoRa.Gemini
     public partial class SellenorReflection
     {
         /// <summary>
-        /// Options passed to CopyData in place of an exclude mask: copy the values of the given schema
-        /// elements. No option is an element flag (1, 2, 4, 8, 64), so none of the given elements is skipped.
+        /// Options passed to CopyData in place of an exclude mask. SetValues copies the values of the given
+        /// schema elements and, like the default mask, skips runtime, virtual and auto-increment elements
+        /// (flags 1, 2, 4: class key and name, relations, ID); SchemaElements is no element flag.
         /// </summary>
         [Flags]
         public enum ECopyDataOptions : long
         {
-            SetValues = 1L << 32,
+            SetValues = NUM.PRP_RUNTIME | NUM.PRP_VIRTUAL | NUM.PRP_AUTOINCREMENT,
             SchemaElements = 1L << 33,
         }
     }

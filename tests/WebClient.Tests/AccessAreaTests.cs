@@ -8,8 +8,10 @@ using System.Linq;
 using System.Web.Http;
 using Autofac;
 using Autofac.Integration.WebApi;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Caching;
 using Xunit;
+using TokenType = ObjAccess.Root.TokenType;
 
 namespace WebClient.Tests
 {
@@ -26,6 +28,7 @@ namespace WebClient.Tests
             public void StoreCacheItem<T>(string name, T item) => _items[name] = item;
         }
 
+        private static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -35,7 +38,7 @@ namespace WebClient.Tests
             WebApiConfig.Register(config);
             foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())
                 config.Filters.Remove(filter.Instance);
-            config.DependencyResolver = new AutofacWebApiDependencyResolver(WebApiApplication.BuildContainer()
+            config.DependencyResolver = new AutofacWebApiDependencyResolver((Container = WebApiApplication.BuildContainer())
                 .BeginLifetimeScope(b => b.RegisterType<RequestItems>().As<ICurrentRequestCache>().InstancePerLifetimeScope()));
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
         }
@@ -97,5 +100,38 @@ namespace WebClient.Tests
         [Fact]
         public void Directory_FindsUsersByPrefix() =>
             Assert.Contains("Anna Admin", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/directory/users", "{\"Prefix\":\"an\"}", Token()), HttpStatusCode.OK));
+
+        /// <summary>anna's session as the start's own session encryptor writes it for another token type and owner (impersonation, master sign-in).</summary>
+        private static string Token(TokenType type, TokenType owner)
+        {
+            var sessions = Container.Resolve<ISessionDataEncyptor>();
+            SessionData session = sessions.Decrypt(Token());
+            session.Type = type;
+            session.UserOwnerType = owner;
+            return sessions.Encrypt(session);
+        }
+
+        [Fact]
+        public void TenantImpersonation_RefusesAnUnknownTenantAndAnUndoNotOwnedByAMaster()
+        {
+            Assert.Contains("Tenant with ID 'no-such-tenant' was not found", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/tenant/impersonation/impersonate/no-such-tenant", "{}", Token(TokenType.Tenant, TokenType.Master)), HttpStatusCode.NotFound));
+            Assert.Contains("OwnerType 'Single' (0) not allowed to undo", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/tenant/impersonation/undo", "{}", Token(TokenType.Tenant, TokenType.Single)), HttpStatusCode.Forbidden));
+        }
+
+        [Fact]
+        public void TenantAdmin_RunsTheSupportCollectorAsATask()
+        {
+            // Without a master configuration here the collector fails; the task records how far it came.
+            Send(HttpMethod.Post, "api/tellavel/tenantadmin/supportcollector/start", "{}", Token(TokenType.Master, TokenType.Master));
+            Assert.Contains("Start creating complete support collector archive", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/task", token: Token()), HttpStatusCode.OK));
+        }
+
+        [Fact]
+        public void TenantTasks_CountTheTasksByState() =>
+            Assert.Contains("\"RunningTasks\":", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/tenant/task/count?filter=all", token: Token(TokenType.Master, TokenType.Master)), HttpStatusCode.OK));
+
+        [Fact]
+        public void AdminTasks_ListTheTasksOfTheUser() =>
+            Assert.Contains("\"TotalCount\":", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/task", token: Token()), HttpStatusCode.OK));
     }
 }
