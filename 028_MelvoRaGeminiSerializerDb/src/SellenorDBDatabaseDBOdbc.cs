@@ -58,8 +58,8 @@ namespace MelvoRa.Gemini.Serializer.Db
     /// <returns>Number of affected rows</returns>
     public override long Execute(string commandText)
     {
-      // Runs on the shared open connection and enlists in the current transaction, if any, so the
-      // statement commits or rolls back with the rest of the unit of work.
+      // Enlists in the current transaction, if any, so the statement commits or rolls back with the
+      // rest of the unit of work.
       OdbcCommand cmd = new OdbcCommand
       {
         Connection = (OdbcConnection)OpenConnection,
@@ -71,6 +71,12 @@ namespace MelvoRa.Gemini.Serializer.Db
       // ExecuteNonQuery returns -1 for statements that affect no rows by count, such as DDL, so
       // callers can see a negative value.
       long count = cmd.ExecuteNonQuery();
+      // Outside a transaction the statement opened a connection of its own: close it, or every
+      // statement keeps one open (a long script exceeds the server's connection limit).
+      if (Transaction == null)
+      {
+        cmd.Connection.Dispose();
+      }
       return count;
     }
 
