@@ -80,7 +80,7 @@ namespace WebClient.Tests
             Assert.Contains("User 'anna' has been logged out", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/logout", token: token), HttpStatusCode.OK));
             Assert.Contains("was not found", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/auth.svc/keepalive", token: token), HttpStatusCode.Unauthorized));
         }
-    
+
         [Fact]
         public void Roles_CreateARoleAndListIt()
         {
