@@ -155,6 +155,7 @@ http {
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
       fastcgi_param PATH_INFO "";
       fastcgi_pass 127.0.0.1:9099;
+      fastcgi_read_timeout 300s;
     }
   }
 }
