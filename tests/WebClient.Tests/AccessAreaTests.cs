@@ -102,7 +102,7 @@ namespace WebClient.Tests
             Assert.Contains("Anna Admin", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/directory/users", "{\"Prefix\":\"an\"}", Token()), HttpStatusCode.OK));
 
         /// <summary>anna's session as the start's own session encryptor writes it for another token type and owner (impersonation, master sign-in).</summary>
-        private static string Token(TokenType type, TokenType owner)
+        internal static string Token(TokenType type, TokenType owner)
         {
             var sessions = Container.Resolve<ISessionDataEncyptor>();
             SessionData session = sessions.Decrypt(Token());
