@@ -17,11 +17,11 @@ namespace TC.Poco
         #region ImportFromGeminiObject
         /// <summary>
         /// Creation requires at least one footer or attachment; a null list and an empty list count
-        /// the same. Base checks run first, and their message is returned unchanged.
+        /// the same.
         /// </summary>
         public override bool CanCreate(out string msg)
         {
-            if (!base.CanCreate(out msg)) { return false; }
+            msg = null;
             if (Footers is null || Footers.Count == 0) {
                 if (Attachments is null || Attachments.Count == 0) {
                     msg = "Must provide either 'Footers' OR 'Attachments'";
