@@ -2,11 +2,13 @@
 // (configuration, config lock, entity updates, tenant updates, user black/white lists, debug and grabber switches) and
 // answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
-// operations answer. There is no licence here: licence operations answer empty or false. Other operations answer empty.
+// operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
+// are empty, IsFeatureLicensed and the other licence operations false or empty. Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
@@ -114,6 +116,18 @@ namespace MailServer
             return true;
         }
 
+        const string Xml = "<Root xmlns:dt=\"urn:schemas-microsoft-com:datatypes\"><Tables xmlns:pbs=\"urn:schemas:group-ag:content-classes:pbs\">{0}</Tables></Root>";
+
+        // A list as a document of Userlist rows, of class Whitelist (type 0) or Blacklist (type 1).
+        string UserListDocument(long type, string user) => string.Format(Xml, "<Userlist xmlns:ulst=\"urn:schemas:group-ag:content-classes:userlist\">"
+            + string.Concat(UserList(type, user).Select((a, i) => $"<Row><pbs:classkey dt:dt=\"string\">{(type == 1 ? "BLST" : "WLST")}</pbs:classkey><pbs:id dt:dt=\"i4\">{i + 1}</pbs:id>"
+                + $"<ulst:owneraddress dt:dt=\"string\">{SecurityElement.Escape(user)}</ulst:owneraddress><ulst:restrictedaddress dt:dt=\"string\">{SecurityElement.Escape(a)}</ulst:restrictedaddress></Row>"))
+            + "</Userlist>");
+
+        // The licence document of a server without a licence: one LicenseData whose licences are empty.
+        static readonly string NoLicense = string.Format(Xml, "<LicenseData xmlns:licd=\"urn:schemas:group-ag:content-classes:licensedata\"><Row><pbs:classkey dt:dt=\"string\">LICD</pbs:classkey><pbs:id dt:dt=\"i4\">1</pbs:id>"
+            + "<licd:additionallicense dt:dt=\"bin.hex\"></licd:additionallicense><licd:mainlicense dt:dt=\"bin.hex\"></licd:mainlicense><licd:oemlicense dt:dt=\"bin.hex\"></licd:oemlicense></Row></LicenseData>");
+
         // config push
         public PutConfigurationResponse1 PutConfiguration(PutConfigurationRequest r) { _configuration = r.PutConfiguration.Configuration; return Reply<PutConfigurationResponse1>(true); }
         public GetConfigurationResponse1 GetConfiguration(GetConfigurationRequest r) => Reply<GetConfigurationResponse1>(_configuration);
@@ -180,7 +194,7 @@ namespace MailServer
         public RelayUBWGetListForUserResponse1 RelayUBWGetListForUser(RelayUBWGetListForUserRequest r) => Reply<RelayUBWGetListForUserResponse1>(string.Join("\n", UserList(r.RelayUBWGetListForUser.ListType, r.RelayUBWGetListForUser.UserID)));
         public UBWGetUsersInDatabaseResponse1 UBWGetUsersInDatabase(UBWGetUsersInDatabaseRequest r) => Reply<UBWGetUsersInDatabaseResponse1>(string.Join("\n", _userLists.Where(l => l.Value.Count > 0).Select(l => l.Key.Split('|')[1]).Distinct()));
 
-        // answered empty (licence operations included: no licence here)
+        // answered empty, but for the licence document (no licence here) and UBWGetListForUserEx (the kept list)
         public CheckConfigResponse1 CheckConfig(CheckConfigRequest r) => Reply<CheckConfigResponse1>();
         public ClassifyMultipleItemsResponse1 ClassifyMultipleItems(ClassifyMultipleItemsRequest r) => Reply<ClassifyMultipleItemsResponse1>();
         public ConfigEntitiesGetBulkResponse1 ConfigEntitiesGetBulk(ConfigEntitiesGetBulkRequest r) => Reply<ConfigEntitiesGetBulkResponse1>();
@@ -198,8 +212,8 @@ namespace MailServer
         public GetConfigStatusResponse1 GetConfigStatus(GetConfigStatusRequest r) => Reply<GetConfigStatusResponse1>();
         public GetLastEwsScanStatusResponse1 GetLastEwsScanStatus(GetLastEwsScanStatusRequest r) => Reply<GetLastEwsScanStatusResponse1>();
         public GetLastEwsScanStatusDataResponse1 GetLastEwsScanStatusData(GetLastEwsScanStatusDataRequest r) => Reply<GetLastEwsScanStatusDataResponse1>();
-        public GetLicenseResponse1 GetLicense(GetLicenseRequest r) => Reply<GetLicenseResponse1>();
-        public GetLicenseStatusResponse1 GetLicenseStatus(GetLicenseStatusRequest r) => Reply<GetLicenseStatusResponse1>();
+        public GetLicenseResponse1 GetLicense(GetLicenseRequest r) => Reply<GetLicenseResponse1>(NoLicense);
+        public GetLicenseStatusResponse1 GetLicenseStatus(GetLicenseStatusRequest r) => Reply<GetLicenseStatusResponse1>(NoLicense);
         public GetLocationContentResponse1 GetLocationContent(GetLocationContentRequest r) => Reply<GetLocationContentResponse1>();
         public GetLocationContentExResponse1 GetLocationContentEx(GetLocationContentExRequest r) => Reply<GetLocationContentExResponse1>();
         public GetLocationListForUserResponse1 GetLocationListForUser(GetLocationListForUserRequest r) => Reply<GetLocationListForUserResponse1>();
@@ -215,7 +229,7 @@ namespace MailServer
         public GetServerTimezoneResponse1 GetServerTimezone(GetServerTimezoneRequest r) => Reply<GetServerTimezoneResponse1>();
         public GetUserQuarantineDataResponse1 GetUserQuarantineData(GetUserQuarantineDataRequest r) => Reply<GetUserQuarantineDataResponse1>();
         public IncrementAvapiScannerVersionResponse1 IncrementAvapiScannerVersion(IncrementAvapiScannerVersionRequest r) => Reply<IncrementAvapiScannerVersionResponse1>();
-        public IsFeatureLicensedResponse1 IsFeatureLicensed(IsFeatureLicensedRequest r) => Reply<IsFeatureLicensedResponse1>();
+        public IsFeatureLicensedResponse1 IsFeatureLicensed(IsFeatureLicensedRequest r) => Reply<IsFeatureLicensedResponse1>(false);
         public NewConfigAvailableResponse1 NewConfigAvailable(NewConfigAvailableRequest r) => Reply<NewConfigAvailableResponse1>();
         public PutLDIFResponse1 PutLDIF(PutLDIFRequest r) => Reply<PutLDIFResponse1>();
         public PutLicenseResponse1 PutLicense(PutLicenseRequest r) => Reply<PutLicenseResponse1>();
@@ -260,7 +274,7 @@ namespace MailServer
         public TestTnef2MimeResponse1 TestTnef2Mime(TestTnef2MimeRequest r) => Reply<TestTnef2MimeResponse1>();
         public TrailerPreviewResponse1 TrailerPreview(TrailerPreviewRequest r) => Reply<TrailerPreviewResponse1>();
         public TryReloadLicenseResponse1 TryReloadLicense(TryReloadLicenseRequest r) => Reply<TryReloadLicenseResponse1>();
-        public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>();
+        public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>(UserListDocument(r.UBWGetListForUserEx.ListType, r.UBWGetListForUserEx.UserID));
         public UpdateEnginesResponse1 UpdateEngines(UpdateEnginesRequest r) => Reply<UpdateEnginesResponse1>();
         public UpdateEnginesDataResponse1 UpdateEnginesData(UpdateEnginesDataRequest r) => Reply<UpdateEnginesDataResponse1>();
         public ViewItemResponse1 ViewItem(ViewItemRequest r) => Reply<ViewItemResponse1>();
