@@ -36,7 +36,7 @@ namespace WebClient.Tests
         [Fact]
         public void UserlistsDelegated_AnAddressAddedToTheUsersBlacklistIsReadBack()
         {
-            string address = Guid.NewGuid() + "@example.net", user = JObject.Parse(AccessAreaTests.Login("Secure123!"))["UniqueId"].ToString();
+            string address = Guid.NewGuid() + "@example.net", user = JObject.Parse(AccessAreaTests.Login("Secure123!"))["uniqueid"].ToString();
             Assert.Equal("true", Call(HttpMethod.Post, $"api/tellavel/userdata.svc/{user}/blacklist/add", "{\"Addresses\":[\"" + address + "\"]}"));
             Assert.Contains(address, Call(HttpMethod.Get, $"api/tellavel/userdata.svc/{user}/blacklist"));
         }
@@ -45,7 +45,9 @@ namespace WebClient.Tests
         public void PasswordManagers_ACreatedManagerIsReadBack()
         {
             string name = "Licence area manager " + Guid.NewGuid();
-            string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/passwordmanager", "{\"DisplayName\":\"" + name + "\",\"Identifier\":\"" + name + "\"}"))["ObjectID"].ToString();
+            string template = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\",\"NotificationType\":17}"))["ObjectID"].ToString();
+            string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/passwordmanager", "{\"DisplayName\":\"" + name + "\",\"Identifier\":\"" + name + "\",\"Path\":\"/tmp\","
+                + "\"Complexity\":{\"PasswordLength\":8,\"UseLowerCase\":true},\"PasswordNotificationTpl_Ref\":{\"ObjectID\":" + template + "}}"))["ObjectID"].ToString();
             Assert.Contains("\"DisplayName\":\"" + name + "\"", Call(HttpMethod.Get, "api/tellavel/passwordmanager/" + id));
         }
     }
