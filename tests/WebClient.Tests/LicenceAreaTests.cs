@@ -45,9 +45,9 @@ namespace WebClient.Tests
         public void PasswordManagers_ACreatedManagerIsReadBack()
         {
             string name = "Licence area manager " + Guid.NewGuid();
-            string template = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\",\"NotificationType\":17}"))["ObjectID"].ToString();
+            string template = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\",\"NotificationType\":17}"))["ID"].ToString();
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/passwordmanager", "{\"DisplayName\":\"" + name + "\",\"Identifier\":\"" + name + "\",\"Path\":\"/tmp\","
-                + "\"Complexity\":{\"PasswordLength\":8,\"UseLowerCase\":true},\"PasswordNotificationTpl_Ref\":{\"ObjectID\":" + template + "}}"))["ObjectID"].ToString();
+                + "\"Complexity\":{\"PasswordLength\":8,\"UseLowerCase\":true},\"PasswordNotificationTpl_Ref\":{\"ObjectID\":" + template + "}}"))["ID"].ToString();
             Assert.Contains("\"DisplayName\":\"" + name + "\"", Call(HttpMethod.Get, "api/tellavel/passwordmanager/" + id));
         }
     }
