@@ -10,7 +10,7 @@ using Xunit;
 namespace WebClient.Tests
 {
     /// <summary>
-    /// Licences, user licences, user black and white lists and password managers, signed in as anna where the user counts.
+    /// Licences, user black and white lists and password managers, signed in as anna.
     /// </summary>
     public class LicenceAreaTests : IClassFixture<MailServerStandIn>
     {
