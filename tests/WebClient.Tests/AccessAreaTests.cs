@@ -28,7 +28,7 @@ namespace WebClient.Tests
             public void StoreCacheItem<T>(string name, T item) => _items[name] = item;
         }
 
-        private static IContainer Container;
+        internal static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -59,7 +59,7 @@ namespace WebClient.Tests
             return Client.SendAsync(request).Result;
         }
 
-        private static string Login(string password, HttpStatusCode status = HttpStatusCode.OK) =>
+        internal static string Login(string password, HttpStatusCode status = HttpStatusCode.OK) =>
             AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/auth.svc/login", "{\"username\":\"anna\",\"password\":\"" + password + "\"}"), status);
 
         /// <summary>The session token of a new sign-in of anna.</summary>
