@@ -25,14 +25,17 @@ namespace WebClient.Tests
         private static string Config(string schema, object entity = null) => Call("api/tellavel/datagui/toolconfiguration/" + schema,
             entity == null ? null : JsonConvert.SerializeObject(JsonConvert.SerializeObject(entity)), token: ConfigToken);
 
-        /// <summary>The clerk database is the ToolDomain's ClerkConfiguration connection in the config data: here the tests' MariaDB database.</summary>
+        /// <summary>
+        /// The clerk database is the ToolDomain's ClerkConfiguration connection in the config data: here the tests' MariaDB database.
+        /// Once a ToolDomain exists, every database comes from it, so it names the statistics, user list and licensing databases too.
+        /// </summary>
         static Clerk2AreaTests()
         {
             string name = Unique("clerk2-db");
             Config("DBConnection", new { DisplayName = name, DBType = 2, Server = "127.0.0.1", Database = "backend", User = "root",
                 ADOString = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" });
             string id = JsonConvert.DeserializeObject<string[]>(Config("DBConnection")).Select(JObject.Parse).Single(c => (string)c["DisplayName"] == name)["ID"].ToString();
-            Config("ToolDomain", new { DisplayName = name, ClerkConfiguration_RefID = id });
+            Config("ToolDomain", new { DisplayName = name, ClerkConfiguration_RefID = id, StatisticsDB_RefID = id, WhitelistDB_RefID = id, Licensing_RefID = id });
         }
 
         [Fact]
