@@ -28,7 +28,7 @@ namespace WebClient.Tests
             public void StoreCacheItem<T>(string name, T item) => _items[name] = item;
         }
 
-        private static IContainer Container;
+        internal static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -51,7 +51,7 @@ namespace WebClient.Tests
             File.Copy(Path.Combine(bin, "TC.dll"), Path.Combine(bin, "bin", "MelvoRa.Msx.Directory.AD.dll"), true);
         }
 
-        private static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
+        internal static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             if (token != null)
@@ -63,7 +63,7 @@ namespace WebClient.Tests
             AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/auth.svc/login", "{\"username\":\"anna\",\"password\":\"" + password + "\"}"), status);
 
         /// <summary>The session token of a new sign-in of anna.</summary>
-        private static string Token() => Newtonsoft.Json.Linq.JObject.Parse(Login("Secure123!"))["token"].ToString();
+        internal static string Token() => Newtonsoft.Json.Linq.JObject.Parse(Login("Secure123!"))["token"].ToString();
 
         [Fact]
         public void SignIn_GivesTheUserForTheRightPasswordOnly()
@@ -102,7 +102,7 @@ namespace WebClient.Tests
             Assert.Contains("Anna Admin", AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/directory/users", "{\"Prefix\":\"an\"}", Token()), HttpStatusCode.OK));
 
         /// <summary>anna's session as the start's own session encryptor writes it for another token type and owner (impersonation, master sign-in).</summary>
-        private static string Token(TokenType type, TokenType owner)
+        internal static string Token(TokenType type, TokenType owner)
         {
             var sessions = Container.Resolve<ISessionDataEncyptor>();
             SessionData session = sessions.Decrypt(Token());

@@ -6,3 +6,5 @@ CREATE TABLE IF NOT EXISTS `ConfigData` (
   `XmlData` LONGTEXT
 );
 GO
+CREATE INDEX IF NOT EXISTS `IX_ConfigData_UniqueId` ON `ConfigData` (`UniqueId`);
+GO
