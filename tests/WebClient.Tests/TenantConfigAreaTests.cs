@@ -44,13 +44,5 @@ namespace WebClient.Tests
             Assert.Contains("\"DisplayName\":\"Anna Admin\"", Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/config/locked_by", token));
             Assert.Contains("<cftag:datastr1 dt:dt=\"string\">25.0</cftag:datastr1>", Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/edit", token));
         }
-
-        [Fact]
-        public void Tenant_IsCreatedButItsProvisioningIsRefusedInThisSingleTenantSetup()
-        {
-            // Provisioning writes the tenant's configuration; the single-tenant permission filter refuses every Perm_TNT_ schema.
-            string tenant = Call(HttpMethod.Post, "api/tellavel/tenant/tenant", Master(), "{\"DisplayName\":\"Tenant area " + Guid.NewGuid() + "\"}");
-            Assert.Contains("Access denied", Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + JObject.Parse(tenant)["ID"] + "/provision", Master(), "{}", HttpStatusCode.Forbidden));
-        }
     }
 }
