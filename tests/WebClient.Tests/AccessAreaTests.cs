@@ -43,14 +43,6 @@ namespace WebClient.Tests
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
         }
 
-        static AccessAreaTests()
-        {
-            // The directory is loaded by MEF from <folder of WebClient.dll>/bin as MelvoRa.Msx.Directory.AD.dll (TC.dll holds part 011).
-            string bin = Path.GetDirectoryName(typeof(WebApiApplication).Assembly.Location);
-            Directory.CreateDirectory(Path.Combine(bin, "bin"));
-            File.Copy(Path.Combine(bin, "TC.dll"), Path.Combine(bin, "bin", "MelvoRa.Msx.Directory.AD.dll"), true);
-        }
-
         internal static HttpResponseMessage Send(HttpMethod method, string path, string json = null, string token = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };

@@ -27,6 +27,9 @@ namespace WebClient.Tests
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             foreach (string file in Directory.GetFiles(source))
                 File.Copy(file, Path.Combine(bin, "App_Data", Path.GetFileName(file)), true);
+            // The directory is loaded by MEF from <folder of WebClient.dll>/bin as MelvoRa.Msx.Directory.AD.dll (TC.dll holds part 011).
+            Directory.CreateDirectory(Path.Combine(bin, "bin"));
+            File.Copy(Path.Combine(bin, "TC.dll"), Path.Combine(bin, "bin", "MelvoRa.Msx.Directory.AD.dll"), true);
             SiteSettings.Use(Path.Combine(source, "..", "Web.config"));
 
             var config = new HttpConfiguration();
