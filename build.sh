@@ -136,6 +136,7 @@ web() {
   rm -rf "$site" && mkdir -p "$site/bin" "$ngx"
   cp 017_WebClient/Global.asax 017_WebClient/Web.config "$site/"
   cp -r 017_WebClient/App_Data "$site/"
+  cp 009_MelvoRaMsxConfigUpdate/Data/refconfigen.xml "$site/App_Data/" # the master-config template
   cp 017_WebClient/bin/Debug/net48/*.dll 017_WebClient/bin/Debug/net48/*.ldf "$site/bin/"
   cat >"$ngx/nginx.conf" <<NGINX
 worker_processes 1;

@@ -10,7 +10,7 @@ using TokenType = ObjAccess.Root.TokenType;
 namespace WebClient.Tests
 {
     /// <summary>
-    /// Master configurations (created from the shipped template App_Data/refconfigen.xml) and the configuration of a tenant, signed in as anna.
+    /// Master configurations (created from the template App_Data/refconfigen.xml, 009's reference configuration) and the configuration of a tenant, signed in as anna.
     /// </summary>
     public class TenantConfigAreaTests
     {

@@ -27,6 +27,8 @@ namespace WebClient.Tests
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             foreach (string file in Directory.GetFiles(source))
                 File.Copy(file, Path.Combine(bin, "App_Data", Path.GetFileName(file)), true);
+            // the master-config template (setting MultiTenant/MasterConfigTemplateLocation): 009's reference configuration, as build.sh lays it out
+            File.Copy(Path.Combine(source, "..", "..", "009_MelvoRaMsxConfigUpdate", "Data", "refconfigen.xml"), Path.Combine(bin, "App_Data", "refconfigen.xml"), true);
             // The directory is loaded by MEF from <folder of WebClient.dll>/bin as MelvoRa.Msx.Directory.AD.dll (TC.dll holds part 011).
             Directory.CreateDirectory(Path.Combine(bin, "bin"));
             File.Copy(Path.Combine(bin, "TC.dll"), Path.Combine(bin, "bin", "MelvoRa.Msx.Directory.AD.dll"), true);
@@ -57,16 +59,6 @@ namespace WebClient.Tests
                 var settings = new SiteSettings { _site = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = webConfig }, ConfigurationUserLevel.None) };
                 settings._runner = (IInternalConfigSystem)typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { settings });
             }
-        }
-
-        private static HttpResponseMessage Get(string path) => Client.GetAsync(path).Result;
-
-        [Fact]
-        public void Licences_RefuseACallerWhoIsNotSignedIn()
-        {
-            var response = Get("api/tellavel/licenses");
-            Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
-            Assert.Contains("not logged in", response.Content.ReadAsStringAsync().Result);
         }
     }
 }

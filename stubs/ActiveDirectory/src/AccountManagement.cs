@@ -2,25 +2,19 @@
 // DirectoryStore (see DirectoryStore.cs); credentials are checked against the accounts' userPassword.
 using System.DirectoryServices;
 using System.Linq;
-using System.Security.Principal;
 
 namespace System.DirectoryServices.AccountManagement
 {
   public enum ContextType { Machine = 0, Domain = 1, ApplicationDirectory = 2 }
 
   [Flags]
-  public enum ContextOptions { Negotiate = 1, SimpleBind = 2, SecureSocketLayer = 4, Signing = 8, Sealing = 16, ServerBind = 32 }
+  public enum ContextOptions { Negotiate = 1, SecureSocketLayer = 4 }
 
-  public enum IdentityType { SamAccountName = 0, Name = 1, UserPrincipalName = 2, DistinguishedName = 3, Sid = 4, Guid = 5 }
+  public enum IdentityType { Sid = 4 }
 
   public class PrincipalException : SystemException
   {
     public PrincipalException(string message) : base(message) { }
-  }
-
-  public class PrincipalServerDownException : PrincipalException
-  {
-    public PrincipalServerDownException(string message) : base(message) { }
   }
 
   public class PrincipalContext : IDisposable
@@ -31,9 +25,6 @@ namespace System.DirectoryServices.AccountManagement
     public PrincipalContext(ContextType contextType, string name, string container, ContextOptions options, string username, string password)
     {
       ContextType = contextType;
-      Name = name;
-      Username = username;
-      Password = password;
       if (contextType == ContextType.Domain)
       {
         try
@@ -42,15 +33,12 @@ namespace System.DirectoryServices.AccountManagement
         }
         catch (Runtime.InteropServices.COMException e)
         {
-          throw new PrincipalServerDownException(e.Message);
+          throw new PrincipalException(e.Message);
         }
       }
     }
 
     public ContextType ContextType { get; }
-    public string Name { get; }
-    internal string Username { get; }
-    internal string Password { get; }
 
     internal DirectoryObject Find(string identity) => DirectoryStore.Current.FindAccount(identity, ContextType == ContextType.Machine);
 
@@ -66,12 +54,10 @@ namespace System.DirectoryServices.AccountManagement
   public abstract class Principal : IDisposable
   {
     internal DirectoryObject Object;
-    internal PrincipalContext Context;
 
     public string Name => Object.First("name");
     public string SamAccountName => Object.First("sAMAccountName");
     public string DistinguishedName => Object.Dn;
-    public SecurityIdentifier Sid => Object.Get("objectSid").OfType<byte[]>().Select(b => new SecurityIdentifier(b, 0)).FirstOrDefault();
 
     public object GetUnderlyingObject() => new DirectoryEntry("LDAP://" + Object.Dn, Object);
 
@@ -85,7 +71,7 @@ namespace System.DirectoryServices.AccountManagement
     public static UserPrincipal FindByIdentity(PrincipalContext context, string identityValue)
     {
       var found = context.Find(identityValue);
-      return found == null ? null : new UserPrincipal { Object = found, Context = context };
+      return found == null ? null : new UserPrincipal { Object = found };
     }
 
     public static UserPrincipal FindByIdentity(PrincipalContext context, IdentityType identityType, string identityValue) =>

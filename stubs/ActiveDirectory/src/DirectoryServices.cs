@@ -8,9 +8,7 @@ using System.Linq;
 namespace System.DirectoryServices
 {
   [Flags]
-  public enum AuthenticationTypes { None = 0, Secure = 1, Encryption = 2, SecureSocketsLayer = 2, ReadonlyServer = 4, Anonymous = 16, FastBind = 32, Signing = 64, Sealing = 128, Delegation = 256, ServerBind = 512 }
-
-  public enum SearchScope { Base = 0, OneLevel = 1, Subtree = 2 }
+  public enum AuthenticationTypes { Secure = 1, Encryption = 2, Signing = 64, Sealing = 128 }
 
   public class PropertyValueCollection : List<object>
   {
@@ -108,7 +106,6 @@ namespace System.DirectoryServices
     internal ResultPropertyCollection(Dictionary<string, List<object>> values) { _values = values; }
     public ResultPropertyValueCollection this[string name] => new ResultPropertyValueCollection(_values.TryGetValue(name, out var v) ? v : new List<object>());
     public ICollection PropertyNames => _values.Keys.ToList();
-    public bool Contains(string propertyName) => _values.ContainsKey(propertyName);
   }
 
   public class SearchResult
@@ -139,7 +136,6 @@ namespace System.DirectoryServices
   public class SearchResultCollection : ReadOnlyCollectionBase, IDisposable
   {
     internal SearchResultCollection(IEnumerable<SearchResult> results) { InnerList.AddRange(results.ToList()); }
-    public SearchResult this[int index] => (SearchResult)InnerList[index];
     public void Dispose() { }
   }
 
@@ -151,14 +147,13 @@ namespace System.DirectoryServices
     public string Filter { get; set; } = "(objectClass=*)";
     public int PageSize { get; set; }
     public TimeSpan ClientTimeout { get; set; }
-    public SearchScope SearchScope { get; set; } = SearchScope.Subtree;
     public StringCollection PropertiesToLoad { get; } = new StringCollection();
 
     public SearchResultCollection FindAll()
     {
       var root = SearchRoot.Bound; // binds, or throws as an unreachable server does
       SearchRoot.SplitPath(out string server, out _);
-      return new SearchResultCollection(DirectoryStore.Current.Search(root.Dn, Filter, SearchScope).Select(o => new SearchResult(o, this, server)));
+      return new SearchResultCollection(DirectoryStore.Current.Search(root.Dn, Filter).Select(o => new SearchResult(o, this, server)));
     }
 
     public SearchResult FindOne() => FindAll().Cast<SearchResult>().FirstOrDefault();

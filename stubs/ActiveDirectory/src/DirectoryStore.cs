@@ -162,12 +162,11 @@ namespace System.DirectoryServices
         throw new COMException("The user name or password is incorrect.", unchecked((int)0x8007052E));
     }
 
-    public IEnumerable<DirectoryObject> Search(string root, string filter, SearchScope scope)
+    /// <summary>A subtree search below root.</summary>
+    public IEnumerable<DirectoryObject> Search(string root, string filter)
     {
       var f = filter == null ? null : LdapFilter.Parse(filter);
-      return Objects.Where(o => IsUnder(o.Dn, root)
-        && (scope == SearchScope.Subtree || (scope == SearchScope.Base ? DnEquals(o.Dn, root) : DnEquals(o.Dn.Substring(o.Dn.IndexOf(',') + 1), root)))
-        && (f == null || f(o)));
+      return Objects.Where(o => IsUnder(o.Dn, root) && (f == null || f(o)));
     }
   }
 
