@@ -148,3 +148,50 @@ CREATE TABLE IF NOT EXISTS `QuarantineViewUser` (
   `Subject` VARCHAR(255)
 );
 GO
+CREATE TABLE IF NOT EXISTS `LocItem` (
+  `ID` BIGINT AUTO_INCREMENT PRIMARY KEY,
+  `MasterID` BIGINT,
+  `LastModDate` DATETIME,
+  `AttachmentInfo` LONGTEXT,
+  `Attachments` BIGINT,
+  `Deleted` BOOLEAN,
+  `Description` VARCHAR(200),
+  `FamilyName` VARCHAR(40),
+  `Flags` BIGINT,
+  `InsertDate` DATETIME,
+  `InsertingClass` BIGINT,
+  `ItemKey` VARCHAR(20),
+  `JobDisplayName` VARCHAR(100),
+  `Label` VARCHAR(100),
+  `Label2` VARCHAR(100),
+  `LastResentDate` DATETIME,
+  `LocationKey` VARCHAR(40),
+  `MailFile` VARCHAR(100),
+  `MailFrom` VARCHAR(100),
+  `ReasonCode` BIGINT,
+  `ReviewStatus` BIGINT,
+  `SMTP_From` VARCHAR(255),
+  `SMTP_To` LONGTEXT,
+  `ServerName` VARCHAR(20),
+  `Size` BIGINT,
+  `Subject` VARCHAR(255),
+  `Location_RefID` BIGINT
+);
+GO
+CREATE TABLE IF NOT EXISTS `LocItemResend` (
+  `ID` BIGINT AUTO_INCREMENT PRIMARY KEY,
+  `MasterID` BIGINT,
+  `LastModDate` DATETIME,
+  `LastRequestDate` DATETIME,
+  `RecipientId` VARCHAR(255),
+  `Item_RefID` BIGINT
+);
+GO
+CREATE TABLE IF NOT EXISTS `LocItemMailData` (
+  `ID` BIGINT AUTO_INCREMENT PRIMARY KEY,
+  `MasterID` BIGINT,
+  `LastModDate` DATETIME,
+  `Data` LONGBLOB,
+  `UniqueId` VARCHAR(50)
+);
+GO

@@ -129,12 +129,19 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.MariaDB
                             case SellenorDBFilter.Compare.LIKE:
                                 condition += " LIKE ";
                                 break;
+                            case SellenorDBFilter.Compare.ISIN:
+                                // Column and parameter are both split at SplitChar and match on any shared
+                                // element: "a;b" against "b;c" with ';' matches on "b". The marker sits inside.
+                                string split = node.SchemaElement.SplitChar.Replace("'", "''");
+                                condition = "EXISTS (SELECT 1 FROM JSON_TABLE(CONCAT('[', REPLACE(JSON_QUOTE(?), '" + split + "', '\",\"'), ']'), '$[*]' COLUMNS (v VARCHAR(255) PATH '$')) p WHERE FIND_IN_SET(p.v, REPLACE(" + condition + ", '" + split + "', ',')))";
+                                break;
                         }
 
                         // Conversion runs before the parameter is stored, so the bound value is
                         // the converted one.
                         DBServices.ConvertData(node.SchemaElement, crypt, config, ref data);
-                        condition += "?";
+                        if (node.EnuComp != SellenorDBFilter.Compare.ISIN)
+                            condition += "?";
                         AddParameterValue(node.SchemaElement, data);
                     }
                     else
