@@ -32,7 +32,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.MariaDB
             SellenorDBFilter.Bracket workingFilter;
             // With a base table name, the caller's filter is ANDed with a search for this schema's
             // class key in the hierarchy column. Matching rows must contain that key.
-            if (schema.UseBaseTableName)
+            if (schema is not null && schema.UseBaseTableName)
             {
                 workingFilter = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.AND);
                 workingFilter.AddNode(filter.Filter);

@@ -174,18 +174,24 @@ class SellenorDBDatabaseDBOdbcMariaDB(SellenorDBDatabaseDBOdbcConfigMariaDB cfg)
         var nameEscaped = Services.QuoteString(cleanName);
         var resultTable = Services.QuoteString(cleanName + "_RESULT");
 
+        // The driver runs one statement per command, so the CALL runs here on the connection
+        // that the SELECT then reads the (per-connection) result table from.
+        var connection = (OdbcConnection)OpenConnection;
+        using (var call = new OdbcCommand($"CALL {nameEscaped} ({string.Join(", ", parameters.Select(p => "?"))})", connection, (OdbcTransaction)Transaction))
+        {
+            call.SetCommandTimeoutFromGlobalConfig();
+            AddParameters(call, parameters);
+            call.ExecuteNonQuery();
+        }
+
         var operation = new OdbcCommand
         {
-            Connection  = (OdbcConnection)OpenConnection,
+            Connection  = connection,
             Transaction = (OdbcTransaction)Transaction,
             CommandType = CommandType.Text,
-            CommandText = $"CALL {nameEscaped} ({string.Join(", ", parameters.Select(p => "?"))});\r\n" +
-                          $"SELECT * FROM {resultTable} {conditionBlock.Condition};"
+            CommandText = $"SELECT * FROM {resultTable} {conditionBlock.Condition};"
         };
         operation.SetCommandTimeoutFromGlobalConfig();
-        // Procedure arguments fill the CALL markers first, then condition values fill the SELECT
-        // markers.
-        AddParameters(operation, parameters);
         AddParameters(operation, conditionBlock.ParameterValues);
         return operation;
     }
