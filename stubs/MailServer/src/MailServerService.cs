@@ -18,7 +18,7 @@ using MelvoRa.Mail.Msx.Remoting.Internal;
 namespace MailServer
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
-    public class MailServerService : managementPortType
+    public partial class MailServerService : managementPortType
     {
         string _configuration = "", _entities = "", _lockedBy;
         bool _debugLog, _grabber = true, _hold;
@@ -272,7 +272,6 @@ namespace MailServer
         public TestCurrentScannersResponse1 TestCurrentScanners(TestCurrentScannersRequest r) => Reply<TestCurrentScannersResponse1>();
         public TestDCCResponse1 TestDCC(TestDCCRequest r) => Reply<TestDCCResponse1>();
         public TestTnef2MimeResponse1 TestTnef2Mime(TestTnef2MimeRequest r) => Reply<TestTnef2MimeResponse1>();
-        public TrailerPreviewResponse1 TrailerPreview(TrailerPreviewRequest r) => Reply<TrailerPreviewResponse1>();
         public TryReloadLicenseResponse1 TryReloadLicense(TryReloadLicenseRequest r) => Reply<TryReloadLicenseResponse1>();
         public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>(UserListDocument(r.UBWGetListForUserEx.ListType, r.UBWGetListForUserEx.UserID));
         public UpdateEnginesResponse1 UpdateEngines(UpdateEnginesRequest r) => Reply<UpdateEnginesResponse1>();

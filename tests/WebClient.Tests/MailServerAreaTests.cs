@@ -1,0 +1,70 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Autofac;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.xml;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using Microsoft.Extensions.Options;
+using Xunit;
+using TokenType = ObjAccess.Root.TokenType;
+
+namespace WebClient.Tests
+{
+    /// <summary>Areas whose work the mail server does (the stand-in on the remoting address).</summary>
+    public class MailServerAreaTests : IClassFixture<MailServerStandIn>
+    {
+        private static string Call(HttpMethod method, string path, TokenType type, string json = null, HttpStatusCode status = HttpStatusCode.OK)
+        {
+            string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = type });
+            var response = AreaTests.Send(method, path, json, token);
+            return response.Content == null ? "" : AreaTests.Body(response, status);
+        }
+
+        /// <summary>Puts a configuration on the mail server, as the configuration area uploads it.</summary>
+        private static void Upload(SellenorDBContext ctx)
+        {
+            string config = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options());
+            Call(HttpMethod.Post, "api/tellavel/configuration/lock", TokenType.Single);
+            Call(HttpMethod.Put, "api/tellavel/configuration/upload", TokenType.Single, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(config)) + "\"}");
+            Call(HttpMethod.Post, "api/tellavel/configuration/unlock", TokenType.Single);
+        }
+
+        /// <summary>A call signed in as anna (a directory user with a mail address), through the remoting the fixture set up.</summary>
+        private static string SignedInAsAnna(HttpMethod method, string path, string json = null)
+        {
+            string token = AccessAreaTests.Token();
+            AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+            return AreaTests.Body(AccessAreaTests.Send(method, path, json, token), HttpStatusCode.OK);
+        }
+
+        private static SellenorDBContext Configuration()
+        {
+            var db = SellenorDBDatabaseMemory.Create();
+            TC.Root.RegisterSchema(db.SchemaSet);
+            return db.CreateContext();
+        }
+
+        [Fact]
+        public void TrailerPreview_TheMailServersTrailerJobAddsItsDocumentToTheMail()
+        {
+            var ctx = Configuration();
+            var doc = ctx.CreateInstance<TC.TrailerDocument>();
+            doc.Active = true;
+            doc.DisplayName = "area footer";
+            doc.BodyText = "\n-- sent by the area";
+            ctx.UpdateEntity(doc);
+            var job = ctx.CreateInstance<TC.JobTrailer>();
+            job.Active = true;
+            job.DisplayName = "area trailer job";
+            ctx.UpdateEntity(job);
+            job.Footers = new SellenorDBCollection<TC.TrailerDocument> { doc };
+            Upload(ctx);
+            string preview = SignedInAsAnna(HttpMethod.Post, "api/tellavel/trailerpreview", "{\"Recipient\":\"bert@example.org\",\"Subject\":\"Hello\",\"TextData\":\"Hi Bert\"}");
+            Assert.Contains("\"TextData\":\"Hi Bert\\n-- sent by the area\"", preview);
+            Assert.Contains("area trailer job", preview);
+        }
+    }
+}
