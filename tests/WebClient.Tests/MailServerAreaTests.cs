@@ -37,7 +37,8 @@ namespace WebClient.Tests
         {
             string token = AccessAreaTests.Token();
             AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
-            return AreaTests.Body(AccessAreaTests.Send(method, path, json, token), HttpStatusCode.OK);
+            var response = AccessAreaTests.Send(method, path, json, token);
+            return response.Content == null ? "" : AreaTests.Body(response, HttpStatusCode.OK);
         }
 
         private static SellenorDBContext Configuration()
@@ -65,6 +66,21 @@ namespace WebClient.Tests
             string preview = SignedInAsAnna(HttpMethod.Post, "api/tellavel/trailerpreview", "{\"Recipient\":\"bert@example.org\",\"Subject\":\"Hello\",\"TextData\":\"Hi Bert\"}");
             Assert.Contains("\"TextData\":\"Hi Bert\\n-- sent by the area\"", preview);
             Assert.Contains("area trailer job", preview);
+        }
+    
+        [Fact]
+        public void PasswordManagement_AnEntrySetForARecipientIsListedBack()
+        {
+            var manager = Newtonsoft.Json.Linq.JObject.Parse(SignedInAsAnna(HttpMethod.Get, "api/tellavel/passwordmanager/template"));
+            string name = "mail server area manager " + Guid.NewGuid();
+            manager["DisplayName"] = name;
+            manager["Path"] = "pwdmgmt-area";
+            manager["PasswordNotificationTpl_Ref"] = new Newtonsoft.Json.Linq.JObject { ["ObjectID"] = Newtonsoft.Json.Linq.JObject.Parse(SignedInAsAnna(HttpMethod.Post, "api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\"}"))["ID"] };
+            string id = Newtonsoft.Json.Linq.JObject.Parse(SignedInAsAnna(HttpMethod.Post, "api/tellavel/passwordmanager", manager.ToString()))["ID"].ToString();
+            SignedInAsAnna(HttpMethod.Post, "api/tellavel/admindata.svc/pwdmgmt/set_for_recipient", "{\"PwdMgrId\":\"" + id + "\",\"Recipient\":\"carla@partner.example\",\"Password\":\"Area!Secret1\"}");
+            string list = SignedInAsAnna(HttpMethod.Post, "api/tellavel/admindata.svc/pwdmgmt/list_for_recipient", "{\"PwdMgrId\":\"" + id + "\"}");
+            Assert.Contains("carla@partner.example", list);
+            Assert.DoesNotContain("carla@partner.example", SignedInAsAnna(HttpMethod.Post, "api/tellavel/admindata.svc/pwdmgmt/list_for_recipient_domain", "{\"PwdMgrId\":\"" + id + "\"}"));
         }
     }
 }
