@@ -3,7 +3,8 @@
 // answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
 // operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
-// are empty, IsFeatureLicensed and the other licence operations false or empty. Other operations answer empty.
+// are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs) and the password
+// manager (PasswordEntries.cs) do their work in their own files. Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
