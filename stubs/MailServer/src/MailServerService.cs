@@ -3,7 +3,8 @@
 // answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
 // operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
-// are empty, IsFeatureLicensed and the other licence operations false or empty. Other operations answer empty.
+// are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs) and the password
+// manager (PasswordEntries.cs) do their work in their own files. Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +19,7 @@ using MelvoRa.Mail.Msx.Remoting.Internal;
 namespace MailServer
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
-    public class MailServerService : managementPortType
+    public partial class MailServerService : managementPortType
     {
         string _configuration = "", _entities = "", _lockedBy;
         bool _debugLog, _grabber = true, _hold;
@@ -235,24 +236,12 @@ namespace MailServer
         public PutLicenseResponse1 PutLicense(PutLicenseRequest r) => Reply<PutLicenseResponse1>();
         public PutLicense2Response1 PutLicense2(PutLicense2Request r) => Reply<PutLicense2Response1>();
         public PutLicenseThrowsResponse1 PutLicenseThrows(PutLicenseThrowsRequest r) => Reply<PutLicenseThrowsResponse1>();
-        public PwdMgmtAddEntryByDomResponse1 PwdMgmtAddEntryByDom(PwdMgmtAddEntryByDomRequest r) => Reply<PwdMgmtAddEntryByDomResponse1>();
         public PwdMgmtAddEntryByRecResponse1 PwdMgmtAddEntryByRec(PwdMgmtAddEntryByRecRequest r) => Reply<PwdMgmtAddEntryByRecResponse1>();
-        public PwdMgmtAddEntryByRecSMSResponse1 PwdMgmtAddEntryByRecSMS(PwdMgmtAddEntryByRecSMSRequest r) => Reply<PwdMgmtAddEntryByRecSMSResponse1>();
         public PwdMgmtAddEntryBySndAndRecResponse1 PwdMgmtAddEntryBySndAndRec(PwdMgmtAddEntryBySndAndRecRequest r) => Reply<PwdMgmtAddEntryBySndAndRecResponse1>();
-        public PwdMgmtAddEntryBySndRecSMSResponse1 PwdMgmtAddEntryBySndRecSMS(PwdMgmtAddEntryBySndRecSMSRequest r) => Reply<PwdMgmtAddEntryBySndRecSMSResponse1>();
-        public PwdMgmtCreateEntryByDomResponse1 PwdMgmtCreateEntryByDom(PwdMgmtCreateEntryByDomRequest r) => Reply<PwdMgmtCreateEntryByDomResponse1>();
-        public PwdMgmtCreateEntryByRecSMSResponse1 PwdMgmtCreateEntryByRecSMS(PwdMgmtCreateEntryByRecSMSRequest r) => Reply<PwdMgmtCreateEntryByRecSMSResponse1>();
-        public PwdMgmtCreateEntryBySndRecSMSResponse1 PwdMgmtCreateEntryBySndRecSMS(PwdMgmtCreateEntryBySndRecSMSRequest r) => Reply<PwdMgmtCreateEntryBySndRecSMSResponse1>();
-        public PwdMgmtDeleteEntriesResponse1 PwdMgmtDeleteEntries(PwdMgmtDeleteEntriesRequest r) => Reply<PwdMgmtDeleteEntriesResponse1>();
         public PwdMgmtDeleteEntriesByIdsResponse1 PwdMgmtDeleteEntriesByIds(PwdMgmtDeleteEntriesByIdsRequest r) => Reply<PwdMgmtDeleteEntriesByIdsResponse1>();
-        public PwdMgmtGetEntriesResponse1 PwdMgmtGetEntries(PwdMgmtGetEntriesRequest r) => Reply<PwdMgmtGetEntriesResponse1>();
-        public PwdMgmtGetEntriesByMgrResponse1 PwdMgmtGetEntriesByMgr(PwdMgmtGetEntriesByMgrRequest r) => Reply<PwdMgmtGetEntriesByMgrResponse1>();
         public PwdMgmtGetManagersResponse1 PwdMgmtGetManagers(PwdMgmtGetManagersRequest r) => Reply<PwdMgmtGetManagersResponse1>();
         public PwdMgmtGetPasswordByIdentifierResponse1 PwdMgmtGetPasswordByIdentifier(PwdMgmtGetPasswordByIdentifierRequest r) => Reply<PwdMgmtGetPasswordByIdentifierResponse1>();
         public PwdMgmtSendPasswordByIdentifierResponse1 PwdMgmtSendPasswordByIdentifier(PwdMgmtSendPasswordByIdentifierRequest r) => Reply<PwdMgmtSendPasswordByIdentifierResponse1>();
-        public PwdMgmtUpdateEntryByDomResponse1 PwdMgmtUpdateEntryByDom(PwdMgmtUpdateEntryByDomRequest r) => Reply<PwdMgmtUpdateEntryByDomResponse1>();
-        public PwdMgmtUpdateEntryByRecSMSResponse1 PwdMgmtUpdateEntryByRecSMS(PwdMgmtUpdateEntryByRecSMSRequest r) => Reply<PwdMgmtUpdateEntryByRecSMSResponse1>();
-        public PwdMgmtUpdateEntryBySndRecSMSResponse1 PwdMgmtUpdateEntryBySndRecSMS(PwdMgmtUpdateEntryBySndRecSMSRequest r) => Reply<PwdMgmtUpdateEntryBySndRecSMSResponse1>();
         public RebuildUserQuarantineResponse1 RebuildUserQuarantine(RebuildUserQuarantineRequest r) => Reply<RebuildUserQuarantineResponse1>();
         public RelayBlockMultipleItemsResponse1 RelayBlockMultipleItems(RelayBlockMultipleItemsRequest r) => Reply<RelayBlockMultipleItemsResponse1>();
         public RelayGetAttachmentDimeResponse1 RelayGetAttachmentDime(RelayGetAttachmentDimeRequest r) => Reply<RelayGetAttachmentDimeResponse1>();
@@ -272,7 +261,6 @@ namespace MailServer
         public TestCurrentScannersResponse1 TestCurrentScanners(TestCurrentScannersRequest r) => Reply<TestCurrentScannersResponse1>();
         public TestDCCResponse1 TestDCC(TestDCCRequest r) => Reply<TestDCCResponse1>();
         public TestTnef2MimeResponse1 TestTnef2Mime(TestTnef2MimeRequest r) => Reply<TestTnef2MimeResponse1>();
-        public TrailerPreviewResponse1 TrailerPreview(TrailerPreviewRequest r) => Reply<TrailerPreviewResponse1>();
         public TryReloadLicenseResponse1 TryReloadLicense(TryReloadLicenseRequest r) => Reply<TryReloadLicenseResponse1>();
         public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>(UserListDocument(r.UBWGetListForUserEx.ListType, r.UBWGetListForUserEx.UserID));
         public UpdateEnginesResponse1 UpdateEngines(UpdateEnginesRequest r) => Reply<UpdateEnginesResponse1>();
