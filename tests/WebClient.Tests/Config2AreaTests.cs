@@ -29,6 +29,17 @@ namespace WebClient.Tests
             Assert.Contains("EPKMS not found with ID 999999", Call(HttpMethod.Delete, "api/gbs/keymanager/999999", status: HttpStatusCode.NotFound));
 
         [Fact]
+        public void KeyManagers_CreateAnEngineWithTheSentValues()
+        {
+            string name = "cfg2 kms " + Guid.NewGuid();
+            string id = Newtonsoft.Json.Linq.JObject.Parse(Call(HttpMethod.Post, "api/gbs/keymanager", "{\"DisplayName\":\"" + name + "\",\"TimeOut\":77,\"Tenant\":\"t-kms\"}"))["ID"].ToString();
+            string body = Call(HttpMethod.Get, "api/gbs/keymanager/" + id);
+            Assert.Contains("\"DisplayName\":\"" + name + "\"", body);
+            Assert.Contains("\"TimeOut\":77", body);
+            Assert.Contains("\"Tenant\":\"t-kms\"", body);
+        }
+
+        [Fact]
         public void WinCertStores_RefuseToUpdateAnUnknownEngine() =>
             Assert.Contains("EPWinCert not found with ID 999999", Call(HttpMethod.Put, "api/tellavel/wincertstore/999999", "{\"DisplayName\":\"x\"}", HttpStatusCode.NotFound));
 

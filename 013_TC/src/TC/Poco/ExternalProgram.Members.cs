@@ -309,10 +309,12 @@ namespace TC.Poco
         }
 
         protected bool IsTemplate_Poco2Gemini_Ignore;
+        protected bool Members_Poco2Gemini_Ignore;
 
         protected void DeactivateAllPoco2Gemini()
         {
             IsTemplate_Poco2Gemini_Ignore = true;
+            Members_Poco2Gemini_Ignore = true;
         }
 
         /// <summary>

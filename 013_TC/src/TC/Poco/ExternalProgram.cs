@@ -2208,5 +2208,270 @@ namespace TC.Poco {
             }
          }
       }
+
+      /// <summary>
+      /// Writes the members back to the stored entity, block by block as FillAutomatically reads
+      /// them. A null member leaves the entity's value unchanged.
+      /// </summary>
+      public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity) {
+         var target = (TC.ExternalProgram) entity;
+         base.ExportToGeminiObject(target);
+         if (this.Members_Poco2Gemini_Ignore) return;
+         EPXBlock xBlock = target as EPXBlock;
+         if (xBlock != null) {
+            if (this.LibraryPath != null) xBlock.LibraryPath = this.LibraryPath;
+         }
+         EPWorkflow workflow = target as EPWorkflow;
+         if (workflow != null) {
+            if (this.Domain != null) workflow.Domain = this.Domain;
+            if (this.ApplicationName != null) workflow.ApplicationName = this.ApplicationName;
+         }
+         TC.EPWinCert winCert = target as TC.EPWinCert;
+         if (winCert != null) {
+            if (this.IgnoreTenant != null) winCert.IgnoreTenant = this.IgnoreTenant.Value;
+            if (this.CountExistingCertificates != null) winCert.CountExistingCertificates = this.CountExistingCertificates.Value;
+            if (this.UseFileSystemForPrivateCerts != null) winCert.UseFileSystemForPrivateCerts = this.UseFileSystemForPrivateCerts.Value;
+            if (this.GenCertRoot != null) winCert.GenCertRoot = this.GenCertRoot;
+            if (this.GenCertTemplate != null) winCert.GenCertTemplate = this.GenCertTemplate;
+            if (this.GenCertRootPassword != null) winCert.GenCertRootPassword = this.GenCertRootPassword;
+            if (this.GenCertTemplatePassword != null) winCert.GenCertTemplatePassword = this.GenCertTemplatePassword;
+         }
+         EPUrlScan urlScan = target as EPUrlScan;
+         if (urlScan != null) {
+            if (this.HiddenScanParams != null) urlScan.HiddenScanParams = this.HiddenScanParams;
+            if (this.AdditionalScanParams != null) urlScan.AdditionalScanParams = this.AdditionalScanParams;
+            if (this.TestUrl != null) urlScan.TestUrl = this.TestUrl;
+         }
+         EPTnef2Mime tnef2Mime = target as EPTnef2Mime;
+         if (tnef2Mime != null) {
+            if (this.AlternativeUrl != null) tnef2Mime.AlternativeUrl = this.AlternativeUrl;
+            if (this.SubFolder != null) tnef2Mime.SubFolder = this.SubFolder;
+            if (this.IsPrivateFolder != null) tnef2Mime.IsPrivateFolder = this.IsPrivateFolder.Value;
+            if (this.Preferences != null) tnef2Mime.Preferences = this.Preferences.Value;
+            if (this.BadCorrelatorIsTnef != null) tnef2Mime.BadCorrelatorIsTnef = this.BadCorrelatorIsTnef.Value;
+         }
+         EPTextExtract textExtract = target as EPTextExtract;
+         if (textExtract != null) {
+            if (this.UseServer != null) textExtract.UseServer = this.UseServer.Value;
+            if (this.ServerUrl != null) textExtract.ServerUrl = this.ServerUrl;
+         }
+         EPStellentImgConverter imgConverter = target as EPStellentImgConverter;
+         if (imgConverter != null) {
+            if (this.Dpi != null) imgConverter.Dpi = this.Dpi.Value;
+         }
+         if (target is EPSMSGateway) {
+            EPSMSGatewayMail smsGatewayMail = target as EPSMSGatewayMail;
+            if (smsGatewayMail != null) {
+               if (this.GatewayAddress != null) smsGatewayMail.GatewayAddress = this.GatewayAddress;
+               if (this.SendPlaintext != null) smsGatewayMail.SendPlaintext = this.SendPlaintext.Value;
+            }
+         }
+         EPSharePoint sharePoint = target as EPSharePoint;
+         if (sharePoint != null) {
+            if (this.SharePointServer != null) sharePoint.SharePointServer = this.SharePointServer;
+            if (this.SharePointPort != null) sharePoint.SharePointPort = this.SharePointPort.Value;
+            if (this.UseSecureConnection != null) sharePoint.UseSecureConnection = this.UseSecureConnection.Value;
+            if (this.SPCertificateFilepath != null) sharePoint.SPCertificateFilepath = this.SPCertificateFilepath;
+            if (this.SharePointSite != null) sharePoint.SharePointSite = this.SharePointSite;
+            if (this.SharePointList != null) sharePoint.SharePointList = this.SharePointList;
+            if (this.SharePointDomain != null) sharePoint.SharePointDomain = this.SharePointDomain;
+            if (this.SharePointUser != null) sharePoint.SharePointUser = this.SharePointUser;
+            if (this.SharePointPassword != null) sharePoint.SharePointPassword = this.SharePointPassword;
+            if (this.IsSPOnline != null) sharePoint.IsSPOnline = this.IsSPOnline.Value;
+         }
+         EPSASID sasid = target as EPSASID;
+         if (sasid != null) {
+            if (this.DaemonUrl != null) sasid.DaemonUrl = this.DaemonUrl;
+            if (this.DaemonPort != null) sasid.DaemonPort = this.DaemonPort.Value;
+            if (this.StarterPort != null) sasid.StarterPort = this.StarterPort.Value;
+         }
+         EPSASI sasi = target as EPSASI;
+         if (sasi != null) {
+            if (this.TrustedRelays != null) sasi.TrustedRelays = this.TrustedRelays;
+         }
+         EPQRCode qrCode = target as EPQRCode;
+         if (qrCode != null) {
+            if (this.PixelSize != null) qrCode.PixelSize = this.PixelSize.Value;
+            if (this.Dpi != null) qrCode.Dpi = this.Dpi.Value;
+            if (this.Margin != null) qrCode.Margin = this.Margin.Value;
+         }
+         EPPdfCrypt2 pdfCrypt2 = target as EPPdfCrypt2;
+         if (pdfCrypt2 != null) {
+            if (this.AllowSigning != null) pdfCrypt2.AllowSigning = this.AllowSigning.Value;
+            if (this.BlockExternalLinks != null) pdfCrypt2.BlockExternalLinks = this.BlockExternalLinks.Value;
+         }
+         EPKAS kas = target as EPKAS;
+         if (kas != null) {
+            if (this.UseDNSLookup != null) kas.UseDNSLookup = this.UseDNSLookup.Value;
+            if (this.UseCloud != null) kas.UseCloud = this.UseCloud.Value;
+            if (this.CloudProxySetting != null) kas.CloudProxySetting = this.CloudProxySetting.Value;
+            if (this.UseAntiPhishingHeur != null) kas.UseAntiPhishingHeur = this.UseAntiPhishingHeur.Value;
+            if (this.AutoReloadDB != null) kas.AutoReloadDB = this.AutoReloadDB.Value;
+         }
+         TC.EPKMS kms = target as TC.EPKMS;
+         if (kms != null) {
+            if (this.NoRetryOnPendingCertReq != null) kms.NoRetryOnPendingCertReq = this.NoRetryOnPendingCertReq.Value;
+            if (this.Tenant != null) kms.Tenant = this.Tenant;
+            if (this.CountExistingCertificates != null) kms.CountExistingCertificates = this.CountExistingCertificates.Value;
+            if (this.UseWinCert != null) kms.UseWinCert = this.UseWinCert.Value;
+            if (this.UsePgpCache != null) kms.UsePgpCache = this.UsePgpCache.Value;
+            if (this.TenantDisplayID != null) kms.TenantDisplayID = this.TenantDisplayID;
+            if (this.RemoveCertsNotOnServer != null) kms.RemoveCertsNotOnServer = this.RemoveCertsNotOnServer.Value;
+            if (this.AllowOverride != null) kms.AllowOverride = this.AllowOverride.Value;
+         }
+         EPKAIArchive kaiArchive = target as EPKAIArchive;
+         if (kaiArchive != null) {
+            if (this.ArchiveSystem != null) kaiArchive.ArchiveSystem = this.ArchiveSystem;
+            if (this.ArchiveConfig != null) kaiArchive.ArchiveConfig = this.ArchiveConfig;
+            if (this.ArchiveUser != null) kaiArchive.ArchiveUser = this.ArchiveUser;
+            if (this.ArchivePasswd != null) kaiArchive.ArchivePasswd = this.ArchivePasswd;
+         }
+         EPIDGard idGard = target as EPIDGard;
+         if (idGard != null) {
+            if (this.IDGardSecret != null) idGard.IDGardSecret = this.IDGardSecret;
+         }
+         EPDCC dcc = target as EPDCC;
+         if (dcc != null) {
+            if (this.Server_wstr != null) dcc.Server = this.Server_wstr;
+            if (this.Port != null) dcc.Port = this.Port.Value;
+            if (this.UserID != null) dcc.UserID = this.UserID;
+            if (this.Password != null) dcc.Password = this.Password;
+            if (this.ReadMailHeader != null) dcc.ReadMailHeader = this.ReadMailHeader.Value;
+            if (this.ReportSpam != null) dcc.ReportSpam = this.ReportSpam.Value;
+            if (this.AskServer != null) dcc.AskServer = this.AskServer.Value;
+            if (this.WriteMailHeader != null) dcc.WriteMailHeader = this.WriteMailHeader.Value;
+         }
+         TC.EPCrypt crypt = target as TC.EPCrypt;
+         if (crypt != null) {
+            EPSMIME smime = target as EPSMIME;
+            if (smime != null) {
+               if (this.CompanyPassword != null) smime.CompanyPassword = this.CompanyPassword;
+               if (this.IssuerPassword != null) smime.IssuerPassword = this.IssuerPassword;
+               if (this.LDAPPassword != null) smime.LDAPPassword = this.LDAPPassword;
+               if (this.LDAPSearchbase != null) smime.LDAPSearchbase = this.LDAPSearchbase;
+               if (this.LDAPServer != null) smime.LDAPServer = this.LDAPServer;
+               if (this.LDAPServerPort != null) smime.LDAPServerPort = this.LDAPServerPort.Value;
+               if (this.LDAPUser != null) smime.LDAPUser = this.LDAPUser;
+               if (this.CacheDir != null) smime.CacheDir = this.CacheDir;
+               if (this.IssuerCert != null) smime.IssuerCert = this.IssuerCert;
+               if (this.TemplateCert != null) smime.TemplateCert = this.TemplateCert;
+               if (this.UseKMS != null) smime.UseKMS = this.UseKMS.Value;
+               if (this.UseWinCert != null) smime.UseWinCert = this.UseWinCert.Value;
+               if (this.NeedsExternalCertStore != null) smime.NeedsExternalCertStore = this.NeedsExternalCertStore.Value;
+               if (this.EncryptionAlgorithm != null) smime.EncryptionAlgorithm = this.EncryptionAlgorithm.Value;
+               if (this.SignatureAlgorithm != null) smime.SignatureAlgorithm = this.SignatureAlgorithm.Value;
+               if (this.SignaturePadding != null) smime.SignaturePadding = this.SignaturePadding.Value;
+               if (this.EncryptionPadding != null) smime.EncryptionPadding = this.EncryptionPadding.Value;
+               if (this.CryptCertificateIdentifierToUse != null) smime.CryptCertificateIdentifierToUse = this.CryptCertificateIdentifierToUse.Value;
+            }
+            EPPGP2 pgp2 = target as EPPGP2;
+            if (pgp2 != null) {
+               if (this.ExtractExtensions != null) pgp2.ExtractExtensions = MelvoRa.Gemini.Poco.PocoEntity.ConvertSellenorWStringArray(this.ExtractExtensions);
+               if (this.HomeDir != null) pgp2.HomeDir = this.HomeDir;
+               if (this.KeyringPassphrase != null) pgp2.KeyringPassphrase = this.KeyringPassphrase;
+               if (this.ProcessedExtension != null) pgp2.ProcessedExtension = this.ProcessedExtension;
+               if (this.PubRing != null) pgp2.PubRing = this.PubRing;
+               if (this.SecRing != null) pgp2.SecRing = this.SecRing;
+               if (this.SignatureKeyID != null) pgp2.SignatureKeyID = this.SignatureKeyID;
+               if (this.UseCustomOptions != null) pgp2.UseCustomOptions = this.UseCustomOptions.Value;
+               if (this.CustomOptions != null) pgp2.CustomOptions = this.CustomOptions;
+            }
+            EPPGP pgp = target as EPPGP;
+            if (pgp != null) {
+               if (this.Options != null) pgp.Options = this.Options;
+               if (this.SignatureKeyID != null) pgp.SignatureKeyID = this.SignatureKeyID;
+               if (this.ProcessedExtension != null) pgp.ProcessedExtension = this.ProcessedExtension;
+               if (this.KeyringPassphrase != null) pgp.KeyringPassphrase = this.KeyringPassphrase;
+               if (this.ExtractExtensions != null) pgp.ExtractExtensions = MelvoRa.Gemini.Poco.PocoEntity.ConvertSellenorWStringArray(this.ExtractExtensions);
+               if (this.HomeDir != null) pgp.HomeDir = this.HomeDir;
+               if (this.PubRing != null) pgp.PubRing = this.PubRing;
+               if (this.SecRing != null) pgp.SecRing = this.SecRing;
+               if (this.Executable != null) pgp.Executable = this.Executable;
+               if (this.Synchronized != null) pgp.Synchronized = this.Synchronized.Value;
+               if (this.Version != null) pgp.Version = this.Version.Value;
+            }
+         }
+         EPConnections connections = target as EPConnections;
+         if (connections != null) {
+            if (this.FolderName != null) connections.FolderName = this.FolderName;
+         }
+         EPBridge bridge = target as EPBridge;
+         if (bridge != null) {
+            if (this.WriteTnefXml != null) bridge.WriteTnefXml = this.WriteTnefXml.Value;
+            if (this.WriteMail != null) bridge.WriteMail = this.WriteMail.Value;
+            if (this.WriteBodyExcerpt != null) bridge.WriteBodyExcerpt = this.WriteBodyExcerpt.Value;
+            if (this.WriteBody != null) bridge.WriteBody = this.WriteBody.Value;
+            if (this.WriteAttachments != null) bridge.WriteAttachments = this.WriteAttachments.Value;
+            if (this.DataPath != null) bridge.DataPath = this.DataPath;
+            if (this.ArchiveUser != null) bridge.ArchiveUser = this.ArchiveUser;
+            if (this.ArchivePassword != null) bridge.ArchivePassword = this.ArchivePassword;
+            if (this.Configuration != null) bridge.Configuration = this.Configuration;
+            if (this.UserLabels != null) bridge.UserLabels = this.UserLabels;
+            if (this.WriteTnefMail != null) bridge.WriteTnefMail = this.WriteTnefMail.Value;
+            if (this.UseBinDir != null) bridge.UseBinDir = this.UseBinDir.Value;
+         }
+         TC.EPAntivirus antivirus = target as TC.EPAntivirus;
+         if (antivirus != null) {
+            EPAVSophosSXL sophosSxl = target as EPAVSophosSXL;
+            if (sophosSxl != null) {
+               if (this.RiskLevel != null) sophosSxl.RiskLevel = this.RiskLevel.Value;
+               if (this.SophosCloudUrl != null) sophosSxl.SophosCloudUrl = this.SophosCloudUrl;
+               if (this.CloudProxySetting != null) sophosSxl.CloudProxySetting = this.CloudProxySetting.Value;
+            }
+            EPAVSavapi2 savapi2 = target as EPAVSavapi2;
+            if (savapi2 != null) {
+               if (this.UseCloud != null) savapi2.UseCloud = this.UseCloud.Value;
+               if (this.CloudProxySetting != null) savapi2.CloudProxySetting = this.CloudProxySetting.Value;
+               if (this.BlackoutRetries != null) savapi2.BlackoutRetries = this.BlackoutRetries.Value;
+               if (this.BlackoutTimeout != null) savapi2.BlackoutTimeout = this.BlackoutTimeout.Value;
+               if (this.CacheSize != null) savapi2.CacheSize = this.CacheSize.Value;
+               if (this.ApcMode != null) savapi2.ApcMode = this.ApcMode.Value;
+               if (this.ProductCode != null) savapi2.ProductCode = this.ProductCode.Value;
+               if (this.KeyFileName != null) savapi2.KeyFileName = this.KeyFileName;
+            }
+            EPAVKaspersky kaspersky = target as EPAVKaspersky;
+            if (kaspersky != null) {
+               if (this.UseCloud != null) kaspersky.UseCloud = this.UseCloud.Value;
+               if (this.UseAntiPhishing != null) kaspersky.UseAntiPhishing = this.UseAntiPhishing.Value;
+               if (this.CloudProxySetting != null) kaspersky.CloudProxySetting = this.CloudProxySetting.Value;
+               if (this.KSNTimeout != null) kaspersky.KSNTimeout = this.KSNTimeout.Value;
+               if (this.KSNCacheSize != null) kaspersky.KSNCacheSize = this.KSNCacheSize.Value;
+               if (this.DiskUsageLimit != null) kaspersky.DiskUsageLimit = this.DiskUsageLimit.Value;
+            }
+            if (this.ParametersClean != null) antivirus.ParametersClean = this.ParametersClean;
+            if (this.PathFilenameClean != null) antivirus.PathFilenameClean = this.PathFilenameClean;
+            if (this.DifferentCleanParameters != null) antivirus.DifferentCleanParameters = this.DifferentCleanParameters.Value;
+            if (this.MaxConcurrentCalls != null) antivirus.MaxConcurrentCalls = this.MaxConcurrentCalls.Value;
+            if (this.VendorUrl != null) antivirus.VendorUrl = this.VendorUrl;
+         }
+         EPAi ai = target as EPAi;
+         if (ai != null) {
+            TC.EPAiGuardrail guardrail = target as TC.EPAiGuardrail;
+            if (guardrail != null) {
+               if (this.Password != null) guardrail.Password = this.Password;
+            }
+            if (this.ApiKey != null) ai.ApiKey = this.ApiKey;
+         }
+         if (this.PathFilename != null) target.PathFilename = this.PathFilename;
+         if (this.DisplayName != null) target.DisplayName = this.DisplayName;
+         if (this.Enabled != null) target.Enabled = this.Enabled.Value;
+         if (this.Verbose != null) target.Verbose = this.Verbose.Value;
+         if (this.TimeOut != null) target.TimeOut = this.TimeOut.Value;
+         if (this.LoadTimeOut != null) target.LoadTimeOut = this.LoadTimeOut.Value;
+         if (this.Parameters != null) target.Parameters = this.Parameters;
+         if (this.Comment != null) target.Comment = this.Comment;
+         if (this.DomainUser != null) target.DomainUser = this.DomainUser;
+         if (this.DomainPassword != null) target.DomainPassword = this.DomainPassword;
+         if (this.DenyMultipleInstances != null) target.DenyMultipleInstances = this.DenyMultipleInstances.Value;
+         if (this.SynchronizeCreateInstance != null) target.SynchronizeCreateInstance = this.SynchronizeCreateInstance.Value;
+         if (this.RequireInitialUpdate != null) target.RequireInitialUpdate = this.RequireInitialUpdate.Value;
+         if (!this.IsTemplate_Poco2Gemini_Ignore && this.IsTemplate != null) target.IsTemplate = this.IsTemplate.Value;
+         if (this.Is32Bit != null) target.Is32Bit = this.Is32Bit.Value;
+         if (this.EnvironmentVars != null) target.EnvironmentVars = this.EnvironmentVars;
+         if (this.MaxInstanceCount != null) target.MaxInstanceCount = this.MaxInstanceCount.Value;
+         if (this.IdleLimit != null) target.IdleLimit = this.IdleLimit.Value;
+         if (this.CallLimit != null) target.CallLimit = this.CallLimit.Value;
+         if (this.UseCallLimit != null) target.UseCallLimit = this.UseCallLimit.Value;
+      }
    }
 }
