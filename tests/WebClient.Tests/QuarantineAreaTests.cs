@@ -1,19 +1,29 @@
 using System;
 using System.Data.Odbc;
 using System.Linq;
+using System.Text;
+using Autofac;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.Db;
+using MelvoRa.Gemini.Serializer.xml;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using Microsoft.Extensions.Options;
 using System.Net;
 using System.Net.Http;
 using Xunit;
+using TokenType = ObjAccess.Root.TokenType;
 
 namespace WebClient.Tests
 {
     /// <summary>
-    /// The quarantine areas through the start's configuration, signed in as anna.
+    /// The quarantine areas through the start's configuration, signed in as anna. The quarantine databases are the bridgehead
+    /// domain's collectors' (StatisticsAreaTests.BridgeheadDomain); the allowed locations come from the mail server's configuration.
     /// </summary>
-    public class QuarantineAreaTests
+    public class QuarantineAreaTests : IClassFixture<MailServerStandIn>
     {
+        static QuarantineAreaTests() => StatisticsAreaTests.BridgeheadDomain();
+
         /// <summary>The body of a call under anna's signed-in session (AccessAreaTests), anna's own token.</summary>
         private static string Call(string path, string json = null, HttpStatusCode status = HttpStatusCode.OK) => AreaTests.Body(AccessAreaTests.Send(
             json == null ? HttpMethod.Get : HttpMethod.Post, path, json, AccessAreaTests.Token()), status);
@@ -21,9 +31,9 @@ namespace WebClient.Tests
         private const string Connection = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
 
         /// <summary>Puts a row into a quarantine view table of the web client's MariaDB database; answers its location key.</summary>
-        private static string Insert(string table, string subject, string recipients = "anna@example.org")
+        private static string Insert(string table, string subject, string recipients = "anna@example.org", string location = null)
         {
-            string location = Guid.NewGuid().ToString("N").Substring(0, 20);
+            location ??= Guid.NewGuid().ToString("N").Substring(0, 20);
             using var connection = new OdbcConnection(Connection);
             connection.Open();
             using var command = new OdbcCommand("INSERT INTO `" + table + "` (LocationKey, ItemKey, ServerName, Subject, Recipients, Sender, Direction, InsertDate, LastRequestDate, AttachmentCount, "
@@ -33,6 +43,47 @@ namespace WebClient.Tests
             command.Parameters.AddWithValue("r", recipients);
             command.ExecuteNonQuery();
             return location;
+        }
+
+        /// <summary>
+        /// Puts a configuration holding one location, shown in the user and outbound quarantine, on the mail server, as the
+        /// configuration area uploads it; answers the location's key, its ObjectID.
+        /// </summary>
+        private static string UploadLocation()
+        {
+            var db = SellenorDBDatabaseMemory.Create();
+            TC.Root.RegisterSchema(db.SchemaSet);
+            var ctx = db.CreateContext();
+            var location = ctx.CreateInstance<TC.FileSystemLocation>();
+            location.DisplayName = "quarantine area location";
+            location.ShowInUserQuarantine = location.ShowInOutboundQuarantine = true;
+            ctx.UpdateEntity(location);
+            string config = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options())));
+            string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Single });
+            AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/lock", null, token);
+            AreaTests.Send(HttpMethod.Put, "api/tellavel/configuration/upload", "{\"Data\":\"" + config + "\"}", token);
+            AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/unlock", null, token);
+            AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+            return location.ObjectID.ToString();
+        }
+
+        /// <summary>A view's items whose subject is the one sent.</summary>
+        private static string Items(string view, string subject) =>
+            Call("api/tellavel/" + view + ".svc/quarantine/items", "{\"FilterOptions\":{\"CustomFilter\":{\"Subject\":\"" + subject + "\"}}}");
+
+        /// <summary>Each view lists its table's row of the subject sent in the location the mail server allows, not those of other locations or subjects.</summary>
+        [Theory]
+        [InlineData("admindata", "QuarantineViewAdmin")]
+        [InlineData("userdata", "QuarantineViewUser")]
+        [InlineData("reviewerdata", "QuarantineViewReview")]
+        public void QuarantineViews_ListTheRowsOfTheSubjectSentInTheAllowedLocations(string view, string table)
+        {
+            string location = UploadLocation(), subject = "quarantine area " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Insert(table, subject, location: location);
+            Insert(table, subject);
+            Insert(table, "other", location: location);
+            string body = Items(view, subject);
+            Assert.Contains("\"TotalCount\":1", body);
         }
 
         [Fact]

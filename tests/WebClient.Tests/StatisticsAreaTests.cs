@@ -24,11 +24,8 @@ namespace WebClient.Tests
         private static string Call(string path, string json = null, HttpStatusCode status = HttpStatusCode.OK, string token = null, HttpMethod method = null) =>
             AreaTests.Body(AccessAreaTests.Send(method ?? (json == null ? HttpMethod.Get : HttpMethod.Post), path, json, token ?? Token), status);
 
-        private static string Config(string schema, object entity = null) => Call("api/tellavel/datagui/toolconfiguration/" + schema,
-            entity == null ? null : JsonConvert.SerializeObject(JsonConvert.SerializeObject(entity)), token: ConfigToken);
-
-        private static string IdOf(string schema, string field, string value) =>
-            JsonConvert.DeserializeObject<string[]>(Config(schema)).Select(JObject.Parse).First(c => (string)c[field] == value)["ID"].ToString();
+        private static string Config(string schema, object entity = null, HttpMethod method = null) => Call("api/tellavel/datagui/toolconfiguration/" + schema,
+            entity == null ? null : JsonConvert.SerializeObject(JsonConvert.SerializeObject(entity)), token: ConfigToken, method: method);
 
         /// <summary>Runs an insert with the values as parameters and gives the new row's ID.</summary>
         private static long Insert(string sql, params object[] values)
@@ -46,20 +43,40 @@ namespace WebClient.Tests
             }
         }
 
+        private static JObject[] Entities(string schema) => JsonConvert.DeserializeObject<string[]>(Config(schema)).Select(JObject.Parse).ToArray();
+
+        private static string IdOf(string schema, string field, string value) => Entities(schema).First(c => (string)c[field] == value)["ID"].ToString();
+
         /// <summary>
-        /// The statistics database is the ToolDomain's StatisticsDB in the config data. This class's domain lists the bridgehead
-        /// (127.0.0.1) as its server, so the reader picks it among several domains; like Clerk2AreaTests' domain it names the
-        /// tests' MariaDB database for all its connections. Updating the connection makes this host's reader load the domains again.
+        /// The statistics, clerk, whitelist, licensing and quarantine (the AQ/UQ/RQ collectors') databases are the ToolDomain's
+        /// in the config data; among several domains the reader picks the first that lists the bridgehead (127.0.0.1) as its
+        /// server. There is one such domain: made here when the config data has none, else given these connections; all name
+        /// the tests' MariaDB database. Updating the connection makes this host's reader load the domains again. Once a run.
         /// </summary>
-        static StatisticsAreaTests()
+        internal static void BridgeheadDomain() => _ = Domain.Value;
+
+        private static readonly Lazy<string> Domain = new Lazy<string>(() =>
         {
-            string name = Unique("stats-db"), connection = JsonConvert.SerializeObject(new { DisplayName = name, DBType = 2, Server = "127.0.0.1", Database = "backend",
-                User = "root", ADOString = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" });
-            string created = Call("api/tellavel/dbconnection", connection), id = JObject.Parse(created)["ID"].ToString();
-            Config("ToolDomain", new { DisplayName = name, ClerkConfiguration_RefID = id, StatisticsDB_RefID = id, WhitelistDB_RefID = id, Licensing_RefID = id });
-            Config("ToolServer", new { Name = "127.0.0.1", Domain_RefID = IdOf("ToolDomain", "DisplayName", name) });
+            string name = Unique("stats-db"), created = Call("api/tellavel/dbconnection", JsonConvert.SerializeObject(new { DisplayName = name, DBType = 2, Server = "127.0.0.1",
+                Database = "backend", User = "root", ADOString = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" }));
+            string id = JObject.Parse(created)["ID"].ToString();
+            string domain = Entities("ToolServer").FirstOrDefault(s => (string)s["Name"] == "127.0.0.1" && (long)s["Domain_RefID"] != 0)?["Domain_RefID"].ToString();
+            if (domain == null)
+            {
+                Config("ToolDomain", new { DisplayName = name });
+                Config("ToolServer", new { Name = "127.0.0.1", Domain_RefID = domain = IdOf("ToolDomain", "DisplayName", name) });
+            }
+            Config("ToolDomain/" + domain, new { ClerkConfiguration_RefID = id, StatisticsDB_RefID = id, WhitelistDB_RefID = id, Licensing_RefID = id }, HttpMethod.Put);
+            foreach (string collector in new[] { "CollectorInfoAQ", "CollectorInfoUQ", "CollectorInfoRQ" })
+            {
+                string existing = Entities(collector).FirstOrDefault(c => c["Domain_RefID"].ToString() == domain)?["ID"].ToString();
+                Config(collector + (existing == null ? "" : "/" + existing), new { Domain_RefID = domain, Database_RefID = id }, existing == null ? null : HttpMethod.Put);
+            }
             Call("api/tellavel/dbconnection/" + id, created, method: HttpMethod.Put);
-        }
+            return domain;
+        });
+
+        static StatisticsAreaTests() => BridgeheadDomain();
 
         /// <summary>One summary of the class's server on 5 March 2024, 10:15 UTC, with one job of the given name and type.</summary>
         private static long Job(string jobName, long jobType)

@@ -175,7 +175,7 @@ CREATE TABLE IF NOT EXISTS "LocItem" (
   "ServerName" VARCHAR(20),
   "Size" BIGINT,
   "Subject" VARCHAR(255),
-  "Location_RefID" BIGINT
+  "Location" BIGINT
 );
 GO
 CREATE TABLE IF NOT EXISTS "LocItemResend" (
@@ -184,7 +184,7 @@ CREATE TABLE IF NOT EXISTS "LocItemResend" (
   "LastModDate" TIMESTAMP,
   "LastRequestDate" TIMESTAMP,
   "RecipientId" VARCHAR(255),
-  "Item_RefID" BIGINT
+  "Item" BIGINT
 );
 GO
 CREATE TABLE IF NOT EXISTS "LocItemMailData" (

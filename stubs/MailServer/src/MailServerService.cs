@@ -3,8 +3,9 @@
 // answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
 // operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
-// are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs) and the password
-// manager (PasswordEntries.cs) do their work in their own files. Other operations answer empty.
+// are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs), the password
+// manager (PasswordEntries.cs) and the configuration and location lookups (Locations.cs) do their work in their own files.
+// Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -199,7 +200,6 @@ namespace MailServer
         public CheckConfigResponse1 CheckConfig(CheckConfigRequest r) => Reply<CheckConfigResponse1>();
         public ClassifyMultipleItemsResponse1 ClassifyMultipleItems(ClassifyMultipleItemsRequest r) => Reply<ClassifyMultipleItemsResponse1>();
         public ConfigEntitiesGetBulkResponse1 ConfigEntitiesGetBulk(ConfigEntitiesGetBulkRequest r) => Reply<ConfigEntitiesGetBulkResponse1>();
-        public ConfigEntitiesGetBySchemaResponse1 ConfigEntitiesGetBySchema(ConfigEntitiesGetBySchemaRequest r) => Reply<ConfigEntitiesGetBySchemaResponse1>();
         public EwsForceRescanResponse1 EwsForceRescan(EwsForceRescanRequest r) => Reply<EwsForceRescanResponse1>();
         public EwsForceRescan2Response1 EwsForceRescan2(EwsForceRescan2Request r) => Reply<EwsForceRescan2Response1>();
         public EwsForceRescan3Response1 EwsForceRescan3(EwsForceRescan3Request r) => Reply<EwsForceRescan3Response1>();
@@ -217,7 +217,6 @@ namespace MailServer
         public GetLicenseStatusResponse1 GetLicenseStatus(GetLicenseStatusRequest r) => Reply<GetLicenseStatusResponse1>(NoLicense);
         public GetLocationContentResponse1 GetLocationContent(GetLocationContentRequest r) => Reply<GetLocationContentResponse1>();
         public GetLocationContentExResponse1 GetLocationContentEx(GetLocationContentExRequest r) => Reply<GetLocationContentExResponse1>();
-        public GetLocationListForUserResponse1 GetLocationListForUser(GetLocationListForUserRequest r) => Reply<GetLocationListForUserResponse1>();
         public GetLocationSumDataResponse1 GetLocationSumData(GetLocationSumDataRequest r) => Reply<GetLocationSumDataResponse1>();
         public GetLocationSumDataCommitResponse1 GetLocationSumDataCommit(GetLocationSumDataCommitRequest r) => Reply<GetLocationSumDataCommitResponse1>();
         public GetProcessedDetailsResponse1 GetProcessedDetails(GetProcessedDetailsRequest r) => Reply<GetProcessedDetailsResponse1>();

@@ -52,11 +52,7 @@ namespace MailServer
         // The active trailer jobs of the configuration held; none without one.
         IEnumerable<TC.JobTrailer> TrailerJobs()
         {
-            if (string.IsNullOrEmpty(_configuration)) return Enumerable.Empty<TC.JobTrailer>();
-            var db = new SellenorDBDatabaseXML(_configuration);
-            TC.Root.RegisterSchema(db.SchemaSet);
-            db.Open();
-            db.CreateContext().LoadEntities(out SellenorDBCollection<TC.JobTrailer> jobs);
+            Held().LoadEntities(out SellenorDBCollection<TC.JobTrailer> jobs);
             return jobs.Where(j => j.Active);
         }
 
