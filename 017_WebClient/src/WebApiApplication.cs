@@ -68,9 +68,12 @@ namespace WebClient
       services.AddUpdateOnStart();
       var registered = new HashSet<Type>(services.Select(s => s.ServiceType));
 
+      // Of a class pair for the two modes (SingleTenantX beside MultiTenantX) only the class of the configured mode serves.
+      string mode = Configuration.ConfigurationWebClient.MultiTenant ? "MultiTenant" : "SingleTenant", other = mode == "MultiTenant" ? "SingleTenant" : "MultiTenant";
       var builder = new ContainerBuilder();
       builder.RegisterAssemblyTypes(logic, web)
-        .Where(t => t.GetConstructors().Length > 0 && !t.Name.EndsWith("Validator") && !typeof(IHttpController).IsAssignableFrom(t))
+        .Where(t => t.GetConstructors().Length > 0 && !t.Name.EndsWith("Validator") && !typeof(IHttpController).IsAssignableFrom(t)
+          && !(t.Name.StartsWith(other) && t.Assembly.GetType(t.Namespace + "." + mode + t.Name.Substring(other.Length)) != null))
         .As(t => t.GetInterfaces().Where(i => !registered.Contains(i)))
         .AsSelf();
       builder.RegisterAssemblyOpenGenericTypes(logic, web).AsImplementedInterfaces();

@@ -27,6 +27,9 @@ namespace WebClient.Tests
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             foreach (string file in Directory.GetFiles(source))
                 File.Copy(file, Path.Combine(bin, "App_Data", Path.GetFileName(file)), true);
+            // a test project's own settings next to its assembly (WebClient.MultiTenant.Tests: multi-tenant mode) take the place of the shipped ones
+            if (File.Exists(Path.Combine(bin, "WebClient.config.xml")))
+                File.Copy(Path.Combine(bin, "WebClient.config.xml"), Path.Combine(bin, "App_Data", "WebClient.config.xml"), true);
             // the master-config template (setting MultiTenant/MasterConfigTemplateLocation): 009's reference configuration, as build.sh lays it out
             File.Copy(Path.Combine(source, "..", "..", "009_MelvoRaMsxConfigUpdate", "Data", "refconfigen.xml"), Path.Combine(bin, "App_Data", "refconfigen.xml"), true);
             // The directory is loaded by MEF from <folder of WebClient.dll>/bin as MelvoRa.Msx.Directory.AD.dll (TC.dll holds part 011).
