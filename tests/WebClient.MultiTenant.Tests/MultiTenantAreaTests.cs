@@ -17,7 +17,7 @@ namespace WebClient.Tests
 {
     /// <summary>
     /// The web client in multi-tenant mode (this project's WebClient.config.xml), signed in as the AD stand-in's user anna@example.org:
-    /// tenant provisioning from the tenant template (App_Data/refconfigen.xml), the tenant's configuration and its licence.
+    /// tenant provisioning from the tenant template (App_Data/tenantconfig.xml), the tenant's configuration and its licence.
     /// </summary>
     public class MultiTenantAreaTests
     {
