@@ -82,8 +82,19 @@ namespace WebClient.Tests
             return JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
         }
 
+        private static readonly Lazy<JObject> Tenant = new Lazy<JObject>(() => ProvisionedTenant("Multi-tenant area " + Guid.NewGuid()));
+
         [Fact]
         public void Tenants_AreProvisionedFromTheTenantTemplate() =>
-            Assert.Equal((long)TNT.Root.TenantState.Provisioned, (long)ProvisionedTenant("Multi-tenant area " + Guid.NewGuid())["State"]);
+            Assert.Equal((long)TNT.Root.TenantState.Provisioned, (long)Tenant.Value["State"]);
+
+        [Fact]
+        public void TenantConfig_DownloadsTheProvisionedConfigurationInATenantSession() =>
+            Assert.Contains(Tenant.Value["Identifier"].ToString(), Call(HttpMethod.Get, "api/tellavel/config", Token(Tenant.Value["Identifier"].ToString())));
+
+        [Fact]
+        public void Licenses_RefuseATenantWithoutLicence() =>
+            Assert.Contains("License of tenant '" + Tenant.Value["DisplayName"] + "' was not found.",
+                Call(HttpMethod.Get, "api/tellavel/licenses", Token(Tenant.Value["Identifier"].ToString()), status: HttpStatusCode.NotFound));
     }
 }

@@ -95,7 +95,11 @@ public class TenantManager : ITenantManager
         return _tenantsService.CreateSingle(tnt, parameters =>
         {
             parameters.AfterEntityExport = e =>
+            {
+                // A new tenant gets its own identifier (the key of its configuration data and sessions), in the form of the fixed ones.
+                e.Identifier = System.Guid.NewGuid().ToString("D").ToUpperInvariant();
                 e.DBContext.CheckForExistingEntity(new SellenorDBField(TNT.Tenant.MemberSchema.DisplayName, e.DisplayName));
+            };
             parameters.Bulk = _bulkLoaderFactory.CreateForTenant();
         });
     }
