@@ -43,8 +43,10 @@ namespace MelvoRa.Gemini.Serializer.json
 		private static SellenorDBEntity CreateEntity(SellenorRFLSchema schema, JObject obj)
 		{
 			var entity = (SellenorDBEntity)schema.CreateInstance();
+			// "classkey" names the row's class (read by Import), not a value of the entity
 			foreach (var p in obj.Properties())
-				schema.SE(p.Name)?.SetData(entity, p.Value.Type == JTokenType.Null ? null : (string)p.Value, false);
+				if (p.Name != "classkey")
+					schema.SE(p.Name)?.SetData(entity, p.Value.Type == JTokenType.Null ? null : (string)p.Value, false);
 			return entity;
 		}
 	}
