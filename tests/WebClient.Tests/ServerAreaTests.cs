@@ -32,6 +32,7 @@ namespace WebClient.Tests
             string data = Path.Combine(bin, "MailServerData");
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
+            QuarantineItemAreaTests.PlaceItem(data);
             var process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (!process.HasExited) process.Kill(); };
             process.StandardOutput.ReadLine(); // "listening on ..."

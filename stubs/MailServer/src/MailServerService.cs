@@ -4,8 +4,8 @@
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
 // operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
 // are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs), the password
-// manager (PasswordEntries.cs) and the configuration and location lookups (Locations.cs) do their work in their own files.
-// Other operations answer empty.
+// manager (PasswordEntries.cs), the configuration and location lookups (Locations.cs) and the view of a quarantined item
+// and its attachments (Items.cs) do their work in their own files. Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -208,8 +208,6 @@ namespace MailServer
         public ForwardUserRequestResponse1 ForwardUserRequest(ForwardUserRequestRequest r) => Reply<ForwardUserRequestResponse1>();
         public GetAttachmentDimeResponse1 GetAttachmentDime(GetAttachmentDimeRequest r) => Reply<GetAttachmentDimeResponse1>();
         public GetAttachmentListResponse1 GetAttachmentList(GetAttachmentListRequest r) => Reply<GetAttachmentListResponse1>();
-        public GetAttachmentListExResponse1 GetAttachmentListEx(GetAttachmentListExRequest r) => Reply<GetAttachmentListExResponse1>();
-        public GetAttachmentMtomResponse1 GetAttachmentMtom(GetAttachmentMtomRequest r) => Reply<GetAttachmentMtomResponse1>();
         public GetConfigStatusResponse1 GetConfigStatus(GetConfigStatusRequest r) => Reply<GetConfigStatusResponse1>();
         public GetLastEwsScanStatusResponse1 GetLastEwsScanStatus(GetLastEwsScanStatusRequest r) => Reply<GetLastEwsScanStatusResponse1>();
         public GetLastEwsScanStatusDataResponse1 GetLastEwsScanStatusData(GetLastEwsScanStatusDataRequest r) => Reply<GetLastEwsScanStatusDataResponse1>();
@@ -264,7 +262,6 @@ namespace MailServer
         public UBWGetListForUserExResponse1 UBWGetListForUserEx(UBWGetListForUserExRequest r) => Reply<UBWGetListForUserExResponse1>(UserListDocument(r.UBWGetListForUserEx.ListType, r.UBWGetListForUserEx.UserID));
         public UpdateEnginesResponse1 UpdateEngines(UpdateEnginesRequest r) => Reply<UpdateEnginesResponse1>();
         public UpdateEnginesDataResponse1 UpdateEnginesData(UpdateEnginesDataRequest r) => Reply<UpdateEnginesDataResponse1>();
-        public ViewItemResponse1 ViewItem(ViewItemRequest r) => Reply<ViewItemResponse1>();
         public ViewMailResponse1 ViewMail(ViewMailRequest r) => Reply<ViewMailResponse1>();
     }
 }
