@@ -1,6 +1,7 @@
 using System;
 using System.Data.Odbc;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using Autofac;
@@ -8,6 +9,7 @@ using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using MelvoRa.Msx.Frontend.Webclient.Data;
 using Microsoft.Extensions.Options;
 using Xunit;
 using TokenType = ObjAccess.Root.TokenType;
@@ -29,20 +31,28 @@ namespace WebClient.Tests
             + "--b1\r\nContent-Type: text/plain; name=\"offer.txt\"\r\nContent-Disposition: attachment; filename=\"offer.txt\"\r\nContent-Transfer-Encoding: base64\r\n\r\n"
             + "b2ZmZXIgY29udGVudA==\r\n--b1--\r\n";
 
-        /// <summary>A configuration holding one location, made when the stand-in starts; its key names the item's folder.</summary>
+        /// <summary>The configuration holding the item's location, made when the stand-in starts; the location's key names the item's folder.</summary>
         private static string _configuration, _locationKey;
 
-        /// <summary>Puts the item into the stand-in's data folder, under the key of the configuration's location.</summary>
+        /// <summary>
+        /// Adds a location, shown in the user and outbound quarantine, to the web client's configuration (the details
+        /// read it) unless it is there, and puts the item into the stand-in's data folder under its key.
+        /// </summary>
         internal static void PlaceItem(string dataFolder)
         {
-            var db = SellenorDBDatabaseMemory.Create();
-            TC.Root.RegisterSchema(db.SchemaSet);
-            var ctx = db.CreateContext();
-            var location = ctx.CreateInstance<TC.FileSystemLocation>();
-            location.DisplayName = "quarantine item area location";
-            location.ShowInUserQuarantine = location.ShowInOutboundQuarantine = true;
-            ctx.UpdateEntity(location);
-            _configuration = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options())));
+            using var transaction = AccessAreaTests.Container.Resolve<ITransactionFactory>().CreateTransactionTC(null, true);
+            transaction.Start();
+            transaction.Context.LoadEntities(out SellenorDBCollection<TC.FileSystemLocation> locations);
+            var location = locations.FirstOrDefault(l => l.DisplayName == "quarantine item area location");
+            if (location == null)
+            {
+                location = transaction.Context.CreateInstance<TC.FileSystemLocation>();
+                location.DisplayName = "quarantine item area location";
+                location.ShowInUserQuarantine = location.ShowInOutboundQuarantine = true;
+                transaction.Context.UpdateEntity(location);
+                transaction.Execute();
+            }
+            _configuration = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(transaction.Context, new SellenorDBSerializerXML.Options())));
             _locationKey = location.ObjectID.ToString();
             Directory.CreateDirectory(Path.Combine(dataFolder, _locationKey));
             File.WriteAllText(Path.Combine(dataFolder, _locationKey, ItemKey), Mail);
