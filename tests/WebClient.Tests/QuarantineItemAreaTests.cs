@@ -78,11 +78,13 @@ namespace WebClient.Tests
             return Convert.ToInt64(id.ExecuteScalar());
         }
 
-        private static string Call(string view, string table, string path)
+        private static HttpResponseMessage Send(string view, string table, string path)
         {
             string token = AccessAreaTests.Token(), item = Row(table, "quarantined offer " + Guid.NewGuid().ToString("N").Substring(0, 8)).ToString();
-            return AreaTests.Body(AccessAreaTests.Send(HttpMethod.Get, "api/tellavel/" + view + ".svc/quarantine/" + path + (path.Contains("?") ? "&" : "?") + "itemid=" + item, null, token), System.Net.HttpStatusCode.OK);
+            return AccessAreaTests.Send(HttpMethod.Get, "api/tellavel/" + view + ".svc/quarantine/" + path + (path.Contains("?") ? "&" : "?") + "itemid=" + item, null, token);
         }
+
+        private static string Call(string view, string table, string path) => AreaTests.Body(Send(view, table, path), System.Net.HttpStatusCode.OK);
 
         /// <summary>Each view's details of the item are read from the mail the mail server holds: sender, recipients, subject and body.</summary>
         [Theory]
@@ -106,6 +108,18 @@ namespace WebClient.Tests
         {
             Assert.Contains("{\"Id\":\"1\",\"Name\":\"offer.txt\"}", Call(view, table, "attachmentlist"));
             Assert.Equal("offer content", Call(view, table, "attachment?attachmentid=1&attachmentname=offer.txt"));
+        }
+
+        /// <summary>The admin view's mail download is a zip of the stored mail (mail.eml) and its details (mail.info).</summary>
+        [Fact]
+        public void AdminQuarantine_MailDataIsAZipOfTheMailAndItsDetails()
+        {
+            var response = Send("admindata", "QuarantineViewAdmin", "maildata");
+            string zip = Encoding.GetEncoding("ISO-8859-1").GetString(response.Content.ReadAsByteArrayAsync().Result);
+            Assert.Equal(System.Net.HttpStatusCode.OK, response.StatusCode);
+            Assert.StartsWith("PK", zip);
+            Assert.Contains("mail.eml", zip);
+            Assert.Contains("mail.info", zip);
         }
     }
 }
