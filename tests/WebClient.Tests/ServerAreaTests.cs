@@ -32,6 +32,7 @@ namespace WebClient.Tests
             string data = Path.Combine(bin, "MailServerData");
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
+            File.WriteAllText(Path.Combine(data, "GetProcessedLatest.xml"), ServerAreaTests.Document<TC.ProcessedEmail>(m => m.Subject = "live-area-mail"));
             QuarantineItemAreaTests.PlaceItem(data);
             var process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (!process.HasExited) process.Kill(); };
@@ -76,6 +77,10 @@ namespace WebClient.Tests
         [Fact]
         public void ServerStatus_StatusDataIsTheMailServersStatusDocument() =>
             Assert.Contains("\"DisplayName\":\"mx-status-area\"", Call(HttpMethod.Get, "api/tellavel/serverstatus/statusdata?server=127.0.0.1", TokenType.Master));
+
+        [Fact]
+        public void LiveData_TheLatestProcessedMailsAreTheMailServersDocument() =>
+            Assert.Contains("\"Subject\":\"live-area-mail\"", Call(HttpMethod.Get, "api/tellavel/livedata/processed/latest/127.0.0.1", TokenType.Single));
 
         [Fact]
         public void MasterConfig_AnUnknownIdIsNotFound() =>
