@@ -96,5 +96,13 @@ namespace WebClient.Tests
         public void Licenses_RefuseATenantWithoutLicence() =>
             Assert.Contains("License of tenant '" + Tenant.Value["DisplayName"] + "' was not found.",
                 Call(HttpMethod.Get, "api/tellavel/licenses", Token(Tenant.Value["Identifier"].ToString()), status: HttpStatusCode.NotFound));
+
+        [Fact]
+        public void JobTemplates_AnswerTheTemplateOfTheJobSchemaFromTheTenantConfiguration() =>
+            Assert.Equal("JobWDMailSize", JObject.Parse(Call(HttpMethod.Get, "api/tellavel/job/template/JobWDMailSize", Token(Tenant.Value["Identifier"].ToString())))["_SchemaName"].ToString());
+
+        [Fact]
+        public void TrailerPolicies_AnswerTheTrailerTemplateFromTheTenantConfiguration() =>
+            Assert.Equal("JobTrailer", JObject.Parse(Call(HttpMethod.Get, "api/tellavel/trailer/policy/template", Token(Tenant.Value["Identifier"].ToString())))["_SchemaName"].ToString());
     }
 }
