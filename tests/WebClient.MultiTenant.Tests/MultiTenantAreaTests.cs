@@ -1,14 +1,14 @@
 using System;
-using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Web;
 using System.Web.Http;
 using Autofac;
 using Autofac.Integration.WebApi;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
-using MelvoRa.Msx.Frontend.Webclient.Caching;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using TokenType = ObjAccess.Root.TokenType;
@@ -17,18 +17,10 @@ namespace WebClient.Tests
 {
     /// <summary>
     /// The web client in multi-tenant mode (this project's WebClient.config.xml), signed in as the AD stand-in's user anna@example.org:
-    /// tenant provisioning from the tenant template (App_Data/tenantconfig.xml), the tenant's configuration and its licence.
+    /// tenant provisioning from the tenant template (App_Data/tenantconfig.xml), the tenant's configuration, its licence and its jobs.
     /// </summary>
     public class MultiTenantAreaTests
     {
-        /// <summary>The web host's per-request items (HttpContext.Items), which this in-memory server has not: they hold the user while it signs in.</summary>
-        private class RequestItems : ICurrentRequestCache
-        {
-            private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
-            public bool LoadCacheItem<T>(string name, out T item) where T : class { item = _items.TryGetValue(name, out object o) ? o as T : null; return _items.ContainsKey(name); }
-            public void StoreCacheItem<T>(string name, T item) => _items[name] = item;
-        }
-
         private static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
@@ -39,16 +31,22 @@ namespace WebClient.Tests
             WebApiConfig.Register(config);
             foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())
                 config.Filters.Remove(filter.Instance);
-            config.DependencyResolver = new AutofacWebApiDependencyResolver((Container = WebApiApplication.BuildContainer())
-                .BeginLifetimeScope(b => b.RegisterType<RequestItems>().As<ICurrentRequestCache>().InstancePerLifetimeScope()));
+            config.DependencyResolver = new AutofacWebApiDependencyResolver(Container = WebApiApplication.BuildContainer());
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
+        }
+
+        /// <summary>Sends a request as the web host does: with its own HttpContext, whose items hold the signed-in user of the request.</summary>
+        private static HttpResponseMessage Send(HttpRequestMessage request)
+        {
+            HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "", "", TextWriter.Null));
+            return Client.SendAsync(request).Result;
         }
 
         private static string Call(HttpMethod method, string path, string token, string json = null, HttpStatusCode status = HttpStatusCode.OK)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
-            HttpResponseMessage response = Client.SendAsync(request).Result;
+            HttpResponseMessage response = Send(request);
             string body = response.Content.ReadAsStringAsync().Result;
             Assert.True(response.StatusCode == status, (int)response.StatusCode + " " + body);
             return body;
@@ -58,7 +56,7 @@ namespace WebClient.Tests
         private static string Token(string tenant = null)
         {
             var login = new HttpRequestMessage(HttpMethod.Post, "api/tellavel/auth.svc/login") { Content = new StringContent("{\"username\":\"anna@example.org\",\"password\":\"Secure123!\"}", Encoding.UTF8, "application/json") };
-            HttpResponseMessage response = Client.SendAsync(login).Result;
+            HttpResponseMessage response = Send(login);
             string body = response.Content.ReadAsStringAsync().Result;
             Assert.True(response.StatusCode == HttpStatusCode.OK, (int)response.StatusCode + " " + body);
             var sessions = Container.Resolve<ISessionDataEncyptor>();
@@ -104,5 +102,16 @@ namespace WebClient.Tests
         [Fact]
         public void TrailerPolicies_AnswerTheTrailerTemplateFromTheTenantConfiguration() =>
             Assert.Equal("JobTrailer", JObject.Parse(Call(HttpMethod.Get, "api/tellavel/trailer/policy/template", Token(Tenant.Value["Identifier"].ToString())))["_SchemaName"].ToString());
+
+        [Fact]
+        public void Jobs_AreCreatedFromTheTemplateOfTheirSchemaAndAnswerTheStoredValues()
+        {
+            string tenant = Token(Tenant.Value["Identifier"].ToString());
+            JObject job = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/job/template/JobWDMailSize", tenant));
+            job["DisplayName"] = "Mail size " + Guid.NewGuid();
+            job["MaxSize"] = 4096;
+            JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/job?schemaname=JobWDMailSize", tenant, job.ToString()));
+            Assert.Equal(job["DisplayName"] + " 4096", created["DisplayName"] + " " + created["MaxSize"]);
+        }
     }
 }

@@ -812,6 +812,7 @@ namespace TC.Poco
         protected bool IgnoreSignedEncryptedMails_Gemini2Poco_Ignore;
         protected bool Active_Poco2Gemini_Ignore;
         protected bool Priority_Poco2Gemini_Ignore;
+        protected bool Members_Poco2Gemini_Ignore;
 
         protected void DeactivateAllGemini2Poco()
         {
@@ -1070,10 +1071,27 @@ namespace TC.Poco
         {
             Active_Poco2Gemini_Ignore = true;
             Priority_Poco2Gemini_Ignore = true;
+            Members_Poco2Gemini_Ignore = true;
         }
 
         /// <summary>
-        /// Writes back Active and Priority; a null value leaves the stored one unchanged.
+        /// The sender and recipient lists and the action sequences belong to the job and are
+        /// embedded; the chain is shared and is read by reference.
+        /// </summary>
+        public JobBase()
+        {
+            foreach (var member in new[] { TC.JobBase.MemberSchema.ECSLAMASen, TC.JobBase.MemberSchema.ECSLAMARec, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, TC.JobTrailer.MemberSchema.ASTrailerSuccess })
+            {
+                ImportReferenceHandling[member] = new ImportInfo();
+                ExportReferenceHandling[member] = ExportInfo.CreateContainment();
+            }
+            ImportReferenceHandling[TC.JobBase.MemberSchema.Chain] = null;
+        }
+
+        /// <summary>
+        /// Writes the members back as FillAutomatically reads them (the job's own ones, the mail
+        /// size job's and the trailer job's); a null value leaves the stored one unchanged.
+        /// IsTemplate, ErrorCount and DeactivationTime stay as the back end sets them.
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
         {
@@ -1081,6 +1099,67 @@ namespace TC.Poco
             base.ExportToGeminiObject(job);
             if (!Active_Poco2Gemini_Ignore && Active != null) job.Active = Active.Value;
             if (!Priority_Poco2Gemini_Ignore && Priority != null) job.Priority = Priority.Value;
+            if (Members_Poco2Gemini_Ignore) return;
+            if (DisplayName != null) job.DisplayName = DisplayName;
+            if (Comment != null) job.Comment = Comment;
+            if (SubjExtChecked != null) job.SubjExtChecked = SubjExtChecked;
+            if (SubjExtCheckedType != null) job.SubjExtCheckedType = SubjExtCheckedType.Value;
+            if (ECSplit != null) job.ECSplit = ECSplit.Value;
+            if (IgnoreQuarantineDocs != null) job.IgnoreQuarantineDocs = IgnoreQuarantineDocs.Value;
+            if (EntryCondition != null) job.EntryCondition = EntryCondition;
+            if (MissionCriticalEx != null) job.MissionCriticalEx = MissionCriticalEx.Value;
+            if (JobType != null) job.JobType = JobType.Value;
+            if (Audit != null) job.Audit = Audit.Value;
+            if (DontAuditUnprocessed != null) job.DontAuditUnprocessed = DontAuditUnprocessed.Value;
+            if (Verbose != null) job.Verbose = Verbose.Value;
+            if (IgnoreDomServerProc != null) job.IgnoreDomServerProc = IgnoreDomServerProc.Value;
+            if (ProcessNotifications != null) job.ProcessNotifications = ProcessNotifications.Value;
+            if (RunsLongterm != null) job.RunsLongterm = RunsLongterm.Value;
+            if (IgnoreInStatistics != null) job.IgnoreInStatistics = IgnoreInStatistics.Value;
+            if (IgnoreSignedEncryptedMails != null) job.IgnoreSignedEncryptedMails = IgnoreSignedEncryptedMails.Value;
+            if (job is TC.JobWDMailSize mailSize)
+            {
+                if (MaxSize != null) mailSize.MaxSize = MaxSize.Value;
+                if (ConsiderRecipients != null) mailSize.ConsiderRecipients = ConsiderRecipients.Value;
+            }
+            if (job is TC.JobTrailer trailer)
+            {
+                if (IgnoreSignedMails != null) trailer.IgnoreSignedMails = IgnoreSignedMails.Value;
+                if (TextPosition != null) trailer.TextPosition = TextPosition.Value;
+                if (AppendTrailersOnError != null) trailer.AppendTrailersOnError = AppendTrailersOnError.Value;
+                if (ForceConversion != null) trailer.ForceConversion = ForceConversion.Value;
+                if (InlineVariable != null) trailer.InlineVariable = ConvertSellenorWStringArray(InlineVariable);
+                if (FindPlaceholder != null) trailer.FindPlaceholder = FindPlaceholder.Value;
+                if (FindPatterns != null) trailer.FindPatterns = FindPatterns.Value;
+                if (PlaceholderDelimiter != null) trailer.PlaceholderDelimiter = PlaceholderDelimiter.Value;
+                if (PlaceholderReplace != null) trailer.PlaceholderReplace = PlaceholderReplace.Value;
+                if (IgnoreMissingHtmlbody != null) trailer.IgnoreMissingHtmlbody = IgnoreMissingHtmlbody.Value;
+                if (UseAlternativeSelector != null) trailer.UseAlternativeSelector = UseAlternativeSelector.Value;
+            }
+        }
+
+        /// <summary>
+        /// Writes the embedded linked objects that have an export entry; a null field leaves the
+        /// stored link as it was.
+        /// </summary>
+        public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
+        {
+            var job = (TC.JobBase)entity;
+            base.ExportReferencedObjects(ctx, job);
+            ExportSingle<SLAMA, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMASen, ECSLAMASen);
+            ExportSingle<SLAMA, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMARec, ECSLAMARec);
+            if (job is TC.JobWDMailSize)
+                ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, ASSizeRestriction);
+            if (job is TC.JobTrailer)
+                ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobTrailer.MemberSchema.ASTrailerSuccess, ASTrailerSuccess);
+        }
+
+        private void ExportSingle<TPoco, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, TPoco value)
+            where TPoco : SellenorDBEntityTC where TGemini : TC.SellenorDBEntityTC, new()
+        {
+            if (!ExportReferenceHandling.ContainsKey(member) || ExportReferenceHandling[member] == null || value == null) return;
+            Services.SetChangeLogObject<JobBase, TPoco>(this, member, value, ExportReferenceHandling[member].LogAsReference);
+            Services.SetSingleObject<TPoco, TGemini>(ctx, value, job, member, IsCreating(job), ExportReferenceHandling[member]);
         }
 
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]

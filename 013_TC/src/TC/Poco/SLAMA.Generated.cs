@@ -40,6 +40,16 @@ namespace TC.Poco
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public JobBase.ReferenceObject JobRec_Ref;
 
+        /// <summary>
+        /// A job's sender and recipient lists are created with the job, so creation is never
+        /// refused, and msg stays null.
+        /// </summary>
+        public override bool CanCreate(out string msg)
+        {
+            msg = null;
+            return true;
+        }
+
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
         {
             // The cast throws InvalidCastException if e is not a TC.SLAMA.
