@@ -113,5 +113,17 @@ namespace WebClient.Tests
             JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/job?schemaname=JobWDMailSize", tenant, job.ToString()));
             Assert.Equal(job["DisplayName"] + " 4096", created["DisplayName"] + " " + created["MaxSize"]);
         }
+
+        [Fact]
+        public void TrailerPolicies_AreCreatedFromTheTrailerTemplateWithTheirDocuments()
+        {
+            string tenant = Token(Tenant.Value["Identifier"].ToString());
+            string document = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/trailer/document", tenant, "{\"DisplayName\":\"Footer " + Guid.NewGuid() + "\"}"))["ID"].ToString();
+            JObject policy = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/trailer/policy/template", tenant));
+            policy["DisplayName"] = "Trailer " + Guid.NewGuid();
+            policy["Footers"] = JArray.Parse("[{\"_SchemaName\":\"TrailerDocument\",\"ID\":" + document + "}]");
+            JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/trailer/policy", tenant, policy.ToString()));
+            Assert.Equal(policy["DisplayName"] + " " + document, created["DisplayName"] + " " + created["Footers_Ref"]?[0]?["ObjectID"]);
+        }
     }
 }

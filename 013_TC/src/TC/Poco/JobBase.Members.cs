@@ -1076,7 +1076,8 @@ namespace TC.Poco
 
         /// <summary>
         /// The sender and recipient lists and the action sequences belong to the job and are
-        /// embedded; the chain is shared and is read by reference.
+        /// embedded; the chain and the trailer documents are shared: they are read by reference,
+        /// and the documents a trailer job names are linked by their ID.
         /// </summary>
         public JobBase()
         {
@@ -1086,6 +1087,8 @@ namespace TC.Poco
                 ExportReferenceHandling[member] = ExportInfo.CreateContainment();
             }
             ImportReferenceHandling[TC.JobBase.MemberSchema.Chain] = null;
+            ImportReferenceHandling[TC.JobTrailer.MemberSchema.Footers] = null;
+            ExportReferenceHandling[TC.JobTrailer.MemberSchema.Footers] = new ExportInfo();
         }
 
         /// <summary>
@@ -1151,7 +1154,14 @@ namespace TC.Poco
             if (job is TC.JobWDMailSize)
                 ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, ASSizeRestriction);
             if (job is TC.JobTrailer)
+            {
                 ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobTrailer.MemberSchema.ASTrailerSuccess, ASTrailerSuccess);
+                if (ExportReferenceHandling.TryGetValue(TC.JobTrailer.MemberSchema.Footers, out ExportInfo footers) && footers != null && Footers != null)
+                {
+                    Services.SetChangeLogObject<JobBase, TrailerDocument>(this, TC.JobTrailer.MemberSchema.Footers, Footers, footers.LogAsReference);
+                    Services.SetMultiObject<TrailerDocument, TC.TrailerDocument>(ctx, Footers, job, TC.JobTrailer.MemberSchema.Footers, IsCreating(job), footers);
+                }
+            }
         }
 
         private void ExportSingle<TPoco, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, TPoco value)
