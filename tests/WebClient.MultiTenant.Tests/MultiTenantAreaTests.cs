@@ -65,6 +65,7 @@ namespace WebClient.Tests
             {
                 session.Type = TokenType.Tenant;
                 session.TenantId = tenant;
+                session.AccessorIds = session.RoleIds = null; // looked up in the tenant's security context, as for an impersonated tenant
             }
             return sessions.Encrypt(session);
         }
@@ -112,6 +113,7 @@ namespace WebClient.Tests
             job["MaxSize"] = 4096;
             JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/job?schemaname=JobWDMailSize", tenant, job.ToString()));
             Assert.Equal(job["DisplayName"] + " 4096", created["DisplayName"] + " " + created["MaxSize"]);
+            Assert.Contains(job["DisplayName"].ToString(), Call(HttpMethod.Get, "api/tellavel/job/" + created["ID"], tenant));
         }
 
         [Fact]
@@ -124,6 +126,7 @@ namespace WebClient.Tests
             policy["Footers"] = JArray.Parse("[{\"_SchemaName\":\"TrailerDocument\",\"ID\":" + document + "}]");
             JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/trailer/policy", tenant, policy.ToString()));
             Assert.Equal(policy["DisplayName"] + " " + document, created["DisplayName"] + " " + created["Footers_Ref"]?[0]?["ObjectID"]);
+            Assert.Contains(policy["DisplayName"].ToString(), Call(HttpMethod.Get, "api/tellavel/trailer/policy", tenant));
         }
     }
 }

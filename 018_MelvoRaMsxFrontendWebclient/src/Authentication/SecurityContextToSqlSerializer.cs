@@ -78,7 +78,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             try
             {
                 db = OpenDatabaseNoCache();
-                var ctx = SellenorDBContext.Create(db, _cacheLoads);
+                var ctx = CreateContext(db);
                 _prov?.InitializeNewContext(dataTransferOnReset, ctx, false);
                 ctx.UpdateChangedEntities(resetToUnchanged: true);
             }
@@ -90,9 +90,19 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             db.Commit();
         }
 
+        /// <summary>
+        /// New entities keep the unsaved id until their row is inserted; the table gives the id.
+        /// </summary>
+        private SellenorDBContext CreateContext(SellenorDBDatabaseDB db)
+        {
+            var context = SellenorDBContext.Create(db, _cacheLoads);
+            context.IdManagerProvider = new SellenorDBIdManagerKeepUnsavedId.Provider();
+            return context;
+        }
+
         internal SellenorDBContext GetContextToCopyTo()
         {
-            return SellenorDBContext.Create(OpenDatabase(), _cacheLoads);
+            return CreateContext(OpenDatabase());
         }
 
         /// <summary>
@@ -178,7 +188,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             {
                 CreateNewContext(dataTransferOnReset);
             }
-            return SellenorDBContext.Create(OpenDatabase(), _cacheLoads);
+            return CreateContext(OpenDatabase());
         }
 
         public void Save(SellenorDBContext ctx)
