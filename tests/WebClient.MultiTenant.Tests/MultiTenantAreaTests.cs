@@ -52,6 +52,13 @@ namespace WebClient.Tests
             return body;
         }
 
+        private static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
+        {
+            var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
+            request.Headers.TryAddWithoutValidation("Authorization", token);
+            return Send(request).StatusCode;
+        }
+
         /// <summary>anna's master session, or the session of the given tenant she works in.</summary>
         private static string Token(string tenant = null)
         {
@@ -86,6 +93,46 @@ namespace WebClient.Tests
         [Fact]
         public void Tenants_AreProvisionedFromTheTenantTemplate() =>
             Assert.Equal((long)TNT.Root.TenantState.Provisioned, (long)Tenant.Value["State"]);
+
+        /// <summary>The tenant manager tries unsaved directory and database connections: those that reach the server pass, others fail.</summary>
+        [Fact]
+        public void Tenants_TestDirectoryAndDatabaseConnectionsBeforeTheyAreStored()
+        {
+            string master = Token();
+            JObject directory = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/template/dir/ad", master));
+            directory["ADServers"] = new JArray("127.0.0.1");
+            directory["ADUser"] = "anna";
+            directory["ADPassword"] = "Secure123!";
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dir/ad", master, directory.ToString()));
+            directory["ADRoot"] = "LDAP://dc.example.net/DC=example,DC=net";
+            Assert.NotEqual(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dir/ad", master, directory.ToString()));
+
+            string database = "{\"DisplayName\":\"db\",\"DBType\":2,\"ConnectionString\":\"Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=\"}";
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dbconnection", master, database));
+            Assert.NotEqual(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dbconnection", master, database.Replace("3306", "1")));
+        }
+
+        [Fact]
+        public void Tenants_ListTheUsersAndGroupsOfTheirDirectory()
+        {
+            string users = Call(HttpMethod.Post, "api/tellavel/tenant/tenant/" + Tenant.Value["ID"] + "/users", Token(), "{\"Prefix\":\"an\",\"MailEnabledOnly\":false}");
+            Assert.Contains("Anna", users);
+            Assert.DoesNotContain("Bert", users);
+            Assert.Contains("Exchange Group 1", Call(HttpMethod.Post, "api/tellavel/tenant/tenant/" + Tenant.Value["ID"] + "/groups", Token(), "{\"MailEnabledOnly\":false}"));
+        }
+
+        /// <summary>An uploaded license and LDIF are downloaded as sent; the uploaded text is no valid license, and the tenant's license grants no feature.</summary>
+        [Fact]
+        public void Tenants_KeepTheUploadedLicenseAndLdif()
+        {
+            JObject tenant = ProvisionedTenant("Multi-tenant upload " + Guid.NewGuid());
+            string master = Token(), path = "api/tellavel/tenant/tenant/" + tenant["ID"];
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Put, path + "/ldif", master, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("dn: cn=carl\n")) + "\"}"));
+            Assert.Equal("dn: cn=carl\n", Call(HttpMethod.Get, path + "/ldif", master));
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Put, path + "/license", master, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("no license")) + "\"}"));
+            Assert.Equal("no license", Call(HttpMethod.Get, path + "/license", master));
+            Assert.Contains("\"Features\":[]", Call(HttpMethod.Get, "api/tellavel/licenses", Token(tenant["Identifier"].ToString())));
+        }
 
         [Fact]
         public void TenantConfig_DownloadsTheProvisionedConfigurationInATenantSession() =>

@@ -1,9 +1,17 @@
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Poco;
+using MelvoRa.Gemini.Serializer.Db;
+using MelvoRa.Gemini.ToolConfiguration;
+using MelvoRa.Cymerel;
+using MelvoRa.Msx.ConfigData;
+using MelvoRa.Msx.Directory;
 using MelvoRa.Msx.Frontend.Serializing;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Changelogs;
+using MelvoRa.Msx.Frontend.Webclient.Commons;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
+using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using MelvoRa.Msx.Frontend.Webclient.Servers.Tasks;
@@ -12,7 +20,9 @@ using MelvoRa.Msx.Frontend.Webclient.Tenants;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
+using Microsoft.Extensions.Options;
 using static MelvoRa.Gemini.SellenorDBFilter;
 
 namespace MelvoRa.Msx.Frontend.Webclient.Administration;
@@ -21,6 +31,7 @@ using Poco = TNT.Poco;
 using Root = TNT.Root;
 using TokenType = ObjAccess.Root.TokenType;
 using DirectoryItem = ObjAccess.Poco.DirectoryItem;
+using ExceptionNotFound = MelvoRa.Msx.Frontend.Webclient.Exceptions.ExceptionNotFound;
 
 /// <inheritdoc cref="ITenantManager" />
 public class TenantManager : ITenantManager
@@ -37,6 +48,9 @@ public class TenantManager : ITenantManager
     private readonly ITenantManagerBulkLoaderFactory _bulkLoaderFactory;
     private readonly IChangeLogService _changeLogService;
     private readonly ISecurityContextManager _securityContextManager;
+    private readonly IDirectoryInitParametersFactory _directoryInitParametersFactory;
+    private readonly IConsentTenantUpdater _consentTenantUpdater;
+    private readonly WebClientConfiguration _webClientConfiguration;
 
     public TenantManager(ICurrentUserService currentUserService,
         IControllerServices<Poco.Tenant, TNT.Tenant> tenantsService,
@@ -45,7 +59,8 @@ public class TenantManager : ITenantManager
         ITasksService tasksService, ITenantService tenantService, ITenantMaintenanceServices tenantMaintenanceServices,
         ITenantDatabaseConnectionTemplateGenerator databaseTemplateGenerator,
         ITenantManagerBulkLoaderFactory bulkLoaderFactory, IChangeLogService changeLogService,
-        ISecurityContextManager securityContextManager)
+        ISecurityContextManager securityContextManager, IDirectoryInitParametersFactory directoryInitParametersFactory,
+        IConsentTenantUpdater consentTenantUpdater, IOptionsMonitor<WebClientConfiguration> webClientConfiguration)
     {
         _currentUserService = currentUserService;
         _tenantsService = tenantsService;
@@ -59,6 +74,9 @@ public class TenantManager : ITenantManager
         _bulkLoaderFactory = bulkLoaderFactory;
         _changeLogService = changeLogService;
         _securityContextManager = securityContextManager;
+        _directoryInitParametersFactory = directoryInitParametersFactory;
+        _consentTenantUpdater = consentTenantUpdater;
+        _webClientConfiguration = webClientConfiguration.CurrentValue;
     }
 
     /// <inheritdoc />
@@ -194,10 +212,20 @@ public class TenantManager : ITenantManager
     }
 
     /// <inheritdoc />
-    public void TestDirectoryAD(Poco.DirectoryConnection poco) => throw new ExceptionNotImplemented("Directory connection test is not available");
+    public void TestDirectoryAD(Poco.DirectoryConnection poco) => TestDirectory(poco, TNT.DirectoryConnectionAD.ClassSchema);
 
     /// <inheritdoc />
-    public void TestDirectoryAzure(Poco.DirectoryConnection poco) => throw new ExceptionNotImplemented("Directory connection test is not available");
+    public void TestDirectoryAzure(Poco.DirectoryConnection poco) => TestDirectory(poco, TNT.DirectoryConnectionAzure.ClassSchema);
+
+    /// <summary>
+    /// Connects to the directory the unsaved connection describes; a connection that fails throws.
+    /// </summary>
+    private void TestDirectory(Poco.DirectoryConnection poco, SellenorRFLSchema schema)
+    {
+        var directoryConfiguration = _webClientConfiguration.DirectoryConfiguration;
+        DirectoryServices.GetLoginDirectory(new DirectoryInitParametersByPoco(poco, schema, directoryConfiguration.EntraIdConfiguration.ConsentAppId,
+            directoryConfiguration.EntraIdConfiguration.ConsentAppSecretKey) { SearchPath = directoryConfiguration.MefSearchPath }).TestConnection();
+    }
 
     /// <inheritdoc />
     public Poco.DatabaseConnection GetDatabaseConnectionTemplateMSSQLOLE() => _databaseTemplateGenerator.Generate(Root.DatabaseType.MsSqlServerOle);
@@ -209,7 +237,15 @@ public class TenantManager : ITenantManager
     public Poco.DatabaseConnection GetDatabaseConnectionTemplatePostgreSQL() => _databaseTemplateGenerator.Generate(Root.DatabaseType.PostgreSql);
 
     /// <inheritdoc />
-    public void TestDatabaseConnection(Poco.DatabaseConnection poco) => throw new ExceptionNotImplemented("Database connection test is not available");
+    public void TestDatabaseConnection(Poco.DatabaseConnection poco)
+    {
+        var connection = TNT.Poco.Services.CreateEntity<TNT.DatabaseConnectionTenant>(null);
+        MelvoRa.Gemini.Poco.Services.ExportToGeminiObject(poco, connection);
+        // Starting a transaction opens a connection to the database; a connection that fails throws.
+        var db = SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByConnection(connection.GetDatabaseConnection()));
+        db.StartTransaction();
+        db.Rollback();
+    }
 
     /// <inheritdoc />
     public Poco.Tenant ProvisionSingle(long id, bool reset = false)
@@ -322,13 +358,35 @@ public class TenantManager : ITenantManager
     }
 
     /// <inheritdoc />
-    public void RevokeAzureAdminConsent(long id) => throw new ExceptionNotImplemented("Revoking the admin consent is not available");
+    public void RevokeAzureAdminConsent(long id)
+    {
+        TNT.Tenant tenant = LoadTenants(new List<long> { id }, ObjAccess.AR_TNT_Tenant.MemberSchema.Provision)[0];
+        if (tenant.DirectoryAzure == null)
+        {
+            throw new ExceptionBadRequest($"Tenant '{tenant.DisplayName}' has no Microsoft Entra ID directory");
+        }
+
+        // Without a consented app the tenant's next sign-in asks for the admin consent again.
+        _consentTenantUpdater.UpdateLastConsentedId(tenant.Identifier, null);
+    }
 
     /// <inheritdoc />
-    public SellenorList<DirectoryItem> GetUsers(long id, RequestDirMailEnabled request) => throw new ExceptionNotImplemented("Directory search is not available");
+    public SellenorList<DirectoryItem> GetUsers(long id, RequestDirMailEnabled request)
+    {
+        request ??= new RequestDirMailEnabled();
+        return PocoEntity.Import<DirectoryItem, ObjAccess.DirectoryUser>(TenantDirectory(id).GetUsers(request.Prefix, request.MailEnabledOnly ?? false, null), true);
+    }
 
     /// <inheritdoc />
-    public SellenorList<DirectoryItem> GetGroups(long id, RequestDirGroups request) => throw new ExceptionNotImplemented("Directory search is not available");
+    public SellenorList<DirectoryItem> GetGroups(long id, RequestDirGroups request)
+    {
+        request ??= new RequestDirGroups();
+        return PocoEntity.Import<DirectoryItem, ObjAccess.DirectoryGroup>(TenantDirectory(id).GetGroups(request.Prefix, request.MailEnabledOnly ?? false, null)
+            .Where(group => request.IncludeDynamic || !group.IsDynamic), true);
+    }
+
+    private IAccessDirectory TenantDirectory(long id) => DirectoryServices.GetDirectory(_directoryInitParametersFactory.ByTenantId(
+        LoadTenants(new List<long> { id }, ObjAccess.AccessRightViewable.MemberSchema.View)[0].Identifier, TokenType.Tenant));
 
     /// <inheritdoc />
     public List<ObjAccess.Poco.Role.ReferenceObject> GetRoles(long id, RequestDirRoles request)
@@ -420,17 +478,52 @@ public class TenantManager : ITenantManager
     }
 
     /// <inheritdoc />
-    public byte[] DownloadLicense(long id) => throw new ExceptionNotImplemented("License download is not available");
+    public byte[] DownloadLicense(long id) => LoadTenantData(id, MelvoRa.Msx.ConfigData.ConfigData.POSTFIX_LICENSE, "License");
 
     /// <inheritdoc />
-    public void UploadLicense(long id, RequestWithByteArray req) => throw new ExceptionNotImplemented("License upload is not available");
+    public void UploadLicense(long id, RequestWithByteArray req) => SaveTenantData(id, MelvoRa.Msx.ConfigData.ConfigData.POSTFIX_LICENSE, req?.Data);
 
     /// <inheritdoc />
-    public byte[] DownloadLdif(long id) => throw new ExceptionNotImplemented("LDIF download is not available");
+    public byte[] DownloadLdif(long id) => LoadTenantData(id, MelvoRa.Msx.ConfigData.ConfigData.POSTFIX_LDIF, "LDIF");
 
     /// <inheritdoc />
-    public void UploadLdif(long id, RequestWithByteArray req) => throw new ExceptionNotImplemented("LDIF upload is not available");
+    public void UploadLdif(long id, RequestWithByteArray req) => SaveTenantData(id, MelvoRa.Msx.ConfigData.ConfigData.POSTFIX_LDIF, req?.Data);
 
     /// <inheritdoc />
-    public Task UploadLdifRaw(long id, HttpRequestMessage request) => throw new ExceptionNotImplemented("LDIF upload is not available");
+    public async Task UploadLdifRaw(long id, HttpRequestMessage request) => UploadLdif(id, new RequestWithByteArray { Data = await request.Content.ReadAsByteArrayAsync() });
+
+    /// <summary>
+    /// The tenant's data stored beside its configuration under the postfix (license, LDIF).
+    /// </summary>
+    private byte[] LoadTenantData(long id, string postfix, string name)
+    {
+        TNT.Tenant tenant = LoadTenants(new List<long> { id }, ObjAccess.AccessRightViewable.MemberSchema.View)[0];
+        using var config = MelvoRa.Msx.ConfigData.ConfigData.CreateForTenant(tenant.Database.GetDatabaseConnection(), tenant.DisplayName, tenant.Identifier, postfix);
+        if (!config.Exists(false))
+        {
+            throw new ExceptionNotFound($"{name} of tenant '{tenant.DisplayName}' was not found.");
+        }
+
+        if (!config.Load(out string data, false, SellenorDuration.Zero, out string message))
+        {
+            throw new ExceptionServerError($"Could not read {name} data: {message}");
+        }
+
+        return Encoding.UTF8.GetBytes(data);
+    }
+
+    private void SaveTenantData(long id, string postfix, byte[] data)
+    {
+        if (data is null || data.Length == 0)
+        {
+            throw new ExceptionBadRequest("Must provide data");
+        }
+
+        TNT.Tenant tenant = LoadTenants(new List<long> { id }, ObjAccess.AccessRightEditable.MemberSchema.Edit)[0];
+        using var config = MelvoRa.Msx.ConfigData.ConfigData.CreateForTenant(tenant.Database.GetDatabaseConnection(), tenant.DisplayName, tenant.Identifier, postfix);
+        if (!config.Save(Encoding.UTF8.GetString(data), false, SellenorDuration.Zero, true, out string message))
+        {
+            throw new ExceptionServerError($"Could not save data: {message}");
+        }
+    }
 }
