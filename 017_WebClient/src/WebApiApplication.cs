@@ -74,7 +74,8 @@ namespace WebClient
       builder.RegisterAssemblyTypes(logic, web)
         .Where(t => t.GetConstructors().Length > 0 && !t.Name.EndsWith("Validator") && !typeof(IHttpController).IsAssignableFrom(t)
           && !(t.Name.StartsWith(other) && t.Assembly.GetType(t.Namespace + "." + mode + t.Name.Substring(other.Length)) != null))
-        .As(t => t.GetInterfaces().Where(i => !registered.Contains(i)))
+        // a decorator (a class taking the interface it implements) is not that interface's implementation
+        .As(t => t.GetInterfaces().Where(i => !registered.Contains(i) && !t.GetConstructors().Any(c => c.GetParameters().Any(p => p.ParameterType == i))))
         .AsSelf();
       builder.RegisterAssemblyOpenGenericTypes(logic, web).AsImplementedInterfaces();
       builder.Register(c => MelvoRa.Msx.Frontend.Webclient.Changelogs.ChangeLogConverterFactory.CreateConverter()).SingleInstance();

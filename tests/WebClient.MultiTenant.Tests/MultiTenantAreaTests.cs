@@ -121,6 +121,11 @@ namespace WebClient.Tests
             Assert.Contains("Exchange Group 1", Call(HttpMethod.Post, "api/tellavel/tenant/tenant/" + Tenant.Value["ID"] + "/groups", Token(), "{\"MailEnabledOnly\":false}"));
         }
 
+        /// <summary>The DLP services read the tenant's configuration through the mode's config processor factory; the tenant template holds no DLP configuration.</summary>
+        [Fact]
+        public void Dlp_ListsTheConfigurationsOfTheTenant() =>
+            Assert.Contains("\"_SchemaName\":\"DLPCollectConfig\",\"Count\":0", Call(HttpMethod.Get, "api/tellavel/dlp/config", Token(Tenant.Value["Identifier"].ToString())));
+
         /// <summary>An uploaded license and LDIF are downloaded as sent; the uploaded text is no valid license, and the tenant's license grants no feature.</summary>
         [Fact]
         public void Tenants_KeepTheUploadedLicenseAndLdif()

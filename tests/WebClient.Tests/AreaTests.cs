@@ -92,6 +92,9 @@ namespace WebClient.Tests
         public void Clerk_GivesTheOneTimeAbsenceTemplate() => Assert.Contains("Template_AbsenceOneTime", SignedIn("api/tellavel/clerk/policy/absence/template/onetime"));
 
         [Fact]
+        public void ClerkBasic_FindsNoActiveJournalJob() => Assert.Contains("No ACTIVE Clerk journal job was found", SignedIn("api/tellavel/clerk/basic", type: TokenType.Single));
+
+        [Fact]
         public void Trailer_GivesAPositionPatternTemplate() => Assert.Contains("\"_SchemaName\":\"TrailerPositionPattern\"", SignedIn("api/tellavel/trailer/positionpattern/template"));
 
         [Fact]
