@@ -50,7 +50,7 @@ public class TenantManager : ITenantManager
     private readonly ISecurityContextManager _securityContextManager;
     private readonly IDirectoryInitParametersFactory _directoryInitParametersFactory;
     private readonly IConsentTenantUpdater _consentTenantUpdater;
-    private readonly WebClientConfiguration _webClientConfiguration;
+    private readonly IOptionsMonitor<WebClientConfiguration> _webClientConfiguration;
 
     public TenantManager(ICurrentUserService currentUserService,
         IControllerServices<Poco.Tenant, TNT.Tenant> tenantsService,
@@ -76,7 +76,7 @@ public class TenantManager : ITenantManager
         _securityContextManager = securityContextManager;
         _directoryInitParametersFactory = directoryInitParametersFactory;
         _consentTenantUpdater = consentTenantUpdater;
-        _webClientConfiguration = webClientConfiguration.CurrentValue;
+        _webClientConfiguration = webClientConfiguration;
     }
 
     /// <inheritdoc />
@@ -222,7 +222,7 @@ public class TenantManager : ITenantManager
     /// </summary>
     private void TestDirectory(Poco.DirectoryConnection poco, SellenorRFLSchema schema)
     {
-        var directoryConfiguration = _webClientConfiguration.DirectoryConfiguration;
+        var directoryConfiguration = _webClientConfiguration.CurrentValue.DirectoryConfiguration;
         DirectoryServices.GetLoginDirectory(new DirectoryInitParametersByPoco(poco, schema, directoryConfiguration.EntraIdConfiguration.ConsentAppId,
             directoryConfiguration.EntraIdConfiguration.ConsentAppSecretKey) { SearchPath = directoryConfiguration.MefSearchPath }).TestConnection();
     }
