@@ -77,14 +77,14 @@ namespace WebClient.Tests
             return sessions.Encrypt(session);
         }
 
-        /// <summary>A new tenant on the database backend and the AD stand-in, provisioned from the tenant template; the tenant as provisioning answers it.</summary>
-        private static JObject ProvisionedTenant(string name)
+        /// <summary>A new tenant on the database backend and the AD stand-in (with more members when given), provisioned from the tenant template; the tenant as provisioning answers it.</summary>
+        private static JObject ProvisionedTenant(string name, string more = "")
         {
             string master = Token();
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\","
                 + "\"Server\":\"127.0.0.1\",\"Database\":\"backend\",\"User\":\"root\",\"Password\":\"\",\"DBType\":2,"
                 + "\"ConnectionString\":\"Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=\"},"
-                + "\"DirectoryAD\":{\"DisplayName\":\"" + name + "\",\"ADServer\":\"127.0.0.1\"}}"))["ID"].ToString();
+                + "\"DirectoryAD\":{\"DisplayName\":\"" + name + "\",\"ADServer\":\"127.0.0.1\"}" + more + "}"))["ID"].ToString();
             return JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
         }
 
@@ -125,6 +125,17 @@ namespace WebClient.Tests
         [Fact]
         public void Dlp_ListsTheConfigurationsOfTheTenant() =>
             Assert.Contains("\"_SchemaName\":\"DLPCollectConfig\",\"Count\":0", Call(HttpMethod.Get, "api/tellavel/dlp/config", Token(Tenant.Value["Identifier"].ToString())));
+
+        /// <summary>Applying a master configuration merges it into the configuration of each tenant assigned to it and records it on the tenant.</summary>
+        [Fact]
+        public void MasterConfigs_AreAppliedToTheTenantsAssignedToThem()
+        {
+            string master = Token();
+            JObject config = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig", master, "{\"DisplayName\":\"Master " + Guid.NewGuid() + "\"}"));
+            JObject tenant = ProvisionedTenant("Multi-tenant master config " + Guid.NewGuid(), ",\"MasterConfig_Ref\":{\"ObjectID\":" + config["ID"] + "}");
+            Assert.Contains("was applied to 1 tenant (0 unchanged)", Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig/apply?id=" + config["ID"], master, "{\"TenantIds\":[" + tenant["ID"] + "]}"));
+            Assert.Equal(config["ID"].ToString(), JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/" + tenant["ID"], master))["AppliedMasterConfig_Ref"]["ObjectID"].ToString());
+        }
 
         /// <summary>An uploaded license and LDIF are downloaded as sent; the uploaded text is no valid license, and the tenant's license grants no feature.</summary>
         [Fact]
