@@ -137,6 +137,49 @@ namespace WebClient.Tests
             Assert.Equal(config["ID"].ToString(), JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/" + tenant["ID"], master))["AppliedMasterConfig_Ref"]["ObjectID"].ToString());
         }
 
+        /// <summary>
+        /// A user of a tenant's login domain (the AD stand-in's dora@tenant.example.org) signs in to the tenant, once a master configuration
+        /// is applied to it, as one of its administrators: the tenant's security context, in the tenant's own database (its tables made by
+        /// the admin console's CreateTable, as build.sh does), gives its administrators the admin roles when it is made.
+        /// </summary>
+        [Fact]
+        public void TenantUsers_SignInToTheTenantOfTheirLoginDomain()
+        {
+            string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantAreaTests).Assembly.Location), "..", "..", "..", "..", "..");
+            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
+            {
+                connection.Open();
+                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS backend_tenant", connection).ExecuteNonQuery();
+            }
+            var createTables = System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
+                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_tenant;Uid=root;Pwd=\" \"-scriptdir="
+                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"");
+            createTables.WaitForExit();
+
+            string master = Token(), name = "Multi-tenant login " + Guid.NewGuid();
+            // one tenant of the login domain: those of earlier runs go
+            foreach (JToken earlier in JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant", master))["Entities"].Where(t => t["LoginDomains"].Any(d => d.ToString() == "tenant.example.org")))
+                Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Delete, "api/tellavel/tenant/tenant/" + earlier["ID"], master));
+            JObject config = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig", master, "{\"DisplayName\":\"Master " + Guid.NewGuid() + "\"}"));
+            string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\","
+                + "\"Server\":\"127.0.0.1\",\"Database\":\"backend_tenant\",\"User\":\"root\",\"Password\":\"\",\"DBType\":2,"
+                + "\"ConnectionString\":\"Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_tenant;Uid=root;Pwd=\"},"
+                + "\"DirectoryAD\":{\"DisplayName\":\"" + name + "\",\"ADServer\":\"127.0.0.1\"},\"LoginDomains\":[\"tenant.example.org\"],"
+                + "\"Administrators\":[\"dora@tenant.example.org\"],\"MasterConfig_Ref\":{\"ObjectID\":" + config["ID"] + "}}"))["ID"].ToString();
+            Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}");
+            Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig/apply?id=" + config["ID"], master, "{\"TenantIds\":[" + id + "]}");
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/" + id + "/resetsecuritycontext", master, "{}"));
+
+            var login = new HttpRequestMessage(HttpMethod.Post, "api/tellavel/auth.svc/login") { Content = new StringContent("{\"username\":\"dora@tenant.example.org\",\"password\":\"Secure123!\"}", Encoding.UTF8, "application/json") };
+            HttpResponseMessage response = Send(login);
+            string body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(response.StatusCode == HttpStatusCode.OK, (int)response.StatusCode + " " + body);
+            string token = JObject.Parse(body)["token"].ToString();
+            SessionData session = Container.Resolve<ISessionDataEncyptor>().Decrypt(token);
+            Assert.Equal(TokenType.Tenant, session.Type);
+            Assert.Contains(session.TenantId, Call(HttpMethod.Get, "api/tellavel/config", token));
+        }
+
         /// <summary>An uploaded license and LDIF are downloaded as sent; the uploaded text is no valid license, and the tenant's license grants no feature.</summary>
         [Fact]
         public void Tenants_KeepTheUploadedLicenseAndLdif()
