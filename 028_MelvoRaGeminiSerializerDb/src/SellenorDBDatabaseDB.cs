@@ -374,8 +374,11 @@ namespace MelvoRa.Gemini.Serializer.Db
                 // The hierarchy element is resolved once, before the loop, and used to read each
                 // row's actual class name.
                 SellenorRFLSchemaElement schemaElement = schemaClass.CreateSchemaHierarchyField().SchemaElement;
+                // A filter or sort on a field kept in the row's data column cannot be written as SQL: all rows of the schema are
+                // read, and the selector picks, orders and limits the entities.
+                SellenorDBSelector inMemory = selector != null && selector.ContainsSqlFieldSE() ? selector : null;
 
-                using (DbCommand cmd = CreateSelect(schemaClass, selector, null, false))
+                using (DbCommand cmd = CreateSelect(schemaClass, inMemory == null ? selector : SellenorDBSelector.EmptyDBSelector, null, false))
                 {
                     Stopwatch sw = Stopwatch.StartNew();
 
@@ -491,6 +494,15 @@ namespace MelvoRa.Gemini.Serializer.Db
                                 // Add entity to returned collection
                                 entities.Add(entity);
                             }
+                        }
+
+                        if (inMemory != null)
+                        {
+                            var picked = new SellenorDBEntityCollection();
+                            picked.AddRange(entities.Where(inMemory.Match));
+                            inMemory.Sort(picked);
+                            entities = new SellenorDBEntityCollection();
+                            entities.AddRange(picked.Skip((int)inMemory.Offset).Take(inMemory.HasLimit ? (int)inMemory.Limit : int.MaxValue));
                         }
 
                         // An empty result gives an empty collection, not null.

@@ -87,10 +87,13 @@ namespace WebClient.Tests
         }
 
         [Fact]
-        public void QuarantineMonitor_ListsTheAvailableQuarantines() => Assert.Equal("[]", Call("api/tellavel/monitor/quarantines/available"));
+        public void QuarantineMonitor_ListsTheAvailableQuarantines() => Assert.Matches(AvailableLocations, Call("api/tellavel/monitor/quarantines/available"));
 
         [Fact]
-        public void TenantQuarantine_ListsTheAvailableQuarantines() => Assert.Equal("[]", Call("api/tellavel/admindata.svc/quarantine/available"));
+        public void TenantQuarantine_ListsTheAvailableQuarantines() => Assert.Matches(AvailableLocations, Call("api/tellavel/admindata.svc/quarantine/available"));
+
+        /// <summary>The references of the configuration's locations the user may see; which those are depends on the locations the other tests made.</summary>
+        private const string AvailableLocations = @"^\[(\{""LocType"":\d+,""ObjectID"":\d+[^{}]*\},?)*\]$";
 
         [Fact]
         public void DelegatedQuarantine_ListsTheDelegations() => Assert.Contains("\"_SchemaName\":\"DirectoryUser4UserDelegation\"", Call("api/tellavel/userdata.svc/delegated/users"));
