@@ -17,13 +17,45 @@ public class OdbcDatabaseTests
         public override SellenorRFLSchema Schema => S;
     }
 
+    /// <summary>A row whose Nick is kept in the JSON column Data, as the tenant tables keep DisplayName in ExtendedData.</summary>
+    public class Pet : SellenorDBEntity
+    {
+        public static readonly SellenorRFLSchema S = SellenorRFLSchema.Create(() => new Pet(), "tpet", "TestPet", "urn:tpet", "Pet", "T");
+        public static readonly SellenorRFLSchemaElement NickSE;
+        static Pet() { S.Parent = GetRFLClassSchema(false); NickSE = S.AddSchemaElement(typeof(string), "Nick", 0); NickSE.Tags["sqlfield"] = "Data"; }
+        string _nick;
+        public string Nick { get => _nick; set { SetChanged(NickSE, _nick, value); _nick = value; } }
+        public override SellenorRFLSchema Schema => S;
+    }
+
+    /// <summary>A filter and sort on a JSON field cannot be SQL: the rows are read and the selector picks, orders and limits them.</summary>
+    [Fact]
+    public void FilterAndSortOnAJsonFieldArePickedFromTheRows()
+    {
+        var db = (SellenorDBDatabaseDB)Open("MariaDB").Database;
+        db.SchemaSet.RegisterSchema(Pet.S);
+        db.Execute("DROP TABLE IF EXISTS TestPet");
+        db.Execute("CREATE TABLE TestPet (ID BIGINT AUTO_INCREMENT PRIMARY KEY, LastModDate DATETIME, Data LONGTEXT)");
+        var ctx = db.CreateContext();
+        foreach (string nick in new[] { "Rex", "Bo", "Max", "Rex" })
+        {
+            var pet = Contexts.CreateInstance<Pet>(ctx);
+            pet.Nick = nick;
+            ctx.UpdateEntity(pet);
+        }
+        var sel = new SellenorDBSelector(true) { Limit = 2 };
+        sel.AddNode(SellenorDBFilter.F(Pet.NickSE, "Rex", SellenorDBFilter.Compare.NE));
+        sel.AddNode(new SellenorDBSort.SellenorDBSortNode(Pet.NickSE, false));
+        Assert.Equal("Max,Bo", string.Join(",", db.CreateContext().LoadEntities<Pet>(sel).Select(p => p.Nick)));
+    }
+
     // The connection strings are settings of the test assembly's App.config.
     static SellenorDBContext Open(string kind, params string[] names)
     {
         var cs = XDocument.Load(typeof(OdbcDatabaseTests).Assembly.Location + ".config").Descendants("add")
             .First(a => (string)a.Attribute("name") == kind).Attribute("connectionString").Value;
         var db = SellenorDBDatabaseDBServices.CreateDB(kind == "MariaDB"
-            ? new SellenorDBDatabaseDBOdbcConfigMariaDB { ConnectionString = cs }
+            ? new SellenorDBDatabaseDBOdbcConfigMariaDB { ConnectionString = cs, SqlFieldSerializer = new MelvoRa.Msx.ConfigData.Data.JsonSqlFieldSerializer() }
             : new SellenorDBDatabaseDBOdbcConfigPostgreSQL { ConnectionString = cs });
         db.SchemaSet.RegisterSchema(Person.S);
         var q = kind == "MariaDB" ? "`" : "\"";
