@@ -336,7 +336,7 @@ namespace MelvoRa.Msx.ConfigData
             foreach (var schema in SchemataToConsider(master.SchemaSet, report).Where(s => s.ClassKey != TC.ClassIDs.ClassSchema.ClassKey))
             {
                 var udef = GetFilter(schema);
-                foreach (var src in master.LoadEntitiesBySchema(schema))
+                foreach (var src in master.LoadEntitiesBySchema(schema, false))
                 {
                     // Filtered master entities are never copied. Any reference to them from other
                     // master entities then counts as invalid at the relation check below.
@@ -360,9 +360,10 @@ namespace MelvoRa.Msx.ConfigData
                         if (!(src is SellenorDBEntityMN) && src.Schema.PrioElement != null)
                             selection = selection.Where(se => se != src.Schema.PrioElement);
                         // KeepValueIfUnchanged makes IsChanged true only when a copied value
-                        // really differs, so the "changed" count reflects real changes.
+                        // really differs, so the "changed" count reflects real changes. The tenant keeps
+                        // its MasterID link (flag 8) besides the default exclusions (7).
                         using (new SellenorDBEntity.KeepValueIfUnchanged(tenantEnt))
-                            SellenorReflection.CopyData(tenantEnt, src, selection);
+                            SellenorReflection.CopyData(tenantEnt, src, selection, 7 | 8);
                         // A matched entity is no longer a removal candidate.
                         masterEntities.Entities.Remove(masterMapKey);
 

@@ -3,6 +3,8 @@ using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using MelvoRa.Gemini;
 using MelvoRa.Msx.ConfigData;
 using Xunit;
@@ -123,21 +125,37 @@ public class AdminConsoleTests
         Assert.Equal("secret", text);
     }
 
+    // The marker is a tag of key UTC beside the other keyed tags, its ID taken from the ClassIDs counter; without
+    // -configoutfile the configuration file itself is written.
     [Fact]
     public void LocalToUtcMarksTheConfigurationAsUtc()
     {
-        string cfg = NewConfigFile("s"), outFile = Path.GetTempFileName();
-        Assert.Equal(0, Run("-tool=LocalToUtc", "-what=ConfigFile", "-configfile=" + cfg, "-configoutfile=" + outFile).Code);
-        Assert.Single(ConfigServices.LoadCtxFromFile(outFile).LoadEntities<TC.ConfigTag>(new SellenorDBSelector(true)), t => t.DataLng1 == (long)TC.Root.ConfigTagKey.UTC);
+        string cfg = NewConfigFile("s", ctx => ConfigTagServices.AddConfigTag(ctx, TC.Root.ConfigTagKey.Language, "en", null));
+        Assert.Equal(0, Run("-tool=LocalToUtc", "-what=ConfigFile", "-configfile=" + cfg).Code);
+        var ctx2 = ConfigServices.LoadCtxFromFile(cfg);
+        Assert.Equal("en", ConfigTagServices.ReadConfigTag(ctx2, TC.Root.ConfigTagKey.Language).DataStr1);
+        Assert.Equal(ConfigTagServices.ReadConfigTag(ctx2, TC.Root.ConfigTagKey.UTC).ID,
+            ctx2.LoadEntities<TC.ClassIDs>(new SellenorDBSelector(true)).Single(c => c.KeyLetter == "CFTAG").MaxID);
     }
 
+    // A master location is added once and linked to the master, so merging again adds nothing and -remove takes it out.
     [Fact]
-    public void MergeConfigWritesTheMasterObjectsIntoTheOutput()
+    public void MergeConfigWritesTheMasterObjectsOnceWithTheirLinks()
     {
-        string outFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-        Assert.Equal(0, Run("-tool=MergeConfig", "-master=" + NewConfigFile("master"), "-slave=" + NewConfigFile("own"), "-out=" + outFile).Code);
-        var names = ConfigServices.LoadCtxFromFile(outFile).LoadEntities<TC.ToolServer>(new SellenorDBSelector(true)).Select(s => s.Name);
-        Assert.Equal("master,own", string.Join(",", names.OrderBy(n => n)));
+        string names = null, master = NewConfigFile("master", ctx => { var l = Contexts.CreateInstance<TC.FileSystemLocation>(ctx); l.Path = "loc"; ctx.UpdateEntity(l); });
+        string Merge(string slave, string more = "-v=false")
+        {
+            var outFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            Assert.Equal(0, Run("-tool=MergeConfig", "-master=" + master, "-slave=" + slave, "-out=" + outFile, more).Code);
+            var ctx = ConfigServices.LoadCtxFromFile(outFile);
+            names = string.Join(",", ctx.LoadEntities<TC.ToolServer>(new SellenorDBSelector(true)).Select(s => s.Name)
+                .Concat(ctx.LoadEntities<TC.LocationBase>(new SellenorDBSelector(true)).Select(l => ((TC.FileSystemLocation)l).Path)).OrderBy(n => n));
+            return outFile;
+        }
+        var merged = Merge(Merge(NewConfigFile("own")));
+        Assert.Equal("loc,master,own", names);
+        Merge(Merge(merged), "-remove=true");
+        Assert.Equal("own", names);
     }
 
     [Theory, InlineData("MariaDb"), InlineData("PostgreSql")]
@@ -166,20 +184,38 @@ public class AdminConsoleTests
         Assert.Contains("No UserSpecificData entries to update", r.Out);
     });
 
+    // The location's quarantine folder keeps the .gmtl files that the mail server's items of the location name (the
+    // stand-in, stubs/MailServer, at the server's DbHelper address) and loses the others.
     [Fact]
-    public void CleanGmtlFilesLooksUpTheLocationInTheServerConfiguration()
+    public void CleanGmtlFilesDeletesTheFilesNoItemOfTheLocationNames()
     {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
         long id = 0;
-        var cfg = NewConfigFile("s", ctx => { var l = Contexts.CreateInstance<TC.FileSystemLocation>(ctx); l.Path = "loc"; ctx.UpdateEntity(l); id = l.ID; });
+        var cfg = NewConfigFile("127.0.0.1", ctx =>
+        {
+            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.RemotingPort = port; ctx.UpdateEntity(d);
+            var s = ctx.GetSingleInstance<TC.ToolServer>(); s.Domain = d; ctx.UpdateEntity(s);
+            var l = Contexts.CreateInstance<TC.FileSystemLocation>(ctx); l.Path = "loc"; ctx.UpdateEntity(l); id = l.ID;
+        });
         var reg = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(Path.Combine(reg, "LocalMachine/software/melvora/msx/general"));
         File.WriteAllText(Path.Combine(reg, "LocalMachine/software/melvora/msx/general/values.xml"),
-            $"<values><value name=\"Config\" type=\"string\">{cfg}</value><value name=\"Data\" type=\"string\">{reg}/</value></values>");
+            $"<values><value name=\"Config\" type=\"string\">{cfg}</value><value name=\"Data\" type=\"string\">{reg}/</value><value name=\"SSLMode\" type=\"int\">0</value></values>");
+        string quarantine = Path.Combine(reg, "Quarantine/loc"), items = Path.Combine(reg, "mail/" + id);
+        Directory.CreateDirectory(quarantine);
+        Directory.CreateDirectory(items);
+        File.WriteAllText(Path.Combine(items, "kept.gmtl"), "Subject: kept\r\n\r\nkept");
+        foreach (var f in new[] { "kept.gmtl", "abandoned.gmtl" }) File.WriteAllText(Path.Combine(quarantine, f), "");
 
-        // The location is found; its quarantine folder does not exist, so there is nothing to clean (-1).
-        var r = RunWithRegistry(reg, "-tool=CleanGmtlFiles", "-id=" + id);
-        Assert.Equal(255, r.Code);
-        Assert.DoesNotContain("Initialization failed", r.Out);
+        using (MailServer.MailServerService.Start($"http://127.0.0.1:{port}/", Path.Combine(reg, "mail")))
+        {
+            var r = RunWithRegistry(reg, "-tool=CleanGmtlFiles", "-id=" + id);
+            Assert.True(r.Code == 0, r.Out);
+        }
+        Assert.Equal("kept.gmtl", string.Join(",", Directory.GetFiles(quarantine).Select(Path.GetFileName)));
         Assert.Contains("Initialization failed with -1", RunWithRegistry(reg, "-tool=CleanGmtlFiles", "-id=" + (id + 1)).Out);
     }
 }

@@ -84,7 +84,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
       // Get locations.
       var selector = new SellenorDBSelector(true);
       selector.AddNode(SellenorDBFilter.F(LocItem.MemberSchema.LocationKey,
-          _id));
+          _id.ToString()));
       locationConfig.LoadEntities(out SellenorDBCollection<LocItem> locItems, selector);
 
       // Compare files which are not still in locations.

@@ -334,6 +334,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             db.Open();
 
             SellenorDBContext ctx = db.CreateContext();
+            ctx.IdManagerProvider = new SellenorDBIdManagerClassID.Provider( ctx );
             ctx.CacheAllSchemata( true );
 
             db.Close();
@@ -363,9 +364,8 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                     return UpdateDlpTables( ctx );
                 case What.ConfigFile:
                     string strOutFile = CmdLine_.GetStringParameter( Parameter.CONFIG_OUT );
-                    // This fallback applies only when the parameter is null. An empty output name
-                    // is passed on unchanged.
-                    if ( null == strOutFile ) {
+                    // Without an output file the configuration file itself is written.
+                    if ( string.IsNullOrEmpty( strOutFile ) ) {
                         strOutFile = strFile;
                     }
                     return UpdateConfig( ctx, strOutFile );
@@ -646,7 +646,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
 
             sel.AddNode(
                 SellenorDBFilter.F(
-                    TC.ConfigTag.MemberSchema.DataLng1,
+                    TC.ConfigTag.MemberSchema.KeyID,
                     TC.Root.ConfigTagKey.UTC ) );
 
             SellenorDBCollection<TC.ConfigTag> tags;
@@ -659,7 +659,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             }
 
             TC.ConfigTag tag = Contexts.CreateInstance<TC.ConfigTag>( ctx );
-            tag.DataLng1 = (int) TC.Root.ConfigTagKey.UTC;
+            tag.KeyID = (int) TC.Root.ConfigTagKey.UTC;
             tag.DataStr1 = "UTC";
 
             Version v = Assembly.GetExecutingAssembly().GetName().Version;

@@ -83,8 +83,9 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools
 				return 2;
 			}
 			Console.WriteLine( "Configurations have successfully been merged" );
-			// Only the merged context is written; the slave input file itself is never modified.
-			Gemini.Serializer.xml.SellenorDBSerializerXML.SerializeToFile( res.Context, null, outFilename, true );
+			// Only the merged context is written, with its MasterID links; the slave input file itself is never modified.
+			Gemini.Serializer.xml.Services.ToFile( Gemini.Serializer.xml.SellenorDBSerializerXML.Serialize( res.Context,
+				new Gemini.Serializer.xml.SellenorDBSerializerXML.Options { IgnoreMasterId = false } ), outFilename );
 			return 0;
 		}
 

@@ -38,6 +38,7 @@ namespace MailServer
             var host = new ServiceHost(service, new Uri(url));
             var binding = new CustomBinding(new MtomEncodingElement(), new HttpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
             host.AddServiceEndpoint(typeof(managementPortType), binding, "");
+            host.AddServiceEndpoint(typeof(managementPortType), binding, "DbHelper"); // the address the admin console's DB helper calls
             host.Open();
             return host;
         }
@@ -213,7 +214,6 @@ namespace MailServer
         public GetLastEwsScanStatusDataResponse1 GetLastEwsScanStatusData(GetLastEwsScanStatusDataRequest r) => Reply<GetLastEwsScanStatusDataResponse1>();
         public GetLicenseResponse1 GetLicense(GetLicenseRequest r) => Reply<GetLicenseResponse1>(NoLicense);
         public GetLicenseStatusResponse1 GetLicenseStatus(GetLicenseStatusRequest r) => Reply<GetLicenseStatusResponse1>(NoLicense);
-        public GetLocationContentResponse1 GetLocationContent(GetLocationContentRequest r) => Reply<GetLocationContentResponse1>();
         public GetLocationContentExResponse1 GetLocationContentEx(GetLocationContentExRequest r) => Reply<GetLocationContentExResponse1>();
         public GetLocationSumDataResponse1 GetLocationSumData(GetLocationSumDataRequest r) => Reply<GetLocationSumDataResponse1>();
         public GetLocationSumDataCommitResponse1 GetLocationSumDataCommit(GetLocationSumDataCommitRequest r) => Reply<GetLocationSumDataCommitResponse1>();
