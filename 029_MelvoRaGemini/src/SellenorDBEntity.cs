@@ -98,9 +98,12 @@ namespace MelvoRa.Gemini
             set { SetChanged(MemberSchema.LastModDate, m_lastModDate, value); m_lastModDate = value; }
         }
 
-        public SellenorKey ClassKey => Schema.ClassKey;
+        /// <summary>
+        /// The schema's; a copy of all elements (CopyData with no exclusion) sets it, which leaves it as it is.
+        /// </summary>
+        public SellenorKey ClassKey { get => Schema.ClassKey; set { } }
 
-        public string ClassName => Schema.ClassName;
+        public string ClassName { get => Schema.ClassName; set { } }
 
         public string GeminiID => Schema.CreateGeminiId(ObjectID);
 

@@ -31,7 +31,7 @@ namespace WebClient.Tests
         private const string Connection = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
 
         /// <summary>Puts a row into a quarantine view table of the web client's MariaDB database; answers its location key.</summary>
-        private static string Insert(string table, string subject, string recipients = "anna@example.org", string location = null)
+        internal static string Insert(string table, string subject, string recipients = "anna@example.org", string location = null)
         {
             location ??= Guid.NewGuid().ToString("N").Substring(0, 20);
             using var connection = new OdbcConnection(Connection);
@@ -49,7 +49,7 @@ namespace WebClient.Tests
         /// Puts a configuration holding one location, shown in the user and outbound quarantine, on the mail server, as the
         /// configuration area uploads it; answers the location's key, its ObjectID.
         /// </summary>
-        private static string UploadLocation()
+        internal static string UploadLocation()
         {
             var db = SellenorDBDatabaseMemory.Create();
             TC.Root.RegisterSchema(db.SchemaSet);

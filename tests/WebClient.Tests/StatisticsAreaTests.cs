@@ -28,7 +28,7 @@ namespace WebClient.Tests
             entity == null ? null : JsonConvert.SerializeObject(JsonConvert.SerializeObject(entity)), token: ConfigToken, method: method);
 
         /// <summary>Runs an insert with the values as parameters and gives the new row's ID.</summary>
-        private static long Insert(string sql, params object[] values)
+        internal static long Insert(string sql, params object[] values)
         {
             using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
             using (var command = new OdbcCommand(sql, connection))

@@ -463,13 +463,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             selector.Limit = Math.Max(limit, 0);
 
             selector.AddNode(S(ChangeLog.MemberSchema.ModificationDate));
-            // Only entries written by this user, with a permission-string action, are selected.
+            // Only entries written by this user, with a white/black list action, are selected.
             selector.AddNode(F(ChangeLog.MemberSchema.UserIdentifier, currentUser.UniqueId));
 
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Update));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Create));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Delete));
-            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.Create));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.AddToWhitelist));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.AddToBlacklist));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.RemoveFromWhitelist));
+            bracket.AddFilterNode(F(ChangeLog.MemberSchema.Action, ChangeType.RemoveFromBlacklist));
 
             selector.AddNode(bracket.Filter);
 

@@ -111,8 +111,8 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
 
         SaveConfig(ctx);
 
-        // Returns the caller's entity, not the copy held by the context.
-        return new SingleEntityProcessingResult { Entity = entity };
+        // Returns the caller's entity, not the copy held by the context; a new one answers with the copy, which has its ID.
+        return new SingleEntityProcessingResult { Entity = entity.IsUnsaved ? mirrorEntity : entity };
     }
 
     /// <inheritdoc Cref="IEntityProcessor.Backup()"/>

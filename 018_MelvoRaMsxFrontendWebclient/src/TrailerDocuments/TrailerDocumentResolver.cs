@@ -82,7 +82,7 @@ public class TrailerDocumentResolver :
 		var configCond = _textResolverFactory.GetConfigurationCond(isHtml);
 		// Conditions are resolved before variables, so variables inside dropped branches are never
 		// evaluated.
-		TextResolverServices.ResolveRecursive(out string resolvedHtmlTrailer, trailerDocument.BodyHtml, condResolver, configCond);
+		TextResolverServices.ResolveRecursive(out string resolvedHtmlTrailer, isHtml ? trailerDocument.BodyHtml : trailerDocument.BodyText, condResolver, configCond);
 
 		var configVars = _textResolverFactory.GetConfigurationVar(isHtml);
 		TextResolverServices.ResolveRecursive(out string resolvedHtmlTrailerVars, resolvedHtmlTrailer, combinedResolver, configVars);

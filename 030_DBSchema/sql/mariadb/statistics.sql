@@ -378,7 +378,7 @@ CREATE TABLE IF NOT EXISTS `RPSJob` (
   `LastModDate` DATETIME,
   `Count` BIGINT,
   `Duration` DOUBLE,
-  `JobType` BIGINT,
+  `JobType` INT,
   `Recipients` BIGINT,
   `BEJob` BIGINT,
   `Summary` BIGINT

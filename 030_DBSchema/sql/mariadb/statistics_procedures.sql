@@ -3,7 +3,8 @@
 -- temporary table <name>_RESULT, which the caller then selects from with its own filter. Rows of
 -- RPSSummary with SummaryStart in [PAStart, PAEnd) are summed per bucket of PAScale (0 none,
 -- 1 hour, 2 day, 3 week from Monday, 4 month), taken in the time shifted by PAOffsetMinutes and
--- returned in stored time.
+-- returned in stored time. The action and analyse rows are summed per job first, so that a job and its
+-- summary are counted once in each row however many action or analyse rows it has.
 CREATE OR REPLACE FUNCTION `v170_ScaleTime` (PATime DATETIME, PAStart DATETIME, PAScale INT, PAOffsetMinutes INT) RETURNS DATETIME DETERMINISTIC
 RETURN CAST(CASE PAScale
     WHEN 1 THEN DATE_FORMAT(PATime + INTERVAL PAOffsetMinutes MINUTE, '%Y-%m-%d %H:00:00')
@@ -19,7 +20,8 @@ CREATE OR REPLACE TEMPORARY TABLE `v170_QRY_ACTION_RESULT` (`Time` DATETIME, `Na
     SELECT `v170_ScaleTime`(s.SummaryStart, PAStart, PAScale, PAOffsetMinutes) AS `Time`, s.NameServer, bj.Name AS JobName, j.JobType,
       SUM(j.Count) AS JobCount, SUM(s.MailsIn) AS MailsIN, SUM(s.MailsOut) AS MailsOUT, ba.Name AS ActionName, a.Type AS ActionType, SUM(a.Count) AS ActionCount, SUM(a.Size) AS ActionSize
     FROM RPSSummary s JOIN RPSJob j ON j.Summary = s.ID JOIN RPBEJob bj ON bj.ID = j.BEJob
-      JOIN RPSAction a ON a.Job = j.ID JOIN RPBEAction ba ON ba.ID = a.BEAction
+      JOIN (SELECT Job, BEAction, Type, SUM(`Count`) AS `Count`, SUM(Size) AS Size FROM RPSAction GROUP BY Job, BEAction, Type) a ON a.Job = j.ID
+      JOIN RPBEAction ba ON ba.ID = a.BEAction
     WHERE s.SummaryStart >= PAStart AND s.SummaryStart < PAEnd
     GROUP BY 1, s.NameServer, bj.Name, j.JobType, ba.Name, a.Type;
 GO
@@ -29,7 +31,8 @@ CREATE OR REPLACE TEMPORARY TABLE `v170_QRY_ACTION_PerServer_RESULT` (`Time` DAT
     SELECT `v170_ScaleTime`(s.SummaryStart, PAStart, PAScale, PAOffsetMinutes) AS `Time`, s.NameServer, bj.Name AS JobName, j.JobType,
       SUM(j.Count) AS JobCount, SUM(s.MailsIn) AS MailsIN, SUM(s.MailsOut) AS MailsOUT, ba.Name AS ActionName, a.Type AS ActionType, SUM(a.Count) AS ActionCount, SUM(a.Size) AS ActionSize
     FROM RPSSummary s JOIN RPSJob j ON j.Summary = s.ID JOIN RPBEJob bj ON bj.ID = j.BEJob
-      JOIN RPSAction a ON a.Job = j.ID JOIN RPBEAction ba ON ba.ID = a.BEAction
+      JOIN (SELECT Job, BEAction, Type, SUM(`Count`) AS `Count`, SUM(Size) AS Size FROM RPSAction GROUP BY Job, BEAction, Type) a ON a.Job = j.ID
+      JOIN RPBEAction ba ON ba.ID = a.BEAction
     WHERE s.SummaryStart >= PAStart AND s.SummaryStart < PAEnd AND s.NameServer = PANameServer
     GROUP BY 1, s.NameServer, bj.Name, j.JobType, ba.Name, a.Type;
 GO
@@ -39,7 +42,8 @@ CREATE OR REPLACE TEMPORARY TABLE `v170_QRY_ANALYSE_RESULT` (`Time` DATETIME, `N
     SELECT `v170_ScaleTime`(s.SummaryStart, PAStart, PAScale, PAOffsetMinutes) AS `Time`, s.NameServer, bj.Name AS JobName, j.JobType,
       SUM(j.Count) AS JobCount, SUM(j.Duration) AS JobDuration, SUM(s.MailsIn) AS MailsIN, SUM(s.MailsOut) AS MailsOUT, ba.Name AS AnalyseName, a.Type AS AnalyseType, SUM(a.Count) AS AnalyseCount, SUM(a.Cost) AS AnalyseCost
     FROM RPSSummary s JOIN RPSJob j ON j.Summary = s.ID JOIN RPBEJob bj ON bj.ID = j.BEJob
-      JOIN RPSAnalyse a ON a.Job = j.ID JOIN RPBEAnalyse ba ON ba.ID = a.BEAnalyse
+      JOIN (SELECT Job, BEAnalyse, Type, SUM(`Count`) AS `Count`, SUM(Cost) AS Cost FROM RPSAnalyse GROUP BY Job, BEAnalyse, Type) a ON a.Job = j.ID
+      JOIN RPBEAnalyse ba ON ba.ID = a.BEAnalyse
     WHERE s.SummaryStart >= PAStart AND s.SummaryStart < PAEnd
     GROUP BY 1, s.NameServer, bj.Name, j.JobType, ba.Name, a.Type;
 GO
@@ -49,7 +53,8 @@ CREATE OR REPLACE TEMPORARY TABLE `v170_QRY_ANALYSE_PerServer_RESULT` (`Time` DA
     SELECT `v170_ScaleTime`(s.SummaryStart, PAStart, PAScale, PAOffsetMinutes) AS `Time`, s.NameServer, bj.Name AS JobName, j.JobType,
       SUM(j.Count) AS JobCount, SUM(j.Duration) AS JobDuration, SUM(s.MailsIn) AS MailsIN, SUM(s.MailsOut) AS MailsOUT, ba.Name AS AnalyseName, a.Type AS AnalyseType, SUM(a.Count) AS AnalyseCount, SUM(a.Cost) AS AnalyseCost
     FROM RPSSummary s JOIN RPSJob j ON j.Summary = s.ID JOIN RPBEJob bj ON bj.ID = j.BEJob
-      JOIN RPSAnalyse a ON a.Job = j.ID JOIN RPBEAnalyse ba ON ba.ID = a.BEAnalyse
+      JOIN (SELECT Job, BEAnalyse, Type, SUM(`Count`) AS `Count`, SUM(Cost) AS Cost FROM RPSAnalyse GROUP BY Job, BEAnalyse, Type) a ON a.Job = j.ID
+      JOIN RPBEAnalyse ba ON ba.ID = a.BEAnalyse
     WHERE s.SummaryStart >= PAStart AND s.SummaryStart < PAEnd AND s.NameServer = PANameServer
     GROUP BY 1, s.NameServer, bj.Name, j.JobType, ba.Name, a.Type;
 GO

@@ -378,7 +378,7 @@ CREATE TABLE IF NOT EXISTS "RPSJob" (
   "LastModDate" TIMESTAMP,
   "Count" BIGINT,
   "Duration" DOUBLE PRECISION,
-  "JobType" BIGINT,
+  "JobType" INT,
   "Recipients" BIGINT,
   "BEJob" BIGINT,
   "Summary" BIGINT

@@ -2473,5 +2473,23 @@ namespace TC.Poco {
          if (this.CallLimit != null) target.CallLimit = this.CallLimit.Value;
          if (this.UseCallLimit != null) target.UseCallLimit = this.UseCallLimit.Value;
       }
+
+      /// <summary>
+      /// Writes the Updater back as the export handling names it: a non-null entry embeds it (and creates it when
+      /// missing), a null entry links the referenced one. Without an entry, or without a sent Updater, it stays as stored.
+      /// </summary>
+      public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity) {
+         var target = (TC.ExternalProgram) entity;
+         base.ExportReferencedObjects(ctx, target);
+         if (!this.ExportReferenceHandling.TryGetValue(TC.ExternalProgram.MemberSchema.Updater, out var exportInfo)) return;
+         if (exportInfo != null && this.Updater != null) {
+            Services.SetChangeLogObject<ExternalProgram, UpdateInfo>(this, TC.ExternalProgram.MemberSchema.Updater, this.Updater, exportInfo.LogAsReference);
+            Services.SetSingleObject<UpdateInfo, TC.UpdateInfo>(ctx, this.Updater, target, TC.ExternalProgram.MemberSchema.Updater, this.IsCreating(target), exportInfo);
+         }
+         else if (exportInfo == null && this.Updater_Ref != null) {
+            Services.SetChangeLogReference<ExternalProgram, UpdateInfo.ReferenceObject>(this, TC.ExternalProgram.MemberSchema.Updater, this.Updater_Ref);
+            Services.SetSingleReference<UpdateInfo.ReferenceObject, TC.UpdateInfo>(ctx, this.Updater_Ref, target, TC.ExternalProgram.MemberSchema.Updater);
+         }
+      }
    }
 }

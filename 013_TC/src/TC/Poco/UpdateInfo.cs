@@ -75,6 +75,15 @@ namespace TC.Poco
             UseUpdateTimes = o.UseUpdateTimes;
         }
 
+        /// <summary>
+        /// An updater is made with the external program that embeds it.
+        /// </summary>
+        public override bool CanCreate(out string msg)
+        {
+            msg = null;
+            return true;
+        }
+
         public override void ExportToGeminiObject(SellenorDBEntity entity)
         {
             var o = (TC.UpdateInfo)entity;
