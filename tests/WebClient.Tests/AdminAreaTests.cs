@@ -98,7 +98,9 @@ namespace WebClient.Tests
             string id = JObject.Parse(Call(HttpMethod.Post, "api/gbs/keymanager",
                 "{\"DisplayName\":\"" + Unique("updater kms") + "\",\"UsePgpCache\":true,\"Updater\":{\"UpdateCheck\":true,\"UpdateInterval\":3600}}"))["ID"].ToString();
             Assert.Contains("\"SyncPgp\":true", Call(HttpMethod.Get, "api/tellavel/serveradmin/updaterstatus"));
-            Assert.Contains("\"SyncPgp\":false", Call(HttpMethod.Put, "api/tellavel/serveradmin/engine/update/status/" + id, "{\"SyncPgp\":false}"));
+            var status = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/serveradmin/engine/update/status/" + id));
+            status["SyncPgp"] = false;
+            Assert.Contains("\"SyncPgp\":false", Call(HttpMethod.Put, "api/tellavel/serveradmin/engine/update/status/" + id, status.ToString()));
         }
     }
 }
