@@ -163,7 +163,9 @@ http {
 NGINX
   trap 'kill "${pids[@]}" 2>/dev/null; wait' EXIT
   trap 'exit 0' INT TERM
-  mono stubs/MailServer/bin/Debug/net48/MailServer.exe http://127.0.0.1:8091/ >"$RUN/mailserver.log" 2>&1 &
+  mkdir -p "$RUN/mailserver-data" # quarantined mails and status documents of the mail-server stand-in (README)
+  mono stubs/MailServer/bin/Debug/net48/MailServer.exe http://127.0.0.1:8091/ "$RUN/mailserver-data" MariaDb \
+    "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=" >"$RUN/mailserver.log" 2>&1 &
   pids+=($!)
   (cd "$site" && exec fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9099 >"$RUN/fastcgi.log" 2>&1) &
   pids+=($!)

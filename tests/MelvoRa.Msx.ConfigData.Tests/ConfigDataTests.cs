@@ -63,14 +63,13 @@ namespace MelvoRa.Msx.ConfigData.Tests
                 .First(a => (string)a.Attribute("name") == kind).Attribute("connectionString").Value;
             var type = kind == "MariaDB" ? TC.Root.DatabaseType.MariaDb : TC.Root.DatabaseType.PostgreSql;
             var db = SellenorDBDatabaseDBServices.CreateDB(DatabaseServices.GetConfigByType(type, cs, false));
-            var q = kind == "MariaDB" ? "`" : "\"";
-            db.Execute($"DROP TABLE IF EXISTS {q}ConfigData{q}");
             db.Execute(kind == "MariaDB"
-                ? "CREATE TABLE ConfigData (ID BIGINT AUTO_INCREMENT PRIMARY KEY, MasterID BIGINT, LastModDate DATETIME(3), UniqueId VARCHAR(100), XmlData LONGTEXT)"
-                : "CREATE TABLE \"ConfigData\" (\"ID\" BIGSERIAL PRIMARY KEY, \"MasterID\" BIGINT, \"LastModDate\" TIMESTAMP, \"UniqueId\" VARCHAR(100), \"XmlData\" TEXT)");
+                ? "CREATE TABLE IF NOT EXISTS ConfigData (ID BIGINT AUTO_INCREMENT PRIMARY KEY, MasterID BIGINT, LastModDate DATETIME(3), UniqueId VARCHAR(100), XmlData LONGTEXT)"
+                : "CREATE TABLE IF NOT EXISTS \"ConfigData\" (\"ID\" BIGSERIAL PRIMARY KEY, \"MasterID\" BIGINT, \"LastModDate\" TIMESTAMP, \"UniqueId\" VARCHAR(100), \"XmlData\" TEXT)");
 
-            var cfg = ConfigData.FromDatabase("t", new DatabaseConnection { ConnectionString = cs, Type = type });
-            ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, T, false);
+            // a row of the test's own, beside the shared database's configuration rows
+            var cfg = ConfigData.CreateForTenant(new DatabaseConnection { ConnectionString = cs, Type = type }, "t", "config-data-test");
+            ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, T, false, true);
             Assert.Equal("srv2", ServerOf(ConfigServices.LoadConfiguration(cfg, T, false)));
         }
     }

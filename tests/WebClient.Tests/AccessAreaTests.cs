@@ -34,6 +34,7 @@ namespace WebClient.Tests
         private static HttpClient CreateClient()
         {
             _ = WebClientTests.Client; // copies App_Data
+            _ = MailServerStandIn.Running.Value; // installs the configuration
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
             foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())

@@ -33,6 +33,7 @@ namespace WebClient.Tests
         private static HttpClient CreateSignedInClient()
         {
             _ = WebClientTests.Client; // copies App_Data
+            _ = MailServerStandIn.Running.Value; // installs the configuration
             var container = Container = WebApiApplication.BuildContainer();
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);

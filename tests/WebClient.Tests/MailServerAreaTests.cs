@@ -24,7 +24,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>Puts a configuration on the mail server, as the configuration area uploads it.</summary>
-        private static void Upload(SellenorDBContext ctx)
+        internal static void Upload(SellenorDBContext ctx)
         {
             string config = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options());
             Call(HttpMethod.Post, "api/tellavel/configuration/lock", TokenType.Single);
@@ -41,12 +41,9 @@ namespace WebClient.Tests
             return response.Content == null ? "" : AreaTests.Body(response, HttpStatusCode.OK);
         }
 
-        private static SellenorDBContext Configuration()
-        {
-            var db = SellenorDBDatabaseMemory.Create();
-            TC.Root.RegisterSchema(db.SchemaSet);
-            return db.CreateContext();
-        }
+        /// <summary>The mail server's configuration, as the configuration area downloads it.</summary>
+        internal static SellenorDBContext Configuration() =>
+            MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single));
 
         [Fact]
         public void TrailerPreview_TheMailServersTrailerJobAddsItsDocumentToTheMail()

@@ -26,6 +26,8 @@ namespace WebClient.Tests
 
         private const string ItemKey = "quarantined-item-1";
 
+        internal const string Database = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
+
         private const string Mail = "From: Sender <x@example.com>\r\nTo: anna@example.org\r\nSubject: quarantined offer\r\nMIME-Version: 1.0\r\n"
             + "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\npreamble\r\n--b1\r\nContent-Type: text/plain; charset=utf-8\r\n\r\nPlease open the offer.\r\n"
             + "--b1\r\nContent-Type: text/plain; name=\"offer.txt\"\r\nContent-Disposition: attachment; filename=\"offer.txt\"\r\nContent-Transfer-Encoding: base64\r\n\r\n"
@@ -66,7 +68,7 @@ namespace WebClient.Tests
             AreaTests.Send(HttpMethod.Put, "api/tellavel/configuration/upload", "{\"Data\":\"" + _configuration + "\"}", token);
             AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/unlock", null, token);
             AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
-            using var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=");
+            using var connection = new OdbcConnection(Database);
             connection.Open();
             using var command = new OdbcCommand("INSERT INTO `" + table + "` (LocationKey, ItemKey, ServerName, Subject, Recipients, Sender, Direction, InsertDate, LastRequestDate, AttachmentCount, "
                 + "AttachmentNames, ItemType, JobType, JobDisplayName, Label, LocationName, MailSender, RecipientId, ReviewStatus) VALUES (?, ?, '127.0.0.1', ?, 'anna@example.org', 'x@example.com', 1, NOW(), NOW(), 1, 'offer.txt', 1, 0, '', '', '', '', '', 0)", connection);

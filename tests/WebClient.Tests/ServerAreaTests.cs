@@ -18,28 +18,34 @@ namespace WebClient.Tests
 {
     /// <summary>
     /// The mail-server stand-in on the web client's remoting address, with a status document in its data folder:
-    /// one process for all test classes, stopped when the tests end.
+    /// one process for all test classes, stopped when the tests end. It keeps the configuration in the single-tenant row
+    /// of `backend`, installing it when missing, so it runs before the web client's first call (Running).
     /// </summary>
     public sealed class MailServerStandIn
     {
-        private static readonly Lazy<Process> Shared = new Lazy<Process>(Start);
+        private static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MailServerStandIn).Assembly.Location), "MailServerData");
+        internal static readonly Lazy<Process> Running = new Lazy<Process>(Start);
+        private static readonly Lazy<bool> Shared = new Lazy<bool>(() =>
+        {
+            _ = Running.Value;
+            QuarantineItemAreaTests.PlaceItem(Data);
+            // the test host reads no Web.config: the site's SSlMode=false (the stand-in answers plain http)
+            _ = AreaTests.SignedIn("api/tellavel/general/timezones");
+            AreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+            return true;
+        });
 
         public MailServerStandIn() => _ = Shared.Value;
 
         private static Process Start()
         {
-            string bin = Path.GetDirectoryName(typeof(MailServerStandIn).Assembly.Location);
-            string data = Path.Combine(bin, "MailServerData");
-            Directory.CreateDirectory(data);
-            File.WriteAllText(Path.Combine(data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
-            File.WriteAllText(Path.Combine(data, "GetProcessedLatest.xml"), ServerAreaTests.Document<TC.ProcessedEmail>(m => m.Subject = "live-area-mail"));
-            QuarantineItemAreaTests.PlaceItem(data);
-            var process = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "MailServer.exe")}\" http://127.0.0.1:8091/ \"{data}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Directory.CreateDirectory(Data);
+            File.WriteAllText(Path.Combine(Data, "GetServerStatusData.xml"), ServerAreaTests.Document<TC.StatusServer>(s => s.DisplayName = "mx-status-area"));
+            File.WriteAllText(Path.Combine(Data, "GetProcessedLatest.xml"), ServerAreaTests.Document<TC.ProcessedEmail>(m => m.Subject = "live-area-mail"));
+            string exe = Path.Combine(Path.GetDirectoryName(Data), "MailServer.exe");
+            var process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" http://127.0.0.1:8091/ \"{Data}\" MariaDb \"{QuarantineItemAreaTests.Database}\"") { UseShellExecute = false, RedirectStandardOutput = true });
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (!process.HasExited) process.Kill(); };
             process.StandardOutput.ReadLine(); // "listening on ..."
-            // the test host reads no Web.config: the site's SSlMode=false (the stand-in answers plain http)
-            _ = AreaTests.SignedIn("api/tellavel/general/timezones");
-            AreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
             return process;
         }
     }
@@ -87,13 +93,15 @@ namespace WebClient.Tests
             Assert.Contains("Single instance of MasterConfig not found", Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/987654321", TokenType.Master, status: HttpStatusCode.NotFound));
 
         [Fact]
-        public void Configuration_AnUploadedConfigurationIsDownloadedUnderTheLock()
+        public void Configuration_AnUploadedServerIsDownloadedAndListedAmongTheServers()
         {
-            string config = Document<TC.ToolServer>(s => s.Name = "srv-area-upload");
-            Assert.Equal("true", Call(HttpMethod.Post, "api/tellavel/configuration/lock", TokenType.Single));
-            Call(HttpMethod.Put, "api/tellavel/configuration/upload", TokenType.Single, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(config)) + "\"}");
+            var config = MailServerAreaTests.Configuration();
+            var server = config.CreateInstance<TC.ToolServer>();
+            server.Name = "srv-area-upload";
+            config.UpdateEntity(server);
+            MailServerAreaTests.Upload(config);
             Assert.Contains("srv-area-upload", Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single));
-            Assert.Equal("true", Call(HttpMethod.Post, "api/tellavel/configuration/unlock", TokenType.Single));
+            Assert.Contains("srv-area-upload", Call(HttpMethod.Get, "api/tellavel/serveradmin/servers", TokenType.Single));
         }
     }
 }

@@ -2,8 +2,8 @@
 // as an RFC 822 / MIME message with MimeKit.
 // ViewItem answers a LocItem with its LocItemDetails (sender, subject, size, attachment names, recipients, header, body
 // excerpt) as the document the web client's quarantine details read; GetAttachmentListEx answers the attachments as lines
-// "id;name" after a header line; GetAttachmentMtom answers the content of the attachment of that id. An unknown item
-// answers nothing.
+// "id;name" after a header line; GetAttachmentMtom answers the content of the attachment of that id, an empty result (no
+// content) for an unknown item or attachment. An unknown item's view and attachment list answer nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +57,7 @@ namespace MailServer
             var data = Item(r.GetAttachmentMtom.LocationKey, r.GetAttachmentMtom.ItemKey);
             var attachments = data == null ? new List<MimeEntity>() : Parse(data).Attachments.ToList();
             int.TryParse(r.GetAttachmentMtom.AttachmentId, out int id);
-            return Reply<GetAttachmentMtomResponse1>(id >= 1 && id <= attachments.Count ? Content(attachments[id - 1]) : null);
+            return Reply<GetAttachmentMtomResponse1>(id >= 1 && id <= attachments.Count ? Content(attachments[id - 1]) : new base64Binary());
         }
 
         static MimeMessage Parse(byte[] data) => MimeMessage.Load(new MemoryStream(data));

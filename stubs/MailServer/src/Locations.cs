@@ -1,7 +1,7 @@
 // Stand-in for the mail server's configuration and location lookups, answered from the configuration the stand-in holds
 // (PutConfiguration): ConfigEntitiesGetBySchema answers the entities of the class named, with those of its derived
-// classes, as a configuration document; GetLocationListForUser answers the locations shown in the user quarantine as
-// LocLocation rows whose LocationKey is the location's ObjectID.
+// classes, as a configuration document; GetLocationList answers the locations as LocLocation rows whose LocationKey is the
+// location's ObjectID, GetLocationListForUser those of them shown in the user quarantine.
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Mail.Msx.Remoting.Internal;
@@ -18,22 +18,26 @@ namespace MailServer
             return Reply<ConfigEntitiesGetBySchemaResponse1>(SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options()));
         }
 
-        public GetLocationListForUserResponse1 GetLocationListForUser(GetLocationListForUserRequest r)
+        public GetLocationListForUserResponse1 GetLocationListForUser(GetLocationListForUserRequest r) => Reply<GetLocationListForUserResponse1>(Locations(true));
+
+        public GetLocationListResponse1 GetLocationList(GetLocationListRequest r) => Reply<GetLocationListResponse1>(Locations(false));
+
+        string Locations(bool userQuarantine)
         {
             Held().LoadEntities(out SellenorDBCollection<TC.LocationBase> locations);
             var list = Empty();
             foreach (var location in locations)
             {
-                if (!location.ShowInUserQuarantine) continue;
+                if (userQuarantine && !location.ShowInUserQuarantine) continue;
                 var loc = list.CreateInstance<TC.LocLocation>();
                 loc.LocationKey = location.ObjectID.ToString();
                 loc.DisplayName = location.DisplayName;
                 loc.LocType = location.LocType;
-                loc.ShowInUserQuarantine = true;
+                loc.ShowInUserQuarantine = location.ShowInUserQuarantine;
                 loc.ShowInOutboundQuarantine = location.ShowInOutboundQuarantine;
                 list.UpdateEntity(loc);
             }
-            return Reply<GetLocationListForUserResponse1>(SellenorDBSerializerXML.SerializeToString(list, new SellenorDBSerializerXML.Options()));
+            return SellenorDBSerializerXML.SerializeToString(list, new SellenorDBSerializerXML.Options());
         }
 
         static SellenorDBContext Empty()
@@ -46,8 +50,9 @@ namespace MailServer
         // A context on the configuration held; an empty one without a configuration.
         SellenorDBContext Held()
         {
-            if (string.IsNullOrEmpty(_configuration)) return Empty();
-            var db = new SellenorDBDatabaseXML(_configuration);
+            var configuration = Configuration();
+            if (string.IsNullOrEmpty(configuration)) return Empty();
+            var db = new SellenorDBDatabaseXML(configuration);
             TC.Root.RegisterSchema(db.SchemaSet);
             db.Open();
             return db.CreateContext();

@@ -1,10 +1,13 @@
 // Stand-in for the mail server's management port (managementPortType of part 020). It keeps what it is sent in memory
-// (configuration, config lock, entity updates, tenant updates, user black/white lists, debug and grabber switches) and
-// answers from it. Quarantine items and status documents come from a data folder: <folder>/<LocationKey>/<ItemKey> files
-// are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetLocationList.xml, ...) are the documents those
-// operations answer. There is no licence here: GetLicense and GetLicenseStatus answer a licence document whose licences
-// are empty, IsFeatureLicensed and the other licence operations false or empty. The trailer preview (Trailers.cs), the password
-// manager (PasswordEntries.cs), the configuration and location lookups (Locations.cs) and the view of a quarantined item
+// (config lock, entity updates, tenant updates, user black/white lists, debug and grabber switches) and answers from it.
+// The configuration it owns is kept in memory, or, told a configuration database, in that database's single-tenant
+// ConfigData row (008's ConfigData), the row the web client reads with UseConfigDataFromDatabase; the row is made from
+// the configuration the mail server installs (tenantconfig.xml beside the program) when it is missing.
+// Quarantine items and status documents come from a data folder, read when asked for: <folder>/<LocationKey>/<ItemKey> files
+// are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetProcessedLatest.xml, ...) are the documents those
+// operations answer; without one they answer an empty configuration document. There is no licence here: GetLicense and
+// GetLicenseStatus answer a licence document whose licences are empty, IsFeatureLicensed and the other licence operations
+// false or empty. The trailer preview (Trailers.cs), the password manager (PasswordEntries.cs), the configuration and location lookups (Locations.cs) and the view of a quarantined item
 // and its attachments (Items.cs) do their work in their own files. Other operations answer empty.
 using System;
 using System.Collections.Generic;
@@ -15,6 +18,8 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Xml;
+using MelvoRa.Cymerel;
+using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Mail.Msx.Remoting.Internal;
 
 namespace MailServer
@@ -28,13 +33,16 @@ namespace MailServer
         readonly Dictionary<long, long> _logLevels = new Dictionary<long, long>();
         readonly Dictionary<string, List<string>> _userLists = new Dictionary<string, List<string>>();
         readonly Dictionary<string, Dictionary<string, byte[]>> _locations = new Dictionary<string, Dictionary<string, byte[]>>();
-        readonly Dictionary<string, string> _documents = new Dictionary<string, string>();
+        string _dataFolder;
+        MelvoRa.Msx.ConfigData.ConfigData _store;
+        static readonly SellenorDuration Timeout = SellenorDuration.FromSeconds(30);
 
         /// <summary>Hosts a new stand-in on url: plain HTTP with MTOM, as the client's RemotingInitializer builds its binding.</summary>
-        public static IDisposable Start(string url, string dataFolder = null)
+        public static IDisposable Start(string url, string dataFolder = null, DatabaseConnection configDatabase = null)
         {
             var service = new MailServerService();
-            if (dataFolder != null) service.Load(dataFolder);
+            service._dataFolder = dataFolder;
+            if (configDatabase != null) service.Install(configDatabase);
             var host = new ServiceHost(service, new Uri(url));
             var binding = new CustomBinding(new MtomEncodingElement(), new HttpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue });
             host.AddServiceEndpoint(typeof(managementPortType), binding, "");
@@ -42,12 +50,22 @@ namespace MailServer
             return host;
         }
 
-        void Load(string folder)
+        // Keeps the configuration in the database's single-tenant row, made from the installed configuration when missing.
+        void Install(DatabaseConnection database)
         {
-            foreach (var f in Directory.GetFiles(folder, "*.xml")) _documents[Path.GetFileNameWithoutExtension(f)] = File.ReadAllText(f);
-            foreach (var d in Directory.GetDirectories(folder))
-                _locations[Path.GetFileName(d)] = Directory.GetFiles(d).ToDictionary(Path.GetFileName, File.ReadAllBytes);
+            _store = MelvoRa.Msx.ConfigData.ConfigData.FromDatabase("ConfigData", database);
+            if (!_store.Exists(false))
+                Store(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenantconfig.xml")));
         }
+
+        void Store(string configuration)
+        {
+            if (_store == null) _configuration = configuration;
+            else if (!_store.Save(configuration, false, Timeout, true, out string message)) throw new InvalidOperationException(message);
+        }
+
+        // The configuration held: the database row's, or the one kept in memory.
+        string Configuration() => _store != null && _store.Load(out string data, false, Timeout, out _) ? data : _configuration;
 
         // The response message with its result member set to value (null leaves it unset).
         static T Reply<T>(object value = null) where T : new()
@@ -58,7 +76,7 @@ namespace MailServer
             if (value != null)
                 foreach (var m in body.FieldType.GetMembers().Where(m => m.Name.EndsWith("RESULT")))
                 {
-                    if (m.Name == "XOPRESULT") value = new base64Binary { Value = (byte[])value };
+                    if (m.Name == "XOPRESULT" && value is byte[] bytes) value = new base64Binary { Value = bytes };
                     Set(result, m.Name, value);
                     Set(result, m.Name + "Specified", true);
                 }
@@ -83,11 +101,26 @@ namespace MailServer
 
         static string[] Keys(string csv) => (csv ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
 
-        string Doc(string name) => _documents.TryGetValue(name, out var d) ? d : "";
+        // The data folder's document of that name, else an empty configuration document (or none).
+        string Doc(string name, string none = null)
+        {
+            var file = _dataFolder == null ? null : Path.Combine(_dataFolder, name + ".xml");
+            return file != null && File.Exists(file) ? File.ReadAllText(file) : none ?? string.Format(Xml, "");
+        }
 
-        Dictionary<string, byte[]> Location(string key) => _locations.TryGetValue(key ?? "", out var l) ? l : new Dictionary<string, byte[]>();
+        // The items of a location, read from its data folder when first asked for.
+        Dictionary<string, byte[]> Location(string key)
+        {
+            var folder = _dataFolder == null || string.IsNullOrEmpty(key) ? null : Path.Combine(_dataFolder, key);
+            if (folder != null && !_locations.ContainsKey(key) && Directory.Exists(folder))
+                _locations[key] = Directory.GetFiles(folder).ToDictionary(Path.GetFileName, File.ReadAllBytes);
+            return _locations.TryGetValue(key ?? "", out var l) ? l : new Dictionary<string, byte[]>();
+        }
 
         byte[] Item(string location, string key) => Location(location).TryGetValue(key ?? "", out var b) ? b : null;
+
+        // The stored mail as an MTOM result, an empty one (no content) for an unknown item.
+        object Mail(string location, string key) => (object)Item(location, key) ?? new base64Binary();
 
         bool Remove(string location, string csv, bool remove = true)
         {
@@ -131,8 +164,8 @@ namespace MailServer
             + "<licd:additionallicense dt:dt=\"bin.hex\"></licd:additionallicense><licd:mainlicense dt:dt=\"bin.hex\"></licd:mainlicense><licd:oemlicense dt:dt=\"bin.hex\"></licd:oemlicense></Row></LicenseData>");
 
         // config push
-        public PutConfigurationResponse1 PutConfiguration(PutConfigurationRequest r) { _configuration = r.PutConfiguration.Configuration; return Reply<PutConfigurationResponse1>(true); }
-        public GetConfigurationResponse1 GetConfiguration(GetConfigurationRequest r) => Reply<GetConfigurationResponse1>(_configuration);
+        public PutConfigurationResponse1 PutConfiguration(PutConfigurationRequest r) { Store(r.PutConfiguration.Configuration); return Reply<PutConfigurationResponse1>(true); }
+        public GetConfigurationResponse1 GetConfiguration(GetConfigurationRequest r) => Reply<GetConfigurationResponse1>(Configuration());
         public ConfigEntitiesUpdateResponse1 ConfigEntitiesUpdate(ConfigEntitiesUpdateRequest r) { _entities = r.ConfigEntitiesUpdate.Data; return Reply<ConfigEntitiesUpdateResponse1>(_entities); }
         public TenantProvisionedUpdateResponse1 TenantProvisionedUpdate(TenantProvisionedUpdateRequest r) { _tenantUpdates[r.TenantProvisionedUpdate.UpdateType] = r.TenantProvisionedUpdate.Data; return Reply<TenantProvisionedUpdateResponse1>(true); }
         public ConfigLockResponse1 ConfigLock(ConfigLockRequest r)
@@ -148,11 +181,10 @@ namespace MailServer
         // live data and server status, from the documents held
         public GetServerStatusResponse1 GetServerStatus(GetServerStatusRequest r) => Reply<GetServerStatusResponse1>(Doc("GetServerStatus"));
         public GetServerStatusDataResponse1 GetServerStatusData(GetServerStatusDataRequest r) => Reply<GetServerStatusDataResponse1>(Doc("GetServerStatusData"));
-        public GetLocationListResponse1 GetLocationList(GetLocationListRequest r) => Reply<GetLocationListResponse1>(Doc("GetLocationList"));
         public GetProcessedLatestResponse1 GetProcessedLatest(GetProcessedLatestRequest r) => Reply<GetProcessedLatestResponse1>(Doc("GetProcessedLatest"));
         public GetProcessedBiggestResponse1 GetProcessedBiggest(GetProcessedBiggestRequest r) => Reply<GetProcessedBiggestResponse1>(Doc("GetProcessedBiggest"));
         public GetProcessedSlowestResponse1 GetProcessedSlowest(GetProcessedSlowestRequest r) => Reply<GetProcessedSlowestResponse1>(Doc("GetProcessedSlowest"));
-        public GetVersionResponse1 GetVersion(GetVersionRequest r) => Reply<GetVersionResponse1>(Doc("GetVersion"));
+        public GetVersionResponse1 GetVersion(GetVersionRequest r) => Reply<GetVersionResponse1>(Doc("GetVersion", ""));
         public HoldProcessedEmailsResponse1 HoldProcessedEmails(HoldProcessedEmailsRequest r) { _hold = r.HoldProcessedEmails.Hold; return Reply<HoldProcessedEmailsResponse1>(true); }
         public IsProcessedEmailsOnHoldResponse1 IsProcessedEmailsOnHold(IsProcessedEmailsOnHoldRequest r) => Reply<IsProcessedEmailsOnHoldResponse1>(_hold);
         public EnableGrabberResponse1 EnableGrabber(EnableGrabberRequest r) { _grabber = true; return Reply<EnableGrabberResponse1>(true); }
@@ -166,7 +198,7 @@ namespace MailServer
 
         // quarantine items
         public ReadItemResponse1 ReadItem(ReadItemRequest r) => Reply<ReadItemResponse1>(Item(r.ReadItem.LocationKey, r.ReadItem.ItemKey));
-        public ReadItemMtomResponse1 ReadItemMtom(ReadItemMtomRequest r) => Reply<ReadItemMtomResponse1>(Item(r.ReadItemMtom.LocationKey, r.ReadItemMtom.ItemKey));
+        public ReadItemMtomResponse1 ReadItemMtom(ReadItemMtomRequest r) => Reply<ReadItemMtomResponse1>(Mail(r.ReadItemMtom.LocationKey, r.ReadItemMtom.ItemKey));
         public SaveMailResponse1 SaveMail(SaveMailRequest r) => Reply<SaveMailResponse1>(Item(r.SaveMail.LocationKey, r.SaveMail.MailKey));
         public DeleteMultipleItemsResponse1 DeleteMultipleItems(DeleteMultipleItemsRequest r) => Reply<DeleteMultipleItemsResponse1>(Remove(r.DeleteMultipleItems.LocationKey, r.DeleteMultipleItems.ItemKeys));
         public DeleteItemSyncResponse1 DeleteItemSync(DeleteItemSyncRequest r) => Reply<DeleteItemSyncResponse1>(Remove(r.DeleteItemSync.LocationKey, r.DeleteItemSync.ItemKey));
@@ -182,6 +214,7 @@ namespace MailServer
         {
             var p = r.CopyLocationItems;
             var from = Location(p.FromQuarantine);
+            Location(p.ToQuarantine); // reads the target's folder
             if (!Keys(p.LocItems).All(from.ContainsKey) || !_locations.ContainsKey(p.ToQuarantine ?? "")) return Reply<CopyLocationItemsResponse1>(false);
             foreach (var k in Keys(p.LocItems)) _locations[p.ToQuarantine][k] = from[k];
             return Reply<CopyLocationItemsResponse1>(Remove(p.FromQuarantine, p.LocItems, p.Move));
