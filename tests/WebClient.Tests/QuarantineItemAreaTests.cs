@@ -61,7 +61,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>Uploads the configuration and puts a row of the item into the view table; answers the row's id.</summary>
-        private static long Row(string table, string subject)
+        private static long Row(string table, string subject, string item)
         {
             string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Single });
             AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/lock", null, token);
@@ -73,16 +73,16 @@ namespace WebClient.Tests
             using var command = new OdbcCommand("INSERT INTO `" + table + "` (LocationKey, ItemKey, ServerName, Subject, Recipients, Sender, Direction, InsertDate, LastRequestDate, AttachmentCount, "
                 + "AttachmentNames, ItemType, JobType, JobDisplayName, Label, LocationName, MailSender, RecipientId, ReviewStatus) VALUES (?, ?, '127.0.0.1', ?, 'anna@example.org', 'x@example.com', 1, NOW(), NOW(), 1, 'offer.txt', 1, 0, '', '', '', '', '', 0)", connection);
             command.Parameters.AddWithValue("l", _locationKey);
-            command.Parameters.AddWithValue("i", ItemKey);
+            command.Parameters.AddWithValue("i", item);
             command.Parameters.AddWithValue("s", subject);
             command.ExecuteNonQuery();
             using var id = new OdbcCommand("SELECT LAST_INSERT_ID()", connection);
             return Convert.ToInt64(id.ExecuteScalar());
         }
 
-        private static HttpResponseMessage Send(string view, string table, string path)
+        internal static HttpResponseMessage Send(string view, string table, string path, string itemKey = ItemKey)
         {
-            string token = AccessAreaTests.Token(), item = Row(table, "quarantined offer " + Guid.NewGuid().ToString("N").Substring(0, 8)).ToString();
+            string token = AccessAreaTests.Token(), item = Row(table, "quarantined offer " + Guid.NewGuid().ToString("N").Substring(0, 8), itemKey).ToString();
             return AccessAreaTests.Send(HttpMethod.Get, "api/tellavel/" + view + ".svc/quarantine/" + path + (path.Contains("?") ? "&" : "?") + "itemid=" + item, null, token);
         }
 
