@@ -208,7 +208,11 @@ namespace MelvoRa.Mail.Msx.Remoting
             {
                 result.Security.Transport.ClientCredentialType = System.ServiceModel.HttpClientCredentialType.Basic;
             }
-            return result;
+            // Mono's BasicHttpBinding does not hand its reader quotas to its MTOM encoder, whose defaults refuse a string
+            // (a configuration) of more than 8192 characters; the binding's elements take them.
+            var binding = new CustomBinding(result) { OpenTimeout = tmo, ReceiveTimeout = tmo, CloseTimeout = tmo, SendTimeout = tmo };
+            quotas.CopyTo(binding.Elements.Find<MtomMessageEncodingBindingElement>().ReaderQuotas);
+            return binding;
         }
 
         /// <summary>
