@@ -46,14 +46,12 @@ namespace WebClient.Tests
         }
 
         /// <summary>
-        /// Puts a configuration holding one location, shown in the user and outbound quarantine, on the mail server, as the
-        /// configuration area uploads it; answers the location's key, its ObjectID.
+        /// Adds a location, shown in the user and outbound quarantine, to the mail server's configuration, as the
+        /// configuration area downloads and uploads it; answers the location's key, its ObjectID.
         /// </summary>
         private static string UploadLocation()
         {
-            var db = SellenorDBDatabaseMemory.Create();
-            TC.Root.RegisterSchema(db.SchemaSet);
-            var ctx = db.CreateContext();
+            var ctx = MailServerAreaTests.Configuration();
             var location = ctx.CreateInstance<TC.FileSystemLocation>();
             location.DisplayName = "quarantine area location";
             location.ShowInUserQuarantine = location.ShowInOutboundQuarantine = true;
