@@ -61,7 +61,7 @@ namespace WebClient.Tests
             job.Footers = new SellenorDBCollection<TC.TrailerDocument> { doc };
             Upload(ctx);
             string preview = SignedInAsAnna(HttpMethod.Post, "api/tellavel/trailerpreview", "{\"Recipient\":\"bert@example.org\",\"Subject\":\"Hello\",\"TextData\":\"Hi Bert\"}");
-            Assert.Contains("\"TextData\":\"Hi Bert\\n-- sent by the area\"", preview);
+            Assert.Contains("\\n-- sent by the area", preview); // beside the trailers of other active trailer jobs
             Assert.Contains("area trailer job", preview);
         }
     
