@@ -7,8 +7,9 @@
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetProcessedLatest.xml, ...) are the documents those
 // operations answer; without one they answer an empty configuration document. There is no licence here: GetLicense and
 // GetLicenseStatus answer a licence document whose licences are empty, IsFeatureLicensed and the other licence operations
-// false or empty. The trailer preview (Trailers.cs), the password manager (PasswordEntries.cs), the configuration and location lookups (Locations.cs) and the view of a quarantined item
-// and its attachments (Items.cs) do their work in their own files. Other operations answer empty.
+// false or empty. The trailer preview (Trailers.cs), the password manager (PasswordEntries.cs), the configuration and
+// location lookups (Locations.cs) and the view of a quarantined item and its attachments (Items.cs) do their work in their
+// own files. Other operations answer empty.
 using System;
 using System.Collections.Generic;
 using System.IO;
