@@ -26,6 +26,8 @@ namespace WebClient.Tests
 
         private const string ItemKey = "quarantined-item-1";
 
+        internal const string Database = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
+
         private const string Mail = "From: Sender <x@example.com>\r\nTo: anna@example.org\r\nSubject: quarantined offer\r\nMIME-Version: 1.0\r\n"
             + "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\npreamble\r\n--b1\r\nContent-Type: text/plain; charset=utf-8\r\n\r\nPlease open the offer.\r\n"
             + "--b1\r\nContent-Type: text/plain; name=\"offer.txt\"\r\nContent-Disposition: attachment; filename=\"offer.txt\"\r\nContent-Transfer-Encoding: base64\r\n\r\n"
@@ -59,28 +61,28 @@ namespace WebClient.Tests
         }
 
         /// <summary>Uploads the configuration and puts a row of the item into the view table; answers the row's id.</summary>
-        private static long Row(string table, string subject)
+        private static long Row(string table, string subject, string item)
         {
             string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Single });
             AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/lock", null, token);
             AreaTests.Send(HttpMethod.Put, "api/tellavel/configuration/upload", "{\"Data\":\"" + _configuration + "\"}", token);
             AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/unlock", null, token);
             AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
-            using var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=");
+            using var connection = new OdbcConnection(Database);
             connection.Open();
             using var command = new OdbcCommand("INSERT INTO `" + table + "` (LocationKey, ItemKey, ServerName, Subject, Recipients, Sender, Direction, InsertDate, LastRequestDate, AttachmentCount, "
                 + "AttachmentNames, ItemType, JobType, JobDisplayName, Label, LocationName, MailSender, RecipientId, ReviewStatus) VALUES (?, ?, '127.0.0.1', ?, 'anna@example.org', 'x@example.com', 1, NOW(), NOW(), 1, 'offer.txt', 1, 0, '', '', '', '', '', 0)", connection);
             command.Parameters.AddWithValue("l", _locationKey);
-            command.Parameters.AddWithValue("i", ItemKey);
+            command.Parameters.AddWithValue("i", item);
             command.Parameters.AddWithValue("s", subject);
             command.ExecuteNonQuery();
             using var id = new OdbcCommand("SELECT LAST_INSERT_ID()", connection);
             return Convert.ToInt64(id.ExecuteScalar());
         }
 
-        private static HttpResponseMessage Send(string view, string table, string path)
+        internal static HttpResponseMessage Send(string view, string table, string path, string itemKey = ItemKey)
         {
-            string token = AccessAreaTests.Token(), item = Row(table, "quarantined offer " + Guid.NewGuid().ToString("N").Substring(0, 8)).ToString();
+            string token = AccessAreaTests.Token(), item = Row(table, "quarantined offer " + Guid.NewGuid().ToString("N").Substring(0, 8), itemKey).ToString();
             return AccessAreaTests.Send(HttpMethod.Get, "api/tellavel/" + view + ".svc/quarantine/" + path + (path.Contains("?") ? "&" : "?") + "itemid=" + item, null, token);
         }
 
