@@ -323,10 +323,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
 		// the following are needed by ChangeOrderAsync
 		private static Dictionary<long, Clerk.PolicyAbsence> PreloadMissingItems(SellenorDBContext dbContext, IEnumerable<Clerk.PolicyAbsence> given)
 		{
-			// Filters are OR-bound: a row loads if it is not effective or if its ID differs from
-			// any given policy's ID. The result feeds a dictionary keyed by Order, so two loaded
-			// rows with the same Order make ToDictionary throw.
-			var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
+			// Filters are AND-bound: a row loads if it is not effective and its ID differs from
+			// every given policy's ID, so only the policies missing from the call are loaded. The
+			// result feeds a dictionary keyed by Order.
+			var selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
 			selector.AddNode(SellenorDBFilter.F(Clerk.PolicyItem.MemberSchema.IsEffective, false));
 			foreach (var policy in given)
 			{

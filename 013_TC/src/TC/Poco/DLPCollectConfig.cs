@@ -211,12 +211,15 @@ namespace TC.Poco
 			: base()
 		{
 			// Only these three links get a key, each with null handling, so a fresh object fills
-			// them as reference objects. DLPAnalyseJobs and DLPCollectJobs get no key here, so
+			// and exports them as reference objects. DLPAnalyseJobs and DLPCollectJobs get no key here, so
 			// FillAutomatically skips both job lists unless a key is added elsewhere. Without one,
 			// their links reach the POCO only through the merged Jobs_Ref in FillManually.
 			ImportReferenceHandling[TC.DLPCollectConfig.MemberSchema.AttaCategories] = null;
 			ImportReferenceHandling[TC.DLPCollectConfig.MemberSchema.DLPComputationServer] = null;
 			ImportReferenceHandling[TC.DLPCollectConfig.MemberSchema.Database] = null;
+			ExportReferenceHandling[TC.DLPCollectConfig.MemberSchema.AttaCategories] = null;
+			ExportReferenceHandling[TC.DLPCollectConfig.MemberSchema.DLPComputationServer] = null;
+			ExportReferenceHandling[TC.DLPCollectConfig.MemberSchema.Database] = null;
 		}
 
 		/// <summary>

@@ -52,7 +52,7 @@ namespace WebClient.Controllers.Tenant
     {
       get
       {
-        var filter = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
+        var filter = new SellenorDBFilter(SellenorDBFilter.Binding.OR);
 
         // Master task types are chosen by enum name. Any TaskType whose name starts with "TNT_" is
         // included, so renaming a member adds or drops it from every endpoint here.
@@ -60,7 +60,7 @@ namespace WebClient.Controllers.Tenant
           ((TaskType[])
             typeof(TaskType).GetEnumValues()).Where(taskType => taskType.ToString().StartsWith("TNT_"));
 
-        // One equality node is added per matching task type on the task Type column.
+        // One equality node is added per matching task type on the task Type column; any one matches.
         filter.AddFilterNodes(
           masterTaskTypes.Select(
             taskType => SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, taskType, SellenorDBFilter.Compare.EQ)));

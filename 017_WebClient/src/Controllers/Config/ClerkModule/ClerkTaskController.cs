@@ -48,15 +48,15 @@ namespace WebClient.Controllers.Config.ClerkModule
 
         /// <summary>
         /// A new filter is built on every read, so no endpoint shares or changes another request's
-        /// filter instance. It holds one Type node per entry in ClerkTasks, combined with AND
-        /// binding.
+        /// filter instance. It holds one Type node per entry in ClerkTasks, combined with OR
+        /// binding: a task of any one of these types matches.
         /// </summary>
         private static SellenorDBFilter ClerkTasksOnly
         {
             get
             {
                 // The binding is fixed here; every node added below is combined under it.
-                var filter = new SellenorDBFilter(SellenorDBFilter.Binding.AND);
+                var filter = new SellenorDBFilter(SellenorDBFilter.Binding.OR);
                 filter.AddFilterNodes(
                     ClerkTasks.Select(taskType => SellenorDBFilter.F(DBSchema.Task.MemberSchema.Type, taskType)));
                 return filter;
