@@ -105,13 +105,16 @@ namespace ObjAccess.Poco {
             }
 				
         /// <summary>
-        /// Same mapping as the DirectoryEntry overload, but it works from a search result. A
-        /// missing mail value becomes an empty string rather than null.
+        /// Same mapping as the DirectoryEntry overload, plus telephone, mobile and title, but it works
+        /// from a search result. A missing mail value becomes an empty string rather than null.
         /// </summary>
         public static void Fill(ObjAccess.DirectoryItem item, SearchResult searchResult) {
                 item.DisplayName = searchResult.GetDisplayName();
                 item.DirectoryIdentifier = searchResult.GetIdentifier();
                 item.MainEmailAddress = searchResult.GetMail() ?? String.Empty;
+                item.Telephone = searchResult.GetTelephoneNumber();
+                item.MobilePhone = searchResult.GetMobile();
+                item.Title = searchResult.GetTitle();
             }
 
         /// <summary>

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace MelvoRa.Gemini
 {
     /// <summary>
-    /// Holds two indexes over the same schemas: one by class key and one by class name, where name
-    /// matching ignores case.
+    /// Holds indexes over the same schemas: one by class key and two by class name, where name
+    /// matching ignores case unless a schema has the exact name (TC.NotificationTPL, Clerk.NotificationTpl).
     /// </summary>
     [DebuggerDisplay("{GetType().Name,nq}: {Schemata.Length} schemata")]
     public class SellenorRFLSchemaSet
@@ -17,6 +17,7 @@ namespace MelvoRa.Gemini
         {
             _clKeyToSchema = new SellenorKey.Dictionary<SellenorRFLSchema>();
             _clNameToSchema = new Dictionary<string, SellenorRFLSchema>(System.StringComparer.OrdinalIgnoreCase);
+            _clExactNameToSchema = new Dictionary<string, SellenorRFLSchema>();
         }
 
         /// <summary>
@@ -50,6 +51,7 @@ namespace MelvoRa.Gemini
             _clKeyToSchema[pSchema.ClassKey] = pSchema;
             var classname = pSchema.ClassName;
             _clNameToSchema[classname] = pSchema;
+            _clExactNameToSchema[classname] = pSchema;
         }
         /// <summary>
         /// fetches a schema by classkey
@@ -70,7 +72,7 @@ namespace MelvoRa.Gemini
         /// <returns></returns>
         public bool FindSchemaByClassName(string name, out SellenorRFLSchema schema)
         {
-            return _clNameToSchema.TryGetValue(name, out schema);
+            return _clExactNameToSchema.TryGetValue(name, out schema) || _clNameToSchema.TryGetValue(name, out schema);
         }
         /// <summary>
         /// Succeeds only when the id parses as valid, a schema with that class name is registered,
@@ -132,6 +134,7 @@ namespace MelvoRa.Gemini
         }
         readonly SellenorKey.Dictionary<SellenorRFLSchema> _clKeyToSchema;
         readonly Dictionary<string, SellenorRFLSchema> _clNameToSchema;
+        readonly Dictionary<string, SellenorRFLSchema> _clExactNameToSchema;
     }
 
 }

@@ -36,8 +36,6 @@ namespace WebClient.Tests
             _ = WebClientTests.Client; // copies App_Data
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
-            foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())
-                config.Filters.Remove(filter.Instance);
             config.DependencyResolver = new AutofacWebApiDependencyResolver((Container = WebApiApplication.BuildContainer())
                 .BeginLifetimeScope(b => b.RegisterType<RequestItems>().As<ICurrentRequestCache>().InstancePerLifetimeScope()));
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };

@@ -39,9 +39,6 @@ namespace WebClient.Tests
 
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
-            // the action timer keeps its stopwatch in the request items of the web host, which this server has not
-            foreach (var filter in config.Filters.Where(f => f.Instance is Filters.WCActionTimerAttribute).ToList())
-                config.Filters.Remove(filter.Instance);
             config.DependencyResolver = new AutofacWebApiDependencyResolver(WebApiApplication.BuildContainer());
             config.EnsureInitialized();
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };

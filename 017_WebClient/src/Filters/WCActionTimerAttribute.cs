@@ -16,8 +16,9 @@ namespace WebClient.Filters
 
       // Start time uses local wall clock; duration is measured separately by the stopwatch.
       MethodTimeLogger.LogStartTime($"{controllerName}:{actionName}", DateTime.Now);
-      // Kept in the request items so the matching OnActionExecuted of this request finds it.
-      CurrentClaimServices.StoreCacheItem<Stopwatch>(MethodTimerCacheId, Stopwatch.StartNew());
+      // Kept in the request's properties so the matching OnActionExecuted of this request finds it, also after an
+      // await, which under Mono loses the request items of HttpContext.Current.
+      actionContext.Request.Properties[MethodTimerCacheId] = Stopwatch.StartNew();
     }
 
     public override void OnActionExecuted(HttpActionExecutedContext actionExecutedContext)
@@ -27,9 +28,7 @@ namespace WebClient.Filters
       string controllerName = context.ControllerContext.ControllerDescriptor.ControllerName;
       string actionName = context.ActionDescriptor.ActionName;
 
-      CurrentClaimServices.LoadCacheItem<Stopwatch>(MethodTimerCacheId, out Stopwatch stopWatch);
-      // If nothing was stored, for example with no HTTP context, stopWatch is null and this
-      // throws.
+      var stopWatch = (Stopwatch)context.Request.Properties[MethodTimerCacheId];
       stopWatch.Stop();
       MethodTimeLogger.LogRuntime(controllerName + ":" + actionName, stopWatch.Elapsed);
     }

@@ -74,17 +74,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             var report = new System.Text.StringBuilder();
             foreach (var e in entitiesToDelete)
             {
+                long id = e.ObjectID; // DeleteEntity resets the entity's ID
                 try
                 {
                     Context.DeleteEntity(e);
                 }
                 catch (Exception ex)
                 {
-                    failedIds.Add(e.ObjectID);
+                    failedIds.Add(id);
                     report.Append($"{ex.Message}{Environment.NewLine}");
                     continue;
                 }
-                succIds.Add(e.ObjectID);
+                succIds.Add(id);
             }
             // Saved only if every delete worked, so a partial failure writes nothing back to the
             // store.

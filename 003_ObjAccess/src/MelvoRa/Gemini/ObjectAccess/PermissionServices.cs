@@ -93,7 +93,12 @@ namespace MelvoRa.Gemini.ObjectAccess
     /// <returns>copy of all static NoPermission  instances</returns>
     public static List<ObjAccess.Permission> NoPermissions
     {
-      get { return NoPermissions_.ConvertAll(p => p.Clone() as ObjAccess.Permission); }
+      get
+      {
+        // The copies are registered in a memory context, as combined permissions are, so that their relations can be read.
+        var ctx = Services.CreateMemoryContext();
+        return NoPermissions_.ConvertAll(p => { var copy = p.Clone() as ObjAccess.Permission; ctx.RegisterEntity(copy, true); return copy; });
+      }
     }
 
     /// <summary>
