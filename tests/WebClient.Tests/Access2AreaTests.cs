@@ -25,7 +25,7 @@ namespace WebClient.Tests
         {
             string first = CreateWordList(), second = CreateWordList();
             var deleted = JObject.Parse(Call(HttpMethod.Delete, "api/tellavel/wordlist", "[" + first + "," + second + "]"));
-            Assert.Equal(new[] { first, second }, deleted["SuccessIds"].ToObject<string[]>());
+            Assert.Equal(new[] { first, second }, deleted["successIds"].ToObject<string[]>());
         }
 
         [Fact]
@@ -35,7 +35,7 @@ namespace WebClient.Tests
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\",\"NotificationType\":17}"))["ID"].ToString();
             Assert.Contains("\"DisplayName\":\"" + name + "\"", Call(HttpMethod.Get, "api/tellavel/notificationtpl"));
             Assert.Contains("\"DisplayName\":\"" + name + "\"", Call(HttpMethod.Get, "api/tellavel/notificationtpl/" + id));
-            Call(HttpMethod.Delete, "api/tellavel/notificationtpl/" + id, status: HttpStatusCode.NoContent);
+            Assert.Equal(HttpStatusCode.NoContent, AccessAreaTests.Send(HttpMethod.Delete, "api/tellavel/notificationtpl/" + id, token: Token).StatusCode);
         }
 
         [Fact]
