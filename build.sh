@@ -124,10 +124,11 @@ admin() {
 }
 
 # Lays out the web back end (017) in .run/site (Global.asax, Web.config, App_Data, bin/) and serves it with
-# fastcgi-mono-server4 behind nginx at http://127.0.0.1:8080/, next to the databases and the mail-server
-# stand-in, until Ctrl+C.
+# fastcgi-mono-server4 behind nginx at http://127.0.0.1:8080/, next to the databases, the mail-server
+# stand-in and the Azure stand-in (the site's process proxy), until Ctrl+C.
 web() {
   build_one 017_WebClient/WebClient.csproj
+  build_one stubs/AzureDirectory/AzureDirectory.csproj
   build_one stubs/MailServer/MailServer.csproj
   build_one 021_MelvoRaMsxToolsAdminConsole/MelvoRa.Msx.Tools.AdminConsole.csproj
   databases
@@ -161,15 +162,19 @@ http {
   }
 }
 NGINX
-  trap 'kill "${pids[@]}" 2>/dev/null; wait' EXIT
+  # Entra ID sign-in, Graph and Exchange identity tokens: the stand-in serves directory.txt until its input ends
+  local proxy
+  coproc AZURE { trap '' INT; exec mono stubs/AzureDirectory/bin/Debug/net48/AzureDirectory.exe stubs/AzureDirectory/directory.txt; }
+  read -r proxy <&"${AZURE[0]}"
+  trap 'kill "${pids[@]}" 2>/dev/null; eval "exec ${AZURE[1]}>&-"; wait' EXIT
   trap 'exit 0' INT TERM
   mono stubs/MailServer/bin/Debug/net48/MailServer.exe http://127.0.0.1:8091/ >"$RUN/mailserver.log" 2>&1 &
   pids+=($!)
-  (cd "$site" && exec fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9099 >"$RUN/fastcgi.log" 2>&1) &
+  (cd "$site" && https_proxy="$proxy" exec fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:9099 >"$RUN/fastcgi.log" 2>&1) &
   pids+=($!)
   nginx -e "$ngx/error.log" -c "$ngx/nginx.conf" &
   pids+=($!)
-  echo "web back end at http://127.0.0.1:8080/ (logs in .run/); Ctrl+C stops it"
+  echo "web back end at http://127.0.0.1:8080/ (logs in .run/, Azure stand-in $proxy); Ctrl+C stops it"
   wait
 }
 

@@ -20,7 +20,7 @@ public class AdminConsoleTests
     // registry: Mono's registry folder for the run (MONO_REGISTRY_PATH), which holds the server's settings.
     static (int Code, string Out) RunWithRegistry(string registry, params string[] args) => RunWithEnvironment("MONO_REGISTRY_PATH", registry, args);
 
-    static (int Code, string Out) RunWithEnvironment(string name, string value, params string[] args)
+    internal static (int Code, string Out) RunWithEnvironment(string name, string value, params string[] args)
     {
         var psi = new ProcessStartInfo("mono", string.Join(" ", new[] { Path.Combine(Bin, "MelvoRa.Msx.Tools.AdminConsole.exe") }.Concat(args).Select(a => "\"" + a + "\"")))
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };

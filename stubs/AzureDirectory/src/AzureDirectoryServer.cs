@@ -2,7 +2,9 @@
 // name/password, user realm) and Microsoft Graph v1.0 (graph.microsoft.com: users, groups, org contacts,
 // transitive members and memberships, getByIds), which can't be had here. It is an HTTP proxy on 127.0.0.1:
 // the client's proxy setting points at it, it takes each CONNECT tunnel itself and answers over HTTPS from a
-// directory held in memory.
+// directory held in memory. Its sign-in signs the ID tokens with its certificate's key and serves that key
+// (OpenID configuration, keys). It also stands in for an Exchange server's identity tokens (the token an Outlook
+// add-in gets for its mailbox) and their auth metadata, answered over plain HTTP at the proxy address itself.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +17,8 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
+using System.IdentityModel.Tokens.Jwt;
+using Microsoft.IdentityModel.Tokens;
 using Mono.Security.X509;
 using Newtonsoft.Json.Linq;
 
@@ -27,6 +31,9 @@ namespace AzureDirectory
         private readonly Dictionary<string, JObject> _objects = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<string>> _members = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> _passwords = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string> _mailboxes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The certificate's subject, one of this instance's own: its trust file is its own too.</summary>
+        private readonly string _name = "azure-stand-in-" + Guid.NewGuid().ToString("N");
         /// <summary>Tokens handed out, shared like the sign-in service's token cache in this process.</summary>
         private static readonly HashSet<string> IssuedTokens = new HashSet<string>();
 
@@ -35,7 +42,7 @@ namespace AzureDirectory
             var rsa = new RSACryptoServiceProvider(2048);
             var builder = new X509CertificateBuilder(3)
             {
-                SerialNumber = Guid.NewGuid().ToByteArray(), IssuerName = "CN=" + Hosts[0], SubjectName = "CN=" + Hosts[0],
+                SerialNumber = Guid.NewGuid().ToByteArray(), IssuerName = "CN=" + _name, SubjectName = "CN=" + _name,
                 NotBefore = DateTime.UtcNow.AddDays(-1), NotAfter = DateTime.UtcNow.AddDays(1), SubjectPublicKey = rsa
             };
             builder.Extensions.Add(new Mono.Security.X509.Extensions.SubjectAltNameExtension(null, Hosts, null, null));
@@ -52,6 +59,8 @@ namespace AzureDirectory
 
         private X509Certificate2 Certificate { get; }
 
+        private string Pem => "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(Certificate.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n";
+
         /// <summary>The proxy address to set in the clients.</summary>
         public string ProxyAddress => "http://127.0.0.1:" + ((IPEndPoint)_listener.LocalEndpoint).Port;
 
@@ -63,7 +72,7 @@ namespace AzureDirectory
         {
             Environment.SetEnvironmentVariable("https_proxy", ProxyAddress);
             Directory.CreateDirectory(Path.GetDirectoryName(TrustFile));
-            File.WriteAllText(TrustFile, "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(Certificate.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
+            File.WriteAllText(TrustFile, Pem);
         }
 
         /// <summary>Named by the OpenSSL hash of the subject (one CN): SHA-1 of its canonical DER, first 4 bytes.</summary>
@@ -71,7 +80,7 @@ namespace AzureDirectory
         {
             get
             {
-                var value = Encoding.UTF8.GetBytes(Hosts[0]);
+                var value = Encoding.UTF8.GetBytes(_name);
                 var atv = new byte[] { 0x30, (byte)(7 + value.Length), 0x06, 0x03, 0x55, 0x04, 0x03, 0x0C, (byte)value.Length }.Concat(value).ToArray();
                 var hash = SHA1.Create().ComputeHash(new byte[] { 0x31, (byte)atv.Length }.Concat(atv).ToArray());
                 var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust");
@@ -81,12 +90,16 @@ namespace AzureDirectory
 
         public void AddApp(string clientId, string secret) => _apps[clientId] = secret;
 
-        public void AddUser(string id, string upn, string displayName, string mail, string password = null)
+        public void AddUser(string id, string upn, string displayName, string mail, string password = null, string mailboxGuid = null)
         {
             Add(id, "user", new JObject { ["userPrincipalName"] = upn, ["displayName"] = displayName, ["mail"] = mail });
             if (password != null)
             {
                 _passwords[upn] = password;
+            }
+            if (mailboxGuid != null)
+            {
+                _mailboxes[upn] = mailboxGuid;
             }
         }
 
@@ -124,11 +137,16 @@ namespace AzureDirectory
             {
                 try
                 {
-                    if (ReadHead(client.GetStream(), out var connect, out _) && connect[0] == "CONNECT")
+                    if (!ReadHead(client.GetStream(), out var connect, out var headers)) return;
+                    if (connect[0] == "CONNECT")
                     {
                         Write(client.GetStream(), "HTTP/1.1 200 Connection established\r\n\r\n");
                         ssl.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
                         while (ServeOne(ssl)) { }
+                    }
+                    else if (ServeOne(client.GetStream(), connect, headers)) // plain HTTP to the stand-in itself
+                    {
+                        while (ServeOne(client.GetStream())) { }
                     }
                 }
                 catch (IOException) { }
@@ -153,9 +171,9 @@ namespace AzureDirectory
             return true;
         }
 
-        private bool ServeOne(Stream s)
+        private bool ServeOne(Stream s, string[] requestLine = null, Dictionary<string, string> headers = null)
         {
-            if (!ReadHead(s, out var requestLine, out var headers)) return false;
+            if (requestLine == null && !ReadHead(s, out requestLine, out headers)) return false;
             if (headers.TryGetValue("Expect", out var expect) && expect.StartsWith("100"))
             {
                 Write(s, "HTTP/1.1 100 Continue\r\n\r\n");
@@ -215,6 +233,28 @@ namespace AzureDirectory
             {
                 return new JObject { ["ver"] = "1.0", ["account_type"] = "Managed", ["domain_name"] = path[2].Split('@').Last(),
                     ["cloud_instance_name"] = "microsoftonline.com", ["cloud_audience_urn"] = "urn:federation:MicrosoftOnline" };
+            }
+            if (path.Length == 4 && path[1] == "v2.0" && path[2] == ".well-known" && path[3] == "openid-configuration")
+            {
+                var host = "https://" + headers["Host"].Split(':')[0];
+                return new JObject { ["issuer"] = $"{host}/{path[0]}/v2.0", ["token_endpoint"] = $"{host}/{path[0]}/oauth2/v2.0/token",
+                    ["authorization_endpoint"] = $"{host}/{path[0]}/oauth2/v2.0/authorize", ["jwks_uri"] = $"{host}/{path[0]}/discovery/v2.0/keys" };
+            }
+            var x5t = Base64UrlEncoder.Encode(Certificate.GetCertHash());
+            if (path.Length == 4 && path[1] == "discovery" && path[3] == "keys")
+            {
+                var key = ((RSA)Certificate.PublicKey.Key).ExportParameters(false);
+                return new JObject { ["keys"] = new JArray(new JObject { ["kty"] = "RSA", ["use"] = "sig", ["kid"] = Certificate.Thumbprint, ["x5t"] = x5t,
+                    ["n"] = Base64UrlEncoder.Encode(key.Modulus), ["e"] = Base64UrlEncoder.Encode(key.Exponent), ["x5c"] = new JArray(Convert.ToBase64String(Certificate.RawData)) }) };
+            }
+            if (string.Join("/", path) == "metadata/json/1") // the key's certificate as PEM text: Mono reads no bare Base64 certificate
+            {
+                return new JObject { ["id"] = "_" + _name, ["version"] = "1.0", ["name"] = "Exchange", ["keys"] = new JArray(new JObject { ["usage"] = "signing",
+                    ["keyinfo"] = new JObject { ["x5t"] = x5t }, ["keyvalue"] = new JObject { ["type"] = "x509Certificate", ["value"] = Pem } }) };
+            }
+            if (method == "POST" && string.Join("/", path) == "exchange/identitytoken")
+            {
+                return IdentityToken(ParseForm(body), out status);
             }
             if (path.Length < 2 || path[0] != "v1.0")
             {
@@ -319,11 +359,35 @@ namespace AzureDirectory
             if (grant == "password")
             {
                 var upn = form["username"];
-                answer["id_token"] = Base64Url("{\"alg\":\"none\"}") + "." + Base64Url(new JObject { ["oid"] = subject, ["tid"] = tenant,
-                    ["preferred_username"] = upn, ["iss"] = "https://login.microsoftonline.com/" + tenant + "/v2.0", ["aud"] = clientId, ["ver"] = "2.0" }.ToString()) + ".";
+                answer["id_token"] = Sign(new JwtPayload { ["oid"] = subject, ["tid"] = tenant, ["preferred_username"] = upn,
+                    ["iss"] = "https://login.microsoftonline.com/" + tenant + "/v2.0", ["aud"] = clientId, ["ver"] = "2.0" });
                 answer["client_info"] = Base64Url(new JObject { ["uid"] = subject, ["utid"] = tenant }.ToString());
             }
             return answer;
+        }
+
+        /// <summary>The Exchange identity token of a mailbox user (user name and password): its application context names the mailbox and the metadata address of the key.</summary>
+        private JToken IdentityToken(Dictionary<string, string> form, out int status)
+        {
+            form.TryGetValue("username", out var user);
+            if (user == null || !_passwords.TryGetValue(user, out var password) || !form.TryGetValue("password", out var given) || password != given || !_mailboxes.ContainsKey(user))
+            {
+                status = 401;
+                return new JObject { ["error"] = "invalid_grant", ["error_description"] = "Invalid user name or password, or the user has no mailbox." };
+            }
+            status = 200;
+            var appctx = new JObject { ["msexchuid"] = _mailboxes[user], ["version"] = "ExIdTok.V1", ["amurl"] = ProxyAddress + "/metadata/json/1" };
+            return new JObject { ["token"] = Sign(new JwtPayload { ["aud"] = ProxyAddress, ["iss"] = "00000002-0000-0ff1-ce00-000000000000@" + _name,
+                ["isbrowserhostedapp"] = "true", ["appctx"] = appctx.ToString(Newtonsoft.Json.Formatting.None) }) };
+        }
+
+        /// <summary>A token of the payload, valid for an hour, signed with the certificate's key (its header names the key: kid, x5t).</summary>
+        private string Sign(JwtPayload payload)
+        {
+            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            payload["nbf"] = payload["iat"] = now;
+            payload["exp"] = now + 3600;
+            return new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken(new JwtHeader(new X509SigningCredentials(Certificate)), payload));
         }
 
         private JObject FindObject(string key, string type) =>

@@ -1,6 +1,6 @@
 // Runs the Azure AD / Graph stand-in as a process: `mono AzureDirectory.exe directory.txt` prints the proxy address
 // (for https_proxy) and serves the directory of the file until standard input ends. Lines of the file:
-// app <client id> <secret> | user <id> <upn> <display name> <mail> [password] | contact <id> <name> <mail> | group <id> <name> <mail|-> <member ids...>
+// app <client id> <secret> | user <id> <upn> <display name> <mail> [password [Exchange mailbox GUID]] | contact <id> <name> <mail> | group <id> <name> <mail|-> <member ids...>
 using System;
 using System.IO;
 using System.Linq;
@@ -19,7 +19,7 @@ namespace AzureDirectory
                     switch (f[0])
                     {
                         case "app": server.AddApp(f[1], f[2]); break;
-                        case "user": server.AddUser(f[1], f[2], f[3], f[4], f.Length > 5 ? f[5] : null); break;
+                        case "user": server.AddUser(f[1], f[2], f[3], f[4], f.Length > 5 ? f[5] : null, f.Length > 6 ? f[6] : null); break;
                         case "contact": server.AddContact(f[1], f[2], f[3]); break;
                         case "group": server.AddGroup(f[1], f[2], f[3] == "-" ? null : f[3], f.Skip(4).ToArray()); break;
                     }
