@@ -21,7 +21,7 @@ namespace WebClient.Tests
     /// </summary>
     public class MultiTenantAreaTests
     {
-        private static IContainer Container;
+        internal static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -42,7 +42,7 @@ namespace WebClient.Tests
             return Client.SendAsync(request).Result;
         }
 
-        private static string Call(HttpMethod method, string path, string token, string json = null, HttpStatusCode status = HttpStatusCode.OK)
+        internal static string Call(HttpMethod method, string path, string token, string json = null, HttpStatusCode status = HttpStatusCode.OK)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
@@ -52,7 +52,7 @@ namespace WebClient.Tests
             return body;
         }
 
-        private static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
+        internal static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
@@ -60,7 +60,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>anna's master session, or the session of the given tenant she works in.</summary>
-        private static string Token(string tenant = null)
+        internal static string Token(string tenant = null)
         {
             var login = new HttpRequestMessage(HttpMethod.Post, "api/tellavel/auth.svc/login") { Content = new StringContent("{\"username\":\"anna@example.org\",\"password\":\"Secure123!\"}", Encoding.UTF8, "application/json") };
             HttpResponseMessage response = Send(login);
