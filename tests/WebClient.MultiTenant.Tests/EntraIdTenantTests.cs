@@ -33,7 +33,11 @@ namespace WebClient.Tests
                 _server.AddUser("e1", "erik@entra.example.org", "Erik Entra", "erik@entra.example.org", "Secure123!");
             }
 
-            public void Dispose() => _server.Dispose();
+            public void Dispose()
+            {
+                _server.Dispose();
+                Environment.SetEnvironmentVariable("https_proxy", null);
+            }
         }
 
         private static JObject AzureConnection(string master, string clientId)
@@ -54,7 +58,7 @@ namespace WebClient.Tests
             Assert.Equal(HttpStatusCode.NoContent, MultiTenantAreaTests.Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dir/azure", master, AzureConnection(master, "app-id").ToString()));
         }
 
-        /// <summary>The tenant (its database made as for dora's tenant) is provisioned with erik as its administrator; a tampered token is refused.</summary>
+        /// <summary>The tenant (a database of its own, made as for dora's tenant) is provisioned with erik as its administrator; a tampered token is refused.</summary>
         [Fact]
         public void TenantUsers_SignInWithTheIdTokenOfTheirEntraIdTenant()
         {
@@ -62,9 +66,9 @@ namespace WebClient.Tests
             using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
             {
                 connection.Open();
-                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS backend_tenant", connection).ExecuteNonQuery();
+                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS backend_entra", connection).ExecuteNonQuery();
             }
-            string cs = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_tenant;Uid=root;Pwd=";
+            string cs = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_entra;Uid=root;Pwd=";
             System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
                 + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=" + cs + "\" \"-scriptdir=" + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"").WaitForExit();
 
@@ -75,8 +79,8 @@ namespace WebClient.Tests
             var tenant = new JObject
             {
                 ["DisplayName"] = "Entra ID tenant " + Guid.NewGuid(), ["LoginDomains"] = new JArray("entra.example.org"), ["Administrators"] = new JArray("erik@entra.example.org"),
-                ["Database"] = new JObject { ["DisplayName"] = "Entra ID", ["Server"] = "127.0.0.1", ["Database"] = "backend_tenant", ["User"] = "root", ["Password"] = "", ["DBType"] = 2, ["ConnectionString"] = cs },
-                ["DirectoryAzure"] = AzureConnection(master, "app-id"), ["MasterConfig_Ref"] = new JObject { ["ObjectID"] = long.Parse(config) }
+                ["Database"] = new JObject { ["DisplayName"] = "Entra ID", ["Server"] = "127.0.0.1", ["Database"] = "backend_entra", ["User"] = "root", ["Password"] = "", ["DBType"] = 2, ["ConnectionString"] = cs },
+                ["DirectoryAzure"] = new JObject { ["DisplayName"] = "Entra ID", ["TenantId"] = "tenant-1", ["ClientId"] = "app-id", ["ClientSecretKey"] = "app-secret" }, ["MasterConfig_Ref"] = new JObject { ["ObjectID"] = long.Parse(config) }
             };
             string id = JObject.Parse(MultiTenantAreaTests.Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, tenant.ToString()))["ID"].ToString();
             MultiTenantAreaTests.Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}");
