@@ -21,7 +21,7 @@ namespace WebClient.Tests
     /// </summary>
     public class MultiTenantAreaTests
     {
-        private static IContainer Container;
+        internal static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -52,7 +52,7 @@ namespace WebClient.Tests
             return body;
         }
 
-        private static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
+        internal static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
