@@ -18,7 +18,7 @@ public class TenantManagerAddressListTests
         TNT.Root.RegisterSchema(SellenorRFLSchemaSet.Create());
         var tenants = new Services<TNT.Poco.Tenant, TNT.Tenant> { All = new SellenorList<TNT.Poco.Tenant>(new[] {
             new TNT.Poco.Tenant { DisplayName = "a" }, new TNT.Poco.Tenant { DisplayName = "b" }, new TNT.Poco.Tenant { DisplayName = "c" } }) };
-        var manager = new TenantManager(null, tenants, null, null, null, null, null, null, null, new TenantManagerBulkLoaderFactory(null), null, null, null, null, null);
+        var manager = new TenantManager(null, tenants, null, null, null, null, null, null, null, new TenantManagerBulkLoaderFactory(null), null, null, null, null, null, null);
 
         var page = (SellenorListTotal<TNT.Poco.Tenant>)manager.GetAll(new TenantPagingOptions { Offset = 1, Limit = 1 }, viewMode: MelvoRa.Msx.Frontend.Serializing.ViewMode.Compact);
 

@@ -21,7 +21,7 @@ namespace WebClient.Tests
     /// </summary>
     public class MultiTenantAreaTests
     {
-        private static IContainer Container;
+        internal static IContainer Container;
         private static readonly HttpClient Client = CreateClient();
 
         private static HttpClient CreateClient()
@@ -36,13 +36,13 @@ namespace WebClient.Tests
         }
 
         /// <summary>Sends a request as the web host does: with its own HttpContext, whose items hold the signed-in user of the request.</summary>
-        private static HttpResponseMessage Send(HttpRequestMessage request)
+        internal static HttpResponseMessage Send(HttpRequestMessage request)
         {
             HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "", "", TextWriter.Null));
             return Client.SendAsync(request).Result;
         }
 
-        private static string Call(HttpMethod method, string path, string token, string json = null, HttpStatusCode status = HttpStatusCode.OK)
+        internal static string Call(HttpMethod method, string path, string token, string json = null, HttpStatusCode status = HttpStatusCode.OK)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
@@ -52,7 +52,7 @@ namespace WebClient.Tests
             return body;
         }
 
-        private static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
+        internal static HttpStatusCode Status(HttpMethod method, string path, string token, string json = null)
         {
             var request = new HttpRequestMessage(method, path) { Content = json == null ? null : new StringContent(json, Encoding.UTF8, "application/json") };
             request.Headers.TryAddWithoutValidation("Authorization", token);
@@ -60,7 +60,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>anna's master session, or the session of the given tenant she works in.</summary>
-        private static string Token(string tenant = null)
+        internal static string Token(string tenant = null)
         {
             var login = new HttpRequestMessage(HttpMethod.Post, "api/tellavel/auth.svc/login") { Content = new StringContent("{\"username\":\"anna@example.org\",\"password\":\"Secure123!\"}", Encoding.UTF8, "application/json") };
             HttpResponseMessage response = Send(login);
@@ -78,7 +78,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>A new tenant on the database backend and the AD stand-in (with more members when given), provisioned from the tenant template; the tenant as provisioning answers it.</summary>
-        private static JObject ProvisionedTenant(string name, string more = "")
+        internal static JObject ProvisionedTenant(string name, string more = "")
         {
             string master = Token();
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\","
@@ -88,7 +88,7 @@ namespace WebClient.Tests
             return JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
         }
 
-        private static readonly Lazy<JObject> Tenant = new Lazy<JObject>(() => ProvisionedTenant("Multi-tenant area " + Guid.NewGuid()));
+        internal static readonly Lazy<JObject> Tenant = new Lazy<JObject>(() => ProvisionedTenant("Multi-tenant area " + Guid.NewGuid()));
 
         [Fact]
         public void Tenants_AreProvisionedFromTheTenantTemplate() =>

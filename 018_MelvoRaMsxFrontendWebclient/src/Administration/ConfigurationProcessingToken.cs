@@ -48,7 +48,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
 
             // SetToken does not use the encryptor, so calling it first is harmless; Token is only
             // read later.
-            SetToken(user, ObjAccess.Root.TokenType.Master, webClientConfiguration);
+            SetToken(user, ObjAccess.Root.TokenType.Config, webClientConfiguration);
 
             this._sessionDataEncyptor = sessionDataEncyptor;
         }

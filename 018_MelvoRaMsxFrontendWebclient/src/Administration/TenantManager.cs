@@ -17,6 +17,7 @@ using MelvoRa.Msx.Frontend.Webclient.GeminiFramework;
 using MelvoRa.Msx.Frontend.Webclient.Servers.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Tasks;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
+using MelvoRa.Msx.Frontend.Webclient.Tenants.Validators;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -51,6 +52,7 @@ public class TenantManager : ITenantManager
     private readonly IDirectoryInitParametersFactory _directoryInitParametersFactory;
     private readonly IConsentTenantUpdater _consentTenantUpdater;
     private readonly IOptionsMonitor<WebClientConfiguration> _webClientConfiguration;
+    private readonly ITenantValidator<TNT.Tenant> _tenantValidator;
 
     public TenantManager(ICurrentUserService currentUserService,
         IControllerServices<Poco.Tenant, TNT.Tenant> tenantsService,
@@ -60,7 +62,8 @@ public class TenantManager : ITenantManager
         ITenantDatabaseConnectionTemplateGenerator databaseTemplateGenerator,
         ITenantManagerBulkLoaderFactory bulkLoaderFactory, IChangeLogService changeLogService,
         ISecurityContextManager securityContextManager, IDirectoryInitParametersFactory directoryInitParametersFactory,
-        IConsentTenantUpdater consentTenantUpdater, IOptionsMonitor<WebClientConfiguration> webClientConfiguration)
+        IConsentTenantUpdater consentTenantUpdater, IOptionsMonitor<WebClientConfiguration> webClientConfiguration,
+        ITenantValidator<TNT.Tenant> tenantValidator)
     {
         _currentUserService = currentUserService;
         _tenantsService = tenantsService;
@@ -77,6 +80,7 @@ public class TenantManager : ITenantManager
         _directoryInitParametersFactory = directoryInitParametersFactory;
         _consentTenantUpdater = consentTenantUpdater;
         _webClientConfiguration = webClientConfiguration;
+        _tenantValidator = tenantValidator;
     }
 
     /// <inheritdoc />
@@ -114,8 +118,9 @@ public class TenantManager : ITenantManager
         {
             parameters.AfterEntityExport = e =>
             {
-                // A new tenant gets its own identifier (the key of its configuration data and sessions), in the form of the fixed ones.
-                e.Identifier = System.Guid.NewGuid().ToString("D").ToUpperInvariant();
+                // A new tenant gets its own identifier (the key of its configuration data and sessions): "tnt-" and a GUID, as master configurations take "mc-".
+                e.Identifier = "tnt-" + System.Guid.NewGuid().ToString("D");
+                Validate(e);
                 e.DBContext.CheckForExistingEntity(new SellenorDBField(TNT.Tenant.MemberSchema.DisplayName, e.DisplayName));
             };
             parameters.Bulk = _bulkLoaderFactory.CreateForTenant();
@@ -129,7 +134,10 @@ public class TenantManager : ITenantManager
         {
             parameters.AccessRight = ObjAccess.AccessRightEditable.MemberSchema.Edit;
             parameters.AfterEntityExport = e =>
+            {
+                Validate(e);
                 e.DBContext.CheckForExistingEntity(new SellenorDBField(TNT.Tenant.MemberSchema.DisplayName, e.DisplayName), e.ObjectID);
+            };
             parameters.Bulk = _bulkLoaderFactory.CreateForTenant();
         });
     }
@@ -491,6 +499,18 @@ public class TenantManager : ITenantManager
 
     /// <inheritdoc />
     public async Task UploadLdifRaw(long id, HttpRequestMessage request) => UploadLdif(id, new RequestWithByteArray { Data = await request.Content.ReadAsByteArrayAsync() });
+
+    /// <summary>
+    /// The tenant validator's rules (name, login domains, directory and request settings) hold for a created or changed tenant.
+    /// </summary>
+    private void Validate(TNT.Tenant tenant)
+    {
+        var result = _tenantValidator.Validate(tenant);
+        if (!result.IsValid)
+        {
+            throw new ExceptionBadRequest(string.Join(" ", result.Errors.Select(error => error.ErrorMessage)));
+        }
+    }
 
     /// <summary>
     /// The tenant's data stored beside its configuration under the postfix (license, LDIF).

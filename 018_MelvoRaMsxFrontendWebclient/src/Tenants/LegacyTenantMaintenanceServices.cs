@@ -229,11 +229,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
             using (var securityContext = _securityContextManager.GetSecurityContextKeepLock(securityContextIdentifier.Identifier, securityContextIdentifier.IdentifierType))
             {
-                // For tenant tokens, every requested user and group is forced into the requesting
-                // tenant's directory, overriding any ExternalTenantIdentifier sent by the client.
+                // For tenant security contexts, every requested user and group is forced into the
+                // directory of the target tenant (the caller's own, or the one a master names),
+                // overriding any ExternalTenantIdentifier sent by the client.
                 // For other token types, the client's value is kept.
                 var tenantIdOfRequestingTenant = securityContextIdentifier.IdentifierType == TokenType.Tenant
-                    ? _currentUserService.GetCurrentTenantId()
+                    ? securityContextIdentifier.Identifier
                     : null;
 
                 var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
@@ -368,7 +369,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                 ? _currentUserService.GetCurrentTenantId()
                 : tenantId;
 
-            var init = _directoryInitParametersFactory.ByTenantId(tenantId, tokenType);
+            // The master's own users (a master locking a master configuration) are in the master's directory.
+            var init = _directoryInitParametersFactory.ByTenantId(tenantId, tenantId == ConfigData.ConfigData.MASTER_TENANT_ID ? TokenType.Master : tokenType);
             return DirectoryServices.GetDirectory(init);
         }
 

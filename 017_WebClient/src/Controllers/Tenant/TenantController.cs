@@ -517,6 +517,6 @@ namespace WebClient.Controllers.Tenant
         [SwaggerOperation(Tags = new[] { SwaggerDisplayName })]
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to upload LDIF of tenant [" + PermissionClass + ":" + PermissionEdit + "]")]
         [SwaggerResponse(HttpStatusCode.NotFound, "Tenant to upload LDIF for was not found")]
-        public async System.Threading.Tasks.Task UploadLdifRaw(long id, [FromBody]byte[] ldif) => await _tenantManager.UploadLdifRaw(id, Request);
+        public async System.Threading.Tasks.Task UploadLdifRaw(long id) => await _tenantManager.UploadLdifRaw(id, Request);
     }
 }

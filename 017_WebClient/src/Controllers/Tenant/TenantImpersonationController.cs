@@ -10,9 +10,9 @@ using System.Net;
 namespace WebClient.Controllers.Tenant
 {
   #region Authorization
-  // Only callers holding a tenant-type token reach these endpoints. Undo lives in its own
-  // controller because it needs an impersonation token instead.
-  [WCAuthorizeByType(ObjAccess.Root.TokenType.Tenant)]
+  // A master's session (whose Global Admin and Impersonator roles hold Perm_TNT_Tenant:Impersonate) and a tenant
+  // session reach these endpoints. Undo lives in its own controller because it needs an impersonation token instead.
+  [WCAuthorizeByType(ObjAccess.Root.TokenType.Master | ObjAccess.Root.TokenType.Tenant)]
   [RoutePrefix("api/tellavel/tenant/impersonation")]
   #endregion
   public class TenantImpersonationController : ApiController
