@@ -110,8 +110,11 @@ namespace WebClient.Tests
             string master = Token(), domain = "jobs-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".example.org";
             Assert.Contains("must not be empty", Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"\"}", HttpStatusCode.BadRequest));
             Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"Multi-tenant domain " + Guid.NewGuid() + "\",\"LoginDomains\":[\"" + domain + "\"]}");
-            string second = Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"Multi-tenant domain " + Guid.NewGuid() + "\",\"LoginDomains\":[\"" + domain + "\"]}", HttpStatusCode.BadRequest);
-            Assert.Contains("login domain of another tenant", second);
+            string second = "{\"DisplayName\":\"Multi-tenant domain " + Guid.NewGuid() + "\",\"LoginDomains\":[\"" + domain + "\"]}";
+            Assert.Contains("login domain of another tenant", Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, second, HttpStatusCode.BadRequest));
+            JObject other = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, second.Replace(domain, "other-" + domain)));
+            other["LoginDomains"] = new JArray(domain);
+            Assert.Contains("login domain of another tenant", Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + other["ID"], master, other.ToString(), HttpStatusCode.BadRequest));
         }
 
         /// <summary>
