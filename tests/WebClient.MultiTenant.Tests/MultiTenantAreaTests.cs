@@ -36,7 +36,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>Sends a request as the web host does: with its own HttpContext, whose items hold the signed-in user of the request.</summary>
-        private static HttpResponseMessage Send(HttpRequestMessage request)
+        internal static HttpResponseMessage Send(HttpRequestMessage request)
         {
             HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "", "", TextWriter.Null));
             return Client.SendAsync(request).Result;
@@ -78,7 +78,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>A new tenant on the database backend and the AD stand-in (with more members when given), provisioned from the tenant template; the tenant as provisioning answers it.</summary>
-        private static JObject ProvisionedTenant(string name, string more = "")
+        internal static JObject ProvisionedTenant(string name, string more = "")
         {
             string master = Token();
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\","
@@ -88,7 +88,7 @@ namespace WebClient.Tests
             return JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
         }
 
-        private static readonly Lazy<JObject> Tenant = new Lazy<JObject>(() => ProvisionedTenant("Multi-tenant area " + Guid.NewGuid()));
+        internal static readonly Lazy<JObject> Tenant = new Lazy<JObject>(() => ProvisionedTenant("Multi-tenant area " + Guid.NewGuid()));
 
         [Fact]
         public void Tenants_AreProvisionedFromTheTenantTemplate() =>
