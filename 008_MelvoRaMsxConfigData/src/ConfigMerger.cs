@@ -338,10 +338,6 @@ namespace MelvoRa.Msx.ConfigData
                 var udef = GetFilter(schema);
                 foreach (var src in master.LoadEntitiesBySchema(schema, false))
                 {
-                    // An entity is loaded again with each schema it derives from; it is merged once.
-                    if (mapSrcToDest.ContainsKey(src))
-                        continue;
-
                     // Filtered master entities are never copied. Any reference to them from other
                     // master entities then counts as invalid at the relation check below.
                     if (udef != null && udef.Match(src))
