@@ -62,15 +62,8 @@ namespace WebClient.Tests
         [Fact]
         public void TenantUsers_SignInWithTheIdTokenOfTheirEntraIdTenant()
         {
-            string repository = Path.Combine(Path.GetDirectoryName(typeof(EntraIdTenantTests).Assembly.Location), "..", "..", "..", "..", "..");
-            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
-            {
-                connection.Open();
-                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS backend_entra", connection).ExecuteNonQuery();
-            }
+            MultiTenantAreaTests.TenantDatabase("backend_entra");
             string cs = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_entra;Uid=root;Pwd=";
-            System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
-                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=" + cs + "\" \"-scriptdir=" + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"").WaitForExit();
 
             string master = MultiTenantAreaTests.Token();
             foreach (JToken earlier in JObject.Parse(MultiTenantAreaTests.Call(HttpMethod.Get, "api/tellavel/tenant/tenant", master))["Entities"].Where(t => t["LoginDomains"].Any(d => d.ToString() == "entra.example.org")))

@@ -137,6 +137,22 @@ namespace WebClient.Tests
             Assert.Equal(config["ID"].ToString(), JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/" + tenant["ID"], master))["AppliedMasterConfig_Ref"]["ObjectID"].ToString());
         }
 
+        /// <summary>A MariaDB database of a tenant's own (made anew when asked) with the tables the admin console's CreateTable makes, as build.sh does.</summary>
+        internal static void TenantDatabase(string name, bool fresh = false)
+        {
+            string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantAreaTests).Assembly.Location), "..", "..", "..", "..", "..");
+            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
+            {
+                connection.Open();
+                if (fresh)
+                    new System.Data.Odbc.OdbcCommand("DROP DATABASE IF EXISTS " + name, connection).ExecuteNonQuery();
+                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS " + name, connection).ExecuteNonQuery();
+            }
+            System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
+                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=" + name + ";Uid=root;Pwd=\" \"-scriptdir="
+                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"").WaitForExit();
+        }
+
         /// <summary>
         /// A user of a tenant's login domain (the AD stand-in's dora@tenant.example.org) signs in to the tenant, once a master configuration
         /// is applied to it, as one of its administrators: the tenant's security context, in the tenant's own database (its tables made by
@@ -145,16 +161,7 @@ namespace WebClient.Tests
         [Fact]
         public void TenantUsers_SignInToTheTenantOfTheirLoginDomain()
         {
-            string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantAreaTests).Assembly.Location), "..", "..", "..", "..", "..");
-            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
-            {
-                connection.Open();
-                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS backend_tenant", connection).ExecuteNonQuery();
-            }
-            var createTables = System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
-                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_tenant;Uid=root;Pwd=\" \"-scriptdir="
-                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"");
-            createTables.WaitForExit();
+            TenantDatabase("backend_tenant");
 
             string master = Token(), name = "Multi-tenant login " + Guid.NewGuid();
             // one tenant of the login domain: those of earlier runs go

@@ -82,16 +82,7 @@ namespace WebClient.Tests
         [Fact]
         public void SupportCollector_CollectsTheConfigurationOfANewTenant()
         {
-            string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantJobsTests).Assembly.Location), "..", "..", "..", "..", "..");
-            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
-            {
-                connection.Open();
-                new System.Data.Odbc.OdbcCommand("DROP DATABASE IF EXISTS backend_collector", connection).ExecuteNonQuery();
-                new System.Data.Odbc.OdbcCommand("CREATE DATABASE backend_collector", connection).ExecuteNonQuery();
-            }
-            System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
-                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend_collector;Uid=root;Pwd=\" \"-scriptdir="
-                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"").WaitForExit();
+            TenantDatabase("backend_collector", true);
             string master = Token(), name = "Multi-tenant collector " + Guid.NewGuid();
             Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig", master, "{\"DisplayName\":\"Master " + Guid.NewGuid() + "\"}"); // the central database holds configurations
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\","
