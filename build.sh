@@ -40,6 +40,8 @@ run_tests() {
     fi
   done
   echo "$passed passed, $failed failed"
+  # the failed tests' names last, where a shortened log still shows them
+  [ "$failed" -eq 0 ] || grep -ho '<test name="[^"]*"[^>]*result="Fail"' "$RUN"/*.xml | cut -d'"' -f2 | sed 's/^/failed: /' || true
   [ "$failed" -eq 0 ] && [ "$rc" -eq 0 ]
 }
 

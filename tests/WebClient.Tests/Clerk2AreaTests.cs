@@ -1,10 +1,6 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using TokenType = ObjAccess.Root.TokenType;
 using Xunit;
 
 namespace WebClient.Tests
@@ -15,28 +11,18 @@ namespace WebClient.Tests
     public class Clerk2AreaTests
     {
         private const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==";
-        private static readonly string Token = AccessAreaTests.Token(), ConfigToken = AccessAreaTests.Token(TokenType.Config, TokenType.Single);
+        private static readonly string Token = AccessAreaTests.Token();
 
         private static string Unique(string name) => name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static string Call(string path, string json = null, HttpStatusCode status = HttpStatusCode.OK, string token = null) =>
             AreaTests.Body(AccessAreaTests.Send(json == null ? HttpMethod.Get : HttpMethod.Post, path, json, token ?? Token), status);
 
-        private static string Config(string schema, object entity = null) => Call("api/tellavel/datagui/toolconfiguration/" + schema,
-            entity == null ? null : JsonConvert.SerializeObject(JsonConvert.SerializeObject(entity)), token: ConfigToken);
-
         /// <summary>
-        /// The clerk database is the ToolDomain's ClerkConfiguration connection in the config data: here the tests' MariaDB database.
-        /// Once a ToolDomain exists, every database comes from it, so it names the statistics, user list and licensing databases too.
+        /// The clerk database is the ToolDomain's ClerkConfiguration connection in the config data: here the tests' MariaDB database,
+        /// which also names the statistics, user list and licensing databases (StatisticsAreaTests.BridgeheadDomain).
         /// </summary>
-        static Clerk2AreaTests()
-        {
-            string name = Unique("clerk2-db");
-            Config("DBConnection", new { DisplayName = name, DBType = 2, Server = "127.0.0.1", Database = "backend", User = "root",
-                ADOString = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" });
-            string id = JsonConvert.DeserializeObject<string[]>(Config("DBConnection")).Select(JObject.Parse).Single(c => (string)c["DisplayName"] == name)["ID"].ToString();
-            Config("ToolDomain", new { DisplayName = name, ClerkConfiguration_RefID = id, StatisticsDB_RefID = id, WhitelistDB_RefID = id, Licensing_RefID = id });
-        }
+        static Clerk2AreaTests() => StatisticsAreaTests.BridgeheadDomain();
 
         [Fact]
         public void ClerkPolicies_RefuseAPolicyWithoutAffectedUsers() => Assert.Contains("Affected users/groups are missing",

@@ -6,13 +6,10 @@ using System.Net.Http;
 using System.Text;
 using Autofac;
 using MelvoRa.Gemini;
-using MelvoRa.Gemini.Serializer.xml;
-using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Data;
 using Microsoft.Extensions.Options;
 using Xunit;
-using TokenType = ObjAccess.Root.TokenType;
 
 namespace WebClient.Tests
 {
@@ -33,8 +30,8 @@ namespace WebClient.Tests
             + "--b1\r\nContent-Type: text/plain; name=\"offer.txt\"\r\nContent-Disposition: attachment; filename=\"offer.txt\"\r\nContent-Transfer-Encoding: base64\r\n\r\n"
             + "b2ZmZXIgY29udGVudA==\r\n--b1--\r\n";
 
-        /// <summary>The configuration holding the item's location, made when the stand-in starts; the location's key names the item's folder.</summary>
-        private static string _configuration, _locationKey;
+        /// <summary>The key of the item's location, put into the configuration when the stand-in starts; it names the item's folder.</summary>
+        private static string _locationKey;
 
         /// <summary>
         /// Adds a location, shown in the user and outbound quarantine, to the web client's configuration (the details
@@ -54,19 +51,14 @@ namespace WebClient.Tests
                 transaction.Context.UpdateEntity(location);
                 transaction.Execute();
             }
-            _configuration = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(transaction.Context, new SellenorDBSerializerXML.Options())));
             _locationKey = location.ObjectID.ToString();
             Directory.CreateDirectory(Path.Combine(dataFolder, _locationKey));
             File.WriteAllText(Path.Combine(dataFolder, _locationKey, ItemKey), Mail);
         }
 
-        /// <summary>Uploads the configuration and puts a row of the item into the view table; answers the row's id.</summary>
+        /// <summary>Puts a row of the item into the view table; answers the row's id.</summary>
         private static long Row(string table, string subject, string item)
         {
-            string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Single });
-            AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/lock", null, token);
-            AreaTests.Send(HttpMethod.Put, "api/tellavel/configuration/upload", "{\"Data\":\"" + _configuration + "\"}", token);
-            AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/unlock", null, token);
             AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
             using var connection = new OdbcConnection(Database);
             connection.Open();

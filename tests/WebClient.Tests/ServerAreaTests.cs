@@ -98,6 +98,9 @@ namespace WebClient.Tests
             var config = MailServerAreaTests.Configuration();
             var server = config.CreateInstance<TC.ToolServer>();
             server.Name = "srv-area-upload";
+            var administrators = config.CreateInstance<TC.AddressList>(); // every server has its administrators list (serveradmin reads it)
+            config.UpdateEntity(administrators);
+            server.Administrators = administrators;
             config.UpdateEntity(server);
             MailServerAreaTests.Upload(config);
             Assert.Contains("srv-area-upload", Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single));

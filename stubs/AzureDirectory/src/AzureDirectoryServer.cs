@@ -141,7 +141,8 @@ namespace AzureDirectory
                     if (connect[0] == "CONNECT")
                     {
                         Write(client.GetStream(), "HTTP/1.1 200 Connection established\r\n\r\n");
-                        ssl.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
+                        // one handshake at a time: Mono's TLS sets up the certificate's private key unguarded (two at once threw there)
+                        lock (Certificate) ssl.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
                         while (ServeOne(ssl)) { }
                     }
                     else if (ServeOne(client.GetStream(), connect, headers)) // plain HTTP to the stand-in itself
