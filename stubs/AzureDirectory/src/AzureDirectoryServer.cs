@@ -39,7 +39,7 @@ namespace AzureDirectory
 
         public AzureDirectoryServer()
         {
-            var rsa = new RSACryptoServiceProvider(2048);
+            var rsa = NewKey();
             var builder = new X509CertificateBuilder(3)
             {
                 SerialNumber = Guid.NewGuid().ToByteArray(), IssuerName = "CN=" + _name, SubjectName = "CN=" + _name,
@@ -52,6 +52,20 @@ namespace AzureDirectory
             Certificate = new X509Certificate2(pfx.GetBytes(), "stand-in");
             _listener.Start();
             Task.Run(AcceptLoop);
+        }
+
+        /// <summary>
+        /// A key none of whose private parts starts with a zero byte: Mono.Security writes such a part as it is, and Mono's TLS then
+        /// reads no private key from the certificate (a handshake in about fifty failed so).
+        /// </summary>
+        private static RSACryptoServiceProvider NewKey()
+        {
+            while (true)
+            {
+                var rsa = new RSACryptoServiceProvider(2048);
+                var p = rsa.ExportParameters(true);
+                if (new[] { p.D, p.P, p.Q, p.DP, p.DQ, p.InverseQ }.All(part => part[0] != 0)) return rsa;
+            }
         }
 
         /// <summary>The hosts the stand-in answers for.</summary>
@@ -141,8 +155,7 @@ namespace AzureDirectory
                     if (connect[0] == "CONNECT")
                     {
                         Write(client.GetStream(), "HTTP/1.1 200 Connection established\r\n\r\n");
-                        // one handshake at a time: Mono's TLS sets up the certificate's private key unguarded (two at once threw there)
-                        lock (Certificate) ssl.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
+                        ssl.AuthenticateAsServer(Certificate, false, SslProtocols.Tls12, false);
                         while (ServeOne(ssl)) { }
                     }
                     else if (ServeOne(client.GetStream(), connect, headers)) // plain HTTP to the stand-in itself
