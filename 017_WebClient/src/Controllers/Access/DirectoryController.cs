@@ -91,7 +91,7 @@ namespace WebClient.Controllers.Access
 		{
 			request = request ?? new RequestDirUsersInGroup();
 			// MailEnabledOnly is passed through without a default, unlike the other lookups.
-			var items = await _directoryServicesManager.GetUsersInGroupByIdentifier(request.Identifier, request.IncludeContacts, request.MailEnabledOnly);
+			var items = await _directoryServicesManager.GetUsersInGroupByIdentifier(request.Identifier, request.MailEnabledOnly, request.IncludeContacts);
 			items?.Protect(_dataProtector);
 			return items;
 		}
