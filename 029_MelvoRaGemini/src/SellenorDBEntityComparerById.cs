@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace MelvoRa.Gemini
 {
     /// <summary>
-    /// Treats two entities as equal when their object IDs are equal.
+    /// Treats two entities as equal when they are of one schema and their object IDs are equal
+    /// (entities of other schemas, stored in other tables, may have the same ID).
     /// </summary>
     public class SellenorDBEntityComparerById : IEqualityComparer<SellenorDBEntity>
     {
@@ -11,7 +12,7 @@ namespace MelvoRa.Gemini
         {
             if (ReferenceEquals(x, y)) return true;
             if (x is null || y is null) return false;
-            return x.ObjectID == y.ObjectID;
+            return x.ObjectID == y.ObjectID && x.Schema == y.Schema;
         }
 
         public int GetHashCode(SellenorDBEntity obj) => obj.ObjectID.GetHashCode();

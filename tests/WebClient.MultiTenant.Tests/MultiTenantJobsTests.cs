@@ -31,11 +31,11 @@ namespace WebClient.Tests
             Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig/apply?verbose=true&id=" + config["ID"], Token(), "{\"TenantIds\":[" + tenant["ID"] + "]}");
 
         /// <summary>The user of the tenant's directory whose name starts with the prefix.</summary>
-        private static JToken DirectoryUser(JToken tenant, string prefix) => JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant/" + tenant["ID"] + "/users", Token(),
+        internal static JToken DirectoryUser(JToken tenant, string prefix) => JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant/" + tenant["ID"] + "/users", Token(),
             "{\"Prefix\":\"" + prefix + "\",\"MailEnabledOnly\":false}"))["Entities"][0];
 
         /// <summary>Adds the users of the tenant's directory with the given name prefixes to the tenant's first role, as a master.</summary>
-        private static string AddToRole(JToken tenant, params string[] prefixes)
+        internal static string AddToRole(JToken tenant, params string[] prefixes)
         {
             string master = Token(), path = "api/tellavel/tenant/tenant/" + tenant["ID"];
             string role = JArray.Parse(Call(HttpMethod.Post, path + "/roles", master, "{}"))[0]["ObjectID"].ToString();

@@ -34,8 +34,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
                 entities.AddRange(ctx.LoadEntitiesBySchema(es.Schema, es.Selector, false));
             }
 
-            // Several selectors can return the same record, so duplicates are dropped by id to
-            // walk each one once.
+            // Several selectors can return the same record, so duplicates are dropped by schema
+            // and id to walk each one once.
             foreach (var e in entities.Where(e => e != null).Distinct(new SellenorDBEntityComparerById()))
             {
                 // The direct cast throws for any loaded entity that is not a SellenorDBEntityTenant.

@@ -310,11 +310,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
                 }
 
                 // The users and groups collected above are added to every requested role. Each
-                // role therefore receives the full set, not a per-role subset.
+                // role receives the full set, as a copy of its own: adding drops the members a
+                // role already has from the collection it is handed.
                 foreach (var role in roles)
                 {
-                    role.GroupsAdd(groups);
-                    role.UsersAdd(users);
+                    role.GroupsAdd(new SellenorDBCollection<DirectoryGroup>(groups));
+                    role.UsersAdd(new SellenorDBCollection<DirectoryUser>(users));
                 }
 
                 // Roles are saved without a backup here, while GrantDirectoryItems saves with one.
