@@ -2,8 +2,9 @@
 // as an RFC 822 / MIME message with MimeKit.
 // ViewItem answers a LocItem with its LocItemDetails (sender, subject, size, attachment names, recipients, header, body
 // excerpt) as the document the web client's quarantine details read; GetAttachmentListEx answers the attachments as lines
-// "id;name" after a header line; GetAttachmentMtom answers the content of the attachment of that id, an empty result (no
-// content) for an unknown item or attachment. An unknown item's view and attachment list answer nothing.
+// "id;name" after a header line (a mail without attachments as an empty text); GetAttachmentMtom answers the content of the
+// attachment of that id, an empty result (no content) for an unknown item or attachment. An unknown item's view and attachment
+// list answer nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +49,9 @@ namespace MailServer
         {
             var data = Item(r.GetAttachmentListEx.LocationKey, r.GetAttachmentListEx.ItemKey);
             if (data == null) return Reply<GetAttachmentListExResponse1>();
-            var lines = new[] { "Id;Name" }.Concat(Parse(data).Attachments.Select((a, i) => (i + 1) + ";" + Name(a)));
+            var attachments = Parse(data).Attachments.Select((a, i) => (i + 1) + ";" + Name(a)).ToList();
+            // no attachment: no text at all, since the client (035 DecodeCsv) keeps a header line that no record follows
+            var lines = attachments.Count == 0 ? attachments : new[] { "Id;Name" }.Concat(attachments);
             return Reply<GetAttachmentListExResponse1>(string.Join("\r\n", lines.Select(l => StringTools.EncodeCsv(new[] { l }))));
         }
 

@@ -2,7 +2,8 @@
 // (config lock, entity updates, tenant updates, user black/white lists, debug and grabber switches) and answers from it.
 // The configuration it owns is kept in memory, or, told a configuration database, in that database's single-tenant
 // ConfigData row (008's ConfigData), the row the web client reads with UseConfigDataFromDatabase; the row is made from
-// the configuration the mail server installs (tenantconfig.xml beside the program) when it is missing.
+// the configuration the mail server installs (tenantconfig.xml beside the program) when it is missing, its tool domain's
+// databases and collectors pointed at the configuration database.
 // Quarantine items and status documents come from a data folder, read when asked for: <folder>/<LocationKey>/<ItemKey> files
 // are items, <folder>/<Operation>.xml files (GetServerStatusData.xml, GetProcessedLatest.xml, ...) are the documents those
 // operations answer; without one they answer an empty configuration document. There is no licence here: GetLicense and
@@ -20,6 +21,7 @@ using System.ServiceModel.Channels;
 using System.Text;
 using System.Xml;
 using MelvoRa.Cymerel;
+using MelvoRa.Gemini;
 using MelvoRa.Gemini.ToolConfiguration;
 using MelvoRa.Mail.Msx.Remoting.Internal;
 
@@ -57,7 +59,24 @@ namespace MailServer
         {
             _store = MelvoRa.Msx.ConfigData.ConfigData.FromDatabase("ConfigData", database);
             if (!_store.Exists(false))
-                Store(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenantconfig.xml")));
+                Store(Installed(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tenantconfig.xml")), database));
+        }
+
+        // The installed configuration with the tool domain's databases and its collectors' on the configuration database,
+        // as tenant provisioning points them at the tenant's (018 TenantService.UpdateTenantConfig).
+        static string Installed(string configuration, DatabaseConnection database)
+        {
+            var ctx = MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(configuration);
+            var db = ctx.CreateInstance<TC.DBConnection>();
+            db.DisplayName = "Default database";
+            db.DBType = (long)database.Type;
+            db.ADOString = database.ConnectionString;
+            ctx.UpdateEntity(db);
+            var domain = ctx.GetSingleInstance<TC.ToolDomain>();
+            domain.StatisticsDB = domain.WhitelistDB = domain.ClerkConfiguration = domain.Licensing = db;
+            domain.UQCollector.Database = domain.AQCollector.Database = domain.RQCollector.Database = db;
+            ctx.UpdateChangedEntities(true);
+            return MelvoRa.Msx.ConfigData.ConfigServices.GetConfigXML(ctx);
         }
 
         void Store(string configuration)
