@@ -43,7 +43,10 @@ namespace WebClient.Tests
             return Call(HttpMethod.Post, path + "/addtorole", master, "{\"Roles\":[{\"ObjectID\":" + role + "}],\"Users\":[" + users + "]}");
         }
 
-        /// <summary>The edit session of a master configuration locks it, takes a new address list and downloads it; applying it adds the list to the tenant.</summary>
+        /// <summary>
+        /// The edit session of a master configuration (made from the template) locks it, takes a new address list, downloads it and
+        /// takes the download back as an upload; applying it adds the list to the tenant.
+        /// </summary>
         [Fact]
         public void MasterConfigs_AreEditedAndApplyTheAddedObjects()
         {
@@ -51,7 +54,9 @@ namespace WebClient.Tests
             string token = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/masterconfig/edit/" + config["Identifier"], Token(), "{}"))["Token"].ToString(), name = "Master list " + Guid.NewGuid();
             Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/masterconfig/lock", token));
             Call(HttpMethod.Post, "api/tellavel/addresslist", token, "{\"DisplayName\":\"" + name + "\"}");
-            Assert.Contains(name, Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/edit", token));
+            string download = Call(HttpMethod.Get, "api/tellavel/tenant/masterconfig/edit", token);
+            Assert.Contains(name, download);
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Put, "api/tellavel/tenant/masterconfig/edit", token, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(download)) + "\"}"));
             Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/masterconfig/unlock", token));
             string report = Apply(config, tenant);
             Assert.Contains("Added 1 object(s)", report);

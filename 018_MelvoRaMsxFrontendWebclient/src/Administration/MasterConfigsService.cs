@@ -796,9 +796,16 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
 
         private void UploadTemplateToDatabase(MasterConfig masterConfig)
         {
-            string template =
-                File.ReadAllText(GetTemplateFilename(),
-                    System.Text.Encoding.UTF8);
+            // The template is 009's reference configuration; a master configuration made of it is of type Master, with the
+            // ConfigTag that 009's AddConfigType writes (the upload of the master's configuration takes no other type).
+            SellenorDBContext context = ConfigServices.LoadCtxFromFile(GetTemplateFilename());
+            var configType = context.CreateInstance<TC.ConfigTag>();
+            configType.KeyID = (long)TC.Root.ConfigTagKey.ConfigType;
+            configType.DataLng1 = (long)TC.Root.ConfigType.Master;
+            configType.DataStr1 = TC.Root.ConfigType.Master.ToString();
+            configType.DataStr2 = "ConfigType";
+            context.UpdateEntity(configType);
+            string template = ConfigServices.GetConfigXML(context);
 
             // The configuration data is stored under the master config's Identifier as its unique
             // id, so CheckBeforeDelete can find it by that identifier.
