@@ -69,8 +69,8 @@ namespace TC.Poco
         public EPCrypt4Create()
             : base()
         {
-            // A created crypt program exports no Updater relation.
-            ExportReferenceHandling.Remove(TC.ExternalProgram.MemberSchema.Updater);
+            // A created crypt program gets the Updater it is sent (its template's): the updater status reads it of every program.
+            ExportReferenceHandling[TC.ExternalProgram.MemberSchema.Updater] = ExportInfo.CreateContainment();
         }
 
         public void Prepare(IObjectDependency dependency)

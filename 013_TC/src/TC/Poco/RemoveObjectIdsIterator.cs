@@ -40,14 +40,14 @@ namespace TC.Poco
         protected override SellenorDBEntityTC GetChild(SellenorDBEntityTC obj, SellenorRFLSchemaElement schemaElement)
         {
             var field = GetFieldFromPoco(obj.GetType(), schemaElement);
-            var child = field.GetValue(obj) as SellenorDBEntityTC;
+            var child = field?.GetValue(obj) as SellenorDBEntityTC;
             return child;
         }
 
         protected override List<SellenorDBEntityTC> GetChildren(SellenorDBEntityTC obj, SellenorRFLSchemaElement schemaElement)
         {
             var field = GetFieldFromPoco(obj.GetType(), schemaElement);
-            var children = field.GetValue(obj) as IEnumerable<SellenorDBEntityTC>;
+            var children = field?.GetValue(obj) as IEnumerable<SellenorDBEntityTC>;
             // A null field, or one that is not an entity enumerable, gives an empty list instead
             // of null.
             return children == null ? new List<SellenorDBEntityTC>() : children.ToList();
@@ -56,7 +56,7 @@ namespace TC.Poco
         /// <summary>
         /// Tries the plain column name first, then the column name plus "_" plus the related class
         /// name. For example, column "Admission" with class "AdmissionEntry" becomes
-        /// "Admission_AdmissionEntry".
+        /// "Admission_AdmissionEntry". Null when the poco has neither.
         /// </summary>
         private FieldInfo GetFieldFromPoco(Type type, SellenorRFLSchemaElement schemaElement)
         {
@@ -70,9 +70,8 @@ namespace TC.Poco
             field = type.GetField(prop);
             if (field != null) return field;
 
-            // A schema element that matches no field stops the walk with an exception; it is not
-            // skipped.
-            throw new ArgumentOutOfRangeException("Cannot find field '" + schemaElement.ColumnName + "' in object of class " + type.FullName);
+            // A relation the poco does not carry (UpdateInfo's WebService) holds nothing whose ID could be stripped.
+            return null;
         }
     }
 }

@@ -1,0 +1,43 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Autofac;
+using MelvoRa.Msx.Frontend.Webclient.Configurations;
+using Microsoft.Extensions.Options;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace WebClient.Tests
+{
+    /// <summary>
+    /// Crypt engines and key managers made from their templates (the installed configuration's, see SingleTenantConfigAreaTests),
+    /// signed in as anna (see AccessAreaTests).
+    /// </summary>
+    public class CryptEnginesFromTemplatesAreaTests : IClassFixture<MailServerStandIn>
+    {
+        public CryptEnginesFromTemplatesAreaTests() => AccessAreaTests.Container.Resolve<IOptionsMonitor<RemotingConfiguration>>().CurrentValue.Protocol = "http";
+
+        private static readonly string Token = AccessAreaTests.Token();
+
+        private static string Call(HttpMethod method, string path, string json = null) =>
+            AreaTests.Body(AccessAreaTests.Send(method, path, json, Token), HttpStatusCode.OK);
+
+        private static JObject Template(string path, string name)
+        {
+            JObject template = JObject.Parse(Call(HttpMethod.Get, path));
+            template["DisplayName"] = name + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return template;
+        }
+
+        [Fact]
+        public void CryptEngine_MadeFromItsTemplateKeepsItsUpdaterAndIsListedByTheUpdaterStatus()
+        {
+            JObject engine = Template("api/tellavel/cryptengines/template/smime", "S/MIME from template");
+            engine["TimeOut"] = 60;
+            JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/cryptengines?schemaname=EPSMIME", engine.ToString()));
+            Assert.Equal(5, (long)created["Updater"]["DaysBeforeOld"]);
+            Assert.Contains("\"DisplayName\":\"" + engine["DisplayName"] + "\",\"UpdateActive\":false", Call(HttpMethod.Get, "api/tellavel/serveradmin/updaterstatus"));
+        }
+
+    }
+}
