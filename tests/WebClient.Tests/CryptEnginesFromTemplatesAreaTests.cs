@@ -39,5 +39,15 @@ namespace WebClient.Tests
             Assert.Contains("\"DisplayName\":\"" + engine["DisplayName"] + "\",\"UpdateActive\":false", Call(HttpMethod.Get, "api/tellavel/serveradmin/updaterstatus"));
         }
 
+        [Fact]
+        public void KeyManager_MadeFromItsTemplateKeepsItsKeyRingWhichThePgpOptionsList()
+        {
+            JObject manager = Template("api/gbs/keymanager/template", "Key manager from template");
+            manager["Enabled"] = true;
+            manager["UsePgpCache"] = true;
+            string id = JObject.Parse(Call(HttpMethod.Post, "api/gbs/keymanager", manager.ToString()))["ID"].ToString();
+            string keyRing = JObject.Parse(Call(HttpMethod.Get, "api/gbs/keymanager/" + id))["KeyRing"]["ID"].ToString();
+            Assert.Contains("{\"ObjectID\":" + keyRing + ",", Call(HttpMethod.Get, "api/tellavel/cryptengines/pgpexeoptions"));
+        }
     }
 }

@@ -2475,20 +2475,32 @@ namespace TC.Poco {
       }
 
       /// <summary>
-      /// Writes the Updater back as the export handling names it: a non-null entry embeds it (and creates it when
-      /// missing), a null entry links the referenced one. Without an entry, or without a sent Updater, it stays as stored.
+      /// Writes the Updater, and a key manager's KeyRing, WebServicePrivate and SMIMECache, back as the export handling names
+      /// them.
       /// </summary>
       public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity) {
          var target = (TC.ExternalProgram) entity;
          base.ExportReferencedObjects(ctx, target);
-         if (!this.ExportReferenceHandling.TryGetValue(TC.ExternalProgram.MemberSchema.Updater, out var exportInfo)) return;
-         if (exportInfo != null && this.Updater != null) {
-            Services.SetChangeLogObject<ExternalProgram, UpdateInfo>(this, TC.ExternalProgram.MemberSchema.Updater, this.Updater, exportInfo.LogAsReference);
-            Services.SetSingleObject<UpdateInfo, TC.UpdateInfo>(ctx, this.Updater, target, TC.ExternalProgram.MemberSchema.Updater, this.IsCreating(target), exportInfo);
+         ExportSingle<UpdateInfo, UpdateInfo.ReferenceObject, TC.UpdateInfo>(ctx, target, TC.ExternalProgram.MemberSchema.Updater, this.Updater, this.Updater_Ref);
+         ExportSingle<PGPExeOptions, PGPExeOptions.ReferenceObject, TC.PGPExeOptions>(ctx, target, TC.EPKMS.MemberSchema.KeyRing, this.KeyRing, this.KeyRing_Ref);
+         ExportSingle<WebServiceDefinition, WebServiceDefinition.ReferenceObject, TC.WebServiceDefinition>(ctx, target, TC.EPKMS.MemberSchema.WebServicePrivate, this.WebServicePrivate, this.WebServicePrivate_Ref);
+         ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWinCert>(ctx, target, TC.EPKMS.MemberSchema.SMIMECache, this.SMIMECache, this.SMIMECache_Ref);
+      }
+
+      /// <summary>
+      /// A non-null entry embeds the sent object (and creates it when missing), a null entry links the referenced one.
+      /// Without an entry, or without a sent object or reference, the relation stays as stored.
+      /// </summary>
+      private void ExportSingle<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.ExternalProgram target, MelvoRa.Gemini.SellenorRFLSchemaElement se, TPoco obj, TRef objRef)
+         where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new() {
+         if (!this.ExportReferenceHandling.TryGetValue(se, out var exportInfo)) return;
+         if (exportInfo != null && obj != null) {
+            Services.SetChangeLogObject(this, se, obj, exportInfo.LogAsReference);
+            Services.SetSingleObject<TPoco, TGemini>(ctx, obj, target, se, this.IsCreating(target), exportInfo);
          }
-         else if (exportInfo == null && this.Updater_Ref != null) {
-            Services.SetChangeLogReference<ExternalProgram, UpdateInfo.ReferenceObject>(this, TC.ExternalProgram.MemberSchema.Updater, this.Updater_Ref);
-            Services.SetSingleReference<UpdateInfo.ReferenceObject, TC.UpdateInfo>(ctx, this.Updater_Ref, target, TC.ExternalProgram.MemberSchema.Updater);
+         else if (exportInfo == null && objRef != null) {
+            Services.SetChangeLogReference(this, se, objRef);
+            Services.SetSingleReference<TRef, TGemini>(ctx, objRef, target, se);
          }
       }
    }
