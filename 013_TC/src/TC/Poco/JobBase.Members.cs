@@ -816,6 +816,7 @@ namespace TC.Poco
 
         protected void DeactivateAllGemini2Poco()
         {
+            ImportReferenceHandling.Clear();
             Marker_Gemini2Poco_Ignore = true;
             UseSMTP_Gemini2Poco_Ignore = true;
             ProtectAllForSuccess_Gemini2Poco_Ignore = true;
@@ -1069,22 +1070,102 @@ namespace TC.Poco
 
         protected void DeactivateAllPoco2Gemini()
         {
+            ExportReferenceHandling.Clear();
             Active_Poco2Gemini_Ignore = true;
             Priority_Poco2Gemini_Ignore = true;
             Members_Poco2Gemini_Ignore = true;
         }
 
         /// <summary>
-        /// The sender and recipient lists and the action sequences belong to the job and are
-        /// embedded; the chain and the trailer documents are shared: they are read by reference,
-        /// and the documents a trailer job names are linked by their ID.
+        /// Each member FillAutomatically reads is read and written as the configuration's dependencies hold it (007's
+        /// DependencyManager): what a job contains (its sender and recipient lists, action sequences, file selectors, options
+        /// and other own objects) is embedded, what it shares (engines, scanners, word lists, the DLP collect configuration,
+        /// the clerk journal's location) is read and linked by reference. The chain is read by reference only, the trailer
+        /// documents are read by reference and linked by their ID.
         /// </summary>
         public JobBase()
         {
-            foreach (var member in new[] { TC.JobBase.MemberSchema.ECSLAMASen, TC.JobBase.MemberSchema.ECSLAMARec, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, TC.JobTrailer.MemberSchema.ASTrailerSuccess })
+            foreach (var member in new[] {
+                TC.JobWebCryptSMTP.MemberSchema.SMTPServer, TC.JobWDUrlScan.MemberSchema.UrlRegEx,
+                TC.JobWDPdfProtect.MemberSchema.ASPDFLoadError, TC.JobWDPdfProtect.MemberSchema.AttachmentFilter,
+                TC.JobWDPdfProtect.MemberSchema.ArchiveSlama, TC.JobWDMailSize.MemberSchema.ASSizeRestriction,
+                TC.JobWDFPSize.MemberSchema.FPSlamasSize, TC.JobWDFPSize.MemberSchema.ASSizeRestriction, TC.JobWDFP.MemberSchema.FPSlama,
+                TC.JobWDFP.MemberSchema.ASFPRestriction, TC.JobWDFP.MemberSchema.ArchiveSlama,
+                TC.JobWDCleanMacro.MemberSchema.AttachmentFilter, TC.JobWDChecker.MemberSchema.ASCheckRestricted,
+                TC.JobUserRequest.MemberSchema.ASUserRequest, TC.JobTrailer.MemberSchema.ASTrailerSuccess,
+                TC.JobTrailer.MemberSchema.Selectors, TC.JobTestBase.MemberSchema.ASTest, TC.JobSpam.MemberSchema.CombinedCriteria,
+                TC.JobSpam.MemberSchema.DefinitiveCriteria, TC.JobSpam.MemberSchema.ASSpamMedium, TC.JobSpam.MemberSchema.ASSpamHigh,
+                TC.JobSpam.MemberSchema.ASSpamLow, TC.JobSimpleAction.MemberSchema.RegExSender,
+                TC.JobSimpleAction.MemberSchema.RegExRecipients, TC.JobSimpleAction.MemberSchema.RegExHeaders,
+                TC.JobSimpleAction.MemberSchema.RegExBodies, TC.JobSimpleAction.MemberSchema.ASDone,
+                TC.JobSimpleAction.MemberSchema.Callback, TC.JobSimpleAction.MemberSchema.AttaSelector,
+                TC.JobSimpleAction.MemberSchema.RegExAttaContent, TC.JobSimpleAction.MemberSchema.RegExAttaName,
+                TC.JobSharePoint.MemberSchema.ASSPSuccess, TC.JobSharePoint.MemberSchema.ASSPFailure,
+                TC.JobSharePoint.MemberSchema.KeyValueMap, TC.JobSharePoint.MemberSchema.AttachmentFilter,
+                TC.JobSafe.MemberSchema.AttachmentCondition, TC.JobSafe.MemberSchema.SafeDatabase,
+                TC.JobRichtextToMime.MemberSchema.ASRichTextToMimeSuccess, TC.JobRichtextToMime.MemberSchema.ASRichTextToMimeError,
+                TC.JobRPost.MemberSchema.ASRPostSuccess, TC.JobRemoteProcess.MemberSchema.ActionSuccess,
+                TC.JobRemoteProcess.MemberSchema.ActionRestricted, TC.JobRemoteProcess.MemberSchema.ActionError,
+                TC.JobPdfCryptSigEnc.MemberSchema.Restrictions, TC.JobPdfCrypt2.MemberSchema.AttachmentCondition,
+                TC.JobPdfCrypt2.MemberSchema.Restrictions, TC.JobPDFCrypt.MemberSchema.ASDone, TC.JobPDFCrypt.MemberSchema.ASError,
+                TC.JobJournaling.MemberSchema.RecipientList, TC.JobIDGard.MemberSchema.ASIDGSuccess,
+                TC.JobIDGard.MemberSchema.ASIDGFailure, TC.JobIDGard.MemberSchema.AttachmentFilter,
+                TC.JobExtractVariable.MemberSchema.Variables, TC.JobDLPReview.MemberSchema.AttachmentCondition,
+                TC.JobDLPCollect.MemberSchema.AttachmentCondition, TC.JobDLPAnalyse.MemberSchema.AttachmentCondition,
+                TC.JobDLPAnalyse.MemberSchema.ASDLPAUnrestricted, TC.JobDLPAnalyse.MemberSchema.ASDLPAWarning,
+                TC.JobDlpAi.MemberSchema.ASProbable, TC.JobDecompression.MemberSchema.FileSelector,
+                TC.JobDCC.MemberSchema.ASDCCRestriction, TC.JobCWXBlock.MemberSchema.ASImageRestriction,
+                TC.JobCWRecipientCount.MemberSchema.ASRecipientRestriction, TC.JobCWCreditCard.MemberSchema.AttachmentSelection,
+                TC.JobCWCreditCard.MemberSchema.ArchiveExclusion, TC.JobCWCreditCard.MemberSchema.Options,
+                TC.JobCWCreditCard.MemberSchema.ASFound, TC.JobCWContent.MemberSchema.ASContentRestriction,
+                TC.JobCWContent.MemberSchema.ArchiveSlama, TC.JobCWContent.MemberSchema.FPSlama,
+                TC.JobCWAddress.MemberSchema.ASAddressRestriction, TC.JobCWAddress.MemberSchema.SMTPProbe,
+                TC.JobCWAddress.MemberSchema.RegExSender, TC.JobCWAddress.MemberSchema.RegExRecipients,
+                TC.JobCWAddress.MemberSchema.RegExHeaders, TC.JobCWAddress.MemberSchema.RegExBodies,
+                TC.JobCryptProImport.MemberSchema.ASCryptProImportFailed, TC.JobCryptProImport.MemberSchema.Config,
+                TC.JobCryptOutgoing.MemberSchema.ChannelMap, TC.JobCryptImport.MemberSchema.ASSuccess,
+                TC.JobCrypt.MemberSchema.ASCryptSuccess, TC.JobCrypt.MemberSchema.ASError, TC.JobCoRE.MemberSchema.ASCoReRestriction,
+                TC.JobConnectWorkflow.MemberSchema.ASConWFSuccess, TC.JobConnectWorkflow.MemberSchema.ASConWFFailure,
+                TC.JobConnectWorkflow.MemberSchema.AttachmentFilter, TC.JobConnectWorkflow.MemberSchema.CustomFieldMappings,
+                TC.JobConnections.MemberSchema.ASCONSuccess, TC.JobConnections.MemberSchema.ASCONFailure,
+                TC.JobConnections.MemberSchema.AttachmentFilter, TC.JobConvertCmdline.MemberSchema.RunApplication,
+                TC.JobConvertToPDF.MemberSchema.Options, TC.JobCompression.MemberSchema.Options,
+                TC.JobConvertBase.MemberSchema.ASConvertSuccess, TC.JobConvertBase.MemberSchema.ASConvertError,
+                TC.JobConvertBase.MemberSchema.FileType, TC.JobBridgeGenericEP.MemberSchema.ASBridgeSuccess,
+                TC.JobBridgeGenericEP.MemberSchema.ASBridgeRestriction, TC.JobBridgeGenericEP.MemberSchema.ReplaceURLText,
+                TC.JobBridgeGenericEP.MemberSchema.ReplaceAttachmentText, TC.JobBridgeGenericEP.MemberSchema.CustomPropertyData,
+                TC.JobBridgeGenericEP.MemberSchema.MailExportData, TC.JobWDVirusSandbox.MemberSchema.SandboxAttachmentFilter,
+                TC.JobWDVirusFP.MemberSchema.AttachmentFilter, TC.JobAVAPI.MemberSchema.ASAvapiError,
+                TC.JobAVAPI.MemberSchema.StoreConfigurations, TC.JobAVAPI.MemberSchema.EWSScanConfiguration,
+                TC.JobWDVirus.MemberSchema.ASClean, TC.JobWDVirus.MemberSchema.ASVirus, TC.JobWDVirus.MemberSchema.ASDenied,
+                TC.JobWDVirus.MemberSchema.ASCustom, TC.JobArchive.MemberSchema.ASSuccess, TC.JobArchive.MemberSchema.ASError,
+                TC.JobArchive.MemberSchema.MailExportData, TC.JobArchive.MemberSchema.ArchiveIndexTable, TC.JobBase.MemberSchema.Condition,
+                TC.JobBase.MemberSchema.ECSLAMASen, TC.JobBase.MemberSchema.ECSLAMARec, TC.JobBase.MemberSchema.ASJobSuccessful,
+                TC.JobBase.MemberSchema.ASJobError, TC.JobBase.MemberSchema.ASJobRestricted, TC.JobBase.MemberSchema.PasswordManagement })
             {
                 ImportReferenceHandling[member] = new ImportInfo();
                 ExportReferenceHandling[member] = ExportInfo.CreateContainment();
+            }
+            foreach (var member in new[] {
+                TC.JobWDUrlScan.MemberSchema.UsedScanners, TC.JobWDPdfProtect.MemberSchema.Engine, TC.JobWDCleanMacro.MemberSchema.Engine,
+                TC.JobTrailer.MemberSchema.Attachments, TC.JobSimpleAction.MemberSchema.StellentExcerpter,
+                TC.JobSharePoint.MemberSchema.EP, TC.JobRemoteProcess.MemberSchema.Connection, TC.JobPdfCryptVer.MemberSchema.Engine,
+                TC.JobPdfCryptSigEnc.MemberSchema.Engine, TC.JobPdfCrypt2.MemberSchema.Engine, TC.JobPdfCrypt2.MemberSchema.ResultMailBody,
+                TC.JobPdfCrypt2.MemberSchema.Header, TC.JobPDFCrypt.MemberSchema.MyEPPDFCrypt, TC.JobIDGard.MemberSchema.EP,
+                TC.JobDLPCollect.MemberSchema.CollectConfig, TC.JobDLPAnalyse.MemberSchema.CollectConfig,
+                TC.JobDLPAnalyse.MemberSchema.AnalyseCriteria, TC.JobDlpAi.MemberSchema.Classifier, TC.JobDlpAi.MemberSchema.Guardrail,
+                TC.JobDlpAi.MemberSchema.UsedPrompt, TC.JobDecompression.MemberSchema.Options, TC.JobDCC.MemberSchema.DCCProg,
+                TC.JobCWXBlock.MemberSchema.ProgramXBlock, TC.JobCWCreditCard.MemberSchema.EP,
+                TC.JobCWCreditCard.MemberSchema.StellentExcerpter, TC.JobCWContent.MemberSchema.StellentExcerpter,
+                TC.JobCWContent.MemberSchema.ForbiddenWordLists, TC.JobCWContent.MemberSchema.AllowedWordLists,
+                TC.JobCryptProImport.MemberSchema.WinCertEngine, TC.JobCryptProImport.MemberSchema.KMSEngine,
+                TC.JobCrypt.MemberSchema.Program, TC.JobCoRE.MemberSchema.Classificator, TC.JobConnectWorkflow.MemberSchema.EP,
+                TC.JobConnections.MemberSchema.EP, TC.JobBridgeGenericEP.MemberSchema.BridgeEngine,
+                TC.JobBridgeAzureBlob.MemberSchema.Engine, TC.JobAVAPI.MemberSchema.Server, TC.JobWDVirus.MemberSchema.UsedScanners,
+                TC.JobArchive.MemberSchema.ArchiveEngine, TC.JobClerkJournal.MemberSchema.RetainDatabase, TC.JobBase.MemberSchema.ExcludedServers })
+            {
+                ImportReferenceHandling[member] = null;
+                ExportReferenceHandling[member] = null;
             }
             ImportReferenceHandling[TC.JobBase.MemberSchema.Chain] = null;
             ImportReferenceHandling[TC.JobTrailer.MemberSchema.Footers] = null;
@@ -1092,8 +1173,8 @@ namespace TC.Poco
         }
 
         /// <summary>
-        /// Writes the members back as FillAutomatically reads them (the job's own ones, the mail
-        /// size job's and the trailer job's); a null value leaves the stored one unchanged.
+        /// Writes the members back as FillAutomatically reads them, block by block for each job
+        /// schema; a null value leaves the stored one unchanged.
         /// IsTemplate, ErrorCount and DeactivationTime stay as the back end sets them.
         /// </summary>
         public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
@@ -1120,56 +1201,814 @@ namespace TC.Poco
             if (RunsLongterm != null) job.RunsLongterm = RunsLongterm.Value;
             if (IgnoreInStatistics != null) job.IgnoreInStatistics = IgnoreInStatistics.Value;
             if (IgnoreSignedEncryptedMails != null) job.IgnoreSignedEncryptedMails = IgnoreSignedEncryptedMails.Value;
-            if (job is TC.JobWDMailSize mailSize)
+            if (job is TC.JobWebCryptSMTP jobWebCryptSMTP)
             {
-                if (MaxSize != null) mailSize.MaxSize = MaxSize.Value;
-                if (ConsiderRecipients != null) mailSize.ConsiderRecipients = ConsiderRecipients.Value;
+                if (Marker != null) jobWebCryptSMTP.Marker = Marker;
+                if (UseSMTP != null) jobWebCryptSMTP.UseSMTP = UseSMTP.Value;
             }
-            if (job is TC.JobTrailer trailer)
+            if (job is TC.JobWDPdfProtect jobWDPdfProtect)
             {
-                if (IgnoreSignedMails != null) trailer.IgnoreSignedMails = IgnoreSignedMails.Value;
-                if (TextPosition != null) trailer.TextPosition = TextPosition.Value;
-                if (AppendTrailersOnError != null) trailer.AppendTrailersOnError = AppendTrailersOnError.Value;
-                if (ForceConversion != null) trailer.ForceConversion = ForceConversion.Value;
-                if (InlineVariable != null) trailer.InlineVariable = ConvertSellenorWStringArray(InlineVariable);
-                if (FindPlaceholder != null) trailer.FindPlaceholder = FindPlaceholder.Value;
-                if (FindPatterns != null) trailer.FindPatterns = FindPatterns.Value;
-                if (PlaceholderDelimiter != null) trailer.PlaceholderDelimiter = PlaceholderDelimiter.Value;
-                if (PlaceholderReplace != null) trailer.PlaceholderReplace = PlaceholderReplace.Value;
-                if (IgnoreMissingHtmlbody != null) trailer.IgnoreMissingHtmlbody = IgnoreMissingHtmlbody.Value;
-                if (UseAlternativeSelector != null) trailer.UseAlternativeSelector = UseAlternativeSelector.Value;
+                if (ProtectAllForSuccess != null) jobWDPdfProtect.ProtectAllForSuccess = ProtectAllForSuccess.Value;
+                if (IgnoreEncryptedPdf != null) jobWDPdfProtect.IgnoreEncryptedPdf = IgnoreEncryptedPdf.Value;
+                if (IgnoreSignedPdf != null) jobWDPdfProtect.IgnoreSignedPdf = IgnoreSignedPdf.Value;
+                if (RemoveAllAnnotations != null) jobWDPdfProtect.RemoveAllAnnotations = RemoveAllAnnotations.Value;
+                if (AnnotationFilter != null) jobWDPdfProtect.AnnotationFilter = AnnotationFilter.Value;
+                if (URIWhiteList != null) jobWDPdfProtect.URIWhiteList = URIWhiteList;
+                if (SearchInArchives != null) jobWDPdfProtect.SearchInArchives = SearchInArchives.Value;
+            }
+            if (job is TC.JobWDMailSize jobWDMailSize)
+            {
+                if (MaxSize != null) jobWDMailSize.MaxSize = MaxSize.Value;
+                if (ConsiderRecipients != null) jobWDMailSize.ConsiderRecipients = ConsiderRecipients.Value;
+            }
+            if (job is TC.JobWDFPSize jobWDFPSize)
+            {
+                if (IgnoreLinkedAttachments != null) jobWDFPSize.IgnoreLinkedAttachments = IgnoreLinkedAttachments.Value;
+            }
+            if (job is TC.JobWDFP jobWDFP)
+            {
+                if (SearchInArchives != null) jobWDFP.SearchInArchives = SearchInArchives.Value;
+                if (IgnoreLinkedAttachments != null) jobWDFP.IgnoreLinkedAttachments = IgnoreLinkedAttachments.Value;
+            }
+            if (job is TC.JobWDCleanMacro jobWDCleanMacro)
+            {
+                if (DetectOnly != null) jobWDCleanMacro.DetectOnly = DetectOnly.Value;
+            }
+            if (job is TC.JobTrailer jobTrailer)
+            {
+                if (IgnoreSignedMails != null) jobTrailer.IgnoreSignedMails = IgnoreSignedMails.Value;
+                if (TextPosition != null) jobTrailer.TextPosition = TextPosition.Value;
+                if (AppendTrailersOnError != null) jobTrailer.AppendTrailersOnError = AppendTrailersOnError.Value;
+                if (ForceConversion != null) jobTrailer.ForceConversion = ForceConversion.Value;
+                if (InlineVariable != null) jobTrailer.InlineVariable = ConvertSellenorWStringArray(InlineVariable);
+                if (FindPlaceholder != null) jobTrailer.FindPlaceholder = FindPlaceholder.Value;
+                if (FindPatterns != null) jobTrailer.FindPatterns = FindPatterns.Value;
+                if (PlaceholderDelimiter != null) jobTrailer.PlaceholderDelimiter = PlaceholderDelimiter.Value;
+                if (PlaceholderReplace != null) jobTrailer.PlaceholderReplace = PlaceholderReplace.Value;
+                if (IgnoreMissingHtmlbody != null) jobTrailer.IgnoreMissingHtmlbody = IgnoreMissingHtmlbody.Value;
+                if (UseAlternativeSelector != null) jobTrailer.UseAlternativeSelector = UseAlternativeSelector.Value;
+            }
+            if (job is TC.JobTestBase jobTestBase)
+            {
+                if (job is TC.JobTestIniString jobTestIniString)
+                {
+                    if (IniString != null) jobTestIniString.IniString = IniString;
+                }
+                if (job is TC.JobTestFunction jobTestFunction)
+                {
+                    if (CompletelyExpandDocument != null) jobTestFunction.CompletelyExpandDocument = CompletelyExpandDocument.Value;
+                    if (ExpandWithPersisting != null) jobTestFunction.ExpandWithPersisting = ExpandWithPersisting.Value;
+                    if (LogDocumentStructure != null) jobTestFunction.LogDocumentStructure = LogDocumentStructure.Value;
+                }
+            }
+            if (job is TC.JobSpfValidate jobSpfValidate)
+            {
+                if (AlternativeDns != null) jobSpfValidate.AlternativeDns = AlternativeDns;
+                if (Validation != null) jobSpfValidate.Validation = Validation.Value;
+                if (DebugSpfRecord != null) jobSpfValidate.DebugSpfRecord = DebugSpfRecord;
+                if (DnsMaxRequests != null) jobSpfValidate.DnsMaxRequests = DnsMaxRequests.Value;
+                if (SpfRequestDepth != null) jobSpfValidate.SpfRequestDepth = SpfRequestDepth.Value;
+                if (AdditionalReceivedHeader != null) jobSpfValidate.AdditionalReceivedHeader = AdditionalReceivedHeader;
+            }
+            if (job is TC.JobSpam jobSpam)
+            {
+                if (ThresholdAction1 != null) jobSpam.ThresholdAction1 = ThresholdAction1.Value;
+                if (ThresholdAction2 != null) jobSpam.ThresholdAction2 = ThresholdAction2.Value;
+                if (ThresholdAction3 != null) jobSpam.ThresholdAction3 = ThresholdAction3.Value;
+                if (WriteHeaderStars != null) jobSpam.WriteHeaderStars = WriteHeaderStars.Value;
+                if (WriteExchangeSCL != null) jobSpam.WriteExchangeSCL = WriteExchangeSCL.Value;
+                if (SCLMapping != null) jobSpam.SCLMapping = SCLMapping.Value;
+                if (SCLMediumVal != null) jobSpam.SCLMediumVal = SCLMediumVal.Value;
+                if (SCLHighVal != null) jobSpam.SCLHighVal = SCLHighVal.Value;
+            }
+            if (job is TC.JobSimpleAction jobSimpleAction)
+            {
+                if (AddSMTPRegExRecips != null) jobSimpleAction.AddSMTPRegExRecips = AddSMTPRegExRecips.Value;
+                if (MatchesAsFiles != null) jobSimpleAction.MatchesAsFiles = MatchesAsFiles.Value;
+                if (IgnoreLinkedAttachments != null) jobSimpleAction.IgnoreLinkedAttachments = IgnoreLinkedAttachments.Value;
+                if (ExcerptBody != null) jobSimpleAction.ExcerptBody = ExcerptBody.Value;
+                if (ExcerptAttachments != null) jobSimpleAction.ExcerptAttachments = ExcerptAttachments.Value;
+            }
+            if (job is TC.JobSharePoint jobSharePoint)
+            {
+                if (ListNameOnServer != null) jobSharePoint.ListNameOnServer = ListNameOnServer;
+                if (FolderPathOnServer != null) jobSharePoint.FolderPathOnServer = FolderPathOnServer;
+                if (CreateNewFolders != null) jobSharePoint.CreateNewFolders = CreateNewFolders.Value;
+                if (OnFileExists != null) jobSharePoint.OnFileExists = OnFileExists.Value;
+                if (CheckinType != null) jobSharePoint.CheckinType = CheckinType.Value;
+                if (CheckinComment != null) jobSharePoint.CheckinComment = CheckinComment;
+                if (AddUrlToBody != null) jobSharePoint.AddUrlToBody = AddUrlToBody.Value;
+                if (RemoveAttachments != null) jobSharePoint.RemoveAttachments = RemoveAttachments.Value;
+                if (JobSuccessCriterion != null) jobSharePoint.JobSuccessCriterion = JobSuccessCriterion.Value;
+            }
+            if (job is TC.JobSafe jobSafe)
+            {
+                if (PreventProcessNoAtta != null) jobSafe.PreventProcessNoAtta = PreventProcessNoAtta.Value;
+                if (UseQueueErrorThr != null) jobSafe.UseQueueErrorThr = UseQueueErrorThr.Value;
+                if (QueueErrorThr != null) jobSafe.QueueErrorThr = QueueErrorThr.Value;
+                if (UseQueueWarningThr != null) jobSafe.UseQueueWarningThr = UseQueueWarningThr.Value;
+                if (QueueWarningThr != null) jobSafe.QueueWarningThr = QueueWarningThr.Value;
+            }
+            if (job is TC.JobRichtextToMime jobRichtextToMime)
+            {
+                if (TargetEmailContent != null) jobRichtextToMime.TargetEmailContent = TargetEmailContent.Value;
+                if (Preferences != null) jobRichtextToMime.Preferences = Preferences.Value;
+                if (BadCorrelatorIsTnef != null) jobRichtextToMime.BadCorrelatorIsTnef = BadCorrelatorIsTnef.Value;
+            }
+            if (job is TC.JobRPost jobRPost)
+            {
+                if (RPostSubjectMarkers != null) jobRPost.RPostSubjectMarkers = ConvertSellenorWStringArray(RPostSubjectMarkers);
+                if (RPostDomains != null) jobRPost.RPostDomains = ConvertSellenorWStringArray(RPostDomains);
+            }
+            if (job is TC.JobPdfCryptVer jobPdfCryptVer)
+            {
+                if (DetachSignature != null) jobPdfCryptVer.DetachSignature = DetachSignature.Value;
+                if (AllowUnknownCertsForVer != null) jobPdfCryptVer.AllowUnknownCertsForVer = AllowUnknownCertsForVer.Value;
+                if (AllowInvalidCertsForVer != null) jobPdfCryptVer.AllowInvalidCertsForVer = AllowInvalidCertsForVer.Value;
+                if (NoImportOnVer != null) jobPdfCryptVer.NoImportOnVer = NoImportOnVer.Value;
+                if (DoNotCheckCertificates != null) jobPdfCryptVer.DoNotCheckCertificates = DoNotCheckCertificates.Value;
+            }
+            if (job is TC.JobPdfCryptSigEnc jobPdfCryptSigEnc)
+            {
+                if (Mode != null) jobPdfCryptSigEnc.Mode = Mode.Value;
+                if (IgnoreCertificatePurpose != null) jobPdfCryptSigEnc.IgnoreCertificatePurpose = IgnoreCertificatePurpose.Value;
+                if (ActOnEncrypted != null) jobPdfCryptSigEnc.ActOnEncrypted = ActOnEncrypted.Value;
+                if (AllowInvalidCertsForSig != null) jobPdfCryptSigEnc.AllowInvalidCertsForSig = AllowInvalidCertsForSig.Value;
+                if (EncryptionAlgorithm != null) jobPdfCryptSigEnc.EncryptionAlgorithm = EncryptionAlgorithm.Value;
+                if (SignatureAlgorithm != null) jobPdfCryptSigEnc.SignatureAlgorithm = SignatureAlgorithm.Value;
+                if (SendUserParameters != null) jobPdfCryptSigEnc.SendUserParameters = SendUserParameters.Value;
+            }
+            if (job is TC.JobPdfCrypt2 jobPdfCrypt2)
+            {
+                if (HeaderIconPath != null) jobPdfCrypt2.HeaderIconPath = HeaderIconPath;
+                if (HeaderPageIconPath != null) jobPdfCrypt2.HeaderPageIconPath = HeaderPageIconPath;
+                if (ResultMailBodyType != null) jobPdfCrypt2.ResultMailBodyType = ResultMailBodyType.Value;
+                if (OutputAttachmentName != null) jobPdfCrypt2.OutputAttachmentName = OutputAttachmentName;
+                if (PreventEncryptNoAtta != null) jobPdfCrypt2.PreventEncryptNoAtta = PreventEncryptNoAtta.Value;
+                if (AddCompleteEMail != null) jobPdfCrypt2.AddCompleteEMail = AddCompleteEMail.Value;
+                if (AttachedEMailName != null) jobPdfCrypt2.AttachedEMailName = AttachedEMailName;
+                if (ExcludeAttas != null) jobPdfCrypt2.ExcludeAttas = ExcludeAttas.Value;
+                if (EncryptionAlgorithm != null) jobPdfCrypt2.EncryptionAlgorithm = EncryptionAlgorithm.Value;
+                if (AppendFiles != null) jobPdfCrypt2.AppendFiles = AppendFiles.Value;
+                if (AppendOnly != null) jobPdfCrypt2.AppendOnly = AppendOnly.Value;
+                if (Mode != null) jobPdfCrypt2.Mode = Mode.Value;
+                if (IgnoreCertificatePurpose != null) jobPdfCrypt2.IgnoreCertificatePurpose = IgnoreCertificatePurpose.Value;
+                if (AllowInvalidCertsForSig != null) jobPdfCrypt2.AllowInvalidCertsForSig = AllowInvalidCertsForSig.Value;
+                if (SignatureAlgorithm != null) jobPdfCrypt2.SignatureAlgorithm = SignatureAlgorithm.Value;
+                if (SendUserParameters != null) jobPdfCrypt2.SendUserParameters = SendUserParameters.Value;
+            }
+            if (job is TC.JobPDFCrypt jobPDFCrypt)
+            {
+                if (SignedMailIsError != null) jobPDFCrypt.SignedMailIsError = SignedMailIsError.Value;
+                if (Encrypt != null) jobPDFCrypt.Encrypt = Encrypt.Value;
+                if (DenySaving != null) jobPDFCrypt.DenySaving = DenySaving.Value;
+                if (DenyPrinting != null) jobPDFCrypt.DenyPrinting = DenyPrinting.Value;
+                if (UseEncryptionId != null) jobPDFCrypt.UseEncryptionId = UseEncryptionId.Value;
+                if (EncryptionId != null) jobPDFCrypt.EncryptionId = EncryptionId;
+                if (DenyCopy != null) jobPDFCrypt.DenyCopy = DenyCopy.Value;
+                if (DenyAnnotation != null) jobPDFCrypt.DenyAnnotation = DenyAnnotation.Value;
+            }
+            if (job is TC.JobJournaling jobJournaling)
+            {
+                if (JournalingType != null) jobJournaling.JournalingType = JournalingType.Value;
+                if (EnvelopeRecXHeaderName != null) jobJournaling.EnvelopeRecXHeaderName = EnvelopeRecXHeaderName;
+                if (UseXHeaderRec != null) jobJournaling.UseXHeaderRec = UseXHeaderRec.Value;
+            }
+            if (job is TC.JobIDGard jobIDGard)
+            {
+                if (SubjectID != null) jobIDGard.SubjectID = SubjectID;
+                if (SetSenderAsBoxOwner != null) jobIDGard.SetSenderAsBoxOwner = SetSenderAsBoxOwner.Value;
+                if (AddContentToBody != null) jobIDGard.AddContentToBody = AddContentToBody.Value;
+                if (RemoveAttachments != null) jobIDGard.RemoveAttachments = RemoveAttachments.Value;
+            }
+            if (job is TC.JobDLPReview jobDLPReview)
+            {
+                if (PreventReviewNoAtta != null) jobDLPReview.PreventReviewNoAtta = PreventReviewNoAtta.Value;
+            }
+            if (job is TC.JobDLPCollect jobDLPCollect)
+            {
+                if (PreventCollectNoAtta != null) jobDLPCollect.PreventCollectNoAtta = PreventCollectNoAtta.Value;
+            }
+            if (job is TC.JobDLPAnalyse jobDLPAnalyse)
+            {
+                if (PreventAnalyseNoAtta != null) jobDLPAnalyse.PreventAnalyseNoAtta = PreventAnalyseNoAtta.Value;
+                if (ActionOnMissingData != null) jobDLPAnalyse.ActionOnMissingData = ActionOnMissingData.Value;
+                if (EnableLiveDataCollect != null) jobDLPAnalyse.EnableLiveDataCollect = EnableLiveDataCollect.Value;
+            }
+            if (job is TC.JobDlpAi jobDlpAi)
+            {
+                if (Confidence != null) jobDlpAi.Confidence = Confidence.Value;
+                if (Probable != null) jobDlpAi.Probable = Probable.Value;
+                if (Method != null) jobDlpAi.Method = Method.Value;
+            }
+            if (job is TC.JobDkimValidate jobDkimValidate)
+            {
+                if (AlternativeDns != null) jobDkimValidate.AlternativeDns = AlternativeDns;
+                if (MustContainDkimHeader != null) jobDkimValidate.MustContainDkimHeader = MustContainDkimHeader.Value;
+                if (MustHaveSingleDkimHeader != null) jobDkimValidate.MustHaveSingleDkimHeader = MustHaveSingleDkimHeader.Value;
+                if (Validation != null) jobDkimValidate.Validation = Validation.Value;
+                if (DebugPublicKey != null) jobDkimValidate.DebugPublicKey = DebugPublicKey;
+                if (RemoveHeadersOnSuccess != null) jobDkimValidate.RemoveHeadersOnSuccess = RemoveHeadersOnSuccess.Value;
+            }
+            if (job is TC.JobDkimCreate jobDkimCreate)
+            {
+                if (PrivateKey != null) jobDkimCreate.PrivateKey = PrivateKey;
+                if (Domain != null) jobDkimCreate.Domain = Domain;
+                if (Selector != null) jobDkimCreate.Selector = Selector;
+                if (HeaderFields != null) jobDkimCreate.HeaderFields = ConvertSellenorWStringArray(HeaderFields);
+                if (HashAlgorithm != null) jobDkimCreate.HashAlgorithm = HashAlgorithm.Value;
+                if (CanonTypeHeader != null) jobDkimCreate.CanonTypeHeader = CanonTypeHeader.Value;
+                if (CanonTypeBody != null) jobDkimCreate.CanonTypeBody = CanonTypeBody.Value;
+                if (BodyMaxLength != null) jobDkimCreate.BodyMaxLength = BodyMaxLength.Value;
+                if (RemoveOtherDkimHeaders != null) jobDkimCreate.RemoveOtherDkimHeaders = RemoveOtherDkimHeaders.Value;
+            }
+            if (job is TC.JobDecompression jobDecompression)
+            {
+                if (CallTimeout != null) jobDecompression.CallTimeout = CallTimeout.Value;
+                if (UseCallTimeout != null) jobDecompression.UseCallTimeout = UseCallTimeout.Value;
+            }
+            if (job is TC.JobDCC jobDCC)
+            {
+                if (ResultThreshold != null) jobDCC.ResultThreshold = ResultThreshold.Value;
+            }
+            if (job is TC.JobCWXBlock jobCWXBlock)
+            {
+                if (Threshold != null) jobCWXBlock.Threshold = Threshold.Value;
+                if (CheckInArchives != null) jobCWXBlock.CheckInArchives = CheckInArchives.Value;
+            }
+            if (job is TC.JobCWRecipientCount jobCWRecipientCount)
+            {
+                if (RecipientsLimit != null) jobCWRecipientCount.RecipientsLimit = RecipientsLimit.Value;
+            }
+            if (job is TC.JobCWCreditCard jobCWCreditCard)
+            {
+                if (SearchInAttachments != null) jobCWCreditCard.SearchInAttachments = SearchInAttachments.Value;
+                if (SearchInArchives != null) jobCWCreditCard.SearchInArchives = SearchInArchives.Value;
+                if (SearchInBody != null) jobCWCreditCard.SearchInBody = SearchInBody.Value;
+                if (SearchInSubject != null) jobCWCreditCard.SearchInSubject = SearchInSubject.Value;
+                if (ExcerptText != null) jobCWCreditCard.ExcerptText = ExcerptText.Value;
+            }
+            if (job is TC.JobCWContent jobCWContent)
+            {
+                if (SearchInAttachments != null) jobCWContent.SearchInAttachments = SearchInAttachments.Value;
+                if (SearchInBody != null) jobCWContent.SearchInBody = SearchInBody.Value;
+                if (SearchInSubject != null) jobCWContent.SearchInSubject = SearchInSubject.Value;
+                if (SearchInHeader != null) jobCWContent.SearchInHeader = SearchInHeader.Value;
+                if (ExcerptText != null) jobCWContent.ExcerptText = ExcerptText.Value;
+                if (Extraction != null) jobCWContent.Extraction = Extraction.Value;
+                if (Threshold != null) jobCWContent.Threshold = Threshold.Value;
+                if (Filter != null) jobCWContent.Filter = Filter.Value;
+                if (FilterCharacters != null) jobCWContent.FilterCharacters = FilterCharacters;
+                if (SearchInArchives != null) jobCWContent.SearchInArchives = SearchInArchives.Value;
+            }
+            if (job is TC.JobCWClean jobCWClean)
+            {
+                if (BodyHandling != null) jobCWClean.BodyHandling = BodyHandling.Value;
+                if (HeaderPatterns != null) jobCWClean.HeaderPatterns = ConvertSellenorWStringArray(HeaderPatterns);
+            }
+            if (job is TC.JobCWAddress jobCWAddress)
+            {
+                if (VrfyRecipientsDir != null) jobCWAddress.VrfyRecipientsDir = VrfyRecipientsDir.Value;
+                if (VrfyRecipientsADAM != null) jobCWAddress.VrfyRecipientsADAM = VrfyRecipientsADAM.Value;
+                if (AddSMTPRegExRecips != null) jobCWAddress.AddSMTPRegExRecips = AddSMTPRegExRecips.Value;
+            }
+            if (job is TC.JobCryptProImport jobCryptProImport)
+            {
+                if (SearchInArchives != null) jobCryptProImport.SearchInArchives = SearchInArchives.Value;
+                if (UseKeyManager != null) jobCryptProImport.UseKeyManager = UseKeyManager.Value;
+                if (UseWinCert != null) jobCryptProImport.UseWinCert = UseWinCert.Value;
+                if (ImportSMIME != null) jobCryptProImport.ImportSMIME = ImportSMIME.Value;
+                if (ImportPGP != null) jobCryptProImport.ImportPGP = ImportPGP.Value;
+                if (ConvertMailToMIME != null) jobCryptProImport.ConvertMailToMIME = ConvertMailToMIME.Value;
+                if (IgnoreFormatErrors != null) jobCryptProImport.IgnoreFormatErrors = IgnoreFormatErrors.Value;
+            }
+            if (job is TC.JobCrypt jobCrypt)
+            {
+                if (Method != null) jobCrypt.Method = Method.Value;
+                if (Tenant != null) jobCrypt.Tenant = Tenant;
+                if (job is TC.JobCryptOutgoing jobCryptOutgoing)
+                {
+                    if (KeepTextbodyOnly != null) jobCryptOutgoing.KeepTextbodyOnly = KeepTextbodyOnly.Value;
+                    if (SplitByEncryptors != null) jobCryptOutgoing.SplitByEncryptors = SplitByEncryptors.Value;
+                    if (MailHandling != null) jobCryptOutgoing.MailHandling = MailHandling.Value;
+                    if (ActOnEncrypted != null) jobCryptOutgoing.ActOnEncrypted = ActOnEncrypted.Value;
+                    if (RequireKey != null) jobCryptOutgoing.RequireKey = RequireKey.Value;
+                    if (UseMap != null) jobCryptOutgoing.UseMap = UseMap.Value;
+                    if (UseGlobalMap != null) jobCryptOutgoing.UseGlobalMap = UseGlobalMap.Value;
+                    if (MapBeforeSelf != null) jobCryptOutgoing.MapBeforeSelf = MapBeforeSelf.Value;
+                    if (ActOnSLAMA != null) jobCryptOutgoing.ActOnSLAMA = ActOnSLAMA.Value;
+                    if (ActOnSigned != null) jobCryptOutgoing.ActOnSigned = ActOnSigned.Value;
+                    if (ActOnTnef != null) jobCryptOutgoing.ActOnTnef = ActOnTnef.Value;
+                    if (HeaderHandling != null) jobCryptOutgoing.HeaderHandling = HeaderHandling.Value;
+                    if (ClientHandling != null) jobCryptOutgoing.ClientHandling = ClientHandling.Value;
+                    if (RemoveHtmlBodies != null) jobCryptOutgoing.RemoveHtmlBodies = RemoveHtmlBodies.Value;
+                    if (SendUserParameters != null) jobCryptOutgoing.SendUserParameters = SendUserParameters.Value;
+                    if (IgnoreCertificatePurpose != null) jobCryptOutgoing.IgnoreCertificatePurpose = IgnoreCertificatePurpose.Value;
+                    if (AllowInvalidCertsForEnc != null) jobCryptOutgoing.AllowInvalidCertsForEnc = AllowInvalidCertsForEnc.Value;
+                    if (AllowInvalidCertsForSig != null) jobCryptOutgoing.AllowInvalidCertsForSig = AllowInvalidCertsForSig.Value;
+                    if (PreferUtf8Bodies != null) jobCryptOutgoing.PreferUtf8Bodies = PreferUtf8Bodies.Value;
+                    if (AllowUnknownCertsForEnc != null) jobCryptOutgoing.AllowUnknownCertsForEnc = AllowUnknownCertsForEnc.Value;
+                    if (SignEvenIfNotEnc != null) jobCryptOutgoing.SignEvenIfNotEnc = SignEvenIfNotEnc.Value;
+                }
+                if (job is TC.JobCryptIncoming jobCryptIncoming)
+                {
+                    if (DetachSignature != null) jobCryptIncoming.DetachSignature = DetachSignature.Value;
+                    if (MailHandling != null) jobCryptIncoming.MailHandling = MailHandling.Value;
+                    if (EnforceSecurity != null) jobCryptIncoming.EnforceSecurity = EnforceSecurity.Value;
+                    if (ActOnTnef != null) jobCryptIncoming.ActOnTnef = ActOnTnef.Value;
+                    if (ClientHandling != null) jobCryptIncoming.ClientHandling = ClientHandling.Value;
+                    if (AllowUnknownCertsForVer != null) jobCryptIncoming.AllowUnknownCertsForVer = AllowUnknownCertsForVer.Value;
+                    if (AllowInvalidCertsForVer != null) jobCryptIncoming.AllowInvalidCertsForVer = AllowInvalidCertsForVer.Value;
+                    if (DenyInvalidCertsForDec != null) jobCryptIncoming.DenyInvalidCertsForDec = DenyInvalidCertsForDec.Value;
+                    if (NoImportOnVer != null) jobCryptIncoming.NoImportOnVer = NoImportOnVer.Value;
+                    if (BodyHandling != null) jobCryptIncoming.BodyHandling = BodyHandling.Value;
+                    if (SenderMustMatchSigner != null) jobCryptIncoming.SenderMustMatchSigner = SenderMustMatchSigner.Value;
+                }
+                if (job is TC.JobCryptImport jobCryptImport)
+                {
+                    if (SearchInArchives != null) jobCryptImport.SearchInArchives = SearchInArchives.Value;
+                }
+            }
+            if (job is TC.JobCoRE jobCoRE)
+            {
+                if (Thresholds != null) jobCoRE.Thresholds = Thresholds;
+                if (RunActionAlways != null) jobCoRE.RunActionAlways = RunActionAlways.Value;
+            }
+            if (job is TC.JobCopyToMailbox jobCopyToMailbox)
+            {
+                if (UpdateUnchanged != null) jobCopyToMailbox.UpdateUnchanged = UpdateUnchanged.Value;
+                if (UseCustomFolder != null) jobCopyToMailbox.UseCustomFolder = UseCustomFolder.Value;
+                if (CustomFolderName != null) jobCopyToMailbox.CustomFolderName = CustomFolderName;
+                if (SubjectExtensionType != null) jobCopyToMailbox.SubjectExtensionType = SubjectExtensionType.Value;
+                if (SubjectExtension != null) jobCopyToMailbox.SubjectExtension = SubjectExtension;
+                if (CreateOneCopyOnly != null) jobCopyToMailbox.CreateOneCopyOnly = CreateOneCopyOnly.Value;
+                if (CustomFolderType != null) jobCopyToMailbox.CustomFolderType = CustomFolderType.Value;
+                if (ReplaceMethod != null) jobCopyToMailbox.ReplaceMethod = ReplaceMethod.Value;
+                if (TargetMailbox != null) jobCopyToMailbox.TargetMailbox = TargetMailbox.Value;
+            }
+            if (job is TC.JobConnectWorkflow jobConnectWorkflow)
+            {
+                if (ActionType != null) jobConnectWorkflow.ActionType = ActionType.Value;
+                if (WorkflowName != null) jobConnectWorkflow.WorkflowName = WorkflowName;
+                if (TaskName != null) jobConnectWorkflow.TaskName = TaskName;
+                if (FormName != null) jobConnectWorkflow.FormName = FormName;
+                if (UploadBody != null) jobConnectWorkflow.UploadBody = UploadBody.Value;
+                if (UploadAttachments != null) jobConnectWorkflow.UploadAttachments = UploadAttachments.Value;
+                if (BodyWorkflowField != null) jobConnectWorkflow.BodyWorkflowField = BodyWorkflowField;
+                if (AttachmentsWorkflowField != null) jobConnectWorkflow.AttachmentsWorkflowField = AttachmentsWorkflowField;
+            }
+            if (job is TC.JobConnections jobConnections)
+            {
+                if (CancelUploadOnError != null) jobConnections.CancelUploadOnError = CancelUploadOnError.Value;
+                if (PublishFiles != null) jobConnections.PublishFiles = PublishFiles.Value;
+                if (RetrieveDDL != null) jobConnections.RetrieveDDL = RetrieveDDL.Value;
+                if (AddUrlToBody != null) jobConnections.AddUrlToBody = AddUrlToBody.Value;
+                if (RemoveAttachments != null) jobConnections.RemoveAttachments = RemoveAttachments.Value;
+                if (JobSuccessCriterion != null) jobConnections.JobSuccessCriterion = JobSuccessCriterion.Value;
+            }
+            if (job is TC.JobConvertBase jobConvertBase)
+            {
+                if (AttachmentSizeMax != null) jobConvertBase.AttachmentSizeMax = AttachmentSizeMax.Value;
+                if (AttachmentSizeMin != null) jobConvertBase.AttachmentSizeMin = AttachmentSizeMin.Value;
+                if (UseAttachmentMaxSize != null) jobConvertBase.UseAttachmentMaxSize = UseAttachmentMaxSize.Value;
+                if (UseAttachmentMinSize != null) jobConvertBase.UseAttachmentMinSize = UseAttachmentMinSize.Value;
+                if (UseFileType != null) jobConvertBase.UseFileType = UseFileType.Value;
+                if (KeepOriginal != null) jobConvertBase.KeepOriginal = KeepOriginal.Value;
+                if (IncludeLinkedAttas != null) jobConvertBase.IncludeLinkedAttas = IncludeLinkedAttas.Value;
+                if (CallTimeout != null) jobConvertBase.CallTimeout = CallTimeout.Value;
+                if (MaxSizeRatio != null) jobConvertBase.MaxSizeRatio = MaxSizeRatio.Value;
+                if (UseMaxSizeRatio != null) jobConvertBase.UseMaxSizeRatio = UseMaxSizeRatio.Value;
+                if (UseCallTimeout != null) jobConvertBase.UseCallTimeout = UseCallTimeout.Value;
+                if (RemoveOriginalExt != null) jobConvertBase.RemoveOriginalExt = RemoveOriginalExt.Value;
+                if (SingleOutputFile != null) jobConvertBase.SingleOutputFile = SingleOutputFile.Value;
+                if (SingleOutputFileName != null) jobConvertBase.SingleOutputFileName = SingleOutputFileName;
+                if (SingleConversionFailProducesError != null) jobConvertBase.SingleConversionFailProducesError = SingleConversionFailProducesError.Value;
+                if (job is TC.JobConvertCmdline jobConvertCmdline)
+                {
+                    if (FileExtension != null) jobConvertCmdline.FileExtension = FileExtension;
+                }
+            }
+            if (job is TC.JobClerkAction jobClerkAction)
+            {
+                if (MaxDeputyCascading != null) jobClerkAction.MaxDeputyCascading = MaxDeputyCascading.Value;
+                if (AlwaysProcessOnResend != null) jobClerkAction.AlwaysProcessOnResend = AlwaysProcessOnResend.Value;
+            }
+            if (job is TC.JobCheckServerProc jobCheckServerProc)
+            {
+                if (InvalidNotifyAdmin != null) jobCheckServerProc.InvalidNotifyAdmin = InvalidNotifyAdmin.Value;
+                if (SelfNotifyAdmin != null) jobCheckServerProc.SelfNotifyAdmin = SelfNotifyAdmin.Value;
+            }
+            if (job is TC.JobBridgeGenericEP jobBridgeGenericEP)
+            {
+                if (ModifyMail != null) jobBridgeGenericEP.ModifyMail = ModifyMail.Value;
+                if (ReplaceAttachment != null) jobBridgeGenericEP.ReplaceAttachment = ReplaceAttachment.Value;
+                if (AttachmentSuffix != null) jobBridgeGenericEP.AttachmentSuffix = AttachmentSuffix;
+                if (PrependUrl != null) jobBridgeGenericEP.PrependUrl = PrependUrl.Value;
+            }
+            if (job is TC.JobBridgeAzureBlob jobBridgeAzureBlob)
+            {
+                if (ConnectionString != null) jobBridgeAzureBlob.ConnectionString = ConnectionString;
+                if (BlobContainerName != null) jobBridgeAzureBlob.BlobContainerName = BlobContainerName;
+                if (BlobRelativePath != null) jobBridgeAzureBlob.BlobRelativePath = BlobRelativePath;
+                if (BlobNameTemplate != null) jobBridgeAzureBlob.BlobNameTemplate = BlobNameTemplate;
+                if (OverwriteExisting != null) jobBridgeAzureBlob.OverwriteExisting = OverwriteExisting.Value;
+                if (ExportAttachments != null) jobBridgeAzureBlob.ExportAttachments = ExportAttachments.Value;
+            }
+            if (job is TC.JobWDVirus jobWDVirus)
+            {
+                if (SearchInArchives != null) jobWDVirus.SearchInArchives = SearchInArchives.Value;
+                if (SearchInBody != null) jobWDVirus.SearchInBody = SearchInBody.Value;
+                if (CleanVirus != null) jobWDVirus.CleanVirus = CleanVirus.Value;
+                if (UseMD5Hash != null) jobWDVirus.UseMD5Hash = UseMD5Hash.Value;
+                if (UseSHA256 != null) jobWDVirus.UseSHA256 = UseSHA256.Value;
+                if (UseSHA512 != null) jobWDVirus.UseSHA512 = UseSHA512.Value;
+                if (ScanMode != null) jobWDVirus.ScanMode = ScanMode.Value;
+                if (job is TC.JobAVAPI jobAVAPI)
+                {
+                    if (RescanStartTimes != null) jobAVAPI.RescanStartTimes = ConvertSellenorTimer(RescanStartTimes);
+                    if (SMTPInjectEnabled != null) jobAVAPI.SMTPInjectEnabled = SMTPInjectEnabled.Value;
+                    if (SMTPServer_wstr != null) jobAVAPI.SMTPServer = SMTPServer_wstr;
+                    if (SMTPPort != null) jobAVAPI.SMTPPort = SMTPPort.Value;
+                    if (UseScheduledMode != null) jobAVAPI.UseScheduledMode = UseScheduledMode.Value;
+                }
             }
         }
 
         /// <summary>
-        /// Writes the embedded linked objects that have an export entry; a null field leaves the
-        /// stored link as it was.
+        /// Writes the linked objects back as FillAutomatically reads them: a member with an export
+        /// entry is embedded (created when missing, of the schema the object names) from its object,
+        /// one with a null entry linked to the referenced object; without an entry, or with nothing
+        /// sent, the stored link stays.
         /// </summary>
         public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
         {
             var job = (TC.JobBase)entity;
             base.ExportReferencedObjects(ctx, job);
-            ExportSingle<SLAMA, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMASen, ECSLAMASen);
-            ExportSingle<SLAMA, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMARec, ECSLAMARec);
+            ExportSingle<ConditionBase, ConditionBase.ReferenceObject, TC.CndLogical>(ctx, job, TC.JobBase.MemberSchema.Condition, Condition, Condition_Ref);
+            ExportSingle<SLAMA, SLAMA.ReferenceObject, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMASen, ECSLAMASen, ECSLAMASen_Ref);
+            ExportSingle<SLAMA, SLAMA.ReferenceObject, TC.SLAMA>(ctx, job, TC.JobBase.MemberSchema.ECSLAMARec, ECSLAMARec, ECSLAMARec_Ref);
+            ExportSingle<ChainBase, ChainBase.ReferenceObject, TC.ChainBase>(ctx, job, TC.JobBase.MemberSchema.Chain, Chain, Chain_Ref);
+            ExportMulti<ToolServer, ToolServer.ReferenceObject, TC.ToolServer>(ctx, job, TC.JobBase.MemberSchema.ExcludedServers, ExcludedServers, ExcludedServers_Ref);
+            ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobBase.MemberSchema.ASJobSuccessful, ASJobSuccessful, ASJobSuccessful_Ref);
+            ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobBase.MemberSchema.ASJobError, ASJobError, ASJobError_Ref);
+            ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobBase.MemberSchema.ASJobRestricted, ASJobRestricted, ASJobRestricted_Ref);
+            ExportSingle<PwdMgmtJob, PwdMgmtJob.ReferenceObject, TC.PwdMgmtJob>(ctx, job, TC.JobBase.MemberSchema.PasswordManagement, PasswordManagement, PasswordManagement_Ref);
+            ExportSingle<ConditionBase, ConditionBase.ReferenceObject, TC.CndJobExecuted>(ctx, job, TC.JobBase.MemberSchema.CndJobExecuted, CndJobExecuted, CndJobExecuted_Ref);
+            if (job is TC.JobWebCryptSMTP)
+            {
+                ExportSingle<SMTPConnection, SMTPConnection.ReferenceObject, TC.SMTPConnection>(ctx, job, TC.JobWebCryptSMTP.MemberSchema.SMTPServer, SMTPServer_SMTPConnection, SMTPServer_SMTPConnection_Ref);
+            }
+            if (job is TC.JobWDUrlScan)
+            {
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegEx>(ctx, job, TC.JobWDUrlScan.MemberSchema.UrlRegEx, UrlRegEx, UrlRegEx_Ref);
+                ExportMulti<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPUrlScan>(ctx, job, TC.JobWDUrlScan.MemberSchema.UsedScanners, UsedScanners_EPUrlScan, UsedScanners_EPUrlScan_Ref);
+            }
+            if (job is TC.JobWDPdfProtect)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPPdfAnalyzer>(ctx, job, TC.JobWDPdfProtect.MemberSchema.Engine, Engine_EPPdfAnalyzer, Engine_EPPdfAnalyzer_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDPdfProtect.MemberSchema.ASPDFLoadError, ASPDFLoadError, ASPDFLoadError_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaWDPDFP>(ctx, job, TC.JobWDPdfProtect.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaWDPDFP, AttachmentFilter_FPSlamaAttaWDPDFP_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaWDPDFPArch>(ctx, job, TC.JobWDPdfProtect.MemberSchema.ArchiveSlama, ArchiveSlama_FPSlamaWDPDFPArch, ArchiveSlama_FPSlamaWDPDFPArch_Ref);
+            }
             if (job is TC.JobWDMailSize)
-                ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, ASSizeRestriction);
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDMailSize.MemberSchema.ASSizeRestriction, ASSizeRestriction, ASSizeRestriction_Ref);
+            }
+            if (job is TC.JobWDFPSize)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaSize>(ctx, job, TC.JobWDFPSize.MemberSchema.FPSlamasSize, FPSlamasSize, FPSlamasSize_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDFPSize.MemberSchema.ASSizeRestriction, ASSizeRestriction, ASSizeRestriction_Ref);
+            }
+            if (job is TC.JobWDFP)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobWDFP.MemberSchema.FPSlama, FPSlama, FPSlama_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDFP.MemberSchema.ASFPRestriction, ASFPRestriction, ASFPRestriction_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobWDFP.MemberSchema.ArchiveSlama, ArchiveSlama_FPSlama, ArchiveSlama_FPSlama_Ref);
+            }
+            if (job is TC.JobWDCleanMacro)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPOfficeAnalyzer>(ctx, job, TC.JobWDCleanMacro.MemberSchema.Engine, Engine_EPOfficeAnalyzer, Engine_EPOfficeAnalyzer_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaWDMacro>(ctx, job, TC.JobWDCleanMacro.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaWDMacro, AttachmentFilter_FPSlamaAttaWDMacro_Ref);
+            }
+            if (job is TC.JobWDChecker)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDChecker.MemberSchema.ASCheckRestricted, ASCheckRestricted, ASCheckRestricted_Ref);
+            }
+            if (job is TC.JobUserRequest)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobUserRequest.MemberSchema.ASUserRequest, ASUserRequest, ASUserRequest_Ref);
+            }
             if (job is TC.JobTrailer)
             {
-                ExportSingle<ActionBase, TC.ActionSequence>(ctx, job, TC.JobTrailer.MemberSchema.ASTrailerSuccess, ASTrailerSuccess);
-                if (ExportReferenceHandling.TryGetValue(TC.JobTrailer.MemberSchema.Footers, out ExportInfo footers) && footers != null && Footers != null)
+                ExportMulti<TrailerDocument, TrailerDocument.ReferenceObject, TC.TrailerDocument>(ctx, job, TC.JobTrailer.MemberSchema.Footers, Footers, Footers_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobTrailer.MemberSchema.ASTrailerSuccess, ASTrailerSuccess, ASTrailerSuccess_Ref);
+                ExportMulti<TrailerAtta, TrailerAtta.ReferenceObject, TC.TrailerAtta>(ctx, job, TC.JobTrailer.MemberSchema.Attachments, Attachments, Attachments_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExHeaderTrailer>(ctx, job, TC.JobTrailer.MemberSchema.Selectors, Selectors, Selectors_Ref);
+            }
+            if (job is TC.JobTestBase)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobTestBase.MemberSchema.ASTest, ASTest, ASTest_Ref);
+            }
+            if (job is TC.JobSpam)
+            {
+                ExportMulti<SpamCritBase, SpamCritBase.ReferenceObject, TC.SpamComCritBase>(ctx, job, TC.JobSpam.MemberSchema.CombinedCriteria, CombinedCriteria, CombinedCriteria_Ref);
+                ExportMulti<SpamCritBase, SpamCritBase.ReferenceObject, TC.SpamDefCritBase>(ctx, job, TC.JobSpam.MemberSchema.DefinitiveCriteria, DefinitiveCriteria, DefinitiveCriteria_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSpam.MemberSchema.ASSpamMedium, ASSpamMedium, ASSpamMedium_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSpam.MemberSchema.ASSpamHigh, ASSpamHigh, ASSpamHigh_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSpam.MemberSchema.ASSpamLow, ASSpamLow, ASSpamLow_Ref);
+            }
+            if (job is TC.JobSimpleAction)
+            {
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegEx>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExSender, RegExSender, RegExSender_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegEx>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExRecipients, RegExRecipients, RegExRecipients_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExHeader>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExHeaders, RegExHeaders, RegExHeaders_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExBody>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExBodies, RegExBodies, RegExBodies_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSimpleAction.MemberSchema.ASDone, ASDone, ASDone_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPMatchCallback>(ctx, job, TC.JobSimpleAction.MemberSchema.Callback, Callback, Callback_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobSimpleAction.MemberSchema.AttaSelector, AttaSelector, AttaSelector_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExAttachmentContent>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExAttaContent, RegExAttaContent, RegExAttaContent_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExAttachmentName>(ctx, job, TC.JobSimpleAction.MemberSchema.RegExAttaName, RegExAttaName, RegExAttaName_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPStellentExcerpter>(ctx, job, TC.JobSimpleAction.MemberSchema.StellentExcerpter, StellentExcerpter, StellentExcerpter_Ref);
+            }
+            if (job is TC.JobSharePoint)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPSharePoint>(ctx, job, TC.JobSharePoint.MemberSchema.EP, EP_EPSharePoint, EP_EPSharePoint_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSharePoint.MemberSchema.ASSPSuccess, ASSPSuccess, ASSPSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobSharePoint.MemberSchema.ASSPFailure, ASSPFailure, ASSPFailure_Ref);
+                ExportMulti<KeyValueMap, KeyValueMap.ReferenceObject, TC.KeyValueSP>(ctx, job, TC.JobSharePoint.MemberSchema.KeyValueMap, KeyValueMap, KeyValueMap_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaSP>(ctx, job, TC.JobSharePoint.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaSP, AttachmentFilter_FPSlamaAttaSP_Ref);
+            }
+            if (job is TC.JobSafe)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaSafe>(ctx, job, TC.JobSafe.MemberSchema.AttachmentCondition, AttachmentCondition_FPSlamaAttaSafe, AttachmentCondition_FPSlamaAttaSafe_Ref);
+                ExportSingle<LocationBase, LocationBase.ReferenceObject, TC.LocationBase>(ctx, job, TC.JobSafe.MemberSchema.SafeDatabase, SafeDatabase, SafeDatabase_Ref);
+            }
+            if (job is TC.JobRichtextToMime)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRichtextToMime.MemberSchema.ASRichTextToMimeSuccess, ASRichTextToMimeSuccess, ASRichTextToMimeSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRichtextToMime.MemberSchema.ASRichTextToMimeError, ASRichTextToMimeError, ASRichTextToMimeError_Ref);
+            }
+            if (job is TC.JobRPost)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRPost.MemberSchema.ASRPostSuccess, ASRPostSuccess, ASRPostSuccess_Ref);
+            }
+            if (job is TC.JobRemoteProcess)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPRemoteProcess>(ctx, job, TC.JobRemoteProcess.MemberSchema.Connection, Connection, Connection_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRemoteProcess.MemberSchema.ActionSuccess, ActionSuccess, ActionSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRemoteProcess.MemberSchema.ActionRestricted, ActionRestricted, ActionRestricted_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobRemoteProcess.MemberSchema.ActionError, ActionError, ActionError_Ref);
+            }
+            if (job is TC.JobPdfCryptVer)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPPdfCrypt2>(ctx, job, TC.JobPdfCryptVer.MemberSchema.Engine, Engine_EPPdfCrypt2, Engine_EPPdfCrypt2_Ref);
+            }
+            if (job is TC.JobPdfCryptSigEnc)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPPdfCrypt2>(ctx, job, TC.JobPdfCryptSigEnc.MemberSchema.Engine, Engine_EPPdfCrypt2, Engine_EPPdfCrypt2_Ref);
+                ExportSingle<PdfRestrictions, PdfRestrictions.ReferenceObject, TC.PdfRestrictions>(ctx, job, TC.JobPdfCryptSigEnc.MemberSchema.Restrictions, Restrictions, Restrictions_Ref);
+            }
+            if (job is TC.JobPdfCrypt2)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPPdfCrypt2>(ctx, job, TC.JobPdfCrypt2.MemberSchema.Engine, Engine_EPPdfCrypt2, Engine_EPPdfCrypt2_Ref);
+                ExportSingle<PdfCrypt2Tpl, PdfCrypt2Tpl.ReferenceObject, TC.PdfCrypt2TplResultMail>(ctx, job, TC.JobPdfCrypt2.MemberSchema.ResultMailBody, ResultMailBody, ResultMailBody_Ref);
+                ExportSingle<PdfCrypt2Tpl, PdfCrypt2Tpl.ReferenceObject, TC.PdfCrypt2TplHeader>(ctx, job, TC.JobPdfCrypt2.MemberSchema.Header, Header, Header_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaPdfC2>(ctx, job, TC.JobPdfCrypt2.MemberSchema.AttachmentCondition, AttachmentCondition_FPSlamaAttaPdfC2, AttachmentCondition_FPSlamaAttaPdfC2_Ref);
+                ExportSingle<PdfRestrictions, PdfRestrictions.ReferenceObject, TC.PdfRestrictions>(ctx, job, TC.JobPdfCrypt2.MemberSchema.Restrictions, Restrictions, Restrictions_Ref);
+            }
+            if (job is TC.JobPDFCrypt)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPPDFCrypt>(ctx, job, TC.JobPDFCrypt.MemberSchema.MyEPPDFCrypt, MyEPPDFCrypt, MyEPPDFCrypt_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobPDFCrypt.MemberSchema.ASDone, ASDone, ASDone_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobPDFCrypt.MemberSchema.ASError, ASError, ASError_Ref);
+            }
+            if (job is TC.JobJournaling)
+            {
+                ExportSingle<AddressListBase, AddressListBase.ReferenceObject, TC.AddressList>(ctx, job, TC.JobJournaling.MemberSchema.RecipientList, RecipientList, RecipientList_Ref);
+            }
+            if (job is TC.JobIDGard)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPIDGard>(ctx, job, TC.JobIDGard.MemberSchema.EP, EP_EPIDGard, EP_EPIDGard_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobIDGard.MemberSchema.ASIDGSuccess, ASIDGSuccess, ASIDGSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobIDGard.MemberSchema.ASIDGFailure, ASIDGFailure, ASIDGFailure_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaIDG>(ctx, job, TC.JobIDGard.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaIDG, AttachmentFilter_FPSlamaAttaIDG_Ref);
+            }
+            if (job is TC.JobExtractVariable)
+            {
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.ExtractedVariable>(ctx, job, TC.JobExtractVariable.MemberSchema.Variables, Variables, Variables_Ref);
+            }
+            if (job is TC.JobDLPReview)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaDLPRev>(ctx, job, TC.JobDLPReview.MemberSchema.AttachmentCondition, AttachmentCondition_FPSlamaAttaDLPRev, AttachmentCondition_FPSlamaAttaDLPRev_Ref);
+            }
+            if (job is TC.JobDLPCollect)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaDLPCol>(ctx, job, TC.JobDLPCollect.MemberSchema.AttachmentCondition, AttachmentCondition_FPSlamaAttaDLPCol, AttachmentCondition_FPSlamaAttaDLPCol_Ref);
+                ExportSingle<DLPCollectConfig, DLPCollectConfig.ReferenceObject, TC.DLPCollectConfig>(ctx, job, TC.JobDLPCollect.MemberSchema.CollectConfig, CollectConfig, CollectConfig_Ref);
+            }
+            if (job is TC.JobDLPAnalyse)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaDLPAna>(ctx, job, TC.JobDLPAnalyse.MemberSchema.AttachmentCondition, AttachmentCondition_FPSlamaAttaDLPAna, AttachmentCondition_FPSlamaAttaDLPAna_Ref);
+                ExportSingle<DLPCollectConfig, DLPCollectConfig.ReferenceObject, TC.DLPCollectConfig>(ctx, job, TC.JobDLPAnalyse.MemberSchema.CollectConfig, CollectConfig, CollectConfig_Ref);
+                ExportMulti<DLPCritBase, DLPCritBase.ReferenceObject, TC.DLPCritBase>(ctx, job, TC.JobDLPAnalyse.MemberSchema.AnalyseCriteria, AnalyseCriteria, AnalyseCriteria_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobDLPAnalyse.MemberSchema.ASDLPAUnrestricted, ASDLPAUnrestricted, ASDLPAUnrestricted_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobDLPAnalyse.MemberSchema.ASDLPAWarning, ASDLPAWarning, ASDLPAWarning_Ref);
+            }
+            if (job is TC.JobDlpAi)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobDlpAi.MemberSchema.ASProbable, ASProbable, ASProbable_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPAiClassifier>(ctx, job, TC.JobDlpAi.MemberSchema.Classifier, Classifier, Classifier_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPAiGuardrail>(ctx, job, TC.JobDlpAi.MemberSchema.Guardrail, Guardrail, Guardrail_Ref);
+                ExportSingle<KeyValueMap, KeyValueMap.ReferenceObject, TC.NamedPrompt>(ctx, job, TC.JobDlpAi.MemberSchema.UsedPrompt, UsedPrompt, UsedPrompt_Ref);
+            }
+            if (job is TC.JobDecompression)
+            {
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaDecomp>(ctx, job, TC.JobDecompression.MemberSchema.FileSelector, FileSelector, FileSelector_Ref);
+                ExportSingle<DecompressionOptions, DecompressionOptions.ReferenceObject, TC.DecompressionOptions>(ctx, job, TC.JobDecompression.MemberSchema.Options, Options_DecompressionOptions, Options_DecompressionOptions_Ref);
+            }
+            if (job is TC.JobDCC)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobDCC.MemberSchema.ASDCCRestriction, ASDCCRestriction, ASDCCRestriction_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPDCC>(ctx, job, TC.JobDCC.MemberSchema.DCCProg, DCCProg, DCCProg_Ref);
+            }
+            if (job is TC.JobCWXBlock)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCWXBlock.MemberSchema.ASImageRestriction, ASImageRestriction, ASImageRestriction_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPXBlock>(ctx, job, TC.JobCWXBlock.MemberSchema.ProgramXBlock, ProgramXBlock, ProgramXBlock_Ref);
+            }
+            if (job is TC.JobCWRecipientCount)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCWRecipientCount.MemberSchema.ASRecipientRestriction, ASRecipientRestriction, ASRecipientRestriction_Ref);
+            }
+            if (job is TC.JobCWCreditCard)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPCreditCard>(ctx, job, TC.JobCWCreditCard.MemberSchema.EP, EP_EPCreditCard, EP_EPCreditCard_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobCWCreditCard.MemberSchema.AttachmentSelection, AttachmentSelection, AttachmentSelection_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobCWCreditCard.MemberSchema.ArchiveExclusion, ArchiveExclusion, ArchiveExclusion_Ref);
+                ExportSingle<CreditCardOptions, CreditCardOptions.ReferenceObject, TC.CreditCardOptions>(ctx, job, TC.JobCWCreditCard.MemberSchema.Options, Options_CreditCardOptions, Options_CreditCardOptions_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCWCreditCard.MemberSchema.ASFound, ASFound, ASFound_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPStellentExcerpter>(ctx, job, TC.JobCWCreditCard.MemberSchema.StellentExcerpter, StellentExcerpter, StellentExcerpter_Ref);
+            }
+            if (job is TC.JobCWContent)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCWContent.MemberSchema.ASContentRestriction, ASContentRestriction, ASContentRestriction_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobCWContent.MemberSchema.ArchiveSlama, ArchiveSlama_FPSlama, ArchiveSlama_FPSlama_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobCWContent.MemberSchema.FPSlama, FPSlama, FPSlama_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPStellentExcerpter>(ctx, job, TC.JobCWContent.MemberSchema.StellentExcerpter, StellentExcerpter, StellentExcerpter_Ref);
+                ExportMulti<WordList, WordList.ReferenceObject, TC.WordList>(ctx, job, TC.JobCWContent.MemberSchema.ForbiddenWordLists, ForbiddenWordLists, ForbiddenWordLists_Ref);
+                ExportMulti<WordList, WordList.ReferenceObject, TC.WordList>(ctx, job, TC.JobCWContent.MemberSchema.AllowedWordLists, AllowedWordLists, AllowedWordLists_Ref);
+            }
+            if (job is TC.JobCWAddress)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCWAddress.MemberSchema.ASAddressRestriction, ASAddressRestriction, ASAddressRestriction_Ref);
+                ExportSingle<SMTPConnection, SMTPConnection.ReferenceObject, TC.SMTPConnection>(ctx, job, TC.JobCWAddress.MemberSchema.SMTPProbe, SMTPProbe, SMTPProbe_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegEx>(ctx, job, TC.JobCWAddress.MemberSchema.RegExSender, RegExSender, RegExSender_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegEx>(ctx, job, TC.JobCWAddress.MemberSchema.RegExRecipients, RegExRecipients, RegExRecipients_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExHeader>(ctx, job, TC.JobCWAddress.MemberSchema.RegExHeaders, RegExHeaders, RegExHeaders_Ref);
+                ExportMulti<RegEx, RegEx.ReferenceObject, TC.RegExBody>(ctx, job, TC.JobCWAddress.MemberSchema.RegExBodies, RegExBodies, RegExBodies_Ref);
+            }
+            if (job is TC.JobCryptProImport)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCryptProImport.MemberSchema.ASCryptProImportFailed, ASCryptProImportFailed, ASCryptProImportFailed_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWinCert>(ctx, job, TC.JobCryptProImport.MemberSchema.WinCertEngine, WinCertEngine, WinCertEngine_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPKMS>(ctx, job, TC.JobCryptProImport.MemberSchema.KMSEngine, KMSEngine, KMSEngine_Ref);
+                ExportSingle<CryptProImportConf, CryptProImportConf.ReferenceObject, TC.CryptProImportConf>(ctx, job, TC.JobCryptProImport.MemberSchema.Config, Config, Config_Ref);
+            }
+            if (job is TC.JobCrypt)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCrypt.MemberSchema.ASCryptSuccess, ASCryptSuccess, ASCryptSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCrypt.MemberSchema.ASError, ASError, ASError_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPCrypt>(ctx, job, TC.JobCrypt.MemberSchema.Program, Program, Program_Ref);
+                if (job is TC.JobCryptOutgoing)
                 {
-                    Services.SetChangeLogObject<JobBase, TrailerDocument>(this, TC.JobTrailer.MemberSchema.Footers, Footers, footers.LogAsReference);
-                    Services.SetMultiObject<TrailerDocument, TC.TrailerDocument>(ctx, Footers, job, TC.JobTrailer.MemberSchema.Footers, IsCreating(job), footers);
+                    ExportMulti<CryptChannelMap, CryptChannelMap.ReferenceObject, TC.CryptChannelMap>(ctx, job, TC.JobCryptOutgoing.MemberSchema.ChannelMap, ChannelMap, ChannelMap_Ref);
                 }
+                if (job is TC.JobCryptImport)
+                {
+                    ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCryptImport.MemberSchema.ASSuccess, ASSuccess, ASSuccess_Ref);
+                }
+            }
+            if (job is TC.JobCoRE)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobCoRE.MemberSchema.ASCoReRestriction, ASCoReRestriction, ASCoReRestriction_Ref);
+                ExportSingle<ClassificatorBase, ClassificatorBase.ReferenceObject, TC.ClassificatorBase>(ctx, job, TC.JobCoRE.MemberSchema.Classificator, Classificator, Classificator_Ref);
+            }
+            if (job is TC.JobConnectWorkflow)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWorkflow>(ctx, job, TC.JobConnectWorkflow.MemberSchema.EP, EP_EPWorkflow, EP_EPWorkflow_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConnectWorkflow.MemberSchema.ASConWFSuccess, ASConWFSuccess, ASConWFSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConnectWorkflow.MemberSchema.ASConWFFailure, ASConWFFailure, ASConWFFailure_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaWF>(ctx, job, TC.JobConnectWorkflow.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaWF, AttachmentFilter_FPSlamaAttaWF_Ref);
+                ExportMulti<KeyValueMap, KeyValueMap.ReferenceObject, TC.KeyValueWF>(ctx, job, TC.JobConnectWorkflow.MemberSchema.CustomFieldMappings, CustomFieldMappings, CustomFieldMappings_Ref);
+            }
+            if (job is TC.JobConnections)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPConnections>(ctx, job, TC.JobConnections.MemberSchema.EP, EP_EPConnections, EP_EPConnections_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConnections.MemberSchema.ASCONSuccess, ASCONSuccess, ASCONSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConnections.MemberSchema.ASCONFailure, ASCONFailure, ASCONFailure_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaCon>(ctx, job, TC.JobConnections.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaCon, AttachmentFilter_FPSlamaAttaCon_Ref);
+            }
+            if (job is TC.JobConvertBase)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConvertBase.MemberSchema.ASConvertSuccess, ASConvertSuccess, ASConvertSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobConvertBase.MemberSchema.ASConvertError, ASConvertError, ASConvertError_Ref);
+                ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, job, TC.JobConvertBase.MemberSchema.FileType, FileType, FileType_Ref);
+                if (job is TC.JobConvertCmdline)
+                {
+                    ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPRun>(ctx, job, TC.JobConvertCmdline.MemberSchema.RunApplication, RunApplication, RunApplication_Ref);
+                }
+                if (job is TC.JobConvertToPDF)
+                {
+                    ExportSingle<ConvPDFOptions, ConvPDFOptions.ReferenceObject, TC.ConvPDFOptions>(ctx, job, TC.JobConvertToPDF.MemberSchema.Options, Options_ConvPDFOptions, Options_ConvPDFOptions_Ref);
+                }
+                if (job is TC.JobCompression)
+                {
+                    ExportSingle<CompressionOptions, CompressionOptions.ReferenceObject, TC.CompressionOptions>(ctx, job, TC.JobCompression.MemberSchema.Options, Options_CompressionOptions, Options_CompressionOptions_Ref);
+                }
+            }
+            if (job is TC.JobClerkJournal)
+            {
+                ExportSingle<LocationBase, LocationBase.ReferenceObject, TC.LocationBase>(ctx, job, TC.JobClerkJournal.MemberSchema.RetainDatabase, RetainDatabase, RetainDatabase_Ref);
+            }
+            if (job is TC.JobBridgeGenericEP)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.ASBridgeSuccess, ASBridgeSuccess, ASBridgeSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.ASBridgeRestriction, ASBridgeRestriction, ASBridgeRestriction_Ref);
+                ExportSingle<InformationBase, InformationBase.ReferenceObject, TC.BridgeReplaceText>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.ReplaceURLText, ReplaceURLText, ReplaceURLText_Ref);
+                ExportSingle<InformationBase, InformationBase.ReferenceObject, TC.BridgeReplaceText>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.ReplaceAttachmentText, ReplaceAttachmentText, ReplaceAttachmentText_Ref);
+                ExportSingle<CustomProperty, CustomProperty.ReferenceObject, TC.CustomProperty>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.CustomPropertyData, CustomPropertyData, CustomPropertyData_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPBridge>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.BridgeEngine, BridgeEngine, BridgeEngine_Ref);
+                ExportSingle<MailExport, MailExport.ReferenceObject, TC.MailExport>(ctx, job, TC.JobBridgeGenericEP.MemberSchema.MailExportData, MailExportData, MailExportData_Ref);
+            }
+            if (job is TC.JobBridgeAzureBlob)
+            {
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPBridgeAzureBlob>(ctx, job, TC.JobBridgeAzureBlob.MemberSchema.Engine, Engine_EPBridgeAzureBlob, Engine_EPBridgeAzureBlob_Ref);
+            }
+            if (job is TC.JobWDVirus)
+            {
+                ExportMulti<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPAntivirus>(ctx, job, TC.JobWDVirus.MemberSchema.UsedScanners, UsedScanners_EPAntivirus, UsedScanners_EPAntivirus_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDVirus.MemberSchema.ASClean, ASClean, ASClean_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDVirus.MemberSchema.ASVirus, ASVirus, ASVirus_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDVirus.MemberSchema.ASDenied, ASDenied, ASDenied_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobWDVirus.MemberSchema.ASCustom, ASCustom, ASCustom_Ref);
+                if (job is TC.JobWDVirusSandbox)
+                {
+                    ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaWDSandbox>(ctx, job, TC.JobWDVirusSandbox.MemberSchema.SandboxAttachmentFilter, SandboxAttachmentFilter, SandboxAttachmentFilter_Ref);
+                }
+                if (job is TC.JobWDVirusFP)
+                {
+                    ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlamaAttaWDVirus>(ctx, job, TC.JobWDVirusFP.MemberSchema.AttachmentFilter, AttachmentFilter_FPSlamaAttaWDVirus, AttachmentFilter_FPSlamaAttaWDVirus_Ref);
+                }
+                if (job is TC.JobAVAPI)
+                {
+                    ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobAVAPI.MemberSchema.ASAvapiError, ASAvapiError, ASAvapiError_Ref);
+                    ExportSingle<ToolServer, ToolServer.ReferenceObject, TC.ToolServer>(ctx, job, TC.JobAVAPI.MemberSchema.Server, Server, Server_Ref);
+                    ExportMulti<AVAPIConfiguration, AVAPIConfiguration.ReferenceObject, TC.AVAPIConfiguration>(ctx, job, TC.JobAVAPI.MemberSchema.StoreConfigurations, StoreConfigurations, StoreConfigurations_Ref);
+                    ExportSingle<EWSScanConfiguration, EWSScanConfiguration.ReferenceObject, TC.EWSScanConfiguration>(ctx, job, TC.JobAVAPI.MemberSchema.EWSScanConfiguration, EWSScanConfiguration, EWSScanConfiguration_Ref);
+                }
+            }
+            if (job is TC.JobArchive)
+            {
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobArchive.MemberSchema.ASSuccess, ASSuccess, ASSuccess_Ref);
+                ExportSingle<ActionBase, ActionBase.ReferenceObject, TC.ActionSequence>(ctx, job, TC.JobArchive.MemberSchema.ASError, ASError, ASError_Ref);
+                ExportSingle<MailExport, MailExport.ReferenceObject, TC.MailExport>(ctx, job, TC.JobArchive.MemberSchema.MailExportData, MailExportData, MailExportData_Ref);
+                ExportSingle<IndexTable, IndexTable.ReferenceObject, TC.IndexTable>(ctx, job, TC.JobArchive.MemberSchema.ArchiveIndexTable, ArchiveIndexTable, ArchiveIndexTable_Ref);
+                ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPKAIArchive>(ctx, job, TC.JobArchive.MemberSchema.ArchiveEngine, ArchiveEngine, ArchiveEngine_Ref);
             }
         }
 
-        private void ExportSingle<TPoco, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, TPoco value)
-            where TPoco : SellenorDBEntityTC where TGemini : TC.SellenorDBEntityTC, new()
+        private void ExportSingle<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, TPoco value, TRef reference)
+            where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
         {
-            if (!ExportReferenceHandling.ContainsKey(member) || ExportReferenceHandling[member] == null || value == null) return;
-            Services.SetChangeLogObject<JobBase, TPoco>(this, member, value, ExportReferenceHandling[member].LogAsReference);
-            Services.SetSingleObject<TPoco, TGemini>(ctx, value, job, member, IsCreating(job), ExportReferenceHandling[member]);
+            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
+            if (info != null && value != null)
+            {
+                value._UseSchemaNameOnCreation = true;
+                Services.SetChangeLogObject<JobBase, TPoco>(this, member, value, info.LogAsReference);
+                Services.SetSingleObject<TPoco, TGemini>(ctx, value, job, member, IsCreating(job), info);
+            }
+            else if (info == null && reference != null)
+            {
+                Services.SetChangeLogReference<JobBase, TRef>(this, member, reference);
+                Services.SetSingleReference<TRef, TGemini>(ctx, reference, job, member);
+            }
+        }
+
+        private void ExportMulti<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, List<TPoco> values, List<TRef> references)
+            where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
+        {
+            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
+            if (info != null && values != null)
+            {
+                values.ForEach(value => value._UseSchemaNameOnCreation = true);
+                Services.SetChangeLogObject<JobBase, TPoco>(this, member, values, info.LogAsReference);
+                Services.SetMultiObject<TPoco, TGemini>(ctx, values, job, member, IsCreating(job), info);
+            }
+            else if (info == null && references != null)
+            {
+                Services.SetChangeLogReference<JobBase, TRef>(this, member, references);
+                Services.SetMultiReference<TRef, TGemini>(ctx, references, job, member);
+            }
         }
 
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
