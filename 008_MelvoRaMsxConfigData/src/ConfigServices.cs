@@ -32,8 +32,8 @@ namespace MelvoRa.Msx.ConfigData {
 		/// set before the database is closed, so the returned context works without the underlying
 		/// database staying open.
 		/// </summary>
-		static SellenorDBContext _LoadCtxFromString (string xmldata, Action<SellenorRFLSchemaSet> FRegisterSchema) {
-			SellenorDBDatabase db = new SellenorDBDatabaseXML (xmldata);
+		static SellenorDBContext _LoadCtxFromString (string xmldata, Action<SellenorRFLSchemaSet> FRegisterSchema, SellenorDBDatabaseXML.Options opt=null) {
+			SellenorDBDatabase db = new SellenorDBDatabaseXML (xmldata, opt);
 			db.CryptEngine = new SellenorDBCrypt();
 			FRegisterSchema(db.SchemaSet);
 			db.Open();
@@ -51,9 +51,10 @@ namespace MelvoRa.Msx.ConfigData {
 		/// </summary>
 		/// <returns>The loaded context.</returns>
 		/// <param name="xmldata">The xml data.</param>
-		public static SellenorDBContext LoadCtxFromString(string xmldata)
+		/// <param name="opt">The reader's options (e.g. to keep the runtime members), else its defaults.</param>
+		public static SellenorDBContext LoadCtxFromString(string xmldata, SellenorDBDatabaseXML.Options opt=null)
 		{
-			return _LoadCtxFromString(xmldata, TC.Root.RegisterSchema);
+			return _LoadCtxFromString(xmldata, TC.Root.RegisterSchema, opt);
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace WebClient.Tests
         /// <summary>Puts a configuration on the mail server, as the configuration area uploads it.</summary>
         internal static void Upload(SellenorDBContext ctx)
         {
-            string config = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options());
+            string config = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options { IgnoreNonPersistant = false });
             Call(HttpMethod.Post, "api/tellavel/configuration/lock", TokenType.Single);
             Call(HttpMethod.Put, "api/tellavel/configuration/upload", TokenType.Single, "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(config)) + "\"}");
             Call(HttpMethod.Post, "api/tellavel/configuration/unlock", TokenType.Single);
@@ -41,9 +41,9 @@ namespace WebClient.Tests
             return response.Content == null ? "" : AreaTests.Body(response, HttpStatusCode.OK);
         }
 
-        /// <summary>The mail server's configuration, as the configuration area downloads it.</summary>
-        internal static SellenorDBContext Configuration() =>
-            MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single));
+        /// <summary>The mail server's configuration, as the configuration area downloads it (with its runtime members, the jobs' JobType).</summary>
+        internal static SellenorDBContext Configuration() => MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(
+            Call(HttpMethod.Get, "api/tellavel/configuration/download", TokenType.Single), new SellenorDBDatabaseXML.Options { IgnoreNonPersistant = false });
 
         [Fact]
         public void TrailerPreview_TheMailServersTrailerJobAddsItsDocumentToTheMail()

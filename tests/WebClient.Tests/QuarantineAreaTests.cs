@@ -56,7 +56,7 @@ namespace WebClient.Tests
             location.DisplayName = "quarantine area location";
             location.ShowInUserQuarantine = location.ShowInOutboundQuarantine = true;
             ctx.UpdateEntity(location);
-            string config = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options())));
+            string config = Convert.ToBase64String(Encoding.UTF8.GetBytes(SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options { IgnoreNonPersistant = false })));
             string token = AreaTests.Container.Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Single });
             AreaTests.Send(HttpMethod.Post, "api/tellavel/configuration/lock", null, token);
             AreaTests.Send(HttpMethod.Put, "api/tellavel/configuration/upload", "{\"Data\":\"" + config + "\"}", token);

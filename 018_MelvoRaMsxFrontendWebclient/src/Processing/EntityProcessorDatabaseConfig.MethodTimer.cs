@@ -156,7 +156,8 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
                 RegisterSchemata(parsedContext.SchemaSet);
             } else {
                 var database = new Gemini.Serializer.xml.SellenorDBDatabaseXML(data, new Gemini.Serializer.xml.SellenorDBDatabaseXML.Options {
-                    IgnoreMasterId = _registrationMethods.IgnoreMasterId
+                    IgnoreMasterId = _registrationMethods.IgnoreMasterId,
+                    IgnoreNonPersistant = false
                 });
                 RegisterSchemata(database.SchemaSet);
                 // The crypt engine must be set before Open so the stored content is read with it.
@@ -194,7 +195,8 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
         try {
             string data = Gemini.Serializer.xml.SellenorDBSerializerXML.SerializeToString(ctx, new() {
                 CryptEngine = ConfigurationCryptEngine,
-                IgnoreMasterId = _registrationMethods.IgnoreMasterId
+                IgnoreMasterId = _registrationMethods.IgnoreMasterId,
+                IgnoreNonPersistant = false
             });
             // Uses the same crypt engine as loading, so saved content can be read back by
             // LoadConfig.

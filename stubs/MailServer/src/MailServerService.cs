@@ -66,7 +66,8 @@ namespace MailServer
         // as tenant provisioning points them at the tenant's (018 TenantService.UpdateTenantConfig).
         static string Installed(string configuration, DatabaseConnection database)
         {
-            var ctx = MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(configuration);
+            // with the runtime members (the jobs' JobType), which the mail server knows and the web client reads
+            var ctx = MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(configuration, new MelvoRa.Gemini.Serializer.xml.SellenorDBDatabaseXML.Options { IgnoreNonPersistant = false });
             var db = ctx.CreateInstance<TC.DBConnection>();
             db.DisplayName = "Default database";
             db.DBType = (long)database.Type;
@@ -76,7 +77,7 @@ namespace MailServer
             domain.StatisticsDB = domain.WhitelistDB = domain.ClerkConfiguration = domain.Licensing = db;
             domain.UQCollector.Database = domain.AQCollector.Database = domain.RQCollector.Database = db;
             ctx.UpdateChangedEntities(true);
-            return MelvoRa.Msx.ConfigData.ConfigServices.GetConfigXML(ctx);
+            return MelvoRa.Msx.ConfigData.ConfigServices.GetConfigXML(ctx, new MelvoRa.Gemini.Serializer.xml.SellenorDBSerializerXML.Options { IgnoreNonPersistant = false });
         }
 
         void Store(string configuration)
