@@ -2486,22 +2486,5 @@ namespace TC.Poco {
          ExportSingle<WebServiceDefinition, WebServiceDefinition.ReferenceObject, TC.WebServiceDefinition>(ctx, target, TC.EPKMS.MemberSchema.WebServicePrivate, this.WebServicePrivate, this.WebServicePrivate_Ref);
          ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWinCert>(ctx, target, TC.EPKMS.MemberSchema.SMIMECache, this.SMIMECache, this.SMIMECache_Ref);
       }
-
-      /// <summary>
-      /// A non-null entry embeds the sent object (and creates it when missing), a null entry links the referenced one.
-      /// Without an entry, or without a sent object or reference, the relation stays as stored.
-      /// </summary>
-      private void ExportSingle<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.ExternalProgram target, MelvoRa.Gemini.SellenorRFLSchemaElement se, TPoco obj, TRef objRef)
-         where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new() {
-         if (!this.ExportReferenceHandling.TryGetValue(se, out var exportInfo)) return;
-         if (exportInfo != null && obj != null) {
-            Services.SetChangeLogObject(this, se, obj, exportInfo.LogAsReference);
-            Services.SetSingleObject<TPoco, TGemini>(ctx, obj, target, se, this.IsCreating(target), exportInfo);
-         }
-         else if (exportInfo == null && objRef != null) {
-            Services.SetChangeLogReference(this, se, objRef);
-            Services.SetSingleReference<TRef, TGemini>(ctx, objRef, target, se);
-         }
-      }
    }
 }

@@ -1977,23 +1977,6 @@ namespace TC.Poco
             }
         }
 
-        private void ExportSingle<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, TPoco value, TRef reference)
-            where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
-        {
-            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
-            if (info != null && value != null)
-            {
-                value._UseSchemaNameOnCreation = true;
-                Services.SetChangeLogObject<JobBase, TPoco>(this, member, value, info.LogAsReference);
-                Services.SetSingleObject<TPoco, TGemini>(ctx, value, job, member, IsCreating(job), info);
-            }
-            else if (info == null && reference != null)
-            {
-                Services.SetChangeLogReference<JobBase, TRef>(this, member, reference);
-                Services.SetSingleReference<TRef, TGemini>(ctx, reference, job, member);
-            }
-        }
-
         private void ExportMulti<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, List<TPoco> values, List<TRef> references)
             where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
         {

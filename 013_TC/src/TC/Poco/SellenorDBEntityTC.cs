@@ -43,6 +43,28 @@ namespace TC.Poco
             ChangeLog = ObjAccess.Poco.ChangeLog.Import(log, convert);
         }
 
+        /// <summary>
+        /// Writes one linked member back as the export handling names it: a non-null entry embeds the sent object (created, when
+        /// missing, with the schema it names), a null entry links the referenced one. Without an entry, or without a sent object
+        /// or reference, the member stays as stored.
+        /// </summary>
+        protected void ExportSingle<TPoco, TRef, TGemini>(SellenorDBContext ctx, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement member, TPoco value, TRef reference)
+            where TPoco : SellenorDBEntityTC where TRef : ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
+        {
+            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
+            if (info != null && value != null)
+            {
+                value._UseSchemaNameOnCreation = true;
+                Services.SetChangeLogObject(this, member, value, info.LogAsReference);
+                Services.SetSingleObject<TPoco, TGemini>(ctx, value, target, member, IsCreating(target), info);
+            }
+            else if (info == null && reference != null)
+            {
+                Services.SetChangeLogReference(this, member, reference);
+                Services.SetSingleReference<TRef, TGemini>(ctx, reference, target, member);
+            }
+        }
+
         public new abstract class ReferenceObject: PocoEntity.ReferenceObject
         {
         }
