@@ -16,7 +16,9 @@ namespace WebClient.Tests
     /// </summary>
     public class StatisticsAreaTests
     {
-        private static readonly string Token = AccessAreaTests.Token(), ConfigToken = AccessAreaTests.Token(TokenType.Config, TokenType.Single);
+        // Other classes start this one's statics (BridgeheadDomain), maybe longer before its tests than a session lives: sign in per call.
+        private static string Token => AccessAreaTests.Token();
+        private static string ConfigToken => AccessAreaTests.Token(TokenType.Config, TokenType.Single);
         private static readonly string Server = Unique("stats-srv");
 
         private static string Unique(string name) => name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
