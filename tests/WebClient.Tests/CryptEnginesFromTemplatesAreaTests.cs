@@ -40,6 +40,28 @@ namespace WebClient.Tests
         }
 
         [Fact]
+        public void CryptEngine_StoresItsLinkedMembersOnCreateAndChange()
+        {
+            JObject manager = Template("api/gbs/keymanager/template", "Key manager for PGP2");
+            string keyRing = JObject.Parse(Call(HttpMethod.Post, "api/gbs/keymanager", manager.ToString()))["KeyRing"]["ID"].ToString();
+            JObject engine = Template("api/tellavel/cryptengines/template/syncedpgp", "PGP2 with links");
+            engine["_SchemaName"] = "EPPGP2";
+            engine["TimeOut"] = 60;
+            engine["KeyValueMap"] = JArray.Parse("[{'Key':'k','Value':'v1','_SchemaName':'KeyValueMap'}]");
+            JObject stored = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/cryptengines?schemaname=EPPGP2", engine.ToString()));
+            Assert.Equal("v1", (string)stored["KeyValueMap"]?[0]?["Value"]);
+            stored["KeyValueMap"][0]["Value"] = "v2";
+            stored["CertKeySlama"] = stored["PGPProcessedSlama"] = JObject.Parse("{'_SchemaName':'FPSlama'}");
+            stored["ExeOptions_Ref"] = JObject.Parse("{'ObjectID':" + keyRing + "}");
+            Call(HttpMethod.Put, "api/tellavel/cryptengines/" + stored["ID"], stored.ToString());
+            JObject changed = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/cryptengines/" + stored["ID"]));
+            Assert.Equal("v2", (string)changed["KeyValueMap"]?[0]?["Value"]);
+            Assert.NotNull(changed["CertKeySlama"]?["ID"]);
+            Assert.NotNull(changed["PGPProcessedSlama"]?["ID"]);
+            Assert.Equal(keyRing, changed["ExeOptions_Ref"]?["ObjectID"]?.ToString());
+        }
+
+        [Fact]
         public void KeyManager_MadeFromItsTemplateKeepsItsKeyRingWhichThePgpOptionsList()
         {
             JObject manager = Template("api/gbs/keymanager/template", "Key manager from template");

@@ -2475,8 +2475,8 @@ namespace TC.Poco {
       }
 
       /// <summary>
-      /// Writes the Updater, and a key manager's KeyRing, WebServicePrivate and SMIMECache, back as the export handling names
-      /// them.
+      /// Writes the Updater and WebService, a key manager's KeyRing, WebServicePrivate and SMIMECache, and a crypt engine's
+      /// KeyValueMap, CertKeySlama, KMSEngine, PGPProcessedSlama, ExeOptions and WinCertEngine back as the export handling names them.
       /// </summary>
       public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity) {
          var target = (TC.ExternalProgram) entity;
@@ -2485,6 +2485,18 @@ namespace TC.Poco {
          ExportSingle<PGPExeOptions, PGPExeOptions.ReferenceObject, TC.PGPExeOptions>(ctx, target, TC.EPKMS.MemberSchema.KeyRing, this.KeyRing, this.KeyRing_Ref);
          ExportSingle<WebServiceDefinition, WebServiceDefinition.ReferenceObject, TC.WebServiceDefinition>(ctx, target, TC.EPKMS.MemberSchema.WebServicePrivate, this.WebServicePrivate, this.WebServicePrivate_Ref);
          ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWinCert>(ctx, target, TC.EPKMS.MemberSchema.SMIMECache, this.SMIMECache, this.SMIMECache_Ref);
+         ExportSingle<WebServiceDefinition, WebServiceDefinition.ReferenceObject, TC.WebServiceDefinition>(ctx, target, TC.ExternalProgram.MemberSchema.WebService, this.WebService, this.WebService_Ref);
+         if (target is TC.EPCrypt) {
+            ExportMulti<KeyValueMap, KeyValueMap.ReferenceObject, TC.KeyValueMap>(ctx, target, TC.EPCrypt.MemberSchema.KeyValueMap, this.KeyValueMap, this.KeyValueMap_Ref);
+            ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, target, TC.EPCrypt.MemberSchema.CertKeySlama, this.CertKeySlama, this.CertKeySlama_Ref);
+            ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPKMS>(ctx, target, TC.EPCrypt.MemberSchema.KMSEngine, this.KMSEngine, this.KMSEngine_Ref);
+         }
+         if (target is TC.EPPGP) ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, target, TC.EPPGP.MemberSchema.PGPProcessedSlama, this.PGPProcessedSlama, this.PGPProcessedSlama_Ref);
+         if (target is TC.EPPGP2) {
+            ExportSingle<FPSlama, FPSlama.ReferenceObject, TC.FPSlama>(ctx, target, TC.EPPGP2.MemberSchema.PGPProcessedSlama, this.PGPProcessedSlama, this.PGPProcessedSlama_Ref);
+            ExportSingle<PGPExeOptions, PGPExeOptions.ReferenceObject, TC.PGPExeOptions>(ctx, target, TC.EPPGP2.MemberSchema.ExeOptions, this.ExeOptions, this.ExeOptions_Ref);
+         }
+         if (target is TC.EPSMIME) ExportSingle<ExternalProgram, ExternalProgram.ReferenceObject, TC.EPWinCert>(ctx, target, TC.EPSMIME.MemberSchema.WinCertEngine, this.WinCertEngine, this.WinCertEngine_Ref);
       }
    }
 }

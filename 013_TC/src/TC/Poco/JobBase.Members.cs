@@ -1977,23 +1977,6 @@ namespace TC.Poco
             }
         }
 
-        private void ExportMulti<TPoco, TRef, TGemini>(MelvoRa.Gemini.SellenorDBContext ctx, TC.JobBase job, MelvoRa.Gemini.SellenorRFLSchemaElement member, List<TPoco> values, List<TRef> references)
-            where TPoco : SellenorDBEntityTC where TRef : SellenorDBEntityTC.ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
-        {
-            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
-            if (info != null && values != null)
-            {
-                values.ForEach(value => value._UseSchemaNameOnCreation = true);
-                Services.SetChangeLogObject<JobBase, TPoco>(this, member, values, info.LogAsReference);
-                Services.SetMultiObject<TPoco, TGemini>(ctx, values, job, member, IsCreating(job), info);
-            }
-            else if (info == null && references != null)
-            {
-                Services.SetChangeLogReference<JobBase, TRef>(this, member, references);
-                Services.SetMultiReference<TRef, TGemini>(ctx, references, job, member);
-            }
-        }
-
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public string ConnectionStringEncrypted { get; private set; }
         public bool IsConnectionStringEncrypted { get; set; }

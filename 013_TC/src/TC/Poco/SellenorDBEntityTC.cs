@@ -65,6 +65,26 @@ namespace TC.Poco
             }
         }
 
+        /// <summary>
+        /// Writes one linked list back as <see cref="ExportSingle"/> writes a single member.
+        /// </summary>
+        protected void ExportMulti<TPoco, TRef, TGemini>(SellenorDBContext ctx, TC.SellenorDBEntityTC target, SellenorRFLSchemaElement member, List<TPoco> values, List<TRef> references)
+            where TPoco : SellenorDBEntityTC where TRef : ReferenceObject where TGemini : TC.SellenorDBEntityTC, new()
+        {
+            if (!ExportReferenceHandling.TryGetValue(member, out ExportInfo info)) return;
+            if (info != null && values != null)
+            {
+                values.ForEach(value => value._UseSchemaNameOnCreation = true);
+                Services.SetChangeLogObject<SellenorDBEntityTC, TPoco>(this, member, values, info.LogAsReference);
+                Services.SetMultiObject<TPoco, TGemini>(ctx, values, target, member, IsCreating(target), info);
+            }
+            else if (info == null && references != null)
+            {
+                Services.SetChangeLogReference<SellenorDBEntityTC, TRef>(this, member, references);
+                Services.SetMultiReference<TRef, TGemini>(ctx, references, target, member);
+            }
+        }
+
         public new abstract class ReferenceObject: PocoEntity.ReferenceObject
         {
         }
