@@ -102,5 +102,21 @@ namespace WebClient.Tests
             status["SyncPgp"] = false;
             Assert.Contains("\"SyncPgp\":false", Call(HttpMethod.Put, "api/tellavel/serveradmin/engine/update/status/" + id, status.ToString()));
         }
+
+        /// <summary>A virus scanner and a PGP engine made from its template have no updater: the updater status leaves them out.</summary>
+        [Fact]
+        public void UpdaterStatus_LeavesOutProgramsWithoutAnUpdater()
+        {
+            string scanner = Unique("updater scanner"), pgp = Unique("updater pgp");
+            Call(HttpMethod.Post, "api/tellavel/virusscanner?schemaname=EPAVSophosSXL", "{\"DisplayName\":\"" + scanner + "\",\"TimeOut\":60}");
+            JObject engine = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/cryptengines/template/pgp"));
+            engine["DisplayName"] = pgp;
+            engine["TimeOut"] = 60;
+            Call(HttpMethod.Post, "api/tellavel/cryptengines?schemaname=EPPGP", engine.ToString());
+            string status = Call(HttpMethod.Get, "api/tellavel/serveradmin/updaterstatus");
+            Assert.Contains("\"UpdateActive\":", status);
+            Assert.DoesNotContain(scanner, status);
+            Assert.DoesNotContain(pgp, status);
+        }
     }
 }

@@ -1662,6 +1662,15 @@ namespace OBDALIA.Poco
         #endregion
 
 		/// <summary>
+		/// A criterion is made with the spam job that embeds it.
+		/// </summary>
+		public override bool CanCreate(out string msg)
+		{
+			msg = null;
+			return true;
+		}
+
+		/// <summary>
 		/// Writes scalar settings from this object back to an entity. Fields are written only when
 		/// their Poco2Gemini flag is clear and the value is non-null. A null field therefore leaves
 		/// the entity's value unchanged, and this path can never clear a setting. Linked objects

@@ -2210,6 +2210,14 @@ namespace TC.Poco {
       }
 
       /// <summary>
+      /// A program is made with the job or engine that embeds it.
+      /// </summary>
+      public override bool CanCreate(out string msg) {
+         msg = null;
+         return true;
+      }
+
+      /// <summary>
       /// Writes the members back to the stored entity, block by block as FillAutomatically reads
       /// them. A null member leaves the entity's value unchanged.
       /// </summary>

@@ -39,16 +39,22 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.SingleTenant
             _externalProgramService = externalProgramService;
         }
 
+        /// <summary>
+        /// Only programs with an updater, and the key managers (read by their sync flags), have an updater status.
+        /// </summary>
+        private static void OnlyUpdaters(ParametersBase<TC.ExternalProgram> parameters) =>
+            parameters.AlwaysDenyAccess = ep => ep.Updater == null && !(ep is TC.EPKMS);
+
         public Task<SellenorList<ExternalProgram4UpdaterStatus>> GetAll(CancellationToken cancellationToken = default) =>
-            Task.FromResult(_externalProgramService.GetAll());
+            Task.FromResult(_externalProgramService.GetAll(OnlyUpdaters));
 
         public Task<ExternalProgram4UpdaterStatus> GetByEp(long id, CancellationToken cancellationToken = default) =>
-            Task.FromResult(_externalProgramService.GetSingle(id));
+            Task.FromResult(_externalProgramService.GetSingle(id, OnlyUpdaters));
 
         public Task<SellenorList<ExternalProgram4UpdaterStatus>> SetAll(IEnumerable<ExternalProgram4UpdaterStatus> engines, CancellationToken cancellationToken = default) =>
-            Task.FromResult(_externalProgramService.UpdateMulti(engines));
+            Task.FromResult(_externalProgramService.UpdateMulti(engines, OnlyUpdaters));
 
         public Task<ExternalProgram4UpdaterStatus> SetByEp(ExternalProgram4UpdaterStatus engine, long id, CancellationToken cancellationToken = default) =>
-            Task.FromResult(_externalProgramService.UpdateSingle(id, engine));
+            Task.FromResult(_externalProgramService.UpdateSingle(id, engine, OnlyUpdaters));
     }
 }
