@@ -11,6 +11,7 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using Microsoft.Extensions.Options;
 using System.Net;
 using System.Net.Http;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using TokenType = ObjAccess.Root.TokenType;
 
@@ -95,6 +96,30 @@ namespace WebClient.Tests
 
         [Fact]
         public void DelegatedQuarantine_ListsTheDelegations() => Assert.Contains("\"_SchemaName\":\"DirectoryUser4UserDelegation\"", Call("api/tellavel/userdata.svc/delegated/users"));
+
+        /// <summary>A location of each type the route shows is made from its template, read back, changed and deleted.</summary>
+        [Fact]
+        public void Locations_OfEachVisibleTypeAreMadeFromTheTemplateReadBackChangedAndDeleted()
+        {
+            foreach (long type in new[] { 0L, 7L, 8L, 6L, 9L })
+            {
+                JObject location = JObject.Parse(Call("api/tellavel/quarantine/template?quarantineType=" + type));
+                location["DisplayName"] = location["Path"] = "location " + Guid.NewGuid().ToString("N");
+                location["MaxAge"] = 7;
+                string path = "api/tellavel/quarantine/" + JObject.Parse(Call("api/tellavel/quarantine", location.ToString()))["ID"];
+                JObject read = JObject.Parse(Call(path));
+                Assert.Equal(type, (long)read["LocType"]);
+                read["Comment"] = "changed";
+                Assert.Contains("\"Comment\":\"changed\"", Put(path, read.ToString()));
+                Assert.Equal(HttpStatusCode.NoContent, AccessAreaTests.Send(HttpMethod.Delete, path, token: AccessAreaTests.Token()).StatusCode);
+            }
+        }
+
+        /// <summary>The installed clerk location (the clerk journal template's) is saved back as it reads.</summary>
+        [Fact]
+        public void ClerkLocation_IsSavedBackAsItReads() => Assert.Contains("\"Path\":\"Clerk\"", Put("api/tellavel/quarantine/1", Call("api/tellavel/quarantine/1")));
+
+        private static string Put(string path, string json) => AreaTests.Body(AccessAreaTests.Send(HttpMethod.Put, path, json, AccessAreaTests.Token()), HttpStatusCode.OK);
 
         /// <summary>The user view's "is in" condition (ISIN) on MariaDB: a row matches when one of its recipients is one of the ids asked for.</summary>
         [Fact]

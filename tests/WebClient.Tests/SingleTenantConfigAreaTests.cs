@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Microsoft.Extensions.Options;
@@ -55,8 +56,12 @@ namespace WebClient.Tests
         }
 
         [Fact]
-        public void ClerkBasic_LiveProcessingIsSwitchedOnWithTheClerkActionJob() =>
+        public void ClerkBasic_LiveProcessingIsSwitchedOnWithTheClerkActionJobOfItsTemplatesType()
+        {
             Assert.Contains("\"LiveProcessing\":true", Anna(HttpMethod.Put, "clerk/basic", "{\"LiveProcessing\":true,\"CollectRetroactive\":false,\"RetroactiveDays\":30}"));
+            long type = (long)JObject.Parse(Get("job/template/JobClerkAction"))["JobType"];
+            Assert.Equal(new[] { type }, JObject.Parse(Get("job"))["Entities"].Where(j => (string)j["_SchemaName"] == "JobClerkAction").Select(j => (long)j["JobType"]).Distinct());
+        }
 
         [Fact]
         public void ActionTemplates_NotifyTheMailRecipientsThroughTheirSpecialAddressList() =>

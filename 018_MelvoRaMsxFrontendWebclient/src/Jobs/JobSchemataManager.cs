@@ -46,7 +46,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
             [TC.ActionEventLog.ClassSchema] = 80,
         };
 
-        private static readonly string[] DevModeDisallowedJobs = { TC.JobCheckServerProc.ClassSchema.ClassName, TC.JobCrypt.ClassSchema.ClassName, TC.JobCryptProImport.ClassSchema.ClassName, TC.JobHealthChecker.ClassSchema.ClassName, TC.JobPDFCrypt.ClassSchema.ClassName, TC.JobPostProcessing.ClassSchema.ClassName, TC.JobPostProcessingDBScan.ClassSchema.ClassName, TC.JobQuarantineResend.ClassSchema.ClassName, TC.JobTestBase.ClassSchema.ClassName, TC.JobUserRequest.ClassSchema.ClassName, TC.JobWDVirusFP.ClassSchema.ClassName };
+        private static readonly string[] DevModeDisallowedJobs = { TC.JobCheckServerProc.ClassSchema.ClassName, TC.JobCrypt.ClassSchema.ClassName, TC.JobCryptProImport.ClassSchema.ClassName, TC.JobHealthChecker.ClassSchema.ClassName, TC.JobPDFCrypt.ClassSchema.ClassName, TC.JobPostProcessing.ClassSchema.ClassName, TC.JobPostProcessingDBScan.ClassSchema.ClassName, TC.JobQuarantineResend.ClassSchema.ClassName, TC.JobTestBase.ClassSchema.ClassName, TC.JobUserRequest.ClassSchema.ClassName, TC.JobWDVirusFP.ClassSchema.ClassName, TC.JobArchive.ClassSchema.ClassName, TC.JobConvertBase.ClassSchema.ClassName, TC.JobPreSkipMail.ClassSchema.ClassName, TC.JobRPost.ClassSchema.ClassName };
 
         /// <summary>
         /// Regular mode blocks everything dev mode blocks plus more, so turning dev mode off only

@@ -1413,13 +1413,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
         }
 
         /// <summary>
-        /// Copies the single template of type T into the context as an active non-template job
-        /// marked as creating; orig returns the template itself.
+        /// Copies the single template of type T into the context as an active non-template job of
+        /// the template's job type (a runtime member, which the copy skips), marked as creating;
+        /// orig returns the template itself.
         /// </summary>
         public T GetTemplate<T>(SellenorDBContext context, out T orig) where T : JobBase, new()
         {
             orig = Contexts.GetSingleInstance<T>(context, GetOneJobTemplateOnlySelector());
             var copy = Contexts.CopyToContext(context, orig, 15, false);
+            copy.JobType = orig.JobType;
             copy.IsTemplate = false;
             copy.Active = true;
             PocoEntity.SetCreating(copy);

@@ -82,9 +82,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
             location.DBContext.UpdateEntity(location);
             switch (locationType)
             {
-                case (long)TC.Root.LocationType.Queue:
+                case (long)TC.Root.LocationType.Quarantine:
                     location.ParkOptions = location.DBContext.CreateTemporaryInstance<TC.ParkOptions>();
-                    location.LocType = (long)TC.Root.LocationType.Queue;
+                    location.LocType = (long)TC.Root.LocationType.Quarantine;
                     break;
 
                 case (long)TC.Root.LocationType.Bridge:
@@ -92,8 +92,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     location.LocType = (long)TC.Root.LocationType.Bridge;
                     break;
 
-                case (long)TC.Root.LocationType.Mailprocessing:
-                    location.LocType = (long)TC.Root.LocationType.Mailprocessing;
+                case (long)TC.Root.LocationType.Audit:
+                    location.LocType = (long)TC.Root.LocationType.Audit;
                     break;
 
                 case (long)TC.Root.LocationType.Review:
@@ -101,8 +101,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                     location.LocType = (long)TC.Root.LocationType.Review;
                     break;
 
-                case (long)TC.Root.LocationType.Badmail:
-                    location.LocType = (long)TC.Root.LocationType.Badmail;
+                case (long)TC.Root.LocationType.ClerkRetroactive:
+                    location.LocType = (long)TC.Root.LocationType.ClerkRetroactive;
                     break;
 
                 default:
