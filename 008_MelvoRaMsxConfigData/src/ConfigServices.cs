@@ -88,9 +88,9 @@ namespace MelvoRa.Msx.ConfigData {
 		/// <summary>
 		/// Lädt eine Konfiguration aus der Config-Datei
 		/// </summary>
-		public static SellenorDBContext LoadConfiguration(ConfigData cfgData, SellenorDuration timeout, bool keep_lock)
+		public static SellenorDBContext LoadConfiguration(ConfigData cfgData, SellenorDuration timeout, bool keep_lock, SellenorDBDatabaseXML.Options opt=null)
 		{
-			return LoadCtxFromString(LoadXMLData(cfgData, timeout, keep_lock));
+			return LoadCtxFromString(LoadXMLData(cfgData, timeout, keep_lock), opt);
 		}
 
 		public static SellenorDBContext LoadClerkConfiguration(ConfigData cfgData, SellenorDuration timeout, bool keep_lock) {

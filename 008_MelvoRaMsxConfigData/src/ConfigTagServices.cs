@@ -79,14 +79,16 @@ namespace MelvoRa.Msx.ConfigData
 
 		/// <summary>
 		/// No check for an existing tag, so calling this twice creates duplicates that
-		/// ReadConfigTag then rejects.
+		/// ReadConfigTag then rejects. A null lng1 leaves DataLng1 at its default.
 		/// </summary>
-		public static void AddConfigTag(SellenorDBContext ctx, TC.Root.ConfigTagKey configTagKey, string data1, string data2)
+		public static void AddConfigTag(SellenorDBContext ctx, TC.Root.ConfigTagKey configTagKey, string data1, string data2, long? lng1 = null)
 		{
 			TC.ConfigTag cfg_ver = Contexts.CreateInstance<TC.ConfigTag>(ctx);
 			cfg_ver.KeyID = Convert.ToInt32(configTagKey);
 			cfg_ver.DataStr1 = data1;
 			cfg_ver.DataStr2 = data2;
+			if (lng1 != null)
+				cfg_ver.DataLng1 = lng1.Value;
 			ctx.UpdateEntity(cfg_ver);
 		}
 

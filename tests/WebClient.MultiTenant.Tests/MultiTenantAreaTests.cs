@@ -137,20 +137,26 @@ namespace WebClient.Tests
             Assert.Equal(config["ID"].ToString(), JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/" + tenant["ID"], master))["AppliedMasterConfig_Ref"]["ObjectID"].ToString());
         }
 
-        /// <summary>A MariaDB database of a tenant's own (made anew when asked) with the tables the admin console's CreateTable makes, as build.sh does.</summary>
-        internal static void TenantDatabase(string name, bool fresh = false)
+        /// <summary>
+        /// A MariaDB (or PostgreSQL) database of a tenant's own (made anew when asked) with the tables the admin console's CreateTable makes,
+        /// as build.sh does; its connection string (PostgreSQL's answers booleans as such, as the security context reads them).
+        /// </summary>
+        internal static string TenantDatabase(string name, bool fresh = false, bool postgres = false)
         {
             string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantAreaTests).Assembly.Location), "..", "..", "..", "..", "..");
-            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd="))
+            string server = postgres ? "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=5432;Uid=postgres;Pwd=;BoolsAsChar=0" : "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd=";
+            using (var connection = new System.Data.Odbc.OdbcConnection(server))
             {
                 connection.Open();
                 if (fresh)
                     new System.Data.Odbc.OdbcCommand("DROP DATABASE IF EXISTS " + name, connection).ExecuteNonQuery();
-                new System.Data.Odbc.OdbcCommand("CREATE DATABASE IF NOT EXISTS " + name, connection).ExecuteNonQuery();
+                new System.Data.Odbc.OdbcCommand("CREATE DATABASE " + (postgres ? "" : "IF NOT EXISTS ") + name, connection).ExecuteNonQuery();
             }
+            string database = server.Replace("Uid=", "Database=" + name + ";Uid=");
             System.Diagnostics.Process.Start("mono", "\"" + Path.GetFullPath(Path.Combine(repository, "021_MelvoRaMsxToolsAdminConsole", "bin", "Debug", "net48", "MelvoRa.Msx.Tools.AdminConsole.exe"))
-                + "\" -tool=CreateTable -dbtype=MariaDb \"-sqlconnstr=Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=" + name + ";Uid=root;Pwd=\" \"-scriptdir="
-                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", "mariadb")) + "\"").WaitForExit();
+                + "\" -tool=CreateTable -dbtype=" + (postgres ? "PostgreSql" : "MariaDb") + " \"-sqlconnstr=" + database + "\" \"-scriptdir="
+                + Path.GetFullPath(Path.Combine(repository, "030_DBSchema", "sql", postgres ? "postgresql" : "mariadb")) + "\"").WaitForExit();
+            return database;
         }
 
         /// <summary>
@@ -226,6 +232,7 @@ namespace WebClient.Tests
             job["MaxSize"] = 4096;
             JObject created = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/job?schemaname=JobWDMailSize", tenant, job.ToString()));
             Assert.Equal(job["DisplayName"] + " 4096", created["DisplayName"] + " " + created["MaxSize"]);
+            Assert.True((long)created["JobType"] > 0 && (long)created["JobType"] == (long)job["JobType"], "job type " + created["JobType"]);
             Assert.Contains(job["DisplayName"].ToString(), Call(HttpMethod.Get, "api/tellavel/job/" + created["ID"], tenant));
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,6 +7,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using Autofac;
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.xml;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -16,7 +19,7 @@ namespace WebClient.Tests
 {
     /// <summary>
     /// Multi-tenant jobs of master anna, with the sessions and tenants of MultiTenantAreaTests: editing a master configuration,
-    /// a tenant's raw LDIF upload, the members of a tenant's roles, tenant identifiers and checks, impersonation.
+    /// a tenant's configuration and raw LDIF uploads, the members of a tenant's roles, tenant identifiers and checks, impersonation.
     /// </summary>
     public class MultiTenantJobsTests
     {
@@ -61,6 +64,43 @@ namespace WebClient.Tests
             string report = Apply(config, tenant);
             Assert.Contains("Added 1 object(s)", report);
             Assert.Contains("Added '" + name + "'", report);
+        }
+
+        /// <summary>
+        /// A tenant (on PostgreSQL, as a tenant's tool domain requires, with an all-access password, which the tenant API does not write)
+        /// takes back its unchanged download, then one with a new address list, which it lists; its jobs keep their job type.
+        /// </summary>
+        [Fact]
+        public void TenantConfig_TakesBackItsDownloadWithAnAddedList()
+        {
+            string master = Token(), name = "Multi-tenant config upload " + Guid.NewGuid(), database = TenantDatabase("tenant_pg", true, true), list = "Uploaded list " + Guid.NewGuid();
+            string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\",\"Server\":\"127.0.0.1\","
+                + "\"Database\":\"tenant_pg\",\"User\":\"postgres\",\"Password\":\"\",\"DBType\":3,\"ConnectionString\":\"" + database + "\"},\"DirectoryAD\":{\"DisplayName\":\"" + name + "\",\"ADServer\":\"127.0.0.1\"},"
+                + "\"NotificationSender\":\"postmaster@example.org\",\"NotificationReplyTo\":\"reply@example.org\"}"))["ID"].ToString();
+            using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
+            {
+                connection.Open();
+                var command = new OdbcCommand("UPDATE Tenant SET ExtendedData = JSON_SET(ExtendedData, '$.AllAccessPassword', ?) WHERE ID = ?", connection);
+                command.Parameters.AddWithValue("p", "All-Access1");
+                command.Parameters.AddWithValue("id", long.Parse(id));
+                command.ExecuteNonQuery();
+            }
+            JObject tenant = JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
+            AddToRole(tenant, "anna");
+            string token = Token(tenant["Identifier"].ToString());
+            string Data(string config) => "{\"Data\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes(config)) + "\"}";
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/config/lock", token));
+            string download = Call(HttpMethod.Get, "api/tellavel/config", token);
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Put, "api/tellavel/config", token, Data(download)));
+            var ctx = MelvoRa.Msx.ConfigData.ConfigServices.LoadCtxFromString(download, new SellenorDBDatabaseXML.Options { IgnoreMasterId = false, IgnoreNonPersistant = false });
+            var added = ctx.CreateInstance<TC.AddressListGlobal>();
+            added.DisplayName = list;
+            ctx.UpdateEntity(added);
+            string changed = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options { CryptEngine = new SellenorDBCrypt(), IgnoreMasterId = false, IgnoreNonPersistant = false });
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Put, "api/tellavel/config", token, Data(changed)));
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/config/unlock", token));
+            Assert.Contains(list, Call(HttpMethod.Get, "api/tellavel/addresslist", token));
+            Assert.True((long)JObject.Parse(Call(HttpMethod.Get, "api/tellavel/job/template/JobWDMailSize", token))["JobType"] > 0); // kept by the upload
         }
 
         [Fact]

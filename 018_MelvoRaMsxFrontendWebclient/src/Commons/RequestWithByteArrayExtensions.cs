@@ -14,13 +14,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
     {
         private static SellenorDBDatabaseXML CreateWritableDatabase(string data)
         {
-            // The master id is kept both when reading and when writing back, and the same crypt
-            // engine type serves both.
-            var def = new SellenorDBDatabaseXML(data, new SellenorDBDatabaseXML.Options{IgnoreMasterId = false}) 
+            // The master id and the runtime members (the jobs' JobType) are kept both when reading and when writing back, and
+            // the same crypt engine type serves both.
+            var def = new SellenorDBDatabaseXML(data, new SellenorDBDatabaseXML.Options{IgnoreMasterId = false, IgnoreNonPersistant = false}) 
             {
                 CryptEngine = new SellenorDBCrypt()
             };
-            def.SerializationOptions = new SellenorDBSerializerXML.Options { IgnoreMasterId = false, CryptEngine = new SellenorDBCrypt() };
+            def.SerializationOptions = new SellenorDBSerializerXML.Options { IgnoreMasterId = false, IgnoreNonPersistant = false, CryptEngine = new SellenorDBCrypt() };
             // Schemas must be registered before Open so the XML can be mapped to classes.
             Root.RegisterSchema(def.SchemaSet);
             def.Open();
@@ -55,7 +55,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
             if (!ctx.HasChangedEntities())
                 return null;
 
-            var options = new SellenorDBSerializerXML.Options { IgnoreMasterId = false };
+            var options = new SellenorDBSerializerXML.Options { IgnoreMasterId = false, IgnoreNonPersistant = false };
             return SellenorDBSerializerXML.SerializeToString(ctx, options);
         }
     }

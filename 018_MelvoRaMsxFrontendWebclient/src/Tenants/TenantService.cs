@@ -656,7 +656,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 				{
 					// The final true forces a reload, so the update works on the stored
 					// configuration and not on a cached copy.
-					var context = ConfigServices.LoadConfiguration(configData, SellenorDuration.Zero, true);	// force reload
+					// with the runtime members (the jobs' JobType), as the configuration-database path reads them
+					var context = ConfigServices.LoadConfiguration(configData, SellenorDuration.Zero, true, new SellenorDBDatabaseXML.Options { IgnoreNonPersistant = false });	// force reload
 					UpdateTenant(tenant, context, null, true, out invalidateDb);
 					// The configuration is saved again only when the update really changed
 					// something.
@@ -703,7 +704,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 
 		private string PrepareForUpload(TNT.Tenant tenant, string data)
 		{
-			SellenorDBDatabase database = new SellenorDBDatabaseXML(data)
+			// The runtime members (the template jobs' JobType) are read and written back, as the configuration-database path does.
+			SellenorDBDatabase database = new SellenorDBDatabaseXML(data, new SellenorDBDatabaseXML.Options { IgnoreNonPersistant = false })
 			{
 				CryptEngine = new SellenorDBCrypt()
 			};
@@ -717,6 +719,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			context.CacheAllSchemata(true);
 
 			AddTenantData(context, tenant, out var databaseConnection, out var dedicatedServer);
+			// A tenant's configuration is of type Tenant, tagged as 009's AddConfigType tags it (the template has no type tag).
+			ConfigTagServices.AddConfigTag(context, TC.Root.ConfigTagKey.ConfigType, TC.Root.ConfigType.Tenant.ToString(), "ConfigType", (long)TC.Root.ConfigType.Tenant);
 			UpdateTenantConfig(context, tenant, databaseConnection, dedicatedServer, true);
 			// The true argument is passed so that all changed entities are written into the
 			// context before it is serialized.
@@ -733,7 +737,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			var options = new SellenorDBSerializerXML.Options
 			{
 				CryptEngine = new SellenorDBCrypt(),
-				IgnoreMasterId = false
+				IgnoreMasterId = false,
+				IgnoreNonPersistant = false
 			};
 			var result = SellenorDBSerializerXML.SerializeToString(context, options);
 			return result;
