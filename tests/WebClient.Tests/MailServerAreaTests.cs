@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -57,6 +58,7 @@ namespace WebClient.Tests
             var job = ctx.CreateInstance<TC.JobTrailer>();
             job.Active = true;
             job.DisplayName = "area trailer job";
+            job.Chain = ctx.LoadEntities<TC.ChainTransport>(false).First(); // a job stands in a chain, as one the job area makes
             ctx.UpdateEntity(job);
             job.Footers = new SellenorDBCollection<TC.TrailerDocument> { doc };
             Upload(ctx);
