@@ -31,7 +31,15 @@ namespace MelvoRa.Gemini
         protected internal override SellenorDBEntityCollection LoadEntities(SellenorDBRegistration reg, SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
         {
             var collection = new SellenorDBEntityCollection();
-            foreach (var stored in Select(schemaClass, withDerived, selector))
+            var table = GrantTable(schemaClass);
+            var matches = Select(table.Values, schemaClass, withDerived, selector);
+            // A temporary instance (CreateTemporaryInstance) is held by its context only, and is found as well.
+            if (reg is SellenorDBContext context)
+            {
+                matches.AddRange(Select(context.GetLoadedEntitiesBySchema(schemaClass).Where(e => !table.ContainsKey(e.ObjectID)), schemaClass, withDerived, selector));
+            }
+
+            foreach (var stored in matches)
             {
                 var entity = stored;
                 if (PeekEntity(reg, schemaClass, entity.ObjectID, out var regEntity))
@@ -55,13 +63,13 @@ namespace MelvoRa.Gemini
 
         protected override long CountInternal(SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
         {
-            return Select(schemaClass, withDerived, selector).Count;
+            return Select(GrantTable(schemaClass).Values, schemaClass, withDerived, selector).Count;
         }
 
         protected override long DeleteInternal(SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
         {
             var table = GrantTable(schemaClass);
-            var matches = Select(schemaClass, withDerived, selector);
+            var matches = Select(table.Values, schemaClass, withDerived, selector);
             foreach (var entity in matches)
             {
                 table.Remove(entity.ObjectID);
@@ -82,9 +90,9 @@ namespace MelvoRa.Gemini
             return table;
         }
 
-        private List<SellenorDBEntity> Select(SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
+        private static List<SellenorDBEntity> Select(IEnumerable<SellenorDBEntity> entities, SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
         {
-            return GrantTable(schemaClass).Values
+            return entities
                 .Where(e => withDerived ? e.Schema.IsRFLType(schemaClass) : e.Schema == schemaClass)
                 .Where(selector.Match)
                 .ToList();

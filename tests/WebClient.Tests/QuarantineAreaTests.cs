@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Linq;
 using System.Text;
@@ -97,10 +98,12 @@ namespace WebClient.Tests
         [Fact]
         public void DelegatedQuarantine_ListsTheDelegations() => Assert.Contains("\"_SchemaName\":\"DirectoryUser4UserDelegation\"", Call("api/tellavel/userdata.svc/delegated/users"));
 
-        /// <summary>A location of each type the route shows is made from its template, read back, changed and deleted.</summary>
+        /// <summary>A location of each type the route shows is made from its template, read back with the template's options
+        /// (quarantine: ParkOptions, review: ReviewOptions, bridge: BridgeConfiguration), changed and deleted.</summary>
         [Fact]
         public void Locations_OfEachVisibleTypeAreMadeFromTheTemplateReadBackChangedAndDeleted()
         {
+            var options = new Dictionary<long, string> { [0] = "ParkOptions", [8] = "ReviewOptions", [6] = "BridgeConfiguration" };
             foreach (long type in new[] { 0L, 7L, 8L, 6L, 9L })
             {
                 JObject location = JObject.Parse(Call("api/tellavel/quarantine/template?quarantineType=" + type));
@@ -109,6 +112,11 @@ namespace WebClient.Tests
                 string path = "api/tellavel/quarantine/" + JObject.Parse(Call("api/tellavel/quarantine", location.ToString()))["ID"];
                 JObject read = JObject.Parse(Call(path));
                 Assert.Equal(type, (long)read["LocType"]);
+                if (options.TryGetValue(type, out string member))
+                {
+                    Assert.Equal(JTokenType.Object, location[member]?.Type);
+                    Assert.Equal(JTokenType.Object, read[member]?.Type);
+                }
                 read["Comment"] = "changed";
                 Assert.Contains("\"Comment\":\"changed\"", Put(path, read.ToString()));
                 Assert.Equal(HttpStatusCode.NoContent, AccessAreaTests.Send(HttpMethod.Delete, path, token: AccessAreaTests.Token()).StatusCode);
