@@ -38,6 +38,11 @@ internal static class DBServices
 
             value = new SellenorDateTime((DateTime) value, isDateLocal);
         }
+        else if (valueType == typeof(string) && se.Type == typeof(bool))
+        {
+            // PostgreSQL's ODBC driver reads BOOLEAN as the text "1" or "0" unless the connection says BoolsAsChar=0.
+            value = (string) value != "0";
+        }
         else if (valueType == typeof(string))
         {
             if (se.Type == typeof(byte[]))

@@ -139,12 +139,12 @@ namespace WebClient.Tests
 
         /// <summary>
         /// A MariaDB (or PostgreSQL) database of a tenant's own (made anew when asked) with the tables the admin console's CreateTable makes,
-        /// as build.sh does; its connection string (PostgreSQL's answers booleans as such, as the security context reads them).
+        /// as build.sh does; its connection string (PostgreSQL's in the form of the web's connection template).
         /// </summary>
         internal static string TenantDatabase(string name, bool fresh = false, bool postgres = false)
         {
             string repository = Path.Combine(Path.GetDirectoryName(typeof(MultiTenantAreaTests).Assembly.Location), "..", "..", "..", "..", "..");
-            string server = postgres ? "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=5432;Uid=postgres;Pwd=;BoolsAsChar=0" : "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd=";
+            string server = postgres ? "Driver={PostgreSQL UNICODE};Server=127.0.0.1;Uid=postgres;Pwd=;sslmode=prefer" : "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Uid=root;Pwd=";
             using (var connection = new System.Data.Odbc.OdbcConnection(server))
             {
                 connection.Open();

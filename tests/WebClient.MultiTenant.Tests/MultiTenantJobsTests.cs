@@ -1,5 +1,4 @@
 using System;
-using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -67,7 +66,7 @@ namespace WebClient.Tests
         }
 
         /// <summary>
-        /// A tenant (on PostgreSQL, as a tenant's tool domain requires, with an all-access password, which the tenant API does not write)
+        /// A tenant (on PostgreSQL, as a tenant's tool domain requires, with the all-access password the server gives a new tenant)
         /// takes back its unchanged download, then one with a new address list, which it lists; its jobs keep their job type.
         /// </summary>
         [Fact]
@@ -77,14 +76,6 @@ namespace WebClient.Tests
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, "{\"DisplayName\":\"" + name + "\",\"Database\":{\"DisplayName\":\"" + name + "\",\"Server\":\"127.0.0.1\","
                 + "\"Database\":\"tenant_pg\",\"User\":\"postgres\",\"Password\":\"\",\"DBType\":3,\"ConnectionString\":\"" + database + "\"},\"DirectoryAD\":{\"DisplayName\":\"" + name + "\",\"ADServer\":\"127.0.0.1\"},"
                 + "\"NotificationSender\":\"postmaster@example.org\",\"NotificationReplyTo\":\"reply@example.org\"}"))["ID"].ToString();
-            using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
-            {
-                connection.Open();
-                var command = new OdbcCommand("UPDATE Tenant SET ExtendedData = JSON_SET(ExtendedData, '$.AllAccessPassword', ?) WHERE ID = ?", connection);
-                command.Parameters.AddWithValue("p", "All-Access1");
-                command.Parameters.AddWithValue("id", long.Parse(id));
-                command.ExecuteNonQuery();
-            }
             JObject tenant = JObject.Parse(Call(HttpMethod.Put, "api/tellavel/tenant/tenant/" + id + "/provision", master, "{}"));
             AddToRole(tenant, "anna");
             string token = Token(tenant["Identifier"].ToString());

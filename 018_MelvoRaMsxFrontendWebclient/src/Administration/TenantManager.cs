@@ -118,8 +118,10 @@ public class TenantManager : ITenantManager
         {
             parameters.AfterEntityExport = e =>
             {
-                // A new tenant gets its own identifier (the key of its configuration data and sessions): "tnt-" and a GUID, as master configurations take "mc-".
+                // A new tenant gets its own identifier (the key of its configuration data and sessions): "tnt-" and a GUID, as master configurations take "mc-";
+                // and a random all-access password, which provisioning gives its tool domain.
                 e.Identifier = "tnt-" + System.Guid.NewGuid().ToString("D");
+                e.AllAccessPassword = MelvoRa.Cymerel.Util.StringTools.CreateUniqueString();
                 Validate(e);
                 e.DBContext.CheckForExistingEntity(new SellenorDBField(TNT.Tenant.MemberSchema.DisplayName, e.DisplayName));
             };

@@ -55,7 +55,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Commons
             if (!ctx.HasChangedEntities())
                 return null;
 
-            var options = new SellenorDBSerializerXML.Options { IgnoreMasterId = false, IgnoreNonPersistant = false };
+            // Written with the crypt engine the stored configuration is read with (EntityProcessorDatabaseConfig).
+            var options = new SellenorDBSerializerXML.Options { IgnoreMasterId = false, IgnoreNonPersistant = false, CryptEngine = new SellenorDBCrypt() };
             return SellenorDBSerializerXML.SerializeToString(ctx, options);
         }
     }
