@@ -11,7 +11,7 @@ namespace MelvoRa.Gemini
             var instances = GrantSchemaEntities(schema);
             if (Database != null && !LoadCachedOnly && !instances.Cached)
             {
-                return Database.LoadEntities(Registrar, schema, withDerived, select);
+                return Database.LoadEntities(Registrar, schema, withDerived, select ?? SellenorDBSelector.EmptyDBSelector);
             }
 
             var result = new SellenorDBEntityCollection();

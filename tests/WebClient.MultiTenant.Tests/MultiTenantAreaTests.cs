@@ -191,6 +191,7 @@ namespace WebClient.Tests
             SessionData session = Container.Resolve<ISessionDataEncyptor>().Decrypt(token);
             Assert.Equal(TokenType.Tenant, session.Type);
             Assert.Contains(session.TenantId, Call(HttpMethod.Get, "api/tellavel/config", token));
+            Assert.Contains("\"ReadOnly\":true", Call(HttpMethod.Get, "api/gbs/role", token)); // the roles of the tenant's security context
         }
 
         /// <summary>An uploaded license and LDIF are downloaded as sent; the uploaded text is no valid license, and the tenant's license grants no feature.</summary>
