@@ -101,7 +101,7 @@ namespace TC
 				 // Each job points to one EPPDFCrypt, while the reverse side is "multi", so one
 				 // EPPDFCrypt can own many of these jobs.
 				 JobPDFCrypt.MemberSchema.MyEPPDFCrypt = _schema.AddRelationSchemaElement( typeof(EPPDFCrypt), "MyEPPDFCrypt_RefID", EPPDFCrypt.GetRFLClassSchema( true ), "PDFCryptJobs" );
-				 JobPDFCrypt.MemberSchema.MyEPPDFCrypt.Tags[ "oppositereferencename" ] = "JobCrypt";
+				 JobPDFCrypt.MemberSchema.MyEPPDFCrypt.Tags[ "oppositereferencename" ] = "PDFCryptJobs";
 				 JobPDFCrypt.MemberSchema.MyEPPDFCrypt.Tags[ "gemini::reftype" ] = "single";
 				 JobPDFCrypt.MemberSchema.MyEPPDFCrypt.Tags[ "gemini::reversereftype" ] = "multi";
 
