@@ -6,13 +6,13 @@ namespace MelvoRa.Gemini.ToolConfiguration.Extensions
     {
         /// <summary>
         /// A path counts as harmless only when it is non-empty, starts with a drive letter followed
-        /// by ":\gnupg" in any case, and contains no "..".
+        /// by ":\gnupg\" in any case, and contains no "..".
         /// </summary>
         private static bool HasNoCriticalValue(this TC.PGPExeOptions exe)
         {
             // Substring(1) drops only the drive letter, so a single-character path throws here.
             return false == string.IsNullOrEmpty(exe.Executable) && 
-                            exe.Executable.Substring(1).StartsWith(":\\gnupg", StringComparison.InvariantCultureIgnoreCase) && 
+                            exe.Executable.Substring(1).StartsWith(":\\gnupg\\", StringComparison.InvariantCultureIgnoreCase) && 
                             false == exe.Executable.Contains("..");
         }
 
