@@ -842,7 +842,7 @@ namespace MelvoRa.Msx.Application
 
             /// <summary>
             /// The folder's existence is checked on every read. When the resolved path does not
-            /// exist, it is combined with DataFolder.
+            /// exist, the configured value is combined with DataFolder.
             /// </summary>
             public string TemporaryFolder
             {
@@ -850,8 +850,9 @@ namespace MelvoRa.Msx.Application
                 {
                     // Resolved against the assembly directory first, using the built-in folder
                     // name when nothing is configured.
-                    var Default = GetPath(GetString(Strings.INI.General.TempFolder, Strings.INI.General.TempFolderName), null);
-                    return Directory.Exists(Default) ? Default : Path.Combine(MyRegistry.DataFolder, Default);
+                    var Folder = GetString(Strings.INI.General.TempFolder, Strings.INI.General.TempFolderName);
+                    var Default = GetPath(Folder, null);
+                    return Directory.Exists(Default) ? Default : Path.Combine(MyRegistry.DataFolder, Folder);
                 }
             }
 
