@@ -97,10 +97,13 @@ namespace MelvoRa.Msx.Config.BusinessLogic
 
 				// ACRunApplication is deep-copied because deleting an action also deletes its
 				// external program, so a shared one would vanish with either copy.
-				var objEPRun = actionExternalProgram.ACRunApplication.Clone();
-				context.UpdateEntity(objEPRun);
+				if (actionExternalProgram.ACRunApplication != null)
+				{
+					var objEPRun = actionExternalProgram.ACRunApplication.Clone();
+					context.UpdateEntity(objEPRun);
 
-				objResAction.ACRunApplication = objEPRun;
+					objResAction.ACRunApplication = objEPRun;
+				}
 				context.UpdateEntity(objResAction);
 			}
 			else
