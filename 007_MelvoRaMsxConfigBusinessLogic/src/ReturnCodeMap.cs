@@ -81,8 +81,8 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                 if (ReferenceEquals(map.ExternalProgram, existingEP))
                 {
                     map.ExternalProgram = newEP;
-                    // The updated entity is the new external program, not the map itself.
-                    context.UpdateEntity(map.ExternalProgram);
+                    // The updated entity is the map itself, which now refers to the new external program.
+                    context.UpdateEntity(map);
                 }
             }
         }
