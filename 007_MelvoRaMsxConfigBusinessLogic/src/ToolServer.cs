@@ -115,6 +115,8 @@ namespace MelvoRa.Msx.Config.BusinessLogic
             {
                 server.IPAddress = ipaddress ?? string.Empty;
                 context.UpdateEntity(server);
+                if (createVSAPIJob)
+                    CreateVSAPIJobForToolServer(context, server);
             }
             return server;
         }
