@@ -36,6 +36,8 @@ namespace MelvoRa.Msx.ConfigData
         readonly string _masterIdentifier;
         readonly Options _options;
         Dictionary<string, List<Relations>> _relations = new Dictionary<string, List<Relations>>();
+        HashSet<string> _referencedEntities = new HashSet<string>();
+        SellenorDBEntity _removalCandidate;
 
         /// <summary>
         ///     Merger options.
@@ -223,6 +225,7 @@ namespace MelvoRa.Msx.ConfigData
             // to attach those entities to the replacement master objects, so run Merge on the same
             // instance after this removal.
             _relations = new Dictionary<string, List<Relations>>();
+            _referencedEntities = new HashSet<string>();
 
             var sourceEntities = RememberMasterEntities.LoadAll(tenantContext, report);
 
@@ -702,7 +705,9 @@ namespace MelvoRa.Msx.ConfigData
         {
             // Entities kept by AlwaysExisting or MapByMasterId never block. MapByMasterId
             // additionally records their tenant references for re-linking in Merge.
+            _removalCandidate = entity;
             if (DoesAlwaysExist(entity)) return true;
+            _removalCandidate = null;
 
             var ret = true;
             var gnoredSchemata = GetIgnorableRelations(entity.Schema);
@@ -763,12 +768,12 @@ namespace MelvoRa.Msx.ConfigData
                     {
                         // Side effect: remembers this entity's references to tenant-created
                         // entities so Merge can move them to the new master object.
-                        AddReferences(e);
+                        RecordReferences(e);
                         return true;
                     }
 
                     var match = ovr.Match(e);
-                    if (match) AddReferences(e);
+                    if (match) RecordReferences(e);
                     return match;
                 }
 
@@ -779,6 +784,13 @@ namespace MelvoRa.Msx.ConfigData
             }
 
             return false;
+        }
+
+        void RecordReferences(SellenorDBEntity e)
+        {
+            // Only the entity being checked for removal is recorded, and only once.
+            if (!ReferenceEquals(e, _removalCandidate) || !_referencedEntities.Add(e.GeminiID)) return;
+            AddReferences(e);
         }
 
         static void ClearReferences(SellenorDBEntity e)
