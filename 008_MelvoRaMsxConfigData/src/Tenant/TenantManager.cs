@@ -70,11 +70,12 @@ public class TenantManager
 		{
 			_Ini = ini;
 			_ServerCtx = serverCtx;
+			_TenantConfigs.Clear();
 			foreach (TC.TenantProvisioned tenant in _ServerCtx.LoadEntitiesBySchema(TC.TenantProvisioned.ClassSchema))
 			{
 				var (ctx, configData) = LoadCfgForTenant(ini, tenant);
-				// Dictionary.Add throws on a duplicate Identifier, and a second Reinit call hits
-				// this for tenants already loaded, because the dictionary is never cleared.
+				// Dictionary.Add throws on a duplicate Identifier; the dictionary is cleared at
+				// the start of each Reinit call.
 				_TenantConfigs.Add(tenant.Identifier, new TenantConfig(tenant, ctx, configData));
 			}
 		}
