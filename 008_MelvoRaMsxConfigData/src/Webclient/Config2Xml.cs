@@ -24,13 +24,15 @@ namespace MelvoRa.Msx.ConfigData.WebClient
 		private static readonly Type SerializedType = typeof(Config2Xml);
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private static readonly Type[] AdditionalTypes = GetAdditionalTypes(typeof(Config2Xml));
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private static readonly XmlSerializer CachedSerializer = new XmlSerializer(SerializedType, AdditionalTypes);
 
 		/// <summary>
-		/// A new XmlSerializer is created on each call; a null cfg or stream is not checked here.
+		/// One shared XmlSerializer is used for every call; a null cfg or stream is not checked here.
 		/// </summary>
 		public static void WriteToStream(Config2Xml cfg, Stream stream)
 		{
-			var ser = new XmlSerializer(SerializedType, AdditionalTypes);
+			var ser = CachedSerializer;
 			ser.Serialize(stream, cfg);
 		}
 
@@ -40,7 +42,7 @@ namespace MelvoRa.Msx.ConfigData.WebClient
 		/// </summary>
 		public static Config2Xml ReadFromStream(Stream stream)
 		{
-			var ser = new XmlSerializer(SerializedType, AdditionalTypes);
+			var ser = CachedSerializer;
 			return (Config2Xml)ser.Deserialize(stream);
 		}
 
