@@ -147,11 +147,11 @@ namespace MelvoRa.Msx.ConfigData.Webclient.DynamicConfigurations
         public string  ADAccountForestUser          => _cfg.Directory.ADAccountForestUser;
         public string  ADAccountForestPassword      { get => _cfg.Directory.ADAccountForestPassword;          set => _cfg.Directory.ADAccountForestPassword = value; }
         /// <summary>
-        /// These three values are never taken from the settings file. They are get-only and not set
-        /// anywhere in this class, so they stay null.
+        /// The user and group filters are taken from the directory section of the settings file; it holds
+        /// no group pattern, so that one stays null.
         /// </summary>
-        public string ADAccountForestFilterUser{ get; } 
-        public string ADAccountForestFilterGroup {get;}
+        public string ADAccountForestFilterUser => _cfg.Directory.ADAccountForestFilterUser;
+        public string ADAccountForestFilterGroup => _cfg.Directory.ADAccountForestFilterGroup;
         public string ADAccountForestGroupPattern {get;}
         public int ADAccountForestGroupSearchDepth => _cfg.Directory.ADAccountForestGroupSearchDepth;
 
