@@ -51,16 +51,15 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 
 		/// <summary>
 		/// Imports the template connection with the given id only when no template with that id
-		/// exists yet, so a second run leaves an existing entry untouched.
+		/// exists yet or overwrite is set; without overwrite a second run leaves an existing entry untouched.
 		/// </summary>
 		private void ImportDBBConnection(SellenorDBContext ctxCurrentConfig, Import imp, long id, bool overwrite=false)
 		{
 			SellenorDBSelector sel = new SellenorDBSelector(true);
 			sel.Filter.AddFilterNode(SellenorDBFilter.F(TC.DBConnection.MemberSchema.IsTemplate, true));
 			sel.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, id));
-			// Because of this check, the overwrite flag only takes effect if the import itself
-			// finds a matching entity.
-			if (0 == ctxCurrentConfig.LoadEntitiesBySchema(TC.DBConnection.ClassSchema, sel, true).Count)
+			// Without the overwrite flag, an existing matching template skips the import.
+			if (overwrite || 0 == ctxCurrentConfig.LoadEntitiesBySchema(TC.DBConnection.ClassSchema, sel, true).Count)
 			{
 				imp.ImportEntitiesBySelector(TC.DBConnection.ClassSchema, sel, overwrite, null);
 			}
