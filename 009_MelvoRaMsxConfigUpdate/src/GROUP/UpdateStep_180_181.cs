@@ -64,9 +64,9 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			ctxCurrentConfig.LoadEntities(out jobs, selJob);
 			foreach (TC.JobBase job in jobs)
 			{
-				// Only the Chain property is assigned here; no UpdateEntity call is made for the
-				// job in this method.
+				// Only the Chain property is assigned here, then the job is saved with UpdateEntity.
 				job.Chain = transportTemplateChain;
+				ctxCurrentConfig.UpdateEntity(job);
 			}
 		}
 
