@@ -299,6 +299,7 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
 			{
 				report.AddVerbose(string.Format("Moving job '{0}' with ID {1} to template chain.", job.DisplayName, job.ObjectID));
 				job.Chain = templateChain;
+				ctx.UpdateEntity(job);
 			}
 
 			return true;
