@@ -105,9 +105,10 @@ namespace MelvoRa.Msx.ConfigUpdate
             }
             catch (Exception e)
             {
-                // The exception is only reported through DebugWrite and is not rethrown, so the
-                // value returned below is the same whether or not generation succeeded.
+                // The exception is only reported through DebugWrite and is not rethrown. A failed
+                // generation returns a non-zero value.
                 DebugWrite("ERROR!!! " + e.Message);
+                return 1;
             }
             finally
             {
@@ -147,18 +148,18 @@ namespace MelvoRa.Msx.ConfigUpdate
                 {
                     Config = ConfigServices.CreateNew(Config_CI_);
                 }
+
+                RefConfig_CI_ = new ConfigData(GeneralConfig.EConfigType.GeminiConfig, "Reference Configuration"
+                    , Params.RefConfigPath, DisplayName, false);
+                // The reference is loaded with the extra false argument, unlike the target above, and
+                // no Unlock is ever called on RefConfig_CI_.
+                Ref = ConfigServices.LoadConfiguration(RefConfig_CI_, TIMEOUT, false);
             }
             catch (Exception)
             {
                 Config_CI_.Unlock();
                 throw;
             }
-
-            RefConfig_CI_ = new ConfigData(GeneralConfig.EConfigType.GeminiConfig, "Reference Configuration"
-                , Params.RefConfigPath, DisplayName, false);
-            // The reference is loaded with the extra false argument, unlike the target above, and
-            // no Unlock is ever called on RefConfig_CI_.
-            Ref = ConfigServices.LoadConfiguration(RefConfig_CI_, TIMEOUT, false);
         }
 
         private void Write(bool keep_lock = false)
