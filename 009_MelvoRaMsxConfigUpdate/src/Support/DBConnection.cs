@@ -154,9 +154,8 @@ namespace MelvoRa.Msx.ConfigUpdate.Support
                                 dbconnection.DisplayName, HidePassword(oldStr), HidePassword(dbconnection.ADOString)), 
                 Report);
 
-            // The comment stores the old string unmasked, password included; only the debug output
-            // is masked.
-            dbconnection.Comment += string.Format("Updated from old connectionstring: '{0}'", oldStr);
+            // The comment stores the old string with the password masked, as in the debug output.
+            dbconnection.Comment += string.Format("Updated from old connectionstring: '{0}'", HidePassword(oldStr));
 
             // add Hint about Version
             // ------------------------------------------
