@@ -63,9 +63,9 @@ namespace MelvoRa.Msx.ConfigUpdate.Support
             string strValue = schemaElement.GetData(entity) as string;
 
             if (strValue.StartsWith(searchFor, compareType)) {
-                // Replace changes every occurrence, not just the leading one; "ab-ab" with
-                // "ab"→"x" gives "x-x".
-                schemaElement.SetData(entity, strValue.Replace(searchFor, replaceWith));
+                // Only the leading occurrence is replaced; "ab-ab" with
+                // "ab"→"x" gives "x-ab".
+                schemaElement.SetData(entity, replaceWith + strValue.Substring(searchFor.Length));
                 lret = true;
             }
 
