@@ -293,9 +293,8 @@ namespace MelvoRa.Msx.Directory.LDIF
         {
             long stopwatchStartTimestamp = Stopwatch.GetTimestamp();
             try {
-                // The identifier is passed on as a group DN, because GetUsersInGroupsByIdentifier
-                // resolves it through _dn2Group. The work finishes synchronously, so the timing
-                // covers the whole query.
+                // GetUsersInGroupsByIdentifier maps the identifier to its group's DN. The work
+                // finishes synchronously, so the timing covers the whole query.
                 return GetUsersInGroupsByIdentifier(new[] { identifier }, mailEnabledOnly, includeContacts, p);
             }
             finally {
@@ -310,9 +309,12 @@ namespace MelvoRa.Msx.Directory.LDIF
         {
             SellenorDBContext ctx = NewContext;
             HashSet<string> seenGroups = NewHashSet;
+            // Identifiers are mapped to their groups' DNs when known, because the walk resolves
+            // DNs through _dn2Group.
+            List<string> groupDns = identifiers.Select(id => _identifier2Group.TryGetValue(id, out Group g) ? g.DN : id).ToList();
             // A user reachable through several groups gets one entry per group, because results
             // are not de-duplicated.
-            List<DirectoryUser> users = GetUsersByGroupDns(ctx, identifiers, includeContacts, seenGroups);
+            List<DirectoryUser> users = GetUsersByGroupDns(ctx, groupDns, includeContacts, seenGroups);
             List<DirectoryUser> filtered = new List<DirectoryUser>();
             foreach(DirectoryUser u in users) {
                 // Members without a display name are dropped before the mail filter runs.
