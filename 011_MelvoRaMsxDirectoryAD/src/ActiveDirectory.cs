@@ -1012,7 +1012,7 @@ namespace MelvoRa.Msx.Directory.AD
       HashSet<string> moreDns,
       int recursionDepth)
     {
-      moreDns = new HashSet<string>();
+      moreDns = moreDns ?? new HashSet<string>();
       if (containedSearchStrings == null || containedSearchStrings.Count == 0)
       {
         return;
@@ -1092,7 +1092,7 @@ namespace MelvoRa.Msx.Directory.AD
         try
         {
           var searchString = "(|(distinguishedName=" +
-            string.Join(")(distinguishedName=", searchgroups) + "))";
+            string.Join(")(distinguishedName=", searchgroups.Select(EscapeSpecialCharacters)) + "))";
 
           var collector = new GroupNamesAndGroupsCollector(_configuration, extractor);
           collector.CollectEntriesBySearchString(searchString, p as AdditionalParameters);
@@ -1134,7 +1134,7 @@ namespace MelvoRa.Msx.Directory.AD
           seenItems.UnionWith(searchDns);
 
           var filterString = "(|(distinguishedName=" +
-            string.Join(")(distinguishedName=", searchDns) + "))";
+            string.Join(")(distinguishedName=", searchDns.Select(EscapeSpecialCharacters)) + "))";
 
           var containedNamesCollector = new ContainedNamesCollector(_configuration, extractor);
           containedNamesCollector.CollectEntriesBySearchString(filterString, p);
