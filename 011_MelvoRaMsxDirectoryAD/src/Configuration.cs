@@ -64,6 +64,10 @@ namespace MelvoRa.Msx.Directory.AD
       {
         LdapPrefixList = (from x in servers select CreateLdapPrefix(x, ldapOverSsl)).ToList();
       }
+      else if (ldapOverSsl)
+      {
+        LdapPrefixList = new List<string> { CreateLdapPrefix(domain, ldapOverSsl) };
+      }
     }
 
     /// <summary>
