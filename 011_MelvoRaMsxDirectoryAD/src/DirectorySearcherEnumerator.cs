@@ -19,9 +19,8 @@ namespace MelvoRa.Msx.Directory.AD
       // if more searchroots needed on the same searchstring, add them to the list before the search is started
       if (p != null && p.AlternativeADRoots != null && !collector.DirectorySearchRootExplicitlySet)
       {
-        // TakeWhile stops at the first alternative root already among the configured roots, so
-        // that root and every later one are left out, not only the duplicates.
-        IEnumerable<string> rootsToAdd = p.AlternativeADRoots.TakeWhile(str=> !collector.DirectorySearchRoot.Exists(searchRoot=>string.Equals(str,searchRoot, StringComparison.OrdinalIgnoreCase)));
+        // Alternative roots already among the configured roots are left out; all others are kept.
+        IEnumerable<string> rootsToAdd = p.AlternativeADRoots.Where(str=> !collector.DirectorySearchRoot.Exists(searchRoot=>string.Equals(str,searchRoot, StringComparison.OrdinalIgnoreCase)));
         _searchRoots.AddRange(rootsToAdd);
       }
       _searchRoots.AddRange(collector.DirectorySearchRoot);
