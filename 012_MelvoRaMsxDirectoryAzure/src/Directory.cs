@@ -502,9 +502,12 @@ namespace MelvoRa.Msx.Directory.Azure
                 var context = NewContext(addProvider: true);
                 
                 var transitiveUsersFromGroup = (await _graphServiceClient.GetTransitiveUsersFromGroupById(identifier, filter).ConfigureAwait(false));
-                var transitiveContacts = (await _graphServiceClient.GetTransitiveContactsFromGroupById(identifier, filter).ConfigureAwait(false));
                 users.AddRange(transitiveUsersFromGroup.Select(u => _directoryItemFactory.CreateInstance(context, u)));
-                users.AddRange(transitiveContacts.Select(c => _directoryItemFactory.CreateInstance(context, c)));
+                if (includeContacts)
+                {
+                    var transitiveContacts = (await _graphServiceClient.GetTransitiveContactsFromGroupById(identifier, filter).ConfigureAwait(false));
+                    users.AddRange(transitiveContacts.Select(c => _directoryItemFactory.CreateInstance(context, c)));
+                }
 
                 Logging.Info(Domain, $"Found {users.Count} users for group '{identifier}'.");
                 return users;
@@ -759,7 +762,7 @@ namespace MelvoRa.Msx.Directory.Azure
                 ValidateAudience = false,
                 ValidateIssuer = false,
                 IssuerSigningKeys = config.SigningKeys,
-                ValidateLifetime = false
+                ValidateLifetime = true
             };
 
             var tokenHandler = new JwtSecurityTokenHandler();
