@@ -53,7 +53,7 @@ namespace MelvoRa.Msx.Directory.Azure
 				"jobTitle",
 				"lastPasswordChangeDateTime",
 				"officeLocation",
-				"onPremisesDistiguishedName",
+				"onPremisesDistinguishedName",
 				"onPremisesDomainName",
 				"onPremisesExtensionAttributes",
 				"onPremisesImmutableId",
