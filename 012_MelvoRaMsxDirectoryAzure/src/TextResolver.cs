@@ -64,7 +64,7 @@ namespace MelvoRa.Msx.Directory.Azure
 
 		private bool HasAdProperty(string name)
 		{
-			// Mapped names are camelCase, while the property keys are the PascalCase SDK names.
+			// Mapped names are converted to PascalCase, matching the property keys, which are the PascalCase SDK names.
 			// Because the lookup is case-sensitive, these names only match if the casing agrees.
 			var aProp = MapNameToAzureAd(name);
 			return _user.HasProperty(aProp);
@@ -80,7 +80,7 @@ namespace MelvoRa.Msx.Directory.Azure
 		{
 			if (Mapping.TryGetValue(name, out var res))
 			{
-				return res;
+				return char.ToUpperInvariant(res[0]) + res.Substring(1);
 			}
 
 			return name;
