@@ -788,25 +788,25 @@ namespace TC.Poco
 			{
 			}
 			/// <summary>
-			/// Requires e.KeyManager to be non-null. The display name shown is the key manager's,
+			/// e.KeyManager may be null, which leaves DisplayName null. The display name shown is the key manager's,
 			/// not this object's own DisplayName.
 			/// </summary>
 			public ReferenceObject(TC.PGPExeOptions e)
 			{
 				this.ObjectID = e.ObjectID;
-				this.DisplayName = e.KeyManager.DisplayName;
+				this.DisplayName = e.KeyManager?.DisplayName;
 			}
 			#region Automatism for Gemini to Poco
 
 			/// <summary>
-			/// Fills the base part first and then takes the display name from KeyManager, which
-			/// must be non-null. FillAutomatically below uses the object's own DisplayName instead.
+			/// Fills the base part first and then takes the display name from KeyManager, or null
+			/// when KeyManager is null. FillAutomatically below uses the object's own DisplayName instead.
 			/// </summary>
 			protected override void FillManually(MelvoRa.Gemini.SellenorDBEntity e)
 			{
 				var o = (TC.PGPExeOptions)e;
 				base.FillAutomatically(o);
-				this.DisplayName = o.KeyManager.DisplayName;
+				this.DisplayName = o.KeyManager?.DisplayName;
 			}
 
 			protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
