@@ -213,8 +213,8 @@ namespace TC.Poco
             // Every reference must carry an ID. This is checked before anything is loaded.
             if (references.Any(r => !r.ObjectID.HasValue)) throw new ResponseException(HttpStatusCode.BadRequest, "All referenced address list must have an ID");
 
-            // Duplicates are removed, so two references to the same list count once in the count
-            // check below.
+            // Duplicates are removed, so two references to the same list count once in the check
+            // below.
             var neededALIds = references.Select(r => r.ObjectID.Value).Distinct().ToList();
             SellenorDBCollection<TC.AddressListNamed> nal;
             // An empty reference set skips the query and uses an empty collection.
@@ -229,11 +229,11 @@ namespace TC.Poco
 
                 dbContext.LoadEntities(out nal, q);
             }
-            // Example: requested IDs 5 and 7 with only list 5 loaded gives 1 != 2, and the error
-            // names 7.
-            if (neededALIds.Count != nal.Count)
+            // Example: requested IDs 5 and 7 with only list 5 loaded leaves 7 unmatched, and the
+            // error names 7.
+            var missingIds = neededALIds.Where(id => !nal.Any(l => ((SellenorDBEntity)l).ID == id || l.MasterID == id)).ToList();
+            if (missingIds.Count > 0)
             {
-                var missingIds = neededALIds.Except(nal.Select(l => ((SellenorDBEntity)l).ID)).ToList();
                 // One missing list gives "list was"; several give "lists were".
                 var ids = missingIds.Count == 1 ? " was" : "s were";
                 var refs = references.Where(r => r.ObjectID.HasValue && missingIds.Contains(r.ObjectID.Value))
@@ -245,7 +245,9 @@ namespace TC.Poco
             // The old and new children are then passed on as a relation change.
             changes.SetEntity(addressList);
             var oldChildren = addressList.ChildrenList;
-            addressList.ChildrenList = nal.ToSellenorDBCollection<TC.AddressListBase>();
+            // A list loaded through its MasterID is left out when another loaded list has that ID
+            // as its own, so only the requested lists become children.
+            addressList.ChildrenList = nal.Where(l => neededALIds.Contains(((SellenorDBEntity)l).ID) || !nal.Any(o => ((SellenorDBEntity)o).ID == l.MasterID)).ToSellenorDBCollection<TC.AddressListBase>();
             changes.SetCustomRelationMulti(AddressList.MemberSchema.ChildrenList, null, oldChildren, addressList.ChildrenList, true);
         }
 
