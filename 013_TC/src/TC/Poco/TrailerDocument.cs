@@ -724,9 +724,10 @@ namespace TC.Poco
                 }
             }
 
-            // With the constructor defaults, and also after PrepareForOverride, Images has an
-            // entry here, so the images are written to the main document's Images member as well.
-            if (ExportReferenceHandling.ContainsKey(TC.TrailerDocument.MemberSchema.Images))
+            // With the constructor defaults Images has an entry here, so the images are written to
+            // the main document's Images member as well. After PrepareForOverride (Override has an
+            // entry) they go only to the override, through BeforeExportToGeminiObject.
+            if (ExportReferenceHandling.ContainsKey(TC.TrailerDocument.MemberSchema.Images) && !ExportReferenceHandling.ContainsKey(TC.TrailerDocument.MemberSchema.Override))
             {
                 var importInfo = ExportReferenceHandling[TC.TrailerDocument.MemberSchema.Images];
                 if (importInfo != null)
