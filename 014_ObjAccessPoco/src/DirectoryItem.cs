@@ -433,7 +433,8 @@ namespace ObjAccess.Poco {
         /// ImportReferenceHandling key decides on its own, even when its value is null.
         /// ExportReferenceHandling is consulted only when no import key exists. A list is processed
         /// only when the deciding entry carries an info object. User and group blocks test the same
-        /// fields against their own schema keys.
+        /// fields against their own schema keys; a delegation list the user block has processed is
+        /// not processed again by the group block.
         /// </summary>
         private void ProcessEmbeddedObjects(Action<AccessRight> accessRightAction, Action<Delegation> delegationAction, Action<Role> roleAction) {
             // DirectoryUser
@@ -445,21 +446,31 @@ namespace ObjAccess.Poco {
                 else if (ExportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.AccessRights) && ExportReferenceHandling[DirectoryUser.MemberSchema.AccessRights] != null)
                     ForEachItem(AccessRights, accessRightAction);
             }
+            bool delegationsToDone = false;
             if (DelegationsTo != null) {
                 if (ImportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsTo)) {
-                    if (ImportReferenceHandling[DirectoryUser.MemberSchema.DelegationsTo] != null)
+                    if (ImportReferenceHandling[DirectoryUser.MemberSchema.DelegationsTo] != null) {
                         ForEachItem(DelegationsTo, delegationAction);
+                        delegationsToDone = true;
+                    }
                 }
-                else if (ExportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsTo) && ExportReferenceHandling[DirectoryUser.MemberSchema.DelegationsTo] != null)
+                else if (ExportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsTo) && ExportReferenceHandling[DirectoryUser.MemberSchema.DelegationsTo] != null) {
                     ForEachItem(DelegationsTo, delegationAction);
+                    delegationsToDone = true;
+                }
             }
+            bool delegationsByDone = false;
             if (DelegationsBy != null) {
                 if (ImportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsBy)) {
-                    if (ImportReferenceHandling[DirectoryUser.MemberSchema.DelegationsBy] != null)
+                    if (ImportReferenceHandling[DirectoryUser.MemberSchema.DelegationsBy] != null) {
                         ForEachItem(DelegationsBy, delegationAction);
+                        delegationsByDone = true;
+                    }
                 }
-                else if (ExportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsBy) && ExportReferenceHandling[DirectoryUser.MemberSchema.DelegationsBy] != null)
+                else if (ExportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.DelegationsBy) && ExportReferenceHandling[DirectoryUser.MemberSchema.DelegationsBy] != null) {
                     ForEachItem(DelegationsBy, delegationAction);
+                    delegationsByDone = true;
+                }
             }
             if (Roles != null) {
                 if (ImportReferenceHandling.ContainsKey(DirectoryUser.MemberSchema.Roles)) {
@@ -478,7 +489,7 @@ namespace ObjAccess.Poco {
                 else if (ExportReferenceHandling.ContainsKey(DirectoryGroup.MemberSchema.AccessRights) && ExportReferenceHandling[DirectoryGroup.MemberSchema.AccessRights] != null)
                     ForEachItem(AccessRights, accessRightAction);
             }
-            if (DelegationsTo != null) {
+            if (DelegationsTo != null && !delegationsToDone) {
                 if (ImportReferenceHandling.ContainsKey(DirectoryGroup.MemberSchema.DelegationsTo)) {
                     if (ImportReferenceHandling[DirectoryGroup.MemberSchema.DelegationsTo] != null)
                         ForEachItem(DelegationsTo, delegationAction);
@@ -486,7 +497,7 @@ namespace ObjAccess.Poco {
                 else if (ExportReferenceHandling.ContainsKey(DirectoryGroup.MemberSchema.DelegationsTo) && ExportReferenceHandling[DirectoryGroup.MemberSchema.DelegationsTo] != null)
                     ForEachItem(DelegationsTo, delegationAction);
             }
-            if (DelegationsBy != null) {
+            if (DelegationsBy != null && !delegationsByDone) {
                 if (ImportReferenceHandling.ContainsKey(DirectoryGroup.MemberSchema.DelegationsBy)) {
                     if (ImportReferenceHandling[DirectoryGroup.MemberSchema.DelegationsBy] != null)
                         ForEachItem(DelegationsBy, delegationAction);
