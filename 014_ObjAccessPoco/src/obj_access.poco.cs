@@ -80,6 +80,8 @@ namespace ObjAccess.Poco
     public void ConfigureForReadOnly()
     {
       DisplayName_Poco2Gemini_Ignore = true;
+      ImportReferenceHandling.Remove(MemberSchema.Users);
+      ImportReferenceHandling.Remove(MemberSchema.Groups);
     }
 
     /// <summary>
