@@ -144,7 +144,7 @@ public class DirectoryConnection : SellenorDBEntityTenant
     }
     /// <summary>
     /// Moves a single stored server name into the server list form. The name is appended only when
-    /// it is not blank and the entity's own list exists but is empty. For example, ADServer "dc1"
+    /// it is not blank and the entity's own list is missing or empty. For example, ADServer "dc1"
     /// with an empty stored list gives ADServers ["dc1"]. Whenever the entity carries a single
     /// name, the local single value is cleared, even if nothing was appended.
     /// </summary>
@@ -156,7 +156,7 @@ public class DirectoryConnection : SellenorDBEntityTenant
             ADServers = new List<string>();
         if(ad.ADServer != null)
         {
-            if(!string.IsNullOrWhiteSpace(ad.ADServer) && ad.ADServers != null && ad.ADServers.Count == 0)
+            if(!string.IsNullOrWhiteSpace(ad.ADServer) && (ad.ADServers == null || ad.ADServers.Count == 0))
             {
                 ADServers.Add(ad.ADServer);
             }
@@ -166,7 +166,7 @@ public class DirectoryConnection : SellenorDBEntityTenant
             ADAccountForestServers = new List<string>();
         if(ad.ADAccountForestServer != null)
         {
-            if(!string.IsNullOrWhiteSpace(ad.ADAccountForestServer) && ad.ADAccountForestServers != null && ad.ADAccountForestServers.Count == 0)
+            if(!string.IsNullOrWhiteSpace(ad.ADAccountForestServer) && (ad.ADAccountForestServers == null || ad.ADAccountForestServers.Count == 0))
             {
                 ADAccountForestServers.Add(ad.ADAccountForestServer);
             }
