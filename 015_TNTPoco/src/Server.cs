@@ -124,7 +124,7 @@ namespace TNT.Poco
             }
             // Taken before any change, so it reflects the stored links and also feeds the change
             // log below.
-            List<TNT.Tenant> oldTenants = s.TenantStates.Select(st => st.Tenant).ToList();
+            List<TNT.Tenant> oldTenants = s.TenantStates.Select(st => st.Tenant).Where(t => t != null).ToList();
             IEnumerable<TNT.Tenant> newTenants;
             if (Tenants_Ref.Count == 0)
             {
