@@ -130,7 +130,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 		///
 		/// compatibility
 		//////
-		public string[] ItemIds => Ids.ToArray();
+		public string[] ItemIds => Ids?.ToArray() ?? new string[0];
 	}; // class RequestQuarByIds
 
 	/// <summary>
