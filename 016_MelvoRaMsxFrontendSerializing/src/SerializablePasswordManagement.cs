@@ -325,6 +325,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 
     // -------------------- password set query --------------------
 
+    [DataContract]
     public class RequestPwdMgmtSetDomain : RequestBaseAuthKey
     {
         public RequestPwdMgmtSetDomain()
@@ -347,6 +348,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
     /// Each subclass adds fields on top of the domain request: first the SMS recipient, then the
     /// sender.
     /// </summary>
+    [DataContract]
     public class RequestPwdMgmtSetRecipient : RequestPwdMgmtSetDomain
     {
         public RequestPwdMgmtSetRecipient()
@@ -359,6 +361,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
         public string? SMSRecipient { get { return SMSRecipient_; } }
     }
 
+    [DataContract]
     public class RequestPwdMgmtSetSenderRecipient : RequestPwdMgmtSetRecipient
     {
         public RequestPwdMgmtSetSenderRecipient()
