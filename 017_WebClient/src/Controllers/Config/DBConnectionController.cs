@@ -143,6 +143,7 @@ namespace WebClient.Controllers.Config
         }
         
         [CacheConfigLoad]
+        [WCActionAuthorize(nameof(TestDatabaseConnection), PermissionClass, Permissions = new[] { PermissionCreate, PermissionEdit })]
         [Route("test")]
         [HttpPost]
         [SwaggerOperation(Tags = new string[] { SwaggerDisplayName })]
