@@ -256,6 +256,8 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.NotFound, "Job to update was not found", null)]
         public async Task<JobBase> UpdateSingle(long id, [FromBody] JobBase job)
         {
+            job?.Unprotect(_dataProtector);
+
             // The returned job is protected before it leaves the endpoint, like other job results.
             var result = await _jobsService.UpdateAsync(id, job);
 
