@@ -54,7 +54,7 @@ namespace WebClient.Controllers.Config
         public PwdMgmtController(IPasswordManagerService passwordManagerService, IDataProtector dataProtector)
         {
             // Only the service is required here. The protector is stored as given and is used only
-            // through the Protect calls on returned items.
+            // through the Protect calls on returned items and the Unprotect calls on received items.
             _passwordManagerService = passwordManagerService ?? throw new ArgumentNullException(nameof(passwordManagerService));
             _dataProtector = dataProtector;
         }
@@ -162,8 +162,9 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access password managers [" + PermissionClass + ":" + PermissionCreate + "]")]
         public async Task<OBDALIA.Poco.PwdMgmt> CreateSingle([FromBody] OBDALIA.Poco.PwdMgmt pm)
         {
-            // The body is handed to the service as received. Only the object the service returns
+            // The body is unprotected before it is handed to the service. Only the object the service returns
             // is protected, and that happens after the create has completed.
+            pm?.Unprotect(_dataProtector);
             var result = await _passwordManagerService.CreateAsync(pm);
             result?.Protect(_dataProtector);
             return result;
@@ -193,8 +194,9 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.NotFound, "Password manager to update was not found")]
         public async Task<OBDALIA.Poco.PwdMgmt> UpdateSingle(long id, [FromBody] OBDALIA.Poco.PwdMgmt pm)
         {
-            // The identifier comes from the route and the values from the body. Both go to the
-            // service unchanged, and only the returned object is protected before it is sent back.
+            // The identifier comes from the route and the values from the body. The body is unprotected
+            // before both go to the service, and only the returned object is protected before it is sent back.
+            pm?.Unprotect(_dataProtector);
             var result = await _passwordManagerService.UpdateAsync(id, pm);
             result?.Protect(_dataProtector);
             return result;
