@@ -242,10 +242,10 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.Forbidden, "Not allowed to access locations")]
         [SwaggerResponse(HttpStatusCode.PreconditionFailed, "location still referenced")]
         [SwaggerResponse(HttpStatusCode.NotFound, "location to delete was not found")]
-        public void DeleteSingle(long id, CancellationToken cancellationToken)
+        public async Task DeleteSingle(long id, CancellationToken cancellationToken)
         {
-            // The returned task is discarded and the method is synchronous.
-            _ = _locationBaseService.DeleteAsync(id, VisibleQuarantineTypes, cancellationToken);
+            // The returned task is awaited, so its errors reach the client.
+            await _locationBaseService.DeleteAsync(id, VisibleQuarantineTypes, cancellationToken);
         }
 
 
