@@ -27,8 +27,8 @@ namespace WebClient.Controllers.DLP
 {
     /// <summary>
     /// This controller accepts every token type; access is restricted per action by the permission
-    /// attributes. GetComputationServers carries no such attribute, so only this class-level check
-    /// applies to it.
+    /// attributes. Every action, GetComputationServers included, carries such an attribute in
+    /// addition to this class-level check.
     /// </summary>
     [WCAuthorizeByType(TokenType.All)]
     [RoutePrefix("api/tellavel/dlp/collect")]
@@ -161,6 +161,7 @@ namespace WebClient.Controllers.DLP
         }
 
         [CacheConfigLoad]
+        [WCActionAuthorize("GetComputationServers", PermissionClass, Permission = PermissionCreate)]
         [Route("computationservers")]
         [HttpGet]
         [SwaggerOperation(Tags = new[] { OperationName })]
