@@ -191,7 +191,7 @@ namespace WebClient.Controllers.Monitor
                 Subject = mail.Subject,
                 HtmlData = mail.HtmlBody,
                 TextData = mail.TextBody,
-                JobNames = mail.JobNames.Count > 0 ? mail.JobNames.AsArray() : null
+                JobNames = null
             };
             
             var user = _currentUserService.GetCurrentUser();
