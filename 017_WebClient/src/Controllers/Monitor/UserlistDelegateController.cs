@@ -91,7 +91,7 @@ namespace WebClient.Controllers.Monitor
             // Built on GetWhitelistObjects, so the same access check and protection apply. Only
             // RestrictedAddress is kept from each entry.
             return GetWhitelistObjects(identifier)
-                .Select(o => o.RestrictedAddress);
+                ?.Select(o => o.RestrictedAddress) ?? Enumerable.Empty<string>();
         }
 
 
@@ -257,7 +257,7 @@ namespace WebClient.Controllers.Monitor
         {
             // Built on GetBlacklistObjects, so the access check and protection are shared, and
             // only RestrictedAddress is returned.
-            return GetBlacklistObjects(identifier).Select(o => o.RestrictedAddress);
+            return GetBlacklistObjects(identifier)?.Select(o => o.RestrictedAddress) ?? Enumerable.Empty<string>();
         }
 
         /// <summary>
