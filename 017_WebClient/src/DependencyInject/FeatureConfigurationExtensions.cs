@@ -108,7 +108,7 @@ internal static class FeatureConfigurationExtensions
             c.DatabaseConnectionStringConfig = ConfigurationWebClient.DatabaseConnectionStringConfig;
             c.DatabaseConnectionStringReviewer = ConfigurationWebClient.DatabaseConnectionStringReviewer;
             c.DatabaseConnectionStringStatistics = ConfigurationWebClient.DatabaseConnectionStringStatistics;
-            c.DatabaseConnectionStringUser = ConfigurationWebClient.DatabaseConnectionStringStatistics;
+            c.DatabaseConnectionStringUser = ConfigurationWebClient.DatabaseConnectionStringUser;
             c.DatabaseConnectionStringWebClientDB = ConfigurationWebClient.DatabaseConnectionStringWebClientDB;
             c.DatabaseConnectionWebClientRaw = ConfigurationWebClient.DatabaseConnectionWebClientRaw;
         });
