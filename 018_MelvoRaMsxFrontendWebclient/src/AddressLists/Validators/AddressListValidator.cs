@@ -16,7 +16,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.AddressLists.Validators
             this.RuleFor(x => x.ChildrenList).NotEmpty().Unless(x => !string.IsNullOrEmpty(x.Patterns));
             // Patterns is one text block; each non-empty line is checked separately, so blank
             // lines are ignored.
-            this.RuleForEach(x => x.Patterns.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)).SetValidator(new AddressListBaseValidator.AddressListPatternValidator()).WithName(x => "Patterns");
+            this.RuleForEach(x => (x.Patterns ?? string.Empty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)).SetValidator(new AddressListBaseValidator.AddressListPatternValidator()).WithName(x => "Patterns");
         }
     }
 }
