@@ -360,7 +360,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration
             // Saving an empty LockedBy removes any lock on the master config.
             // IgnoreMissingLastModDate lets the update go through when no last-modified date is
             // sent.
-            _masterConfigService.UpdateSingle(id, 
+            _masterConfigForForLockingService.UpdateSingle(id, 
                 new MasterConfigForLocking()
                 {
                     LockedBy = string.Empty,
