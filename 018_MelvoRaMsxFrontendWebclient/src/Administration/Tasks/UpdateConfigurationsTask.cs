@@ -167,6 +167,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       report.Add($"{alltenants.Count} tenant(s) loaded.");
       alltenants.Entities.ForEach(t =>
       {
+        if (_dryRun) return;
         tenantMaintenanceServices.UpdateSecurityContext(t.Identifier, TokenType.Tenant);
         changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", t.Identifier, new TokenRepresentationByTenant(t.Identifier), null);
         report.Add($"Updating security context for tenant '{t.DisplayName}' ({t.Identifier}) done.");
@@ -191,6 +192,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       report.Add($"{allServers.Count} server(s) loaded.");
       allServers.Entities.ForEach(s =>
       {
+        if (_dryRun) return;
         tenantMaintenanceServices.UpdateSecurityContext(s.Config.Identifier, TokenType.Server);
         changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", s.Config.Identifier, new TokenRepresentationByServer(s.Config.Identifier), null);
         report.Add($"Updating security context for server '{s.DisplayName}' ({s.Config.Identifier}) done.");
@@ -204,6 +206,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
       report.Add($"{allMasterConfigs.Count} master config(s) loaded.");
       allMasterConfigs.Entities.ForEach(mc =>
       {
+        if (_dryRun) return;
         tenantMaintenanceServices.UpdateSecurityContext(mc.Identifier, TokenType.Master);
         changeLogService.AddGeneralChange(ChangeType.Update, "Security context was updated", mc.Identifier, new TokenRepresentationByMasterConfig(mc.Identifier), null);
         report.Add($"Updating security context for configuration '{mc.DisplayName}' ({mc.Identifier}) done.");
