@@ -488,9 +488,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                 (r1, p) => { p.Role = role; },
                 false);
 
-            // The starting set is returned with its elements already changed in place by the reset
-            // above.
-            return previousPermissions;
+            // Roles that are not default roles get an empty list; otherwise the starting set is
+            // returned, limited to schemas the filter keeps, with its elements already changed in
+            // place by the reset above.
+            long roleId = role.RoleId == 0 ? role.ObjectID : role.RoleId;
+            if (!Defaults.ContainsKey(roleId)) return Enumerable.Empty<ObjAccess.Permission>();
+            return previousPermissions.Where(p => filter.Use(p.Schema)).ToList();
         }
 
         /// <summary>
@@ -603,14 +606,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
                             else
                             {
                                 // With a limit, only the listed elements are set to allow, and
-                                // these values skip the tenant filter. Elements of the schema that
+                                // these values pass through the tenant filter. Elements of the schema that
                                 // are not listed keep whatever value p already had.
                                 var elementsToChange = changeSchema.LimitToSchemaElements
                                              .Except(changeSchema.InvertedSettings);
 
                                 foreach (var element in elementsToChange)
                                 {
-                                    element.SetData(p, role.ChangeTo);
+                                    element.SetData(p, f.Filter(p.Schema, element, role.ChangeTo));
                                 }
                             }
 
