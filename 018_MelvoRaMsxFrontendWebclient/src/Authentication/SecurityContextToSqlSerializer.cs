@@ -126,6 +126,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             finally
             {
                 db?.Rollback();
+                db?.Close();
             }
         }
 
