@@ -179,7 +179,7 @@ public class User
 
     [JsonProperty("readonlySession", DefaultValueHandling = DefaultValueHandling.Ignore)]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    public bool ReadOnlySession => SessionData.ReadOnlySession;
+    public bool ReadOnlySession => SessionData?.ReadOnlySession ?? false;
 
     public User Clone()
     {
