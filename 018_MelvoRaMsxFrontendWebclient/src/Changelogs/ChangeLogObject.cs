@@ -62,7 +62,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
         {
             if (e != null)
             {
-                if (RelatedSingleEntitiesAfter.ContainsKey(se))
+                if (RelatedSingleEntitiesAfter.TryGetValue(se, out ChangeLogObject existing) && existing != null)
                 {
                     // Replaces only the entity of an existing child, so that child's own related
                     // maps are kept.
