@@ -43,7 +43,7 @@ public static class RequestAbsencePagedExtensions
   {
     if (string.Equals(sortColumn, "Absentee", StringComparison.InvariantCultureIgnoreCase))
     {
-      return absence.Absentee.DisplayName;
+      return absence.Absentee?.DisplayName ?? string.Empty;
     }
     if (string.Equals(sortColumn, "Deputy", StringComparison.InvariantCultureIgnoreCase))
     {
