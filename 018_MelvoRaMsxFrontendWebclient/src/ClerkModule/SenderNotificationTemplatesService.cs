@@ -112,6 +112,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.ClerkModule
                 parameters.AfterEntityExport = tplSellenor =>
                 {
                     SenderNotificationTpl catt = tplSellenor;
+                    if (catt.IsTemplate && Access.Allowed != _accessService.GetAccessByPermissionSchema(currentUser,
+                        Perm_Clerk_SenderNotificationTpl.ClassSchema,
+                        Perm_Clerk_SenderNotificationTpl.MemberSchema.SetTemplate, out string _))
+                    {
+                        throw new ExceptionBadRequest("Not allowed to change sender/VIP notification template templates [Perm_Clerk_SenderNotificationTpl:SetTemplate]");
+                    }
                     // Passing the object's own ID excludes it from the duplicate search, so saving
                     // without renaming does not fail.
                     catt.DBContext.CheckForExistingEntity(new SellenorDBField(Clerk.NotificationTpl.MemberSchema.DisplayName, catt.DisplayName),
