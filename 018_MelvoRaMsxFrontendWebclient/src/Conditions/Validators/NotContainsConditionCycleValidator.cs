@@ -26,7 +26,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
                 return true;
             }
 
-            return !ContainsCycleRecurse(context, value);
+            lock (_alreadyVisitedConditions)
+            {
+                _alreadyVisitedConditions.Clear();
+                return !ContainsCycleRecurse(context, value);
+            }
         }
 
         protected override string GetDefaultMessageTemplate(string errorCode)
@@ -72,7 +76,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
         }
 
         /// <summary>
-        /// IDs seen so far. This list is kept on the instance rather than per call to IsValid.
+        /// IDs seen so far in the current IsValid call, which clears the list and holds its lock.
         /// </summary>
         private readonly ICollection<long> _alreadyVisitedConditions = new List<long>();
     }
