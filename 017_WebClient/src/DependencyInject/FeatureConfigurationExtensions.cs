@@ -279,7 +279,7 @@ internal static class FeatureConfigurationExtensions
 
         // Transient, so every resolution creates a new factory and calls Create again.
         services.AddTransient(sp => sp.GetRequiredService<IDatabaseConfigurationFactory>().Create());
-        // One reader: its connections are instance state behind a static "initialized" flag.
+        // One reader: it reads its connections once, on its first Initialize.
         services.AddSingleton(sp => new SingleTenantDatabaseConfigurationReader(
             sp.GetRequiredService<ILogger<SingleTenantDatabaseConfigurationReader>>(),
             sp.GetRequiredService<IOptionsMonitor<WebClientConfiguration>>(),

@@ -33,8 +33,7 @@ public class SingelTenantDatabaseConfigurationFactory : IDatabaseConfigurationFa
         SingleTenantDatabaseConfigurationReader configurationReader = _serviceProvider.GetRequiredService<SingleTenantDatabaseConfigurationReader>();
 
         _logger.LogDebug("Get single tenant database configuration.");
-        // Initialize returns at once after the first successful run, because the flag is static
-        // and shared by all readers.
+        // Initialize returns at once after this reader's first successful run.
         configurationReader.Initialize();
         return new TokenTypeSingleDatabaseConfiguration(currentUserService, _webClientConfiguration, configurationReader);
     }

@@ -25,10 +25,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Configurations.Databases;
 public class SingleTenantDatabaseConfigurationReader
 {
     /// <summary>
-    /// Static flags are shared by all instances, so initialization and reloading happen once per
-    /// process even if the container creates several readers.
+    /// The static reload flag and lock are shared by all instances, so reloading happens once at a
+    /// time per process even if the container creates several readers. Each reader initializes its
+    /// own connections once.
     /// </summary>
-    private static bool _initialized;
+    private bool _initialized;
     private static bool _reloading;
     private static readonly object ReloadLock = new();
 
