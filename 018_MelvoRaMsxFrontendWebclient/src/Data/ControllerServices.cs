@@ -97,6 +97,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
 
             effectiveParameters.BeforePocoCreation?.Invoke(entity);
             var poco = new TPocoType();
+            effectiveParameters.BeforePocoFill?.Invoke(entity, poco);
             poco.Fill(entity, effectiveParameters.IgnoreObjectId ?? false);
             effectiveParameters.AfterPocoCreation?.Invoke(entity, poco);
             poco.SetAccess(accessRight);
@@ -527,6 +528,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Data
             using (var transaction = _transactionFactory.CreateTransaction<TGeminiType>(deleteParameters.ReferenceResolving))
             {
                 var context = transaction.Context;
+
+                deleteParameters.BeforeLoad?.Invoke(context);
 
                 if (deleteParameters.Bulk != null)
                 {
