@@ -194,8 +194,11 @@ public class DataGuiImpl : IDataGui
                     throw new ExceptionBadRequest($"Deleting entity {result.FailedIds[0]} failed.") { Details = result.Report };
                 }
 
-                // Assumes one success entity when nothing failed. An ID that matches nothing may
-                // leave SuccessEntities empty, and indexing it would then throw.
+                // An ID that matches nothing leaves SuccessEntities empty and is reported as not found.
+                if (result.SuccessEntities == null || result.SuccessEntities.Count == 0)
+                {
+                    throw new ExceptionNotFound($"Entity with ID {id} of schema '{schema.ClassName}' was not found");
+                }
                 return SellenorDBSerializerJSON.SerializeSingleObject(result.SuccessEntities[0]);
             }
     }
