@@ -22,9 +22,8 @@ public class BaselineData : IBaselineData
     {
         foreach (DLPBaseline entity in col)
         {
-            // This return ends the whole batch, not just the current row. Rows after the first
-            // already-known sender in a batch are dropped.
-            if (_basePerUser.ContainsKey(entity.Sender)) return;
+            // An already-known sender skips only the current row; the rest of the batch is still stored.
+            if (_basePerUser.ContainsKey(entity.Sender)) continue;
             _basePerUser[entity.Sender] = entity;
         }
     }
@@ -45,9 +44,8 @@ public class BaselineData : IBaselineData
 
     public IList<DlpUser.TopN> GetUsers()
     {
-        // Keys ignore case, and SortedList.Add throws on a duplicate key. Senders that differ only
-        // in case would therefore throw here.
-        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCultureIgnoreCase);
+        // Keys respect case, matching the sender keys of the baseline rows, so each sender stays a distinct entry.
+        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCulture);
         foreach (DLPBaseline entity in _basePerUser.Values)
         {
             long num;
