@@ -23,9 +23,8 @@ public class BaselineDataAtta : IBaselineDataAtta
         foreach (DLPBaselineAttaView entity in col)
         {
             string key = GenerateKey(entity);
-            // This return ends the whole batch at the first repeated sender and category. Rows
-            // after it are dropped.
-            if (_attaPerUser.ContainsKey(key)) return;
+            // A repeated sender and category is skipped. Rows after it are still processed.
+            if (_attaPerUser.ContainsKey(key)) continue;
             _attaPerUser[key] = entity;
         }
     }
@@ -66,7 +65,8 @@ public class BaselineDataAtta : IBaselineDataAtta
 
     public IList<DlpUser.TopN> GetUsers()
     {
-        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCultureIgnoreCase);
+        // Keys respect case, as in BaselineData, so senders that differ in case stay distinct entries.
+        SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCulture);
         foreach (DLPBaselineAttaView entity in _attaPerUser.Values)
         {
             long num;
@@ -77,9 +77,9 @@ public class BaselineDataAtta : IBaselineDataAtta
                 DisplayName = entity.Sender,
                 Value = num
             };
-            // One sender with rows in two categories gives a duplicate key here, and
-            // SortedList.Add throws on that.
-            sortedList.Add(entity.Sender, topN);
+            // One sender with rows in two categories gives a repeated key here; the entry is
+            // replaced rather than added twice.
+            sortedList[entity.Sender] = topN;
         }
         return sortedList.Values;
     }
