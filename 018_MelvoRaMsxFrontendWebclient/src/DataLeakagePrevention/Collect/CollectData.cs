@@ -124,14 +124,14 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 	}
 
 	/// <summary>
-	/// Same per-day merge as CollectDataPerDay, for attachment rows, all categories of a day in one
-	/// bucket.
+	/// Same per-day merge as CollectDataPerDay, for attachment rows, one bucket per day and
+	/// category.
 	/// </summary>
 	public class CollectDataPerDayAtta : CollectData
 	{
 		private static readonly TimeSpan AlmostADay = TimeSpan.FromDays(1) - TimeSpan.FromMilliseconds(1);
 
-		private readonly Dictionary<DateTime, DBSchema.DLPCollectAttaView> _day2Collect = new Dictionary<DateTime, DBSchema.DLPCollectAttaView>();
+		private readonly Dictionary<Tuple<DateTime, string>, DBSchema.DLPCollectAttaView> _day2Collect = new Dictionary<Tuple<DateTime, string>, DBSchema.DLPCollectAttaView>();
 
 		public CollectDataPerDayAtta(DlpFilterCollect filter)
 			: base(filter.SE)
@@ -141,9 +141,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 		public void Add(DBSchema.DLPCollectAttaView src)
 		{
 			DateTime day = src.CollectEnd.Date.DateTime;
-			if (!_day2Collect.ContainsKey(day))
+			Tuple<DateTime, string> key = Tuple.Create(day, src.CategoryID);
+			if (!_day2Collect.ContainsKey(key))
 			{
-				_day2Collect[day] = src;
+				_day2Collect[key] = src;
 				src.CollectBegin = new SellenorDateTime(day, asLocal: true);
 				src.CollectEnd = new SellenorDateTime(day + AlmostADay, asLocal: true);
 
@@ -151,7 +152,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Collect
 			}
 			else
 			{
-				DBSchema.DLPCollectAttaView tgt = _day2Collect[day];
+				DBSchema.DLPCollectAttaView tgt = _day2Collect[key];
 
 				AddToTgt(tgt, src);
 			}
