@@ -53,9 +53,9 @@ public class TopNCollectDataAtta : CollectData, ICollectDataAtta
         {
             string identifier = keyValuePair.Key;
             DLPCollectAttaView entityData = keyValuePair.Value;
-            // This check runs again at result time. With a null CategoryName, only entries whose
-            // CategoryID is also null pass.
-            if (!string.Equals(_filter.CategoryName, entityData.CategoryID, StringComparison.InvariantCultureIgnoreCase)) continue;
+            // This check runs again at result time. With a null CategoryName, every entry
+            // passes.
+            if (_filter.CategoryName != null && !string.Equals(_filter.CategoryName, entityData.CategoryID, StringComparison.InvariantCultureIgnoreCase)) continue;
 
             long num;
             value.GetData(entityData, out num);
