@@ -101,11 +101,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 
 	/// <summary>
 	/// Same per-day merge as LiveDataPerDay, for attachment rows; rows of different categories on
-	/// one day are merged into the same bucket.
+	/// one day are kept in separate buckets.
 	/// </summary>
 	public class LiveDataPerDayAtta : LiveData
 	{
-		private readonly Dictionary<DateTime, DBSchema.DLPLiveAttaView> _day2LiveObj = new Dictionary<DateTime, DBSchema.DLPLiveAttaView>();
+		private readonly Dictionary<Tuple<DateTime, string>, DBSchema.DLPLiveAttaView> _day2LiveObj = new Dictionary<Tuple<DateTime, string>, DBSchema.DLPLiveAttaView>();
 
 		public LiveDataPerDayAtta(DlpFilterLive filter)
 			: base(filter.SE)
@@ -114,7 +114,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 
 		public void Add(DBSchema.DLPLiveAttaView src)
 		{
-			DateTime day = src.Date.Date.DateTime;
+			Tuple<DateTime, string> day = Tuple.Create(src.Date.Date.DateTime, src.CategoryID);
 			if (!_day2LiveObj.ContainsKey(day))
 			{
 				_day2LiveObj[day] = src;
@@ -425,9 +425,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention.Live
 			{
 				string userId = usrEntry.Key;
 				DBSchema.DLPLiveAttaView live = usrEntry.Value;
-				// Unlike the other filters, a null CategoryName here matches only rows whose
-				// CategoryID is also null.
-				if (!string.Equals(_filter.CategoryName, live.CategoryID, StringComparison.InvariantCultureIgnoreCase))
+				// As in the other filters, a null CategoryName here matches rows of every
+				// category.
+				if (_filter.CategoryName != null && !string.Equals(_filter.CategoryName, live.CategoryID, StringComparison.InvariantCultureIgnoreCase))
 				{
 					continue;
 				}
