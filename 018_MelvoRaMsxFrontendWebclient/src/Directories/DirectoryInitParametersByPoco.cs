@@ -44,9 +44,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Directories
                 ADAccountForestRootUser = poco.ADAccountForestRoot ?? string.Empty;
                 ADAccountForestServers = poco.ADAccountForestServers ?? new List<string>();
                 ADAccountForestUser = poco.ADAccountForestUser;
-                // The account forest depth is read through .Value without a HasValue check, so a
-                // missing value throws even when the account forest is not used.
-                ADAccountForestGroupSearchDepth = poco.ADAccountForestGroupSearchDepth.Value > int.MaxValue ? int.MaxValue : (int) poco.ADAccountForestGroupSearchDepth.Value;
+                // The account forest depth is only set when supplied, so a missing value leaves
+                // the default in place.
+                if (poco.ADAccountForestGroupSearchDepth.HasValue)
+                    ADAccountForestGroupSearchDepth = poco.ADAccountForestGroupSearchDepth.Value > int.MaxValue ? int.MaxValue : (int) poco.ADAccountForestGroupSearchDepth.Value;
             }
             else if (schema == TNT.DirectoryConnectionAzure.ClassSchema)
             {
