@@ -34,7 +34,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.ImageProcessing {
                                            };
 
             // Copied into a new Bitmap so it can be scaled and disposed independently.
-            Bitmap temp = new (writer.Write(text));
+            using var raw = writer.Write(text);
+            Bitmap temp = new (raw);
 
             Bitmap img;
             // Each module is enlarged to PixelSize pixels, e.g. a 25x25 code at size 3 becomes
