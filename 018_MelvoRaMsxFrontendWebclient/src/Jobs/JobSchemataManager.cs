@@ -81,10 +81,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
 
             List<SellenorRFLSchema> jobSchemataWithObsoletes = schemaSet.Schemata.GetJobSchematas().ToList();
             IEnumerable<string> deprecatedJobNames = jobSchemataWithObsoletes.GetDeprecated().GetClassNames();
-            // Deprecated job types join the blocked list; the comparer given to Union also sets
-            // the comparer for later Contains calls on this sequence, so name checks ignore case.
-            _disallowedJobTypes = disallowedJobTypes.Union(deprecatedJobNames, StringComparer.CurrentCultureIgnoreCase);
-            // The blocked list is a lazy Union that is enumerated again on every Contains call,
+            // Deprecated job types join the blocked list; the set is built with a case-insensitive
+            // comparer, so later Contains calls on it ignore case.
+            _disallowedJobTypes = new HashSet<string>(disallowedJobTypes.Union(deprecatedJobNames, StringComparer.CurrentCultureIgnoreCase), StringComparer.CurrentCultureIgnoreCase);
+            // The blocked list is a set that is looked up on every Contains call,
             // here and in CheckForDisallowedSchema.
             _jobSchemata = jobSchemataWithObsoletes.Where(schema => !_disallowedJobTypes.Contains(schema.ClassName)).ToList();
             // Action types are filtered by schema identity, not by name, unlike job types.
