@@ -54,11 +54,12 @@ public class JobBridgeAzureBlobValidator : AbstractJobValidator<JobBridgeAzureBl
     /// <summary>
     /// Trims the value first, so leading or trailing whitespace is ignored. It rejects a leading or
     /// trailing slash or dot, an empty segment and any dot next to a slash, e.g. "a/./b", "a//b"
-    /// and "../x" fail while "in/2024/file.eml" passes. A null value is not handled before Trim is
-    /// called.
+    /// and "../x" fail while "in/2024/file.eml" passes. A null value is unset like an empty
+    /// one and passes before Trim is called.
     /// </summary>
     private static bool IsBlobPathValid(string blobPath)
     {
+        if (blobPath == null) return true;
         string trimmedPath = blobPath.Trim();
         return !trimmedPath.EndsWith("/") &&
                !trimmedPath.EndsWith(".") &&
