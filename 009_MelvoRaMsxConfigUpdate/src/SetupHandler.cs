@@ -34,7 +34,7 @@ namespace MelvoRa.Msx.ConfigUpdate
         }
 
         /// <summary>
-        /// createVSAPIJob is only logged here; SetupTasks.AddServer always receives true.
+        /// createVSAPIJob is passed on to SetupTasks.AddServer.
         /// </summary>
         public bool AddServer(string serverName, string ipaddress, bool createVSAPIJob)
         {
@@ -50,7 +50,7 @@ namespace MelvoRa.Msx.ConfigUpdate
                 DebugWrite( string.Format( "AddServer: Creating server '{0}' (ipaddress = '{1}'; createVSAPIJob = {2}", serverName, ipaddress, createVSAPIJob ) );
 
                 TC.ToolServer tsNew;
-                success = MelvoRa.Msx.Config.BusinessLogic.SetupTasks.AddServer( ctx, serverName, ipaddress, true, out tsNew );
+                success = MelvoRa.Msx.Config.BusinessLogic.SetupTasks.AddServer( ctx, serverName, ipaddress, createVSAPIJob, out tsNew );
 
                 if( success )
                 {
