@@ -25,5 +25,23 @@ namespace MelvoRa.Msx.Application.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void TemporaryFolderFallsBackToDataFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var ini = Path.Combine(dir, "data.ini");
+                File.WriteAllText(ini, "[General]\nData=" + dir + "\nTemp=NoSuchTemp\n");
+
+                Assert.Equal(Path.Combine(dir, "NoSuchTemp"), new ConfigINI(ini).General.TemporaryFolder);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
