@@ -55,6 +55,36 @@ namespace MelvoRa.Msx.ConfigData.Tests
             Assert.Equal("v2", ConfigMerger.GetMasterConfigIdentifier(res.Context));
         }
 
+        [Fact]
+        public void RemoveAndMergeLeaveTheTenantsOwnListsAlone()
+        {
+            var tenant = NewConfig("own");
+            TC.AddressListBase List(TC.AddressListBase l, string name, long masterId)
+            {
+                l.Patterns = name;
+                l.MasterID = masterId;
+                tenant.UpdateEntity(l);
+                return l;
+            }
+            List(Contexts.CreateInstance<TC.AddressListSpecial>(tenant), "other", 0);
+            var parent = List(Contexts.CreateInstance<TC.AddressListSpecial>(tenant), "parent", 0);
+            var child = List(Contexts.CreateInstance<TC.AddressListSpecial>(tenant), "child", 0);
+            parent.ChildrenListAdd(new SellenorDBCollection<TC.AddressListBase>(new[] { List(Contexts.CreateInstance<TC.AddressList>(tenant), "old", 7), child }));
+            string m = Path.GetTempFileName(), t = Path.GetTempFileName();
+            ConfigServices.SaveToFile(NewConfig("new"), m);
+            ConfigServices.SaveToFile(tenant, t, new SellenorDBSerializerXML.Options { IgnoreMasterId = false });
+
+            var merger = new ConfigMerger("master", "v2", ConfigMergerOptionTemplates.MasterConfigMerge);
+            var ctx = ConfigServices.LoadCtxFromFile(t);
+            merger.RemoveMasterObjects(ctx, true, new Report());
+            merger.Merge(ConfigServices.LoadCtxFromFile(m), ctx, new Report());
+
+            // the "old" master list is gone; no other list of the tenant gained children
+            var children = ctx.LoadEntities<TC.AddressListSpecial>(new SellenorDBSelector(true))
+                .Select(l => l.Patterns + ":" + string.Join("+", l.ChildrenList.Select(c => c.Patterns)));
+            Assert.Equal("child:,other:,parent:child", string.Join(",", children.OrderBy(n => n)));
+        }
+
         // The connection strings are settings of the test assembly's App.config.
         [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
         public void ConfigIsWrittenAndReadThroughDatabase(string kind)
