@@ -82,7 +82,10 @@ namespace MelvoRa.Msx.ConfigUpdate.GROUP
             ctx.LoadEntities(out jobTemplates, jobSelector);
 
             foreach (TC.JobBase jobTemplate in jobTemplates)
+            {
                 jobTemplate.Chain = chainTransport;
+                ctx.UpdateEntity(jobTemplate);
+            }
         }
 
         private void CopyJobExtractVariable(Import imp)
