@@ -79,9 +79,10 @@ namespace MelvoRa.Msx.Directory.Azure
 					return v.Value ? "true" : "false";
 				}
 
-				if (t == typeof(DateTime))
+				if (t == typeof(DateTime) || t == typeof(DateTimeOffset))
 				{
-					var v = value is DateTime ? (DateTime) value : (DateTime?) null;
+					var v = value is DateTime ? (DateTime) value
+						: value is DateTimeOffset ? ((DateTimeOffset) value).UtcDateTime : (DateTime?) null;
 					if (!v.HasValue)
 					{
 						return string.Empty;
