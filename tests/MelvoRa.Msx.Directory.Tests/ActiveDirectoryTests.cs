@@ -22,6 +22,14 @@ namespace MelvoRa.Msx.Directory.Tests
             Assert.Equal(new[] { "Ann", "Bob" }, members.Select(u => u.DisplayName).OrderBy(n => n));
         }
 
+        // The nested group's DN holds parentheses, which the member search must escape.
+        [Fact]
+        public void GroupMembersIncludeNestedGroupsWithParenthesesInTheirNames()
+        {
+            var members = Directory("127.0.0.1").GetUsersInGroupByIdentifier("S-1-5-21-1-2-3-1203", false, false, null).Result;
+            Assert.Equal(new[] { "Eve" }, members.Select(u => u.DisplayName));
+        }
+
         [Fact]
         public void AnUnreachableServerFindsNobody() => Assert.Null(Directory("dc.elsewhere.example").GetUserByLogin("ann"));
 
