@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
@@ -31,6 +32,21 @@ public class AzureDirectoryTests
         }
     }
 
+    // With an LDIF file for the search: a group's members by the identifier GetGroups gives (the LDIF field the settings name).
+    [Fact]
+    public async Task LdifGroupMembersByTheGroupsIdentifier()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "dn: CN=Staff,DC=t\nobjectClass: group\ncn: Staff\nobjectGUID: g1\nmember: CN=Ann,DC=t\n\n"
+            + "dn: CN=Ann,DC=t\nobjectClass: user\ndisplayName: Ann\nobjectGUID: u1\n");
+        var directory = new MefDirectory().Init2(new Settings { LDIFFilename = file, AzureIdentifierLDIFField = "objectGUID" });
+
+        string identifier = directory.GetGroups("Staff", false, null).Single().DirectoryIdentifier;
+        var users = await directory.GetUsersInGroupByIdentifier(identifier, false, false, null);
+
+        Assert.Equal(new[] { "Ann" }, users.Select(u => u.DisplayName));
+    }
+
     private class Settings : IDirectoryInitParametersAzure
     {
         public string AzureTenantId => "tenant-1";
@@ -39,8 +55,8 @@ public class AzureDirectoryTests
         public int ClientTimeout => 30;
         public bool RequestConsent => false;
         public string PSClientId => null;
-        public string LDIFFilename => null;
-        public string AzureIdentifierLDIFField => null;
+        public string LDIFFilename { get; set; }
+        public string AzureIdentifierLDIFField { get; set; }
         public int AzureGroupSearchDepth => 0;
         public string AzureFilterUsers => null;
         public string AzureFilterContacts => null;
