@@ -112,6 +112,19 @@ namespace WebClient.Tests
             Assert.NotEqual(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dbconnection", master, database.Replace("3306", "1")));
         }
 
+        /// <summary>An AD connection without an account forest needs no group search depth of the account forest for its check.</summary>
+        [Fact]
+        public void Tenants_TestADConnectionsWithoutAccountForestDepth()
+        {
+            string master = Token();
+            JObject directory = JObject.Parse(Call(HttpMethod.Get, "api/tellavel/tenant/tenant/template/dir/ad", master));
+            directory["ADServers"] = new JArray("127.0.0.1");
+            directory["ADUser"] = "anna";
+            directory["ADPassword"] = "Secure123!";
+            directory.Remove("ADAccountForestGroupSearchDepth");
+            Assert.Equal(HttpStatusCode.NoContent, Status(HttpMethod.Post, "api/tellavel/tenant/tenant/test/dir/ad", master, directory.ToString()));
+        }
+
         [Fact]
         public void Tenants_ListTheUsersAndGroupsOfTheirDirectory()
         {
