@@ -77,6 +77,15 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
         }
 
         [Fact]
+        public void AddressListWithChildrenNeedsNoPatterns()
+        {
+            var list = New<TC.AddressList>();
+            list.Patterns = null;
+            list.ChildrenListAdd(new SellenorDBCollection<TC.AddressListBase>(New<TC.AddressListNamed>()));
+            Assert.True(new AddressListValidator().Validate(list).IsValid);
+        }
+
+        [Fact]
         public void WordListNeedsPositiveWeight()
         {
             var list = New<TC.WordList>();
