@@ -73,8 +73,8 @@ internal static class RequestAbsenceFilterExtensions
     }
     if (!string.IsNullOrEmpty(self.Absentee?.DisplayName))
     {
-      // Absentee is dereferenced without a null check, unlike Deputy below.
-      entities = entities.Where((Poco.Absence abs) => abs.Absentee.DisplayName.Contains(self.Absentee.DisplayName, StringComparison.InvariantCultureIgnoreCase));
+      // Absences without an absentee never match an absentee name filter.
+      entities = entities.Where((Poco.Absence abs) => abs.Absentee?.DisplayName?.Contains(self.Absentee.DisplayName, StringComparison.InvariantCultureIgnoreCase) ?? false);
     }
     if (!string.IsNullOrEmpty(self.Deputy?.DisplayName))
     {
