@@ -47,6 +47,10 @@ namespace WebClient.Tests
         }
 
         [Fact]
+        public void DataGui_AnswersNotFoundForDeletingAnUnknownId() => Call(HttpMethod.Delete, "api/tellavel/datagui/toolconfiguration/DBConnection/987654321",
+            status: HttpStatusCode.NotFound, token: AccessAreaTests.Token(TokenType.Config, TokenType.Single));
+
+        [Fact]
         public void TrailerDocuments_GiveTheTextBody()
         {
             string id = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/trailer/document",
