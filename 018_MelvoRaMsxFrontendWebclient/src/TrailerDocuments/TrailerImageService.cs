@@ -119,7 +119,10 @@ public class TrailerImageService : ITrailerImageService
 
       // The stored long is cast to int and then to the enum; it holds one of the values
       // SetImageData writes.
-      buffer = Generate(content, opts).GetBytes((Root.TrailerImageFormat)(int)qrCode.ImageFormat);
+      using (var code = Generate(content, opts))
+      {
+        buffer = code.GetBytes((Root.TrailerImageFormat)(int)qrCode.ImageFormat);
+      }
     }
     else if (trailerImage.Schema.IsRFLType(TrailerImagePersonal.ClassSchema))
     {
