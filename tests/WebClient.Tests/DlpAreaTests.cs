@@ -32,6 +32,7 @@ namespace WebClient.Tests
             var cfg = (TC.DLPCollectConfig)context.CreateTemporaryInstanceBySchema(TC.DLPCollectConfig.ClassSchema);
             cfg.DisplayName = ConfigName;
             cfg.EnableCollectMailSize = true;
+            cfg.EnableCollectAttaCount = true;
             cfg.Database = database;
             var category = (TC.FingerPrintCategory)context.CreateTemporaryInstanceBySchema(TC.FingerPrintCategory.ClassSchema);
             category.DisplayName = "Contracts";
@@ -40,14 +41,26 @@ namespace WebClient.Tests
             Sql("DELETE FROM DLPBaseline WHERE CollectConfigID = ?", ConfigName);
             Sql("DELETE FROM DLPCollect WHERE CollectConfigID = ?", ConfigName);
             Sql("DELETE FROM DLPLive WHERE CollectConfigID = ?", ConfigName);
+            foreach (string view in new[] { "DLPBaselineAttaView", "DLPCollectAttaView", "DLPLiveAttaView" })
+                Sql($"DELETE FROM {view} WHERE CollectConfigID = ?", ConfigName);
+            const string baselineZeros = "AttachmentCountMax AttachmentCountMean AttachmentCountMin AttachmentCountPerDay BodySizeMax BodySizeMean BodySizeMin BodySizePerDay MailSizeMax MailSizeMean MailSizeMin MailSizePerDay RecipientCountMax RecipientCountMean RecipientCountMin RecipientCountPerDay";
             foreach (var (sender, mails) in new[] { ("anna@example.org", 4L), ("bert@example.org", 9L) })
             {
                 // the collector writes every figure; the ones a test does not look at are 0
-                Row("DLPBaseline", "AttachmentCountMax AttachmentCountMean AttachmentCountMin AttachmentCountPerDay BodySizeMax BodySizeMean BodySizeMin BodySizePerDay MailSizeMax MailSizeMean MailSizeMin MailSizePerDay RecipientCountMax RecipientCountMean RecipientCountMin RecipientCountPerDay",
-                    "MailsPerDay, CreationDate, Sender", mails, new DateTime(2024, 3, 1), sender);
+                Row("DLPBaseline", baselineZeros, "MailsPerDay, CreationDate, Sender", mails, new DateTime(2024, 3, 1), sender);
                 Row("DLPCollect", "AttachmentCount AttachmentCountMax AttachmentCountMin BodySize BodySizeMax BodySizeMin MailSize MailSizeMax MailSizeMin RecipientCount RecipientCountMax RecipientCountMin",
                     "MailCount, CollectBegin, CollectEnd, Sender", mails, new DateTime(2024, 3, 4), new DateTime(2024, 3, 5), sender);
                 Row("DLPLive", "CurAttachmentCount CurBodySizeSum CurMailSizeSum CurRecipientCount", "CurMailCount, Date, Sender", mails, new DateTime(2024, 3, 5, 10, 0, 0), sender);
+            }
+            // a later baseline of anna, then one of a sender that has none before
+            foreach (var (sender, mails, day) in new[] { ("anna@example.org", 4L, 2), ("carl@example.org", 2L, 3) })
+                Row("DLPBaseline", baselineZeros, "MailsPerDay, CreationDate, Sender", mails, new DateTime(2024, 3, day), sender);
+            // attachments of two categories, sent by one sender on one day
+            foreach (var (name, count) in new[] { ("Contracts", 2L), ("Invoices", 3L) })
+            {
+                Row("DLPBaselineAttaView", "CountMax CountMean CountMin SizeMax SizeMean SizeMin SizePerDay ParentEntry", "CategoryID, CountPerDay, CreationDate, Sender", name, count, new DateTime(2024, 3, 1), "bert@example.org");
+                Row("DLPCollectAttaView", "CountMax CountMin Size SizeMax SizeMin ParentEntry", "CategoryID, Count, CollectBegin, CollectEnd, Sender", name, count, new DateTime(2024, 3, 4), new DateTime(2024, 3, 5), "anna@example.org");
+                Row("DLPLiveAttaView", "CurSizeSum ParentEntry", "CategoryID, CurCount, Date, Sender", name, count, new DateTime(2024, 3, 5, 10, 0, 0), "anna@example.org");
             }
             return ConfigName;
         }
@@ -86,6 +99,22 @@ namespace WebClient.Tests
         [Fact]
         public void DlpLive_RanksTheSendersOfATimeframe() => Assert.Contains("{\"Value\":9,\"Identifier\":\"bert@example.org\"",
             AreaTests.SignedIn($"api/tellavel/dlp/live/{ConfigId}/0-DLPLive-CurMailCount/topn", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
+
+        [Fact]
+        public void DlpBaseline_KeepsTheSendersAfterARepeatedOne() => Assert.Contains("\"Identifier\":\"carl@example.org\"",
+            AreaTests.SignedIn($"api/tellavel/dlp/baseline/{ConfigId}/0-DLPBaseline-MailsPerDay/users", "{}"));
+
+        [Fact]
+        public void DlpBaseline_ListsASenderWithAttachmentsOfTwoCategories() => Assert.Contains("\"Identifier\":\"bert@example.org\"",
+            AreaTests.SignedIn($"api/tellavel/dlp/baseline/{ConfigId}/1-DLPBaselineAtta-CountPerDay/users", "{}"));
+
+        [Fact]
+        public void DlpCollect_KeepsTheAttachmentCategoriesOfADayApart() => Assert.Contains("\"Invoices\":[{\"Value\":3,",
+            AreaTests.SignedIn($"api/tellavel/dlp/collect/{ConfigId}/1-DLPCollectAtta-Count", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
+
+        [Fact]
+        public void DlpLive_KeepsTheAttachmentCategoriesOfADayApart() => Assert.Contains("\"Invoices\":[{\"Value\":3,",
+            AreaTests.SignedIn($"api/tellavel/dlp/live/{ConfigId}/1-DLPLiveAtta-CurCount", "{\"From\":\"2024-03-01T00:00:00Z\",\"To\":\"2024-03-31T00:00:00Z\"}"));
 
         [Fact]
         public void DlpCommon_NamesTheAttachmentCategoriesOfAConfiguration() => Assert.Contains("\"DisplayName\":\"Contracts\"", AreaTests.SignedIn($"api/tellavel/dlp/{ConfigId}/metrics/categories"));
