@@ -91,7 +91,7 @@ namespace WebClient.Controllers.Monitor
         {
             // This yields only the address of each entry, taken after the objects method has
             // protected them, so both routes share one lookup path.
-            return GetWhitelistObjects().Select(o => o.RestrictedAddress);
+            return GetWhitelistObjects()?.Select(o => o.RestrictedAddress) ?? Enumerable.Empty<string>();
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace WebClient.Controllers.Monitor
         {
             // This yields only the address of each entry, taken after the objects method has
             // protected them, so both routes share one lookup path.
-            return GetBlacklistObjects().Select(o => o.RestrictedAddress);
+            return GetBlacklistObjects()?.Select(o => o.RestrictedAddress) ?? Enumerable.Empty<string>();
         }
 
         /// <summary>
