@@ -85,9 +85,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Authentication
             catch (Exception)
             {
                 db?.Rollback();
+                db?.Close();
                 throw;
             }
             db.Commit();
+            db.Close();
         }
 
         /// <summary>
