@@ -133,8 +133,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
               TNT.UpdatedConfigurationSuccess success = CreateReportObjectForSuccess( localContext, config );
               tntUpdatedConfigs.Add(success );
               
-              changeLogService.AddGeneralChange(ChangeType.Update, "Configuration was updated from version " + config.PreviousVersion,
-                                                null, config.Representation, null);
+              if (!_dryRun)
+              {
+                changeLogService.AddGeneralChange(ChangeType.Update, "Configuration was updated from version " + config.PreviousVersion,
+                                                  null, config.Representation, null);
+              }
             }
 
             report.Add($"Updating configuration for {config.Type} '{config.Keeper.DisplayName}' done.");
