@@ -18,7 +18,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
             this.RuleFor(x => x.ActOnTnef).NotNull().Must(v => TC.Root.ValidateCryptAction(v) && v != 2).WithMessage(x => $"[{x.ID}] ActOnTnef must be set to a valid value and cannot be 'Process'.");
             // The When applies only to the v == 0 check, so a Method of zero forces MailHandling
             // to zero.
-            this.RuleFor(x => x.MailHandling).NotNull().Must(TC.Root.ValidateCryptInMode).WithMessage(x => $"[{x.ID}] MailHandling must be set to a valid value.").Must(v => v == 0).When(x => x.Method == 0).WithMessage(x => $"[{x.ID}] MailHandling must be set to 'Decrypt' when Method is 'PGP'.");
+            this.RuleFor(x => x.MailHandling).NotNull().Must(TC.Root.ValidateCryptInMode).WithMessage(x => $"[{x.ID}] MailHandling must be set to a valid value.").Must(v => v == 0).When(x => x.Method == 0, ApplyConditionTo.CurrentValidator).WithMessage(x => $"[{x.ID}] MailHandling must be set to 'Decrypt' when Method is 'PGP'.");
         }
     }
 }
