@@ -18,7 +18,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
             this.RuleForEach(x => x.ChannelMap).Must((x, cm) => x.ChannelMap.Count(y => PatternComparer(y, cm)) == 1).WithMessage(x => $"[{x.ID}] Each Pattern in ChannelMap must be unique (case insensitive).").SetValidator(new CryptChannelMapValidator());
             // Same TNEF rule as for incoming jobs: any valid action except 2.
             this.RuleFor(x => x.ActOnTnef).NotNull().Must(v => TC.Root.ValidateCryptAction(v) && v != 2).WithMessage(x => $"[{x.ID}] ActOnTnef must be set to a valid value and cannot be 'Process'.");
-            this.RuleFor(x => x.MailHandling).NotNull().Must(TC.Root.ValidateCryptOutMode).WithMessage(x => $"[{x.ID}] MailHandling must be set to a valid value.").Must(v => v == 0).When(x => x.Method == 0).WithMessage(x => $"[{x.ID}] MailHandling must be set to 'Encrypt' when Method is 'PGP'.");
+            this.RuleFor(x => x.MailHandling).NotNull().Must(TC.Root.ValidateCryptOutMode).WithMessage(x => $"[{x.ID}] MailHandling must be set to a valid value.").Must(v => v == 0).When(x => x.Method == 0, ApplyConditionTo.CurrentValidator).WithMessage(x => $"[{x.ID}] MailHandling must be set to 'Encrypt' when Method is 'PGP'.");
         }
 
         /// <summary>
