@@ -21,8 +21,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
             // Each When or Unless covers only the Must just before it, so Method 2 requires
             // EPSMIME and every other method requires EPPGP2 or EPPGP.
             this.RuleFor(x => x.Program).NotNull().WithMessage(x => $"[{x.ID}] Program must be set.")
-                .Must(p => p is TC.EPSMIME).When(x => x.Method == 2).WithMessage(x => $"[{x.ID}] Program must be of type 'S/MIME' when method is 'S/MIME'.")
-                .Must(p => p is TC.EPPGP2 || p is TC.EPPGP).Unless(x => x.Method == 2).WithMessage(x => $"[{x.ID}] Program must be of type 'PGP' when method is not 'S/MIME'.")
+                .Must(p => p is TC.EPSMIME).When(x => x.Method == 2, ApplyConditionTo.CurrentValidator).WithMessage(x => $"[{x.ID}] Program must be of type 'S/MIME' when method is 'S/MIME'.")
+                .Must(p => p is TC.EPPGP2 || p is TC.EPPGP).Unless(x => x.Method == 2, ApplyConditionTo.CurrentValidator).WithMessage(x => $"[{x.ID}] Program must be of type 'PGP' when method is not 'S/MIME'.")
                 .SetInheritanceValidator(v =>
             {
                 // Picks the nested validator by the program's runtime type; an EPPGP program
