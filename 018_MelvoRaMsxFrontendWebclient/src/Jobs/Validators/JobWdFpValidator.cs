@@ -33,10 +33,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators
                                                                                                             <FPSlama>());
             // ApplyConditionTo.AllValidators makes SearchInArchives gate both NotNull and the
             // child validator, so an unset ArchiveSlama is ignored when archives are not searched.
-            RuleFor(x => x.ArchiveSlama).NotNull().When(x => x.SearchInArchives,ApplyConditionTo.AllValidators).WithMessage(
+            RuleFor(x => x.ArchiveSlama).NotNull().WithMessage(
                                                                                  x =>
                                                                                      $"'[{x.ID}]' ArchiveSlama must be set when SearchInArchives is true.").
-                                                         SetValidator(new FpSlamaBaseValidator<FPSlama>());
+                                                         SetValidator(new FpSlamaBaseValidator<FPSlama>()).When(x => x.SearchInArchives,ApplyConditionTo.AllValidators);
         }
     }
 }
