@@ -22,10 +22,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs.Validators {
             RuleFor(x => x.AttachmentFilter).NotNull().SetValidator(new FpSlamaAttaBaseValidator<FPSlamaAttaWDPDFP>());
             // The condition covers every validator on this rule; with SearchInArchives false,
             // ArchiveSlama may be null or invalid without error.
-            RuleFor(x => x.ArchiveSlama).NotNull().When(x => x.SearchInArchives,ApplyConditionTo.AllValidators).WithMessage(
+            RuleFor(x => x.ArchiveSlama).NotNull().WithMessage(
                                                                                  x =>
                                                                                      $"[{x.ID}] ArchiveSlama must be set when SearchInArchives is true.").
-                                                         SetValidator(new FpSlamaBaseValidator<FPSlamaWDPDFPArch>());
+                                                         SetValidator(new FpSlamaBaseValidator<FPSlamaWDPDFPArch>()).
+                                                         When(x => x.SearchInArchives,ApplyConditionTo.AllValidators);
         }
     }
 }
