@@ -109,6 +109,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Licensing
             {
                 throw new ExceptionBadRequest("Must provide at least ONE user name to add");
             }
+            CheckUsers(req.Users);
 
             using var database = (SellenorDBDatabaseAutoClose<SellenorDBDatabaseDB>)
                 _userLicenseDatabase.OpenDatabase(_databaseConfiguration.Value);
