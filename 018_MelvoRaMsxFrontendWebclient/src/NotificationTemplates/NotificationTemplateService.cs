@@ -285,7 +285,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.NotificationTemplates
                     ntp.DisplayName, reviewOptionsReleaseCnt));
             }
             
-            int reviewOptionsInsertCnt = ntp.ReviewOptionsRelease.Count;
+            int reviewOptionsInsertCnt = ntp.ReviewOptionsInsert.Count;
             if (reviewOptionsInsertCnt > 0)
             {
                 throw new ExceptionPreconditionFailed(string.Format("Could not delete notification template '{0}'. It is still used in {1} review option(s) for inserting",
