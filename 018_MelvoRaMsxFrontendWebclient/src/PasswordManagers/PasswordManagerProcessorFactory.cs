@@ -86,7 +86,10 @@ public class PasswordManagerProcessorFactory : IPasswordManagerProcessorFactory
         {
             selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, pwdMngrIdAsNumber));
         }
-        TC.PwdMgmt pwdMgmt = ctx.GetSingleInstance<TC.PwdMgmt>(selector)!;
+        if (!ctx.TryGetSingleInstance(out TC.PwdMgmt pwdMgmt, selector))
+        {
+            throw new ExceptionNotFound($"Password manager for identifier '{pwdMgrId}' was not found");
+        }
 
         IPwdMgmtProcessor pwdMgmtProcessor;
         // Despite the name, true means no database is set, and the log line below prints this same
