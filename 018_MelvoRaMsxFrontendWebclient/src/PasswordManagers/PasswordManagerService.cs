@@ -118,6 +118,8 @@ public class PasswordManagerService : IPasswordManagerService
                     pwdMgmt.ObjectID
                 );
             };
+
+            parameters.AfterReferencedObjects = CheckMandatoryReferences;
         }));
     }
 
