@@ -26,7 +26,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing.Csv.Converters
                         {
                             return date.IsInvalid? string.Empty:date.AsString(); 
                         }
-                        return p.ToString();
+                        return p?.ToString() ?? string.Empty;
                     }));
         }
     }
