@@ -137,7 +137,7 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
         long begin = Stopwatch.GetTimestamp();
         try {
             bool isCachingEnabled = _requestCache.IsConfigLoadCacheEnabled();
-            if (isCachingEnabled
+            if (isCachingEnabled && !keepLock
                 && _requestCache.TryLoadConfig(_configCacheKey.Value, out var cachedContext)) {
                 _logger.LogDebug("Loaded configuration '{ConfigCacheKey}' from request cache.", _configCacheKey.Value);
                 return cachedContext;
@@ -172,8 +172,8 @@ public class EntityProcessorDatabaseConfig : IEntityProcessor {
             parsedContext.IdManagerProvider = _registrationMethods.GetClassIdManagerProvider.Invoke(parsedContext);
             parsedContext.CacheAllSchemata(true);
 
-            // With caching on, later loads in the same request return this same context object,
-            // even if keepLock differs.
+            // With caching on, later loads without keepLock in the same request return this same
+            // context object.
             if (isCachingEnabled) {
                 _requestCache.SetConfig(_configCacheKey.Value, parsedContext);
                 _logger.LogDebug("Stored configuration '{ConfigCacheKey}' in request cache.", _configCacheKey.Value);
