@@ -72,12 +72,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 			catch (FaultException e)
 			{
 				// Only lock faults are turned into HTTP 409 here, with the text naming the locking
-				// user. Other faults leave result unset.
+				// user. Other faults are rethrown.
 				if (IsFileLockException(e))
 				{
 					string lockedByUser = ParseFileLockException(e);
 					throw new ExceptionStatusCode(HttpStatusCode.Conflict, lockedByUser);
 				}
+				throw;
 			}
 			// An empty or whitespace-only reply means nothing was found, so an empty collection is
 			// returned instead of parsing it.
@@ -191,6 +192,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 						string lockedByUser = ParseFileLockException(e);
 						throw new ExceptionStatusCode(HttpStatusCode.Conflict, lockedByUser);
 					}
+					throw;
 				}
 
 				var resp = LoadResponse(result);
@@ -246,6 +248,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 						string lockedByUser = ParseFileLockException(e);
 						throw new ExceptionStatusCode(HttpStatusCode.Conflict, lockedByUser);
 					}
+					throw;
 				}
 
 				return (DeserializeEntities(result).GetAllEntities());
@@ -305,6 +308,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing
 						string lockedByUser = ParseFileLockException(e);
 						throw new ExceptionStatusCode(HttpStatusCode.Conflict, lockedByUser);
 					}
+					throw;
 				}
 				var resp = LoadResponse(result);
 				var singleEntityResult = ExtractSingleEntity(resp);
