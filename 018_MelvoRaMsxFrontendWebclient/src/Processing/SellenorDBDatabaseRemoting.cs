@@ -71,7 +71,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 	/// <inheritdoc />
 	protected override void UpdateEntity(SellenorDBContext context, SellenorDBEntity entity)
 	{
-		if (_transaction != null)
+		if (_transaction != null && !_transaction.Finished)
 		{
 			// transaction simulation enabled
 			if (entity is not TC.SellenorDBEntityTC tcEnt && entity is not TC.SellenorDBEntityTCMN mnEnt)
@@ -167,7 +167,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 	{
 		// While a transaction is open the delete is only queued, so 0 is returned and the real
 		// count is unknown at this point.
-		if (_transaction != null)
+		if (_transaction != null && !_transaction.Finished)
 		{
 			_transaction.AddDeleteSelector(schemaClass, selector);
 			return 0;
@@ -202,6 +202,8 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 		private readonly EntityProcessorRemotingConfig _proc;
 		private bool _rollback;
 
+		internal bool Finished { get; private set; }
+
 		public DBTransaction(TC.SellenorDBEntityTC entity, EntityProcessorRemotingConfig proc) : base(proc.SerializerOptions)
 		{
 			_proc = proc;
@@ -210,13 +212,15 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 		}
 
 		/// <summary>
-		/// Dispose runs the transaction, so a using block commits it unless Rollback was called
-		/// first. The result is thrown away here; use Execute to check it.
+		/// Dispose runs the transaction, so a using block commits it unless Rollback or Execute
+		/// was called first. The result is thrown away here; use Execute to check it.
 		/// </summary>
 		public void Dispose()
 		{
 			// do nothing, will be silently abandoned
-			if (!_rollback)
+			var pending = !_rollback && !Finished;
+			Finished = true;
+			if (pending)
 			{
 				_proc.Execute(this);
 			}
@@ -288,6 +292,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 			var stopwatch = Stopwatch.GetTimestamp();
 			try
 			{
+				Finished = true;
 				MultipleEntityProcessingResult result = _proc.Execute(this);
 				if (result == null)
 				{
@@ -377,6 +382,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 			var stopwatch = Stopwatch.GetTimestamp();
 			try
 			{
+				Finished = true;
 				return _proc.Execute(this);
 			}
 			finally
@@ -433,6 +439,7 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 		public void Rollback()
 		{
 			_rollback = true;
+			Finished = true;
 		}
 
 		# endregion
