@@ -280,12 +280,12 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                             itemKeyList, locationKey, serverName, ex.Message);
                         failedItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
                     }
-
-                    foreach (var item in successfulItems.Items)
-                    {
-                        ChangeLogService.AddBlockQuarantineItem(item, comment, quarantineType);
-                    }
                 }
+            }
+
+            foreach (var item in successfulItems.Items)
+            {
+                ChangeLogService.AddBlockQuarantineItem(item, comment, quarantineType);
             }
 
             Logger.LogInformation("Block request for {RequestedBlockCount} items. {GoodItemsCount} good, {BadItemsCount} bad.",
@@ -390,6 +390,11 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                 throw new ItemNotFoundException();
             }
 
+            if (ConcealData(item))
+            {
+                throw new ExceptionForbidden(StatusDomain, "Not allowed to get body");
+            }
+
             if (!HasAccess(item.LocationKey, AR_LocationBase.MemberSchema.ViewInMonitor))
             {
                 throw new ExceptionForbidden(StatusDomain, $"Not allowed to access location '{item.LocationName}'");
@@ -433,6 +438,11 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
             if (item == null)
             {
                 throw new ItemNotFoundException();
+            }
+
+            if (ConcealData(item))
+            {
+                throw new ExceptionForbidden(StatusDomain, "Not allowed to get processing history");
             }
 
             if (!HasAccess(item.LocationKey, AR_LocationBase.MemberSchema.ViewInMonitor))
@@ -535,11 +545,7 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                     {
                         Logger.LogWarning(ex, "Item(s) {ExceptionMessage} could not be deleted from quarantine {LocationKey} server {Servername}.",
                             ex.Message, locationKey, serverName);
-                        failedItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, ex.Message));
-
-                        // determine if there were any items that successfully got deleted by the quarantine
-                        var successfulItemKeys = ExtractItemKeys(itemKeyList, ex.Message);
-                        successfulItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, successfulItemKeys));
+                        failedItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
                     }
                     catch (SoapException soapEx)
                     {
@@ -632,10 +638,6 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                     {
                         client.SetLabels(locationKey, itemKeyList, label);
                         successfulItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
-                        foreach (var item in successfulItems.Items)
-                        {
-                            ChangeLogService.AddLabel(item, label, quarantineType);
-                        }
 
                         Logger.LogDebug("Label has succesfully been set for all items.");
                     }
@@ -664,6 +666,11 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                         failedItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
                     }
                 }
+            }
+
+            foreach (var item in successfulItems.Items)
+            {
+                ChangeLogService.AddLabel(item, label, quarantineType);
             }
 
             return new Serializing.ActionResult(successfulItems, failedItems, null);
@@ -717,10 +724,6 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                     {
                         client.CopyLocationItems(locationKey, targetLocation, itemKeyList, false, false, string.Empty);
                         successfulItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
-                        foreach (var item in successfulItems.Items)
-                        {
-                            ChangeLogService.AddCopyQuarantineItem(item, targetLocation, quarantineType);
-                        }
 
                         Logger.LogDebug("All items on server {servername} have sucessfully been copied.", serverName);
                     }
@@ -749,6 +752,11 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
                         failedItems.AddRange(itemList.ExtractIdentifiers(serverName, locationKey, itemKeyList));
                     }
                 }
+            }
+
+            foreach (var item in successfulItems.Items)
+            {
+                ChangeLogService.AddCopyQuarantineItem(item, targetLocation, quarantineType);
             }
 
             return new Serializing.ActionResult(successfulItems, failedItems, null);
@@ -853,6 +861,11 @@ public abstract class RemotingActionProcessor : IActionProcessor, IActionProcess
             if (item == null)
             {
                 throw new ItemNotFoundException();
+            }
+
+            if (ConcealData(item))
+            {
+                throw new ExceptionForbidden(StatusDomain, "Not allowed to get attachment");
             }
 
             if (!HasAccess(item.LocationKey, AR_LocationBase.MemberSchema.ViewInMonitor))
