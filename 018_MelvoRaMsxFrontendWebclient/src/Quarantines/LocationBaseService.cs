@@ -178,6 +178,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
                 {
                     // The entity's own ObjectID is passed so that a location keeping its current
                     // display name does not count as a duplicate of itself.
+                    CheckAllowedLocationTypes(e.LocType, allowedLocationTypes);
                     e.DBContext.CheckForExistingEntity(new SellenorDBField(TC.LocationBase.MemberSchema.DisplayName, e.DisplayName), e.ObjectID);
                 };
                 parameter.AfterReferencedObjects = ValidateLocation;
