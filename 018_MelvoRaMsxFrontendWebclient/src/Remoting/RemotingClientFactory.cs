@@ -52,9 +52,9 @@ public class RemotingClientFactory : IRemotingClientFactory
       if (!this._webClientConfiguration.RemotingConfiguration.UseRemotingPerformanceOptimization)
         return this.CreateRemotingClientForUser(tenantId, allAccessPassword, transactionFactory, serverName, username);
       IRemotingClientCache clientCache = this._serviceProvider.GetRequiredService<IRemotingClientCache>();
-      // Example: server "mx1" with tenant "*" gives the key "mx1##*". The username is not part of
-      // the key, so a cached client keeps the credentials of whoever created it first.
-      string key = serverName + "##" + tenantId;
+      // Example: server "mx1" with tenant "*" and user "u1" gives the key "mx1##*##u1". The username
+      // is part of the key, so a cached client only serves the user whose credentials it carries.
+      string key = serverName + "##" + tenantId + "##" + username;
       Client client;
       Client remotingClientForUser;
       if (clientCache.TryGetClient(key, out client))
