@@ -105,7 +105,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                 // This list is used only for reporting counts and for
                 // MoveVacantTenantQuarantineEntries. The deployment call takes
                 // serverToDeploy.TenantIds directly.
-                var tenants = server.TenantStates.Where(st => serverToDeploy.TenantIds.Contains(st.Tenant_RefID))
+                var tenants = server.TenantStates.Where(st => serverToDeploy.TenantIds.Count == 0 || serverToDeploy.TenantIds.Contains(st.Tenant_RefID))
                     .Select(st => st.Tenant)
                     .ToList();
 
