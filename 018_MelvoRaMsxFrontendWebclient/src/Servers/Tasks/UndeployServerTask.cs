@@ -90,10 +90,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Servers.Tasks
                         string notfound = String.Join(", ", missing);
                         string s        = missing.Count != 1 ? "s" : String.Empty;
                         report.Add($"Tenant{s} with object ID{s} {notfound} not assigned to server");
-                        // This leaves the whole server loop, not just this server. Later servers
-                        // are not processed, and this server gets no summary or change log. Tenant
+                        // This server counts as failed and is skipped. Later servers are still
+                        // processed, and this server gets no summary or change log. Tenant
                         // logs, the quarantine move and the task data still run after the loop.
-                        break;
+                        failedCount++;
+                        continue;
                     }
                     else
                     {
