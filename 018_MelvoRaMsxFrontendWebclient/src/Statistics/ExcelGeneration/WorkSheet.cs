@@ -221,9 +221,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
             else
             {
                 m_row = new DocumentFormat.OpenXml.Spreadsheet.Row(){ RowIndex = row_idx };
-                // A new row always goes to the end, so rows stay in order only when they are first
-                // touched in ascending order.
-                sheetData.Append(new OpenXmlElement[] { m_row });
+                // A new row goes before the first row with a higher index, or to the end when
+                // there is none, so rows stay in ascending order.
+                DocumentFormat.OpenXml.Spreadsheet.Row refRow = sheetData.Elements<DocumentFormat.OpenXml.Spreadsheet.Row>().FirstOrDefault( r => r.RowIndex.Value > row_idx );
+                sheetData.InsertBefore(m_row, refRow);
             }
         }
 
@@ -382,10 +383,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
                 foreach (DocumentFormat.OpenXml.Spreadsheet.Cell aux in row.Obj().Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>())
                 {
-                    // Only references of the same length are compared, because a plain text
+                    // A longer reference in the same row sorts after a shorter one, and only
+                    // references of the same length are compared as text, because a plain text
                     // compare puts "$AA$1" before "$B$1"; the new cell goes before the first one
                     // that sorts after it.
-                    if (aux.CellReference.Value.Length == cellRefStr.Length && string.Compare(aux.CellReference.Value, cellRefStr, true) > 0 )
+                    if (aux.CellReference.Value.Length > cellRefStr.Length || (aux.CellReference.Value.Length == cellRefStr.Length && string.Compare(aux.CellReference.Value, cellRefStr, true) > 0) )
                     {
                         refCell = aux;
                         break;
