@@ -710,7 +710,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
                 {
                     // Only the first row of a series in a bucket is kept, and any further
                     // duplicates are discarded.
-                    var item = lt.FirstOrDefault(i => seriesName.Equals(p.GetSeriesValue(i)));
+                    var item = lt.FirstOrDefault(i => Equals(seriesName, p.GetSeriesValue(i)));
                     if (item != null)
                     {
                         ret.Add(item);
