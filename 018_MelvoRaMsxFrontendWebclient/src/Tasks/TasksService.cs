@@ -669,7 +669,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks
 				context.UpdateEntity(task);
 			}
 
-			database.Commit();
+			transaction.Commit();
 
 			// The returned collection holds the entities with Deleted already set.
 			return tasks;
