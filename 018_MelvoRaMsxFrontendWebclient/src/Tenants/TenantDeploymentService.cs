@@ -499,10 +499,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tenants
 			}
 
 			TC.TenantProvisioned tenantProvisioned;
-			// Also true after duplicates were deleted, since the loaded collection still counts
-			// them only when it was empty; with duplicates, existingTProvs[0] is the deleted
-			// record.
-			if (existingTProvs.Count == 0)
+			// Also true after duplicates were deleted, so the tenant is then recreated from
+			// scratch.
+			if (existingTProvs.Count != 1)
 			{
 				tenantProvisioned = _tenantService.CreateTenantData(context, tenant, false, out var dbConnection, out var toolServer);
 
