@@ -82,8 +82,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         public Task<SellenorListTotal<TrailerAttaPoco>> GetAllAsync(PagedTrailerAttachmentRequest request = null,
                                                                       CancellationToken cancellationToken = default)
         {
-            // A null request falls back to an empty filter, but the paging call further down still
-            // dereferences request.
+            // A null request falls back to an empty filter, and ApplyPaging takes a null request
+            // as no paging.
             TrailerAttachmentFilter filter = request?.Filter ?? new TrailerAttachmentFilter();
             SellenorDBSelector selector = filter.ApplySelector();
 
