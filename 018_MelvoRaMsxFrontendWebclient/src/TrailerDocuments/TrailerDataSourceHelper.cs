@@ -52,7 +52,7 @@ public class TrailerDataSourceHelper
 
         if (string.Equals(sortColumn, "CategoryDisplayName", StringComparison.InvariantCultureIgnoreCase))
         {
-            return trailerDataSource.Database_Ref.DisplayName ?? string.Empty;
+            return trailerDataSource.Database_Ref?.DisplayName ?? string.Empty;
         }
 
         if (string.Equals(sortColumn, "LastModDate", StringComparison.InvariantCultureIgnoreCase))
