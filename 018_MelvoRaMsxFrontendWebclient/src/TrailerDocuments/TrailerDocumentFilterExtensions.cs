@@ -123,11 +123,11 @@ internal static class TrailerDocumentFilterExtensions
 			return entities;
 		}
 
-		// A null display name or body HTML throws here, since Contains is called on them without a
-		// null check.
+		// A null display name or body HTML does not match, and the other fields are still
+		// checked.
 		return entities.Where(e =>
-			e.DisplayName.Contains(searchString, StringComparison.InvariantCultureIgnoreCase)
-			|| e.BodyHtml.Contains(searchString, StringComparison.InvariantCultureIgnoreCase)
+			e.DisplayName?.Contains(searchString, StringComparison.InvariantCultureIgnoreCase) == true
+			|| e.BodyHtml?.Contains(searchString, StringComparison.InvariantCultureIgnoreCase) == true
 			|| e.DateStart?.ToString("s").Contains(searchString, StringComparison.InvariantCultureIgnoreCase) == true
 			|| e.DateEnd?.ToString("s").Contains(searchString, StringComparison.InvariantCultureIgnoreCase) == true
 			|| e.LastModDate?.ToString("s").Contains(searchString, StringComparison.InvariantCultureIgnoreCase) == true);
