@@ -90,6 +90,7 @@ public class TrailerImageService : ITrailerImageService
       // placeholders.
       parameters.Bulk = CreateBulkLoader();
       parameters.AccessRight = AccessRightViewable.MemberSchema.View;
+      parameters.AlwaysDenyAccess = DenyInvisibleCategories;
       parameters.GenericGetCheckEntity = GenericGetCheckFunctions;
     }, out _);
 
