@@ -28,10 +28,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments.Validators
             When(
                 x => typeof(TrailerAttaBinary) == x.GetType(),
                     ValidateBinary);
-            // Exact type match too; TrailerAttaVCard gets its rules through the nested check
+            // Subclasses match too; TrailerAttaVCard gets its rules through the nested check
             // inside ValidateText.
             When(
-                x => typeof(TrailerAttaText) == x.GetType(),
+                x => x is TrailerAttaText,
                     ValidateText);
         }
 
