@@ -386,6 +386,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
                     {
                         // A lookup error is treated as "not present" and the transfer goes ahead.
                         _logger.LogWarning(e, "Security context was not found in database");
+                        if (checkOnly)
+                            return true;
                         
                     }
 
