@@ -187,6 +187,10 @@ namespace MelvoRa.Msx.PowerShell
                 {
                     param.Add(new Param("-Archive"));
                 }
+                if (GetMailboxIgnoreDefaultScope)
+                {
+                    param.Add(new Param("-IgnoreDefaultScope"));
+                }
                 param.Add(new Param("-ResultSize", "unlimited"));
                 psObjects = this.RunCommand(new Cmd(MyCmd, param));
 
