@@ -72,7 +72,12 @@ namespace MelvoRa.Msx.PowerShell
             }
             // The mailbox list is piped into Get-MailboxStatistics, so the statistics cover
             // exactly the mailboxes selected by the server and archive options.
-            var cmds = new List<Cmd> { new Cmd("Get-Mailbox", param), new Cmd("Get-MailboxStatistics") };
+            var statsParam = new List<Param>();
+            if (isArchiveMailbox)
+            {
+                statsParam.Add(new Param("-Archive"));
+            }
+            var cmds = new List<Cmd> { new Cmd("Get-Mailbox", param), new Cmd("Get-MailboxStatistics", statsParam) };
             var psObjects = this.RunCommands(cmds);
             if (excludedMailboxTypes != null && excludedMailboxTypes.Count > 0)
             {
