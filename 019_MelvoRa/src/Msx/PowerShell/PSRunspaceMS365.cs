@@ -110,8 +110,8 @@ namespace MelvoRa.Msx.PowerShell
             public static async Task<RunspaceExternalWrapper> Create(ClientSecretCredentials credentials,
                 bool mustDispose)
             {
-                // The process starts before the token request, so a failed request leaves it
-                // running, since no wrapper exists to dispose it.
+                // The process starts before the token request, so a failed request disposes it
+                // here, since no wrapper exists to dispose it.
                 var powershellInstance = StartPowerShellProcessInstance();
 
                 Microsoft.Identity.Client.AuthenticationResult clientSecretAuth;
@@ -126,6 +126,7 @@ namespace MelvoRa.Msx.PowerShell
                 }
                 catch (System.Exception ex)
                 {
+                    powershellInstance.Dispose();
                     throw new PSRunspaceException("Create PowerShell Runspace failed. Acquire token for client failed.",
                         ex);
                 }
