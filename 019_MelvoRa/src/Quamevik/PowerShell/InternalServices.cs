@@ -34,7 +34,9 @@ namespace MelvoRa.Quamevik.PowerShell
 
             // ReSharper disable once UseObjectOrCollectionInitializer
             var port = new WSManConnectionInfo(new Uri(ExchangeOnlineUri), RemotePowerShellUri, creds);
-            port.AuthenticationMechanism = AuthenticationMechanism.NegotiateWithImplicitCredential;
+            port.AuthenticationMechanism = creds == PSCredential.Empty
+                ? AuthenticationMechanism.NegotiateWithImplicitCredential
+                : AuthenticationMechanism.Basic;
             port.ProxyAuthentication = AuthenticationMechanism.Negotiate;
             // Timeouts are in milliseconds: 60 s per operation and 30 s to open.
             port.OperationTimeout = 60 * 1000;
