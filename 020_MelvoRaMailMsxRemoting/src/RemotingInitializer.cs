@@ -81,8 +81,9 @@ namespace MelvoRa.Mail.Msx.Remoting
             var wp = WebRequest.GetSystemWebProxy();
             // If the system proxy does not apply to this server, GetProxy returns the server
             // address itself.
-            _proxyAddress = wp.GetProxy(_uri);
-            _proxyByPassLocal = wp.IsBypassed(_uri);
+            var bypassed = wp.IsBypassed(_uri);
+            _proxyAddress = bypassed ? null : wp.GetProxy(_uri);
+            _proxyByPassLocal = bypassed;
         }
 
         /// <summary>
