@@ -34,7 +34,18 @@ namespace MelvoRa.Mail.Msx.Remoting
         {
             // A new service client is built on every call, so settings changed between calls
             // always take effect.
-            return EmailResult.Convert(MyClient.ProcessMimeMail(inMail.Internal, outputDirectory));
+            var client = MyClient;
+            try
+            {
+                var result = client.ProcessMimeMail(inMail.Internal, outputDirectory);
+                client.Close();
+                return EmailResult.Convert(result);
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
         }
 
         /// <summary>
