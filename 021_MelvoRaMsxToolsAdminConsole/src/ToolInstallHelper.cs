@@ -20,7 +20,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole
 			/// The name used on the command line is the first attribute argument, not the enum
 			/// member name.
 			/// </summary>
-			[EnumParameterValue("UnnstallTransportAgent", "Uninstalls rule Agent from Exchange Agent list", "-task=UninstallTransportAgent" )]
+			[EnumParameterValue("UninstallTransportAgent", "Uninstalls rule Agent from Exchange Agent list", "-task=UninstallTransportAgent" )]
 			UninstallTransportAgent,
 
 			[EnumParameterValue("SetProperties", "Writes properties on iQ.Suite node during installation process", "-task=SetProperties" )]
