@@ -507,8 +507,8 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
                     }
                 }
 
-                // With no conditions this yields *[System[]], and the Path values below always
-                // point at Application, whatever log name the caller passes to the query.
+                // With no conditions this yields *[System[]], and the Path values below point at
+                // Application; QueryEventsInternal puts the caller's log name in their place.
                 string allConditions = string.Join(" and ", conditions);
 
                 return "<QueryList>" +
@@ -588,7 +588,12 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
             {
                 Stopwatch watch = Stopwatch.StartNew();
 
-                EventLogQuery eventsQuery = new EventLogQuery(logfilename, PathType.LogName, this.BuildQuery(source, levelsToShow, maxage, recordid));
+                string queryXml = this.BuildQuery(source, levelsToShow, maxage, recordid);
+                if (!string.IsNullOrEmpty(logfilename))
+                {
+                    queryXml = queryXml.Replace("Path=\"Application\"", "Path=\"" + System.Security.SecurityElement.Escape(logfilename) + "\"");
+                }
+                EventLogQuery eventsQuery = new EventLogQuery(logfilename, PathType.LogName, queryXml);
 
                 // The session is disposed in the finally block even when the reader throws; the
                 // query only refers to it, so it must not be used after this method returns.
