@@ -322,10 +322,9 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.SQLServer
             }
             else if (typeof(long) == valueType || typeof(int) == valueType)
             {
-                // long values are narrowed to Int32; a value outside the Int32 range throws
-                // OverflowException.
-                value = Convert.ToInt32(data);
-                sqlType = SqlDbType.Int;
+                // long values are sent as Int64 and int values as Int32; null stays null.
+                value = data == null ? null : typeof(long) == valueType ? (object)Convert.ToInt64(data) : Convert.ToInt32(data);
+                sqlType = typeof(long) == valueType ? SqlDbType.BigInt : SqlDbType.Int;
             }
             else if (typeof(bool) == valueType)
             {
