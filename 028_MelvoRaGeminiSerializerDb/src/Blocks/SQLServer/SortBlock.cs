@@ -65,7 +65,9 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.SQLServer
       public string Sort => _sort.Count == 0
          ? string.Empty
          : "ORDER BY " + string.Join(",", _sort);
-      public string InvertSort => "ORDER BY " + string.Join(",", _invertSort);
+      public string InvertSort => _invertSort.Count == 0
+         ? string.Empty
+         : "ORDER BY " + string.Join(",", _invertSort);
       public string SortFields => string.Join(",", _sortFields);
    }
 }
