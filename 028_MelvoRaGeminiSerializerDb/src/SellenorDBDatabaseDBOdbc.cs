@@ -202,10 +202,9 @@ namespace MelvoRa.Gemini.Serializer.Db
 
       if (typeof(Int64) == valueType || typeof(int) == valueType)
       {
-        // Int64 values are narrowed to Int32, and Convert.ToInt32 throws OverflowException above
-        // 2147483647 or below -2147483648. A null value becomes 0, not NULL.
-        value = Convert.ToInt32(data);
-        odbcType = OdbcType.Int;
+        // Int64 values are bound as BigInt and int values as Int; a null value stays null.
+        value = data;
+        odbcType = typeof(Int64) == valueType ? OdbcType.BigInt : OdbcType.Int;
         return;
       }
 
