@@ -197,7 +197,6 @@ namespace MelvoRa.Gemini.Serializer.Db
     {
       var block = new SchemaBlock(schema, null, Configuration);
       var block2 = new ConditionBlock(schema, selector.Filter, block.AutoIncrement, CryptEngine, Configuration);
-      var block3 = new PagingConditionBlock(selector);
 
       string commandText = "SELECT COUNT(*) FROM " + block.TableName + " " + block2.Condition;
       var cmd = new OleDbCommand()
@@ -208,8 +207,8 @@ namespace MelvoRa.Gemini.Serializer.Db
         CommandText = commandText
       };
 
-      // Paging parameters are always appended here, but the count text contains no paging clause.
-      SellenorDBFieldCollection parameters = block2.ParameterValues + block3.ParameterValues;
+      // Paging parameters are not appended here, because the count text contains no paging clause.
+      SellenorDBFieldCollection parameters = block2.ParameterValues;
       AddParameters(cmd, parameters);
 
       return cmd;
@@ -346,8 +345,8 @@ namespace MelvoRa.Gemini.Serializer.Db
 
       if (typeof(Int64) == valueType || typeof(int) == valueType)
       {
-        value = Convert.ToInt32(data);
-        oleType = OleDbType.Integer;
+        value = data ?? DBNull.Value;
+        oleType = typeof(Int64) == valueType ? OleDbType.BigInt : OleDbType.Integer;
         return;
       }
 
@@ -365,10 +364,10 @@ namespace MelvoRa.Gemini.Serializer.Db
         return;
       }
 
-      // Unmapped types fall back to OleDbType.Empty, so the provider infers the type rather than
+      // Unmapped types take the type that the provider infers from the value, rather than
       // this method throwing.
       value = data;
-      oleType = OleDbType.Empty;
+      oleType = new OleDbParameter { Value = data }.OleDbType;
     }
   }
 }
