@@ -12,7 +12,7 @@ namespace MelvoRa.Gemini.Serializer.Db
     {
       // This is the same escaping as the ODBC SQL Server config: brackets are made literal for
       // LIKE, and single quotes are doubled.
-      return str?.Replace("[", "[[]").Replace("\"", "\\\"").Replace("'", "''");
+      return str?.Replace("[", "[[]").Replace("'", "''");
     }
   }
 
