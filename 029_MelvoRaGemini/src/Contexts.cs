@@ -507,8 +507,10 @@ namespace MelvoRa.Gemini
                             SellenorDBEntity other = currentOne;
                             selOthersToUpdate.AddNode(SellenorDBFilter.F(pSE2, other.ObjectID));
                         }
+                        SellenorDBEntityCollection keptRows = new SellenorDBEntityCollection(othersToUpateOrRemove);
                         others.Remove(selOthers);
                         othersToUpateOrRemove.Remove(selOthersToUpdate);
+                        keptRows.RemoveAll(othersToUpateOrRemove.Contains);
                         //second step: remove the other entities from the relation
                         foreach (SellenorDBEntity gdbe in othersToUpateOrRemove)
                         {
@@ -518,15 +520,16 @@ namespace MelvoRa.Gemini
                             // and 11 stays.
                             ctx.DeleteEntity(gdbe);
                         }
-                        //clear the collection as all entries are deleted
+                        //clear the collection as all entries are deleted and keep the remaining rows
                         othersToUpateOrRemove.Clear();
+                        othersToUpateOrRemove.AddRange(keptRows);
                         //third step: asssign existing entities to the relation
                         foreach (TEntityOther currentOne in others)
                         {
                             SellenorDBEntity other = currentOne;
-                            // After the Clear above, the collection receives only the rows created
-                            // here, so in Set mode only new rows are numbered by the sort step
-                            // below.
+                            // After the Clear above, the collection holds the kept rows and then
+                            // receives the rows created here, so in Set mode all rows are numbered
+                            // by the sort step below.
                             SellenorDBEntity newOne = ctx.CreateInstanceBySchema(mnTable);
                             // A new row holds refId in pSE1 and the other's ID in pSE2. It is
                             // saved with UpdateEntity before it is added to the collection.
