@@ -368,12 +368,13 @@ namespace MelvoRa.Gemini.Dependencies
             /// </summary>
             public void Iterate(IObjectDependencyIterator iterator)
             {
-                if (!Iterate(Dependencies.ObjectsToProcess, iterator))
+                Object dependencies = Dependencies ?? new Object();
+                if (!Iterate(dependencies.ObjectsToProcess, iterator))
                     return;
 
                 if (iterator.ProcessingReferences)
                 {
-                    Iterate(Dependencies.ReferencesToProcess, iterator);
+                    Iterate(dependencies.ReferencesToProcess, iterator);
                 }
             }
 
@@ -383,7 +384,8 @@ namespace MelvoRa.Gemini.Dependencies
                 {
                     if (!iterator.Call(con))
                         return false;
-                    Iterate(con.ObjectsToProcess, iterator);
+                    if (!Iterate(con.ObjectsToProcess, iterator))
+                        return false;
                     if (iterator.ProcessingReferences && !Iterate(con.ReferencesToProcess, iterator))
                         return false;
                 }
