@@ -308,9 +308,9 @@ namespace MelvoRa.Gemini
 
             Bracket(Bracket other) : base(other)
             {
-                // Child nodes are cloned through the virtual Clone, so nested brackets are copied
-                // in depth. The data objects themselves are still shared.
-                Nodes = other.Nodes.Select(node => node.Clone()).ToList();
+                // Nested brackets are cloned as brackets, so they are copied in depth. The data
+                // objects themselves are still shared.
+                Nodes = other.Nodes.Select(node => node is Bracket b ? b.Clone() : node.Clone()).ToList();
             }
 
             /// <summary>
