@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 
 namespace MelvoRa.Gemini
@@ -227,8 +228,8 @@ namespace MelvoRa.Gemini
             else if (varData is short shortData) { result.Append(shortData); }
             else if (varData is int intData) { result.Append(intData); }
             else if (varData is long longData) { result.Append(longData); }
-            else if (varData is float floatData) { result.Append(floatData); }
-            else if (varData is double doubleData) { result.Append(doubleData); }
+            else if (varData is float floatData) { result.Append(floatData.ToString(CultureInfo.InvariantCulture)); }
+            else if (varData is double doubleData) { result.Append(doubleData.ToString(CultureInfo.InvariantCulture)); }
             else if (varData is Enum enumData) { result.Append((int)varData); }
             else if (varData is DateTime dateTimeData)
             {
