@@ -116,10 +116,10 @@ namespace MelvoRa.Cymerel.INI
             out RegResult    lpDisposition);
 
         /// <summary>
-        /// Declared without CharSet, so the data string is marshaled as ANSI and rawDataLength is a
-        /// byte count.
+        /// Declared with CharSet.Unicode, so the data string is marshaled as UTF-16 and rawDataLength
+        /// is a byte count including the terminator.
         /// </summary>
-        [DllImport("Advapi32.dll", SetLastError = true)]
+        [DllImport("Advapi32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         private static extern int RegSetValueEx(
             nuint                hKey,
             string               valueName,
@@ -312,7 +312,7 @@ namespace MelvoRa.Cymerel.INI
                 if (!string.IsNullOrEmpty(key))
                 {
                     int retcodeRegSetValue = RegSetValueEx(hOut, key, IntPtr.Zero, RegistryValueKind.String, value,
-                                                           Convert.ToInt32(value.Length));
+                                                           Convert.ToInt32((value.Length + 1) * sizeof(char)));
                     if (retcodeRegSetValue != ERROR_SUCCESS)
                     {
                         return false;
