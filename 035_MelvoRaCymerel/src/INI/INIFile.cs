@@ -241,7 +241,8 @@ public class INIFile : IINI, ISectionManager
 				return true;
 			}
 
-			return false;
+			_content[ key ] = value;
+			return true;
 		}
 
 
