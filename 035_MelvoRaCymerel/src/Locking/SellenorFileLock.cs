@@ -237,7 +237,7 @@ namespace MelvoRa.Cymerel.Locking
                     string item = stringList[stringList.Count - 1];
                     // Another user's name on the last line means the lock was stolen; that lock
                     // file is kept and false is returned.
-                    if (!string.Equals(item, username, StringComparison.InvariantCultureIgnoreCase))
+                    if (!string.Equals(item, username ?? string.Empty, StringComparison.InvariantCultureIgnoreCase))
                     {
                         Log.CSB.Info("Lock file '" + lockFile + "' is locked by '" + item + "', not '" + username + "' as expected. LEAVING stolen lock file.");
                         return false;
@@ -402,6 +402,7 @@ namespace MelvoRa.Cymerel.Locking
                 // FileShare.None makes the open fail while any other process holds the file, which
                 // TryLock and Steal treat as busy.
                 using(var fs = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None)){
+                    fs.SetLength(0);
                     WriteDataAndClose(fs, data);
                 }
             }catch(Exception ex) {
