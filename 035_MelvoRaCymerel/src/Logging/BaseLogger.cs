@@ -650,12 +650,12 @@ namespace MelvoRa.Cymerel.Logging
         protected abstract void LogMessage(LogLevel level, string format, object arg0, object arg1, object arg2, Exception exception);
 
         /// <summary>
-        /// ToString is called on message directly, so message must not be null here; the other
-        /// overloads pass it to string.Format instead.
+        /// message is passed to string.Format as in the other overloads, so a null message
+        /// gives an empty text.
         /// </summary>
         protected string _getMessage(LogLevel level, object message)
         {
-            return _getMessageInternal(level, message.ToString());
+            return _getMessageInternal(level, string.Format("{0}", message));
         }
 
         /// <summary>
