@@ -12,6 +12,7 @@ namespace MelvoRa.Cymerel
     public class ResponseMonitorWorker<responseType> : QueueWorker<responseType>
     {
         private Dictionary<string, ResponseTicket<responseType>> _tickets;
+        private readonly object _ticketsLock = new object();
         private readonly RequestResponseQueueDelegates.getTicketIdFromResponseHandler _getTicketIdFromResponse;
         private readonly RequestResponseQueueDelegates.responseExpiredHandler _responseExpired;
 
@@ -40,7 +41,12 @@ namespace MelvoRa.Cymerel
                 // If the id delegate throws, ticketid keeps its placeholder text only for the log,
                 // and the exception is not caught here.
                 ticketid = _getTicketIdFromResponse(item);
-                _tickets[ticketid].SetResponseReady(item);
+                ResponseTicket<responseType> ticket;
+                lock (_ticketsLock)
+                {
+                    ticket = _tickets[ticketid];
+                }
+                ticket.SetResponseReady(item);
             }
             catch (KeyNotFoundException)
             {
@@ -55,21 +61,30 @@ namespace MelvoRa.Cymerel
 
         protected override void Terminate()
         {
-            _tickets.Clear();
+            lock (_ticketsLock)
+            {
+                _tickets.Clear();
+            }
         }
 
         /// <summary>
-        /// Throws on a duplicate id; the dictionary has no lock, so concurrent calls with the
-        /// worker thread are not synchronised.
+        /// Throws on a duplicate id; access to the dictionary is synchronised with the
+        /// worker thread by a lock.
         /// </summary>
         public void AddTicket(string id, ResponseTicket<responseType> ticket)
         {
-            _tickets.Add(id, ticket);
+            lock (_ticketsLock)
+            {
+                _tickets.Add(id, ticket);
+            }
         }
 
         public void RemoveTicket(string id)
         {
-            _tickets.Remove(id);
+            lock (_ticketsLock)
+            {
+                _tickets.Remove(id);
+            }
         }
     }
 }
