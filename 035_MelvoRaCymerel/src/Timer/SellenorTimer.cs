@@ -364,18 +364,18 @@ namespace MelvoRa.Cymerel.Timer
             switch (type)
             {
                 case SellenorTimerItem.TimerType.WeeklyRepetition:
-                    // GetRange(2, 4) throws unless the entry holds at least six fields, so every
-                    // saved entry must keep all four trailing value fields, even when empty.
-                    item = SellenorTimerItemWeekly.Create(comment, col.GetRange(2, 4));
+                    // At most four trailing value fields are passed on; shorter entries pass the
+                    // values they hold and Create decides whether they suffice.
+                    item = SellenorTimerItemWeekly.Create(comment, col.GetRange(2, Math.Min(4, col.Count - 2)));
                     break;
                 case SellenorTimerItem.TimerType.MonthlyRepetitionMonthdays:
-                    item = SellenorTimerItemMonthdays.Create(comment, col.GetRange(2, 4));
+                    item = SellenorTimerItemMonthdays.Create(comment, col.GetRange(2, Math.Min(4, col.Count - 2)));
                     break;
                 case SellenorTimerItem.TimerType.MonthlyRepetitionWeekdays:
-                    item = SellenorTimerItemWeekdays.Create(comment, col.GetRange(2, 4));
+                    item = SellenorTimerItemWeekdays.Create(comment, col.GetRange(2, Math.Min(4, col.Count - 2)));
                     break;
                 case SellenorTimerItem.TimerType.StartTimeAndInterval:
-                    item = SellenorTimerItemStartAndInterval.Create(comment, col.GetRange(2, 4));
+                    item = SellenorTimerItemStartAndInterval.Create(comment, col.GetRange(2, Math.Min(4, col.Count - 2)));
                     break;
             }
             // Create returns null when too few values are present; such entries are dropped rather
