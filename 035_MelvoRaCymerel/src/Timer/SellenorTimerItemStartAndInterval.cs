@@ -39,11 +39,10 @@ namespace MelvoRa.Cymerel.Timer
         internal static SellenorTimerItemStartAndInterval Create(string comment, SellenorStringCollection col)
         {
             SellenorTimerItem.Extract4Values(col, out var sstart, out var sinterval, out _, out var sduration);
-            // The start string must be a time SellenorDateTime.Parse accepts; the interval falls back
-            // to TryParse's default on bad input.
+            // The start string must be a time SellenorDateTime.Parse accepts; an unparsable interval
+            // becomes zero, which LastTime does not step by.
             SellenorDateTime start = SellenorDateTime.Parse(sstart, false);
-            SellenorDuration interval;
-            SellenorDuration.TryParse(sinterval, out interval);
+            SellenorDuration interval = SellenorDuration.Parse(sinterval);
             return new SellenorTimerItemStartAndInterval(comment, start, interval) { Duration = SellenorDuration.Parse(sduration) };
         }
 
@@ -65,7 +64,7 @@ namespace MelvoRa.Cymerel.Timer
             // Moves _start forward until adding one more interval would reach now, e.g. start
             // 00:00, interval 6 h, now 13:00 ends at 12:00. _start never goes back, so a now
             // earlier than a previous call still gets the later value.
-            while (_start + _interval < localNow)
+            while (_start < _start + _interval && _start + _interval < localNow)
             {
                 _start += _interval;
             }
