@@ -36,9 +36,9 @@ namespace MelvoRa.Cymerel
         {
             get
             {
-                // Locks on _checkInterval while AddItem and IsInside lock _readWriteLock, so these
-                // do not exclude each other.
-                lock(_checkInterval)
+                // Locks on _readWriteLock, as AddItem and IsInside do, so these
+                // exclude each other.
+                lock(_readWriteLock)
                 {
                     foreach (var item in _items)
                     {
@@ -58,7 +58,7 @@ namespace MelvoRa.Cymerel
             {
                 
                 List<string> names = new List<string>();
-                    lock(_checkInterval)
+                    lock(_readWriteLock)
                     {
                         foreach (var item in _items)
                         {
@@ -103,7 +103,7 @@ namespace MelvoRa.Cymerel
             // simply continues.
             if (null == _handlerIn && null == _handlerOut) return TimerActionHandler.TimerResult.DisableMe;
 
-            lock(_checkInterval)
+            lock(_readWriteLock)
             {
                 if (_items.Count == 0) return TimerActionHandler.TimerResult.DisableMe;
             }
