@@ -19,7 +19,7 @@ namespace MelvoRa.Cymerel.Performance
             }
             catch (Exception ex)
             {
-                Log.CSB.ErrorFormat ("!!!ERROR: ", ex);
+                Log.CSB.ErrorFormat ("!!!ERROR: {0}", ex);
             }
 
             return new List<IPerfCounter> ();
@@ -30,9 +30,9 @@ namespace MelvoRa.Cymerel.Performance
             var list = new List<IPerfCounter> ();
             try
             {
-                // The category is looked up on the local machine even when a computer name is
-                // given; only the counters use the remote name.
-                PerformanceCounterCategory cat = new PerformanceCounterCategory (categoryName);
+                // The category is looked up on the given computer, or on the local machine
+                // when no computer name is given.
+                PerformanceCounterCategory cat = string.IsNullOrEmpty (computerName) ? new PerformanceCounterCategory (categoryName) : new PerformanceCounterCategory (categoryName, computerName);
                 if (PerformanceCounterCategoryType.MultiInstance == cat.CategoryType)
                 {
                     foreach (string instace in cat.GetInstanceNames ())
