@@ -18,6 +18,8 @@ namespace MelvoRa.Cymerel
 
         private Dictionary<string, ResponseTicket<TResponse>> _tickets;
 
+        private readonly object _ticketsLock = new object();
+
         public ResponseMonitorWorker(
             IWorkerQueue<TResponse> workerQueue,
             RequestResponseQueueDelegates.getTicketIdFromResponseHandler getTicketIdFromResponse,
@@ -32,7 +34,10 @@ namespace MelvoRa.Cymerel
         {
             // Created on the worker thread at start, so AddTicket before Start would fail on a
             // null dictionary.
-            _tickets = new Dictionary<string, ResponseTicket<TResponse>>();
+            lock (_ticketsLock)
+            {
+                _tickets = new Dictionary<string, ResponseTicket<TResponse>>();
+            }
         }
 
         public override void ProcessQueueElement(TResponse item)
@@ -45,7 +50,12 @@ namespace MelvoRa.Cymerel
                 ticketId = _getTicketIdFromResponse(item);
                 // A missing key throws KeyNotFoundException, which is the expiry path below; other
                 // exceptions end the worker thread.
-                _tickets[ticketId].SetResponseReady(item);
+                ResponseTicket<TResponse> ticket;
+                lock (_ticketsLock)
+                {
+                    ticket = _tickets[ticketId];
+                }
+                ticket.SetResponseReady(item);
             }
             catch (KeyNotFoundException)
             {
@@ -61,7 +71,10 @@ namespace MelvoRa.Cymerel
 
         protected override void Terminate()
         {
-            _tickets.Clear();
+            lock (_ticketsLock)
+            {
+                _tickets.Clear();
+            }
         }
 
         /// <summary>
@@ -69,7 +82,10 @@ namespace MelvoRa.Cymerel
         /// </summary>
         public void AddTicket(string id, ResponseTicket<TResponse> ticket)
         {
-            _tickets.Add(id, ticket);
+            lock (_ticketsLock)
+            {
+                _tickets.Add(id, ticket);
+            }
         }
 
         /// <summary>
@@ -77,7 +93,10 @@ namespace MelvoRa.Cymerel
         /// </summary>
         public void RemoveTicket(string id)
         {
-            _tickets.Remove(id);
+            lock (_ticketsLock)
+            {
+                _tickets.Remove(id);
+            }
         }
     }
 }
