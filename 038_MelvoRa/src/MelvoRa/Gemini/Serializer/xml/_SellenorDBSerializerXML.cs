@@ -76,6 +76,8 @@ namespace MelvoRa.Gemini.Serializer.xml
 				SaveEmptyStrings = other.SaveEmptyStrings;
 				CryptEngine = other.CryptEngine;
 				DateAsLocal = other.DateAsLocal;
+				DurationWithMillis = other.DurationWithMillis;
+				DurationWithDays = other.DurationWithDays;
 				ChangedOnly = other.ChangedOnly;
 				Encoding = other.Encoding;
 				IgnoreNonPersistant = other.IgnoreNonPersistant;
