@@ -67,8 +67,8 @@ namespace MelvoRa.Gemini.Serializer.xml
 		public static void ToStream(XmlDocument doc, Stream stream, Encoding encoding)
 		{
 			XmlWriterSettings settings = Settings;
-			// Here a null encoding is not replaced by the default, unlike in ToString.
-			settings.Encoding = encoding;
+			// A null encoding is replaced by the default, as in ToString.
+			settings.Encoding = encoding ?? SellenorDBSerializerXML.DefaultEncoding;
 			using (XmlWriter xw = XmlWriter.Create(stream, settings))
 			{
 				doc.WriteTo(xw);
