@@ -27,6 +27,24 @@ public class TrailerClerkDlpTests
     }
 
     [Fact]
+    public void VCardAttachmentNeedsItsFields()
+    {
+        var vcard = Entity<TrailerAttaVCard>();
+        vcard.DisplayName = "Contact";
+        vcard.AttachmentType = (long)Root.TrailerAttaType.VCard;
+        vcard.Data = "BEGIN:VCARD";
+        Assert.False(new TrailerAttachmentValidator().Validate(vcard).IsValid);
+        var field = TC.Poco.Services.CreateEntity<VCardField>(vcard.DBContext);
+        field.DisplayName = "Name";
+        field.FieldName = "FN";
+        field.Text = "Anna Berg";
+        vcard.DBContext.UpdateEntity(vcard);
+        vcard.VCardFieldsAdd(new MelvoRa.Gemini.SellenorDBCollection<VCardField>(field));
+        vcard.DBContext.UpdateEntity(field);
+        Assert.True(new TrailerAttachmentValidator().Validate(vcard).IsValid);
+    }
+
+    [Fact]
     public void OnlySingleTenantUsersGetTheConfiguredAbsenceLimit()
     {
         var user = new User(null) { TokenType = TokenType.Single };
