@@ -213,7 +213,7 @@ namespace MelvoRa.Cymerel.Locking
             string lockingUser;
             // Usernames are compared case-insensitively with the invariant culture, the same rule
             // Unlock uses.
-            return GetLockingUser(lockedFile, out lockingUser) && String.Equals(lockingUser, username, StringComparison.InvariantCultureIgnoreCase);
+            return GetLockingUser(lockedFile, out lockingUser) && String.Equals(lockingUser, username ?? string.Empty, StringComparison.InvariantCultureIgnoreCase);
         }
 
         public static bool Unlock(string lockedFile, string username)
