@@ -194,7 +194,7 @@ namespace MelvoRa.Util.Logging.DotNetCore
       {
         // The check runs before ToString, so a disabled level never pays for converting the
         // message object to text.
-        _logger.Log(level, exception, message.ToString());
+        _logger.Log(level, exception, Convert.ToString(message));
       }
     }
 
