@@ -38,5 +38,12 @@ namespace MelvoRa.Cymerel.Tests
             Assert.Equal("2030-01-01 00:00", Next(timer, utc));
             Assert.Equal("2030-01-01 18:00", Next(timer, new SellenorDateTime(2030, 1, 1, 13, 0, 0, 0)));
         }
+
+        [Fact]
+        public void WeeklyEntryWithoutTrailingFieldsIsParsed()
+        {
+            // type 0: 03:00 (180 min) on Saturday (32), four fields as CreateWithWeeklyRepetition writes them
+            Assert.Equal("2026-05-02 03:00", Next("\"0;;180;32\"", Local(2026, 5, 1, 9)));
+        }
     }
 }
