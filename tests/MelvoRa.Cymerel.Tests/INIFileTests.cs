@@ -27,6 +27,15 @@ namespace MelvoRa.Cymerel.Tests
         }
 
         [Fact]
+        public void SetStringReplacesAnExistingValue()
+        {
+            var ini = INIFile.FromMemory(Data);
+
+            Assert.True(ini.SetString("General", "Title", "Live"));
+            Assert.Equal("Live", ini.GetString("General", "Title", "none", out _));
+        }
+
+        [Fact]
         public void EnumValuesOutsideTheEnumGiveTheDefault()
         {
             var ini = INIFile.FromMemory(Data);
