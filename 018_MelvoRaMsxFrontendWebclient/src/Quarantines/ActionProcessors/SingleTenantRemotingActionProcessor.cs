@@ -115,13 +115,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                                                    items2, locationKey, server, webex.Message);
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
                         }
-
-                        // Runs after each quarantine with the accumulated success list, so items
-                        // released from earlier quarantines are passed again on later iterations.
-                        ChangeLogService.AddReleaseToMailbox(successItems.Items, quarantineType);
                     }
                 }   // End locations loop
             }   // End server loop
+            ChangeLogService.AddReleaseToMailbox(successItems.Items, quarantineType);
             return new ActionResult(successItems, invalidItems, null);
         }
 
@@ -134,6 +131,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
             // Materialized once so the recipient sequence is not enumerated again for every
             // quarantine and changelog call; stays null when no recipients are given.
             var recipientsMaterialized = recipients?.ToList();
+            // The configured target is the fallback; the caller's value wins only if
+            // Root.ValidateInjectionTarget accepts it.
+            long injectTarget = ConfigurationWebClient.InjectTo; // Use default value if no value is chosen
+            if (Root.ValidateInjectionTarget(injectTo)) // Overwrite default value if a valid one is selected
+                injectTarget = injectTo;
             ItemIdentifier.List invalidItems = new ItemIdentifier.List();
             ItemIdentifier.List goodItems = new ItemIdentifier.List();
             ItemList itemList = new ItemList(items);
@@ -163,11 +165,6 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                             Logger.LogWarning("Item(s) {ItemKeyList} could not be deleted from quarantine {LocationKey} server {Servername}", items2, locationKey, server);
                             moveItems = false;
                         }
-                        // The configured target is the fallback; the caller's value wins only if
-                        // Root.ValidateInjectionTarget accepts it.
-                        long injectTarget = ConfigurationWebClient.InjectTo; // Use default value if no value is chosen
-                        if (Root.ValidateInjectionTarget(injectTo)) // Overwrite default value if a valid one is selected
-                            injectTarget = injectTo;
                         try
                         {
                             CallResendMultipleItems(remote, locationKey, items2, injectTarget, recipientsMaterialized,
@@ -204,13 +201,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                             Logger.LogError(webex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername}: Details: {ExceptionMessage}", items2, locationKey, server, webex.Message);
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
                         }
-
-                        // Receives the whole accumulated goodItems list each time, so entries for
-                        // earlier quarantines are passed again per later quarantine.
-                        AddChangelogEntries(goodItems, recipientsMaterialized, quarantineType, resendAction, direction, injectTarget);
                     }
                 }   // End locations loop
             }   // End server loop
+            AddChangelogEntries(goodItems, recipientsMaterialized, quarantineType, resendAction, direction, injectTarget);
             return new ActionResult(goodItems, invalidItems, null);
         }
 
