@@ -362,12 +362,22 @@ public class DatabaseProcessor
 
     public string GetBody(QuarantineItem item)
     {
+        if (ConcealData(item))
+        {
+            throw new ExceptionForbidden(Domain, "Not allowed to get body");
+        }
+
         var mailItem = GetMailItem(item);
         return mailItem.Details.BodyExcerpt;
     }
 
     public string GetProcessingHistory(QuarantineItem item)
     {
+        if (ConcealData(item))
+        {
+            throw new ExceptionForbidden(Domain, "Not allowed to get processing history");
+        }
+
         var mailItem = GetMailItem(item);
         return mailItem.Details.ProcessingHistory.AsString(Environment.NewLine);
     }
