@@ -44,10 +44,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Processing.Csv.Converters
                         {
                             return date.IsInvalid? string.Empty:date.AsString(); 
                         }
+                        if (data == null)
+                        {
+                            return string.Empty;
+                        }
                         if (p == PerUserLicense.MemberSchema.LicenseName)
                         {
-                            // Throws if the stored license name is null, since ToString is called
-                            // on it.
                             return _licenseStringsService.Get(data.ToString()!).DisplayName;
                         }
                         return data.ToString();
