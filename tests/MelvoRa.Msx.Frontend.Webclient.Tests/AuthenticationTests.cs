@@ -152,5 +152,24 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
 
             await Assert.ThrowsAsync<ExceptionNotFound>(() => service.GetLicenseAsync(null));
         }
+
+        [Fact]
+        public void CachedRemotingClientKeepsEachUsersCredentials()
+        {
+            var services = new Dictionary<Type, object>
+            {
+                [typeof(ICurrentUserService)] = new Fake<ICurrentUserService>().Object,
+                [typeof(ICurrentUserAllAccessPasswordService)] = new Fake<ICurrentUserAllAccessPasswordService>().Object,
+                [typeof(Data.ITransactionFactory)] = new Fake<Data.ITransactionFactory>().Object,
+                [typeof(IRemotingClientCache)] = new BasicRemotingClientCache(),
+            };
+            var config = new WebClientConfiguration { RemotingConfiguration = new RemotingConfiguration { UseRemotingPerformanceOptimization = true, Protocol = "http" } };
+            var factory = new RemotingClientFactory(NullLogger<RemotingClientFactory>.Instance, Options(config),
+                new Fake<IServiceProvider>().On("GetService", a => services[(Type)a[0]]).Object);
+            string server = Guid.NewGuid().ToString();
+
+            factory.CreateRemotingClient(server, "alice");
+            Assert.Equal("bob", factory.CreateRemotingClient(server, "bob").Credentials.UserName);
+        }
     }
 }
