@@ -12,7 +12,7 @@ namespace MelvoRa.Gemini.Serializer.Db
     {
       // Brackets are wrapped as "[[]" so that a LIKE pattern matches them literally, and single
       // quotes are doubled. For example, a'[b becomes a''[[]b.
-      return str?.Replace("[", "[[]").Replace("\"", "\\\"").Replace("'", "''");
+      return str?.Replace("[", "[[]").Replace("'", "''");
     }
   }
 
