@@ -24,7 +24,6 @@ namespace MelvoRa.Gemini.Serializer.Db
         public override string EscapeSqlParameter(string str)
             => str?
                       .Replace("[", "[[]")
-                      .Replace("\"", "\\\"")
                       .Replace("'", "''");
     }
 }
