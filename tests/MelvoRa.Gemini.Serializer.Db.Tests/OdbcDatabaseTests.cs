@@ -83,6 +83,16 @@ public class OdbcDatabaseTests
     }
 
     [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
+    public void LongAboveIntRangeIsWrittenAndReadBack(string kind)
+    {
+        var ctx = Open(kind);
+        var p = Contexts.CreateInstance<Person>(ctx);
+        p.Age = 3000000000L;
+        ctx.UpdateEntity(p);
+        Assert.Equal(3000000000L, ctx.LoadEntities<Person>(new SellenorDBSelector(true))[0].Age);
+    }
+
+    [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
     public void FilterAndSortAreTranslated(string kind)
     {
         var ctx = Open(kind, "Ann", "Bob", "Bea", "Ben");
