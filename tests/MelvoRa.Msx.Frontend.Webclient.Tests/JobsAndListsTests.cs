@@ -44,6 +44,28 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
         }
 
         [Fact]
+        public void CryptJobChecksProgramAndMailHandling()
+        {
+            var validator = new JobCryptIncomingValidator(new Options());
+            var job = New<TC.JobCryptIncoming>();
+            job.DisplayName = "crypt";
+            job.ECSLAMASen = New<TC.SLAMA>();
+            job.ECSLAMARec = New<TC.SLAMA>();
+            job.ASCryptSuccess = New<TC.ActionSequence>();
+            job.ASError = New<TC.ActionSequence>();
+            job.Program = New<TC.EPPGP>();
+            job.Method = 1;
+            Assert.True(validator.Validate(job).IsValid);
+
+            job.Method = 2;
+            Assert.False(validator.Validate(job).IsValid);
+
+            job.Method = 1;
+            job.MailHandling = 7;
+            Assert.False(validator.Validate(job).IsValid);
+        }
+
+        [Fact]
         public void LogicalConditionChecksItsChildren()
         {
             var subject = New<TC.CndSubject>();
