@@ -123,6 +123,19 @@ namespace WebClient.Tests
             }
         }
 
+        /// <summary>A notification template that a review location's insert options name is not deleted.</summary>
+        [Fact]
+        public void ReviewLocation_KeepsTheNotificationTemplateItsInsertOptionsName()
+        {
+            string name = "insert notification " + Guid.NewGuid().ToString("N"), template = JObject.Parse(Call("api/tellavel/notificationtpl", "{\"DisplayName\":\"" + name + "\"}"))["ID"].ToString();
+            JObject location = JObject.Parse(Call("api/tellavel/quarantine/template?quarantineType=8"));
+            location["DisplayName"] = location["Path"] = name;
+            location["MaxAge"] = 7;
+            location["ReviewOptions"]["InsertNotification_Ref"] = new JObject { ["ObjectID"] = template };
+            Call("api/tellavel/quarantine", location.ToString());
+            Assert.Equal(HttpStatusCode.PreconditionFailed, AccessAreaTests.Send(HttpMethod.Delete, "api/tellavel/notificationtpl/" + template, token: AccessAreaTests.Token()).StatusCode);
+        }
+
         /// <summary>The installed clerk location (the clerk journal template's) is saved back as it reads.</summary>
         [Fact]
         public void ClerkLocation_IsSavedBackAsItReads() => Assert.Contains("\"Path\":\"Clerk\"", Put("api/tellavel/quarantine/1", Call("api/tellavel/quarantine/1")));
