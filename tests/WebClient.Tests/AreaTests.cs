@@ -34,10 +34,10 @@ namespace WebClient.Tests
         {
             _ = WebClientTests.Client; // copies App_Data
             _ = MailServerStandIn.Running.Value; // installs the configuration
-            var container = Container = WebApiApplication.BuildContainer();
+            Container = WebApiApplication.BuildContainer();
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
-            config.DependencyResolver = new AutofacWebApiDependencyResolver(container.BeginLifetimeScope(b => b.RegisterType<SessionUser>().As<ICurrentUserService>().InstancePerLifetimeScope()));
+            config.DependencyResolver = new AutofacWebApiDependencyResolver(Container.BeginLifetimeScope(b => b.RegisterType<SessionUser>().As<ICurrentUserService>().InstancePerLifetimeScope()));
             return new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://127.0.0.1/") };
         }
 

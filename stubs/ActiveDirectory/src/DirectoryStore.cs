@@ -176,8 +176,7 @@ namespace System.DirectoryServices
     public static Func<DirectoryObject, bool> Parse(string filter)
     {
       int pos = 0;
-      var f = ParseFilter(filter.Trim(), ref pos);
-      return f;
+      return ParseFilter(filter.Trim(), ref pos);
     }
 
     private static Func<DirectoryObject, bool> ParseFilter(string s, ref int pos)
