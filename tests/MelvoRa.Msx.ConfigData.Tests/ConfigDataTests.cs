@@ -14,7 +14,7 @@ namespace MelvoRa.Msx.ConfigData.Tests
 {
     public class ConfigDataTests
     {
-        static readonly SellenorDuration T = SellenorDuration.FromSeconds(5);
+        static readonly SellenorDuration Timeout = SellenorDuration.FromSeconds(5);
 
         static SellenorDBContext NewConfig(string server)
         {
@@ -31,8 +31,8 @@ namespace MelvoRa.Msx.ConfigData.Tests
         public void ConfigFileIsWrittenAndReadAsXml()
         {
             var cfg = new ConfigData(ConfigINI.GeneralConfig.EConfigType.File, "t", Path.GetTempFileName(), "test", false);
-            ConfigServices.SaveConfiguration(NewConfig("srv1"), cfg, T, false, true);
-            Assert.Equal("srv1", ServerOf(ConfigServices.LoadConfiguration(cfg, T, false)));
+            ConfigServices.SaveConfiguration(NewConfig("srv1"), cfg, Timeout, false, true);
+            Assert.Equal("srv1", ServerOf(ConfigServices.LoadConfiguration(cfg, Timeout, false)));
         }
 
         [Fact]
@@ -99,8 +99,8 @@ namespace MelvoRa.Msx.ConfigData.Tests
 
             // a row of the test's own, beside the shared database's configuration rows
             var cfg = ConfigData.CreateForTenant(new DatabaseConnection { ConnectionString = cs, Type = type }, "t", "config-data-test");
-            ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, T, false, true);
-            Assert.Equal("srv2", ServerOf(ConfigServices.LoadConfiguration(cfg, T, false)));
+            ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, Timeout, false, true);
+            Assert.Equal("srv2", ServerOf(ConfigServices.LoadConfiguration(cfg, Timeout, false)));
         }
     }
 }

@@ -14,7 +14,7 @@ public class AdminConsoleTests
 {
     static readonly string Bin = Path.GetDirectoryName(typeof(AdminConsoleTests).Assembly.Location);
     // the admin console's own folder, where its build lays out the AD directory (MelvoRa.Msx.Directory.AD.dll)
-    static readonly string Console = Path.Combine(Bin, "../../../../../021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48");
+    static readonly string ConsoleFolder = Path.Combine(Bin, "../../../../../021_MelvoRaMsxToolsAdminConsole/bin/Debug/net48");
     static readonly string Sql = Path.Combine(Bin, "../../../../../030_DBSchema/sql");
 
     static (int Code, string Out) Run(params string[] args) => RunWithEnvironment(null, null, args);
@@ -38,7 +38,7 @@ public class AdminConsoleTests
         ? $"Driver={{MariaDB Unicode}};Server=127.0.0.1;Port=3306;Database={db};Uid=root;Pwd="
         : $"Driver={{PostgreSQL Unicode}};Server=127.0.0.1;Port=5432;Database={db};Uid=postgres;Pwd=";
 
-    static void Sql1(string cs, string sql)
+    static void Execute(string cs, string sql)
     {
         using (var c = new OdbcConnection(cs)) { c.Open(); new OdbcCommand(sql, c).ExecuteNonQuery(); }
     }
@@ -47,9 +47,9 @@ public class AdminConsoleTests
     static void WithDatabase(string kind, Action<string, (int Code, string Out)> test)
     {
         string db = "t" + Guid.NewGuid().ToString("N").Substring(0, 12), admin = Cs(kind, kind == "MariaDb" ? "backend" : "postgres");
-        Sql1(admin, "CREATE DATABASE " + db);
+        Execute(admin, "CREATE DATABASE " + db);
         try { test(Cs(kind, db), Run("-tool=CreateTable", "-dbtype=" + kind, "-sqlconnstr=" + Cs(kind, db), "-scriptdir=" + Path.Combine(Sql, kind.ToLower()))); }
-        finally { OdbcConnection.ReleaseObjectPool(); Sql1(admin, "DROP DATABASE " + db); }
+        finally { OdbcConnection.ReleaseObjectPool(); Execute(admin, "DROP DATABASE " + db); }
     }
 
     static string NewConfigFile(string server, Action<SellenorDBContext> add = null)
@@ -88,10 +88,10 @@ public class AdminConsoleTests
         var ldif = Path.GetTempFileName();
         File.WriteAllText(ldif, "dn: DC=t,DC=local\nobjectClass: domain\n\ndn: CN=Staff,DC=t,DC=local\nobjectClass: group\nobjectSid: S-1-5-21-1-2-3-1201\nmember: CN=Ann,DC=t,DC=local\n\n" +
             "dn: CN=Ann,DC=t,DC=local\nobjectClass: user\nsAMAccountName: ann\nuserPrincipalName: ann@t.local\nobjectSid: S-1-5-21-1-2-3-1104\nuserPassword: Pa55!\n");
-        var r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + Console, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=Pa55!");
+        var r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + ConsoleFolder, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=Pa55!");
         Assert.Equal(0, r.Code);
         Assert.Contains("1 group(s) found in default LDAP namespace: Staff", r.Out);
-        r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + Console, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=wrong");
+        r = RunWithEnvironment("ACTIVE_DIRECTORY_LDIF", ldif, "-tool=TestLogin1", "-MefSearchPath=" + ConsoleFolder, "-ADServer=127.0.0.1", "-LoginUser=ann", "-LoginPassword=wrong");
         Assert.Equal(10, r.Code);
         Assert.Contains("Could not validate credentials", r.Out);
     }
@@ -132,10 +132,10 @@ public class AdminConsoleTests
     {
         string cfg = NewConfigFile("s", ctx => ConfigTagServices.AddConfigTag(ctx, TC.Root.ConfigTagKey.Language, "en", null));
         Assert.Equal(0, Run("-tool=LocalToUtc", "-what=ConfigFile", "-configfile=" + cfg).Code);
-        var ctx2 = ConfigServices.LoadCtxFromFile(cfg);
-        Assert.Equal("en", ConfigTagServices.ReadConfigTag(ctx2, TC.Root.ConfigTagKey.Language).DataStr1);
-        Assert.Equal(ConfigTagServices.ReadConfigTag(ctx2, TC.Root.ConfigTagKey.UTC).ID,
-            ctx2.LoadEntities<TC.ClassIDs>(new SellenorDBSelector(true)).Single(c => c.KeyLetter == "CFTAG").MaxID);
+        var converted = ConfigServices.LoadCtxFromFile(cfg);
+        Assert.Equal("en", ConfigTagServices.ReadConfigTag(converted, TC.Root.ConfigTagKey.Language).DataStr1);
+        Assert.Equal(ConfigTagServices.ReadConfigTag(converted, TC.Root.ConfigTagKey.UTC).ID,
+            converted.LoadEntities<TC.ClassIDs>(new SellenorDBSelector(true)).Single(c => c.KeyLetter == "CFTAG").MaxID);
     }
 
     // A master location is added once and linked to the master, so merging again adds nothing and -remove takes it out.

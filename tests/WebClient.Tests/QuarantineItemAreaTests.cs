@@ -68,8 +68,8 @@ namespace WebClient.Tests
             command.Parameters.AddWithValue("i", item);
             command.Parameters.AddWithValue("s", subject);
             command.ExecuteNonQuery();
-            using var id = new OdbcCommand("SELECT LAST_INSERT_ID()", connection);
-            return Convert.ToInt64(id.ExecuteScalar());
+            using var lastIdQuery = new OdbcCommand("SELECT LAST_INSERT_ID()", connection);
+            return Convert.ToInt64(lastIdQuery.ExecuteScalar());
         }
 
         internal static HttpResponseMessage Send(string view, string table, string path, string itemKey = ItemKey)
