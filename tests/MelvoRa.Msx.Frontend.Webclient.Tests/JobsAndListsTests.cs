@@ -54,13 +54,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
             job.ASCryptSuccess = New<TC.ActionSequence>();
             job.ASError = New<TC.ActionSequence>();
             job.Program = New<TC.EPPGP>();
-            job.Method = 1;
+            job.Method = (long)TC.Root.CryptMethod.PGPMIME;
             Assert.True(validator.Validate(job).IsValid);
 
-            job.Method = 2;
+            job.Method = (long)TC.Root.CryptMethod.SMIME;
             Assert.False(validator.Validate(job).IsValid);
 
-            job.Method = 1;
+            job.Method = (long)TC.Root.CryptMethod.PGPMIME;
             job.MailHandling = 7;
             Assert.False(validator.Validate(job).IsValid);
         }
@@ -139,7 +139,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
             image.DisplayName = "logo";
             image.AttachmentName = "logo.png";
             image.Reference = "ref";
-            image.ImageFormat = 2;
+            image.ImageFormat = (long)TC.Root.TrailerImageFormat.PNG;
             Assert.True(new PdfCryptImageValidator().Validate(image).IsValid);
 
             image.ImageFormat = 9;

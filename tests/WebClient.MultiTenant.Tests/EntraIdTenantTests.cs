@@ -72,7 +72,7 @@ namespace WebClient.Tests
             var tenant = new JObject
             {
                 ["DisplayName"] = "Entra ID tenant " + Guid.NewGuid(), ["LoginDomains"] = new JArray("entra.example.org"), ["Administrators"] = new JArray("erik@entra.example.org"),
-                ["Database"] = new JObject { ["DisplayName"] = "Entra ID", ["Server"] = "127.0.0.1", ["Database"] = "backend_entra", ["User"] = "root", ["Password"] = "", ["DBType"] = 2, ["ConnectionString"] = cs },
+                ["Database"] = new JObject { ["DisplayName"] = "Entra ID", ["Server"] = "127.0.0.1", ["Database"] = "backend_entra", ["User"] = "root", ["Password"] = "", ["DBType"] = (int)TNT.Root.DatabaseType.MariaDb, ["ConnectionString"] = cs },
                 ["DirectoryAzure"] = new JObject { ["DisplayName"] = "Entra ID", ["TenantId"] = "tenant-1", ["ClientId"] = "app-id", ["ClientSecretKey"] = "app-secret" }, ["MasterConfig_Ref"] = new JObject { ["ObjectID"] = long.Parse(config) }
             };
             string id = JObject.Parse(MultiTenantAreaTests.Call(HttpMethod.Post, "api/tellavel/tenant/tenant", master, tenant.ToString()))["ID"].ToString();

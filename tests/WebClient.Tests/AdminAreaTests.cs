@@ -86,9 +86,9 @@ namespace WebClient.Tests
             long summary = StatisticsAreaTests.Insert("INSERT INTO RPSSummary (NameServer, SummaryStart, SummaryEnd, MailsIn, MailsOut) VALUES (?, ?, ?, ?, ?)",
                 server, new DateTime(2024, 3, 5, 10, 15, 0), new DateTime(2024, 3, 5, 10, 30, 0), 10L, 4L);
             long job = StatisticsAreaTests.Insert("INSERT INTO RPSJob (Summary, BEJob, JobType, Count, Duration) VALUES (?, ?, ?, ?, ?)",
-                summary, StatisticsAreaTests.Insert("INSERT INTO RPBEJob (Name) VALUES (?)", jobName), 1000L, 1L, 2.5);
+                summary, StatisticsAreaTests.Insert("INSERT INTO RPBEJob (Name) VALUES (?)", jobName), (long)DBSchema.RPQBase.JobTypeValue.Inbound, 1L, 2.5);
             long restriction = StatisticsAreaTests.Insert("INSERT INTO RPBEAnalyse (Name) VALUES (?)", "Restricted word");
-            StatisticsAreaTests.Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?), (?, ?, ?, ?, ?)", job, restriction, 2L, 3L, 30L, job, restriction, 2L, 4L, 40L);
+            StatisticsAreaTests.Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?), (?, ?, ?, ?, ?)", job, restriction, (long)DBSchema.RPQAnalyse.AnalyseTypeValue.CwContent, 3L, 30L, job, restriction, (long)DBSchema.RPQAnalyse.AnalyseTypeValue.CwContent, 4L, 40L);
             string body = Call(HttpMethod.Post, "api/tellavel/reporting.svc/stats/adv/restrictions", "{\"StartDate\":\"2024-03-05T00:00:00Z\",\"EndDate\":\"2024-03-06T00:00:00Z\",\"Scale\":2,\"TimeOffset\":0,\"Server\":\"" + server + "\",\"Filter\":{\"JobNames\":[\"" + jobName + "\"]}}");
             Assert.Contains("\"AnalyseCount\":7", body);
             Assert.Contains("\"MailsIN\":10,", body);

@@ -46,7 +46,7 @@ namespace WebClient.Tests
         {
             string user = "monitor-" + Guid.NewGuid().ToString("N");
             Sql("INSERT INTO ChangeLog (Action, ContentType, GeminiIdentifier, ModificationDate, LastModDate, TenantIdentifier, UserDisplayName, UserIdentifier, ChangedObjectData) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                1L, 3L, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", DateTime.UtcNow, DateTime.UtcNow, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", user, user + "@example.org", "Monitor note");
+                (long)ObjAccess.Root.ChangeType.Edit, (long)ObjAccess.Root.ChangeLogContentType.PureText, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", DateTime.UtcNow, DateTime.UtcNow, "9A046980-2291-4A9A-A17F-CA5AF075FBDA", user, user + "@example.org", "Monitor note");
             try { Assert.Contains("\"UserDisplayName\":\"" + user + "\"", AreaTests.SignedIn("api/tellavel/changelog/config?limit=-1", type: TokenType.Master)); }
             finally { Sql("DELETE FROM ChangeLog WHERE UserDisplayName = ?", user); }
         }

@@ -103,8 +103,8 @@ namespace WebClient.Tests
         [Fact]
         public void Locations_OfEachVisibleTypeAreMadeFromTheTemplateReadBackChangedAndDeleted()
         {
-            var options = new Dictionary<long, string> { [0] = "ParkOptions", [8] = "ReviewOptions", [6] = "BridgeConfiguration" };
-            foreach (long type in new[] { 0L, 7L, 8L, 6L, 9L })
+            var options = new Dictionary<long, string> { [(long)TC.Root.LocationType.Quarantine] = "ParkOptions", [(long)TC.Root.LocationType.Review] = "ReviewOptions", [(long)TC.Root.LocationType.Bridge] = "BridgeConfiguration" };
+            foreach (long type in new[] { (long)TC.Root.LocationType.Quarantine, (long)TC.Root.LocationType.Audit, (long)TC.Root.LocationType.Review, (long)TC.Root.LocationType.Bridge, (long)TC.Root.LocationType.ClerkRetroactive })
             {
                 JObject location = JObject.Parse(Call("api/tellavel/quarantine/template?quarantineType=" + type));
                 location["DisplayName"] = location["Path"] = "location " + Guid.NewGuid().ToString("N");

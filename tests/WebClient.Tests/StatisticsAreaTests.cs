@@ -59,7 +59,7 @@ namespace WebClient.Tests
 
         private static readonly Lazy<string> Domain = new Lazy<string>(() =>
         {
-            string name = Unique("stats-db"), created = Call("api/tellavel/dbconnection", JsonConvert.SerializeObject(new { DisplayName = name, DBType = 2, Server = "127.0.0.1",
+            string name = Unique("stats-db"), created = Call("api/tellavel/dbconnection", JsonConvert.SerializeObject(new { DisplayName = name, DBType = (int)TC.Root.DatabaseType.MariaDb, Server = "127.0.0.1",
                 Database = "backend", User = "root", ADOString = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" }));
             string id = JObject.Parse(created)["ID"].ToString();
             string domain = Entities("ToolServer").FirstOrDefault(s => (string)s["Name"] == "127.0.0.1" && (long)s["Domain_RefID"] != 0)?["Domain_RefID"].ToString();
@@ -103,10 +103,10 @@ namespace WebClient.Tests
         [Fact]
         public void StatisticsBasic_SumTheBadmailsOfADay()
         {
-            long job = Job(Unique("stats-job"), 1000);
+            long job = Job(Unique("stats-job"), (long)DBSchema.RPQBase.JobTypeValue.Inbound);
             long badmail = Insert("INSERT INTO RPBEAction (Name) VALUES (?)", "Badmail");
-            Insert("INSERT INTO RPSAction (Job, BEAction, Type, Count, Size) VALUES (?, ?, ?, ?, ?)", job, badmail, 7L, 5L, 500L);
-            Insert("INSERT INTO RPSAction (Job, BEAction, Type, Count, Size) VALUES (?, ?, ?, ?, ?)", job, badmail, 7L, 2L, 200L);
+            Insert("INSERT INTO RPSAction (Job, BEAction, Type, Count, Size) VALUES (?, ?, ?, ?, ?)", job, badmail, (long)TC.Root.ActionType.Badmail, 5L, 500L);
+            Insert("INSERT INTO RPSAction (Job, BEAction, Type, Count, Size) VALUES (?, ?, ?, ?, ?)", job, badmail, (long)TC.Root.ActionType.Badmail, 2L, 200L);
             string body = Call("api/gbs/reporting.svc/stats/badmail?startDate=2024-03-05T00:00:00Z&endDate=2024-03-06T00:00:00Z&scale=2&timeOffset=0&server=" + Server);
             Assert.Contains("\"ActionCount\":7", body);
         }
@@ -115,10 +115,10 @@ namespace WebClient.Tests
         public void StatisticsAdvanced_SumTheRestrictionsOfAJob()
         {
             string jobName = Unique("stats-job");
-            long job = Job(jobName, 1000);
+            long job = Job(jobName, (long)DBSchema.RPQBase.JobTypeValue.Inbound);
             long restriction = Insert("INSERT INTO RPBEAnalyse (Name) VALUES (?)", "Restricted word");
-            Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?)", job, restriction, 2L, 3L, 30L);
-            Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?)", job, restriction, 1000L, 9L, 90L); // processing time: not counted
+            Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?)", job, restriction, (long)DBSchema.RPQAnalyse.AnalyseTypeValue.CwContent, 3L, 30L);
+            Insert("INSERT INTO RPSAnalyse (Job, BEAnalyse, Type, Count, Cost) VALUES (?, ?, ?, ?, ?)", job, restriction, (long)DBSchema.RPQAnalyse.AnalyseTypeValue.ProcessingTime, 9L, 90L); // processing time: not counted
             string body = Call("api/tellavel/reporting.svc/stats/adv/restrictions", "{\"StartDate\":\"2024-03-05T00:00:00Z\",\"EndDate\":\"2024-03-06T00:00:00Z\",\"Scale\":2,\"TimeOffset\":0,\"Server\":\"" + Server + "\",\"Filter\":{\"JobNames\":[\"" + jobName + "\"]}}");
             Assert.Contains("\"AnalyseCount\":3", body);
             Assert.DoesNotContain("\"AnalyseCount\":9", body);
