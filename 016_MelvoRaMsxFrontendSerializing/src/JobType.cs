@@ -25,7 +25,7 @@ namespace MelvoRa.Msx.Frontend.Serializing
 		{
 			DisplayName_ = displayName;
 			// Stored as the decimal text of the number, so 3 is sent as "3".
-			JobType_     = ((long)jobtype).ToString();
+			JobType_     = jobtype.ToString();
 		}
 
 		public string DisplayName

@@ -29,7 +29,7 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Svc
             // Switch on logging
             Logger.StartLogging(Msx.Application.Strings.Logging.LiveDataProviderLogFileName);
 
-            _Server = new MelvoRa.WebUI.Server.LiveDataProvider.Server.Remote.Host((IServiceSignal)this);
+            _Server = new MelvoRa.WebUI.Server.LiveDataProvider.Server.Remote.Host(this);
             _Server.Start();
         }
 

@@ -118,7 +118,7 @@ namespace WebClient.Controllers.Monitor
 
             var remotingClient = _remotingClientFactory.CreateRemotingClient(server, user.Username);
 
-            ((IRemotingInitializer)remotingClient).TimeoutSeconds = 60;
+            remotingClient.TimeoutSeconds = 60;
             // Recipients are sent as one ';'-separated string. With the single recipient here,
             // that is just req.Recipient.
             var result = remotingClient.TrailerPreview(sender, string.Join(";", receiptients), req.Subject, req.TextData, req.HtmlData);
