@@ -330,7 +330,7 @@ namespace WebClient.Controllers.Tenant
                         int check = configUpdateHandler.PerformUpdateCheck();
                         // A check result of -9000 skips the update without an error; any other
                         // non-zero value aborts the upload and 0 runs the update.
-                        if (-9000 != check)
+                        if (UpdateHandler.NoUpdateNecessary != check)
                         {
                             if (0 != check)
                             {
