@@ -213,8 +213,7 @@ namespace WebClient.Controllers.Config
     [WebClient.Filters.Auth.WCActionAuthorize(nameof(GetTemplate), PermissionClass, Permission = PermissionEdit)]
     public async Task<IEnumerable<AddressListBase.ReferenceObject>> GetTemplate()
     {
-      var result = await _addressListService.GetTemplateAsync();
-      return result;
+      return await _addressListService.GetTemplateAsync();
     }
 
     #endregion

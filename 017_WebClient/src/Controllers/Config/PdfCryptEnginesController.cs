@@ -168,8 +168,7 @@ namespace WebClient.Controllers.Config
         {
             // The query uses ClassName here, while GetAll uses ClassKey.Value. Results are reduced
             // to reference objects and are not passed through Protect.
-            var result = (await _externalProgramsService.GetAllAsync(TC.EPWinCert.ClassSchema.ClassName, cancellationToken)).AsReferenceObjects();
-            return result;
+            return (await _externalProgramsService.GetAllAsync(TC.EPWinCert.ClassSchema.ClassName, cancellationToken)).AsReferenceObjects();
         }
 
         [HttpGet]
@@ -182,8 +181,7 @@ namespace WebClient.Controllers.Config
         {
             // The list is filtered by key manager class name and reduced to reference objects,
             // without Protect, just as in the certificate list.
-            var result = (await _externalProgramsService.GetAllAsync(TC.EPKMS.ClassSchema.ClassName, cancellationToken)).AsReferenceObjects();
-            return result;
+            return (await _externalProgramsService.GetAllAsync(TC.EPKMS.ClassSchema.ClassName, cancellationToken)).AsReferenceObjects();
         }
     }
 }

@@ -126,8 +126,7 @@ namespace WebClient.Controllers.Monitor
             if (result == null)
                 throw new ExceptionNotFound($"Email to {req.Recipient} has been deleted.");
             // A missing ShowAttachments flag counts as false, so only inline images are returned.
-            var preview = Extract(server, result, req.ShowAttachments ?? false);
-            return preview;
+            return Extract(server, result, req.ShowAttachments ?? false);
         }
 
         [CacheConfigLoad]

@@ -161,8 +161,7 @@ namespace WebClient.Controllers.Monitor
             User delegatingUser = GetDelegatingUser(identifier, "list locations", MemberSchema.ViewQuarantine);
             var list = new List<QuarantineIdentifier>();
             _userQuarantineService.Value.FillQuarantineIds(delegatingUser, list);
-            var quarantines = new QuarantineIdentifierList(list);
-            return quarantines;
+            return new QuarantineIdentifierList(list);
         }
 
         /// <summary>
