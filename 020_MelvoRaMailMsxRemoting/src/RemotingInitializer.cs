@@ -174,14 +174,14 @@ namespace MelvoRa.Mail.Msx.Remoting
             var withSsl = uri.Scheme.Equals("https", StringComparison.InvariantCultureIgnoreCase);
             // The value is 1,073,741,824 (1 GiB). It fits in int, so each cast below keeps its
             // value.
-            const long megs = 1024L * 1024L * 1024L;
+            const long oneGiB = 1024L * 1024L * 1024L;
             var quotas = new XmlDictionaryReaderQuotas()
             {
-                MaxDepth = (int)megs,
-                MaxStringContentLength = (int)megs,
-                MaxArrayLength = (int)megs,
-                MaxBytesPerRead = (int)megs,
-                MaxNameTableCharCount = (int)megs,
+                MaxDepth = (int)oneGiB,
+                MaxStringContentLength = (int)oneGiB,
+                MaxArrayLength = (int)oneGiB,
+                MaxBytesPerRead = (int)oneGiB,
+                MaxNameTableCharCount = (int)oneGiB,
             };
 
             // Transport mode is chosen only for https; with None, Basic credentials would travel
@@ -191,8 +191,8 @@ namespace MelvoRa.Mail.Msx.Remoting
                 AllowCookies = true,
                 MessageEncoding = WSMessageEncoding.Mtom,
                 TextEncoding = Encoding.UTF8,
-                MaxReceivedMessageSize = megs,
-                MaxBufferSize = (int)megs,
+                MaxReceivedMessageSize = oneGiB,
+                MaxBufferSize = (int)oneGiB,
                 OpenTimeout = tmo,
                 ReceiveTimeout = tmo,
                 CloseTimeout = tmo,

@@ -312,10 +312,10 @@ namespace WebClient.Controllers.Monitor
 
             foreach (SellenorDBEntity item in ctxFromEngine.LoadEntitiesBySchema(TC.LocLocation.ClassSchema, selector, false))
             {
-                var tmp = new LocLocation();
-                tmp.Fill(item, false);
-                tmp?.Protect(_dataProtector);
-                list.Add(tmp);
+                var location = new LocLocation();
+                location.Fill(item, false);
+                location?.Protect(_dataProtector);
+                list.Add(location);
             }
             return new SellenorList<LocLocation>(list);
         }
