@@ -92,11 +92,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
+                long elapsedTicks = timestamp2 - timestamp;
                 // Stopwatch ticks are converted to TimeSpan ticks with the helper's factor,
                 // because the Stopwatch frequency is not the 100 ns TimeSpan unit. The timing is
                 // logged in the finally block, so failed calls are timed as well.
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetAttachmentCategories", new Type[1]
                 {
                     typeof(string)
@@ -200,8 +200,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineData", new Type[3]
                 {
                     typeof(string),
@@ -264,8 +264,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineData", new Type[3]
                 {
                     typeof(string),
@@ -314,8 +314,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineDataForUser", new Type[3]
                 {
                     typeof(string),
@@ -359,8 +359,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineDataForUser", new Type[3]
                 {
                     typeof(string),
@@ -548,8 +548,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -615,8 +615,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -659,8 +659,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -698,8 +698,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -872,8 +872,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -939,8 +939,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -980,8 +980,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -1019,8 +1019,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             finally
             {
                 long timestamp2 = Stopwatch.GetTimestamp();
-                long num = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)num));
+                long elapsedTicks = timestamp2 - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForAll", new Type[3]
                 {
                     typeof(string),

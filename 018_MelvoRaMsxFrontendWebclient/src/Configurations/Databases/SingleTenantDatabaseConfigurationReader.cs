@@ -233,10 +233,10 @@ public class SingleTenantDatabaseConfigurationReader
         finally
         {
             var timestamp2 = System.Diagnostics.Stopwatch.GetTimestamp();
-            var elapsedTimestamp = timestamp2 - timestamp;
+            var elapsedTicks = timestamp2 - timestamp;
 
             // Converts stopwatch ticks into TimeSpan ticks, since the two tick units differ.
-            var time = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * elapsedTimestamp));
+            var time = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * elapsedTicks));
 
             MethodTimeLogger.Log(typeof(SingleTenantDatabaseConfigurationReader).GetMethod(nameof(SetDatabasesFromBridgeHead), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { }, null), (long)time.TotalMilliseconds);
         }
