@@ -91,12 +91,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
                 // Stopwatch ticks are converted to TimeSpan ticks with the helper's factor,
                 // because the Stopwatch frequency is not the 100 ns TimeSpan unit. The timing is
                 // logged in the finally block, so failed calls are timed as well.
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetAttachmentCategories", new Type[1]
                 {
                     typeof(string)
@@ -199,9 +198,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineData", new Type[3]
                 {
                     typeof(string),
@@ -263,9 +261,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineData", new Type[3]
                 {
                     typeof(string),
@@ -313,9 +310,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineDataForUser", new Type[3]
                 {
                     typeof(string),
@@ -358,9 +354,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("GetBaselineDataForUser", new Type[3]
                 {
                     typeof(string),
@@ -547,9 +542,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -614,9 +608,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -658,9 +651,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -697,9 +689,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillCollectDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -871,9 +862,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -938,9 +928,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForUsers", new Type[3]
                 {
                     typeof(string),
@@ -979,9 +968,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForAll", new Type[3]
                 {
                     typeof(string),
@@ -1018,9 +1006,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.DataLeakagePrevention
             }
             finally
             {
-                long timestamp2 = Stopwatch.GetTimestamp();
-                long elapsedTicks = timestamp2 - timestamp;
-                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks));
+                long elapsedTicks = Stopwatch.GetTimestamp() - timestamp;
+                TimeSpan timeSpan = new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
                 MethodTimeLogger.Log(typeof(DlpMetricService).GetMethod("FillLiveDataForAll", new Type[3]
                 {
                     typeof(string),

@@ -232,8 +232,7 @@ public class SingleTenantDatabaseConfigurationReader
         }
         finally
         {
-            var timestamp2 = System.Diagnostics.Stopwatch.GetTimestamp();
-            var elapsedTicks = timestamp2 - timestamp;
+            var elapsedTicks = System.Diagnostics.Stopwatch.GetTimestamp() - timestamp;
 
             // Converts stopwatch ticks into TimeSpan ticks, since the two tick units differ.
             var time = new TimeSpan((long)(MethodTimerHelper.TimestampToTicks * elapsedTicks));
