@@ -97,11 +97,11 @@ public static class RequestAbsencePagedExtensions
         startDate = absence.StartDate;
         // Non-UTC values are passed with the flag set to true, so local and UTC times both end up
         // in the same display form.
-        SellenorDateTime sellenorDateTime = new SellenorDateTime(startDate.Value, startDate.Value.Kind != DateTimeKind.Utc);
+        SellenorDateTime startDateTime = new SellenorDateTime(startDate.Value, startDate.Value.Kind != DateTimeKind.Utc);
         // The date text uses the current culture's short date and long time patterns. What matches
         // therefore depends on the request culture.
-        string item = sellenorDateTime.ToShortDateString() + " " + sellenorDateTime.AsFormattedString(DateTimeFormatInfo.CurrentInfo.LongTimePattern);
-        list.Add(item);
+        string startDateText = startDateTime.ToShortDateString() + " " + startDateTime.AsFormattedString(DateTimeFormatInfo.CurrentInfo.LongTimePattern);
+        list.Add(startDateText);
       }
     }
     if ((absence.UseEndDate.HasValue && absence.UseEndDate.Value) || string.Equals(((PocoEntity)(object)absence)._SchemaName, AbsenceOneTime.ClassSchema.ClassName, StringComparison.InvariantCultureIgnoreCase))
@@ -110,9 +110,9 @@ public static class RequestAbsencePagedExtensions
       if (endDate.HasValue)
       {
         endDate = absence.EndDate;
-        SellenorDateTime sellenorDateTime2 = new SellenorDateTime(endDate.Value, endDate.Value.Kind != DateTimeKind.Utc);
-        string item2 = sellenorDateTime2.ToShortDateString() + " " + sellenorDateTime2.AsFormattedString(DateTimeFormatInfo.CurrentInfo.LongTimePattern);
-        list.Add(item2);
+        SellenorDateTime endDateTime = new SellenorDateTime(endDate.Value, endDate.Value.Kind != DateTimeKind.Utc);
+        string endDateText = endDateTime.ToShortDateString() + " " + endDateTime.AsFormattedString(DateTimeFormatInfo.CurrentInfo.LongTimePattern);
+        list.Add(endDateText);
       }
     }
     return list.Exists((string line) => line.Contains(match, StringComparison.InvariantCultureIgnoreCase));

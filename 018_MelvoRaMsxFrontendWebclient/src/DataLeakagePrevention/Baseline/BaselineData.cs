@@ -30,13 +30,13 @@ public class BaselineData : IBaselineData
 
     public DlpBaselineData GetData()
     {
-        SellenorRFLSchemaElement value = _filter.SE;
+        SellenorRFLSchemaElement se = _filter.SE;
         DlpBaselineValue.Accumulation accumulation = new DlpBaselineValue.Accumulation();
         foreach (var entity in _basePerUser.Values)
         {
-            long num;
-            value.GetData(entity, out num);
-            accumulation.AddValue(num);
+            long value;
+            se.GetData(entity, out value);
+            accumulation.AddValue(value);
         }
         // Every sender adds exactly one value, so the accumulation counts each sender once.
         return new DlpBaselineData(_filter.MetricName, accumulation, _filter.BucketCount, _filter.Thresholds, _filter.ShowDetails);
@@ -48,13 +48,13 @@ public class BaselineData : IBaselineData
         SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCulture);
         foreach (DLPBaseline entity in _basePerUser.Values)
         {
-            long num;
-            _filter.SE.GetData<long>(entity, out num);
+            long value;
+            _filter.SE.GetData<long>(entity, out value);
             DlpUser.TopN topN = new DlpUser.TopN
             {
                 Identifier = entity.Sender,
                 DisplayName = entity.Sender,
-                Value = num
+                Value = value
             };
             sortedList.Add(entity.Sender, topN);
         }

@@ -38,7 +38,7 @@ public class BaselineDataAtta : IBaselineDataAtta
 
     public DlpBaselineData GetData()
     {
-        SellenorRFLSchemaElement value = _filter.SE;
+        SellenorRFLSchemaElement se = _filter.SE;
         DlpBaselineData.AccumulationList accumulations = new DlpBaselineData.AccumulationList();
         foreach (var entity in _attaPerUser.Values)
         {
@@ -48,9 +48,9 @@ public class BaselineDataAtta : IBaselineDataAtta
                 accumulations[entity.CategoryID] = new DlpBaselineValue.Accumulation();
             }
             DlpBaselineValue.Accumulation accumulation = accumulations[entity.CategoryID];
-            long num;
-            value.GetData(entity, out num);
-            accumulation.AddValue(num);
+            long value;
+            se.GetData(entity, out value);
+            accumulation.AddValue(value);
         }
         string categoryName = _filter.CategoryName;
         if (categoryName != null)
@@ -69,13 +69,13 @@ public class BaselineDataAtta : IBaselineDataAtta
         SortedList<string, DlpUser.TopN> sortedList = new SortedList<string, DlpUser.TopN>(System.StringComparer.InvariantCulture);
         foreach (DLPBaselineAttaView entity in _attaPerUser.Values)
         {
-            long num;
-            _filter.SE.GetData<long>(entity, out num);
+            long value;
+            _filter.SE.GetData<long>(entity, out value);
             DlpUser.TopN topN = new DlpUser.TopN
             {
                 Identifier = entity.Sender,
                 DisplayName = entity.Sender,
-                Value = num
+                Value = value
             };
             // One sender with rows in two categories gives a repeated key here; the entry is
             // replaced rather than added twice.

@@ -40,19 +40,19 @@ public class TopNCollectData : CollectData, ICollectData
     }
     public IEnumerable<DlpUser.TopN> GetResult()
     {
-        SellenorRFLSchemaElement value = _filter.SE;
+        SellenorRFLSchemaElement se = _filter.SE;
         List<DlpUser.TopN> list = new List<DlpUser.TopN>();
         foreach (KeyValuePair<string, DLPCollect> keyValuePair in _data)
         {
             string identifier = keyValuePair.Key;
             DLPCollect entityData = keyValuePair.Value;
-            long num;
-            value.GetData(entityData, out num);
+            long value;
+            se.GetData(entityData, out value);
             DlpUser.TopN item = new DlpUser.TopN
             {
                 DisplayName = identifier,
                 Identifier = identifier,
-                Value = num
+                Value = value
             };
             list.Add(item);
         }

@@ -46,7 +46,7 @@ public class TopNCollectDataAtta : CollectData, ICollectDataAtta
 
     public IEnumerable<DlpUser.TopN> GetResult()
     {
-        SellenorRFLSchemaElement value = _filter.SE;
+        SellenorRFLSchemaElement se = _filter.SE;
         List<DlpUser.TopN> list = new List<DlpUser.TopN>();
 
         foreach (KeyValuePair<string, DLPCollectAttaView> keyValuePair in _data)
@@ -57,13 +57,13 @@ public class TopNCollectDataAtta : CollectData, ICollectDataAtta
             // passes.
             if (_filter.CategoryName != null && !string.Equals(_filter.CategoryName, entityData.CategoryID, StringComparison.InvariantCultureIgnoreCase)) continue;
 
-            long num;
-            value.GetData(entityData, out num);
+            long value;
+            se.GetData(entityData, out value);
             DlpUser.TopN item = new DlpUser.TopN
             {
                 DisplayName = identifier,
                 Identifier = identifier,
-                Value = num
+                Value = value
             };
             list.Add(item);
         }

@@ -57,12 +57,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                 // semicolon-joined string.
                 foreach (string locationKey in itemList[server].LocationKeys)    // Send releaseToMailbox (but only for one quarantine as the processor can only handles one store)
                 {
-                    string items2 = itemList[server][locationKey];
+                    string itemKeyList = itemList[server][locationKey];
                     // A null seAcc skips this per-quarantine access check entirely.
                     if (seAcc != null && !HasAccess(locationKey, seAcc))
                     {
-                        Logger.LogWarning("Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername} (access was denied).", items2, locationKey, server);
-                        invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                        Logger.LogWarning("Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername} (access was denied).", itemKeyList, locationKey, server);
+                        invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                     }
                     else
                     {
@@ -71,13 +71,13 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                         bool moveItems = move;
                         if (moveItems && !HasAccess(locationKey, ObjAccess.AR_LocationBase.MemberSchema.DeleteItem))
                         {
-                            Logger.LogWarning("Item(s) {ItemKeyList} could not be deleted from quarantine {LocationKey} server {Servername}", items2, locationKey, server);
+                            Logger.LogWarning("Item(s) {ItemKeyList} could not be deleted from quarantine {LocationKey} server {Servername}", itemKeyList, locationKey, server);
                             moveItems = false;
                         }
                         try
                         {
-                            remote.ReleaseToMailbox(locationKey, items2, forceInbox, moveItems);
-                            successItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                            remote.ReleaseToMailbox(locationKey, itemKeyList, forceInbox, moveItems);
+                            successItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                             Logger.LogDebug("All items have been resent succesfully.");
                         }
                         catch (FaultException fex)
@@ -88,32 +88,32 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                             Logger.LogWarning(fex, "Item(s) {ExceptionMessage} could not be resent from quarantine " +
                                                     "{LocationKey} server {Servername}.", fex.Message, locationKey, server);
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, fex.Message));
-                            var goodItems = ExtractItemKeys(items2, fex.Message);
+                            var goodItems = ExtractItemKeys(itemKeyList, fex.Message);
                             successItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, goodItems));
                         }
                         catch (CommunicationException comex)
                         {
                             Logger.LogError(comex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey}" +
                                                     " server {Servername}: Details: {ExceptionMessage}",
-                                                    items2, locationKey, server, comex.Message);
+                                                    itemKeyList, locationKey, server, comex.Message);
                             // Communication and web errors give no per-item detail, so every item
                             // of this quarantine is marked invalid.
-                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                         }
                         catch (SoapException soapex)
                         {
                             Logger.LogWarning(soapex, "Item(s) {ExceptionMessage} could not be resent from quarantine {LocationKey} server {Servername}.",
                                                       soapex.Message, locationKey, server);
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, soapex.Message));
-                            var goodItems = ExtractItemKeys(items2, soapex.Message);
+                            var goodItems = ExtractItemKeys(itemKeyList, soapex.Message);
                             successItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, goodItems));
                         }
                         catch (WebException webex)
                         {
                             Logger.LogError(webex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server" +
                                                    " {Servername}: Details: {ExceptionMessage}",
-                                                   items2, locationKey, server, webex.Message);
-                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                                                   itemKeyList, locationKey, server, webex.Message);
+                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                         }
                     }
                 }   // End locations loop
@@ -151,25 +151,25 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                 Client remote = RemotingClientFactory.CreateRemotingClient(server, Username, allowAnonymous);
                 foreach (string locationKey in itemList[server].LocationKeys)    // Send resend (but only for one quarantine as the processor can only handles one store)
                 {
-                    string items2 = itemList[server][locationKey];
+                    string itemKeyList = itemList[server][locationKey];
                     if (seAcc != null && !HasAccess(locationKey, seAcc))
                     {
-                        Logger.LogWarning("Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername} (access was denied).", items2, locationKey, server);
-                        invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                        Logger.LogWarning("Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername} (access was denied).", itemKeyList, locationKey, server);
+                        invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                     }
                     else
                     {
                         bool moveItems = move;
                         if (moveItems && !HasAccess(locationKey, ObjAccess.AR_LocationBase.MemberSchema.DeleteItem))
                         {
-                            Logger.LogWarning("Item(s) {ItemKeyList} could not be deleted from quarantine {LocationKey} server {Servername}", items2, locationKey, server);
+                            Logger.LogWarning("Item(s) {ItemKeyList} could not be deleted from quarantine {LocationKey} server {Servername}", itemKeyList, locationKey, server);
                             moveItems = false;
                         }
                         try
                         {
-                            CallResendMultipleItems(remote, locationKey, items2, injectTarget, recipientsMaterialized,
+                            CallResendMultipleItems(remote, locationKey, itemKeyList, injectTarget, recipientsMaterialized,
                                                     moveItems, extendSubject, processingBehaviour);
-                            goodItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                            goodItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                             Logger.LogDebug("All items have been resent succesfully.");
                         }
                         catch (FaultException fex)
@@ -177,29 +177,29 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines.ActionProcessors
                             Logger.LogWarning(fex, "Item(s) {ExceptionMessage} could not be resent from quarantine {LocationKey} server {Servername}.",
                                 fex.Message, locationKey, server);
                             // The fault message is split into failed keys; ExtractItemKeys yields
-                            // the rest of items2 as succeeded.
+                            // the rest of itemKeyList as succeeded.
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, fex.Message));
-                            var gItems = ExtractItemKeys(items2, fex.Message);
+                            var gItems = ExtractItemKeys(itemKeyList, fex.Message);
                             goodItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, gItems));
                         }
                         catch (CommunicationException comex)
                         {
                             Logger.LogError(comex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} " +
                                 "server {Servername}: Details: {ExceptionMessage}",
-                                items2, locationKey, server, comex.Message);
-                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                                itemKeyList, locationKey, server, comex.Message);
+                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                         }
                         catch (SoapException soapex)
                         {
                             Logger.LogWarning(soapex, "Item(s) {ExceptionMessage} could not be resent from quarantine {LocationKey} server {Servername}.", soapex.Message, locationKey, server);
                             invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, soapex.Message));
-                            var gItems = ExtractItemKeys(items2, soapex.Message);
+                            var gItems = ExtractItemKeys(itemKeyList, soapex.Message);
                             goodItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, gItems));
                         }
                         catch (WebException webex)
                         {
-                            Logger.LogError(webex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername}: Details: {ExceptionMessage}", items2, locationKey, server, webex.Message);
-                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, items2));
+                            Logger.LogError(webex, "Item(s) {ItemKeyList} could not be resent from quarantine {LocationKey} server {Servername}: Details: {ExceptionMessage}", itemKeyList, locationKey, server, webex.Message);
+                            invalidItems.AddRange(itemList.ExtractIdentifiers(server, locationKey, itemKeyList));
                         }
                     }
                 }   // End locations loop
