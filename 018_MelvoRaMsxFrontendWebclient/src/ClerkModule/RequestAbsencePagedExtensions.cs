@@ -28,7 +28,7 @@ public static class RequestAbsencePagedExtensions
       {
         throw new ExceptionBadRequest("'" + paging.SchemaName + "' is not a valid schema name");
       }
-      source = source.Where((Poco.Absence absence) => string.Equals(((PocoEntity)(object)absence)._SchemaName, paging.SchemaName, StringComparison.InvariantCultureIgnoreCase));
+      source = source.Where((Poco.Absence absence) => string.Equals(absence._SchemaName, paging.SchemaName, StringComparison.InvariantCultureIgnoreCase));
     }
     if (!string.IsNullOrEmpty(paging.SearchString))
     {
@@ -89,7 +89,7 @@ public static class RequestAbsencePagedExtensions
     {
       list.Add(absence.Deputy.DisplayName);
     }
-    if ((absence.UseStartDate.HasValue && absence.UseStartDate.Value) || string.Equals(((PocoEntity)(object)absence)._SchemaName, AbsenceOneTime.ClassSchema.ClassName, StringComparison.InvariantCultureIgnoreCase))
+    if ((absence.UseStartDate.HasValue && absence.UseStartDate.Value) || string.Equals(absence._SchemaName, AbsenceOneTime.ClassSchema.ClassName, StringComparison.InvariantCultureIgnoreCase))
     {
       DateTime? startDate = absence.StartDate;
       if (startDate.HasValue)
@@ -104,7 +104,7 @@ public static class RequestAbsencePagedExtensions
         list.Add(startDateText);
       }
     }
-    if ((absence.UseEndDate.HasValue && absence.UseEndDate.Value) || string.Equals(((PocoEntity)(object)absence)._SchemaName, AbsenceOneTime.ClassSchema.ClassName, StringComparison.InvariantCultureIgnoreCase))
+    if ((absence.UseEndDate.HasValue && absence.UseEndDate.Value) || string.Equals(absence._SchemaName, AbsenceOneTime.ClassSchema.ClassName, StringComparison.InvariantCultureIgnoreCase))
     {
       DateTime? endDate = absence.EndDate;
       if (endDate.HasValue)

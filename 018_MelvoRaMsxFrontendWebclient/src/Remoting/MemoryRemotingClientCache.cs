@@ -49,7 +49,7 @@ public class MemoryRemotingClientCache : IRemotingClientCache
       Client cachedClient;
       if (_memoryCache.TryGetValue<Client>(cacheKey, out cachedClient))
       {
-        _logger.LogDebug("Client {Cachekey} is cached.", (object) cacheKey);
+        _logger.LogDebug("Client {Cachekey} is cached.", cacheKey);
         client = cachedClient;
         return true;
       }
@@ -72,7 +72,7 @@ public class MemoryRemotingClientCache : IRemotingClientCache
       SemaphoreSlim.Wait();
       string cacheKey = GenerateRemotingCacheKey(key);
       _memoryCache.Set<Client>(cacheKey, client, (TimeSpan) this._webClientConfiguration.DatabaseConfigurationReloadTimespan);
-      _logger.LogDebug("Cached client '{Cachekey}' with expiration time {AbsoluteExpirationTime}.", (object) cacheKey, (object) this._webClientConfiguration.DatabaseConfigurationReloadTimespan);
+      _logger.LogDebug("Cached client '{Cachekey}' with expiration time {AbsoluteExpirationTime}.", cacheKey, this._webClientConfiguration.DatabaseConfigurationReloadTimespan);
     }
     finally
     {

@@ -113,7 +113,7 @@ public class RemotingClientFactory : IRemotingClientFactory
       TenantId = tenantId,
       TimeoutSeconds = this._webClientConfiguration.RemotingConfiguration.RemotingTimeoutSeconds,
       UserAgent = userAgent,
-      Url = string.Format("{0}://{1}:{2}/", (object) this._webClientConfiguration.RemotingConfiguration.Protocol, (object) resolvedServerName, (object) port),
+      Url = string.Format("{0}://{1}:{2}/", this._webClientConfiguration.RemotingConfiguration.Protocol, resolvedServerName, port),
       Credentials = new NetworkCredential(username, allAccessPassword)
     };
   }
@@ -142,7 +142,7 @@ public class RemotingClientFactory : IRemotingClientFactory
     // Exactly one node is added here, so the boolean constructor choice has no effect on the
     // match.
     SellenorDBSelector sellenorDbSelector = new SellenorDBSelector(true);
-    sellenorDbSelector.AddNode(SellenorDBFilter.F(TC.ToolServer.MemberSchema.Name, (object) serverName, SellenorDBFilter.Compare.EQ));
+    sellenorDbSelector.AddNode(SellenorDBFilter.F(TC.ToolServer.MemberSchema.Name, serverName, SellenorDBFilter.Compare.EQ));
     SellenorDBCollection<TC.ToolServer> db;
     readonlyContextTc.LoadEntities<TC.ToolServer>(out db, sellenorDbSelector);
     if (db.Count == 0)
@@ -150,7 +150,7 @@ public class RemotingClientFactory : IRemotingClientFactory
     // If several rows match, the first row returned is used and a warning is logged.
     TC.ToolServer toolServer = db[0];
     if (db.Count > 1)
-      this._logger.LogWarning("Found multiple servers with ServerName '{Servername}'. Using object ID {ServerObjectID}", (object) serverName, (object) toolServer.ObjectID);
+      this._logger.LogWarning("Found multiple servers with ServerName '{Servername}'. Using object ID {ServerObjectID}", serverName, toolServer.ObjectID);
     return string.IsNullOrEmpty(toolServer.IPAddress) ? serverName : toolServer.IPAddress;
   }
 
@@ -166,8 +166,8 @@ public class RemotingClientFactory : IRemotingClientFactory
     using (ReadonlyContext readonlyContextTnt = transactionFactory.CreateReadonlyContextTNT())
     {
       SellenorDBSelector sellenorDbSelector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
-      sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.DisplayName, (object) serverName, SellenorDBFilter.Compare.EQ));
-      sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.ServerName, (object) serverName, SellenorDBFilter.Compare.EQ));
+      sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.DisplayName, serverName, SellenorDBFilter.Compare.EQ));
+      sellenorDbSelector.AddNode(SellenorDBFilter.F(TNT.Server.MemberSchema.ServerName, serverName, SellenorDBFilter.Compare.EQ));
       SellenorDBCollection<TNT.Server> db;
       readonlyContextTnt.Context.LoadEntities<TNT.Server>(out db, sellenorDbSelector);
       if (db.Count == 0)
@@ -177,7 +177,7 @@ public class RemotingClientFactory : IRemotingClientFactory
       }
       TNT.Server server = db[0];
       if (db.Count > 1)
-        this._logger.LogWarning("Found multiple servers with ServerName '{Servername}'. Using object ID {ServerObjectID}", (object) serverName, (object) server.ObjectID);
+        this._logger.LogWarning("Found multiple servers with ServerName '{Servername}'. Using object ID {ServerObjectID}", serverName, server.ObjectID);
       if (string.IsNullOrEmpty(server.Address))
       {
         port = this._webClientConfiguration.RemotingConfiguration.RemotingPort;

@@ -156,7 +156,7 @@ public class RolesManagerInternal : IRolesManagerInternal
       return (ICollection<DirectoryItem>) new SellenorDBCollection<DirectoryItem>();
     SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
     foreach (DirectoryItem acc in (IEnumerable<DirectoryItem>) accs)
-      selector.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.DirectoryIdentifier, (object) acc.DirectoryIdentifier));
+      selector.AddNode(SellenorDBFilter.F(DirectoryItem.MemberSchema.DirectoryIdentifier, acc.DirectoryIdentifier));
     using (ISecurityContext securityContextReadOnly = this._securityContextManager.GetSecurityContextReadOnly(tenantId, tokenType))
     {
       SellenorDBCollection<DirectoryItem> db;
@@ -228,7 +228,7 @@ public class RolesManagerInternal : IRolesManagerInternal
         // result.
         SellenorDBSelector selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
         foreach (long roleId in roleIds)
-          selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, (object) roleId));
+          selector.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, roleId));
         using (ISecurityContext securityContextReadOnly = this._securityContextManager.GetSecurityContextReadOnly(user))
         {
           SellenorDBCollection<Role> db;
@@ -240,11 +240,11 @@ public class RolesManagerInternal : IRolesManagerInternal
       {
         ICollection<DirectoryItem> accessors = this._accessorsManager.GetAccessors(user);
         foreach (DirectoryItem directoryItem in (IEnumerable<DirectoryItem>) accessors)
-          this._logger.LogDebug("Found Accessors: {AccessorDisplayName} '{AccessorIdentifier}'", (object) (directoryItem.DisplayName ?? "<UNKNOWN>"), (object) directoryItem.DirectoryIdentifier);
+          this._logger.LogDebug("Found Accessors: {AccessorDisplayName} '{AccessorIdentifier}'", directoryItem.DisplayName ?? "<UNKNOWN>", directoryItem.DirectoryIdentifier);
         roles = this.GetRolesForAccessors(accessors);
       }
       foreach (ObjAccess.Role role in (IEnumerable<ObjAccess.Role>) roles)
-        this._logger.LogDebug("Found Role: {RoleDisplayName}", (object) (role.DisplayName ?? "<UNKNOWN>"));
+        this._logger.LogDebug("Found Role: {RoleDisplayName}", role.DisplayName ?? "<UNKNOWN>");
       // The roles are stored under the roles key whichever path produced them, including an empty
       // result.
       this._requestCache.StoreCacheItem<ICollection<Role>>(cacheId, roles);
