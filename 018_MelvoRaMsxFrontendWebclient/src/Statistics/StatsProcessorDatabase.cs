@@ -42,8 +42,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAction>("v170_QRY_ACTION", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSort.SellenorDBSortNode(RPQAction.MemberSchema.Time, upwards: true)));
-            return y;
+            return GetReport<RPQAction>("v170_QRY_ACTION", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSort.SellenorDBSortNode(RPQAction.MemberSchema.Time, upwards: true)));
         }
         finally
         {
@@ -66,8 +65,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
-            return y;
+            return GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
         }
         finally
         {
@@ -99,8 +97,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
                 NameServer = server,
                 Offset = timeOffset.HasValue ? SellenorDuration.FromMinutes(timeOffset.Value) : AutoDetectUtcTimeOffset(startDate)
             };
-            var y = GetReport<RPQThroughput>(reportName: "v170_Throughput", parameters: parameters);
-            return y;
+            return GetReport<RPQThroughput>(reportName: "v170_Throughput", parameters: parameters);
         }
         finally
         {
@@ -125,8 +122,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
             {
                 NameServer = server,
             };
-            var y = GetReport<RPQTop10Virus>(reportName: "v170_Top10Virus", parameters: parameters);
-            return y;
+            return GetReport<RPQTop10Virus>(reportName: "v170_Top10Virus", parameters: parameters);
         }
         finally
         {
@@ -147,8 +143,7 @@ public class StatsProcessorDatabase : IStatisticsProcessor
 
         try
         {
-            var y = GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
-            return y;
+            return GetReport<RPQAnalyse>("v170_QRY_ANALYSE", new ReportParameters(startDate, endDate, scale, filter, new SellenorDBSortNode(RPQAnalyse.MemberSchema.Time, upwards: true)));
         }
         finally
         {

@@ -344,8 +344,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Update
             ConfigData.ConfigData cd = ConfigData.ConfigData.CreateForTenant(connection, displayname, tenantId, postfix);
             ConfigCacheKey key = new ConfigCacheKey(tenantId, postfix);
             EntityProcessorDatabaseConfig processor = new EntityProcessorDatabaseConfig(_processorLogger, cd, allowMissing, key, func, requestCache);
-            TransactionDBConfigData tmp = new TransactionDBConfigData(keepLock, isReadOnly, processor);
-            return tmp;
+            return new TransactionDBConfigData(keepLock, isReadOnly, processor);
         }
 
         /// <summary>
