@@ -9,7 +9,7 @@ namespace TC.Poco
 
     /// <summary>
     /// Members of the job transfer object that FillAutomatically, ProtectAutomatically and
-    /// UnprotectAutomatically (JobBase.cs, JobBase.2.cs, JobBase.3.cs) read and write.
+    /// UnprotectAutomatically (JobBase.cs, JobBase.Protect.cs, JobBase.Unprotect.cs) read and write.
     /// Null members are left out of the JSON, as for every other transfer object.
     /// </summary>
     [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
