@@ -6,7 +6,7 @@ namespace TC.Poco
 {
     /// <summary>
     /// Switches, protection helpers and the reference form used by ExternalProgram.cs,
-    /// ExternalProgram.3.cs and ExternalProgram._MemberSchema.cs.
+    /// ExternalProgram.Protect.cs and ExternalProgram.Unprotect.cs.
     /// </summary>
     public partial class ExternalProgram
     {
