@@ -121,7 +121,7 @@ namespace TC.Poco
             {
                 // With no linked job, both JobComp and JobComp_Ref stay null and are left out of
                 // the JSON.
-                if ((object)frontendObj.JobComp != null)
+                if (frontendObj.JobComp != null)
                 {
                     ImportInfo info = this.ImportReferenceHandling[TC.CompressionOptions.MemberSchema.JobComp];
                     if (info == null)

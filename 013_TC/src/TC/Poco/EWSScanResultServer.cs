@@ -28,9 +28,8 @@ namespace TC.Poco {
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public EWSScanResult.ReferenceObject EWSScanResult_Ref;
         protected override void FillAutomatically(Gemini.SellenorDBEntity e, bool noid) {
-            // The cast goes through object, so an entity of another type fails only at run time,
-            // with InvalidCastException.
-            var eTC = (TC.EWSScanResultServer)(object)e;
+            // An entity of another type fails at run time with InvalidCastException.
+            var eTC = (TC.EWSScanResultServer)e;
             base.FillAutomatically(eTC, noid);
             if (!DisplayName_Gemini2Poco_Ignore)
                 this.DisplayName = eTC.DisplayName;
@@ -166,7 +165,7 @@ namespace TC.Poco {
             DisplayName_Poco2Gemini_Ignore = true;
         }
         public override void ExportToGeminiObject(Gemini.SellenorDBEntity entity) {
-            var entityTC = (TC.EWSScanResultServer)(object)entity;
+            var entityTC = (TC.EWSScanResultServer)entity;
             base.ExportToGeminiObject(entity);
             // A null DisplayName never overwrites the entity, so this export cannot clear the
             // stored name.
@@ -174,7 +173,7 @@ namespace TC.Poco {
                 entityTC.DisplayName = DisplayName;
         }
         public override void ExportReferencedObjects(Gemini.SellenorDBContext ctx, Gemini.SellenorDBEntity entity) {
-            var entityTC = (TC.EWSScanResultServer)(object)entity;
+            var entityTC = (TC.EWSScanResultServer)entity;
             base.ExportReferencedObjects(ctx, entityTC);
             if (ExportReferenceHandling.ContainsKey(TC.EWSScanResultServer.MemberSchema.Databases)) {
                 var refInfo = ExportReferenceHandling[TC.EWSScanResultServer.MemberSchema.Databases];
@@ -216,7 +215,7 @@ namespace TC.Poco {
         /// </summary>
         public new class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
             protected override void FillAutomatically(Gemini.SellenorDBEntity e) {
-                var eTC = (TC.EWSScanResultServer)(object)e;
+                var eTC = (TC.EWSScanResultServer)e;
                 base.FillAutomatically(eTC);
                 DisplayName = eTC.DisplayName;
             }

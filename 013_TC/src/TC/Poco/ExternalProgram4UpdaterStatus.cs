@@ -69,7 +69,7 @@ namespace TC.Poco
             // A null value leaves the stored UpdateCheck unchanged.
             if (UpdateActive == null) return;
 
-            ((TC.ExternalProgram)(object)entity).Updater.UpdateCheck = UpdateActive.Value;
+            ((TC.ExternalProgram)entity).Updater.UpdateCheck = UpdateActive.Value;
         }
     }
 }

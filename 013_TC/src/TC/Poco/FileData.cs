@@ -23,7 +23,7 @@ namespace TC.Poco {
         [JsonProperty(NullValueHandling = NullValueHandling.Ignore)]
         public MailDataConWF.ReferenceObject Mail_Ref;
         protected override void FillAutomatically(Gemini.SellenorDBEntity e, bool noid) {
-            var eTC = (TC.FileData)(object)e;
+            var eTC = (TC.FileData)e;
             base.FillAutomatically(eTC, noid);
             if (!DisplayName_Gemini2Poco_Ignore)
                 this.DisplayName = eTC.DisplayName;
@@ -115,7 +115,7 @@ namespace TC.Poco {
             FileSize_Poco2Gemini_Ignore = true;
         }
         public override void ExportToGeminiObject(Gemini.SellenorDBEntity entity) {
-            var entityTC = (TC.FileData)(object)entity;
+            var entityTC = (TC.FileData)entity;
             base.ExportToGeminiObject(entity);
             if (!DisplayName_Poco2Gemini_Ignore && (DisplayName != null))
                 entityTC.DisplayName = DisplayName;
@@ -127,7 +127,7 @@ namespace TC.Poco {
                 entityTC.FileSize = FileSize.Value;
         }
         public override void ExportReferencedObjects(Gemini.SellenorDBContext ctx, Gemini.SellenorDBEntity entity) {
-            var entityTC = (TC.FileData)(object)entity;
+            var entityTC = (TC.FileData)entity;
             base.ExportReferencedObjects(ctx, entityTC);
             if (ExportReferenceHandling.ContainsKey(TC.FileData.MemberSchema.Mail)) {
                 var refInfo = ExportReferenceHandling[TC.FileData.MemberSchema.Mail];
@@ -148,7 +148,7 @@ namespace TC.Poco {
         }
         public new class ReferenceObject : SellenorDBEntityTC.ReferenceObject {
             protected override void FillAutomatically(Gemini.SellenorDBEntity e) {
-                var eTC = (TC.FileData)(object)e;
+                var eTC = (TC.FileData)e;
                 base.FillAutomatically(eTC);
                 DisplayName = eTC.DisplayName;
             }
