@@ -128,23 +128,23 @@ namespace TC.Poco
             switch (recipientsType)
             {
                 case 1L:
-                    var selAll = new SellenorDBSelector(true);
-                    selAll.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.Administrators));
+                    var selAdministrators = new SellenorDBSelector(true);
+                    selAdministrators.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.Administrators));
                     // Assigns a new collection holding only the one special list picked by its
                     // special type.
-                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAll) };
+                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAdministrators) };
                     break;
 
                 case 2L:
-                    var selAllSwitchersAndGenerics = new SellenorDBSelector(true);
-                    selAllSwitchersAndGenerics.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailSender));
-                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAllSwitchersAndGenerics) };
+                    var selMailSender = new SellenorDBSelector(true);
+                    selMailSender.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailSender));
+                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selMailSender) };
                     break;
 
                 case 3L:
-                    var selAllTerminalApps = new SellenorDBSelector(true);
-                    selAllTerminalApps.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailRecipients));
-                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAllTerminalApps) };
+                    var selMailRecipients = new SellenorDBSelector(true);
+                    selMailRecipients.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailRecipients));
+                    recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selMailRecipients) };
                     break;
             }
         }
@@ -166,9 +166,9 @@ namespace TC.Poco
                 {
                     // The new list is stored in the context before it is attached, so the reset
                     // below works on a list the context holds.
-                    var recipientList2 = Services.CreateEntity<AddressList>(ctx);
-                    ctx.UpdateEntity(recipientList2);
-                    actionNotification.RecipientList = recipientList2;
+                    var newRecipientList = Services.CreateEntity<AddressList>(ctx);
+                    ctx.UpdateEntity(newRecipientList);
+                    actionNotification.RecipientList = newRecipientList;
                 }
 
                 // RecipientsType must be set here, because casting a null long? to long throws
@@ -181,9 +181,9 @@ namespace TC.Poco
             {
                 if (actionReRoute.RecipientList == null)
                 {
-                    var recipientList2 = Services.CreateEntity<AddressList>(ctx);
-                    ctx.UpdateEntity(recipientList2);
-                    actionReRoute.RecipientList = recipientList2;
+                    var newRecipientList = Services.CreateEntity<AddressList>(ctx);
+                    ctx.UpdateEntity(newRecipientList);
+                    actionReRoute.RecipientList = newRecipientList;
                 }
 
                 // Rerouting passes 4, which matches no case in the switch, so it never gets a
