@@ -249,33 +249,33 @@ namespace Clerk.Poco
             // The flag is the negation of "policy equals 2". For example, NotifySender = 2 gives
             // false, so the value is written to the entity, while NotifySender = 1 gives true, so
             // the value is ignored.
-            NotifySender_Poco2Gemini_Ignore = !(pol.NotifySender == 2L);
-            if (pol.SenderNotification != 2L)
+            NotifySender_Poco2Gemini_Ignore = !(pol.NotifySender == (long)Clerk.Root.PolicyPermission.Changeable);
+            if (pol.SenderNotification != (long)Clerk.Root.PolicyPermission.Changeable)
                  ExportReferenceHandling.Remove(Clerk.Absence.MemberSchema.SenderNotification);
-            ForwardToDeputy_Poco2Gemini_Ignore = !(pol.ForwardToDeputy == 2L);
-            if (pol.DeputyNotification != 2L)
+            ForwardToDeputy_Poco2Gemini_Ignore = !(pol.ForwardToDeputy == (long)Clerk.Root.PolicyPermission.Changeable);
+            if (pol.DeputyNotification != (long)Clerk.Root.PolicyPermission.Changeable)
                 ExportReferenceHandling.Remove(Clerk.Absence.MemberSchema.DeputyNotification);
             // Absentee and VIPs are not governed by the policy, so they always keep the export
             // settings the constructor gave them.
-            if (pol.Deputy != 2L)
+            if (pol.Deputy != (long)Clerk.Root.PolicyPermission.Changeable)
                 ExportReferenceHandling.Remove(Clerk.Absence.MemberSchema.Deputy);
-            if (pol.Rules != 2L)
+            if (pol.Rules != (long)Clerk.Root.PolicyPermission.Changeable)
                 ExportReferenceHandling.Remove(Clerk.Absence.MemberSchema.Rules);
-            if (pol.SenderNotificationExternal != 2L)
+            if (pol.SenderNotificationExternal != (long)Clerk.Root.PolicyPermission.Changeable)
                  ExportReferenceHandling.Remove(Clerk.Absence.MemberSchema.SenderNotificationExternal);
-            NotificationFrequency_Poco2Gemini_Ignore = !(pol.NotificationFrequency == 2L);
-            Timezone_Poco2Gemini_Ignore = !(pol.Timezone == 2L);
+            NotificationFrequency_Poco2Gemini_Ignore = !(pol.NotificationFrequency == (long)Clerk.Root.PolicyPermission.Changeable);
+            Timezone_Poco2Gemini_Ignore = !(pol.Timezone == (long)Clerk.Root.PolicyPermission.Changeable);
 
             // The retroactive settings exist only on the one-time policy subtype. For any other
             // policy the retroactive members keep their constructor defaults.
             Clerk.PolicyAbsenceOneTime polRetro = pol as Clerk.PolicyAbsenceOneTime;
             if (polRetro != null)
             {
-                NotifyRetroactiveSender_Poco2Gemini_Ignore = !(polRetro.NotifyRetroactiveSender == 2L);
-                ForwardRetroactiveDeputy_Poco2Gemini_Ignore = !(polRetro.ForwardRetroactiveDeputy == 2L);
-                if (polRetro.SenderNotificationRetro != 2L)
+                NotifyRetroactiveSender_Poco2Gemini_Ignore = !(polRetro.NotifyRetroactiveSender == (long)Clerk.Root.PolicyPermission.Changeable);
+                ForwardRetroactiveDeputy_Poco2Gemini_Ignore = !(polRetro.ForwardRetroactiveDeputy == (long)Clerk.Root.PolicyPermission.Changeable);
+                if (polRetro.SenderNotificationRetro != (long)Clerk.Root.PolicyPermission.Changeable)
                      ExportReferenceHandling.Remove(Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetro);
-                if (polRetro.SenderNotificationRetroExternal != 2L)
+                if (polRetro.SenderNotificationRetroExternal != (long)Clerk.Root.PolicyPermission.Changeable)
                      ExportReferenceHandling.Remove(Clerk.AbsenceOneTime.MemberSchema.SenderNotificationRetroExternal);
             }
         }

@@ -127,7 +127,7 @@ namespace TC.Poco
             // rerouting, leaves ChildrenList as the reset left it.
             switch (recipientsType)
             {
-                case 1L:
+                case (long)Root.NotificationRecipient.Administrator:
                     var selAdministrators = new SellenorDBSelector(true);
                     selAdministrators.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.Administrators));
                     // Assigns a new collection holding only the one special list picked by its
@@ -135,13 +135,13 @@ namespace TC.Poco
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selAdministrators) };
                     break;
 
-                case 2L:
+                case (long)Root.NotificationRecipient.MailSender:
                     var selMailSender = new SellenorDBSelector(true);
                     selMailSender.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailSender));
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selMailSender) };
                     break;
 
-                case 3L:
+                case (long)Root.NotificationRecipient.MailRecipients:
                     var selMailRecipients = new SellenorDBSelector(true);
                     selMailRecipients.AddNode(SellenorDBFilter.F(AddressListSpecial.MemberSchema.SpecialType, Root.SpecialAddressList.MailRecipients));
                     recipientList.ChildrenList = new SellenorDBCollection<TC.AddressListBase> { ctx.GetSingle<AddressListSpecial>(selMailRecipients) };
@@ -188,7 +188,7 @@ namespace TC.Poco
 
                 // Rerouting passes 4, which matches no case in the switch, so it never gets a
                 // special predefined list.
-                ResetRecipientListToExtended(ctx, 4L, actionReRoute.RecipientList, ActionReRoute.MemberSchema.RecipientList, RecipientItems, RecipientALs);
+                ResetRecipientListToExtended(ctx, (long)Root.NotificationRecipient.Others, actionReRoute.RecipientList, ActionReRoute.MemberSchema.RecipientList, RecipientItems, RecipientALs);
                 return;
             }
         }
