@@ -263,8 +263,7 @@ namespace TC.Poco
     {
       // An empty list gives an empty string, which reads back as no items.
       IEnumerable<string> patterns = addresses.Select(CreatePattern);
-      string result = string.Join(SplitChar, patterns);
-      return result;
+      return string.Join(SplitChar, patterns);
     }
   }
 }

@@ -40,8 +40,7 @@ namespace TC.Poco
         protected override SellenorDBEntityTC GetChild(SellenorDBEntityTC obj, SellenorRFLSchemaElement schemaElement)
         {
             var field = GetFieldFromPoco(obj.GetType(), schemaElement);
-            var child = field?.GetValue(obj) as SellenorDBEntityTC;
-            return child;
+            return field?.GetValue(obj) as SellenorDBEntityTC;
         }
 
         protected override List<SellenorDBEntityTC> GetChildren(SellenorDBEntityTC obj, SellenorRFLSchemaElement schemaElement)

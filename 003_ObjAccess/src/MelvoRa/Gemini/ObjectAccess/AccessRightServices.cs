@@ -156,8 +156,7 @@ namespace MelvoRa.Gemini.ObjectAccess {
 		private static List<KeyValuePair<string, SellenorRFLSchema>> Mappings {
 			// Returns an empty list, so the loop over Mappings adds nothing.
 			get {
-				var lst = new List<KeyValuePair<string, SellenorRFLSchema>>();
-				return lst;
+				return new List<KeyValuePair<string, SellenorRFLSchema>>();
 			}
 		}
 	}
