@@ -85,11 +85,11 @@ namespace MelvoRa.Gemini.ObjectAccess {
 			}
 			finally {
 				var stopTimestamp = Stopwatch.GetTimestamp();
-				double ts = stopTimestamp - startTimestamp;
+				double elapsedTicks = stopTimestamp - startTimestamp;
 				// Converts Stopwatch ticks to TimeSpan ticks, since the Stopwatch frequency can
 				// differ from 10,000,000 per second.
-				var dt = new TimeSpan((long) (MethodTimer.MethodTimerHelper.TimestampToTicks * ts));
-				MethodTimeLogger.Log(typeof(AccessServices).GetMethod(nameof(CombineAccessToFirst), new[] { typeof(IEnumerable<SellenorRFLSchemaElement>), typeof(SellenorDBEntityObjAccess), typeof(SellenorDBEntityObjAccess) }), (long) dt.TotalMilliseconds);
+				var elapsedSpan = new TimeSpan((long) (MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks));
+				MethodTimeLogger.Log(typeof(AccessServices).GetMethod(nameof(CombineAccessToFirst), new[] { typeof(IEnumerable<SellenorRFLSchemaElement>), typeof(SellenorDBEntityObjAccess), typeof(SellenorDBEntityObjAccess) }), (long) elapsedSpan.TotalMilliseconds);
 			}
 		}
 

@@ -202,7 +202,7 @@ namespace MelvoRa.Gemini.ObjectAccess
     public static ObjAccess.Permission CombineSchemaOnly(ICollection<ObjAccess.Role> roles,
                                                          SellenorRFLSchema permissionSchema)
     {
-      var watch = Stopwatch.GetTimestamp();
+      var startTimestamp = Stopwatch.GetTimestamp();
       try
       {
         if (!Class2AccessElements_.ContainsKey(permissionSchema))
@@ -238,12 +238,12 @@ namespace MelvoRa.Gemini.ObjectAccess
       }
       finally
       {
-        var lapse = Stopwatch.GetTimestamp() - watch;
+        var elapsedTicks = Stopwatch.GetTimestamp() - startTimestamp;
         // Stopwatch ticks are converted to TimeSpan ticks; with a 10 MHz counter the factor is 1,
         // so 25,000 units is 2.5 ms, logged as 2.
-        var t = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)lapse))).TotalMilliseconds;
+        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks))).TotalMilliseconds;
         Diagnostics.MethodTimeLogger.Log(typeof(PermissionServices).GetMethod("CombineSchemaOnly", new[] { typeof(ICollection<ObjAccess.Role>), typeof(SellenorRFLSchema) }),
-                                         (long)t);
+                                         (long)elapsedMilliseconds);
       }
     }
 
@@ -281,7 +281,7 @@ namespace MelvoRa.Gemini.ObjectAccess
     [SuppressMessage("ReSharper", "LoopCanBeConvertedToQuery")]
     public static List<ObjAccess.Permission> Combine(IEnumerable<ObjAccess.Permission> permissions)
     {
-      var watch = Stopwatch.GetTimestamp();
+      var startTimestamp = Stopwatch.GetTimestamp();
       try
       {
         Dictionary<SellenorRFLSchema, List<ObjAccess.Permission>> dict = new Dictionary<SellenorRFLSchema, List<ObjAccess.Permission>>();
@@ -317,10 +317,10 @@ namespace MelvoRa.Gemini.ObjectAccess
       }
       finally
       {
-        var lapse = Stopwatch.GetTimestamp() - watch;
-        var t = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)lapse))).TotalMilliseconds;
+        var elapsedTicks = Stopwatch.GetTimestamp() - startTimestamp;
+        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks))).TotalMilliseconds;
         Diagnostics.MethodTimeLogger.Log(typeof(PermissionServices).GetMethod("Combine", new[] { typeof(IEnumerable<ObjAccess.Permission>) }),
-                                         (long)t);
+                                         (long)elapsedMilliseconds);
       }
     }
 
