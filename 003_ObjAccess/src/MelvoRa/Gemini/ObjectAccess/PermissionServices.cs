@@ -241,7 +241,7 @@ namespace MelvoRa.Gemini.ObjectAccess
         var elapsedTicks = Stopwatch.GetTimestamp() - startTimestamp;
         // Stopwatch ticks are converted to TimeSpan ticks; with a 10 MHz counter the factor is 1,
         // so 25,000 units is 2.5 ms, logged as 2.
-        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks))).TotalMilliseconds;
+        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks))).TotalMilliseconds;
         Diagnostics.MethodTimeLogger.Log(typeof(PermissionServices).GetMethod("CombineSchemaOnly", new[] { typeof(ICollection<ObjAccess.Role>), typeof(SellenorRFLSchema) }),
                                          (long)elapsedMilliseconds);
       }
@@ -318,7 +318,7 @@ namespace MelvoRa.Gemini.ObjectAccess
       finally
       {
         var elapsedTicks = Stopwatch.GetTimestamp() - startTimestamp;
-        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * (double)elapsedTicks))).TotalMilliseconds;
+        var elapsedMilliseconds = (new TimeSpan((long)(MethodTimer.MethodTimerHelper.TimestampToTicks * elapsedTicks))).TotalMilliseconds;
         Diagnostics.MethodTimeLogger.Log(typeof(PermissionServices).GetMethod("Combine", new[] { typeof(IEnumerable<ObjAccess.Permission>) }),
                                          (long)elapsedMilliseconds);
       }
