@@ -84,10 +84,10 @@ namespace MelvoRa.Cymerel.Locking
             {
                 // The info string is rebuilt on each attempt so its time stamp records the attempt
                 // that succeeded.
-                string text = CreateLockInfoString(fileToLock, username);
+                string lockInfo = CreateLockInfoString(fileToLock, username);
                 // CreateNew fails whenever the lock file exists, which makes creating it the
                 // atomic acquire step between processes.
-                if (WriteFileExclusiveNotExisting(lockedFile, text, out _))
+                if (WriteFileExclusiveNotExisting(lockedFile, lockInfo, out _))
                 {
                     return true;
                 }
@@ -101,34 +101,34 @@ namespace MelvoRa.Cymerel.Locking
                 // out.
                 Thread.Sleep(200);
             }
-            List<string> stringList;
+            List<string> lockFileLines;
             // Reading the holder is done only for the warning and lockingUser; a failed read still
             // returns false.
-            if (!ReadFileDenyWriteOrDelete(lockedFile, out stringList, out string text1))
+            if (!ReadFileDenyWriteOrDelete(lockedFile, out lockFileLines, out string readFailure))
             {
                 Log.CSB.Warn("Could not read from lock file '" + lockedFile + "' (trylock).");
             }
-            StringBuilder stringBuilders = new StringBuilder();
-            stringBuilders.Append("Could not lock configuration in " + timeout.AsString(true, false) + ".");
-            if (stringList != null && stringList.Count != 0)
+            StringBuilder warning = new StringBuilder();
+            warning.Append("Could not lock configuration in " + timeout.AsString(true, false) + ".");
+            if (lockFileLines != null && lockFileLines.Count != 0)
             {
                 // The first line is the readable "Locked file ... at ... by ..." sentence written
                 // by CreateLockInfoString.
-                stringBuilders.Append(" " + stringList[0]);
+                warning.Append(" " + lockFileLines[0]);
                 // The last line holds the raw username, matching the layout written by
                 // CreateLockInfoString.
-                lockingUser = stringList[stringList.Count - 1];
+                lockingUser = lockFileLines[lockFileLines.Count - 1];
             }
-            else if (!string.IsNullOrEmpty(text1))
+            else if (!string.IsNullOrEmpty(readFailure))
             {
-                stringBuilders.Append(" " + text1);
+                warning.Append(" " + readFailure);
             }
             if (string.IsNullOrEmpty(lockingUser))
             {
                 // Ensures callers always get a non-empty name when the lock was not acquired.
                 lockingUser = "(unknown user)";
             }
-            Log.CSB.Warn(stringBuilders);
+            Log.CSB.Warn(warning);
             return false;
         }
 
@@ -143,20 +143,20 @@ namespace MelvoRa.Cymerel.Locking
 
         public static bool Steal(string fileToLock, string username, SellenorDuration timeout)
         {
-            SellenorDateTime now = SellenorDateTime.Now;
+            SellenorDateTime beginTime = SellenorDateTime.Now;
             string lockFilename = CreateLockFilename(fileToLock);
             while (true)
             {
-                string text = CreateLockInfoString(fileToLock, username);
+                string lockInfo = CreateLockInfoString(fileToLock, username);
                 // OpenOrCreate succeeds whether or not the lock file exists; it fails only while
                 // another process has the file open.
-                if (OverwriteFileExclusive(lockFilename, text, out var reason))
+                if (OverwriteFileExclusive(lockFilename, lockInfo, out var reason))
                 {
                     return true;
                 }
                 // Same timing rule as TryLock: one attempt is always made and the timeout is
                 // checked only after a failure.
-                if ((SellenorDateTime.Now - timeout) > now)
+                if ((SellenorDateTime.Now - timeout) > beginTime)
                 {
                     Log.CSB.Warn($"Could not steal lock file '{lockFilename}' in {timeout}: {reason}.");
                     return false;
@@ -177,7 +177,7 @@ namespace MelvoRa.Cymerel.Locking
             // Left empty unless a lock file was read with at least one line.
             lockingUser = string.Empty;
             string lockFile = CreateLockFilename(lockedFile);
-            List<string> stringList;
+            List<string> lockFileLines;
             try
             {
                 // A missing lock file means no lock and is logged at Debug level only, since it is
@@ -187,16 +187,16 @@ namespace MelvoRa.Cymerel.Locking
                     Log.CSB.Debug("Lock file '" + lockFile + "' was not found. NO Lock");
                     return false;
                 }
-                if (!ReadFileDenyWriteOrDelete(lockFile, out stringList, out _))
+                if (!ReadFileDenyWriteOrDelete(lockFile, out lockFileLines, out _))
                 {
                     Log.CSB.Warn("Could not read from lock file '" + lockFile + "'. NO Lock");
                     return false;
                 }
-                else if (stringList != null && stringList.Count != 0)
+                else if (lockFileLines != null && lockFileLines.Count != 0)
                 {
                     // Returns the last line even if it is empty, as when the lock was taken with a
                     // null or empty username.
-                    lockingUser = stringList[stringList.Count - 1];
+                    lockingUser = lockFileLines[lockFileLines.Count - 1];
                     return true;
                 }
             }
@@ -219,7 +219,7 @@ namespace MelvoRa.Cymerel.Locking
         public static bool Unlock(string lockedFile, string username)
         {
             string lockFile = CreateLockFilename(lockedFile);
-            List<string> stringList;
+            List<string> lockFileLines;
             try
             {
                 // A missing lock file counts as already unlocked and returns true.
@@ -228,18 +228,18 @@ namespace MelvoRa.Cymerel.Locking
                     Log.CSB.Warn("Lock file '" + lockFile + "' was not found to unlock. Unlocked anyway...");
                     return true;
                 }
-                if (!ReadFileDenyWriteOrDelete(lockFile, out stringList, out _))
+                if (!ReadFileDenyWriteOrDelete(lockFile, out lockFileLines, out _))
                 {
                     Log.CSB.Warn("Could not read from lock file '" + lockFile + "' (unlock).");
                 }
-                if (stringList != null && stringList.Count != 0)
+                if (lockFileLines != null && lockFileLines.Count != 0)
                 {
-                    string item = stringList[stringList.Count - 1];
+                    string lockingUser = lockFileLines[lockFileLines.Count - 1];
                     // Another user's name on the last line means the lock was stolen; that lock
                     // file is kept and false is returned.
-                    if (!string.Equals(item, username ?? string.Empty, StringComparison.InvariantCultureIgnoreCase))
+                    if (!string.Equals(lockingUser, username ?? string.Empty, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        Log.CSB.Info("Lock file '" + lockFile + "' is locked by '" + item + "', not '" + username + "' as expected. LEAVING stolen lock file.");
+                        Log.CSB.Info("Lock file '" + lockFile + "' is locked by '" + lockingUser + "', not '" + username + "' as expected. LEAVING stolen lock file.");
                         return false;
                     }
                 }
@@ -373,21 +373,21 @@ namespace MelvoRa.Cymerel.Locking
             // CRLF must match the separator in ReadFileDenyWriteOrDelete, or the lines would not
             // split back apart.
             const String lineBreak = "\r\n";
-            StringBuilder tmp = new StringBuilder();
-            tmp.Append("Locked file '");
-            tmp.Append(fileToLock);
-            tmp.Append("' at ");
-            tmp.Append(now);
-            tmp.Append(" by ");
-            tmp.Append(safeUserName);
-            tmp.Append(lineBreak);
-            tmp.Append(now);
-            tmp.Append(lineBreak);
-            tmp.Append(fileToLock);
-            tmp.Append(lineBreak);
+            StringBuilder info = new StringBuilder();
+            info.Append("Locked file '");
+            info.Append(fileToLock);
+            info.Append("' at ");
+            info.Append(now);
+            info.Append(" by ");
+            info.Append(safeUserName);
+            info.Append(lineBreak);
+            info.Append(now);
+            info.Append(lineBreak);
+            info.Append(fileToLock);
+            info.Append(lineBreak);
             // Appending a null username adds nothing, so the last line is empty in that case.
-            tmp.Append(username);
-            return tmp.ToString();
+            info.Append(username);
+            return info.ToString();
         }
 
         /// <summary>
