@@ -128,9 +128,9 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 = $"[{DisplayName}] Connection check failed. SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        string message = $"[{DisplayName}] Connection check failed. SQL statement: {cmd.CommandText}";
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -330,13 +330,13 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 =
+                        string message =
                             $"[{DisplayName}] Could not {(entity.IsUnsaved ? "insert" : "update")} " +
                             $"entity of schema '{entity.Schema.ClassName}' " +
                             $"{(entity.IsUnsaved ? string.Empty : $" with ID {entity.ObjectID}")}. "+
                             $"SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -510,11 +510,11 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 = $"[{DisplayName}] Could not load entities of schema '" +
+                        string message = $"[{DisplayName}] Could not load entities of schema '" +
                             $"{schemaClass.ClassName}' ({sw.Elapsed}). " +
                             $"SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -561,11 +561,11 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 =
+                        string message =
                             $"[{DisplayName}] Could not count on schema '{schemaClass.ClassName}'. " +
                             $"SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -605,11 +605,11 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 =
+                        string message =
                             $"[{DisplayName}] Could not delete from schema '{schemaClass.ClassName}'. " +
                             $"SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -671,11 +671,11 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 =
+                        string message =
                             $"[{DisplayName}] Could not iterate on schema '{schema.ClassName}'. " +
                             $"SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
@@ -735,10 +735,10 @@ namespace MelvoRa.Gemini.Serializer.Db
                     }
                     catch (Exception ex)
                     {
-                        string ex2 =
+                        string message =
                             $"[{DisplayName}] Could not iterate procedure '{name}'. SQL statement: {cmd.CommandText}";
-                        Log.CSB.Error(ex2, ex);
-                        throw new SellenorDBException($"{ex2}\r\n{ex.Message}", ex);
+                        Log.CSB.Error(message, ex);
+                        throw new SellenorDBException($"{message}\r\n{ex.Message}", ex);
                     }
                     finally
                     {
