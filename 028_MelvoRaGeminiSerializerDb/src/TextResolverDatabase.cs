@@ -55,16 +55,16 @@ namespace MelvoRa.Gemini.Serializer.Db
       {
         using (var db = OpenDatabase())
         {
-          var s1 = CreateSelector(key);
-          var set = db.DB.CreateContext().LoadEntitiesBySchema(this._table, s1, true);
+          var selector = CreateSelector(key);
+          var set = db.DB.CreateContext().LoadEntitiesBySchema(this._table, selector, true);
           if (set.Count != 0)
           {
             // Only the first loaded row is read; any further rows matching the key are ignored.
             var entity = set[0];
 
-            string sx;
-            this._valueColumn.GetData(entity, out sx);
-            if (!string.IsNullOrEmpty(sx))
+            string value;
+            this._valueColumn.GetData(entity, out value);
+            if (!string.IsNullOrEmpty(value))
               return true;
 
           }
@@ -93,8 +93,8 @@ namespace MelvoRa.Gemini.Serializer.Db
       {
         using (var db = OpenDatabase())
         {
-          var s1 = CreateSelector(key);
-          var set = db.DB.CreateContext().LoadEntitiesBySchema(this._table, s1, true);
+          var selector = CreateSelector(key);
+          var set = db.DB.CreateContext().LoadEntitiesBySchema(this._table, selector, true);
           if (set.Count != 0)
           {
             var entity = set[0];
