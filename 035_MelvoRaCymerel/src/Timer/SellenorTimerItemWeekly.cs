@@ -83,8 +83,8 @@ namespace MelvoRa.Cymerel.Timer
             {
                 hit -= SellenorDuration.FromDays(1);
             }
-            SellenorDateTime result0 = hit.Date + TimeOfDay;
-            return now.IsLocalTime ? result0 : result0.AsUTC();
+            SellenorDateTime hitTime = hit.Date + TimeOfDay;
+            return now.IsLocalTime ? hitTime : hitTime.AsUTC();
         }
 
         internal override SellenorDateTime NextTime(SellenorDateTime now)
@@ -106,8 +106,8 @@ namespace MelvoRa.Cymerel.Timer
             {
                 hit += SellenorDuration.FromDays(1);
             }
-            SellenorDateTime result0 = hit.Date + TimeOfDay;
-            return now.IsLocalTime ? result0 : result0.AsUTC();
+            SellenorDateTime hitTime = hit.Date + TimeOfDay;
+            return now.IsLocalTime ? hitTime : hitTime.AsUTC();
         }
 
         private static IList<int> DayMaskString2SellenorDateTimeDays(string days_str)
