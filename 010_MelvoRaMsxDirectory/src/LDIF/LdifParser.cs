@@ -194,8 +194,8 @@ namespace MelvoRa.Msx.Directory.LDIF
                     return false;
                 // With several mail lines, Mail keeps the last one and Fields joins them all.
                 case MatchMail:
-                    var huhhuh = "Mail for " + item.DN + ": '" + value + "'";
-                    Logging.Debug(StatusDomain, huhhuh);
+                    var foundMail = "Mail for " + item.DN + ": '" + value + "'";
+                    Logging.Debug(StatusDomain, foundMail);
                     item.Mail = value;
                     AddAlias(item, AliasTypeSmtp, value, lineno);
                     item.Fields.Add(key, value);
@@ -203,14 +203,14 @@ namespace MelvoRa.Msx.Directory.LDIF
                 // Any member line makes the entry a group.
                 case MatchMember:
                     item.IsGroup = true;
-                    var huh2 = "Member to " + item.DN + ": '" + value + "'";
-                    Logging.Debug(StatusDomain, huh2);
+                    var foundMember = "Member to " + item.DN + ": '" + value + "'";
+                    Logging.Debug(StatusDomain, foundMember);
                     item.Members.Add(value);
                     item.Fields.Add(key, value);
                     break;
                 case MatchMemberof:
-                    var huh4 = "Member of " + item.DN + ": '" + value + "'";
-                    Logging.Debug(StatusDomain, huh4);
+                    var foundMemberOf = "Member of " + item.DN + ": '" + value + "'";
+                    Logging.Debug(StatusDomain, foundMemberOf);
                     item.MemberOf.Add(value);
                     item.Fields.Add(key, value);
                     break;
@@ -244,14 +244,14 @@ namespace MelvoRa.Msx.Directory.LDIF
                     }
                     else if (System.String.Equals(value, MatchValueGroup, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var huh3 = "Is a group: " + item.DN;
-                        Logging.Debug(StatusDomain, huh3);
+                        var foundGroup = "Is a group: " + item.DN;
+                        Logging.Debug(StatusDomain, foundGroup);
                         item.IsGroup = true;
                     }
                     else if (System.String.Equals(value, MatchValueComputer, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var huh3 = "Is a computer: " + item.DN;
-                        Logging.Debug(StatusDomain, huh3);
+                        var foundComputer = "Is a computer: " + item.DN;
+                        Logging.Debug(StatusDomain, foundComputer);
                         item.IsComputer = true;
                     }
                     else if (!System.String.Equals(value, MatchValueUser, StringComparison.InvariantCultureIgnoreCase))
