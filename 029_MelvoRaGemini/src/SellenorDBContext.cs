@@ -914,41 +914,41 @@ namespace MelvoRa.Gemini
         {
             // The link entities are loaded even when the target list is cached, because the
             // returned pair needs both halves.
-            var pEntities1 = LoadEntitiesBySELong(schema, pSE1, RefID);
+            var linkEntities = LoadEntitiesBySELong(schema, pSE1, RefID);
 
             var key = _loadCache.GetMNLoadCacheKey(schema, pSE1, RefID, pSchema2, pSE2);
             // Only the target entities are cached under the MN key. The link entities come from
             // their own single-relation cache entry.
             if (_loadCache.blnCacheEntityLoads && _loadCache.GetCachedQueryResults(key, out var col))
             {
-                return new SellenorDBEntityCollectionMN {Entities = col, MNEntities = pEntities1};
+                return new SellenorDBEntityCollectionMN {Entities = col, MNEntities = linkEntities};
             }
 
-            var pEntities2 = new SellenorDBEntityCollection();
+            var targetEntities = new SellenorDBEntityCollection();
 
             // Only a plain relation stores the referenced id in the link entity. Pure and MN
             // relations do not, so they yield an empty target list.
-            if (pEntities1.Count > 0 && pSE2.IsRelation() && !pSE2.IsPureRelation())
+            if (linkEntities.Count > 0 && pSE2.IsRelation() && !pSE2.IsPureRelation())
             {
-                foreach (var ent in pEntities1)
+                foreach (var ent in linkEntities)
                 {
                     pSE2.GetData(ent, out long referenced);
-                    var tmpEnt3 = LoadEntityByKey(pSchema2, referenced);
+                    var target = LoadEntityByKey(pSchema2, referenced);
                     // Links whose target id is not found are skipped, so the target list can be
                     // shorter than the link list.
-                    if (tmpEnt3 != null)
+                    if (target != null)
                     {
-                        pEntities2.Add(tmpEnt3);
+                        targetEntities.Add(target);
                     }
                 }
             }
 
             if (_loadCache.blnCacheEntityLoads)
             {
-                _loadCache.SetCachedQueryResults(key, pEntities2);
+                _loadCache.SetCachedQueryResults(key, targetEntities);
             }
 
-            return new SellenorDBEntityCollectionMN {Entities = pEntities2, MNEntities = pEntities1};
+            return new SellenorDBEntityCollectionMN {Entities = targetEntities, MNEntities = linkEntities};
         }
 
         public SellenorDBRegistration Registrar
