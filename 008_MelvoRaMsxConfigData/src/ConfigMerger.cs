@@ -689,13 +689,13 @@ namespace MelvoRa.Msx.ConfigData
                 var pi = ty.GetProperty(name);
                 if (pi == null) continue;
 
-                var name2 = (string) pi.GetValue(ent);
-                if (string.IsNullOrEmpty(name2)) continue;
+                var displayName = (string) pi.GetValue(ent);
+                if (string.IsNullOrEmpty(displayName)) continue;
 
                 // Example: Name "Invoice", GeminiID G, MasterID 42 gives "'Invoice' (G) [Master
                 // ID: 42]". Without a non-empty DisplayName or Name property, only the GeminiID is
                 // returned.
-                return "'" + name2 + "' (" + ent.GeminiID + ")" + (ent.MasterID != 0 ? $" [Master ID: {ent.MasterID}]" : "");
+                return "'" + displayName + "' (" + ent.GeminiID + ")" + (ent.MasterID != 0 ? $" [Master ID: {ent.MasterID}]" : "");
             }
 
             return ent.GeminiID;
