@@ -62,13 +62,13 @@ namespace System
 
             var array = enc.GetBytes(str);
 
-            var latin2 = new char[array.Length];
+            var latin1 = new char[array.Length];
             for (var i = 0; i < array.Length; i++)
             {
-                latin2[i] = (char) array[i];
+                latin1[i] = (char) array[i];
             }
 
-            return new string(latin2);
+            return new string(latin1);
         }
 
         public static SecureString ToSecureString(this string str)
