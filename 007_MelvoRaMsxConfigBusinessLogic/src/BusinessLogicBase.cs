@@ -27,8 +27,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
 
         public virtual T Create(SellenorDBContext context)
         {
-            T instance = Contexts.CreateInstance<T>(context);
-            return instance;
+            return Contexts.CreateInstance<T>(context);
         }
 
         public virtual T Clone(SellenorDBContext context, T entitySrc)

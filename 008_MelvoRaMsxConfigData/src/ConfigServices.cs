@@ -192,8 +192,7 @@ namespace MelvoRa.Msx.ConfigData {
 			ctx.LoadEntities<TC.ToolServer>(out servers, sel);
 			if (servers.Count == 0)
 				throw new InvalidConfigurationException("Server " + server + " not found in configuration!");
-			TC.ToolServer toolServer = servers[0];
-			return toolServer;
+			return servers[0];
 		}
 
 		public static TC.EwsConfiguration GetEwsConfiguration(SellenorDBContext ctx)

@@ -50,8 +50,7 @@ namespace MelvoRa.Msx.ConfigData
 				throw new ConfigTagNotFoundException($"!!!ERROR: ConfigTag is missing: Key ID was '{configTagKey}'");
 			}
 
-			var configTag = configTags[0];
-			return configTag;
+			return configTags[0];
 		}
 
 		/// <summary>

@@ -14,9 +14,7 @@ namespace MelvoRa.Msx.ConfigUpdate
         /// </summary>
         internal static Version ReadSchemaVersion(SellenorDBContext ctx)
         {
-            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.Version);
-
-            return vers;
+            return ReadConfigTagVersion(ctx, ConfigTagKey.Version);
         }
 
         internal static void SaveSchemaVersion(SellenorDBContext ctx, Version version)
@@ -26,9 +24,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
         internal static Version ReadMinFEVersion(SellenorDBContext ctx)
         {
-            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.MinFEVersion);
-
-            return vers;
+            return ReadConfigTagVersion(ctx, ConfigTagKey.MinFEVersion);
         }
 
         internal static void SaveMinFEVersion(SellenorDBContext ctx, Version version)
@@ -38,9 +34,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
         internal static Version ReadMinBEVersion(SellenorDBContext ctx)
         {
-            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.MinBEVersion);
-
-            return vers;
+            return ReadConfigTagVersion(ctx, ConfigTagKey.MinBEVersion);
         }
 
         internal static void SaveMinBEVersion(SellenorDBContext ctx, Version version)
@@ -51,9 +45,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
         internal static Version ReadVersionFrom(SellenorDBContext ctx)
         {
-            Version vers = ReadConfigTagVersion(ctx, ConfigTagKey.VersionFrom);
-
-            return vers;
+            return ReadConfigTagVersion(ctx, ConfigTagKey.VersionFrom);
         }
 
         internal static void CreateOrUpdateVersionFrom(SellenorDBContext ctx, Version version)
@@ -63,8 +55,7 @@ namespace MelvoRa.Msx.ConfigUpdate
 
         internal static string ReadLanguageInfo(SellenorDBContext ctx)
         {
-            var lang = ConfigTagServices.ReadConfigTag(ctx, ConfigTagKey.Language).DataStr1;
-            return lang;
+            return ConfigTagServices.ReadConfigTag(ctx, ConfigTagKey.Language).DataStr1;
         }
 
         /// <summary>

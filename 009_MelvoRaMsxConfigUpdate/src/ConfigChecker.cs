@@ -182,8 +182,7 @@ namespace MelvoRa.Msx.ConfigUpdate
             var selector = new SellenorDBSelector(true);
             selector.Sorter.AddSortNode(SellenorDBSort.S(SellenorDBEntity.MemberSchema.ID, true));
             selector.Filter.AddFilterNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, 0, SellenorDBFilter.Compare.LT));
-            var col = ctx.LoadEntitiesBySchema(schema, selector, false);
-            return col;
+            return ctx.LoadEntitiesBySchema(schema, selector, false);
         }
 
         /// <summary>

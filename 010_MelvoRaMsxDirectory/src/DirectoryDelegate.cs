@@ -244,8 +244,7 @@ namespace MelvoRa.Msx.Directory
         {
             // Unlike its neighbours this member is not virtual, so a subclass cannot change it; it
             // always goes to the search parent.
-            System.Collections.Generic.List<User> users = SearchParent.GetUsersForCache(p, useUpnAsUsername);
-            return users;
+            return SearchParent.GetUsersForCache(p, useUpnAsUsername);
         }
 
         /// <summary>
@@ -523,8 +522,7 @@ namespace MelvoRa.Msx.Directory
         public virtual User ValidateUser(string username, string password, out string reason)
         {
             // A null user means the login failed; reason then carries the parent's explanation.
-            User u = LoginParent.ValidateUser(username, password, out reason);
-            return u;
+            return LoginParent.ValidateUser(username, password, out reason);
         }
 
         /// <summary>

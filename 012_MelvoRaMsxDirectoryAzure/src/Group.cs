@@ -100,9 +100,7 @@ namespace MelvoRa.Msx.Directory.Azure
 		        return null;
 	        }
 
-	        var value = property.GetValue(_internalGroup);
-
-	        return value;
+	        return property.GetValue(_internalGroup);
 		}
     }
 }

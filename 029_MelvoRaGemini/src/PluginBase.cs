@@ -32,8 +32,7 @@ namespace MelvoRa.Gemini
 
         public SellenorDBIdManagerProvider CreateProvider(SellenorDBContext ctx)
         {
-            SellenorDBIdManagerProvider provider = CreateProviderInternal(ctx);
-            return provider;
+            return CreateProviderInternal(ctx);
         }
 
         /// <summary>

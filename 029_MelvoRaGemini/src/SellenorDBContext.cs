@@ -876,8 +876,7 @@ namespace MelvoRa.Gemini
             var sel = new SellenorDBSelector(true);
             sel.AddNode(SellenorDBFilter.F(schemaElement, value));
 
-            var result = LoadEntity(schema, sel, true);
-            return result;
+            return LoadEntity(schema, sel, true);
         }
 
         private SellenorDBEntity LoadEntityByKey(SellenorRFLSchema schema, long objectId)
@@ -986,8 +985,7 @@ namespace MelvoRa.Gemini
             var currentTimestamp = Stopwatch.GetTimestamp();
             try
             {
-                var result = Cache.GrantSchemaInstanceList(schema);
-                return result;
+                return Cache.GrantSchemaInstanceList(schema);
             }
             finally
             {

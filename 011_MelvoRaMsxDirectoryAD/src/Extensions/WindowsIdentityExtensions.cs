@@ -12,9 +12,7 @@ namespace MelvoRa.Msx.Directory.AD.Extensions
     /// </summary>
     public static string GetUserPrincipalName(this WindowsIdentity windowsIdentity)
     {
-      string upn = windowsIdentity.Claims.FirstOrDefault(x => x.Type == UpnConstClaim)?.Value;
-
-      return upn;
+      return windowsIdentity.Claims.FirstOrDefault(x => x.Type == UpnConstClaim)?.Value;
     }
   }
 }

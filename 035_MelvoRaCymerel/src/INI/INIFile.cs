@@ -251,9 +251,7 @@ public class INIFile : IINI, ISectionManager
 
 	public static INIFile CreateEmpty( string filename, SectionHandling sectionHandling = SectionHandling.DisallowNoSection )
 	{
-		INIFile initest = new() { _filename = filename, SectionHandling = sectionHandling };
-
-		return initest;
+		return new() { _filename = filename, SectionHandling = sectionHandling };
 	}
 
 	public static INIFile FromMemory( string data )
