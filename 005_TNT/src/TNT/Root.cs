@@ -188,7 +188,7 @@ namespace TNT
 		/// </summary>
 		public static bool ValidateActionEntryType(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			// Holes in the numbering are rejected too, so for DeploymentState 2 to 98 return false
 			// while 99 is valid.
@@ -197,42 +197,42 @@ namespace TNT
 
 		public static bool ValidateDatabaseType(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(DatabaseType), (int)value);
 		}
 
 		public static bool ValidateDeploymentState(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(DeploymentState), (int)value);
 		}
 
 		public static bool ValidateHistoryEntryType(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(HistoryEntryType), (int)value);
 		}
 
 		public static bool ValidateServerState(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(ServerState), (int)value);
 		}
 
 		public static bool ValidateSmtpSecurity(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(SmtpSecurity), (int)value);
 		}
 
 		public static bool ValidateTenantState(long value)
 		{
-			if (((long)int.MaxValue) < value || ((long)int.MinValue) > value)
+			if (int.MaxValue < value || int.MinValue > value)
 				return false; // Keine 32BIT Integer-Zahl
 			return Enum.IsDefined(typeof(TenantState), (int)value);
 		}
