@@ -161,7 +161,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.MariaDB
             }
 
             // The bracket's own binding decides whether its items are joined with OR or AND.
-            return Combine(conds, (int)b.EnuBind == (int)SellenorDBFilter.Binding.OR);
+            return Combine(conds, b.EnuBind == SellenorDBFilter.Binding.OR);
         }
 
         private static string Convert(object o, SellenorDBDatabaseDBConfig config)
