@@ -43,7 +43,7 @@ namespace MelvoRa.Gemini
             get
             {
                 // choose unknown as last id
-                long lastId = (long)0.0;
+                long lastId = 0;
 
                 // Search for the maximum id in the whole schema
 
