@@ -366,7 +366,7 @@ namespace MelvoRa.Msx.ConfigData
                         // really differs, so the "changed" count reflects real changes. The tenant keeps
                         // its MasterID link (flag 8) besides the default exclusions (7).
                         using (new SellenorDBEntity.KeepValueIfUnchanged(tenantEnt))
-                            SellenorReflection.CopyData(tenantEnt, src, selection, 7 | 8);
+                            SellenorReflection.CopyData(tenantEnt, src, selection, NUM.PRP_EXCLUDE_DEFAULT | NUM.PRP_MASTER);
                         // A matched entity is no longer a removal candidate.
                         masterEntities.Entities.Remove(masterMapKey);
 

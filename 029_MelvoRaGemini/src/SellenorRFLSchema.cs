@@ -721,7 +721,7 @@ namespace MelvoRa.Gemini
         {
             // Elements with flag 2 set are skipped, so pure relations, whose flags are 3, are
             // never copied.
-            if (Is(2L))
+            if (Is(NUM.PRP_VIRTUAL))
                 return;
             Type srcType = instanceSrc.GetType();
             Type destType = instanceDest.GetType();
@@ -1108,7 +1108,7 @@ namespace MelvoRa.Gemini
 
         public bool IsAggregateProp()
         {
-            return this.IsOf(64L);
+            return this.IsOf(NUM.PRP_AGGREGATE);
         }
 
         public bool Is(long value)

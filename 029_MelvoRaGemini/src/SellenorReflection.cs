@@ -45,7 +45,7 @@ namespace MelvoRa.Gemini
         /// <param name="to">The destination instance</param>
         /// <param name="from">the source instance</param>
         /// <param name="iExclude">Exclude some columns, ID, CTime & MTime by default</param>
-        public static void CopyData(SellenorDBEntity to, SellenorDBEntity from, long iExclude = 7)
+        public static void CopyData(SellenorDBEntity to, SellenorDBEntity from, long iExclude = NUM.PRP_EXCLUDE_DEFAULT)
         {
             // The columns come from the source's schema, so the target is expected to have those
             // same elements.
@@ -61,7 +61,7 @@ namespace MelvoRa.Gemini
         /// <param name="ses">Only copy select columns, default is all (except those excluded ones)</param>
         /// <param name="iExclude"></param>
         public static void CopyData(SellenorDBEntity to, SellenorDBEntity from, IEnumerable<SellenorRFLSchemaElement> ses,  
-            long iExclude = 7)
+            long iExclude = NUM.PRP_EXCLUDE_DEFAULT)
         {
             foreach (var se in ses)
             {

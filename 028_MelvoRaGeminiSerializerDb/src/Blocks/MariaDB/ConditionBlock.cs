@@ -81,7 +81,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.MariaDB
                 {
                     // Master-id columns are skipped when configured, so they add neither a
                     // condition nor a parameter.
-                    if (config.IgnoreMasterId && (node.SchemaElement.Flags & 8L) != 0)
+                    if (config.IgnoreMasterId && (node.SchemaElement.Flags & NUM.PRP_MASTER) != 0)
                     {
                         continue;
                     }

@@ -54,13 +54,13 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.MariaDB
 
                 // The auto-increment element is recorded, gets no parameter and is left out of all
                 // three lists.
-                if (field.Is(4L))
+                if (field.Is(NUM.PRP_AUTOINCREMENT))
                 {
                     AutoIncrement = field;
                     continue;
                 }
 
-                if (config.IgnoreMasterId && (field.Flags & 8L) != 0)
+                if (config.IgnoreMasterId && (field.Flags & NUM.PRP_MASTER) != 0)
                 {
                     continue;
                 }

@@ -47,9 +47,9 @@ class SchemaBlock
                 
             // This check runs before the master-id skip, so an auto-increment column with flag 8
             // is still reported even when it is left out of the field list.
-            if (schemaElement.Is(4L))
+            if (schemaElement.Is(NUM.PRP_AUTOINCREMENT))
                 autoIncrement = schemaElement;
-            if (config.IgnoreMasterId && (schemaElement.Flags & 8L) != 0) continue;
+            if (config.IgnoreMasterId && (schemaElement.Flags & NUM.PRP_MASTER) != 0) continue;
             
             if (schemaElement.IsSqlField())
             {

@@ -41,7 +41,7 @@ class SortBlock
             {
                 // When IgnoreMasterId is set, master-id columns are dropped here, matching their
                 // omission from the select list.
-                if (config.IgnoreMasterId && (node.SchemaElement.Flags & 8L) != 0) continue;
+                if (config.IgnoreMasterId && (node.SchemaElement.Flags & NUM.PRP_MASTER) != 0) continue;
 
                 if (node.SchemaElement.IsSqlField())
                 {

@@ -52,12 +52,12 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
 
                 // The auto-increment element is recorded before the master-id skip, so it is kept
                 // even when its column is left out.
-                if (field.Is(4L))
+                if (field.Is(NUM.PRP_AUTOINCREMENT))
                 {
                     autoIncrement = field;
                 }
 
-                if (config.IgnoreMasterId && (field.Flags & 8L) != 0)
+                if (config.IgnoreMasterId && (field.Flags & NUM.PRP_MASTER) != 0)
                 {
                     continue;
                 }

@@ -29,7 +29,7 @@ namespace MelvoRa.Gemini.Serializer.Db.Blocks.PostgreSQL
                 {
                     // Skipped master-id nodes are also absent from the inverse sort and from the
                     // field list.
-                    if (config.IgnoreMasterId && (node.SchemaElement.Flags & 8L) != 0)
+                    if (config.IgnoreMasterId && (node.SchemaElement.Flags & NUM.PRP_MASTER) != 0)
                     {
                         continue;
                     }

@@ -126,8 +126,8 @@ namespace MelvoRa.Gemini.Serializer.json
 
                 // Same selection as the XML rows: no pure relations, persistent elements unless
                 // asked otherwise, no id of unsaved entities, master id only when asked.
-                if (element.IsOf(2L) || (_options.IgnoreNonPersistant && !element.IsPersistantProp()) ||
-                    (element.Is(4L) && entity.IsUnsaved) || (_options.IgnoreMasterId && (element.Flags & 8L) != 0))
+                if (element.IsOf(NUM.PRP_VIRTUAL) || (_options.IgnoreNonPersistant && !element.IsPersistantProp()) ||
+                    (element.Is(NUM.PRP_AUTOINCREMENT) && entity.IsUnsaved) || (_options.IgnoreMasterId && (element.Flags & NUM.PRP_MASTER) != 0))
                 {
                     continue;
                 }

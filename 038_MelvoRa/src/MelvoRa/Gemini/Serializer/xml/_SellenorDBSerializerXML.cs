@@ -456,13 +456,13 @@ namespace MelvoRa.Gemini.Serializer.xml
 					// Elements are skipped by flag: those of kind 2, non-persistent ones when
 					// IgnoreNonPersistant is set, flag 4 on unsaved entities, and flag 8 when
 					// IgnoreMasterId is set.
-					if (!element.IsOf(2L))
+					if (!element.IsOf(NUM.PRP_VIRTUAL))
 					{
 						if (!opt.IgnoreNonPersistant || element.IsPersistantProp())
 						{
-							if (!element.Is(4L) || !entity.IsUnsaved)
+							if (!element.Is(NUM.PRP_AUTOINCREMENT) || !entity.IsUnsaved)
 							{
-								if (!opt.IgnoreMasterId || (element.Flags & 8L) == 0)
+								if (!opt.IgnoreMasterId || (element.Flags & NUM.PRP_MASTER) == 0)
 								{
 									string key = element.OwningSchema.ClassKey.Value + ":" + GetElementName(element);
 									XmlElement prop = doc.CreateElement(key, element.OwningSchema.NameSpace.Value);
