@@ -488,7 +488,7 @@ namespace MelvoRa.Gemini
                     // The entity gets the same id value that EntityChangedId ignores, so later id
                     // changes on it never move cache entries. The context is cleared so that
                     // UpdateEntity rejects it.
-                    entity.ObjectID = -2147483548L;
+                    entity.ObjectID = SellenorDBEntity.UnsavedId;
                     entity.DBContext = null;
                     _deletedEntities.Add(entity);
                 }
@@ -1031,7 +1031,7 @@ namespace MelvoRa.Gemini
         {
             // The first check matches the id DeleteEntity assigns to removed entities. The second
             // treats an unchanged id as nothing to move.
-            if (oldId == -2147483548L || oldId == newId)
+            if (oldId == SellenorDBEntity.UnsavedId || oldId == newId)
             {
                 return;
             }

@@ -21,7 +21,7 @@ namespace MelvoRa.Gemini
         public long GetNextFreeID()
         {
             // The same fixed value is returned every time, so IDs handed out here are not unique.
-            return -2147483548L;
+            return SellenorDBEntity.UnsavedId;
         }
     }
 }
