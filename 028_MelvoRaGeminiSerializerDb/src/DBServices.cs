@@ -157,7 +157,7 @@ internal static class DBServices
             // remove the last seven digits
             // Necessary as those cause a problem when we store them in the database, the last digits get 
             // removed and we wont find the data when running the bridge select. So we do the cut already here.
-            value = dateTime - TimeSpan.FromTicks(dateTime.Ticks % (long) 1e7);
+            value = dateTime - TimeSpan.FromTicks(dateTime.Ticks % TimeSpan.TicksPerSecond);
         }
         else if (add == typeof(string))
         {
