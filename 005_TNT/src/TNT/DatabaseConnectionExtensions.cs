@@ -67,7 +67,7 @@ public static class DatabaseConnectionExtensions
     {
         // Only DB type 0 with the SQL client flag set is rewritten; every other connection string
         // is returned unchanged.
-        if( ( connection.DBType != 0 ) || !connection.UseSQLClient() )
+        if( ( connection.DBType != (long)Root.DatabaseType.MsSqlServerOle ) || !connection.UseSQLClient() )
         {
             return connection.ConnectionString;
         }

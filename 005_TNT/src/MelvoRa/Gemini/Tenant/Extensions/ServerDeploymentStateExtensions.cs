@@ -9,7 +9,7 @@ namespace MelvoRa.Gemini.Tenant.Extensions
         public static IEnumerable<ServerDeploymentState> WhereServerStateProvisioned(this IEnumerable<ServerDeploymentState> collection)
         {
             // A state value of 1 counts as provisioned.
-            return collection.Where(state => state.State == 1);
+            return collection.Where(state => state.State == (long)Root.DeploymentState.Deployed);
         }
 
         public static IEnumerable<Server> SelectServer(this IEnumerable<ServerDeploymentState> collection)
