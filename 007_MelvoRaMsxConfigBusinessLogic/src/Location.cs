@@ -70,7 +70,7 @@ namespace MelvoRa.Msx.Config.BusinessLogic
                 }
 
                 // check for export-bridges and delete them, too
-                if (entity.LocType == 6L)
+                if (entity.LocType == (long)TC.Root.LocationType.Bridge)
                 {
                     TC.FileSystemLocation fs;
 
