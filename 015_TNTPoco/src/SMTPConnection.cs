@@ -87,8 +87,8 @@ namespace TNT.Poco
 
             // A stored Security of 0 is replaced with 2 after the base fill has run.
             var g = e as TNT.SmtpConnection;
-            if (g.Security == 0)
-                g.Security = 2;
+            if (g.Security == (long)TNT.Root.SmtpSecurity.Invalid)
+                g.Security = (long)TNT.Root.SmtpSecurity.STARTTLS_OPT;
         }
 
         protected override void FillAutomatically(SellenorDBEntity e, bool noid)
