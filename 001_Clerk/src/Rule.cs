@@ -146,7 +146,7 @@ namespace Clerk
             {
                 // Change tracking receives old and new value before assignment, so the old value
                 // must be read first.
-                SetChanged(MemberSchema.CheckContentOf, (object)m_enuCheckContentOf, (object)value);
+                SetChanged(MemberSchema.CheckContentOf, m_enuCheckContentOf, value);
                 m_enuCheckContentOf = value;
             }
         }
@@ -156,7 +156,7 @@ namespace Clerk
             get { return m_wstrDisplayName; }
             set
             {
-                SetChanged(MemberSchema.DisplayName, (object)m_wstrDisplayName, (object)value);
+                SetChanged(MemberSchema.DisplayName, m_wstrDisplayName, value);
                 m_wstrDisplayName = value;
             }
         }
@@ -166,7 +166,7 @@ namespace Clerk
             get { return m_blnForAllSender; }
             set
             {
-                SetChanged(MemberSchema.ForAllSender, (object)m_blnForAllSender, (object)value);
+                SetChanged(MemberSchema.ForAllSender, m_blnForAllSender, value);
                 m_blnForAllSender = value;
             }
         }
@@ -176,7 +176,7 @@ namespace Clerk
             get { return m_enuMode; }
             set
             {
-                SetChanged(MemberSchema.Mode, (object)m_enuMode, (object)value);
+                SetChanged(MemberSchema.Mode, m_enuMode, value);
                 m_enuMode = value;
             }
         }
@@ -186,7 +186,7 @@ namespace Clerk
             get { return m_blnNoSenderNotification; }
             set
             {
-                SetChanged(MemberSchema.NoSenderNotification, (object)m_blnNoSenderNotification, (object)value);
+                SetChanged(MemberSchema.NoSenderNotification, m_blnNoSenderNotification, value);
                 m_blnNoSenderNotification = value;
             }
         }
@@ -196,7 +196,7 @@ namespace Clerk
             get { return m_warrPattern; }
             set
             {
-                SetChanged(MemberSchema.Pattern, (object)m_warrPattern, (object)value);
+                SetChanged(MemberSchema.Pattern, m_warrPattern, value);
                 m_warrPattern = value;
             }
         }
@@ -206,7 +206,7 @@ namespace Clerk
             get { return m_enuPatternType; }
             set
             {
-                SetChanged(MemberSchema.PatternType, (object)m_enuPatternType, (object)value);
+                SetChanged(MemberSchema.PatternType, m_enuPatternType, value);
                 m_enuPatternType = value;
             }
         }
@@ -216,7 +216,7 @@ namespace Clerk
             get { return m_lngPriority; }
             set
             {
-                SetChanged(MemberSchema.Priority, (object)m_lngPriority, (object)value);
+                SetChanged(MemberSchema.Priority, m_lngPriority, value);
                 m_lngPriority = value;
             }
         }
@@ -226,7 +226,7 @@ namespace Clerk
             get { return m_warrSenderAddress; }
             set
             {
-                SetChanged(MemberSchema.SenderAddress, (object)m_warrSenderAddress, (object)value);
+                SetChanged(MemberSchema.SenderAddress, m_warrSenderAddress, value);
                 m_warrSenderAddress = value;
             }
         }
@@ -243,7 +243,7 @@ namespace Clerk
                 // Assigning null is expected to store id 0, the same value the constructor uses
                 // for no link.
                 long lngTmp = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.Absence, (object)m_refAbsence, (object)lngTmp);
+                SetChanged(MemberSchema.Absence, m_refAbsence, lngTmp);
                 m_refAbsence = lngTmp;
             }
         }
@@ -257,7 +257,7 @@ namespace Clerk
             get { return m_refAbsence; }
             set
             {
-                SetChanged(MemberSchema.Absence, (object)m_refAbsence, (object)value);
+                SetChanged(MemberSchema.Absence, m_refAbsence, value);
                 m_refAbsence = value;
             }
         }
@@ -268,7 +268,7 @@ namespace Clerk
             set
             {
                 long lngTmp = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.Recipient, (object)m_refRecipient, (object)lngTmp);
+                SetChanged(MemberSchema.Recipient, m_refRecipient, lngTmp);
                 m_refRecipient = lngTmp;
             }
         }
@@ -278,7 +278,7 @@ namespace Clerk
             get { return m_refRecipient; }
             set
             {
-                SetChanged(MemberSchema.Recipient, (object)m_refRecipient, (object)value);
+                SetChanged(MemberSchema.Recipient, m_refRecipient, value);
                 m_refRecipient = value;
             }
         }

@@ -81,7 +81,7 @@ namespace Clerk
             get { return m_blnAlsoForRetroactive; }
             set
             {
-                SetChanged(MemberSchema.AlsoForRetroactive, (object)m_blnAlsoForRetroactive, (object)value);
+                SetChanged(MemberSchema.AlsoForRetroactive, m_blnAlsoForRetroactive, value);
                 m_blnAlsoForRetroactive = value;
             }
         }

@@ -46,7 +46,7 @@ namespace TC
       {
         // SetChanged gets the old value before the field is overwritten, so change tracking sees
         // both values.
-        this.SetChanged(DLPCritLDPerDay.MemberSchema.CritType, (object) this.m_enuCritType, (object) value);
+        this.SetChanged(DLPCritLDPerDay.MemberSchema.CritType, this.m_enuCritType, value);
         this.m_enuCritType = value;
       }
     }

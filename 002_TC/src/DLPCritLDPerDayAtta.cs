@@ -44,7 +44,7 @@ namespace TC
       }
       set
       {
-        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.CritType, (object) this.m_enuCritType, (object) value);
+        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.CritType, this.m_enuCritType, value);
         this.m_enuCritType = value;
       }
     }
@@ -60,7 +60,7 @@ namespace TC
       {
         // Only the object ID is kept, so the property and Category_RefID always stay in step.
         long  id = Contexts.GetObjectID((SellenorDBEntity) value);
-        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.Category, (object) this.m_refCategory, (object) id);
+        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.Category, this.m_refCategory, id);
         this.m_refCategory = id;
       }
     }
@@ -73,7 +73,7 @@ namespace TC
       set
       {
         // Writes the same schema element as Category, so both setters are tracked as one change.
-        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.Category, (object) this.m_refCategory, (object) value);
+        this.SetChanged(DLPCritLDPerDayAtta.MemberSchema.Category, this.m_refCategory, value);
         this.m_refCategory = value;
       }
     }

@@ -46,7 +46,7 @@ namespace TC
       set
       {
         long  id = Contexts.GetObjectID((SellenorDBEntity) value);
-        this.SetChanged(DLPCritLiveData.MemberSchema.AbsoluteThreshold, (object) this.m_refAbsoluteThreshold, (object) id);
+        this.SetChanged(DLPCritLiveData.MemberSchema.AbsoluteThreshold, this.m_refAbsoluteThreshold, id);
         this.m_refAbsoluteThreshold = id;
       }
     }
@@ -60,7 +60,7 @@ namespace TC
       {
         // Uses the same element as AbsoluteThreshold, so setting the ID or the object is the same
         // change.
-        this.SetChanged(DLPCritLiveData.MemberSchema.AbsoluteThreshold, (object) this.m_refAbsoluteThreshold, (object) value);
+        this.SetChanged(DLPCritLiveData.MemberSchema.AbsoluteThreshold, this.m_refAbsoluteThreshold, value);
         this.m_refAbsoluteThreshold = value;
       }
     }

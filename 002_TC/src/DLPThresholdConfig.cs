@@ -56,7 +56,7 @@ namespace TC
       }
       set
       {
-        this.SetChanged(DLPThresholdConfig.MemberSchema.Active, (object) this.m_blnActive, (object) value);
+        this.SetChanged(DLPThresholdConfig.MemberSchema.Active, this.m_blnActive, value);
         this.m_blnActive = value;
       }
     }
@@ -68,7 +68,7 @@ namespace TC
       }
       set
       {
-        this.SetChanged(DLPThresholdConfig.MemberSchema.ErrorThreshold, (object) this.m_lngErrorThreshold, (object) value);
+        this.SetChanged(DLPThresholdConfig.MemberSchema.ErrorThreshold, this.m_lngErrorThreshold, value);
         this.m_lngErrorThreshold = value;
       }
     }
@@ -80,7 +80,7 @@ namespace TC
       }
       set
       {
-        this.SetChanged(DLPThresholdConfig.MemberSchema.WarningThreshold, (object) this.m_lngWarningThreshold, (object) value);
+        this.SetChanged(DLPThresholdConfig.MemberSchema.WarningThreshold, this.m_lngWarningThreshold, value);
         this.m_lngWarningThreshold = value;
       }
     }

@@ -37,7 +37,7 @@ namespace TC
       set
       {
         // The old key is passed to change tracking before it is replaced.
-        this.SetChanged(EPAi.MemberSchema.ApiKey, (object) this.m_wstrApiKey, (object) value);
+        this.SetChanged(EPAi.MemberSchema.ApiKey, this.m_wstrApiKey, value);
         this.m_wstrApiKey = value;
       }
     }

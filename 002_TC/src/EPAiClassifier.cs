@@ -47,7 +47,7 @@ namespace TC
       set
       {
         long  id = Contexts.GetObjectID((SellenorDBEntity) value);
-        this.SetChanged(EPAiClassifier.MemberSchema.DefaultPrompt, (object) this.m_refDefaultPrompt, (object) id);
+        this.SetChanged(EPAiClassifier.MemberSchema.DefaultPrompt, this.m_refDefaultPrompt, id);
         this.m_refDefaultPrompt = id;
       }
     }
@@ -60,7 +60,7 @@ namespace TC
       set
       {
         // Same element as DefaultPrompt, so both setters are tracked as one change.
-        this.SetChanged(EPAiClassifier.MemberSchema.DefaultPrompt, (object) this.m_refDefaultPrompt, (object) value);
+        this.SetChanged(EPAiClassifier.MemberSchema.DefaultPrompt, this.m_refDefaultPrompt, value);
         this.m_refDefaultPrompt = value;
       }
     }

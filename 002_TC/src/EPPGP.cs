@@ -140,7 +140,7 @@ namespace TC
 			{
 				// SetChanged gets the previous value first. Swapping these two lines would record
 				// the new value as the old one.
-				SetChanged(MemberSchema.Executable, (object)m_wstrExecutable, (object)value);
+				SetChanged(MemberSchema.Executable, m_wstrExecutable, value);
 				m_wstrExecutable = value;
 			}
 		}
@@ -153,7 +153,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.ExtractExtensions, (object)m_warrExtractExtensions, (object)value);
+				SetChanged(MemberSchema.ExtractExtensions, m_warrExtractExtensions, value);
 				m_warrExtractExtensions = value;
 			}
 		}
@@ -166,7 +166,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.HomeDir, (object)m_wstrHomeDir, (object)value);
+				SetChanged(MemberSchema.HomeDir, m_wstrHomeDir, value);
 				m_wstrHomeDir = value;
 			}
 		}
@@ -183,7 +183,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.KeyringPassphrase, (object)m_wstrKeyringPassphrase, (object)value);
+				SetChanged(MemberSchema.KeyringPassphrase, m_wstrKeyringPassphrase, value);
 				m_wstrKeyringPassphrase = value;
 			}
 		}
@@ -196,7 +196,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.Options, (object)m_wstrOptions, (object)value);
+				SetChanged(MemberSchema.Options, m_wstrOptions, value);
 				m_wstrOptions = value;
 			}
 		}
@@ -209,7 +209,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.ProcessedExtension, (object)m_wstrProcessedExtension, (object)value);
+				SetChanged(MemberSchema.ProcessedExtension, m_wstrProcessedExtension, value);
 				m_wstrProcessedExtension = value;
 			}
 		}
@@ -222,7 +222,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.PubRing, (object)m_wstrPubRing, (object)value);
+				SetChanged(MemberSchema.PubRing, m_wstrPubRing, value);
 				m_wstrPubRing = value;
 			}
 		}
@@ -236,7 +236,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.SecRing, (object)m_wstrSecRing, (object)value);
+				SetChanged(MemberSchema.SecRing, m_wstrSecRing, value);
 				m_wstrSecRing = value;
 			}
 		}
@@ -249,7 +249,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.SignatureKeyID, (object)m_wstrSignatureKeyID, (object)value);
+				SetChanged(MemberSchema.SignatureKeyID, m_wstrSignatureKeyID, value);
 				m_wstrSignatureKeyID = value;
 			}
 		}
@@ -262,7 +262,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.Synchronized, (object)m_blnSynchronized, (object)value);
+				SetChanged(MemberSchema.Synchronized, m_blnSynchronized, value);
 				m_blnSynchronized = value;
 			}
 		}
@@ -275,7 +275,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.Version, (object)m_enuVersion, (object)value);
+				SetChanged(MemberSchema.Version, m_enuVersion, value);
 				m_enuVersion = value;
 			}
 		}
@@ -293,7 +293,7 @@ namespace TC
 			set
 			{
 				long objectID = Contexts.GetObjectID((SellenorDBEntity)value);
-				SetChanged(MemberSchema.PGPProcessedSlama, (object)m_refPGPProcessedSlama, (object)objectID);
+				SetChanged(MemberSchema.PGPProcessedSlama, m_refPGPProcessedSlama, objectID);
 				m_refPGPProcessedSlama = objectID;
 			}
 		}
@@ -310,7 +310,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.PGPProcessedSlama, (object)m_refPGPProcessedSlama, (object)value);
+				SetChanged(MemberSchema.PGPProcessedSlama, m_refPGPProcessedSlama, value);
 				m_refPGPProcessedSlama = value;
 			}
 		}

@@ -141,7 +141,7 @@ namespace TC
 			set
 			{
 				// The old value is reported before the field is overwritten.
-				SetChanged(MemberSchema.CustomOptions, (object)m_wstrCustomOptions, (object)value);
+				SetChanged(MemberSchema.CustomOptions, m_wstrCustomOptions, value);
 				m_wstrCustomOptions = value;
 			}
 		}
@@ -154,7 +154,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.ExtractExtensions, (object)m_warrExtractExtensions, (object)value);
+				SetChanged(MemberSchema.ExtractExtensions, m_warrExtractExtensions, value);
 				m_warrExtractExtensions = value;
 			}
 		}
@@ -172,7 +172,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.HomeDir, (object)m_wstrHomeDir, (object)value);
+				SetChanged(MemberSchema.HomeDir, m_wstrHomeDir, value);
 				m_wstrHomeDir = value;
 			}
 		}
@@ -186,7 +186,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.KeyringPassphrase, (object)m_wstrKeyringPassphrase, (object)value);
+				SetChanged(MemberSchema.KeyringPassphrase, m_wstrKeyringPassphrase, value);
 				m_wstrKeyringPassphrase = value;
 			}
 		}
@@ -199,7 +199,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.ProcessedExtension, (object)m_wstrProcessedExtension, (object)value);
+				SetChanged(MemberSchema.ProcessedExtension, m_wstrProcessedExtension, value);
 				m_wstrProcessedExtension = value;
 			}
 		}
@@ -213,7 +213,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.PubRing, (object)m_wstrPubRing, (object)value);
+				SetChanged(MemberSchema.PubRing, m_wstrPubRing, value);
 				m_wstrPubRing = value;
 			}
 		}
@@ -227,7 +227,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.SecRing, (object)m_wstrSecRing, (object)value);
+				SetChanged(MemberSchema.SecRing, m_wstrSecRing, value);
 				m_wstrSecRing = value;
 			}
 		}
@@ -240,7 +240,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.SignatureKeyID, (object)m_wstrSignatureKeyID, (object)value);
+				SetChanged(MemberSchema.SignatureKeyID, m_wstrSignatureKeyID, value);
 				m_wstrSignatureKeyID = value;
 			}
 		}
@@ -253,7 +253,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.UseCustomOptions, (object)m_blnUseCustomOptions, (object)value);
+				SetChanged(MemberSchema.UseCustomOptions, m_blnUseCustomOptions, value);
 				m_blnUseCustomOptions = value;
 			}
 		}
@@ -271,7 +271,7 @@ namespace TC
 			set
 			{
 				long objectID = Contexts.GetObjectID((SellenorDBEntity)value);
-				SetChanged(MemberSchema.ExeOptions, (object)m_refExeOptions, (object)objectID);
+				SetChanged(MemberSchema.ExeOptions, m_refExeOptions, objectID);
 				m_refExeOptions = objectID;
 			}
 		}
@@ -288,7 +288,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.ExeOptions, (object)m_refExeOptions, (object)value);
+				SetChanged(MemberSchema.ExeOptions, m_refExeOptions, value);
 				m_refExeOptions = value;
 			}
 		}
@@ -302,7 +302,7 @@ namespace TC
 			set
 			{
 				long objectID = Contexts.GetObjectID((SellenorDBEntity)value);
-				SetChanged(MemberSchema.PGPProcessedSlama, (object)m_refPGPProcessedSlama, (object)objectID);
+				SetChanged(MemberSchema.PGPProcessedSlama, m_refPGPProcessedSlama, objectID);
 				m_refPGPProcessedSlama = objectID;
 			}
 		}
@@ -318,7 +318,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.PGPProcessedSlama, (object)m_refPGPProcessedSlama, (object)value);
+				SetChanged(MemberSchema.PGPProcessedSlama, m_refPGPProcessedSlama, value);
 				m_refPGPProcessedSlama = value;
 			}
 		}

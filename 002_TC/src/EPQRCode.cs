@@ -64,7 +64,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.Dpi, (object)m_lngDpi, (object)value);
+				SetChanged(MemberSchema.Dpi, m_lngDpi, value);
 				m_lngDpi = value;
 			}
 		}
@@ -77,7 +77,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.Margin, (object)m_lngMargin, (object)value);
+				SetChanged(MemberSchema.Margin, m_lngMargin, value);
 				m_lngMargin = value;
 			}
 		}
@@ -90,7 +90,7 @@ namespace TC
 			}
 			set
 			{
-				SetChanged(MemberSchema.PixelSize, (object)m_lngPixelSize, (object)value);
+				SetChanged(MemberSchema.PixelSize, m_lngPixelSize, value);
 				m_lngPixelSize = value;
 			}
 		}

@@ -320,7 +320,7 @@ long m_refAccess;
       set {
         // SetChanged is called before the field is overwritten so that it receives both the old
         // and the new value. The same order is kept in every setter below.
-        SetChanged(MemberSchema.Comment, (object)m_wstrComment, (object)value);
+        SetChanged(MemberSchema.Comment, m_wstrComment, value);
         m_wstrComment = value;
       }
     }
@@ -329,7 +329,7 @@ long m_refAccess;
         return m_blnCyclicDelete;
       }
       set {
-        SetChanged(MemberSchema.CyclicDelete, (object)m_blnCyclicDelete, (object)value);
+        SetChanged(MemberSchema.CyclicDelete, m_blnCyclicDelete, value);
         m_blnCyclicDelete = value;
       }
     }
@@ -339,7 +339,7 @@ long m_refAccess;
         return m_lngDevCompressionRatio;
       }
       set {
-        SetChanged(MemberSchema.DevCompressionRatio, (object)m_lngDevCompressionRatio, (object)value);
+        SetChanged(MemberSchema.DevCompressionRatio, m_lngDevCompressionRatio, value);
         m_lngDevCompressionRatio = value;
       }
     }
@@ -349,7 +349,7 @@ long m_refAccess;
         return m_blnDevDBonly;
       }
       set {
-        SetChanged(MemberSchema.DevDBonly, (object)m_blnDevDBonly, (object)value);
+        SetChanged(MemberSchema.DevDBonly, m_blnDevDBonly, value);
         m_blnDevDBonly = value;
       }
     }
@@ -359,7 +359,7 @@ long m_refAccess;
         return m_wstrDevEncryptionKey;
       }
       set {
-        SetChanged(MemberSchema.DevEncryptionKey, (object)m_wstrDevEncryptionKey, (object)value);
+        SetChanged(MemberSchema.DevEncryptionKey, m_wstrDevEncryptionKey, value);
         m_wstrDevEncryptionKey = value;
       }
     }
@@ -368,7 +368,7 @@ long m_refAccess;
         return m_wstrDisplayName;
       }
       set {
-        SetChanged(MemberSchema.DisplayName, (object)m_wstrDisplayName, (object)value);
+        SetChanged(MemberSchema.DisplayName, m_wstrDisplayName, value);
         m_wstrDisplayName = value;
       }
     }
@@ -377,7 +377,7 @@ long m_refAccess;
         return m_blnEncryptData;
       }
       set {
-        SetChanged(MemberSchema.EncryptData, (object)m_blnEncryptData, (object)value);
+        SetChanged(MemberSchema.EncryptData, m_blnEncryptData, value);
         m_blnEncryptData = value;
       }
     }
@@ -386,7 +386,7 @@ long m_refAccess;
         return m_blnHideAttachmentNames;
       }
       set {
-        SetChanged(MemberSchema.HideAttachmentNames, (object)m_blnHideAttachmentNames, (object)value);
+        SetChanged(MemberSchema.HideAttachmentNames, m_blnHideAttachmentNames, value);
         m_blnHideAttachmentNames = value;
       }
     }
@@ -395,7 +395,7 @@ long m_refAccess;
         return m_blnHideRecipients;
       }
       set {
-        SetChanged(MemberSchema.HideRecipients, (object)m_blnHideRecipients, (object)value);
+        SetChanged(MemberSchema.HideRecipients, m_blnHideRecipients, value);
         m_blnHideRecipients = value;
       }
     }
@@ -404,7 +404,7 @@ long m_refAccess;
         return m_blnHideSender;
       }
       set {
-        SetChanged(MemberSchema.HideSender, (object)m_blnHideSender, (object)value);
+        SetChanged(MemberSchema.HideSender, m_blnHideSender, value);
         m_blnHideSender = value;
       }
     }
@@ -413,7 +413,7 @@ long m_refAccess;
         return m_blnHideSubject;
       }
       set {
-        SetChanged(MemberSchema.HideSubject, (object)m_blnHideSubject, (object)value);
+        SetChanged(MemberSchema.HideSubject, m_blnHideSubject, value);
         m_blnHideSubject = value;
       }
     }
@@ -422,7 +422,7 @@ long m_refAccess;
         return m_blnIsGlobal;
       }
       set {
-        SetChanged(MemberSchema.IsGlobal, (object)m_blnIsGlobal, (object)value);
+        SetChanged(MemberSchema.IsGlobal, m_blnIsGlobal, value);
         m_blnIsGlobal = value;
       }
     }
@@ -434,7 +434,7 @@ long m_refAccess;
         return m_enuLocType;
       }
       set {
-        SetChanged(MemberSchema.LocType, (object)m_enuLocType, (object)value);
+        SetChanged(MemberSchema.LocType, m_enuLocType, value);
         m_enuLocType = value;
       }
     }
@@ -447,7 +447,7 @@ long m_refAccess;
         return m_lngMaxAge;
       }
       set {
-        SetChanged(MemberSchema.MaxAge, (object)m_lngMaxAge, (object)value);
+        SetChanged(MemberSchema.MaxAge, m_lngMaxAge, value);
         m_lngMaxAge = value;
       }
     }
@@ -456,7 +456,7 @@ long m_refAccess;
         return m_blnPaused;
       }
       set {
-        SetChanged(MemberSchema.Paused, (object)m_blnPaused, (object)value);
+        SetChanged(MemberSchema.Paused, m_blnPaused, value);
         m_blnPaused = value;
       }
     }
@@ -465,7 +465,7 @@ long m_refAccess;
         return m_blnShowInOutboundQuarantine;
       }
       set {
-        SetChanged(MemberSchema.ShowInOutboundQuarantine, (object)m_blnShowInOutboundQuarantine, (object)value);
+        SetChanged(MemberSchema.ShowInOutboundQuarantine, m_blnShowInOutboundQuarantine, value);
         m_blnShowInOutboundQuarantine = value;
       }
     }
@@ -474,7 +474,7 @@ long m_refAccess;
         return m_blnShowInUserQuarantine;
       }
       set {
-        SetChanged(MemberSchema.ShowInUserQuarantine, (object)m_blnShowInUserQuarantine, (object)value);
+        SetChanged(MemberSchema.ShowInUserQuarantine, m_blnShowInUserQuarantine, value);
         m_blnShowInUserQuarantine = value;
       }
     }
@@ -483,7 +483,7 @@ long m_refAccess;
         return m_blnSkipPurge;
       }
       set {
-        SetChanged(MemberSchema.SkipPurge, (object)m_blnSkipPurge, (object)value);
+        SetChanged(MemberSchema.SkipPurge, m_blnSkipPurge, value);
         m_blnSkipPurge = value;
       }
     }
@@ -526,7 +526,7 @@ long m_refAccess;
         // The object is reduced to its ID before the change is recorded, so the object and _RefID
         // properties both write the same field under one schema element.
         long lngID = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.ASResend, (object)m_refASResend, (object)lngID);
+        SetChanged(MemberSchema.ASResend, m_refASResend, lngID);
         m_refASResend = lngID;
       }
     }
@@ -536,7 +536,7 @@ long m_refAccess;
         return m_refASResend;
       }
       set {
-        SetChanged(MemberSchema.ASResend, (object)m_refASResend, (object)value);
+        SetChanged(MemberSchema.ASResend, m_refASResend, value);
         m_refASResend = value;
       }
     }
@@ -546,7 +546,7 @@ long m_refAccess;
       }
       set {
         long lngID = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.Access, (object)m_refAccess, (object)lngID);
+        SetChanged(MemberSchema.Access, m_refAccess, lngID);
         m_refAccess = lngID;
       }
     }
@@ -557,7 +557,7 @@ long m_refAccess;
       set {
         // Writing the raw ID records the change under the same Access element as the object
         // setter. Both paths therefore produce identical change entries.
-        SetChanged(MemberSchema.Access, (object)m_refAccess, (object)value);
+        SetChanged(MemberSchema.Access, m_refAccess, value);
         m_refAccess = value;
       }
     }

@@ -71,35 +71,35 @@ namespace TC
 
 
         /* public properties */
-        public long        AttachmentCount { get { return m_lngAttachmentCount; } set { SetChanged(QuarantineItem.MemberSchema.AttachmentCount, (object)m_lngAttachmentCount, (object)value); m_lngAttachmentCount = value; } }
-        public string      AttachmentNames { get { return m_wstrAttachmentNames; } set { SetChanged(QuarantineItem.MemberSchema.AttachmentNames, (object)m_wstrAttachmentNames, (object)value); m_wstrAttachmentNames = value; } }
-        public long        Direction { get { return m_lngDirection; } set { SetChanged(QuarantineItem.MemberSchema.Direction, (object)m_lngDirection, (object)value); m_lngDirection = value; } }
+        public long        AttachmentCount { get { return m_lngAttachmentCount; } set { SetChanged(QuarantineItem.MemberSchema.AttachmentCount, m_lngAttachmentCount, value); m_lngAttachmentCount = value; } }
+        public string      AttachmentNames { get { return m_wstrAttachmentNames; } set { SetChanged(QuarantineItem.MemberSchema.AttachmentNames, m_wstrAttachmentNames, value); m_wstrAttachmentNames = value; } }
+        public long        Direction { get { return m_lngDirection; } set { SetChanged(QuarantineItem.MemberSchema.Direction, m_lngDirection, value); m_lngDirection = value; } }
         /// <summary>
         /// SellenorDateTime fields default to SellenorDateTime.InvalidDateTime, not to a real date, so
         /// callers should test against that value rather than for null.
         /// </summary>
-        public SellenorDateTime InsertDate { get { return m_datInsertDate; } set { SetChanged(QuarantineItem.MemberSchema.InsertDate, (object)m_datInsertDate, (object)value); m_datInsertDate = value; } }
-        public string      ItemKey { get { return m_strItemKey; } set { SetChanged(QuarantineItem.MemberSchema.ItemKey, (object)m_strItemKey, (object)value); m_strItemKey = value; } }
-        public long        ItemType { get { return m_lngItemType; } set { SetChanged(QuarantineItem.MemberSchema.ItemType, (object)m_lngItemType, (object)value); m_lngItemType = value; } }
-        public string      JobDisplayName { get { return m_wstrJobDisplayName; } set { SetChanged(QuarantineItem.MemberSchema.JobDisplayName, (object)m_wstrJobDisplayName, (object)value); m_wstrJobDisplayName = value; } }
-        public long        JobType { get { return m_lngJobType; } set { SetChanged(QuarantineItem.MemberSchema.JobType, (object)m_lngJobType, (object)value); m_lngJobType = value; } }
-        public string      Label { get { return m_wstrLabel; } set { SetChanged(QuarantineItem.MemberSchema.Label, (object)m_wstrLabel, (object)value); m_wstrLabel = value; } }
-        public SellenorDateTime LastRequestDate { get { return m_datLastRequestDate; } set { SetChanged(QuarantineItem.MemberSchema.LastRequestDate, (object)m_datLastRequestDate, (object)value); m_datLastRequestDate = value; } }
-        public string      LocationKey { get { return m_strLocationKey; } set { SetChanged(QuarantineItem.MemberSchema.LocationKey, (object)m_strLocationKey, (object)value); m_strLocationKey = value; } }
-        public string      LocationName { get { return m_wstrLocationName; } set { SetChanged(QuarantineItem.MemberSchema.LocationName, (object)m_wstrLocationName, (object)value); m_wstrLocationName = value; } }
-        public long        LocationType { get { return m_lngLocationType; } set { SetChanged(QuarantineItem.MemberSchema.LocationType, (object)m_lngLocationType, (object)value); m_lngLocationType = value; } }
-        public string      MailSender { get { return m_wstrMailSender; } set { SetChanged(QuarantineItem.MemberSchema.MailSender, (object)m_wstrMailSender, (object)value); m_wstrMailSender = value; } }
+        public SellenorDateTime InsertDate { get { return m_datInsertDate; } set { SetChanged(QuarantineItem.MemberSchema.InsertDate, m_datInsertDate, value); m_datInsertDate = value; } }
+        public string      ItemKey { get { return m_strItemKey; } set { SetChanged(QuarantineItem.MemberSchema.ItemKey, m_strItemKey, value); m_strItemKey = value; } }
+        public long        ItemType { get { return m_lngItemType; } set { SetChanged(QuarantineItem.MemberSchema.ItemType, m_lngItemType, value); m_lngItemType = value; } }
+        public string      JobDisplayName { get { return m_wstrJobDisplayName; } set { SetChanged(QuarantineItem.MemberSchema.JobDisplayName, m_wstrJobDisplayName, value); m_wstrJobDisplayName = value; } }
+        public long        JobType { get { return m_lngJobType; } set { SetChanged(QuarantineItem.MemberSchema.JobType, m_lngJobType, value); m_lngJobType = value; } }
+        public string      Label { get { return m_wstrLabel; } set { SetChanged(QuarantineItem.MemberSchema.Label, m_wstrLabel, value); m_wstrLabel = value; } }
+        public SellenorDateTime LastRequestDate { get { return m_datLastRequestDate; } set { SetChanged(QuarantineItem.MemberSchema.LastRequestDate, m_datLastRequestDate, value); m_datLastRequestDate = value; } }
+        public string      LocationKey { get { return m_strLocationKey; } set { SetChanged(QuarantineItem.MemberSchema.LocationKey, m_strLocationKey, value); m_strLocationKey = value; } }
+        public string      LocationName { get { return m_wstrLocationName; } set { SetChanged(QuarantineItem.MemberSchema.LocationName, m_wstrLocationName, value); m_wstrLocationName = value; } }
+        public long        LocationType { get { return m_lngLocationType; } set { SetChanged(QuarantineItem.MemberSchema.LocationType, m_lngLocationType, value); m_lngLocationType = value; } }
+        public string      MailSender { get { return m_wstrMailSender; } set { SetChanged(QuarantineItem.MemberSchema.MailSender, m_wstrMailSender, value); m_wstrMailSender = value; } }
         /// <summary>
         /// NumberOfItems is declared as an aggregate in the schema, so it holds a computed count
         /// rather than a stored column value.
         /// </summary>
-        public long        NumberOfItems { get { return m_lngNumberOfItems; } set { SetChanged(QuarantineItem.MemberSchema.NumberOfItems, (object)m_lngNumberOfItems, (object)value); m_lngNumberOfItems = value; } }
-        public string      RecipientId { get { return m_wstrRecipientId; } set { SetChanged(QuarantineItem.MemberSchema.RecipientId, (object)m_wstrRecipientId, (object)value); m_wstrRecipientId = value; } }
-        public string      Recipients { get { return m_wstrRecipients; } set { SetChanged(QuarantineItem.MemberSchema.Recipients, (object)m_wstrRecipients, (object)value); m_wstrRecipients = value; } }
-        public long        ReviewStatus { get { return m_lngReviewStatus; } set { SetChanged(QuarantineItem.MemberSchema.ReviewStatus, (object)m_lngReviewStatus, (object)value); m_lngReviewStatus = value; } }
-        public string      Sender { get { return m_wstrSender; } set { SetChanged(QuarantineItem.MemberSchema.Sender, (object)m_wstrSender, (object)value); m_wstrSender = value; } }
-        public string      ServerName { get { return m_wstrServerName; } set { SetChanged(QuarantineItem.MemberSchema.ServerName, (object)m_wstrServerName, (object)value); m_wstrServerName = value; } }
-        public string      Subject { get { return m_wstrSubject; } set { SetChanged(QuarantineItem.MemberSchema.Subject, (object)m_wstrSubject, (object)value); m_wstrSubject = value; } }
+        public long        NumberOfItems { get { return m_lngNumberOfItems; } set { SetChanged(QuarantineItem.MemberSchema.NumberOfItems, m_lngNumberOfItems, value); m_lngNumberOfItems = value; } }
+        public string      RecipientId { get { return m_wstrRecipientId; } set { SetChanged(QuarantineItem.MemberSchema.RecipientId, m_wstrRecipientId, value); m_wstrRecipientId = value; } }
+        public string      Recipients { get { return m_wstrRecipients; } set { SetChanged(QuarantineItem.MemberSchema.Recipients, m_wstrRecipients, value); m_wstrRecipients = value; } }
+        public long        ReviewStatus { get { return m_lngReviewStatus; } set { SetChanged(QuarantineItem.MemberSchema.ReviewStatus, m_lngReviewStatus, value); m_lngReviewStatus = value; } }
+        public string      Sender { get { return m_wstrSender; } set { SetChanged(QuarantineItem.MemberSchema.Sender, m_wstrSender, value); m_wstrSender = value; } }
+        public string      ServerName { get { return m_wstrServerName; } set { SetChanged(QuarantineItem.MemberSchema.ServerName, m_wstrServerName, value); m_wstrServerName = value; } }
+        public string      Subject { get { return m_wstrSubject; } set { SetChanged(QuarantineItem.MemberSchema.Subject, m_wstrSubject, value); m_wstrSubject = value; } }
 
         /// <summary>
         /// Shared by all QuarantineItem instances; each subclass keeps its own _schema, which hides
