@@ -60,7 +60,7 @@ namespace Clerk {
 		    get { return Contexts.GetInstance<Absence>( DBContext, m_refMN_Absence);}
 			// Only the object ID of the assigned instance is kept, and it is recorded as a change
 			// to the same element as MN_Absence_RefID.
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Absence, m_refMN_Absence, l); m_refMN_Absence = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Absence, m_refMN_Absence, id); m_refMN_Absence = id;}
 		}
 		public long MN_Absence_RefID {
 			get { return m_refMN_Absence;}
@@ -69,7 +69,7 @@ namespace Clerk {
 	
 		public NotificationRecipientUser MN_NotificationRecipientUser { 
 		    get { return Contexts.GetInstance<NotificationRecipientUser>( DBContext, m_refMN_NotificationRecipientUser);}
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_NotificationRecipientUser, m_refMN_NotificationRecipientUser, l); m_refMN_NotificationRecipientUser = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_NotificationRecipientUser, m_refMN_NotificationRecipientUser, id); m_refMN_NotificationRecipientUser = id;}
 		}
 		public long MN_NotificationRecipientUser_RefID {
 			get { return m_refMN_NotificationRecipientUser;}

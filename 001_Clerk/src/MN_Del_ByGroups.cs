@@ -57,7 +57,7 @@ namespace Clerk {
 		/// </summary>
 		public Delegation MN_Delegation { 
 		    get { return Contexts.GetInstance<Delegation>( DBContext, m_refMN_Delegation);}
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Delegation, m_refMN_Delegation, l); m_refMN_Delegation = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Delegation, m_refMN_Delegation, id); m_refMN_Delegation = id;}
 		}
 		public long MN_Delegation_RefID {
 			get { return m_refMN_Delegation;}
@@ -66,7 +66,7 @@ namespace Clerk {
 	
 		public DirectoryGroup MN_DirectoryGroup { 
 		    get { return Contexts.GetInstance<DirectoryGroup>( DBContext, m_refMN_DirectoryGroup);}
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_DirectoryGroup, m_refMN_DirectoryGroup, l); m_refMN_DirectoryGroup = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_DirectoryGroup, m_refMN_DirectoryGroup, id); m_refMN_DirectoryGroup = id;}
 		}
 		public long MN_DirectoryGroup_RefID {
 			get { return m_refMN_DirectoryGroup;}

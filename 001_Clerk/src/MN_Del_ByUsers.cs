@@ -54,7 +54,7 @@ namespace Clerk {
 		
 		public Delegation MN_Delegation { 
 		    get { return Contexts.GetInstance<Delegation>( DBContext, m_refMN_Delegation);}
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Delegation, m_refMN_Delegation, l); m_refMN_Delegation = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_Delegation, m_refMN_Delegation, id); m_refMN_Delegation = id;}
 		}
 		public long MN_Delegation_RefID {
 			get { return m_refMN_Delegation;}
@@ -65,7 +65,7 @@ namespace Clerk {
 		    get { return Contexts.GetInstance<DirectoryUser>( DBContext, m_refMN_DirectoryUser);}
 			// Only the object ID of the assigned user is stored; the instance is looked up again
 			// on each read.
-			set { long l = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_DirectoryUser, m_refMN_DirectoryUser, l); m_refMN_DirectoryUser = l;}
+			set { long id = Contexts.GetObjectID( value); SetChanged( MemberSchema.MN_DirectoryUser, m_refMN_DirectoryUser, id); m_refMN_DirectoryUser = id;}
 		}
 		public long MN_DirectoryUser_RefID {
 			get { return m_refMN_DirectoryUser;}

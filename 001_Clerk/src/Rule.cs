@@ -242,9 +242,9 @@ namespace Clerk
             {
                 // Assigning null is expected to store id 0, the same value the constructor uses
                 // for no link.
-                long lngTmp = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.Absence, m_refAbsence, lngTmp);
-                m_refAbsence = lngTmp;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                SetChanged(MemberSchema.Absence, m_refAbsence, id);
+                m_refAbsence = id;
             }
         }
 
@@ -267,9 +267,9 @@ namespace Clerk
             get { return MelvoRa.Gemini.Contexts.GetInstance<Clerk.NotificationRecipientUser>(DBContext, m_refRecipient); }
             set
             {
-                long lngTmp = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.Recipient, m_refRecipient, lngTmp);
-                m_refRecipient = lngTmp;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                SetChanged(MemberSchema.Recipient, m_refRecipient, id);
+                m_refRecipient = id;
             }
         }
 

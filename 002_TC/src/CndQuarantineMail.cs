@@ -60,9 +60,9 @@ namespace TC
 		public LocationBase Location { get{return Contexts.GetInstance<LocationBase>(DBContext, _refLocation);} set 
 				{
 					// Only the ID of the assigned object is stored.
-					long value2 = Contexts.GetObjectID(value);
-					SetChanged(MemberSchema.Location, _refLocation, value2); 
-					_refLocation = value2;
+					long id = Contexts.GetObjectID(value);
+					SetChanged(MemberSchema.Location, _refLocation, id); 
+					_refLocation = id;
 				}
 			}
 		//reverseRefType = ReferenceType.rftSingle

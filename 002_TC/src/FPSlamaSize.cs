@@ -48,7 +48,7 @@ namespace TC
     /// <summary>
     /// The job is stored by object id, so a null job is stored as id 0.
     /// </summary>
-    public JobWDFPSize Job { get { return Contexts.GetInstance<JobWDFPSize>(DBContext, m_refJob); } set { var oval = Contexts.GetObjectID(value);  SetChanged(MemberSchema.Job, m_refJob, oval); m_refJob = oval; } }
+    public JobWDFPSize Job { get { return Contexts.GetInstance<JobWDFPSize>(DBContext, m_refJob); } set { var id = Contexts.GetObjectID(value);  SetChanged(MemberSchema.Job, m_refJob, id); m_refJob = id; } }
     public long Job_RefID { get { return m_refJob; } set { SetChanged(MemberSchema.Job, m_refJob, value); m_refJob = value; } }
 
     

@@ -152,9 +152,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASDLPAUnrestricted, m_refASDLPAUnrestricted, aobjProposedClone);
-				m_refASDLPAUnrestricted = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASDLPAUnrestricted, m_refASDLPAUnrestricted, id);
+				m_refASDLPAUnrestricted = id;
 			}
 		}
 		public long ASDLPAUnrestricted_RefID
@@ -177,9 +177,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASDLPAWarning, m_refASDLPAWarning, aobjProposedClone);
-				m_refASDLPAWarning = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASDLPAWarning, m_refASDLPAWarning, id);
+				m_refASDLPAWarning = id;
 			}
 		}
 		public long ASDLPAWarning_RefID
@@ -233,9 +233,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.AttachmentCondition, m_refAttachmentCondition, aobjProposedClone);
-				m_refAttachmentCondition = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.AttachmentCondition, m_refAttachmentCondition, id);
+				m_refAttachmentCondition = id;
 			}
 		}
 		public long AttachmentCondition_RefID
@@ -258,9 +258,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.CollectConfig, m_refCollectConfig, aobjProposedClone);
-				m_refCollectConfig = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.CollectConfig, m_refCollectConfig, id);
+				m_refCollectConfig = id;
 			}
 		}
 		public long CollectConfig_RefID

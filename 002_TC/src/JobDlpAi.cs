@@ -144,9 +144,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASProbable, m_refASProbable, aobjProposedClone);
-				m_refASProbable = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASProbable, m_refASProbable, id);
+				m_refASProbable = id;
 			}
 		}
 		public long ASProbable_RefID
@@ -169,9 +169,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.Classifier, m_refClassifier, aobjProposedClone);
-				m_refClassifier = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.Classifier, m_refClassifier, id);
+				m_refClassifier = id;
 			}
 		}
 		public long Classifier_RefID
@@ -194,9 +194,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.Guardrail, m_refGuardrail, aobjProposedClone);
-				m_refGuardrail = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.Guardrail, m_refGuardrail, id);
+				m_refGuardrail = id;
 			}
 		}
 		public long Guardrail_RefID
@@ -219,9 +219,9 @@ namespace TC
 			}
 			set
 			{
-				var aobjProposedClone =  Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.UsedPrompt, m_refUsedPrompt, aobjProposedClone);
-				m_refUsedPrompt = aobjProposedClone;
+				var id =  Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.UsedPrompt, m_refUsedPrompt, id);
+				m_refUsedPrompt = id;
 			}
 		}
 		public long UsedPrompt_RefID

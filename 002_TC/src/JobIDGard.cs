@@ -198,7 +198,7 @@ namespace TC {
         public ActionSequence ASIDGFailure { get { return MelvoRa.Gemini.Contexts.GetInstance<ActionSequence>(DBContext, m_refASIDGFailure); }
             // The object is reduced to its ID, and the same member schema is used as
             // ASIDGFailure_RefID, so both setters record one change target.
-            set { long l = Contexts.GetObjectID(value); SetChanged(MemberSchema.ASIDGFailure, m_refASIDGFailure, l); m_refASIDGFailure = l; }
+            set { long id = Contexts.GetObjectID(value); SetChanged(MemberSchema.ASIDGFailure, m_refASIDGFailure, id); m_refASIDGFailure = id; }
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace TC {
         /// Set of Actions to process on success
         /// </summary>
         public ActionSequence ASIDGSuccess { get { return MelvoRa.Gemini.Contexts.GetInstance<ActionSequence>(DBContext, m_refASIDGSuccess); }
-            set { long l = Contexts.GetObjectID(value); SetChanged(MemberSchema.ASIDGSuccess, m_refASIDGSuccess, l); m_refASIDGSuccess = l; }
+            set { long id = Contexts.GetObjectID(value); SetChanged(MemberSchema.ASIDGSuccess, m_refASIDGSuccess, id); m_refASIDGSuccess = id; }
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace TC {
         /// Defines the properties to be used for the attachment filter (where they shall be used)
         /// </summary>
         public FPSlamaAttaIDG AttachmentFilter { get { return MelvoRa.Gemini.Contexts.GetInstance<FPSlamaAttaIDG>(DBContext, m_refAttachmentFilter); }
-            set { long l = Contexts.GetObjectID(value); SetChanged(MemberSchema.AttachmentFilter, m_refAttachmentFilter, l); m_refAttachmentFilter = l; }
+            set { long id = Contexts.GetObjectID(value); SetChanged(MemberSchema.AttachmentFilter, m_refAttachmentFilter, id); m_refAttachmentFilter = id; }
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace TC {
         /// </summary>
         public EPIDGard EP { get { return MelvoRa.Gemini.Contexts.GetInstance<EPIDGard>(DBContext, m_refEP); }
             // EP and EP_RefID write the same field, and the last writer wins.
-            set { long l = Contexts.GetObjectID(value); SetChanged(MemberSchema.EP, m_refEP, l); m_refEP = l; }
+            set { long id = Contexts.GetObjectID(value); SetChanged(MemberSchema.EP, m_refEP, id); m_refEP = id; }
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace TC {
         public AddressList RecipientList { get { return MelvoRa.Gemini.Contexts.GetInstance<AddressList>(DBContext, m_refRecipientList); }
             // The object is reduced to its ID, which uses the same member schema as
             // RecipientList_RefID.
-            set { long l = Contexts.GetObjectID(value); SetChanged(MemberSchema.RecipientList, m_refRecipientList, l); m_refRecipientList = l; }
+            set { long id = Contexts.GetObjectID(value); SetChanged(MemberSchema.RecipientList, m_refRecipientList, id); m_refRecipientList = id; }
         }
 
         /// <summary>

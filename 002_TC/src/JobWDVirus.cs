@@ -280,9 +280,9 @@ namespace TC
 			{
 				// The object is reduced to its ID, which is what gets stored and compared for
 				// change tracking.
-				long value2 = Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASClean, m_refASClean, value2);
-				m_refASClean = value2;
+				long id = Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASClean, m_refASClean, id);
+				m_refASClean = id;
             }
 		}
         /// <summary>
@@ -312,9 +312,9 @@ namespace TC
             }
 			set 
 			{
-				long value2 = Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASCustom, m_refASCustom, value2);
-				m_refASCustom = value2;
+				long id = Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASCustom, m_refASCustom, id);
+				m_refASCustom = id;
             }
 		}
         public long ASCustom_RefID
@@ -340,9 +340,9 @@ namespace TC
             }
 			set 
 			{
-				long value2 = Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASDenied, m_refASDenied, value2);
-				m_refASDenied = value2;
+				long id = Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASDenied, m_refASDenied, id);
+				m_refASDenied = id;
             }
 		}
         public long ASDenied_RefID
@@ -368,9 +368,9 @@ namespace TC
             }
 			set 
 			{
-				long value2 = Contexts.GetObjectID(value);
-				SetChanged(MemberSchema.ASVirus, m_refASVirus, value2);
-				m_refASVirus = value2;
+				long id = Contexts.GetObjectID(value);
+				SetChanged(MemberSchema.ASVirus, m_refASVirus, id);
+				m_refASVirus = id;
             }
 		}
         public long ASVirus_RefID

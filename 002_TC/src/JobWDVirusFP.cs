@@ -71,9 +71,9 @@ namespace TC
             set
             {
                 // Only the filter's ID is kept. Reads resolve it again through DBContext.
-                long value2 = Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.AttachmentFilter, m_refAttachmentFilter, value2);
-                m_refAttachmentFilter = value2;
+                long id = Contexts.GetObjectID(value);
+                SetChanged(MemberSchema.AttachmentFilter, m_refAttachmentFilter, id);
+                m_refAttachmentFilter = id;
             }
         }
         /// <summary>

@@ -71,9 +71,9 @@ namespace TC
             set
             {
                 // Only the object's ID is stored and compared for change tracking.
-                long value2 = Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.SandboxAttachmentFilter, m_refSandboxAttachmentFilter, value2);
-                m_refSandboxAttachmentFilter = value2;
+                long id = Contexts.GetObjectID(value);
+                SetChanged(MemberSchema.SandboxAttachmentFilter, m_refSandboxAttachmentFilter, id);
+                m_refSandboxAttachmentFilter = id;
             }
         }
         /// <summary>

@@ -94,9 +94,9 @@ public class KMSTenant : SellenorDBEntityTC
         set
         {
             // Only the object's id is stored, and change tracking compares ids, not objects.
-            long  c = Contexts.GetObjectID(value);
-            SetChanged(MemberSchema.RealTenant, m_refRealTenant, c);
-            m_refRealTenant = c;
+            long  id = Contexts.GetObjectID(value);
+            SetChanged(MemberSchema.RealTenant, m_refRealTenant, id);
+            m_refRealTenant = id;
         }
     }
     
@@ -125,9 +125,9 @@ public class KMSTenant : SellenorDBEntityTC
         }
         set
         {
-            long  c = Contexts.GetObjectID(value);
-            SetChanged(MemberSchema.Server, m_refServer, c);
-            m_refServer = c;
+            long  id = Contexts.GetObjectID(value);
+            SetChanged(MemberSchema.Server, m_refServer, id);
+            m_refServer = id;
         }
     }
     

@@ -99,9 +99,9 @@ namespace TC
 			{ 
 				// The object setter and Footer_RefID write the same field and record under the
 				// same schema element, so either one can be used.
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.Footer, m_refFooter, t);
-				m_refFooter = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.Footer, m_refFooter, id);
+				m_refFooter = id;
 			}
     }
 		public Int64							Footer_RefID
@@ -121,9 +121,9 @@ namespace TC
       get { return Contexts.GetInstance<JobTrailer>(DBContext, m_refJob); }
       set 
 			{ 
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.Job, m_refJob, t);
-				m_refJob = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.Job, m_refJob, id);
+				m_refJob = id;
 			}
     }
 		public Int64							Job_RefID

@@ -72,10 +72,10 @@ namespace TC
 			{ 
 				// Stores only the object's ID. This field is shared with
 				// MN_NotifImageTxtGen_RefID.
-				var t = Contexts.GetObjectID(value);
+				var id = Contexts.GetObjectID(value);
         // The old value is passed before the assignment so that the change can be recorded.
-        SetChanged(MemberSchema.MN_NotifImageTxtGen, m_refMN_NotifImageTxtGen, t);
-				m_refMN_NotifImageTxtGen = t;
+        SetChanged(MemberSchema.MN_NotifImageTxtGen, m_refMN_NotifImageTxtGen, id);
+				m_refMN_NotifImageTxtGen = id;
 			}
     }
 		public Int64							MN_NotifImageTxtGen_RefID
@@ -95,9 +95,9 @@ namespace TC
       get { return Contexts.GetInstance<NotificationTPL>(DBContext, m_refMN_NotificationTPL); }
       set 
 			{ 
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.MN_NotificationTPL, m_refMN_NotificationTPL, t);
-				m_refMN_NotificationTPL = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.MN_NotificationTPL, m_refMN_NotificationTPL, id);
+				m_refMN_NotificationTPL = id;
 			}
     }
 		public Int64							MN_NotificationTPL_RefID

@@ -71,10 +71,10 @@ namespace TC
 			{ 
 				// The object setter and MN_NotifImageTxtGen_RefID share one field and one schema
 				// element.
-				var t = Contexts.GetObjectID(value);
+				var id = Contexts.GetObjectID(value);
         // SetChanged receives the old value, so it must run before the field is assigned.
-        SetChanged(MemberSchema.MN_NotifImageTxtGen, m_refMN_NotifImageTxtGen, t);
-				m_refMN_NotifImageTxtGen = t;
+        SetChanged(MemberSchema.MN_NotifImageTxtGen, m_refMN_NotifImageTxtGen, id);
+				m_refMN_NotifImageTxtGen = id;
 			}
     }
 		public Int64							MN_NotifImageTxtGen_RefID
@@ -94,9 +94,9 @@ namespace TC
       get { return Contexts.GetInstance<PdfCrypt2TplResultMail>(DBContext, m_refMN_PdfCrypt2TplResultMail); }
       set 
 			{ 
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.MN_PdfCrypt2TplResultMail, m_refMN_PdfCrypt2TplResultMail, t);
-				m_refMN_PdfCrypt2TplResultMail = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.MN_PdfCrypt2TplResultMail, m_refMN_PdfCrypt2TplResultMail, id);
+				m_refMN_PdfCrypt2TplResultMail = id;
 			}
     }
 		public Int64							MN_PdfCrypt2TplResultMail_RefID

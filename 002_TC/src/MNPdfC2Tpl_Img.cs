@@ -68,10 +68,10 @@ namespace TC
       set 
 			{ 
 				// Stores the ID only. The same field backs MN_PdfCrypt2Image_RefID.
-				var t = Contexts.GetObjectID(value);
+				var id = Contexts.GetObjectID(value);
         // The old value must still be in the field when SetChanged is called.
-        SetChanged(MemberSchema.MN_PdfCrypt2Image, m_refMN_PdfCrypt2Image, t);
-				m_refMN_PdfCrypt2Image = t;
+        SetChanged(MemberSchema.MN_PdfCrypt2Image, m_refMN_PdfCrypt2Image, id);
+				m_refMN_PdfCrypt2Image = id;
 			}
     }
 		public Int64							MN_PdfCrypt2Image_RefID
@@ -91,9 +91,9 @@ namespace TC
       get { return Contexts.GetInstance<PdfCrypt2Tpl>(DBContext, m_refMN_PdfCrypt2Tpl); }
       set 
 			{ 
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.MN_PdfCrypt2Tpl, m_refMN_PdfCrypt2Tpl, t);
-				m_refMN_PdfCrypt2Tpl = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.MN_PdfCrypt2Tpl, m_refMN_PdfCrypt2Tpl, id);
+				m_refMN_PdfCrypt2Tpl = id;
 			}
     }
 		public Int64							MN_PdfCrypt2Tpl_RefID

@@ -69,10 +69,10 @@ namespace TC
       set 
 			{ 
 				// Writes the same field as TrDocumentOv_RefID.
-				var t = Contexts.GetObjectID(value);
+				var id = Contexts.GetObjectID(value);
         // The change is recorded with the old value before the field is overwritten.
-        SetChanged(MemberSchema.TrDocumentOv, m_refTrDocumentOv, t);
-				m_refTrDocumentOv = t;
+        SetChanged(MemberSchema.TrDocumentOv, m_refTrDocumentOv, id);
+				m_refTrDocumentOv = id;
 			}
     }
 		public Int64							TrDocumentOv_RefID
@@ -92,9 +92,9 @@ namespace TC
       get { return Contexts.GetInstance<TrailerImage>(DBContext, m_refTrImage); }
       set 
 			{ 
-				var t = Contexts.GetObjectID(value);
-        SetChanged(MemberSchema.TrImage, m_refTrImage, t);
-				m_refTrImage = t;
+				var id = Contexts.GetObjectID(value);
+        SetChanged(MemberSchema.TrImage, m_refTrImage, id);
+				m_refTrImage = id;
 			}
     }
 		public Int64							TrImage_RefID

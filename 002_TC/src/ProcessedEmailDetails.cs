@@ -153,9 +153,9 @@ namespace TC
             {
                 // Assigning an object stores only its ID. Email and Email_RefID share one field
                 // and one schema element.
-                long val = Contexts.GetObjectID(value);
-                SetChanged(MemberSchema.Email, m_refEmail, val);
-                m_refEmail = val;
+                long id = Contexts.GetObjectID(value);
+                SetChanged(MemberSchema.Email, m_refEmail, id);
+                m_refEmail = id;
             }
         }
 

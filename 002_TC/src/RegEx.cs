@@ -179,9 +179,9 @@ namespace TC {
                 return MelvoRa.Gemini.Contexts.GetInstance<JobCWAddress>(this.DBContext, m_refJobADRRecipients);
             }
             set {
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegEx.MemberSchema.JobADRRecipients, m_refJobADRRecipients, val);
-                m_refJobADRRecipients = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegEx.MemberSchema.JobADRRecipients, m_refJobADRRecipients, id);
+                m_refJobADRRecipients = id;
             }
         }
         
@@ -204,9 +204,9 @@ namespace TC {
                 return MelvoRa.Gemini.Contexts.GetInstance<JobCWAddress>(this.DBContext, m_refJobADRSender);
             }
             set {
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegEx.MemberSchema.JobADRSender, m_refJobADRSender, val);
-                m_refJobADRSender = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegEx.MemberSchema.JobADRSender, m_refJobADRSender, id);
+                m_refJobADRSender = id;
             }
         }
         
@@ -225,9 +225,9 @@ namespace TC {
                 return MelvoRa.Gemini.Contexts.GetInstance<JobSimpleAction>(this.DBContext, m_refJobSARecipients);
             }
             set {
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegEx.MemberSchema.JobSARecipients, m_refJobSARecipients, val);
-                m_refJobSARecipients = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegEx.MemberSchema.JobSARecipients, m_refJobSARecipients, id);
+                m_refJobSARecipients = id;
             }
         }
         
@@ -246,9 +246,9 @@ namespace TC {
                 return MelvoRa.Gemini.Contexts.GetInstance<JobSimpleAction>(this.DBContext, m_refJobSASender);
             }
             set {
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegEx.MemberSchema.JobSASender, m_refJobSASender, val);
-                m_refJobSASender = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegEx.MemberSchema.JobSASender, m_refJobSASender, id);
+                m_refJobSASender = id;
             }
         }
         
@@ -267,9 +267,9 @@ namespace TC {
                 return MelvoRa.Gemini.Contexts.GetInstance<JobWDUrlScan>(this.DBContext, m_refJobWDUSUrls);
             }
             set {
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegEx.MemberSchema.JobWDUSUrls, m_refJobWDUSUrls, val);
-                m_refJobWDUSUrls = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegEx.MemberSchema.JobWDUSUrls, m_refJobWDUSUrls, id);
+                m_refJobWDUSUrls = id;
             }
         }
         

@@ -40,9 +40,9 @@ namespace TC {
             set {
                 // Only the ID of the assigned job is kept; reading the property looks it up again
                 // through DBContext.
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegExAttachmentContent.MemberSchema.JobSAAttaContent, m_refJobSAAttaContent, val);
-                m_refJobSAAttaContent = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegExAttachmentContent.MemberSchema.JobSAAttaContent, m_refJobSAAttaContent, id);
+                m_refJobSAAttaContent = id;
             }
         }
         

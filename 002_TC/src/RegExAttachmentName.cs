@@ -41,9 +41,9 @@ namespace TC {
             set {
                 // The setter stores only the job's ID; the object is looked up again through
                 // DBContext on each get.
-                long val = MelvoRa.Gemini.Contexts.GetObjectID(value);
-                this.SetChanged(RegExAttachmentName.MemberSchema.JobSAAttaName, m_refJobSAAttaName, val);
-                m_refJobSAAttaName = val;
+                long id = MelvoRa.Gemini.Contexts.GetObjectID(value);
+                this.SetChanged(RegExAttachmentName.MemberSchema.JobSAAttaName, m_refJobSAAttaName, id);
+                m_refJobSAAttaName = id;
             }
         }
         

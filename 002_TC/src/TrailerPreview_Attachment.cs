@@ -165,9 +165,9 @@ public class TrailerPreview_Attachment: SellenorDBEntityTC
         {
         // Only the object's id is kept. Assigning an object and assigning Email_RefID record the
         // same change.
-        long lng = Contexts.GetObjectID(value);
-        this.SetChanged(MemberSchema.Email, m_refEmail, lng);
-        m_refEmail = lng;
+        long id = Contexts.GetObjectID(value);
+        this.SetChanged(MemberSchema.Email, m_refEmail, id);
+        m_refEmail = id;
         }
     }
 

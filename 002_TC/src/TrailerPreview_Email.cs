@@ -260,9 +260,9 @@ public class TrailerPreview_Email: SellenorDBEntityTC
     set
         {
         // Only the id is kept. This records the same change as setting Response_RefID.
-        long lng = Contexts.GetObjectID(value);
-        this.SetChanged(MemberSchema.Response, m_refResponse, lng);
-        m_refResponse = lng;
+        long id = Contexts.GetObjectID(value);
+        this.SetChanged(MemberSchema.Response, m_refResponse, id);
+        m_refResponse = id;
         }
     }
 
