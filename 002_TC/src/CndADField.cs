@@ -154,8 +154,7 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndADField other = new CndADField(this);
-			return other;
+			return new CndADField(this);
 		}
 
 		/// <summary>
@@ -163,8 +162,7 @@ namespace TC
 		/// </summary>
 		private static SellenorReflection CreateRFL()
 		{
-			CndADField obj = new CndADField();
-			return obj;
+			return new CndADField();
 		}
 	}
 }

@@ -100,14 +100,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndADFieldRecipient other = new CndADFieldRecipient(this);
-			return other;
+			return new CndADFieldRecipient(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndADFieldRecipient obj = new CndADFieldRecipient();
-			return obj;
+			return new CndADFieldRecipient();
 		}
 	}
 }

@@ -73,14 +73,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndADFieldSender other = new CndADFieldSender(this);
-			return other;
+			return new CndADFieldSender(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndADFieldSender obj = new CndADFieldSender();
-			return obj;
+			return new CndADFieldSender();
 		}
 	}
 }

@@ -115,8 +115,7 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndCommand other = new CndCommand(this);
-			return other;
+			return new CndCommand(this);
 		}
 
 		/// <summary>
@@ -125,8 +124,7 @@ namespace TC
 		/// </summary>
 		private static SellenorReflection CreateRFL()
 		{
-			CndCommand obj = new CndCommand();
-			return obj;
+			return new CndCommand();
 		}
 	}
 }

@@ -96,14 +96,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndDateSentAfter other = new CndDateSentAfter(this);
-			return other;
+			return new CndDateSentAfter(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndDateSentAfter obj = new CndDateSentAfter();
-			return obj;
+			return new CndDateSentAfter();
 		}
 	}
 }

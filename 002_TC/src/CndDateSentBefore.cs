@@ -96,14 +96,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndDateSentBefore other = new CndDateSentBefore(this);
-			return other;
+			return new CndDateSentBefore(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndDateSentBefore obj = new CndDateSentBefore();
-			return obj;
+			return new CndDateSentBefore();
 		}
 	}
 }

@@ -112,14 +112,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndGlobalRule other = new CndGlobalRule(this);
-			return other;
+			return new CndGlobalRule(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndGlobalRule obj = new CndGlobalRule();
-			return obj;
+			return new CndGlobalRule();
 		}
 	}
 }

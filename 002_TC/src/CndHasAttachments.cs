@@ -72,14 +72,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndHasAttachments other = new CndHasAttachments(this);
-			return other;
+			return new CndHasAttachments(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndHasAttachments obj = new CndHasAttachments();
-			return obj;
+			return new CndHasAttachments();
 		}
 	}
 }

@@ -72,14 +72,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndHasDeliveryReq other = new CndHasDeliveryReq(this);
-			return other;
+			return new CndHasDeliveryReq(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndHasDeliveryReq obj = new CndHasDeliveryReq();
-			return obj;
+			return new CndHasDeliveryReq();
 		}
 	}
 }

@@ -71,14 +71,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndHasHTMLBody other = new CndHasHTMLBody(this);
-			return other;
+			return new CndHasHTMLBody(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndHasHTMLBody obj = new CndHasHTMLBody();
-			return obj;
+			return new CndHasHTMLBody();
 		}
 	}
 }

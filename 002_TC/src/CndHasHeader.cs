@@ -138,14 +138,12 @@ namespace TC
 
 		public override SellenorReflection CloneRFL()
 		{
-			CndHasHeader other = new CndHasHeader(this);
-			return other;
+			return new CndHasHeader(this);
 		}
 
 		private static SellenorReflection CreateRFL()
 		{
-			CndHasHeader obj = new CndHasHeader();
-			return obj;
+			return new CndHasHeader();
 		}
 	}
 }

@@ -145,8 +145,7 @@ namespace TC
 			}
 			get
 			{
-				SellenorDBCollection<KeyValueMap> coll = Contexts.GetInstances<KeyValueMap>(this.DBContext, KeyValueMap.MemberSchema.Options, this.ObjectID);
-				return coll;
+				return Contexts.GetInstances<KeyValueMap>(this.DBContext, KeyValueMap.MemberSchema.Options, this.ObjectID);
 			}
 		}
 		

@@ -108,8 +108,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCHtmlWords(this);
-			return obj;
+			return new SpamCCHtmlWords(this);
 		}
 		#endregion
 

@@ -185,8 +185,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCKAS(this);
-			return obj;
+			return new SpamCCKAS(this);
 		}
 		#endregion
 

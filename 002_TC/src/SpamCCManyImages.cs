@@ -130,8 +130,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCManyImages(this);
-			return obj;
+			return new SpamCCManyImages(this);
 		}
 		#endregion
 

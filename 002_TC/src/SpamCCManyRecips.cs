@@ -149,8 +149,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCManyRecips(this);
-			return obj;
+			return new SpamCCManyRecips(this);
 		}
 		#endregion
 

@@ -108,8 +108,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCRecipBody(this);
-			return obj;
+			return new SpamCCRecipBody(this);
 		}
 		#endregion
 

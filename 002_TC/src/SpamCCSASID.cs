@@ -182,8 +182,7 @@ namespace TC
 		/// <returns>The new cloned object</returns>
 		override public SellenorReflection CloneRFL()
 		{
-			var obj = new SpamCCSASID(this);
-			return obj;
+			return new SpamCCSASID(this);
 		}
 		#endregion
 

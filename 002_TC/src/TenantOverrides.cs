@@ -161,8 +161,7 @@ namespace TC
 		public new NotificationTplOverride Clone() { return (NotificationTplOverride)CloneRFL(); }
 		public override SellenorReflection CloneRFL()
 		{
-			NotificationTplOverride instance = new NotificationTplOverride(this);
-			return instance;
+			return new NotificationTplOverride(this);
 		}
 		/// <summary>
 		/// Factory handed to SellenorRFLSchema.Create, used when the persistence layer builds new
@@ -170,8 +169,7 @@ namespace TC
 		/// </summary>
 		private static SellenorReflection CreateRFL()
 		{
-			NotificationTplOverride instance = new NotificationTplOverride();
-			return instance;
+			return new NotificationTplOverride();
 		}
 		#endregion RFL
 		#endregion methods
@@ -354,13 +352,11 @@ namespace TC
 		public new NotifImageTxtGen Clone() { return (NotifImageTxtGen)CloneRFL(); }
 		public override SellenorReflection CloneRFL()
 		{
-			NotifImageTxtGen instance = new NotifImageTxtGen(this);
-			return instance;
+			return new NotifImageTxtGen(this);
 		}
 		private static SellenorReflection CreateRFL()
 		{
-			NotifImageTxtGen instance = new NotifImageTxtGen();
-			return instance;
+			return new NotifImageTxtGen();
 		}
 		#endregion RFL
 		/// <summary>
@@ -607,13 +603,11 @@ namespace TC
 		public new ParkOptions Clone() { return (ParkOptions)CloneRFL(); }
 		public override SellenorReflection CloneRFL()
 		{
-			ParkOptions instance = new ParkOptions(this);
-			return instance;
+			return new ParkOptions(this);
 		}
 		private static SellenorReflection CreateRFL()
 		{
-			ParkOptions instance = new ParkOptions();
-			return instance;
+			return new ParkOptions();
 		}
 		#endregion RFL
 		#endregion methods
