@@ -244,18 +244,18 @@ namespace TC
             m_lngAttachmentSizeMax = (Int64)(0);
             m_lngAttachmentSizeMin = (Int64)(0);
             m_lngCallTimeout = (Int64)(0);
-            m_blnIncludeLinkedAttas = (bool)(false);
-            m_blnKeepOriginal = (bool)(false);
+            m_blnIncludeLinkedAttas = false;
+            m_blnKeepOriginal = false;
             m_lngMaxSizeRatio = (Int64)(0);
-            m_blnRemoveOriginalExt = (bool)(false);
-            m_blnSingleConversionFailProducesError = (bool)(false);
-            m_blnSingleOutputFile = (bool)(false);
-            m_wstrSingleOutputFileName = (string)("");
-            m_blnUseAttachmentMaxSize = (bool)(false);
-            m_blnUseAttachmentMinSize = (bool)(false);
-            m_blnUseCallTimeout = (bool)(false);
-            m_blnUseFileType = (bool)(false);
-            m_blnUseMaxSizeRatio = (bool)(false);
+            m_blnRemoveOriginalExt = false;
+            m_blnSingleConversionFailProducesError = false;
+            m_blnSingleOutputFile = false;
+            m_wstrSingleOutputFileName = "";
+            m_blnUseAttachmentMaxSize = false;
+            m_blnUseAttachmentMinSize = false;
+            m_blnUseCallTimeout = false;
+            m_blnUseFileType = false;
+            m_blnUseMaxSizeRatio = false;
             m_refASConvertError = (Int64)(0);
             m_refASConvertSuccess = (Int64)(0);
             m_refFileType = (Int64)(0);
@@ -268,15 +268,15 @@ namespace TC
             // Timeout unit is seconds, so the default of 90 means a one-and-a-half minute limit
             // per call once UseCallTimeout is enabled.
             m_lngCallTimeout = (Int64)(90);
-            m_blnIncludeLinkedAttas = (bool)(false);
-            m_blnKeepOriginal = (bool)(false);
+            m_blnIncludeLinkedAttas = false;
+            m_blnKeepOriginal = false;
             // MaxSizeRatio is a percentage. For example, with the default of 90 and
             // UseMaxSizeRatio on, the limit is 90 of 100 percent.
             m_lngMaxSizeRatio = (Int64)(90);
-            m_blnUseAttachmentMaxSize = (bool)(false);
-            m_blnUseAttachmentMinSize = (bool)(false);
-            m_blnUseFileType = (bool)(false);
-            m_blnUseMaxSizeRatio = (bool)(false);
+            m_blnUseAttachmentMaxSize = false;
+            m_blnUseAttachmentMinSize = false;
+            m_blnUseFileType = false;
+            m_blnUseMaxSizeRatio = false;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace TC
         {
             // New command-line jobs start with no extension filter and no external application
             // (reference id 0).
-            m_wstrFileExtension = (string)("");
+            m_wstrFileExtension = "";
             m_refRunApplication = (Int64)(0);
         }
 

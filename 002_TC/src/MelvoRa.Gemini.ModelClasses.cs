@@ -146,11 +146,11 @@ namespace TC
     {
       m_blnActive = false;
       m_wstrComment = "";
-      m_enuCriteriaBaseType = (long)(0);
+      m_enuCriteriaBaseType = 0;
       m_wstrDisplayName = "";
       // This second assignment overrides the 0 set a few lines above, so a new criterion starts
       // with CriteriaBaseType 1.
-      m_enuCriteriaBaseType = (long)(1);
+      m_enuCriteriaBaseType = 1;
     }
     /// <summary>Initializes a new instance of the <see cref="DLPCritBase" /> class as a copy of the passed parameter. Notice that the new object is considered as a new object and not from the data base. </summary>
     public DLPCritBase(DLPCritBase other) : 

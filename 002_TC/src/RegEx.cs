@@ -292,13 +292,13 @@ namespace TC {
             m_wstrDisplayName = "";
             m_wstrExpression = "";
             m_blnIgnoreReplacement = false;
-            m_lngPriority = ((long)(0));
+            m_lngPriority = 0;
             m_wstrReplacement = "";
-            m_refJobADRRecipients = ((long)(0));
-            m_refJobADRSender = ((long)(0));
-            m_refJobSARecipients = ((long)(0));
-            m_refJobSASender = ((long)(0));
-            m_refJobWDUSUrls = ((long)(0));
+            m_refJobADRRecipients = 0;
+            m_refJobADRSender = 0;
+            m_refJobSARecipients = 0;
+            m_refJobSASender = 0;
+            m_refJobWDUSUrls = 0;
         }
         
         /// <summary>

@@ -61,7 +61,7 @@ namespace TC {
         /// extra reference to 0.
         /// </summary>
         public RegExAttachmentContent() {
-            m_refJobSAAttaContent = ((long)(0));
+            m_refJobSAAttaContent = 0;
         }
         
         /// <summary>

@@ -58,7 +58,7 @@ namespace TC {
         }
         
         public RegExAttachmentName() {
-            m_refJobSAAttaName = ((long)(0));
+            m_refJobSAAttaName = 0;
         }
         
         /// <summary>
