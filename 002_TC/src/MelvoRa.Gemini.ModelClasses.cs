@@ -150,7 +150,7 @@ namespace TC
       m_wstrDisplayName = "";
       // This second assignment overrides the 0 set a few lines above, so a new criterion starts
       // with CriteriaBaseType 1.
-      m_enuCriteriaBaseType = 1;
+      m_enuCriteriaBaseType = (long)Root.DLPCriteriaType.BLMean;
     }
     /// <summary>Initializes a new instance of the <see cref="DLPCritBase" /> class as a copy of the passed parameter. Notice that the new object is considered as a new object and not from the data base. </summary>
     public DLPCritBase(DLPCritBase other) : 
@@ -422,7 +422,7 @@ namespace TC
       m_enuCritType = 0;
       // This second assignment overrides the 0 set on the line above, so a new instance starts
       // with CritType 10.
-      m_enuCritType = (long)(10);
+      m_enuCritType = (long)Root.DLPCriteriaMean.MailSizeMean;
     }
     /// <summary>Initializes a new instance of the <see cref="DLPCritBLMean" /> class as a copy of the passed parameter. Notice that the new object is considered as a new object and not from the data base. </summary>
     public DLPCritBLMean(DLPCritBLMean other) : 
@@ -551,7 +551,7 @@ namespace TC
       m_enuCritType = 0;
       m_refCategory = 0;
       // This overrides the 0 above, so a new instance starts with CritType 10.
-      m_enuCritType = (long)(10);
+      m_enuCritType = (long)Root.DLPCriteriaMeanAtta.CountMean;
     }
     /// <summary>Initializes a new instance of the <see cref="DLPCritBLMeanAtta" /> class as a copy of the passed parameter. Notice that the new object is considered as a new object and not from the data base. </summary>
     public DLPCritBLMeanAtta(DLPCritBLMeanAtta other) : 
