@@ -109,10 +109,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.Administration.Tasks
               handler.InitByConfigs(config.Keeper, configData, config.Process);
 
               var result = handler.PerformUpdateCheck();
-              // -9000 from the update check means nothing to do; the configuration is skipped
+              // NoUpdateNecessary from the update check means nothing to do; the configuration is skipped
               // without a success or failure record, but the code after the try block still
               // unlocks it.
-              if (-9000 == result)
+              if (UpdateHandler.NoUpdateNecessary == result)
               {
                 report.Add($"Configuration of '{config.Keeper.DisplayName}' is already up to date");
                 continue;
