@@ -126,12 +126,12 @@ namespace ObjAccess
 		/// </summary>
 		public AccessRight()
 		{
-			m_enuDelegate = ((long)(0));
+			m_enuDelegate = 0;
 			m_wstrGeminiIdentifier = "";
-			m_refAccessor = ((long)(0));
-			m_refAccessorGroup = ((long)(0));
-			m_refAccessorRole = ((long)(0));
-			m_refAccessorUser = ((long)(0));
+			m_refAccessor = 0;
+			m_refAccessorGroup = 0;
+			m_refAccessorRole = 0;
+			m_refAccessorUser = 0;
 		}
 		/// <summary>
 		/// Only Delegate and GeminiIdentifier are copied here. The accessor references keep their

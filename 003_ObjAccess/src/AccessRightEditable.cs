@@ -56,7 +56,7 @@ namespace ObjAccess
 
 		public AccessRightEditable()
 		{
-			m_enuEdit = ((long)(0));
+			m_enuEdit = 0;
 		}
 		/// <summary>
 		/// The base copy constructor copies View and the AccessRight fields, and this constructor

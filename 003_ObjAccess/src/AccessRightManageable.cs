@@ -55,7 +55,7 @@ namespace ObjAccess
 
 		public AccessRightManageable()
 		{
-			m_enuManage = ((long)(0));
+			m_enuManage = 0;
 		}
 		/// <summary>
 		/// The earlier levels are copied by the base constructors. Only Manage is copied here.

@@ -54,7 +54,7 @@ namespace ObjAccess
 
 		public AccessRightRemovable()
 		{
-			m_enuDelete = ((long)(0));
+			m_enuDelete = 0;
 		}
 		/// <summary>
 		/// Edit and View are copied by the base constructors. Only Delete is copied here.

@@ -55,7 +55,7 @@ namespace ObjAccess
 
 		public AccessRightViewable()
 		{
-			m_enuView = ((long)(0));
+			m_enuView = 0;
 		}
 		/// <summary>
 		/// Delegate and GeminiIdentifier are copied by the AccessRight constructor. Only View is

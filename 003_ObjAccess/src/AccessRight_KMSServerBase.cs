@@ -56,7 +56,7 @@ namespace ObjAccess
 
 		public AccessRight_KMSServerBase()
 		{
-			m_enuGLOBAL_CONFIGURE_CONNECTORS = ((long)(0));
+			m_enuGLOBAL_CONFIGURE_CONNECTORS = 0;
 		}
 		/// <summary>
 		/// The inherited levels are copied by the base constructors. Only the connector right is

@@ -149,16 +149,16 @@ public class RPBETag : SellenorDBEntity
 
 	public RPBETag ()
 	{
-		this.m_lngDataLng1 = (long)(0);
+		this.m_lngDataLng1 = 0;
 
-		this.m_lngDataLng2 = (long)(0);
+		this.m_lngDataLng2 = 0;
 
 		// Text fields start as empty strings, not null.
 		this.m_wstrDataStr1 = "";
 
 		this.m_wstrDataStr2 = "";
 
-		this.m_lngKeyID = (long)(0);
+		this.m_lngKeyID = 0;
 
 	}
 

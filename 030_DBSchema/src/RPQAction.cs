@@ -122,14 +122,14 @@ public class RPQAction : RPQBase
 
 	public RPQAction ()
 	{
-		this.m_lngActionCount = (long)(0);
+		this.m_lngActionCount = 0;
 
 		// ActionName defaults to an empty string, so readers need no null check on a new record.
 		this.m_wstrActionName = "";
 
-		this.m_lngActionSize = (long)(0);
+		this.m_lngActionSize = 0;
 
-		this.m_lngActionType = (long)(0);
+		this.m_lngActionType = 0;
 
 	}
 

@@ -140,16 +140,16 @@ public partial class RPQAnalyse : RPQBase
 
 	public RPQAnalyse ()
 	{
-		this.m_lngAnalyseCost = (long)(0);
+		this.m_lngAnalyseCost = 0;
 
-		this.m_lngAnalyseCount = (long)(0);
+		this.m_lngAnalyseCount = 0;
 
 		this.m_wstrAnalyseName = "";
 
-		this.m_lngAnalyseType = (long)(0);
+		this.m_lngAnalyseType = 0;
 
 		// Duration starts at zero, like the numeric counters above it.
-		this.m_dblJobDuration = (double)(0);
+		this.m_dblJobDuration = 0;
 
 	}
 

@@ -139,11 +139,11 @@ public partial class RPQBase : RPQuery
 
 	public RPQBase ()
 	{
-		this.m_lngJobCount = (long)(0);
+		this.m_lngJobCount = 0;
 
 		this.m_wstrJobName = "";
 
-		this.m_lngJobType = (long)(0);
+		this.m_lngJobType = 0;
 
 		this.m_wstrNameServer = "";
 

@@ -85,7 +85,7 @@ public class RPQTop10Virus : RPQItem
 
 	public RPQTop10Virus ()
 	{
-		this.m_lngCount = (long)(0);
+		this.m_lngCount = 0;
 
 		// The name starts as an empty string rather than null.
 		this.m_wstrVirusName = "";
