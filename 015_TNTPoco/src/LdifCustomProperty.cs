@@ -51,9 +51,7 @@ namespace TNT.Poco
 
 		protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
 		{
-			// Cast through object so the base entity type can be converted to the tenant entity
-			// type without a direct conversion between them.
-			var entity = (TNT.LdifCustomProperty)(object)e;
+			var entity = (TNT.LdifCustomProperty)e;
 			base.FillAutomatically(entity, noid);
 			// Each scalar copy can be switched off through its Gemini2Poco flag, which leaves the
 			// current value in place.
@@ -267,7 +265,7 @@ namespace TNT.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var gemini = (TNT.LdifCustomProperty)(object)entity;
+			var gemini = (TNT.LdifCustomProperty)entity;
 			base.ExportToGeminiObject(gemini);
 			// A null or empty value never overwrites the stored field, so a partial object updates
 			// only the fields it carries.
@@ -284,7 +282,7 @@ namespace TNT.Poco
 		/// </summary>
 		public override void ExportReferencedObjects(MelvoRa.Gemini.SellenorDBContext ctx, MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var g = (TNT.LdifCustomProperty)(object)entity;
+			var g = (TNT.LdifCustomProperty)entity;
 			base.ExportReferencedObjects(ctx, g);
 			if (this.ExportReferenceHandling.ContainsKey(TNT.LdifCustomProperty.MemberSchema.ContactConfig))
 			{
@@ -361,7 +359,7 @@ namespace TNT.Poco
 		{
 			protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e)
 			{
-				var entity = (TNT.LdifCustomProperty)(object)e;
+				var entity = (TNT.LdifCustomProperty)e;
 				base.FillAutomatically(entity);
 			}
 		}

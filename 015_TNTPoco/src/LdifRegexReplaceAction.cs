@@ -26,7 +26,7 @@ namespace TNT.Poco
 
 		protected override void FillAutomatically(MelvoRa.Gemini.SellenorDBEntity e, bool noid)
 		{
-			var entity = (TNT.LdifRegexReplaceAction)(object)e;
+			var entity = (TNT.LdifRegexReplaceAction)e;
 			base.FillAutomatically(entity, noid);
 			this.DirectoryName = entity.DirectoryName;
 			this.Pattern = entity.Pattern;
@@ -38,7 +38,7 @@ namespace TNT.Poco
 		/// </summary>
 		public override void ExportToGeminiObject(MelvoRa.Gemini.SellenorDBEntity entity)
 		{
-			var gemini = (TNT.LdifRegexReplaceAction)(object)entity;
+			var gemini = (TNT.LdifRegexReplaceAction)entity;
 			base.ExportToGeminiObject(gemini);
 			if (this.DirectoryName != null) { gemini.DirectoryName = this.DirectoryName; }
 			if (this.Pattern != null) { gemini.Pattern = this.Pattern; }

@@ -63,7 +63,7 @@ namespace TNT.Poco
     /// </summary>
     protected override void FillAutomatically(SellenorDBEntity e, bool noid)
     {
-      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)(object)e;
+      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)e;
 
       base.FillAutomatically(o, noid);
 
@@ -220,7 +220,7 @@ namespace TNT.Poco
     /// </summary>
     public override void ExportToGeminiObject(SellenorDBEntity entity)
     {
-      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)(object)entity;
+      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)entity;
 
       base.ExportToGeminiObject(o);
 
@@ -237,7 +237,7 @@ namespace TNT.Poco
     /// </summary>
     public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
     {
-      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)(object)entity;
+      TNT.ServerDeploymentState o = (TNT.ServerDeploymentState)entity;
 
       base.ExportReferencedObjects(ctx, o);
 

@@ -60,7 +60,7 @@ namespace TNT.Poco
     /// </summary>
     protected override void FillAutomatically(SellenorDBEntity e, bool noid)
     {
-      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)(object)e;
+      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)e;
 
       base.FillAutomatically(o, noid);
 
@@ -141,7 +141,7 @@ namespace TNT.Poco
     /// </summary>
     public override void ExportToGeminiObject(SellenorDBEntity entity)
     {
-      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)(object)entity;
+      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)entity;
 
       base.ExportToGeminiObject(o);
 
@@ -172,7 +172,7 @@ namespace TNT.Poco
     /// </summary>
     public override void ExportReferencedObjects(SellenorDBContext ctx, SellenorDBEntity entity)
     {
-      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)(object)entity;
+      TNT.UpdatedConfiguration o = (TNT.UpdatedConfiguration)entity;
 
       base.ExportReferencedObjects(ctx, o);
 
