@@ -1237,8 +1237,21 @@ namespace MelvoRa.Msx.Directory.AD
       return collector.AdActiveDirectoryUser;
     }
 
-    private static IEnumerable<SecurityKey> GetSigningKeys(ExchangeAppContext appctx, string thumbprint)
+    /// <summary>
+    /// The metadata address is the token's own, unverified: keys are fetched only from a host of this directory (one of its
+    /// AD servers, or its domain, of which the Exchange servers are members). For any other host there are none, and the
+    /// signature is refused.
+    /// </summary>
+    private IEnumerable<SecurityKey> GetSigningKeys(ExchangeAppContext appctx, string thumbprint)
     {
+      var host = Uri.TryCreate(appctx.MetadataUrl, UriKind.Absolute, out var url) ? url.Host : null;
+      var domain = _configuration.ADDomain?.Split(':')[0]; // with LDAPS the domain carries the port
+      if (host == null || !_configuration.ADServers.Contains(host, StringComparer.OrdinalIgnoreCase) && (string.IsNullOrEmpty(domain) ||
+          !host.Equals(domain, StringComparison.OrdinalIgnoreCase) && !host.EndsWith("." + domain, StringComparison.OrdinalIgnoreCase)))
+      {
+        yield break;
+      }
+
       using (var client = new HttpClient())
       {
         var response = client.GetStringAsync(appctx.MetadataUrl).Result;
