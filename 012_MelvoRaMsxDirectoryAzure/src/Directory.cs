@@ -39,6 +39,11 @@ namespace MelvoRa.Msx.Directory.Azure
     {
         internal const string Domain = "Azure Directory";
 
+        /// <summary>
+        /// The auth metadata address that Exchange Online's identity tokens name (appctx amurl): the one their keys are taken from.
+        /// </summary>
+        private const string ExchangeOnlineAuthMetadataUrl = "https://outlook.office365.com:443/autodiscover/metadata/json/1";
+
         private readonly GraphServiceClient _graphServiceClient;
         private readonly DirectoryItemFactory _directoryItemFactory;
 
@@ -906,6 +911,13 @@ namespace MelvoRa.Msx.Directory.Azure
 
         private static IEnumerable<SecurityKey> GetSigningKeys(ExchangeAppContext exchangeAppContext, string thumbprint)
         {
+            // The metadata address is the token's own, unverified: for any other than Exchange Online's there are no keys, and the
+            // signature is refused.
+            if (!Uri.TryCreate(exchangeAppContext.MetadataUrl, UriKind.Absolute, out var metadataUrl) || metadataUrl != new Uri(ExchangeOnlineAuthMetadataUrl))
+            {
+                yield break;
+            }
+
             using (var client = new HttpClient())
             {
                 var metaExchange = JsonConvert.DeserializeObject<ExchangeAuthMetadata>(client.GetStringAsync(exchangeAppContext.MetadataUrl).Result);
