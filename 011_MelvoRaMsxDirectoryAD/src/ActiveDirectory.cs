@@ -842,7 +842,7 @@ namespace MelvoRa.Msx.Directory.AD
           ValidateAudience = false,
           ValidateIssuerSigningKey = true,
           IssuerSigningKeys = GetSigningKeys(appctx, jwt.Header.X5t),
-          ValidateLifetime = false
+          ValidateLifetime = true
         };
 
         var jwtHandler = new JwtSecurityTokenHandler();

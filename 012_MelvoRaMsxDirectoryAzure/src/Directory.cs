@@ -836,7 +836,7 @@ namespace MelvoRa.Msx.Directory.Azure
                 ValidateAudience = false,
                 ValidateIssuerSigningKey = true,
                 IssuerSigningKeys = GetSigningKeys(exchangeAppContext, jwtIdentity.Header.X5t),
-                ValidateLifetime = false
+                ValidateLifetime = true
             };
             try
             {

@@ -57,6 +57,16 @@ namespace MelvoRa.Msx.Directory.Tests
             }
         }
 
+        [Fact]
+        public void AnExpiredExchangeIdentityTokenIsRefused()
+        {
+            using (var exchange = new ExchangeServer())
+            {
+                Assert.Null(((ITokenValidator)Directory("127.0.0.1")).ValidateToken(exchange.IdentityToken(DateTime.UtcNow.AddHours(-1)), out string reason));
+                Assert.Contains("expired", reason);
+            }
+        }
+
         /// <summary>An Exchange server on 127.0.0.1: it serves the auth metadata of its signing key and issues identity tokens of Ann's mailbox.</summary>
         private class ExchangeServer : IDisposable
         {
