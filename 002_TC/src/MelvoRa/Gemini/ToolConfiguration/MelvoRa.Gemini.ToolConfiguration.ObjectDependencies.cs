@@ -137,7 +137,7 @@ namespace MelvoRa.Gemini.ToolConfiguration
             public static void AddTo(SellenorDBContext context, DepObject parent, ObjectDependenciesBase.Containment c)
             {
                 var containment = Contexts.CreateTemporaryInstance<DepContainment>(context);
-                containment.SchemaClassName  = ((SellenorReflection)parent).Schema.ClassName;
+                containment.SchemaClassName  = c.SchemaElement.RelatedSchema.ClassName;
                 containment.SchemaRelationName = c.SchemaElement.ColumnName;
                 containment.Recursions         = c.Recursions;
                 containment.Container          = parent;
