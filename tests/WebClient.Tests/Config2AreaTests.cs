@@ -40,6 +40,17 @@ namespace WebClient.Tests
         }
 
         [Fact]
+        public void PdfCryptEngines_GiveAPdfCryptEngineByItsIdButNoKeyManager()
+        {
+            var engine = Newtonsoft.Json.Linq.JObject.Parse(Call(HttpMethod.Get, "api/tellavel/pdfcrypt/engines/template"));
+            engine["DisplayName"] = "cfg2 pdf " + Guid.NewGuid();
+            string id = Newtonsoft.Json.Linq.JObject.Parse(Call(HttpMethod.Post, "api/tellavel/pdfcrypt/engines", engine.ToString()))["ID"].ToString();
+            Assert.Contains("\"DisplayName\":\"" + engine["DisplayName"] + "\"", Call(HttpMethod.Get, "api/tellavel/pdfcrypt/engines/" + id));
+            string manager = Newtonsoft.Json.Linq.JObject.Parse(Call(HttpMethod.Post, "api/gbs/keymanager", "{\"DisplayName\":\"cfg2 kms " + Guid.NewGuid() + "\"}"))["ID"].ToString();
+            Assert.Contains("GET denied on EPKMS with ID " + manager, Call(HttpMethod.Get, "api/tellavel/pdfcrypt/engines/" + manager, status: HttpStatusCode.Forbidden));
+        }
+
+        [Fact]
         public void WinCertStores_RefuseToUpdateAnUnknownEngine() =>
             Assert.Contains("EPWinCert not found with ID 999999", Call(HttpMethod.Put, "api/tellavel/wincertstore/999999", "{\"DisplayName\":\"x\"}", HttpStatusCode.NotFound));
 

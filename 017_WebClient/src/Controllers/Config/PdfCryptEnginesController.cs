@@ -1,6 +1,7 @@
 using MelvoRa.Msx.Frontend.Webclient.Contracts;
 using MelvoRa.Gemini.Poco;
 using MelvoRa.Msx.Frontend.Webclient.Data;
+using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.ExternalPrograms;
 using Swashbuckle.Swagger.Annotations;
 using System;
@@ -73,9 +74,11 @@ namespace WebClient.Controllers.Config
         [SwaggerResponse(HttpStatusCode.NotFound, $"Requested pdfCrypt engine was not found")]
         public async Task<ExternalProgram> Get(long id, CancellationToken cancellationToken = default)
         {
-            // Unlike GetAll, a single read is not filtered by class, so any external program id is
-            // returned through this route if the service finds it.
+            // Unlike GetAll, the service does not filter a single read by class, so a program of
+            // another class is refused here, as GetAll leaves it out.
             var result = await _externalProgramsService.GetAsync(id, cancellationToken);
+            if (result != null && result._ClassKey != EPPdfCrypt2.ClassSchema.ClassKey.Value)
+                throw new ExceptionForbidden($"GET denied on {result._SchemaName} with ID {id}");
             result?.Protect(_dataProtector);
             return result;
         }
