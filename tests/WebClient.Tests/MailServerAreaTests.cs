@@ -81,5 +81,20 @@ namespace WebClient.Tests
             Assert.Contains("carla@partner.example", list);
             Assert.DoesNotContain("carla@partner.example", SignedInAsAnna(HttpMethod.Post, "api/tellavel/admindata.svc/pwdmgmt/list_for_recipient_domain", "{\"PwdMgrId\":\"" + id + "\"}"));
         }
+
+        /// <summary>The quarantine status data lists the mail server's locations but no dynamic one (its backlog call fails).</summary>
+        [Fact]
+        public void QuarantineStatusData_ListsTheLocationsButNoDynamicOne()
+        {
+            var ctx = Configuration();
+            var location = ctx.CreateInstance<TC.FileSystemLocation>();
+            location.DisplayName = "status area dynamic " + Guid.NewGuid();
+            location.LocType = (long)TC.Root.LocationType.Dynamic;
+            ctx.UpdateEntity(location);
+            Upload(ctx);
+            string body = SignedInAsAnna(HttpMethod.Get, "api/tellavel/status.svc/quarantinesdata");
+            Assert.Contains("\"DisplayName\":\"Badmail location\"", body);
+            Assert.DoesNotContain(location.DisplayName, body);
+        }
     }
 }

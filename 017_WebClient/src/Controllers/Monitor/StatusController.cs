@@ -306,7 +306,7 @@ namespace WebClient.Controllers.Monitor
         {
             var list = new List<LocLocation>();
             SellenorDBContext ctxFromEngine = GetQuarantineStatusAsCtx(servername, username);
-            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.OR);
+            var selector = new SellenorDBSelector(SellenorDBFilter.Binding.AND);
             selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Dynamic, SellenorDBFilter.Compare.NE)); // call to backlog api fails for dynamic locations -> filter dynamic locations
             selector.AddNode(SellenorDBFilter.F(TC.LocLocation.MemberSchema.LocType, TC.Root.LocationType.Unknown, SellenorDBFilter.Compare.NE)); // call to backlog api fails for unknown locations -> filter them
 
