@@ -395,7 +395,7 @@ namespace WebClient.Controllers.Monitor
 
         /// <summary>
         /// Resolves the user named by the identifier and returns it only when the caller may act on
-        /// that user's lists. Access is granted in this order: a class access of ScopedById on
+        /// that user's lists. Access is granted in this order: a class access of Allowed on
         /// Perm_UserLists.SeeForOthers, then the caller being that same user, then a delegation
         /// check for the schema element passed in. Every public action calls this first, so nothing
         /// reads or writes a list before the check has passed.
