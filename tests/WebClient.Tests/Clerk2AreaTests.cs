@@ -49,6 +49,23 @@ namespace WebClient.Tests
             Call("api/tellavel/clerk/notification/deputy", "{\"DisplayName\":\"" + Unique("clerk2-dnt") + "\",\"Type\":0}", HttpStatusCode.PreconditionFailed));
 
         [Fact]
+        public void DeputyNotificationTemplates_AreCreatedAsTemplatesWithTheSetTemplateRight() => Assert.Contains("\"IsTemplate\":true",
+            Call("api/tellavel/clerk/notification/deputy", "{\"DisplayName\":\"" + Unique("clerk2-dnt") + "\",\"Type\":1,\"IsTemplate\":true}"));
+
+        [Fact]
+        public void DeputyNotificationTemplates_StoredTemplatesAreChangedWithTheSetTemplateRight()
+        {
+            var tpl = Newtonsoft.Json.Linq.JObject.Parse(Call("api/tellavel/clerk/notification/deputy", "{\"DisplayName\":\"" + Unique("clerk2-dnt") + "\",\"Type\":1}"));
+            foreach (string name in new[] { Unique("clerk2-dnt"), Unique("clerk2-dnt") }) // the second changes a stored template
+            {
+                tpl["DisplayName"] = name;
+                tpl["IsTemplate"] = true;
+                tpl = Newtonsoft.Json.Linq.JObject.Parse(AreaTests.Body(AccessAreaTests.Send(HttpMethod.Put, "api/tellavel/clerk/notification/deputy/" + tpl["ID"], tpl.ToString(), Token), HttpStatusCode.OK));
+                Assert.Equal(name, (string)tpl["DisplayName"]);
+            }
+        }
+
+        [Fact]
         public void ClerkTasks_CountTheTasksByState() => Assert.Contains("\"RunningTasks\":", Call("api/tellavel/clerk/task/count?filter=all"));
 
         [Fact]

@@ -74,9 +74,9 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
     {
       parameters.AfterEntityExport = delegate (DeputyNotificationTpl e)
       {
-        // An entity flagged IsTemplate is rejected whenever the SetTemplate permission resolves to
-        // anything other than None (no access). The same check runs on update after load.
-        if (e.IsTemplate && ObjAccess.Root.Access.None != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
+        // An entity flagged IsTemplate is rejected unless the SetTemplate permission resolves to
+        // Allowed. The same check runs on update after load.
+        if (e.IsTemplate && ObjAccess.Root.Access.Allowed != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
         {
           throw new ExceptionBadRequest("Not allowed to create deputy notification template templates [Perm_Clerk_DeputyNotificationTpl:SetTemplate]");
         }
@@ -96,7 +96,7 @@ public class DeputyNotificationTplService : IDeputyNotificationTplService
       // the existing record is a template, not the submitted one.
       parameters.AfterLoad = delegate (DeputyNotificationTpl notificationTpl)
       {
-        if (notificationTpl.IsTemplate && ObjAccess.Root.Access.None != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
+        if (notificationTpl.IsTemplate && ObjAccess.Root.Access.Allowed != _accessService.GetAccessByPermissionSchema(currentUser, ObjAccess.Perm_Clerk_DeputyNotificationTpl.ClassSchema, ObjAccess.Perm_Clerk_DeputyNotificationTpl.MemberSchema.SetTemplate, out var _))
         {
           throw new ExceptionBadRequest("Not allowed to change deputy notification template templates [Perm_Clerk_DeputyNotificationTpl:SetTemplate]");
         }
