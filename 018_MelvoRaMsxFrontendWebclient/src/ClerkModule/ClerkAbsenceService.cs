@@ -927,9 +927,12 @@ public class ClerkAbsenceService : IClerkAbsenceService
             parameters.AccessRight = checkAccess ? AccessRightViewable.MemberSchema.View : null;
             parameters.AfterPocoCreation = (e, poco) =>
             {
+                if(hideClerkOptionAlways != null)
+                {
+                    ((Poco.Absence)poco).HideClerkOptionAlways = hideClerkOptionAlways.Value;
+                }
                 PolicyAbsence pol = e.EffectivePolicy;
-                // An absence without an EffectivePolicy also never gets HideClerkOptionAlways,
-                // because this returns before that line.
+                // An absence without an EffectivePolicy gets no Policy.
                 if(pol == null)
                 {
                     return;
@@ -937,10 +940,6 @@ public class ClerkAbsenceService : IClerkAbsenceService
                 var polPoco = new Poco.PolicyAbsence();
                 polPoco.Fill(pol, true);
                 ((Poco.Absence)poco).Policy = polPoco;
-                if(hideClerkOptionAlways != null)
-                {
-                    ((Poco.Absence)poco).HideClerkOptionAlways = hideClerkOptionAlways.Value;
-                }
             
             };
         });
