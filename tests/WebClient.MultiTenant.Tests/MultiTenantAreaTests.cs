@@ -229,6 +229,31 @@ namespace WebClient.Tests
             Assert.Contains("License of tenant '" + Tenant.Value["DisplayName"] + "' was not found.",
                 Call(HttpMethod.Get, "api/tellavel/licenses", Token(Tenant.Value["Identifier"].ToString()), status: HttpStatusCode.NotFound));
 
+        /// <summary>
+        /// A user of the tenant itself finds the tenant's processing logs (in its database, backend) without their server names,
+        /// and neither filter nor global search goes by the server name.
+        /// </summary>
+        [Fact]
+        public void ProcessingLogs_AreNotSearchedByTheServerNamesHiddenFromTenantUsers()
+        {
+            string sender = "mt-log-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org", server = "mt-srv-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var connection = new System.Data.Odbc.OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
+            using (var command = new System.Data.Odbc.OdbcCommand("INSERT INTO ProcessingLog (StartTime, EndTime, LastModDate, Sender, Recipients, Subject, MessageId, ServerName) VALUES (?, ?, ?, ?, ?, ?, ?, ?)", connection))
+            {
+                foreach (object value in new object[] { DateTime.UtcNow, DateTime.UtcNow, DateTime.UtcNow, sender, "anna@example.org", "Tenant report", "<mt1@example.org>", server })
+                    command.Parameters.AddWithValue("p" + command.Parameters.Count, value);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+            var sessions = Container.Resolve<ISessionDataEncyptor>();
+            SessionData session = sessions.Decrypt(Token(Tenant.Value["Identifier"].ToString()));
+            session.UserOwnerType = TokenType.Tenant;
+            string token = sessions.Encrypt(session), path = "api/tellavel/processinglogs?Sender=" + Uri.EscapeDataString(sender);
+            Assert.Contains("\"TotalCount\":1", Call(HttpMethod.Get, path, token));
+            Assert.Contains("\"TotalCount\":1", Call(HttpMethod.Get, path + "&ServerName=other-server", token));
+            Assert.Contains("\"TotalCount\":0", Call(HttpMethod.Get, path + "&GlobalFilter=" + server, token));
+        }
+
         [Fact]
         public void JobTemplates_AnswerTheTemplateOfTheJobSchemaFromTheTenantConfiguration() =>
             Assert.Equal("JobWDMailSize", JObject.Parse(Call(HttpMethod.Get, "api/tellavel/job/template/JobWDMailSize", Token(Tenant.Value["Identifier"].ToString())))["_SchemaName"].ToString());

@@ -56,7 +56,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             // The database is opened and closed for every call.
             using var dbAutoClose = OpenDatabase();
             var context = dbAutoClose.DB.CreateContext();
-            var selector = CreateDbSelector(filter);
+            // Server names are kept only when not multi-tenant, or for a master user or a user
+            // whose owner is master; everyone else gets a null ServerName and cannot search by it.
+            var showServerNames = !_webClientConfiguration.MultiTenant || _currentUserService.IsMaster() ||
+                                  _currentUserService.IsUserOwnerMaster();
+            var selector = CreateDbSelector(filter, showServerNames);
             // The total ignores Limit and Offset, so it reports all matches for paging, while the
             // list holds only the current page.
             var totalCount = dbAutoClose.DB.Count(ProcessingLog.ClassSchema, selector);
@@ -66,10 +70,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             }
             context.LoadEntities(out SellenorDBCollection<DBSchema.ProcessingLog> collection,
                 selector);
-            // Server names are kept only when not multi-tenant, or for a master user or a user
-            // whose owner is master; everyone else gets a null ServerName.
-            var processingLogs = !_webClientConfiguration.MultiTenant || _currentUserService.IsMaster() ||
-                                 _currentUserService.IsUserOwnerMaster()
+            var processingLogs = showServerNames
                 ? PocoEntity.Import<DBSchema.Poco.ProcessingLog, DBSchema.ProcessingLog>(collection)
                 : PocoEntity.Import<DBSchema.Poco.ProcessingLog, DBSchema.ProcessingLog>(collection,
                     new PocoEntity.ImportCallbacks<DBSchema.Poco.ProcessingLog, DBSchema.ProcessingLog>()
@@ -97,9 +98,10 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             return new SellenorDBDatabaseAutoClose<SellenorDBDatabase>(db);
         }
         /// <summary>
-        /// Returns null for a blank global filter, so no bracket is added.
+        /// Returns null for a blank global filter, so no bracket is added. The server name is searched
+        /// only where it is shown.
         /// </summary>
-        private static SellenorDBFilter.Bracket? CreateGlobalFilter(ProcessingLogsFilter filter)
+        private static SellenorDBFilter.Bracket? CreateGlobalFilter(ProcessingLogsFilter filter, bool showServerNames)
         {
             if (string.IsNullOrWhiteSpace(filter.GlobalFilter))
             {
@@ -108,7 +110,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             // Wraps the term in wildcards, so it matches anywhere in each column.
             var preparedGlobalFilter = PrepareForLike(filter.GlobalFilter);
             var globalFilter = new SellenorDBFilter.Bracket(SellenorDBFilter.Binding.OR);
-            foreach (var node in GlobalFilterMembers.Select(x => SellenorDBFilter.F(x, preparedGlobalFilter, SellenorDBFilter.Compare.LIKE)))
+            foreach (var node in GlobalFilterMembers.Where(x => showServerNames || x != ProcessingLog.MemberSchema.ServerName).Select(x => SellenorDBFilter.F(x, preparedGlobalFilter, SellenorDBFilter.Compare.LIKE)))
             {
                 // Converts the wildcard pattern to the database syntax; every IsLike node here
                 // gets the same treatment.
@@ -117,7 +119,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             }
             return globalFilter;
         }
-        private static SellenorDBSelector CreateDbSelector(ProcessingLogsFilter? filter)
+        private static SellenorDBSelector CreateDbSelector(ProcessingLogsFilter? filter, bool showServerNames)
         {
             // Top-level nodes added below are combined together, while each bracket combines its
             // own nodes with Or.
@@ -126,7 +128,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
             {
                 return dbSelector;
             }
-            var globalFilter = CreateGlobalFilter(filter);
+            var globalFilter = CreateGlobalFilter(filter, showServerNames);
             if (globalFilter != null)
             {
                 dbSelector.AddNode(globalFilter);
@@ -177,7 +179,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.ProcessingLogs
                 SellenorDBDatabaseDBServices.ReplaceSearchPattern(messageIdNode);
                 dbSelector.AddNode(messageIdNode);
             }
-            if (!string.IsNullOrWhiteSpace(filter.ServerName))
+            if (showServerNames && !string.IsNullOrWhiteSpace(filter.ServerName))
             {
                 var serverNameNode = SellenorDBFilter.F(ProcessingLog.MemberSchema.ServerName,
                     PrepareForLike(filter.ServerName), SellenorDBFilter.Compare.LIKE);
