@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using Autofac;
+using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -34,6 +35,33 @@ namespace WebClient.Tests
             string address = Unique("changelog") + "@example.net";
             Call(HttpMethod.Post, "api/tellavel/userdata.svc/whitelist/add", "{\"Addresses\":[\"" + address + "\"]}");
             Assert.Contains(address, Call(HttpMethod.Get, "api/tellavel/changelog/userlist?limit=-1"));
+        }
+
+        /// <summary>
+        /// In a session whose only role may view address lists but neither see all nor orphaned ones, the address lists' change log
+        /// holds the changes of a list the user may see, not those of a deleted list.
+        /// </summary>
+        [Fact]
+        public void ChangeLog_OfAddressListsGivesAViewOnlyRoleTheChangesItMaySee()
+        {
+            string Changed(string name)
+            {
+                JObject list = JObject.Parse(Call(HttpMethod.Post, "api/tellavel/addresslist", "{\"DisplayName\":\"" + name + "\"}"));
+                list["Comment"] = "changed";
+                Call(HttpMethod.Put, "api/tellavel/addresslist/" + list["ID"], list.ToString());
+                return list["ID"].ToString();
+            }
+            string kept = Unique("changelog-kept"), deleted = Unique("changelog-deleted");
+            Changed(kept);
+            Assert.Equal(HttpStatusCode.NoContent, AccessAreaTests.Send(HttpMethod.Delete, "api/tellavel/addresslist/" + Changed(deleted), token: Token).StatusCode);
+            string role = JObject.Parse(Call(HttpMethod.Post, "api/gbs/role", "{\"DisplayName\":\"" + Unique("list viewer") + "\",\"Permissions\":[{\"_SchemaName\":\"Perm_AddressListBase\","
+                + "\"View\":" + (int)ObjAccess.Root.Access.Allowed + ",\"SeeAll\":" + (int)ObjAccess.Root.Access.Denied + ",\"SeeOrphaned\":" + (int)ObjAccess.Root.Access.Denied + "}]}"))["ID"].ToString();
+            var sessions = AccessAreaTests.Container.Resolve<ISessionDataEncyptor>();
+            SessionData session = sessions.Decrypt(Token);
+            session.RoleIds = new[] { long.Parse(role) };
+            string changes = Call(HttpMethod.Get, "api/tellavel/addresslist/changelogs?limit=-1", token: sessions.Encrypt(session));
+            Assert.Contains(kept, changes);
+            Assert.DoesNotContain(deleted, changes);
         }
 
         [Fact]

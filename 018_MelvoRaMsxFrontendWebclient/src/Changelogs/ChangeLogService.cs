@@ -324,7 +324,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             // With only View, each entry is checked against its own Gemini identifier.
             if (seeOrphaned == Root.Access.Denied && seeAll == Root.Access.Denied && view == Root.Access.Allowed)
             {
-                foreach (var log in changelogs)
+                foreach (var log in changelogs.ToList())
                 {
                     if (!_accessChecker.CheckAccess(log.GeminiIdentifier, permissionSchema, out _))
                         changelogs.Remove(log);
@@ -334,7 +334,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Changelogs
             // remain.
             if (view == Root.Access.Denied && seeAll == Root.Access.Allowed && seeOrphaned == Root.Access.Denied)
             {
-                foreach (var log in changelogs)
+                foreach (var log in changelogs.ToList())
                 {
                     if (log.Action == (long)ChangeType.Update)
                         changelogs.Remove(log);
