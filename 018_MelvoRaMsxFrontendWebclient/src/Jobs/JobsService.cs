@@ -1238,9 +1238,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
         {
             SellenorDBContext ctx = entity.DBContext;
             SellenorDBSelector sel = SelectHighestPriority();
-            // Only entities whose ID is at least the given entity's ObjectID are considered here,
-            // so the result depends on ID ordering as well as on the chain filter.
-            sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, entity.ObjectID, SellenorDBFilter.Compare.GE));
+            // Every job but the given entity itself is considered, whatever its ID.
+            sel.AddNode(SellenorDBFilter.F(SellenorDBEntity.MemberSchema.ID, entity.ObjectID, SellenorDBFilter.Compare.NE));
             // With a null chain the search spans all chains, so the result is one above the
             // highest priority over every non-template job.
             if (chain != null)
