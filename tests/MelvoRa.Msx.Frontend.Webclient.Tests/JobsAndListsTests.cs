@@ -78,6 +78,18 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
         }
 
         [Fact]
+        public void LogicalConditionChecksItsHasHeaderChildren()
+        {
+            var header = New<TC.CndHasHeader>();
+            var logical = New<TC.CndLogical>();
+            logical.Conditions = new SellenorDBCollection<TC.ConditionBase>(header);
+            Assert.False(new CndLogicalValidator().Validate(logical).IsValid);
+
+            header.Name = "X-Spam-Flag";
+            Assert.True(new CndLogicalValidator().Validate(logical).IsValid);
+        }
+
+        [Fact]
         public void AddressListPatternsMustBeWellFormed()
         {
             var list = New<TC.AddressList>();

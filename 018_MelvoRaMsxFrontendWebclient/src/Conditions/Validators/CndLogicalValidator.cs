@@ -30,6 +30,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Conditions.Validators
                         v.Add(new CndGlobalRuleValidator());
                         v.Add(new CndHasAttachmentsValidator());
                         v.Add(new CndHasDeliveryReqValidator());
+                        v.Add(new CndHasHeaderValidator());
                         v.Add(new CndHasHtmlBodyValidator());
                         v.Add(new CndHasRawTagValidator());
                         v.Add(new CndHasReadReqValidator());
