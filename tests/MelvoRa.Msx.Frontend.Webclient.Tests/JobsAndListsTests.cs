@@ -4,6 +4,7 @@ using MelvoRa.Msx.Frontend.Webclient.AddressLists.Validators;
 using MelvoRa.Msx.Frontend.Webclient.Conditions.Validators;
 using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Jobs.Validators;
+using MelvoRa.Msx.Frontend.Webclient.PasswordManagers.Validators;
 using MelvoRa.Msx.Frontend.Webclient.PdfCrypt.Validators;
 using MelvoRa.Msx.Frontend.Webclient.WordLists.Validators;
 using Microsoft.Extensions.Options;
@@ -87,6 +88,28 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
 
             header.Name = "X-Spam-Flag";
             Assert.True(new CndLogicalValidator().Validate(logical).IsValid);
+        }
+
+        [Fact]
+        public void PasswordManagementNeedsWhatItsUsageTakes()
+        {
+            var validator = new JobPasswordManagerValidator();
+            var management = New<TC.PwdMgmtJob>();
+            foreach (var usage in new[] { TC.Root.CompressPwdUsage.PasswordManager, TC.Root.CompressPwdUsage.Generated })
+            {
+                management.PasswordUsage = (long)usage;
+                Assert.False(validator.Validate(management).IsValid, usage + " without a global configuration");
+            }
+            management.GlobalConfig = New<TC.PwdMgmt>();
+            Assert.True(validator.Validate(management).IsValid);
+
+            foreach (var usage in new[] { TC.Root.CompressPwdUsage.Literal, TC.Root.CompressPwdUsage.Variable })
+            {
+                management.PasswordUsage = (long)usage;
+                Assert.False(validator.Validate(management).IsValid, usage + " without a password");
+            }
+            management.Password = "secret";
+            Assert.True(validator.Validate(management).IsValid);
         }
 
         [Fact]

@@ -26,18 +26,20 @@ namespace MelvoRa.Msx.Frontend.Webclient.PasswordManagers.Validators
                 // global config may be null.
                 RuleFor(p => p.GlobalConfig)
                     .NotNull()
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.PasswordManager)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.PasswordManager, ApplyConditionTo.CurrentValidator)
                     .WithMessage("Must set if 'PasswordUsage' is set to PasswordManager.")
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Generated)
+                    .NotNull()
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Generated, ApplyConditionTo.CurrentValidator)
                     .WithMessage("Must set if 'PasswordUsage' is set to Generated.");
 
                 // The literal and variable usages both need a non-empty password; for the other
                 // usages it is not checked.
                 RuleFor(p => p.Password)
                     .NotEmpty()
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Literal)
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Literal, ApplyConditionTo.CurrentValidator)
                     .WithMessage("Must set if 'PasswordUsage' is set to Literal.")
-                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Variable)
+                    .NotEmpty()
+                    .When(p => p.PasswordUsage == (long)TC.Root.CompressPwdUsage.Variable, ApplyConditionTo.CurrentValidator)
                     .WithMessage("Must set if 'PasswordUsage' is set to Variable.");
             });
         }
