@@ -71,7 +71,7 @@ namespace AzureDirectory
         /// <summary>The hosts the stand-in answers for.</summary>
         private static readonly string[] Hosts = { "login.microsoftonline.com", "graph.microsoft.com" };
 
-        private X509Certificate2 Certificate { get; }
+        public X509Certificate2 Certificate { get; }
 
         private string Pem => "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(Certificate.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n";
 
