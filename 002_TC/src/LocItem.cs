@@ -109,8 +109,8 @@ namespace TC
                 MemberSchema.InsertingClass = _schema.AddSchemaElement(typeof(long), "InsertingClass", 0);
                 {
                     MemberSchema.ItemKey = _schema.AddSchemaElement(typeof(string), "ItemKey", 0);
-                    // ItemKey is given a DBSize of 1 with enforcement on.
-                    MemberSchema.ItemKey.Tags["DBSize"] = "1";
+                    // ItemKey is given a DBSize of 20 with enforcement on.
+                    MemberSchema.ItemKey.Tags["DBSize"] = "20";
                     MemberSchema.ItemKey.Tags["DBSizeEnforce"] = "true";
                 }
                 {

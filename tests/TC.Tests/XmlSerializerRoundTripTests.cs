@@ -1,3 +1,5 @@
+using MelvoRa.Gemini;
+using MelvoRa.Gemini.Serializer.Db;
 using MelvoRa.Gemini.Serializer.xml;
 using ObjAccess;
 using Xunit;
@@ -20,6 +22,27 @@ namespace TC.Tests
 
             Assert.Equal("Admins <&>", copy.DisplayName);
             Assert.True(copy.ReadOnly);
+        }
+
+        // The quarantine tables of 030_DBSchema/sql/mariadb/quarantine.sql in "backend", which build.sh creates.
+        static SellenorDBContext Database(bool enforceStringSize)
+        {
+            var config = MelvoRa.Msx.ConfigData.DatabaseServices.GetConfigByType(Root.DatabaseType.MariaDb,
+                "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=", false);
+            config.EnforceStringSizeForDB = enforceStringSize;
+            var db = SellenorDBDatabaseDBServices.CreateDB(config);
+            Root.RegisterSchema(db.SchemaSet);
+            return db.CreateContext();
+        }
+
+        [Fact]
+        public void LocItemKeepsItsItemKeyInTheDatabase()
+        {
+            var ctx = Database(false);
+            var item = Contexts.CreateInstance<LocItem>(ctx);
+            item.ItemKey = "20261217-0042";
+            ctx.UpdateEntity(item);
+            Assert.Equal("20261217-0042", Contexts.GetInstance<LocItem>(Database(false), item.ObjectID).ItemKey);
         }
     }
 }
