@@ -73,9 +73,9 @@ namespace TC {
                     0
                     );
                 
-                // MailHeader gets a DBSize of only "4", unlike the other text members; values are
+                // MailHeader gets a DBSize of "1024", like the other text members; values are
                 // not truncated here, so the setter accepts longer strings.
-                MemberSchema.MailHeader.Tags[ "DBSize" ] = "4";
+                MemberSchema.MailHeader.Tags[ "DBSize" ] = "1024";
 
                 // Member MailRecipients
                 MemberSchema.MailRecipients = _schema.AddSchemaElement(

@@ -44,5 +44,18 @@ namespace TC.Tests
             ctx.UpdateEntity(item);
             Assert.Equal("20261217-0042", Contexts.GetInstance<LocItem>(Database(false), item.ObjectID).ItemKey);
         }
+
+        [Fact]
+        public void LocItemDetailsKeepItsMailHeaderWhereStringSizesAreEnforced()
+        {
+            var ctx = Database(true);
+            // quarantine.sql has no LocItemDetails table: the test adds one with the text columns as LONGTEXT.
+            ((SellenorDBDatabaseDB)ctx.Database).Execute("CREATE TABLE IF NOT EXISTS LocItemDetails (ID BIGINT AUTO_INCREMENT PRIMARY KEY, MasterID BIGINT, "
+                + "LastModDate DATETIME, BodyExcerpt LONGTEXT, MailHeader LONGTEXT, MailRecipients LONGTEXT, ProcessingHistory LONGTEXT, ResentHistory LONGTEXT, Item BIGINT)");
+            var details = Contexts.CreateInstance<LocItemDetails>(ctx);
+            details.MailHeader = "From: anna@example.org";
+            ctx.UpdateEntity(details);
+            Assert.Equal("From: anna@example.org", Contexts.GetInstance<LocItemDetails>(Database(true), details.ObjectID).MailHeader);
+        }
     }
 }
