@@ -35,4 +35,11 @@ public class PowerShellCommandTests
         Assert.True(await new CheckM365LoginCmd(new PSRunspaceMS365(new UserPasswordCredentials(Admin, Password))).CheckLogin());
         Assert.False(await new CheckM365LoginCmd(new PSRunspaceMS365(new UserPasswordCredentials(Admin, "wrong"))).CheckLogin());
     }
+
+    [Fact]
+    public async Task UsersByPrefixMatchThePrefixAlsoWithoutMailRestriction()
+    {
+        var users = await new GetUserRunspaceCmd(new PSRunspaceMS365(new UserPasswordCredentials(Admin, Password))).GetUsersByPrefixAsync("ca", false);
+        Assert.Equal(new[] { "carl@example.org" }, users.Select(u => u.EmailAddress));
+    }
 }

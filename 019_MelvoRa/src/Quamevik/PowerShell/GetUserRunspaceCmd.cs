@@ -16,15 +16,13 @@ namespace MelvoRa.Quamevik.PowerShell
 
         public async Task<List<GetUserCmd.UserItem>> GetUsersByPrefixAsync(string prefix, bool onlyMailEnabled)
         {
-            // Both branches restrict to mailbox and mail users; onlyMailEnabled only adds the
-            // prefix condition.
-            string filter = "RecipientType -eq 'UserMailbox' -or RecipientType -eq 'MailUser'";
+            // Both branches match the prefix (the trailing * makes it a prefix match, so an empty
+            // prefix matches every address); onlyMailEnabled also restricts to mailbox and mail users.
+            string filter = $"WindowsEmailAddress -like '{prefix?.Replace("'", "''")}*'";
 
             if (onlyMailEnabled)
             {
-                // The trailing * makes this a prefix match, so an empty prefix matches every
-                // address. The prefix is ignored unless onlyMailEnabled is true.
-                filter = $"({filter}) -and (WindowsEmailAddress -like '{prefix?.Replace("'", "''")}*')";
+                filter = $"(RecipientType -eq 'UserMailbox' -or RecipientType -eq 'MailUser') -and ({filter})";
             }
             
             var param = new List<IParam>() {new Param<string>("-Filter", filter), new Param<string>("-ResultSize", "unlimited")};
