@@ -905,7 +905,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.Jobs
                                 $"[{se.ColumnName}] Invalid value {actionCopyToMailbox.ReplaceMethod} for ReplaceMethode");
                         }
 
-                        if (!Root.ValidateCopyToMbxReplaceMethod(actionCopyToMailbox.TargetMailbox))
+                        if (!Root.ValidateSenderMailbox(actionCopyToMailbox.TargetMailbox))
                         {
                             throw new ExceptionBadRequest(
                                 $"[{se.ColumnName}] Invalid value {actionCopyToMailbox.TargetMailbox} for TargetMailbox");
