@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Odbc;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Web;
+using System.Web.Hosting;
 using Autofac;
 using MelvoRa.Gemini;
 using MelvoRa.Gemini.Serializer.Db;
@@ -141,6 +144,34 @@ namespace WebClient.Tests
         public void ClerkLocation_IsSavedBackAsItReads() => Assert.Contains("\"Path\":\"Clerk\"", Put("api/tellavel/quarantine/1", Call("api/tellavel/quarantine/1")));
 
         private static string Put(string path, string json) => AreaTests.Body(AccessAreaTests.Send(HttpMethod.Put, path, json, AccessAreaTests.Token()), HttpStatusCode.OK);
+
+        /// <summary>Deletes the user view's row of the subject sent as the web host does, with a request context, which takes the
+        /// status the service sends; answers the row's id, the status and the body.</summary>
+        private static (string Id, int Status, string Body) Delete(string subject)
+        {
+            string token = AccessAreaTests.Token(), id = (string)JObject.Parse(Items("userdata", subject))["Items"][0]["ItemId"];
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest("/", AppDomain.CurrentDomain.BaseDirectory, "", "", TextWriter.Null));
+            try
+            {
+                string body = AreaTests.Body(AccessAreaTests.Send(HttpMethod.Post, "api/tellavel/userdata.svc/quarantine/delete", "{\"Identifiers\":[{\"ItemId\":\"" + id + "\"}]}", token), HttpStatusCode.OK);
+                return (id, HttpContext.Current.Response.StatusCode, body);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>An item on a mail server that cannot be reached (mx1) is not deleted: the user view reports it failed, with 400.</summary>
+        [Fact]
+        public void UserQuarantine_ReportsAnItemTheMailServerDidNotDeleteAsFailed()
+        {
+            string subject = "undeleted " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Insert("QuarantineViewUser", subject, location: UploadLocation());
+            var (id, status, body) = Delete(subject);
+            Assert.Equal("{\"failedIds\":[{\"ItemId\":\"" + id + "\"}]}", body);
+            Assert.Equal(400, status);
+        }
 
         /// <summary>The user view's "is in" condition (ISIN) on MariaDB: a row matches when one of its recipients is one of the ids asked for.</summary>
         [Fact]

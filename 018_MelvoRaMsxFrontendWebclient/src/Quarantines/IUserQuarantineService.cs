@@ -19,9 +19,9 @@ namespace MelvoRa.Msx.Frontend.Webclient.Quarantines
         IActionResult DeleteItems(RequestQuarByIds param, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
 
         /// <summary>
-        /// Overload for an explicit user; returns a count rather than an action result.
+        /// Overload for an explicit user; returns a count, and the action result through result.
         /// </summary>
-        int DeleteItems(User user, ItemIdentifier.List items, ProcessingBehaviour processingBehaviour, DirectionOption direction = DirectionOption.Inbox);
+        int DeleteItems(User user, ItemIdentifier.List items, ProcessingBehaviour processingBehaviour, out ActionResult result, DirectionOption direction = DirectionOption.Inbox);
 
         ContentItemList GetItemsByIds(RequestQuarByIds param);
 

@@ -222,38 +222,39 @@ public class UserQuarantineService : IUserQuarantineService
         }
         _logger.LogDebug("{ItemsFoundCount} item(s) found.", items.Count);
         var itemsList = new Serializing.ItemIdentifier.List(items);
-        // The status sent below is 200 even when fewer items are deleted than were found,
-        // including zero when outbox deletion is denied.
-        int deleted = DeleteItems(user, itemsList, processingBehaviour, direction);
+        // The status sent below is the result's: 207 when some found items were not deleted, 400
+        // when none was, including when outbox deletion is denied.
+        int deleted = DeleteItems(user, itemsList, processingBehaviour, out var result, direction);
         var statusText = $"{deleted} items deleted from user quarantine index database.";
-        _responseStatusHelper.SendErrorCode(200, StatusDomain, statusText);
+        _responseStatusHelper.SendErrorCode(result.StatusCode, StatusDomain, statusText);
         _logger.LogDebug("{DeletedItemsCount} item(s) deleted from user quarantine index database.", deleted);
 
-        return new Serializing.ActionResult(
-            success: itemsList,
-            failed: null
-        );
+        return result;
     }
 
     /// <inheritdoc/>
     public int DeleteItems(User user, 
                            Serializing.ItemIdentifier.List items, 
                            ProcessingBehaviour processingBehaviour, 
+                           out Serializing.ActionResult result,
                            Serializing.DirectionOption direction = Serializing.DirectionOption.Inbox)
     {
 
-        // When deletion is denied, 0 is returned without deleting or logging any change.
+        // When deletion is denied, 0 is returned and every item failed, without deleting or
+        // logging any change.
         bool deleteOutboxNotAllowed = DeleteOutboxNotAllowed(user);
         if (deleteOutboxNotAllowed)
         {
+            result = new Serializing.ActionResult(null, items);
             return 0;
         }
         
         // The processor deletes first. Only the IDs it reports as successful are removed from the
         // index database and the change log, so items that failed stay listed.
-        var successIds = CreateActionProcessor(user.Username).DeleteItems(items.Items, 
-                                                                           processingBehaviour, 
-                                                                           direction).SuccessIds;
+        result = CreateActionProcessor(user.Username).DeleteItems(items.Items, 
+                                                                  processingBehaviour, 
+                                                                  direction);
+        var successIds = result.SuccessIds;
     
         var ui = _userIdentifierFactory.CreateUserIdentifier(user);
         var deleted = _quarantineDatabase.DeleteItems(ui, successIds);

@@ -230,16 +230,16 @@ namespace WebClient.Controllers.Monitor
             var il = new ItemIdentifier.List(qItems);
             // Deletion runs Strict for the resolved items only; the returned count can be lower
             // than il when some items fail.
-            int deleted = _userQuarantineService.Value.DeleteItems(delegatingUser, il, ActionProcessors.ProcessingBehaviour.ProcessSync, DirectionOption.Inbox);
+            int deleted = _userQuarantineService.Value.DeleteItems(delegatingUser, il, ActionProcessors.ProcessingBehaviour.ProcessSync, out var result, DirectionOption.Inbox);
 
             string msg = $"{deleted} items deleted from user quarantine index database.";
-            // Status 200 is sent even when deleted is smaller than the number of items found, and
-            // the count is carried in the message.
-            _responseStatusHelper.SendErrorCode(HttpStatusCode.OK, msg);
+            // The status is the result's (207 when some items failed, 400 when all did), and the
+            // count is carried in the message.
+            _responseStatusHelper.SendErrorCode(result.StatusCode, msg);
             _logger.LogDebug("{QuarantineItemsDeleted} items deleted from user quarantine index database.", deleted);
 
-            // The result lists every resolved item, and deleted is not compared against il here.
-            return new ActionResult(il, null, null);
+            // The result lists the items deleted and those that failed.
+            return result;
         }
 
         /// <summary>
