@@ -36,14 +36,15 @@ namespace WebClient.Tests
         private const string Connection = "Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd=";
 
         /// <summary>Puts a row into a quarantine view table of the web client's MariaDB database; answers its location key.</summary>
-        internal static string Insert(string table, string subject, string recipients = "anna@example.org", string location = null)
+        internal static string Insert(string table, string subject, string recipients = "anna@example.org", string location = null, string item = "i1")
         {
             location ??= Guid.NewGuid().ToString("N").Substring(0, 20);
             using var connection = new OdbcConnection(Connection);
             connection.Open();
             using var command = new OdbcCommand("INSERT INTO `" + table + "` (LocationKey, ItemKey, ServerName, Subject, Recipients, Sender, Direction, InsertDate, LastRequestDate, AttachmentCount, "
-                + "AttachmentNames, ItemType, JobType, JobDisplayName, Label, LocationName, MailSender, RecipientId, ReviewStatus) VALUES (?, 'i1', 'mx1', ?, ?, 'x@example.com', 1, NOW(), NOW(), 0, '', 1, 0, '', '', '', '', '', 0)", connection);
+                + "AttachmentNames, ItemType, JobType, JobDisplayName, Label, LocationName, MailSender, RecipientId, ReviewStatus) VALUES (?, ?, 'mx1', ?, ?, 'x@example.com', 1, NOW(), NOW(), 0, '', 1, 0, '', '', '', '', '', 0)", connection);
             command.Parameters.AddWithValue("l", location);
+            command.Parameters.AddWithValue("i", item);
             command.Parameters.AddWithValue("s", subject);
             command.Parameters.AddWithValue("r", recipients);
             command.ExecuteNonQuery();
@@ -171,6 +172,26 @@ namespace WebClient.Tests
             var (id, status, body) = Delete(subject);
             Assert.Equal("{\"failedIds\":[{\"ItemId\":\"" + id + "\"}]}", body);
             Assert.Equal(400, status);
+        }
+
+        /// <summary>An item that a location with its own item and mail-data databases (here the tests' MariaDB database) no longer
+        /// holds counts as deleted, as the web client deletes there itself.</summary>
+        [Fact]
+        public void UserQuarantine_CountsAnItemItsDatabaseLocationNoLongerHoldsAsDeleted()
+        {
+            string name = "quarantine area database " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string db = JObject.Parse(Call("api/tellavel/dbconnection", new JObject { ["DisplayName"] = name, ["DBType"] = (int)TC.Root.DatabaseType.MariaDb, ["Server"] = "127.0.0.1",
+                ["Database"] = "backend", ["User"] = "root", ["ADOString"] = "Driver={MariaDB Unicode};Server=[ADOServer];Port=3306;Database=[ADODatabase];Uid=[ADOUser];Pwd=[ADOPwd]" }.ToString()))["ID"].ToString();
+            JObject location = JObject.Parse(Call("api/tellavel/quarantine/template?quarantineType=" + (long)TC.Root.LocationType.Quarantine));
+            location["DisplayName"] = location["Path"] = name;
+            location["MaxAge"] = 7;
+            location["ShowInUserQuarantine"] = location["ShowInOutboundQuarantine"] = true;
+            location["ExternalDB_Ref"] = new JObject { ["ObjectID"] = db };
+            location["MailDataDB_Ref"] = new JObject { ["ObjectID"] = db };
+            Insert("QuarantineViewUser", name, location: JObject.Parse(Call("api/tellavel/quarantine", location.ToString()))["ID"].ToString(), item: "0");
+            var (id, status, body) = Delete(name);
+            Assert.Equal("{\"successIds\":[{\"ItemId\":\"" + id + "\"}]}", body);
+            Assert.Equal(200, status);
         }
 
         /// <summary>The user view's "is in" condition (ISIN) on MariaDB: a row matches when one of its recipients is one of the ids asked for.</summary>

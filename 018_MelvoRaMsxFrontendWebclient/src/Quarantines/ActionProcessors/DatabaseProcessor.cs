@@ -158,20 +158,19 @@ public class DatabaseProcessor
                         // filters at a time.
                         database.DB.Delete(LocItemMailData.ClassSchema, deleteSelector);
                     }
-
-                    // Items neither deleted nor failed were not found, as absent or already
-                    // flagged. Delete counts them as deleted, because nothing of them is left to
-                    // remove.
-                    var missingItems = itemKvp.Value.Except(deletedItems.Items.Union(failItems.Items)).ToArray();
-                    if (missingItems.Length != 0)
-                    {
-                        var missingIds = string.Join(", ", missingItems.Select(qi => qi.ObjectID));
-
-                        _logger.LogError(@"Item(s) {MissingIds} not found in quarantine {LocationDisplayName}.", missingIds, info.DisplayName);
-                        // Unlike SetLabel and CopyItems, missing items count as success here.
-                        deletedItems.AddRange(new ItemIdentifier.List(missingItems));
-                    }
                 }
+            }
+
+            // Items neither deleted nor failed were not found, as absent or already flagged.
+            // Delete counts them as deleted, because nothing of them is left to remove.
+            var missingItems = itemKvp.Value.Except(deletedItems.Items.Union(failItems.Items)).ToArray();
+            if (missingItems.Length != 0)
+            {
+                var missingIds = string.Join(", ", missingItems.Select(qi => qi.ObjectID));
+
+                _logger.LogError(@"Item(s) {MissingIds} not found in quarantine {LocationDisplayName}.", missingIds, info.DisplayName);
+                // Unlike SetLabel and CopyItems, missing items count as success here.
+                deletedItems.AddRange(new ItemIdentifier.List(missingItems));
             }
         }
 
