@@ -580,7 +580,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 									_webClientConfiguration.RemotingConfiguration.UserRequestSync
 										? ProcessingBehaviour.ProcessSync
 										: ProcessingBehaviour.ProcessAsync,
-									DirectionOption.Inbox
+									DirectionOption.Outbox
 								);
 								// ItemKey is cleared because the item no longer exists after
 								// deletion.
@@ -655,7 +655,7 @@ namespace MelvoRa.Msx.Frontend.Webclient.UserRequests {
 								response = new ResponseQuarantineRequest(userReleaseRedirect.RedirectTarget, Action, releasedItem, encodedResponse.Headers.Location);
 							}
 							else {
-								_reviewQuarantineService.Value.Release(releasedItem, _injectTo);
+								_reviewQuarantineService.Value.ReleaseToMailbox(releasedItem);
 								response = new ResponseQuarantineRequest(userReleaseRedirect.RedirectTarget, Action, releasedItem, (Uri)null);
 							}
 						}
