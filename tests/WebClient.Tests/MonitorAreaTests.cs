@@ -2,9 +2,12 @@ using System;
 using System.Data.Odbc;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Autofac;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using MelvoRa.Msx.Frontend.Webclient.Authentication;
 using Xunit;
 using TokenType = ObjAccess.Root.TokenType;
@@ -39,6 +42,22 @@ namespace WebClient.Tests
             using (var workbook = new ZipArchive(new MemoryStream(response.Content.ReadAsByteArrayAsync().Result)))
             using (var sheet = new StreamReader(workbook.GetEntry("xl/worksheets/sheet1.xml").Open()))
                 Assert.Contains("<x:v>42</x:v>", sheet.ReadToEnd()); // 40 + 2 for mon1
+        }
+
+        /// <summary>The workbook the Excel export makes of the CSV rows, under a server token.</summary>
+        private static MemoryStream Export(string request)
+        {
+            string token = WebApiApplication.BuildContainer().Resolve<ISessionDataEncyptor>().Encrypt(new SessionData { AuthKey = "k", Type = TokenType.Server });
+            var response = AreaTests.Send(HttpMethod.Post, "api/tellavel/reporting.svc/stats/csv2xls", request, token);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return new MemoryStream(response.Content.ReadAsByteArrayAsync().Result);
+        }
+
+        [Fact]
+        public void ExcelExport_DrawsASchemaValidBarChartOfTheSeriesOverTime()
+        {
+            using (var workbook = SpreadsheetDocument.Open(Export("{\"CSVContent\":\"Date;Count;Serie\\n2024-03-04 10:00:00;3;in\\n2024-03-04 10:00:00;5;out\",\"Scale\":2,\"XLSOptions\":{\"ChartOptions\":{\"Type\":1}}}"), false))
+                Assert.Empty(new OpenXmlValidator().Validate(workbook).Select(e => e.Path.XPath + ": " + e.Description));
         }
 
         [Fact]

@@ -34,9 +34,6 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration {
                 barChart1.AppendChild(barChartSeries1);
             }
 
-            // This Smooth element is appended after the series and before the axis ids, matching
-            // the line chart's element order.
-            barChart1.AppendChild(new Smooth() { Val = true });
             barChart1.AppendChild(new AxisId() { Val = S_Y_AXIS_ID });
             barChart1.AppendChild(new AxisId() { Val = S_X1_AXIS_ID });
 
