@@ -61,6 +61,14 @@ namespace WebClient.Tests
         }
 
         [Fact]
+        public void ExcelExport_GivesTheTopNColumnsOneWidth()
+        {
+            using (var workbook = new ZipArchive(Export("{\"CSVContent\":\"Count;Serie\\n40;mon1\\n7;mon2\",\"XLSOptions\":{\"ChartOptions\":{\"Type\":1}}}")))
+            using (var sheet = new StreamReader(workbook.GetEntry("xl/worksheets/sheet1.xml").Open()))
+                Assert.Contains("<x:cols><x:col min=\"1\" max=\"3\" width=\"6.86\" customWidth=\"1\" /></x:cols>", sheet.ReadToEnd());
+        }
+
+        [Fact]
         public void ChangeLog_ListTheConfigChangesOfTheInstallation()
         {
             string user = "monitor-" + Guid.NewGuid().ToString("N");

@@ -244,7 +244,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
     }
 
     /// <summary>
-    /// Finds the Cols entry that covers exactly min to max, or adds one with the default width.
+    /// Finds the Cols entry that covers exactly min to max, or adds one with the default width
+    /// that takes in the entries it overlaps.
     /// </summary>
     internal class Column
     {
@@ -272,16 +273,22 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
 
             Columns cols = m_wsp.Worksheet.GetFirstChild<Columns>();
 
-            foreach (OpenXmlElement e in cols)
+            foreach (OpenXmlElement e in cols.ToList())
             {
                 DocumentFormat.OpenXml.Spreadsheet.Column col = (DocumentFormat.OpenXml.Spreadsheet.Column)e;
 
-                // Only an exact Min/Max match counts; a range that merely overlaps gets a second
-                // entry.
+                // An exact Min/Max match is taken as it is; an entry that overlaps the range is
+                // merged into the new entry, since Cols entries may not overlap.
                 if (col.Min == min_idx && col.Max == max_idx)
                 {
                     m_col = col;
                     break;
+                }
+                if (col.Min <= max_idx && col.Max >= min_idx)
+                {
+                    min_idx = Math.Min(min_idx, col.Min);
+                    max_idx = Math.Max(max_idx, col.Max);
+                    col.Remove();
                 }
             }
 
@@ -295,7 +302,8 @@ namespace MelvoRa.Msx.Frontend.Webclient.Statistics.ExcelGeneration
                     CustomWidth = false,
                 };
 
-                cols.Append(m_col);
+                // The entry goes before the first one with a higher index, so Cols stays sorted.
+                cols.InsertBefore(m_col, cols.Elements<DocumentFormat.OpenXml.Spreadsheet.Column>().FirstOrDefault(c => c.Min > max_idx));
                 m_wsp.Worksheet.Save();
             }
         }
