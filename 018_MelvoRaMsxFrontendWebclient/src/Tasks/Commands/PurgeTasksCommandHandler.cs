@@ -25,12 +25,12 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tasks.Commands
             {
                 // The selector is built with case-sensitive matching.
                 SellenorDBSelector selector = new SellenorDBSelector(sortCaseSensitive: true);
-                // A single node matches tasks on their Deleted member using an equality
-                // comparison.
+                // A single node matches the tasks marked deleted: Deleted not equal to false, as
+                // TasksService.Purge selects them.
                 selector.AddNode(
                     SellenorDBFilter.F(
                         DBSchema.Task.MemberSchema.Deleted, 
-                        enuComp: SellenorDBFilter.Compare.EQ, 
+                        enuComp: SellenorDBFilter.Compare.NE, 
                         varData: false)
                 );
 
