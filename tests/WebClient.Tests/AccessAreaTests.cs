@@ -53,6 +53,15 @@ namespace WebClient.Tests
             return Client.SendAsync(request).Result;
         }
 
+        /// <summary>A service of the start's configuration as a call in a new session of anna resolves it.</summary>
+        internal static T Resolve<T>()
+        {
+            _ = Client;
+            var scope = Container.BeginLifetimeScope(b => b.RegisterType<RequestItems>().As<ICurrentRequestCache>().InstancePerLifetimeScope());
+            scope.Resolve<ICurrentUserService>().GetCurrentUser(scope.Resolve<ISessionDataEncyptor>().Decrypt(Token()));
+            return scope.Resolve<T>();
+        }
+
         internal static string Login(string password, HttpStatusCode status = HttpStatusCode.OK) =>
             AreaTests.Body(Send(HttpMethod.Post, "api/tellavel/auth.svc/login", "{\"username\":\"anna\",\"password\":\"" + password + "\"}"), status);
 

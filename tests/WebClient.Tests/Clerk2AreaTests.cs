@@ -1,12 +1,15 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using MelvoRa.Msx.Frontend.Serializing;
+using MelvoRa.Msx.Frontend.Webclient.TrailerDocuments;
 using Xunit;
 
 namespace WebClient.Tests
 {
     /// <summary>
-    /// Clerk policies, delegations, notification templates, tasks and images; trailer images and policies; signed in as anna (see AccessAreaTests).
+    /// Clerk policies, delegations, notification templates, tasks and images; trailer images, attachments and policies; signed in as anna (see AccessAreaTests).
     /// </summary>
     public class Clerk2AreaTests
     {
@@ -82,6 +85,17 @@ namespace WebClient.Tests
             string name = Unique("clerk2-timg");
             Call("api/tellavel/trailer/image/TrailerImage", "{\"DisplayName\":\"" + name + "\",\"AttachmentName\":\"a.png\",\"Data\":\"" + Png + "\"}");
             Assert.Matches("\"ImageFormat\":2,\"DisplayName\":\"" + name + "\"", Call("api/tellavel/trailer/image"));
+        }
+
+        [Fact]
+        public void TrailerAttachments_ListThoseOfTheFilteredNameWithoutTemplates()
+        {
+            var attachments = AccessAreaTests.Resolve<ITrailerAttachmentService>();
+            string name = Unique("clerk2-atta");
+            foreach (string displayName in new[] { name, Unique("clerk2-atta") })
+                attachments.CreateAsync("TrailerAttaBinary", new TC.Poco.TrailerAtta { DisplayName = displayName, AttachmentName = "a.bin", DataBinary = new byte[] { 1 } }).Wait();
+            var filter = new TrailerAttachmentFilter { DisplayName = name, ShowTemplates = false };
+            Assert.Equal(new[] { name }, attachments.GetAllAsync(new PagedTrailerAttachmentRequest { Filter = filter }).Result.Entities.Select(a => a.DisplayName));
         }
 
         [Fact]

@@ -17,13 +17,11 @@ namespace MelvoRa.Msx.Frontend.Webclient.TrailerDocuments
         {
             var filterToSelector = new SellenorDBSelector(true);
 
-            // An explicit false for ShowTemplates returns only the non-template filter, and every
-            // other field and the passed selector are ignored. Null or true applies the rest of
-            // the filters.
+            // An explicit false for ShowTemplates adds the non-template filter to the other
+            // fields; null or true leaves templates in.
             if (self.ShowTemplates.HasValue && !self.ShowTemplates.Value)
             {
                 filterToSelector.AddNode(SellenorDBFilter.F(TC.TrailerAtta.MemberSchema.isTemplate, false));
-                return filterToSelector;
             }
 
             if (!string.IsNullOrEmpty(self.SchemaName))
