@@ -138,6 +138,23 @@ public class AdminConsoleTests
             converted.LoadEntities<TC.ClassIDs>(new SellenorDBSelector(true)).Single(c => c.KeyLetter == "CFTAG").MaxID);
     }
 
+    // A zone without daylight saving (the process's own, UTC) converts every row with its one offset; UTC's is zero, so the
+    // column is left as it is.
+    [Fact]
+    public void LocalToUtcConvertsFromAZoneWithoutDaylightSaving() => WithDatabase("MariaDb", (cs, _) =>
+    {
+        Execute(cs, "INSERT INTO Blacklist (MasterID, LastModDate, Deleted, LastUsed, OwnerAddress, RestrictedAddress, UseCount) " +
+            "VALUES (0, '2020-06-01 12:00:00', 0, '2020-06-01 12:00:00', 'a@example.org', 'b@example.org', 1)");
+        string cfg = NewConfigFile("s", ctx =>
+        {
+            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
+            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.WhitelistDB = db; ctx.UpdateEntity(d);
+        });
+        var r = RunWithEnvironment("TZ", "UTC", "-tool=LocalToUtc", "-what=Userlist", "-userlist=Blacklist", "-uselocaltimezone", "-configfile=" + cfg);
+        Assert.True(r.Code == 0, r.Out);
+        Assert.Contains("Ignored 'LastUsed' in timeframe unlimited to unlimited because offset is ZERO", r.Out);
+    });
+
     // A master location is added once and linked to the master, so merging again adds nothing and -remove takes it out.
     [Fact]
     public void MergeConfigWritesTheMasterObjectsOnceWithTheirLinks()

@@ -827,11 +827,11 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                 SellenorRFLSchemaElement serverSE = null )
                 where T : SellenorDBEntity, new() {
             TimeZoneInfo tz = GetTimezone();
-            // This assumes the zone has at least one adjustment rule. Indexing rule [0] of a zone
-            // without daylight saving throws. The same holds in the timezone listing in Run.
+            // The daylight offset is taken from the first adjustment rule; a zone without daylight
+            // saving has none and shows its base offset there.
             Console.WriteLine( "Using timezone '" + tz.Id + "' (" + SellenorDuration.AsString( tz.BaseUtcOffset, false, false ) +
                     "), DST: " + tz.DaylightName + " (" + SellenorDuration.AsString(
-                        tz.BaseUtcOffset + tz.GetAdjustmentRules()[ 0 ].DaylightDelta, false, false ) + ") to convert." );
+                        tz.BaseUtcOffset + tz.GetAdjustmentRules().Select( r => r.DaylightDelta ).FirstOrDefault(), false, false ) + ") to convert." );
 
             String txtPauselog = CmdLine_.GetBoolParameter( Parameter.DRY_RUN ) ? "Would update" : "Updated";
 
@@ -1111,7 +1111,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             /// </summary>
             public static InfoYear_List GetChangeTimes( TimeZoneInfo tz, int year_start, int year_end ) {
                 if ( !tz.SupportsDaylightSavingTime ) {
-                    return new InfoYear_List();
+                    return new InfoYear_List( tz );
                 }
 
                 // Only the first adjustment rule is used for every year. Years that fall under a
@@ -1178,7 +1178,8 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             }
 
             public class InfoYear_List : List<InfoYear> {
-                public InfoYear_List() {
+                public InfoYear_List( TimeZoneInfo tz ) {
+                    OffsetStandard = OffsetDaylight = new SellenorDuration( tz.BaseUtcOffset );
                 }
 
                 public InfoYear_List( TimeZoneInfo tz, TimeZoneInfo.AdjustmentRule r ) {
@@ -1228,9 +1229,13 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             public class ChangeIterator : List<Timeframe> {
                 public ChangeIterator( InfoYear_List changes ) {
                     if ( 0 == changes.Count ) {
-                        // A zone without daylight saving yields no change years, so no timeframe
-                        // is produced and no row is updated. The offsets stay at their default
-                        // values in that case.
+                        // A zone without daylight saving yields no change years, so one unlimited
+                        // timeframe converts every row with the standard offset.
+                        Add( new Timeframe() {
+                            IsDST = false,
+                            StartTime = SellenorDateTime.InvalidDateTime,
+                            EndTime = SellenorDateTime.InvalidDateTime
+                        } );
                         return;
                     }
 
