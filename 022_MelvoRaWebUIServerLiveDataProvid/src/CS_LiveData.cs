@@ -96,8 +96,8 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
 
                 foreach (string server in statusParam.Servers)
                 {
-                    // All tasks share the same statusParam object, and the pipe branch overwrites
-                    // its Servers list.
+                    // All tasks share the same statusParam object; the pipe branch sets its Servers
+                    // list on a copy.
                     tasks.Add(Task.Run(async () => { return await this.GetEventLogStatusForServerAsync(server, statusParam); }));
                 }
 
@@ -161,9 +161,9 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Server
                     if (null != iClient) {
                         // Service via PIPE from local server (only implemented for Win32 currently)
                         EventLogStatusParam statusParamForServer = new EventLogStatusParam(null);
-                        // This assigns the caller's object rather than a copy, so setting Servers
-                        // next changes the shared parameter.
-                        statusParamForServer = statusParam;
+                        // A copy of the caller's object, so setting Servers next leaves the shared
+                        // parameter of the other servers' tasks as it is.
+                        statusParamForServer = ObjectCopier.Clone(statusParam);
                         statusParamForServer.Servers = new List<string>() {server};
                         result = iClient.GetPipeProxy().GetEventLogStatus(statusParamForServer);
                     } else if (Csb.Util.Services.IsLocalhost(server)) {

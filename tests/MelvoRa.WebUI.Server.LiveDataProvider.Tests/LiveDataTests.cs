@@ -77,6 +77,28 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Tests
             }
         }
 
+        // The request to a relayed server names that server only; the other servers' requests keep the list they were given.
+        [Fact]
+        public void RemoteEventLogStatusAsksTheRelayedServerWithoutChangingTheServerList()
+        {
+            var ini = new ConfigINI().RegIni;
+            var section = Msx.Application.Strings.INI.LiveDataProviderRemote.SectionName;
+            ini.SetBool(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive, true);
+            try
+            {
+                var server = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().UnicastAddresses)
+                    .Select(a => a.Address).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString();
+                var param = new EventLogStatusParam(new List<string> { server, "localhost" });
+                var result = Retry(() => new Server.Remote.LiveData().GetEventLogStatus(param).Data[0],
+                    r => r.Error?.Message.StartsWith("Local Server not found") == true);
+                Assert.Equal($"Local Server not found in server list '{server}'", result.Error?.Message);
+                Assert.Equal(new[] { server, "localhost" }, param.Servers);
+            }
+            finally
+            {
+                ini.RemoveValue(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive);
+            }
+        }
     }
 
     public class CommandLineTests
