@@ -47,9 +47,7 @@ namespace MelvoRa.Cymerel
             catch (Exception ex)
             {
                 Log.CSB.Debug("Exception caught: " + ex.Message);
-                // Rethrown after Terminate runs; an unhandled exception on the thread ends the
-                // process.
-                throw;
+                // An exception ends this worker's thread only; Terminate still runs.
             }
             finally
             {

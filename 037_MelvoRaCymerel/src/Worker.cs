@@ -69,9 +69,7 @@ namespace MelvoRa.Cymerel
             catch(Exception e)
             {
                 Log.CSB.Debug("Exception caught: " + e.Message);
-                // Rethrown after logging, so an exception ends the thread unhandled; Terminate
-                // still runs first.
-                throw;
+                // An exception ends this worker's thread only; Terminate still runs.
             }
             finally 
             {

@@ -99,6 +99,18 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Tests
                 ini.RemoveValue(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive);
             }
         }
+
+        // A counter check that fails ends its own watcher's thread, not the process.
+        [Fact]
+        public void FailingCounterCheckEndsOnlyItsWatcher()
+        {
+            var checkedOnce = new ManualResetEventSlim();
+            var watcher = new Cymerel.Performance.PerfCounterWatcher("Processor", "% Processor Time", "_Total", null, 1,
+                (computer, category, name, instance, value, data) => { checkedOnce.Set(); throw new InvalidOperationException("counter gone"); });
+            watcher.Start();
+            Assert.True(checkedOnce.Wait(TimeSpan.FromSeconds(30)));
+            watcher.Stop();
+        }
     }
 
     public class CommandLineTests
