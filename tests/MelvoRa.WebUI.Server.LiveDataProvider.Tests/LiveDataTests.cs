@@ -57,19 +57,26 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Tests
         [Fact]
         public void RemoteRelaysNonLocalServerThroughNetTcpClientToLocalHost()
         {
+            WithRelay(server =>
+            {
+                var result = Retry(() => new Server.Remote.LiveData().GetServiceStatus(new ServiceStatusParam(new List<string> { server })).Data[0],
+                    r => r.Error?.Message.StartsWith("Local Server not found") == true);
+                // Only the local host's answer names its own refusal of the server.
+                Assert.Equal($"Local Server not found in server list '{server}'", result.Error?.Message);
+            });
+        }
+
+        // Runs the test with relaying on, for this machine under a name IsLocalhost does not take for
+        // local: its first non-loopback address; the local host listens on every address.
+        private static void WithRelay(Action<string> test)
+        {
             var ini = new ConfigINI().RegIni;
             var section = Msx.Application.Strings.INI.LiveDataProviderRemote.SectionName;
             ini.SetBool(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive, true);
             try
             {
-                // This machine under a name IsLocalhost does not take for local: its first
-                // non-loopback address; the local host listens on every address.
-                var server = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().UnicastAddresses)
-                    .Select(a => a.Address).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString();
-                var result = Retry(() => new Server.Remote.LiveData().GetServiceStatus(new ServiceStatusParam(new List<string> { server })).Data[0],
-                    r => r.Error?.Message.StartsWith("Local Server not found") == true);
-                // Only the local host's answer names its own refusal of the server.
-                Assert.Equal($"Local Server not found in server list '{server}'", result.Error?.Message);
+                test(NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().UnicastAddresses)
+                    .Select(a => a.Address).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString());
             }
             finally
             {
@@ -81,23 +88,14 @@ namespace MelvoRa.WebUI.Server.LiveDataProvider.Tests
         [Fact]
         public void RemoteEventLogStatusAsksTheRelayedServerWithoutChangingTheServerList()
         {
-            var ini = new ConfigINI().RegIni;
-            var section = Msx.Application.Strings.INI.LiveDataProviderRemote.SectionName;
-            ini.SetBool(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive, true);
-            try
+            WithRelay(server =>
             {
-                var server = NetworkInterface.GetAllNetworkInterfaces().SelectMany(n => n.GetIPProperties().UnicastAddresses)
-                    .Select(a => a.Address).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString();
                 var param = new EventLogStatusParam(new List<string> { server, "localhost" });
                 var result = Retry(() => new Server.Remote.LiveData().GetEventLogStatus(param).Data[0],
                     r => r.Error?.Message.StartsWith("Local Server not found") == true);
                 Assert.Equal($"Local Server not found in server list '{server}'", result.Error?.Message);
                 Assert.Equal(new[] { server, "localhost" }, param.Servers);
-            }
-            finally
-            {
-                ini.RemoveValue(section, Msx.Application.Strings.INI.LiveDataProviderRemote.RelayActive);
-            }
+            });
         }
 
         // A counter check that fails ends its own watcher's thread, not the process.

@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Linq;
 using System.Web.Http;
 using Autofac;
@@ -137,26 +136,14 @@ namespace WebClient.Tests
         public void AdminTasks_ListTheTasksOfTheUser() =>
             Assert.Contains("\"TotalCount\":", AreaTests.Body(Send(HttpMethod.Get, "api/tellavel/task", token: Token()), HttpStatusCode.OK));
 
-        private static string Sql(string sql, params object[] values)
-        {
-            using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
-            using (var command = new OdbcCommand(sql, connection))
-            {
-                foreach (object value in values)
-                    command.Parameters.AddWithValue("p" + command.Parameters.Count, value);
-                connection.Open();
-                return command.ExecuteScalar()?.ToString();
-            }
-        }
-
         [Fact]
         public void TaskPurge_RemovesTheDeletedTasksOnly()
         {
             string live = Guid.NewGuid().ToString("N"), deleted = Guid.NewGuid().ToString("N");
-            Sql("INSERT INTO Task (Identifier, Deleted, Seen, State, Type, CreationDate, LastModDate) VALUES (?, 0, 0, 0, 0, NOW(), NOW()), (?, 1, 0, 0, 0, NOW(), NOW())", live, deleted);
+            MonitorAreaTests.Sql("INSERT INTO Task (Identifier, Deleted, Seen, State, Type, CreationDate, LastModDate) VALUES (?, 0, 0, 0, 0, NOW(), NOW()), (?, 1, 0, 0, 0, NOW(), NOW())", live, deleted);
             _ = Client;
             Container.Resolve<IMediator>().Send(new PurgeTasksCommand()).Wait();
-            Assert.Equal(live, Sql("SELECT GROUP_CONCAT(Identifier) FROM Task WHERE Identifier IN (?, ?)", live, deleted));
+            Assert.Equal(live, MonitorAreaTests.Sql("SELECT GROUP_CONCAT(Identifier) FROM Task WHERE Identifier IN (?, ?)", live, deleted));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace WebClient.Tests
     /// </summary>
     public class MonitorAreaTests
     {
-        private static void Sql(string sql, params object[] values)
+        internal static string Sql(string sql, params object[] values)
         {
             using (var connection = new OdbcConnection("Driver={MariaDB Unicode};Server=127.0.0.1;Port=3306;Database=backend;Uid=root;Pwd="))
             using (var command = new OdbcCommand(sql, connection))
@@ -28,7 +28,7 @@ namespace WebClient.Tests
                 foreach (object value in values)
                     command.Parameters.AddWithValue("p" + command.Parameters.Count, value);
                 connection.Open();
-                command.ExecuteNonQuery();
+                return command.ExecuteScalar()?.ToString();
             }
         }
 
