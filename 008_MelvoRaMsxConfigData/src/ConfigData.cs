@@ -313,6 +313,8 @@ namespace MelvoRa.Msx.ConfigData
                 // the time recorded at load or last save.
                 if( ! force && HasChanged(keep_lock) )
                 {
+                    if( ! keep_lock )
+                        SellenorFileLock.Unlock(Filename_, Username_);
                     message = "Configuration changed since load at " + LastModDate.AsLOCAL().AsString(false, true) + "! Cannot save file.";
                     return false;
                 }
@@ -494,6 +496,8 @@ namespace MelvoRa.Msx.ConfigData
                 }
                 else if (! force && ! LastModDate.IsEqual(object_.LastModDate, true))
                 {
+                    if (! keep_lock)
+                        Unlock();
                     message = "Configuration changed since load at " +
                         LastModDate.AsLOCAL().AsString(false, true) + "! Cannot save to DB.";
                     return false;

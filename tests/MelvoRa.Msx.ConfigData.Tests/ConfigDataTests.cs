@@ -86,8 +86,7 @@ namespace MelvoRa.Msx.ConfigData.Tests
         }
 
         // The connection strings are settings of the test assembly's App.config.
-        [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
-        public void ConfigIsWrittenAndReadThroughDatabase(string kind)
+        static ConfigData Database(string kind, string configId)
         {
             var cs = XDocument.Load(typeof(ConfigDataTests).Assembly.Location + ".config").Descendants("add")
                 .First(a => (string)a.Attribute("name") == kind).Attribute("connectionString").Value;
@@ -96,11 +95,35 @@ namespace MelvoRa.Msx.ConfigData.Tests
             db.Execute(kind == "MariaDB"
                 ? "CREATE TABLE IF NOT EXISTS ConfigData (ID BIGINT AUTO_INCREMENT PRIMARY KEY, MasterID BIGINT, LastModDate DATETIME(3), UniqueId VARCHAR(100), XmlData LONGTEXT)"
                 : "CREATE TABLE IF NOT EXISTS \"ConfigData\" (\"ID\" BIGSERIAL PRIMARY KEY, \"MasterID\" BIGINT, \"LastModDate\" TIMESTAMP, \"UniqueId\" VARCHAR(100), \"XmlData\" TEXT)");
+            return ConfigData.CreateForTenant(new DatabaseConnection { ConnectionString = cs, Type = type }, "t", configId);
+        }
 
+        [Theory, InlineData("MariaDB"), InlineData("PostgreSQL")]
+        public void ConfigIsWrittenAndReadThroughDatabase(string kind)
+        {
             // a row of the test's own, beside the shared database's configuration rows
-            var cfg = ConfigData.CreateForTenant(new DatabaseConnection { ConnectionString = cs, Type = type }, "t", "config-data-test");
+            var cfg = Database(kind, "config-data-test");
             ConfigServices.SaveConfiguration(NewConfig("srv2"), cfg, Timeout, false, true);
             Assert.Equal("srv2", ServerOf(ConfigServices.LoadConfiguration(cfg, Timeout, false)));
+        }
+
+        // A save refused because the configuration changed since it was loaded leaves it unlocked.
+        [Theory, InlineData("File"), InlineData("MariaDB"), InlineData("PostgreSQL")]
+        public void RefusedSaveOfAChangedConfigReleasesTheLock(string kind)
+        {
+            string file = Path.GetTempFileName();
+            ConfigData Open() => kind == "File"
+                ? new ConfigData(ConfigINI.GeneralConfig.EConfigType.File, "t", file, "test", true)
+                : Database(kind, "config-data-refused");
+            ConfigData mine = Open(), other = Open();
+            ConfigServices.SaveConfiguration(NewConfig("srv3"), other, Timeout, false, true);
+            ConfigServices.LoadConfiguration(mine, Timeout, false);
+            // the change times are kept to the second
+            System.Threading.Thread.Sleep(1100);
+            ConfigServices.SaveConfiguration(NewConfig("srv4"), other, Timeout, false, true);
+
+            Assert.Throws<ConfigServices.SaveConfigurationException>(() => ConfigServices.SaveConfiguration(NewConfig("srv5"), mine, Timeout, false));
+            Assert.False(mine.IsLocked(out _));
         }
     }
 }
