@@ -18,6 +18,7 @@ using MelvoRa.Msx.Frontend.Webclient.Configurations;
 using MelvoRa.Msx.Frontend.Webclient.Directories;
 using MelvoRa.Msx.Frontend.Webclient.Exceptions;
 using MelvoRa.Msx.Frontend.Webclient.Licensing;
+using MelvoRa.Msx.Frontend.Webclient.Processing;
 using MelvoRa.Msx.Frontend.Webclient.Remoting;
 using MelvoRa.Msx.Frontend.Webclient.Roles;
 using MelvoRa.Msx.Frontend.Webclient.Tenants;
@@ -151,6 +152,23 @@ namespace MelvoRa.Msx.Frontend.Webclient.Tests
                 new Fake<IRemotingClientFactory>().On("CreateRemotingClient", a => client).Object);
 
             await Assert.ThrowsAsync<ExceptionNotFound>(() => service.GetLicenseAsync(null));
+        }
+
+        [Fact]
+        public void RemotingCountOfAClassWithoutDerivedOnesMatchesItsLoad()
+        {
+            var memory = SellenorDBDatabaseMemory.Create();
+            TC.Root.RegisterSchema(memory.SchemaSet);
+            var ctx = memory.CreateContext();
+            ctx.UpdateEntity(ctx.CreateInstance<TC.AddressListNamed>());
+            ctx.UpdateEntity(ctx.CreateInstance<TC.AddressListGlobal>());
+            var xml = SellenorDBSerializerXML.SerializeToString(ctx, new SellenorDBSerializerXML.Options());
+            var client = new Fake<Client>().On("ConfigEntitiesGetBySchema", a => xml).Object;
+            var db = new SellenorDBDatabaseRemoting(new EntityProcessorRemotingConfig(NullLogger<EntityProcessorRemotingConfig>.Instance, client, "secret"));
+            TC.Root.RegisterSchema(db.SchemaSet);
+            db.Open();
+
+            Assert.Equal(db.CreateContext().LoadEntitiesBySchema(TC.AddressListNamed.ClassSchema, null, false).Count, db.Count(TC.AddressListNamed.ClassSchema, null, false));
         }
 
         [Fact]

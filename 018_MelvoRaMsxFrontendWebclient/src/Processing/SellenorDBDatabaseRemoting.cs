@@ -156,10 +156,11 @@ public class SellenorDBDatabaseRemoting : SellenorDBDatabase
 	/// <inheritdoc />
 	protected override long CountInternal(SellenorRFLSchema schemaClass, bool withDerived, SellenorDBSelector selector)
 	{
-		// Counts by loading the matching entities; withDerived is not passed on, and no references
-		// are resolved.
+		// Counts by loading the entities and keeping those LoadEntities would add: the result can
+		// hold entities outside the requested schema or selector. No references are resolved.
 		var result = _proc.GetEntities(schemaClass, selector, null);
-		return result.Count;
+		return result.Count(item => (withDerived ? item.Schema.IsRFLType(schemaClass) : item.Schema == schemaClass)
+			&& ((selector == null) || selector.Match(item)));
 	}
 
 	/// <inheritdoc />
