@@ -155,6 +155,25 @@ public class AdminConsoleTests
         Assert.Contains("Ignored 'LastUsed' in timeframe unlimited to unlimited because offset is ZERO", r.Out);
     });
 
+    // Updating all password managers passes over one that keeps its entries in the local database (none of its own, as
+    // -listpwdmgr leaves it out) and goes on to the next.
+    [Fact]
+    public void LocalToUtcUpdatesAllPasswordManagersPassingOverOneWithoutItsOwnDatabase() => WithDatabase("MariaDb", (cs, _) =>
+    {
+        Execute(cs, "CREATE TABLE PasswordEntry (ID BIGINT AUTO_INCREMENT PRIMARY KEY, LastModDate DATETIME, CreationDate DATETIME, EMailIdentifier LONGTEXT, " +
+            "Flags BIGINT, LastRequested DATETIME, LastUsed DATETIME, Obsolete BOOLEAN, Password LONGTEXT, PwdMgrKey LONGTEXT, Recipients LONGTEXT, " +
+            "RequestHistory LONGTEXT, SMSRecipient LONGTEXT, Sender LONGTEXT, Subject LONGTEXT)");
+        string cfg = NewConfigFile("s", ctx =>
+        {
+            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
+            var local = Contexts.CreateInstance<TC.PwdMgmt>(ctx); local.DisplayName = "pm-local"; ctx.UpdateEntity(local);
+            var own = Contexts.CreateInstance<TC.PwdMgmt>(ctx); own.DisplayName = "pm-own"; own.Database = db; ctx.UpdateEntity(own);
+        });
+        var r = RunWithEnvironment("TZ", "UTC", "-tool=LocalToUtc", "-what=PwdMgmt", "-pwdmgr=*", "-uselocaltimezone", "-configfile=" + cfg);
+        Assert.True(r.Code == 0, r.Out);
+        Assert.Contains("Updating password manager 'pm-own' database...", r.Out);
+    });
+
     // A master location is added once and linked to the master, so merging again adds nothing and -remove takes it out.
     [Fact]
     public void MergeConfigWritesTheMasterObjectsOnceWithTheirLinks()

@@ -422,7 +422,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             ctx.LoadEntities( out pwds );
 
             // Only managers that have their own database are listed. UpdateAllPasswordManagers
-            // does not apply this filter.
+            // applies the same filter.
             foreach ( TC.PwdMgmt p in pwds.Where( p => p.Database != null ) ) {
                 Console.Out.WriteLine( p.DisplayName );
             }
@@ -431,7 +431,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
         }
 
         int UpdateAllPasswordManagers( SellenorDBContext ctx ) {
-            foreach ( SellenorDBEntity e in ctx.LoadEntitiesBySchema( TC.PwdMgmt.ClassSchema ) ) {
+            foreach ( SellenorDBEntity e in ctx.LoadEntitiesBySchema( TC.PwdMgmt.ClassSchema ).Where( p => ( (TC.PwdMgmt) p ).Database != null ) ) {
                 TC.PwdMgmt pm = (TC.PwdMgmt) e;
 
                 // Processing stops at the first manager that returns a non-zero result. Managers
