@@ -174,6 +174,24 @@ public class AdminConsoleTests
         Assert.Contains("Updating password manager 'pm-own' database...", r.Out);
     });
 
+    // A zone whose rules changed over the years converts a row of 2024 with that year's transitions: London, whose
+    // standard offset is zero, logs its standard time up to the start of summer time, 2024-03-31 01:00 (the summer update
+    // that follows is a SQL Server statement, which MariaDB refuses).
+    [Fact]
+    public void LocalToUtcTakesTheTransitionsOfTheRowsYear() => WithDatabase("MariaDb", (cs, _) =>
+    {
+        Execute(cs, "INSERT INTO Blacklist (MasterID, LastModDate, Deleted, LastUsed, OwnerAddress, RestrictedAddress, UseCount) " +
+            "VALUES (0, '2024-06-01 12:00:00', 0, '2024-06-01 12:00:00', 'a@example.org', 'b@example.org', 1)");
+        string cfg = NewConfigFile("s", ctx =>
+        {
+            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
+            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.WhitelistDB = db; ctx.UpdateEntity(d);
+        });
+        var r = Run("-tool=LocalToUtc", "-what=Userlist", "-userlist=Blacklist", "-fromtimezone=Europe/London", "-configfile=" + cfg);
+        Assert.Contains("DST: BST (01:00:00)", r.Out);
+        Assert.Contains("Ignored 'LastUsed' in timeframe unlimited to 2024-03-31T01:00:00 because offset is ZERO", r.Out);
+    });
+
     // A master location is added once and linked to the master, so merging again adds nothing and -remove takes it out.
     [Fact]
     public void MergeConfigWritesTheMasterObjectsOnceWithTheirLinks()

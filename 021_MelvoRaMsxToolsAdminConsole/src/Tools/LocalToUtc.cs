@@ -301,7 +301,7 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                                 fmt,
                                 new string[] {
                                     t.DaylightName, string.Empty,
-                                    new SellenorDuration( t.BaseUtcOffset + rules[ 0 ].DaylightDelta ).AsString( false, false )
+                                    new SellenorDuration( t.BaseUtcOffset + rules.Select( r => r.DaylightDelta ).LastOrDefault( d => TimeSpan.Zero != d ) ).AsString( false, false )
                                 } ) );
                     }
                 }
@@ -827,11 +827,12 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
                 SellenorRFLSchemaElement serverSE = null )
                 where T : SellenorDBEntity, new() {
             TimeZoneInfo tz = GetTimezone();
-            // The daylight offset is taken from the first adjustment rule; a zone without daylight
-            // saving has none and shows its base offset there.
+            // The daylight offset is taken from the newest adjustment rule with a daylight delta, as
+            // in GetChangeTimes; a zone without daylight saving has none and shows its base offset
+            // there.
             Console.WriteLine( "Using timezone '" + tz.Id + "' (" + SellenorDuration.AsString( tz.BaseUtcOffset, false, false ) +
                     "), DST: " + tz.DaylightName + " (" + SellenorDuration.AsString(
-                        tz.BaseUtcOffset + tz.GetAdjustmentRules().Select( r => r.DaylightDelta ).FirstOrDefault(), false, false ) + ") to convert." );
+                        tz.BaseUtcOffset + tz.GetAdjustmentRules().Select( r => r.DaylightDelta ).LastOrDefault( d => TimeSpan.Zero != d ), false, false ) + ") to convert." );
 
             String txtPauselog = CmdLine_.GetBoolParameter( Parameter.DRY_RUN ) ? "Would update" : "Updated";
 
@@ -1106,25 +1107,33 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
          */
         static class Timezone {
             /// <summary>
-            /// Lists the transition instants for every year from year_start to year_end inclusive.
-            /// If year_start is greater than year_end, the list is empty.
+            /// Lists the transition instants for every year from year_start to year_end inclusive
+            /// that has daylight saving. If year_start is greater than year_end, the list is empty.
             /// </summary>
             public static InfoYear_List GetChangeTimes( TimeZoneInfo tz, int year_start, int year_end ) {
                 if ( !tz.SupportsDaylightSavingTime ) {
                     return new InfoYear_List( tz );
                 }
 
-                // Only the first adjustment rule is used for every year. Years that fall under a
-                // different historic rule are converted with this rule's transition dates and
-                // daylight delta.
-                TimeZoneInfo.AdjustmentRule r = tz.GetAdjustmentRules()[ 0 ];
+                // Each year takes the rule in force in it: the last rule with a daylight delta whose
+                // dates cover the year (Mono gives one rule per transition period, so in a southern
+                // zone that is the period starting in the year, which ends in the next one). A year
+                // without such a rule has no change. The daylight delta is the newest such rule's.
+                TimeZoneInfo.AdjustmentRule[] rules = tz.GetAdjustmentRules();
 
-                InfoYear_List result = new InfoYear_List( tz, r );
+                InfoYear_List result = new InfoYear_List( tz, rules.LastOrDefault( a => TimeSpan.Zero != a.DaylightDelta ) ?? rules[ 0 ] );
 
                 for ( int cur_year = year_start; cur_year <= year_end; cur_year++ ) {
+                    TimeZoneInfo.AdjustmentRule r = rules.LastOrDefault(
+                        a => TimeSpan.Zero != a.DaylightDelta && a.DateStart.Year <= cur_year && cur_year <= a.DateEnd.Year );
+                    if ( null == r ) {
+                        continue;
+                    }
+
                     InfoYear year = new InfoYear() {
                         Standard2Daylight = Create( r.DaylightTransitionStart, cur_year ),
-                        Daylight2Standard = Create( r.DaylightTransitionEnd, cur_year )
+                        Daylight2Standard = Create( r.DaylightTransitionEnd,
+                            r.DaylightTransitionEnd.Month < r.DaylightTransitionStart.Month ? cur_year + 1 : cur_year )
                     };
 
                     result.Add( year );
@@ -1134,16 +1143,20 @@ namespace MelvoRa.Msx.Tools.AdminConsole.Tools {
             }
 
             /// <summary>
-            /// Builds a transition instant in a given year from a floating TransitionTime. Week 1
-            /// to 4 means the n-th occurrence of the weekday, and week 5 means the last occurrence
-            /// in the month. For example, the last Sunday of March 2024: March 31 is a Sunday, so
-            /// delta is 0. For week 2 with a Tuesday when the 1st falls on a Thursday: delta = 2 -
-            /// 4 + 7 = 5, which gives the 6th, and adding 7 gives the 13th.
+            /// Builds a transition instant in a given year from a TransitionTime. A fixed-date one
+            /// names its day. In a floating one, week 1 to 4 means the n-th occurrence of the
+            /// weekday, and week 5 means the last occurrence in the month. For example, the last
+            /// Sunday of March 2024: March 31 is a Sunday, so delta is 0. For week 2 with a Tuesday
+            /// when the 1st falls on a Thursday: delta = 2 - 4 + 7 = 5, which gives the 6th, and
+            /// adding 7 gives the 13th.
             /// </summary>
             static SellenorDateTime Create( TimeZoneInfo.TransitionTime tt, int year ) {
                 SellenorDateTime cur = new SellenorDateTime( year, tt.Month, 1, 0, 0, 0, 0, true );
 
-                if ( 5 == tt.Week ) {
+                if ( tt.IsFixedDateRule ) {
+                    // A fixed-date rule names the day of the month.
+                    cur += SellenorDuration.FromDays( tt.Day - 1 );
+                } else if ( 5 == tt.Week ) {
                     // last day of month
                     cur = cur.LastDayOfMonth;
 
