@@ -138,18 +138,24 @@ public class AdminConsoleTests
             converted.LoadEntities<TC.ClassIDs>(new SellenorDBSelector(true)).Single(c => c.KeyLetter == "CFTAG").MaxID);
     }
 
+    // A blacklist row last used at the time given, and a configuration whose userlist database holds it.
+    static string BlacklistRowAndItsConfig(string cs, string lastUsed)
+    {
+        Execute(cs, "INSERT INTO Blacklist (MasterID, LastModDate, Deleted, LastUsed, OwnerAddress, RestrictedAddress, UseCount) " +
+            $"VALUES (0, '{lastUsed}', 0, '{lastUsed}', 'a@example.org', 'b@example.org', 1)");
+        return NewConfigFile("s", ctx =>
+        {
+            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
+            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.WhitelistDB = db; ctx.UpdateEntity(d);
+        });
+    }
+
     // A zone without daylight saving (the process's own, UTC) converts every row with its one offset; UTC's is zero, so the
     // column is left as it is.
     [Fact]
     public void LocalToUtcConvertsFromAZoneWithoutDaylightSaving() => WithDatabase("MariaDb", (cs, _) =>
     {
-        Execute(cs, "INSERT INTO Blacklist (MasterID, LastModDate, Deleted, LastUsed, OwnerAddress, RestrictedAddress, UseCount) " +
-            "VALUES (0, '2020-06-01 12:00:00', 0, '2020-06-01 12:00:00', 'a@example.org', 'b@example.org', 1)");
-        string cfg = NewConfigFile("s", ctx =>
-        {
-            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
-            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.WhitelistDB = db; ctx.UpdateEntity(d);
-        });
+        string cfg = BlacklistRowAndItsConfig(cs, "2020-06-01 12:00:00");
         var r = RunWithEnvironment("TZ", "UTC", "-tool=LocalToUtc", "-what=Userlist", "-userlist=Blacklist", "-uselocaltimezone", "-configfile=" + cfg);
         Assert.True(r.Code == 0, r.Out);
         Assert.Contains("Ignored 'LastUsed' in timeframe unlimited to unlimited because offset is ZERO", r.Out);
@@ -180,13 +186,7 @@ public class AdminConsoleTests
     [Fact]
     public void LocalToUtcTakesTheTransitionsOfTheRowsYear() => WithDatabase("MariaDb", (cs, _) =>
     {
-        Execute(cs, "INSERT INTO Blacklist (MasterID, LastModDate, Deleted, LastUsed, OwnerAddress, RestrictedAddress, UseCount) " +
-            "VALUES (0, '2024-06-01 12:00:00', 0, '2024-06-01 12:00:00', 'a@example.org', 'b@example.org', 1)");
-        string cfg = NewConfigFile("s", ctx =>
-        {
-            var db = Contexts.CreateInstance<TC.DBConnection>(ctx); db.DBType = (long)TC.Root.DatabaseType.MariaDb; db.ADOString = cs; ctx.UpdateEntity(db);
-            var d = Contexts.CreateInstance<TC.ToolDomain>(ctx); d.WhitelistDB = db; ctx.UpdateEntity(d);
-        });
+        string cfg = BlacklistRowAndItsConfig(cs, "2024-06-01 12:00:00");
         var r = Run("-tool=LocalToUtc", "-what=Userlist", "-userlist=Blacklist", "-fromtimezone=Europe/London", "-configfile=" + cfg);
         Assert.Contains("DST: BST (01:00:00)", r.Out);
         Assert.Contains("Ignored 'LastUsed' in timeframe unlimited to 2024-03-31T01:00:00 because offset is ZERO", r.Out);
