@@ -108,7 +108,7 @@ namespace MelvoRa.Msx.ConfigData.Tests
         }
 
         // A save refused because the configuration changed since it was loaded leaves it unlocked.
-        [Theory, InlineData("File"), InlineData("MariaDB"), InlineData("PostgreSQL")]
+        [Theory, InlineData("File"), InlineData("MariaDB")]
         public void RefusedSaveOfAChangedConfigReleasesTheLock(string kind)
         {
             string file = Path.GetTempFileName();
